@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ExtensionMethods.Clases;
+using Shared.Common.Extensions;
+
+namespace CommonData.Class
+{
+    /// <summary>
+    /// List of group entries that can be looked up by group and name.
+    /// </summary>
+    public class GroupConfigurationCollection : List<GroupConfiguration>
+    {
+        protected GroupConfigurationCollection(IEnumerable<GroupConfiguration> values)
+            : base(values ?? new List<GroupConfiguration>())
+        {
+        }
+
+        public virtual object this[object grupo, string nombre, string fieldSelector = "Valor"]
+        {
+            get
+            {
+                // Matches on "grupo#nombre" ignoring case; SingleOrDefault throws when two entries
+                // match.
+                var config = this.SingleOrDefault(b => string.Equals($"{b.Grupo}#{b.Nombre}", $"{grupo}#{nombre}", StringComparison.CurrentCultureIgnoreCase));
+                return config == null ? null : config.GetPropValue<object>(fieldSelector);
+            }
+        }
+
+        public virtual GroupConfigurationCollection this[object grupo, bool clearValues = true]
+        {
+            get
+            {
+                // Equals is called on each Grupo, so a null Grupo throws here.
+                var confs = this.Where(b => b.Grupo.Equals(grupo));
+                if (clearValues)
+                {
+                    // The query is deferred, so the values are cleared on the stored entries
+                    // themselves, and this happens again each time the result is enumerated.
+                    confs.ForEach(g =>
+                    {
+                        g.Nombre = null;
+                        g.Valor = null;
+                        g.Descripcion = null;
+                    });
+                }
+                return !confs.Any() ? null : new GroupConfigurationCollection(confs);
+            }
+        }
+
+        public virtual GroupConfigurationCollection this[string nombre, string fieldSelector = "Valor"]
+        {
+            get
+            {
+                var configs = GetConfig(nombre);
+                return !configs.Any() ? null : new GroupConfigurationCollection(configs);
+            }
+        }
+
+        /// <summary>
+        /// True when duplicate group#name keys exist.
+        /// </summary>
+        public bool IsValid => this.GetDuplicates(v => $"{v.Grupo}#{v.Nombre}", StringComparer.InvariantCulture).Any();
+
+        public virtual string[] GetFields()
+        {
+            if (!this.Any())
+                return null;
+            // The field list comes from the first entry only and is assumed to fit every entry.
+            var field = this.First().GetFields();
+            return field.ToArray();
+        }
+
+        public virtual string[] GetValues(int index, bool quoted)
+        {
+            var config = this.ElementAtOrDefault(index);
+            var fields = GetFields();
+            return config == null ? null : config.GetValues(quoted, fields);
+        }
+
+        public bool ContainsGroup(object group)
+        {
+            // == on object compares references, so boxed numbers or separately built strings with
+            // equal values do not match.
+            return this.Any(b => b.Grupo == group);
+        }
+
+        public bool ContainsName(string name)
+        {
+            return this.Any(b => b.Nombre == name);
+        }
+
+        public bool ContainsGroupName(object group, string name)
+        {
+            return this.Any(b => b.Grupo == group && b.Nombre == name);
+        }
+
+        public bool ContainsValue(object value)
+        {
+            return this.Any(b => b.Valor == value);
+        }
+
+        public bool ContainsGroupNameValue(object group, string name, object value)
+        {
+            return this.Any(b => b.Grupo == group && b.Nombre == name && b.Valor == value);
+        }
+
+        public GroupConfiguration GetConfig(object grupo, string nombre)
+        {
+            // Compares Grupo by reference; a null Nombre or argument throws on Trim.
+            return this.SingleOrDefault(g => g.Grupo == grupo && g.Nombre.Trim() == nombre.Trim());
+        }
+
+        public virtual IEnumerable<GroupConfiguration> GetConfig(string nombre)
+        {
+            // Trimmed, case-insensitive name match; the result is copied to a list, so later
+            // changes to the collection do not show in it.
+            return this.Where(b => string.Equals(b.Nombre.Trim(), nombre.Trim(), StringComparison.CurrentCultureIgnoreCase)).ToList();
+        }
+    }
+}

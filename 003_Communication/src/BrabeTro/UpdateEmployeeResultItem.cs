@@ -1,0 +1,40 @@
+using Communication.DeviceClasses;
+using System.Collections.Specialized;
+
+namespace BrabeTro
+{
+    //Descripción del resultado de la tarea en la lista de temrinales
+    public class UpdateEmployeeResultItem : TaskExecResultItem
+    {
+        #region Atributos
+
+        /// <summary>
+        /// Not created by the constructor. It stays null until assigned, so callers must check it
+        /// or set it before use.
+        /// </summary>
+        private StringCollection m_szDeleted;
+
+        #endregion Atributos
+
+        #region Propiedades
+
+        /// <summary>
+        /// Ids of the employees the task reports as deleted on the terminal.
+        /// </summary>
+        public StringCollection DeletedEmployees
+        {
+            get { return m_szDeleted; }
+            set { m_szDeleted = value; }
+        }
+
+        #endregion Propiedades
+
+        #region Constructores
+
+        public UpdateEmployeeResultItem(): base()
+        {
+        }
+
+        #endregion Constructores
+    }
+}

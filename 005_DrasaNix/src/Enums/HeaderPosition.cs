@@ -1,0 +1,33 @@
+namespace DrasaNix.Enums
+{
+    /// <summary>
+    /// Control header position.
+    /// </summary>
+    public enum HeaderPosition
+    {
+        /// <summary>
+        /// Header is not visible.
+        /// </summary>
+        None, 
+
+        /// <summary>
+        /// Top postion.
+        /// </summary>
+        Top,
+
+        /// <summary>
+        /// Bottom position. 
+        /// </summary>
+        Bottom, 
+    
+        /// <summary>
+        /// Left position. 
+        /// </summary>
+        Left, 
+
+        /// <summary>
+        /// Right position. 
+        /// </summary>
+        Right
+    }
+}

@@ -1,0 +1,27 @@
+namespace Communication
+{
+    /// <summary>
+    /// Event data carrying a device's connection state and its id.
+    /// </summary>
+    public class ConnectionStatusChangedEventArgs
+    {
+        private bool _connected;
+        private string _deviceId;
+
+        public ConnectionStatusChangedEventArgs(bool connected, string deviceId)
+        {
+            _connected = connected;
+            _deviceId = deviceId;
+        }
+
+        public bool Connected
+        {
+            get { return _connected; }
+        }
+
+        public string DeviceId
+        {
+            get { return _deviceId; }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace zkemkeeper
+{
+    /// <summary>
+    /// Handler for OnConnected (DispId 6); carries no arguments, matching that member.
+    /// </summary>
+    [ComVisible(false)]
+    public delegate void _IZKEMEvents_OnConnectedEventHandler();
+}

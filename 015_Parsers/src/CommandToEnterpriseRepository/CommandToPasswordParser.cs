@@ -1,0 +1,10 @@
+using CommonData.EnterpriseRepository;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace Parsers.CommandToEnterpriseRepository
+{
+    public partial class CommandToPasswordParser : IParser<TerminalesComandos, EmpleadosPasswords>
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using NorreTra;
+
+namespace BrabeTro
+{
+    public struct BellConf {
+        // Campana
+        public TimeSpan Hour;
+
+        public BellConf(TimeSpan time) {
+            Hour = time;
+        }
+    }
+}

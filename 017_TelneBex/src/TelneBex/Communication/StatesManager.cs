@@ -1,0 +1,417 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using Communication;
+using BD;
+using NorreTra;
+using NorreTra.Communication;
+using NorreTra.ExtensionMethods;
+using Utils;
+using BrabeTro;
+using NorreTra.Interfaces.AccessSettings;
+using Communication.DeviceClasses;
+
+namespace TelneBex.Communication
+{
+    /// <summary>
+    /// Reads the per-company data each terminal needs (access rules, fingerprints, face, photo,
+    /// blocked days, active status) into an EmployeeDeviceInfo. Every Set method returns false only
+    /// when the query reported errors; it returns true when no rows are found, leaving the field at
+    /// its earlier value.
+    /// </summary>
+    public class StatesManager
+    {
+        /// <summary>
+        /// Suffix added to every table name, because each company has its own copy of its tables.
+        /// </summary>
+        string m_companyId;
+        public StatesManager(string companyId)
+        {
+            m_companyId = companyId;
+        }
+
+        /// <summary>
+        /// Builds a map from company code to the codes of its terminals to contact. A company with
+        /// none is left out, so the map has no empty lists.
+        /// </summary>
+        public bool LoadTerminalToComunicate(string iniPath, out Dictionary<string, List<string>> terminals)
+        {
+
+            // Reads the company list first; each company's terminal table is named by appending
+            // its code.
+            IDB companies = IDB.Create("SELECT Codigo FROM EMPRESAS");
+            bool success = true;
+            terminals = new Dictionary<string, List<string>>(); 
+
+            // Checking success in the condition stops the loop at the first company whose terminal
+            // query fails. Companies read before that keep their entries.
+            while (companies.Read() && success)
+            {
+                //Se obtiene el id
+                string companyId = companies.GetString("Codigo");
+
+                //Se recogen los terminales a comunicar
+                IDB cTerminals = IDB.Create("SELECT Codigo FROM TERMINALES" + companyId);
+                List<string> terminalsToCommunicate = new List<string>();
+                while (cTerminals.Read())
+                {
+                    string terminalId = cTerminals.GetString("Codigo");
+                    // The ini section is "Devices" plus the company code, keyed by terminal code.
+                    // A terminal with no key uses the default "1", so it is contacted unless it is
+                    // turned off.
+                    bool communicate = Conversor.StringToBool(IniFiles.ReadKey(iniPath, "Devices" + companyId, terminalId, "1"));
+
+                    if (communicate)
+                    {
+                        terminalsToCommunicate.Add(terminalId);
+                    }
+                }
+
+                // The reader is closed before HasErrors is checked, so the error state covers the
+                // whole read.
+                cTerminals.CloseReader();
+                
+                if (cTerminals.HasErrors)
+                {
+                    success = false;
+                }
+                else if (terminalsToCommunicate.Count > 0)
+                {
+                    terminals.Add(companyId, terminalsToCommunicate);
+                }
+            } 
+           
+            companies.CloseReader();
+
+            //Si no ha habido errores entonces se comprueba el mensaje sql
+            if (success)
+            {
+                // The companies query's own error state is read only after its reader is closed.
+                // If a terminal query already failed, that failure stands.
+                success = !companies.HasErrors;
+            }
+
+            return success;
+        }
+
+        /// <summary>
+        /// Carga los terminales a comunicar de la empresa especificada 
+        /// </summary>
+        /// <param name="companyId">La empresa a buscar los terminales</param>
+        /// <param name="terminals">Los terminales encontrados</param>
+        /// <returns>Verdadero si la búsqueda ha sido exitosa, de lo contrario falso</returns>
+        public bool LoadTerminalToComunicate(string companyId, out List<string> terminals)
+        {
+            IDB cTerminals = IDB.Create("SELECT Codigo FROM TERMINALES" + companyId);
+            terminals = new List<string>();
+            while (cTerminals.Read())
+            {
+                // Unlike the overload above, this one decides per terminal through
+                // DevicesToCommunicate for the current user, not through the ini file.
+                if (DevicesToCommunicate.GetTerminalToCommunicate(companyId, ZallaTec.UserInfo.User, cTerminals.GetString("Codigo")) == DeviceSelection.Communicate)
+                {
+                    terminals.Add(cTerminals.GetString("Codigo"));
+                }
+            }
+
+            cTerminals.CloseReader();
+
+            return !cTerminals.HasErrors;
+        }
+
+        /// <summary>
+        /// Establece las comandos y los terminales a los que hay que enviar los comandos al PullSdk.
+        /// </summary>
+        /// <param name="orders">El diccionario donde se incorporarán las ordenes al PullSdk</param>
+        /// <param name="order">La orden que se va a añadir</param>
+        /// <param name="data">Los datos correspondientes a la orden</param>
+        /// <param name="idTerminal">El terminal al que se le ha de enviar el comando</param> 
+        public void UpdateOrdersTerminals(List<DeviceCommands> orders, Orders order, object data, string idTerminal)
+        {
+            //Buscamos si ya existe la orden para el terminal en la lista
+            DeviceCommands workOrder = orders.Find(x => x.Order == order && x.Terminals.Contains(idTerminal));
+
+            // Find returns default(DeviceCommands) when nothing matches. Terminals is null only
+            // then, so DeviceCommands is treated as a value type here.
+            if (workOrder.Terminals == null)
+            {
+                List<string> terminals = new List<string>();
+                terminals.Add(idTerminal);
+                
+                // The data list type must match the order type: employees for AddEmployee, events
+                // for AddEvent and DeleteEvent, strings for every other order. The casts in the
+                // else branch depend on this.
+                if (order == Orders.AddEmployee)
+                {
+                    List<EmployeeDeviceInfo> employees = new List<EmployeeDeviceInfo>();
+                    employees.Add((EmployeeDeviceInfo)data);
+
+                    orders.Add(new DeviceCommands(order, employees, terminals));
+
+                }
+                else if(order == Orders.AddEvent || order ==  Orders.DeleteEvent)
+                {
+                    List<EventDeviceInfo> events = new List<EventDeviceInfo>();
+                    events.Add((EventDeviceInfo)data);
+                    orders.Add(new DeviceCommands(order, events, terminals));
+                }
+                else
+                {
+                    List<string> values = new List<string>();
+                    values.Add((string)data);
+                    orders.Add(new DeviceCommands(order, values, terminals));
+                }
+            }
+            else
+            {
+                // An existing command for this order and terminal gets the new item added to its
+                // data list, so one command carries many items. This works only because Data holds
+                // a reference to the list.
+                if (order == Orders.AddEmployee)
+                {
+                    ((List<EmployeeDeviceInfo>)workOrder.Data).Add((EmployeeDeviceInfo)data);
+                }
+                else if(order == Orders.AddEvent ||  order ==  Orders.DeleteEvent)
+                {
+                    ((List<EventDeviceInfo>)workOrder.Data).Add((EventDeviceInfo)data);
+               }
+                else
+                {
+                    ((List<string>)workOrder.Data).Add((string)data);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Obtiene el acceso
+        /// </summary>
+        /// <param name="employee">El empleado</param>
+        /// <returns>Verdadero si la búsqueda ha sido satisfactoria, de lo contrario falso</returns>
+        public bool SetAccessSettings(EmployeeDeviceInfo employee)
+        {
+            IDB database = IDB.Create();
+            string query = GetQueryAccess(employee);
+
+            database.Query(query);
+            // The dictionary is replaced, not merged, so a second call drops the settings from the
+            // first.
+            employee.AccessConfiguration = new Dictionary<string, NorreTra.Interfaces.AccessSettings.UserAccessSettings>();
+     
+            while (database.Read())
+            {
+                UserAccessSettings user = new UserAccessSettings();
+                user.AccessMode = (AccessMode)database.GetInt("Tipo");
+                user.DeviceId = database.GetString("IdTerminal");
+                user.HasAccess = database.GetBool("Acceso");
+
+                // Group mode stores a single group id in Opcion1. Every other mode reads the three
+                // slot columns.
+                if (user.AccessMode == AccessMode.Group)
+                {
+                    user.GroupId = database.GetString("Opcion1");
+                }
+                else
+                {
+                    user.SlotId1 = database.GetString("Opcion1");
+                    user.SlotId2 = database.GetString("Opcion2");
+                    user.SlotId3 = database.GetString("Opcion3");
+                }
+
+                // Only the first row per terminal is kept; later rows for the same IdTerminal are
+                // ignored.
+                if (!employee.AccessConfiguration.ContainsKey(database.GetString("IdTerminal")))
+                {
+                    employee.AccessConfiguration.Add(database.GetString("IdTerminal"), user);
+                }
+            }
+
+            database.CloseReader();
+
+            return !database.HasErrors;
+        }
+
+        /// <summary>
+        /// Escapa las comillas simples de un valor que se incluye en una consulta
+        /// </summary>
+        /// <param name="value">El valor a escapar</param>
+        /// <returns>El valor escapado</returns>
+        private static string EscapeSql(string value)
+        {
+            // Doubles single quotes so the value cannot end the quoted SQL literal, e.g. O'Neil
+            // becomes O''Neil. Null passes through as null.
+            return value == null ? null : value.Replace("'", "''");
+        }
+
+        /// <summary>
+        /// Obtiene la query de acceso para el empleado indicado
+        /// </summary>
+        /// <param name="employee">El empleado del que se quiere obtener la query</param>
+        /// <returns>Con las accesos </returns>
+        private string GetQueryAccess(EmployeeDeviceInfo employee )
+        {
+            // An employee's own rules (Publico = 0, keyed by employee code) take precedence. The
+            // public profile rules are used only when the employee has no rows of their own.
+            long resultado = IDB.Scalar(string.Format("SELECT COUNT(*) FROM PERFILES_ACCESOS{0} WHERE (IdPerfil = '{1}' AND Publico = 0) ", m_companyId, EscapeSql(employee.Code)));
+
+            if (resultado > 0)
+            {
+                return string.Format("SELECT IdTerminal, Acceso, Tipo, Opcion1, Opcion2, Opcion3 FROM PERFILES_ACCESOS{0} WHERE (IdPerfil = '{1}' AND Publico = 0) ", m_companyId, EscapeSql(employee.Code));
+            }
+            else
+            {
+                // The fallback is keyed by ProfileId, not by the employee code.
+                return string.Format("SELECT IdTerminal, Acceso, Tipo, Opcion1, Opcion2, Opcion3 FROM PERFILES_ACCESOS{0} WHERE (IdPerfil='{1}' AND Publico=1)", m_companyId, EscapeSql(employee.ProfileId));
+            }
+
+        }
+
+        /// <summary>
+        /// Obtiene las huellas
+        /// </summary>
+        /// <param name="employee">El empleado</param>
+        /// <returns>Verdadero si la obtención ha sido un éxito, de lo contrario falso</returns>
+        public bool SetFingerprints(EmployeeDeviceInfo employee)
+        {
+            string query = string.Format("SELECT Dedo, Cadena, Algoritmo " +
+                                         "FROM EMPLEADOS_HUELLAS{0} " +
+                                         "WHERE IdEmpleado = '{1}'", m_companyId, EscapeSql(employee.Code));
+
+            IDB database = IDB.Create(query);
+
+            // Templates are appended to the existing Fingerprints collection, so calling this
+            // twice gives duplicate entries.
+            while (database.Read())
+            {              
+                FingerprintTemplate finger = new FingerprintTemplate();
+                finger.EmployeeId = employee.Code;
+                finger.FingerId = database.GetInt("Dedo");
+                finger.Template = database.GetString("Cadena");
+                // The numeric algorithm column is stored as text in BiokeyVersion, e.g. 10 becomes
+                // "10".
+                finger.BiokeyVersion = database.GetInt("Algoritmo").ToString();
+                employee.Fingerprints.Add(finger);
+            }
+
+            database.CloseReader();
+
+            return !database.HasErrors;
+        }
+
+
+        public bool SetOverwriteFingerprint(EmployeeDeviceInfo employee)
+        {
+            string query = string.Format("SELECT SobreescribirHuellas FROM FICHAJES_CONFIGURACION{0}", m_companyId);
+
+            IDB database = IDB.Create(query);
+            // Only the first configuration row is read. With no row, OverwriteFingerprint keeps
+            // its earlier value.
+            if (database.Read())
+            {
+                employee.OverwriteFingerprint = database.GetBool("SobreescribirHuellas");
+            }
+
+            database.CloseReader();
+
+            return !database.HasErrors;
+        }
+
+        /// <summary>
+        /// Obtiene los días sin acceso del empleado indicado
+        /// </summary>
+        /// <param name="employee">El empleado del que se quieren los días sin acceso</param>
+        /// <returns>Verdadero si la obtención ha sido un éxito, de lo contrario falso</returns>
+        public bool SetNoAccessDays(EmployeeDeviceInfo employee)
+        {
+            // Blocked ranges are looked up with the employee code as IdPerfil and Publico = 0.
+            // Public profile ranges are not included.
+            string query = string.Format("SELECT Desde, Hasta FROM PERFILES_SIN_ACCESO{0} WHERE IdPerfil = '{1}' AND Publico = 0", m_companyId, EscapeSql(employee.Code));
+            IDB database = IDB.Create(query);
+
+            // The list is replaced on each call, so it is empty, not null, when there are no rows.
+            employee.NoAccessDays = new List<global::Communication.DeviceClasses.NoAccessDays>();
+
+            while (database.Read())
+            {
+                employee.NoAccessDays.Add(new global::Communication.DeviceClasses.NoAccessDays(StringExtensions.ToDate(database.GetString("Desde")), StringExtensions.ToDate(database.GetString("Hasta"))));
+            }
+
+            database.CloseReader();
+
+            return !database.HasErrors;
+        }
+
+        /// <summary>
+        /// Obtiene la foto del empleado
+        /// </summary>
+        /// <param name="employee">El empleado del que se quiere la foto</param>
+        /// <returns>Verdadero si la obtención ha sido un éxito, de lo contrario falso</returns>
+        public bool SetPhoto(EmployeeDeviceInfo employee)
+        {
+            string query = string.Format(
+                        "SELECT Foto " +
+                        "FROM EMPLEADOS{0} " +
+                        "WHERE Codigo = '{1}'", m_companyId, EscapeSql(employee.Code));
+            IDB database = IDB.Create(query);
+            if (database.Read())
+            {
+                employee.Photo = database.GetFoto("Foto");
+            }
+
+            database.CloseReader();
+
+            return !database.HasErrors;
+        }
+
+        /// <summary>
+        /// Obtiene la fotografía del empleado
+        /// </summary>
+        /// <param name="employee">El empleado del que se quiere obtener la fotografía</param>
+        /// <returns>Verdadero si la obtención ha sido un éxito, de lo contrario falso</returns>
+        public bool SetFace(EmployeeDeviceInfo employee)
+        {
+            IDB database = IDB.Create(string.Format("SELECT Cara FROM EMPLEADOS_CARAS{0} WHERE IdEmpleado = '{1}'", m_companyId, EscapeSql(employee.Code)));
+
+            if (database.Read())
+            {
+                // A row whose Cara value is null leaves FaceTemplate unchanged.
+                byte[] data = (byte[])database.GetData("Cara");
+                if (data != null)
+                {
+                    // The stored bytes are read as ASCII text. Any byte above 127 becomes '?'.
+                    employee.FaceTemplate = Encoding.ASCII.GetString(data);
+                }
+            }
+
+            database.CloseReader();
+
+            return !database.HasErrors;
+        }
+
+        /// <summary>
+        /// Obtiene si el empleado está dado de alta o baja
+        /// </summary>
+        /// <param name="employee">El empleado que se quiere saber si está dado de alta o baja</param>
+        /// <returns>Verdadero si la obtención se ha realizado de forma satisfactoria, de lo contrario falso</returns>
+        public bool SetActive ( EmployeeDeviceInfo employee)
+        {
+            // Counts the hire and leave events dated up to now.
+            IDB database = IDB.Create(string.Format("SELECT Count(*) Activo FROM EMPLEADOS_ALTABAJA{0} WHERE IdEmpleado = '{1}' and Fecha <= '{2}'",
+                m_companyId, 
+                EscapeSql(employee.Code),
+                Conversor.DateToString(DateTime.Now)));
+
+            if (database.Read())
+            {
+                // An odd count means the last event was a hire. For example, hire, leave, hire
+                // gives 3, so the employee is enabled; with no events the count is 0, so disabled.
+                // This assumes events alternate starting with a hire.
+                employee.Enabled = (database.GetInt("Activo", 0) % 2) == 1;
+            }
+
+            database.CloseReader();
+
+            return !database.HasErrors;
+        }
+    }
+}

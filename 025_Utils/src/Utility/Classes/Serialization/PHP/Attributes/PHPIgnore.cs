@@ -1,0 +1,11 @@
+namespace Utility.Classes.Serialization.PHP.Attributes
+{
+	using System;
+	[AttributeUsage(AttributeTargets.Property | AttributeTargets.Field, AllowMultiple = false)]
+	public class PHPIgnore: Attribute
+	{
+		public PHPIgnore()
+		{
+		}
+	}
+}

@@ -1,0 +1,22 @@
+using System;
+
+namespace Utils
+{
+  /// <summary>
+  /// Chooses on which days a DateEvent applies.
+  /// </summary>
+  public enum EventDays
+  {
+    AllDays = 0,
+    IgnoreHolidays = 1,
+    OnlyWorkingDays = 2
+  }
+
+  public struct DateEvent
+  {
+    public DateTime Start;
+    public DateTime Ending;
+    public string EventId;
+    public EventDays ApplyTo;
+  }
+}

@@ -1,0 +1,17 @@
+using System;
+using CommonData.EnterpriseRepository;
+
+
+namespace Utils
+{
+	/// <summary>
+	/// A variant active between Start and Ending.
+	/// </summary>
+	public struct DateVariant
+	{
+		public DateTime Start;
+		public DateTime Ending;
+		public string VariantId;
+		public VariantType VariantType;
+	}
+}

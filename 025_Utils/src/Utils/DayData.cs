@@ -1,0 +1,14 @@
+using CommonData.EnterpriseRepository;
+
+namespace Utils
+{
+	/// <summary>
+	/// Day type and variant that apply to a single day.
+	/// </summary>
+	public struct DayData
+	{
+		public string DayTypeId;
+		public string VariantId;
+		public VariantType VariantType;
+    }
+}

@@ -1,0 +1,21 @@
+namespace Utils
+{
+    using CommonData.EnterpriseRepository;
+
+    public struct DayInfo
+    {
+        public string Date;
+        public string DayTypeId;
+        public string WorkdayId;
+        public string EventId;
+        public string VariantId;
+        public VariantType VariantType;
+        public string Comments;
+        public bool IsValid;
+
+        public bool MustSearchVariant
+        {
+            get { return VariantId != string.Empty && VariantType == VariantType.Variant; }
+        }
+    }
+}

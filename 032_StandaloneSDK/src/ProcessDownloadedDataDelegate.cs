@@ -1,0 +1,7 @@
+namespace StandaloneSDK
+{
+    /// <summary>
+    /// Receives each downloaded item as it arrives.
+    /// </summary>
+    public delegate void StandaloneSDKProcessDownloadedDataDelegate<T>(T data);
+}

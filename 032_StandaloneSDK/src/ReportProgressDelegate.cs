@@ -1,0 +1,7 @@
+namespace StandaloneSDK
+{
+    /// <summary>
+    /// Reports progress as items done out of a total.
+    /// </summary>
+    public delegate void ReportProgressDelegate(int progress, int total);
+}

@@ -1,0 +1,11 @@
+namespace DrasaNix
+{
+	/// <summary>
+	/// Type of a lookup key.
+	/// </summary>
+	public enum KeyType
+	{
+		String = 0,
+		Integer = 1
+	}
+}

@@ -1,0 +1,13 @@
+namespace DrasaNix
+{
+	/// <summary>
+	/// Unit a time span is stored in.
+	/// </summary>
+	public enum TimeSpanSaveMethod
+	{
+		SaveSeconds = 0,
+		SaveMinutes = 1,
+		SaveHourAndMinutes = 2,
+		SaveHourMinutesAndSeconds = 3
+	}
+}

@@ -1,0 +1,6 @@
+namespace LiteControls.Forms
+{
+    public partial class IInputFormWithTab : InputForm
+	{	
+	}
+}

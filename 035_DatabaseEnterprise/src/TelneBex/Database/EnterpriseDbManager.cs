@@ -1,0 +1,333 @@
+using System.Collections.Generic;
+using System.Linq;
+using BD;
+using CommonData.ConditionalBehaviours;
+using Database.Enterprise.Company;
+using Database.Enterprise.Functions;
+using Database.Enterprise.StoredProcedures.CommandPropagatorPushSDK;
+using Database.Enterprise.StoredProcedures.FillDeviceWithData;
+using Database.Enterprise.StoredProcedures.InsertBioDataPushSDK;
+using Database.Enterprise.StoredProcedures.InsertEmployeePhotoPushSDK;
+using Database.Enterprise.StoredProcedures.InsertEmployeePushSDK;
+using Database.Enterprise.StoredProcedures.InsertEventPushSDK;
+using Database.Enterprise.StoredProcedures.InsertFingerprintPushSDK;
+using Database.Enterprise.StoredProcedures.InsertAttendancePhotoPushSDK;
+using Database.Enterprise.Triggers;
+using DB.Clases;
+using Shared.Common;
+using TelneBex.Database.SystemTables;
+
+
+namespace TelneBex.Database
+{
+   /// <summary>
+   /// Database manager for the enterprise model: it declares the tables, stored procedures and
+   /// scripts that make up the schema, passing the software type down to each so the layout can
+   /// differ by model.
+   /// </summary>
+   public class EnterpriseDbManager : DbManagerBase
+   {
+      /// <summary>
+      /// existsDatabase and version go straight to the base class; with no version given, the base
+      /// class decides which schema version applies.
+      /// </summary>
+      public EnterpriseDbManager(SoftwareType softwareType, bool existsDatabase = true, double? version = null)
+         : base(softwareType, existsDatabase, version)
+      {
+      }
+
+
+      /// <summary>
+      /// Chains to the single-argument constructor, so the database is assumed to exist and no
+      /// version is forced. Only the department and center labels are stored on top of that.
+      /// </summary>
+      public EnterpriseDbManager(SoftwareType softwareType, string departmentLabel, string centerLabel)
+         : this(softwareType)
+      {
+         m_departmentLabel = departmentLabel;
+         m_centerLabel = centerLabel;
+      }
+
+
+      /// <summary>
+      /// Factory that returns a manager whose client version already matches the current schema
+      /// version, so callers see no pending upgrade right after creation.
+      /// </summary>
+      public static DbManagerBase CreateDbManager(SoftwareType softwareType)
+      {
+         EnterpriseDbManager dbManager = new EnterpriseDbManager(softwareType);
+
+         // CurrentVersion is read after the constructor has run, so the value reflects whatever
+         // the base class worked out for this software type.
+         dbManager.ClientVersion = dbManager.CurrentVersion;
+
+         return dbManager;
+      }
+
+
+      /// <summary>
+      /// The company table is looked up among the registered tables rather than built again, so
+      /// AddTables1_0 must have registered CompaniesTable before this is called.
+      /// </summary>
+      public override DbTable GetCompanyTable()
+      {
+         return this.GetTable<CompaniesTable>();
+      }
+
+
+      /// <summary>
+      /// Every table is passed as a factory lambda, not as an instance; AddTableToProperCollection
+      /// decides when to build it. Where a second argument is given, it is the condition for that
+      /// table, either a model check or one of the Use18xx checks on this manager.
+      /// </summary>
+      protected override void AddTables1_0()
+      {
+         // The first block holds the company, extractor, user, privilege and token tables; the
+         // rest follow mostly in alphabetical order of class name.
+         AddTableToProperCollection(() => new CompaniesTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new ExtractorExecutionDate(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new ExtractorTasksTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new UserPrivilegesCompaniesTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new UsersPrivilegesTerminalsTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new UsersTable(softwareType: m_softwareType));
+         // This constructor takes its argument as software rather than softwareType, unlike every
+         // other table in this list.
+         AddTableToProperCollection(() => new TokensTable(software: m_softwareType));
+
+         AddTableToProperCollection(() => new AccessPunchesTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new AccrualAutomaticReport(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new AccrualsTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new AttendancePeriodsTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new AttendancePhotosTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new AttendancePunchesTable(softwareType: m_softwareType));
+         // Only the export variant of attendance punches depends on Use1814;
+         // AttendancePunchesTable on the line above is added with no condition.
+         AddTableToProperCollection(() => new AttendancePunchesExportTable(softwareType: m_softwareType), this.Use1814());
+         AddTableToProperCollection(() => new AutomatedTasks(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new AutomatedTaskFilters(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new BiometryStateTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new BreaksTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new CalendarEvents(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new CalendarGenerationTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new CalendarHolidaysTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new CalendarProfilesTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new CalendarTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new CalendarVariantsTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new CardsStatusTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new Centers(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new ChangeLog(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new ClosureAccrualsTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new ClosureDailyBreakdownTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new ClosureDailyPayrollTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new ClosurePayrollTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new ClosureTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new CommandsTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new DayTypeTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new Departments(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new EmailReportsTable(softwareType: m_softwareType));
+         // This check uses base.Software while the other IsALDENORModel calls use m_softwareType. Keep
+         // both in step if either source of the software type changes.
+         AddTableToProperCollection(() => new EmployeeArchivedTable(softwareType: m_softwareType),
+            DatabaseCommon.IsALDENORModel(base.Software));
+         AddTableToProperCollection(() => new EmployeeAccruals(softwareType: m_softwareType),
+            DatabaseCommon.IsALDENORModel(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new EmployeeBioDataTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new EmployeeCardsTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new EmployeeFacesTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new EmployeeFingerprintTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new EmployeeHiredDismissedTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new EmployeeInternalCodeTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new EmployeeLoginCombinationTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new EmployeeNotesTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new EmployeePasswordTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new EmployeeStandardHoursTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new EmployeeStateTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new EmployeeTable(softwareType: m_softwareType));
+         // EmployeesGroupsTable, NewTerminalsGroupsTable and TerminalsAccessRelation all share the
+         // Use1812 condition, so changing it affects all three together.
+         AddTableToProperCollection(() => new EmployeesGroupsTable(softwareType: m_softwareType), this.Use1812());
+         AddTableToProperCollection(() => new EmployeeTransfers(softwareType: m_softwareType),
+            DatabaseCommon.IsALDENORModel(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new EventsAccrualsTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new EventInternalCode(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new EventsStateTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new EventsTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new FaceStateTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new FingerprintStateTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new FormulaVisibilityTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new LoginCombinationStatusTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new NewTerminalsGroupsTable(softwareType: m_softwareType), this.Use1812());
+         // The obsolete login-combination table is still registered next to the current one.
+         // GetTablesByGroup filters tables flagged IsObsolete out of its results.
+         AddTableToProperCollection(() => new ObsoleteEmployeeLoginCombinationTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new PasswordStatusTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new Payroll(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new PayrollItems(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new PayrollLines(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new PayrollCompensationTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new PayrollCompensationStandarHoursTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new PayrollCompensationMatchTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new PersonalizedFieldsOptionsTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new PersonalizedFieldsTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new PersonalizedFieldsValuesTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new PetitionLinesTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new PetitionCommentsTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new PetitionsTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new PetitionStatusChangeTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new ProfilesAccessTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new ProfilesAccrualBalanceTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new ProfilesAccrualsTransferTable(softwareType: m_softwareType),
+            DatabaseCommon.IsALDENORModel(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new ProfilesBreaksTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new ProfilesEventsLimitTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new ProfilesEventsTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new ProfilesMiscTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new ProfilesNoAccessTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new ProfilesOnlyAccessTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new ProfilePayrollTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new ProfileRoundingsTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new ProfilesTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new PunchesSettings(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new PunchesParametersTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new ReportColunn(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new ReportFilter(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new ReportFormulas(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new ReportFormulaColumns(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new ReportSettingsTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new ReportVisibilityTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new Reports(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new TaskSchedulerTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new TerminalsAccessRelation(softwareType: m_softwareType), this.Use1812());
+         AddTableToProperCollection(() => new TerminalAllowedEventsTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new TerminalCommands(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new TerminalCommandFields(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new TerminalEventValidityTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new TerminalsBuzzerTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new TerminalsConnectionsLogTable(softwareType: m_softwareType),
+            DatabaseCommon.IsALDENORModel(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new TerminalsFunctionKeysTable(softwareType: m_softwareType));
+         // TerminalsGroupsTable has no condition, while NewTerminalsGroupsTable above depends on
+         // Use1812, so both can be present at once.
+         AddTableToProperCollection(() => new TerminalsGroupsTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new TerminalsLogTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new TerminalsNoAccessTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new TerminalsOperationsTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new TerminalsDSTLogTable(softwareType: m_softwareType),
+            DatabaseCommon.IsALDENORModel(softwareType: m_softwareType));
+         // Only TerminalsStateTable depends on Use1815.
+         AddTableToProperCollection(() => new TerminalsStateTable(softwareType: m_softwareType), this.Use1815());
+         AddTableToProperCollection(() => new TerminalsTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new TerminalsTimeSlotsTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new WorkdayEvents(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new WorkdayPayroll(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new WorkdayRotative(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new WorkdayRoundingsTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new WorkdayVariants(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new WorkdaysTable(softwareType: m_softwareType));
+
+         // Runs after every common table has been registered, so model-specific overrides can rely
+         // on the full collection being in place.
+         OverrideSpecific();
+      }
+
+
+      /// <summary>
+      /// Returns a new list, so callers may change it without touching m_tables. Obsolete tables
+      /// are always left out. If no table matches, the list is empty rather than null.
+      /// </summary>
+      public List<DbTable> GetTablesByGroup(DbGroup dbGroup)
+      {
+         return m_tables.Where(table => table.DatabaseGroup == dbGroup && !table.IsObsolete).ToList();
+      }
+
+
+      /// <summary>
+      /// The factories are appended in this order, and m_storedProcedureFactories keeps that order.
+      /// </summary>
+      protected override void AddStoredProcedures()
+      {
+         AddStoredProcedure(new CommandPropagatorFactory(m_softwareType));
+         AddStoredProcedure(new FillDeviceFactory(m_softwareType));
+         AddStoredProcedure(new InsertBioDataFactory(m_softwareType));
+         AddStoredProcedure(new InsertEmployeePhotoFactory(m_softwareType));
+         // Only the attendance-photo procedure is conditional. When Use1817 is false it is never
+         // added to the collection.
+         AddStoredProcedure(new InsertAttendancePhotoFactory(m_softwareType),
+            mustInclude: this.Use1817());
+         AddStoredProcedure(new InsertEmployeeFactory(m_softwareType));
+         AddStoredProcedure(new InsertEventFactory(m_softwareType));
+         AddStoredProcedure(new InsertFingerprintFactory(m_softwareType));
+      }
+
+
+      /// <summary>
+      /// A false mustInclude makes this a no-op. Nothing checks for duplicates, so adding the same
+      /// factory twice would list it twice.
+      /// </summary>
+      protected virtual void AddStoredProcedure(IStoredProcedureFactory factory, bool mustInclude = true)
+      {
+         if (!mustInclude)
+            return;
+
+         m_storedProcedureFactories.Add(factory);
+      }
+
+
+      /// <summary>
+      /// Three scripts are added only for the ALDENOR model. The punches-stamp script depends on
+      /// Use1816. All the others are always added.
+      /// </summary>
+      protected override void AddScripts()
+      {
+         // Unlike stored-procedure factories, script factories are built without the software
+         // type.
+         AddScript(new CrossTabFactory());
+         AddScript(new DBLinkFactory());
+         AddScript(new EmployeeStatusFactory());
+         AddScript(new FillDeviceAccessFactory());
+         AddScript(new BetweenPeriodsFactory(),
+            DatabaseCommon.IsALDENORModel(softwareType: m_softwareType));
+         AddScript(new ValidateTransfersFactory(),
+            DatabaseCommon.IsALDENORModel(softwareType: m_softwareType));
+         AddScript(new EmployeeTransfersFactory(),
+            DatabaseCommon.IsALDENORModel(softwareType: m_softwareType));
+         AddScript(new HorarioHoyFactory());
+         AddScript(new NumFichajesHoyFactory());
+         AddScript(new PesoFichajesFactory());
+         AddScript(new PunchesStampFactory(), mustInclude: this.Use1816());
+      }
+
+
+      /// <summary>
+      /// Same rule as AddStoredProcedure: a false mustInclude skips the add, and repeats are not
+      /// filtered out.
+      /// </summary>
+      protected virtual void AddScript(IScriptFactory factory, bool mustInclude = true)
+      {
+         if (!mustInclude)
+            return;
+
+         m_scriptFactories.Add(factory);
+      }
+
+
+      /// <summary>
+      /// Always saves to CompaniesTable. The connection argument may be null; what happens then is
+      /// left to the base class.
+      /// </summary>
+      public override bool SaveCompanyConfiguration(CommonData.Class.CompanyConfiguration config, IDB dr = null)
+      {
+         return base.SaveConfiguration<CompaniesTable>(config, dr);
+      }
+
+
+      /// <summary>
+      /// The TELVORIA overload also passes the connection's own DatabaseSettings, so a null dr throws
+      /// here before the base class is reached.
+      /// </summary>
+      public override bool SaveCompanyConfiguration(CommonData.Class.CompanyConfiguration config, TELVORIA dr)
+      {
+         return base.SaveConfiguration<CompaniesTable>(dr.DatabaseSettings, config, dr);
+      }
+   }
+}

@@ -1,0 +1,14 @@
+namespace ZallaTec
+{
+	/// <summary>
+	/// Ok is 0 and the default. Every other member names one kind of invalid setting.
+	/// </summary>
+	internal enum SettingsState
+	{
+		Ok = 0,
+		InvalidDayType,
+		InvalidHoliday,
+		InvalidIncident,
+		InvalidPeriod
+	}
+}

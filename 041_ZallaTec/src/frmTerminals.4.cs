@@ -1,0 +1,6 @@
+namespace ZallaTec
+{
+    public partial class frmTerminals : TelneBex.Forms.StandardFormWithTabTemplate
+    {
+    }
+}
