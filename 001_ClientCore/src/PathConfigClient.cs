@@ -40,7 +40,8 @@ namespace Client.Core
 
         /// <summary>
         /// Returns a free path in the configured folder with the same file name, probing names with
-        /// _1, _2 and so on until ReadFile returns null; for example report.csv becomes
+        /// _1, _2 and so on until ReadFile finds no file there (null, or an unsuccessful descriptor
+        /// as the remote clients give for a missing file); for example report.csv becomes
         /// report_1.csv if report.csv exists.
         /// </summary>
         protected string ApplyPathCollisionCriteria(string filePath)
@@ -57,7 +58,7 @@ namespace Client.Core
 
             // Each probe that misses overwrites LastError with a not-found error, so a successful
             // call can still leave LastError set.
-            while ((this.ReadFile(newFilePath, false) != null))
+            while (this.ReadFile(newFilePath, false)?.IsSuccess == true)
             {
                 newFileName = string.Format("{0}_{1}{2}", fileName, fileIndex++, fileExtension);
                 newFilePath = ValidatePath(Path.Combine(m_config.FullPath, newFileName));

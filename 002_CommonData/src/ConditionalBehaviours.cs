@@ -308,7 +308,7 @@ namespace CommonData
                 // example, type "SyncTask" matches the entry "synctaskA", but not the entry
                 // "Sync".
                 return AllTraced(testingSection?.TasksTrace?.TraceContinuousTasks) ||
-                    TracedContinuousTasks.Any(t => t.StartsWith(type.Name, StringComparison.InvariantCultureIgnoreCase));
+                    TracedContinuousTasks?.Any(t => t.StartsWith(type.Name, StringComparison.InvariantCultureIgnoreCase)) == true;
             }
 
             public static string[] TracedContinuousTasks { get; private set; }
@@ -316,7 +316,7 @@ namespace CommonData
             public static bool TraceMortalTasks(Type type)
             { 
                 return AllTraced(testingSection?.TasksTrace.TraceMortalTasks) ||
-                    TracedMortalTasks.Any(t => t.StartsWith(type.Name, StringComparison.InvariantCultureIgnoreCase));
+                    TracedMortalTasks?.Any(t => t.StartsWith(type.Name, StringComparison.InvariantCultureIgnoreCase)) == true;
             }
 
             public static string[] TracedMortalTasks { get; private set; }
@@ -324,7 +324,7 @@ namespace CommonData
             public static bool TraceScheduledTasks(Type type)
             {
                 return AllTraced(testingSection?.TasksTrace.TraceScheduledTasks) ||
-                    TracedScheduledTasks.Any(t => t.StartsWith(type.Name, StringComparison.InvariantCultureIgnoreCase));
+                    TracedScheduledTasks?.Any(t => t.StartsWith(type.Name, StringComparison.InvariantCultureIgnoreCase)) == true;
             }
 
             public static string[] TracedScheduledTasks { get; private set; }

@@ -98,6 +98,8 @@ namespace CommonData
         Security = 405,
         [Description("personio")]
         Personio = 406,
+        [Description("lector720701")]
+        Lector720701 = 407,
     }
 
     public enum TemperatureUnit

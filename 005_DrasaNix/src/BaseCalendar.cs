@@ -208,6 +208,18 @@ namespace DrasaNix
         /// Flat.
         /// </summary>
         Flat = 6,
+        /// <summary>
+        /// Plain blend from Color1 to Color2 along the gradient's angle.
+        /// </summary>
+        Linear = 7,
+        /// <summary>
+        /// Plain blend from the top left to the bottom right corner.
+        /// </summary>
+        BackwardDiagonal = 8,
+        /// <summary>
+        /// Plain blend from the top right to the bottom left corner.
+        /// </summary>
+        ForwardDiagonal = 9,
     }
     #endregion
     #region SelectedField

@@ -175,6 +175,16 @@ namespace DrasaNix
                     cblend.Positions[2] = 0.335f;
                     cblend.Positions[3] = 1f;
                     break;
+                case GradientStyle.Linear:
+                case GradientStyle.BackwardDiagonal:
+                case GradientStyle.ForwardDiagonal:
+                    // A plain two-stop blend from the top sample to the bottom one.
+                    cblend = new ColorBlend(2);
+                    cblend.Colors[0] = image.GetPixel(0, 0);
+                    cblend.Colors[1] = image.GetPixel(0, image.Height - 1);
+                    cblend.Positions[0] = 0f;
+                    cblend.Positions[1] = 1.0f;
+                    break;
             }
             prepared.InterpolationColors = cblend;
 

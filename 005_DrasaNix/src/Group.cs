@@ -467,6 +467,16 @@ namespace DrasaNix
 		#region Public Methods
 
 		/// <summary>
+		/// A control without a Region is repainted whole, as Windows Forms on .NET does; Mono's
+		/// Invalidate(Region) does not take null.
+		/// </summary>
+		public new void Invalidate(Region region)
+		{
+			if (region == null) base.Invalidate();
+			else base.Invalidate(region);
+		}
+
+		/// <summary>
 		/// Invalidates the control if it is in design mode.
 		/// </summary>
 		public void InvalidateDesign()

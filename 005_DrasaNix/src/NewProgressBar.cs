@@ -221,6 +221,16 @@ namespace DrasaNix
 
         #region Functions
 
+        /// <summary>
+        /// A control without a Region is repainted whole, as Windows Forms on .NET does; Mono's
+        /// Invalidate(Region) does not take null.
+        /// </summary>
+        public new void Invalidate(System.Drawing.Region region)
+        {
+            if (region == null) base.Invalidate();
+            else base.Invalidate(region);
+        }
+
         public void InvalidateDesign()
         {
             if (DesignMode)

@@ -1,5 +1,4 @@
 using System;
-using Controls.Common;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using DrasaNix.Properties;
-using DrasaNix.Base;
 using System.Drawing.Drawing2D;
 using System.ComponentModel;
 using System.ComponentModel.Design;

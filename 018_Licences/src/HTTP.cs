@@ -9,7 +9,11 @@ namespace Licences
 {
 	public static class HTTP
 	{
-		private static string[] base_urls = { "https://activation.example/api/" };
+		// The "LicenceServer" setting of the program's .config, when given, takes the place of
+		// the licence server's address (runs here point it at this machine, where none listens).
+		private static string[] base_urls = System.Configuration.ConfigurationManager.AppSettings["LicenceServer"] != null
+			? new[] { System.Configuration.ConfigurationManager.AppSettings["LicenceServer"] }
+			: new[] { "https://activation.example/api/" };
 		public static System.Exception last_error;
 
 		public static string Get(string url)

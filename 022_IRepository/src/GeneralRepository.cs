@@ -10,7 +10,7 @@ using System.Linq.Expressions;
 using System.Reflection;
 using System.Threading;
 using System.Runtime.CompilerServices;
-using CommonData.ConditionalBehaviours;
+using static CommonData.ConditionalBehaviours;
 using Shared.Common.Extensions;
 using CommonData.Queries;
 using System.Collections;
@@ -284,7 +284,7 @@ namespace IRepository
         #region Database methods
         protected TELVORIA GetTELVORIA([CallerMemberName] string memberName = "")
         {
-            return TELVORIAProvider.GetTELVORIA(m_databaseSettings, isolationLevel: IsolationLevel.Snapshot, showError: false, connectIfDown: true, methodName: memberName + "." + typeof(T).Name);
+            return TELVORIAProvider.GetTELVORIA(m_databaseSettings, isolationLevel: IsolationLevel.Snapshot, prepareQuery: false, enablePool: true, memberName: memberName + "." + typeof(T).Name);
         }
 
         /// <summary>
@@ -309,7 +309,7 @@ namespace IRepository
 
                 try
                 {
-                    dr.Query(selectQuery, null, maxEntitiesThreshold, showError: false);
+                    dr.Query(selectQuery, null, maxEntitiesThreshold);
                 }
                 catch (Exception e)
                 {
@@ -353,7 +353,7 @@ namespace IRepository
 
                 try
                 {
-                    dr.Query(selectQuery, null, maxEntitiesThreshold, showError: false);
+                    dr.Query(selectQuery, null, maxEntitiesThreshold);
                 }
                 catch (Exception e)
                 {
@@ -424,7 +424,7 @@ namespace IRepository
 
                     query = string.Format("{0} WHERE {1}", query, where.PlainSql());
 
-                    if(m_databaseSettings.DbServerType == ServerType.PostgreSql)
+                    if(m_databaseSettings.DbServerType == ServerType.PostgreSQL)
                     {
                         query = query.RemoveOcurrences(new []{ "[",  "]"},"");
                     }
@@ -464,7 +464,7 @@ namespace IRepository
                     WherePart where = this.ToSQL(expression);
 
                     query = string.Format("{0} WHERE {1}", query, where.PlainSql());
-                    if (m_databaseSettings.DbServerType == ServerType.PostgreSql)
+                    if (m_databaseSettings.DbServerType == ServerType.PostgreSQL)
                     {
                         query = query.RemoveOcurrences(new[] { "[", "]" }, "");
                     }
@@ -727,7 +727,7 @@ namespace IRepository
                 try
                 {
                     /* Ejecutar comandos para operaciones relacionadas primero */
-                    if (relatedOperationOrder == RelatedOperationOrder.First) DeleteRelatedData(transaction);
+                    if (relatedOperationOrder == RelatedOperationOrder.BeforePrincipal) DeleteRelatedData(transaction);
 
                     var tbl = GetTableName(companyId: transaction.CompanyId);
                     IEnumerable<String> conditions = GetConditions(m_deleteList);
@@ -750,7 +750,7 @@ namespace IRepository
                         if (!result) throw new RepositoryException(transaction);
                     }
                     /* Ejecutar comandos para operaciones relacionadas despues */
-                    if (relatedOperationOrder == RelatedOperationOrder.Last) DeleteRelatedData(transaction);
+                    if (relatedOperationOrder == RelatedOperationOrder.AfterPrincipal) DeleteRelatedData(transaction);
 
                     m_deleteList.Clear();
 
@@ -777,7 +777,7 @@ namespace IRepository
                 try
                 {
                     /* Ejecutar comandos para operaciones relacionadas primero */
-                    if (relatedOperationOrder == RelatedOperationOrder.First) UpdateRelatedData(transaction);
+                    if (relatedOperationOrder == RelatedOperationOrder.BeforePrincipal) UpdateRelatedData(transaction);
 
                     var tbl = GetTableName(transaction.CompanyId);
 
@@ -815,7 +815,7 @@ namespace IRepository
                     }
 
                     /* Ejecutar comandos para operaciones relacionadas despues */
-                    if (relatedOperationOrder == RelatedOperationOrder.Last) UpdateRelatedData(transaction);
+                    if (relatedOperationOrder == RelatedOperationOrder.AfterPrincipal) UpdateRelatedData(transaction);
 
                     m_updateList.Clear();
 
@@ -837,7 +837,7 @@ namespace IRepository
                 try
                 {
                     /* Ejecutar comandos para operaciones relacionadas primero */
-                    if (relatedOperationOrder == RelatedOperationOrder.First) this.SaveRelatedData(transaction);
+                    if (relatedOperationOrder == RelatedOperationOrder.BeforePrincipal) this.SaveRelatedData(transaction);
 
                     var tbl = this.GetTableName(transaction.CompanyId);
                     var columns = this.GetColumnNames();
@@ -874,7 +874,7 @@ namespace IRepository
                     if (!res) throw new RepositoryException(transaction);
 
                     /* Ejecutar comandos para operaciones relacionadas despues */
-                    if (relatedOperationOrder == RelatedOperationOrder.Last) this.SaveRelatedData(transaction);
+                    if (relatedOperationOrder == RelatedOperationOrder.AfterPrincipal) this.SaveRelatedData(transaction);
 
                     m_addList.Clear();
 
@@ -1042,7 +1042,7 @@ namespace IRepository
 
         public void TestConnection()
         {
-            using (var TELVORIA = TELVORIAProvider.GetTELVORIA(m_databaseSettings, isolationLevel: IsolationLevel.Snapshot, showError: false, connectIfDown: true, methodName: "TestConnection"))
+            using (var TELVORIA = TELVORIAProvider.GetTELVORIA(m_databaseSettings, isolationLevel: IsolationLevel.Snapshot, prepareQuery: false, enablePool: true, memberName: "TestConnection"))
             {
                 if (!TELVORIA.TestConnection())
                 {

@@ -91,7 +91,7 @@ namespace IRepository
         /// Persists all changes made locally in the database
         /// </summary>
         /// <param name="transaction">It has to be null if it wants to be omitted, otherwise it will start a new transacction </param>
-        void SaveChanges(BD.TELVORIA transaction = null, RelatedOperationOrder relatedOperationOrder = RelatedOperationOrder.SAVE_ENTITY_RELATED_ASC);
+        void SaveChanges(BD.TELVORIA transaction = null, RelatedOperationOrder relatedOperationOrder = RelatedOperationOrder.AfterPrincipal);
 
         void TestConnection();
     }

@@ -66,7 +66,7 @@ namespace IRepository
             return condition;
         }
 
-        private static object GetAdaptedValueToDatabase(object val)
+        internal static object GetAdaptedValueToDatabase(object val)
         {
             if (val is string)
             {

@@ -1,4 +1,3 @@
-using CommonData.Interfaces;
 using System;
 
 namespace IRepository

@@ -332,23 +332,9 @@ namespace Client.FTP
 
                 if (moveful)
                 {
-                    // A move is reported only when the checksum comparison returns Equal;
-                    // otherwise the result stays null even though the move may already have
-                    // happened.
-                    FtpCompareResult? comparisonResult = null;
-                    try
-                    {
-                        comparisonResult = m_client.CompareFile(source, destination, FtpCompareOption.Checksum);
-                    }
-                    catch (Exception e)
-                    {
-                        LastError = e;
-                    }
-
-                    if (comparisonResult.HasValue && comparisonResult.Value == FtpCompareResult.Equal)
-                    {
-                        file = ReadFile(destination, false);
-                    }
+                    // The source is gone once moved, so the result is read back from the
+                    // destination, as the other clients do.
+                    file = ReadFile(destination, false);
                 }
 
                 Disconnect();

@@ -16,7 +16,7 @@ namespace Client.FTP
             var remoteType = ((FTPPathConfig)m_config).ConnectionType;
             switch (remoteType)
             {
-                case RemoteConnectionType.FTP:
+                case RemoteConnectionType.Plain:
                 case RemoteConnectionType.FTPS:
                     return new FTPClient((FTPPathConfig)m_config);
                 default:

@@ -33,9 +33,9 @@ namespace Client.FTP
                 IsSkipped = false,
                 IsSkippedByRule = false,
                 IsFailed = false,
-                GroupPermissions = item.GroupPermissions,
-                OwnerPermissions = item.OwnerPermissions,
-                OthersPermissions = item.OthersPermissions,
+                GroupPermissions = (Permission) item.GroupPermissions,
+                OwnerPermissions = (Permission) item.OwnerPermissions,
+                OthersPermissions = (Permission) item.OthersPermissions,
                 RawGroup = item.RawGroup,
                 Chmod = item.Chmod,
                 RawPermissions = item.RawPermissions,
@@ -46,7 +46,7 @@ namespace Client.FTP
                 RawOwner = item.RawOwner,
                 Name = item.Name,
                 SubType = item.SubType.ToString().ToUpper(),
-                Type = item.Type,
+                Type = (ObjectType) item.Type,
                 Created = item.Created,
                 Input = item.Input
             };

@@ -22,10 +22,10 @@ namespace Client.FTP
 
         private FTPPathConfig()
         {
-            m_pathType = PathConfigType.FTP;
+            m_pathType = PathConfigType.Remote;
         }
 
-        private FTPPathConfig(string host, int port, string user, string password, string fullPath, bool autodetect = false, RemoteConnectionType connType = RemoteConnectionType.FTP) : this()
+        private FTPPathConfig(string host, int port, string user, string password, string fullPath, bool autodetect = false, RemoteConnectionType connType = RemoteConnectionType.Plain) : this()
         {
             // Empty host, user, password or path is rejected with ArgumentNullException, even for
             // an empty but non-null string.
@@ -39,7 +39,7 @@ namespace Client.FTP
             m_autodetect = autodetect;
         }
 
-        public static FTPPathConfig New(string host, int port, string user, string password, string fullPath, bool autodetect, RemoteConnectionType connType = RemoteConnectionType.FTP)
+        public static FTPPathConfig New(string host, int port, string user, string password, string fullPath, bool autodetect, RemoteConnectionType connType = RemoteConnectionType.Plain)
         {
             return new FTPPathConfig(host, port, user, password, fullPath, autodetect, connType);
         }

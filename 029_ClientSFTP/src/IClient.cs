@@ -398,7 +398,7 @@ namespace Client.SFTP
                 RawModified = item.LastWriteTime,
                 Modified = item.LastAccessTime,
                 Name = item.Name,
-                Type = item.IsDirectory ? ObjectType.Directory : item.IsSymbolicLink ? ObjectType.SymbolicLink : ObjectType.File,
+                Type = item.IsDirectory ? ObjectType.Directory : item.IsSymbolicLink ? ObjectType.Link : ObjectType.File,
                 Created = item.LastAccessTime
             };
         }

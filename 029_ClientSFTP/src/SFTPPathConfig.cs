@@ -10,7 +10,7 @@ namespace Client.SFTP
             m_pathType = PathConfigType.Remote;
         }
 
-        private SFTPPathConfig(string host, int port, string user, string password, string fullPath, RemoteConnectionType connType = RemoteConnectionType.Local)
+        private SFTPPathConfig(string host, int port, string user, string password, string fullPath, RemoteConnectionType connType = RemoteConnectionType.SFTP)
             : this()
         {
             m_host = string.IsNullOrEmpty(host) ? throw new ArgumentNullException(nameof(host)) : host;
@@ -21,7 +21,7 @@ namespace Client.SFTP
             m_ftpType = connType;
         }
 
-        public static SFTPPathConfig New(string host, int port, string user, string password, string fullPath, RemoteConnectionType connType = RemoteConnectionType.Local) => new SFTPPathConfig(host, port, user, password, fullPath, connType);
+        public static SFTPPathConfig New(string host, int port, string user, string password, string fullPath, RemoteConnectionType connType = RemoteConnectionType.SFTP) => new SFTPPathConfig(host, port, user, password, fullPath, connType);
 
         private PathConfigType m_pathType;
         public PathConfigType PathType => m_pathType;

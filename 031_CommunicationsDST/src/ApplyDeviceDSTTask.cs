@@ -1,6 +1,6 @@
 #region
 
-using CommonData.ConditionalBehaviours;
+using static CommonData.ConditionalBehaviours;
 using CommonData.Devices;
 using CommonData.EnterpriseRepository;
 using CommonData.FENVOVIO;

@@ -1,9 +1,6 @@
-using CommonData.Categories;
 using CommonData.Communications;
 using CommonData.Communications.StandaloneSDK;
 using CommonData.Devices;
-using CommonData.Performance;
-using StandaloneSDK.Classes.Containers.DeviceParameters;
 using StandaloneSDK.Classes.Devices;
 using StandaloneSDK.Classes.Downloaders;
 using StandaloneSDK.Classes.Methods;

@@ -43,6 +43,16 @@ namespace PushSDK.Homologation
 		Unknown = -1,
 		[CloudDeviceModelInfo(CloudDeviceFamily.Undefined)]
 		Undefined = 0,
+		/// <summary>
+		/// A device whose reported model matches none of the known ones.
+		/// </summary>
+		[CloudDeviceModelInfo(CloudDeviceFamily.Unknown)]
+		NotFound = -2,
+		/// <summary>
+		/// An older terminal outside the families above; it reports its info only when asked.
+		/// </summary>
+		[CloudDeviceModelInfo(CloudDeviceFamily.Unknown)]
+		Harmony_Series3 = -3,
 
 		/// <summary>
 		/// This model has no Label, so it is only matched when the device reports a platform but no

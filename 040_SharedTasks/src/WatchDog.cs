@@ -167,7 +167,7 @@ namespace Shared.Tasks
             // A failed process is rejected outright rather than tracked.
             if (process.WithStatus(TaskStatus.Failed))
             {
-                throw new InvalidProcessStatusException(string.Format(ExceptionTexts.InvalidProcessStatus, process.ProcessId), ImportanceLevel.Medium, "WatchDogID");
+                throw new InvalidProcessStatusException(string.Format(ExceptionTexts.InvalidProcessStatus, process.ProcessId), ImportanceLevel.Medium, "WatchDogID", null, null);
             }
 
             try
@@ -224,7 +224,7 @@ namespace Shared.Tasks
             catch (Exception e)
             {
                 m_exceptionProvider.Configure(new TaskCoreProviderInfo(GetType(), process.ProcessId));
-                var exception = m_exceptionProvider.GetExceptionInfo(GetType().Name, "StopContinuousTask", e, importancelevel: ImportanceLevel.Medium);
+                var exception = m_exceptionProvider.GetExceptionInfo(GetType().Name, "StopContinuousTask", e, severity: ImportanceLevel.Medium);
                 CaptureException(exception);
                 return;
             }
@@ -236,7 +236,7 @@ namespace Shared.Tasks
                 m_exceptionProvider.Configure(new TaskCoreProviderInfo(GetType(), process.ProcessId));
                 var exception = m_exceptionProvider.GetExceptionInfo(GetType().Name, "ProcessFailed", new
                                                                         InvalidProcessStatusException(string.Format(ExceptionTexts.InvalidProcessStatus, process.ProcessId),
-                                                                        ImportanceLevel.Medium, "WatchDogID"));
+                                                                        ImportanceLevel.Medium, "WatchDogID", null, null));
                 CaptureException(exception);
                 return;
             }
@@ -251,7 +251,7 @@ namespace Shared.Tasks
                 catch (Exception e)
                 {
                     m_exceptionProvider.Configure(new TaskCoreProviderInfo(GetType(), process.ProcessId));
-                    var exception = m_exceptionProvider.GetExceptionInfo(GetType().Name, "WaitingForStop", e, importancelevel: ImportanceLevel.Medium);
+                    var exception = m_exceptionProvider.GetExceptionInfo(GetType().Name, "WaitingForStop", e, severity: ImportanceLevel.Medium);
                     CaptureException(exception);
                     return;
                 }
@@ -269,7 +269,7 @@ namespace Shared.Tasks
                         if (e is OperationCanceledException) continue;
 
                         m_exceptionProvider.Configure(new TaskCoreProviderInfo(GetType(), task.ProcessId, task.ProcessInfo));
-                        var exception = m_exceptionProvider.GetExceptionInfo(GetType().Name, "RemoveSubTask", e, importancelevel: ImportanceLevel.Low);
+                        var exception = m_exceptionProvider.GetExceptionInfo(GetType().Name, "RemoveSubTask", e, severity: ImportanceLevel.Low);
                         CaptureException(exception);
                         continue;
                     }

@@ -59,8 +59,6 @@ using DbTransferUserInterface;
 
 using Library.ExtensionMethods;
 using Library.ImportObveroHolidays;
-using StimulsoftAccess;
-using StimulsoftLicense;
 using Library.Updates.WindowsState;
 using System.Drawing.Design;
 

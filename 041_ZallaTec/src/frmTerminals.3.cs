@@ -12,8 +12,6 @@ using LiteControls.Helpers.OutlookUI;
 using LiteControls.MessageBox;
 using LiteControls.UI;
 using Shared.Common.Codelets.Loggers;
-using Stimulsoft.Base.Drawing;
-using Stimulsoft.Base.System;
 using DrasaNix;
 using DrasaNix.Security;
 using ZallaTec.Dialogs;

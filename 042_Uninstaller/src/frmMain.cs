@@ -10,7 +10,6 @@ using System.Threading;
 
 using SetupUtils;
 using Wizard;
-using Controls.Mask;
 using Licences;
 
 using Uninstaller.Resources;

@@ -10,5 +10,12 @@ namespace CommonData.Devices
         ZKProto = 2,
         Mobile = 3,
         Reader = 4,
+        // The way a device is reached names its protocol: a device that pushes speaks PushSDK, and
+        // one that is polled, reached over TCP or by hand speaks the ZK SDK.
+        Push = PushSDK,
+        PUSH = PushSDK,
+        Pull = ZKSDK,
+        TCP = ZKSDK,
+        Manual = ZKSDK,
     }
 }

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using CommonData.Devices.DST;
 using CommonData.PushSDK;
-using CommonData.PushSDK.Enums;
 using CommonData.PushSDK.OperationTypeData;
 using ExtensionMethods;
 using FluentDateTime;
@@ -13,6 +12,7 @@ using Shared.Common;
 using Shared.Common.Extensions;
 using static ExtensionMethods.CommonExtensions;
 using static Shared.Common.DateTimeRangeExtensions;
+using Labels = CommonData.PushSDK.Labels;
 
 namespace CommonData.Devices
 {
@@ -427,6 +427,11 @@ namespace CommonData.Devices
          return dstInfo;
       }
 
+      /// <summary>
+      /// The registered DST periods and devices of the zone with this id, or null.
+      /// </summary>
+      public static DSTInfoDevices GetDSTInfo(this string timeZoneId) => DSTInfoLocator.GetDSTInfo(timeZoneId);
+
       public static DateTime GetTimeZoneDate(this DSTInfo dstInfo, DateTime stamp)
       {
          var utc = dstInfo.AsUtcDST(dstInfo.ConnectionType);
@@ -694,10 +699,15 @@ namespace CommonData.Devices
       }
       /// <summary>
       /// Returns the first rule whose start and end years include the year, or null when none does.
+      /// The rules are read as the zone was made: under Mono, GetAdjustmentRules hands back a custom
+      /// zone's rules with 1 January and 31 December in place of their own transitions.
       /// </summary>
       public static TimeZoneInfo.AdjustmentRule GetAdjustmentRuleForYear(this TimeZoneInfo timeZoneInfo, int year)
       {
-         var rules = timeZoneInfo.GetAdjustmentRules();
+         var stored = typeof(TimeZoneInfo).GetField("_adjustmentRules", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                                          ?.GetValue(timeZoneInfo) as TimeZoneInfo.AdjustmentRule[];
+         // Rules read from the system's zone files carry no transitions (month 0); those keep the public form.
+         var rules = stored != null && stored.All(r => r.DaylightTransitionStart.Month != 0) ? stored : timeZoneInfo.GetAdjustmentRules();
 
          foreach (var rule in rules)
          {

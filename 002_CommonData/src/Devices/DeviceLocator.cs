@@ -1,8 +1,6 @@
 using CommonData.Devices.DST;
 using CommonData.EnterpriseRepository;
 using CommonData.Exceptions;
-using CommonData.Devices.Interfaces;
-using CommonData.Devices.Interfaces.Client;
 using CommonData.Language;
 using CommonData.PushSDK;
 using CommonData.PushSDK.OperationTypeData;
@@ -19,6 +17,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Net;
 using System.Security.Cryptography;
+using Labels = CommonData.PushSDK.Labels;
 
 namespace CommonData.Devices
 {

@@ -20,7 +20,7 @@ namespace CommonData.Devices
         /// <summary>
         /// This only sets IsSynchronized, so MustAskForInfo stays null.
         /// </summary>
-        public static DeviceLocatorChangedEventArgs CreateIsSynchronizedArgs(string serialNumber, bool isSynchronized)
+        public static DeviceLocatorChangedEventArgs CreateIsSynchronizedArgs(string serialNumber, bool isSynchronized = true)
         {
             return new DeviceLocatorChangedEventArgs(serialNumber) { IsSynchronized = isSynchronized };
         }
@@ -28,7 +28,7 @@ namespace CommonData.Devices
         /// <summary>
         /// This only sets MustAskForInfo, so IsSynchronized stays null.
         /// </summary>
-        public static DeviceLocatorChangedEventArgs CreateInfoReceivedArgs(string serialNumber, bool mustAskForInfo)
+        public static DeviceLocatorChangedEventArgs CreateInfoReceivedArgs(string serialNumber, bool mustAskForInfo = false)
         {
             return new DeviceLocatorChangedEventArgs(serialNumber) { MustAskForInfo = mustAskForInfo };
         }

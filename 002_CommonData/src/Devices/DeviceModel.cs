@@ -26,5 +26,10 @@ namespace CommonData.Devices
         ZAM = 10,
         [Label("ZAM")]
         ZAMFingerprint = 11,
+        /// <summary>
+        /// Standalone terminals with a colour screen, of the first and the second series.
+        /// </summary>
+        TFT = 12,
+        TFT2 = 13,
     }
 }

@@ -1,7 +1,6 @@
 using CommonData.Devices.DST;
 using CommonData.PushSDK;
 using CommonData.PushSDK.OperationTypeData;
-using CommonData.PushSDK.SendData.DST.Read;
 using Shared.Common.ThreadSafe;
 using System;
 using System.Collections.Generic;

@@ -3,8 +3,8 @@ namespace CommonData.Devices
     /// <summary>
     /// Validation returns a flag together with error text.
     /// </summary>
-    public interface IAdjustableDST : IDaylightSavingTime
+    public partial interface IAdjustableDST : IDaylightSavingTime
     {
-        (bool result, string error) Validation { get; }
+        (bool IsValid, string Errors) Validation { get; }
     }
 }

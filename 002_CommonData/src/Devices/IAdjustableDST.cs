@@ -4,7 +4,7 @@ namespace CommonData.Devices
     /// Read-only view of a DST rule, with the same text field formats as DSTInfo, so the helpers
     /// can build or compare rules without the concrete class.
     /// </summary>
-    public interface IAdjustableDST
+    public partial interface IAdjustableDST
     {
         bool ApplyDST { get; }
         float Utc { get; }

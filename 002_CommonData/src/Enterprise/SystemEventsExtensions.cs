@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Shared.Common.Extensions;
+using TelneBex.PunchEvents;
 
 namespace CommonData.Enterprise
 {

@@ -1,5 +1,4 @@
 using System;
-using Shared.Attributes;
 using Shared;
 
 namespace CommonData.EnterpriseRepository

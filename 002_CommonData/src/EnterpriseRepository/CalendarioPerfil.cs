@@ -1,6 +1,5 @@
 using System;
 using Shared;
-using Shared.Attributes;
 
 namespace CommonData.EnterpriseRepository
 {

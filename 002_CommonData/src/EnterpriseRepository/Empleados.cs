@@ -10,7 +10,6 @@ using ExtensionMethods;
 using Newtonsoft.Json;
 using PushSDK.Homologation;
 using Shared.Common.Extensions;
-using Shared.Common.Serialization.JsonExtensions;
 using Expiration = CommonData.Devices.EmployeeExpirationPolicy;
 
 namespace CommonData.EnterpriseRepository
@@ -149,7 +148,7 @@ namespace CommonData.EnterpriseRepository
             if (commands == null || !commands.Any())
                 return;
 
-            if (locator.Model == CloudDeviceModel.Harmony_Series3)
+            if (Equals(locator.Model, CloudDeviceModel.Harmony_Series3))
                 commands.Add(new Command<Comandos>{ DeviceCommand = new Comandos{Accion = CommandTaskType.QueryInfo}, Device = locator});
         }
 

@@ -1,5 +1,4 @@
 using System;
-using Shared.Common.Serialization.JsonExtensions;
 
 namespace CommonData.EnterpriseRepository
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CommonData.Base;
 using CommonData.CodeLenghts;
 using CommonData.Devices;
 using CommonData.FENVOVIO;
@@ -8,7 +7,6 @@ using CommonData.PushSDK;
 using CommonData.PushSDK.BioData;
 using Shared.Common;
 using Shared.Common.Extensions;
-using Shared.Common.Serialization.JsonExtensions;
 using ExtensionMethods;
 using Newtonsoft.Json;
 

@@ -1,26 +1,16 @@
 using CommonData.Class;
 using CommonData.Devices;
 using CommonData.EnterpriseRepository;
-using CommonData.IO;
-using CommonData.Notifications;
-using CommonData.Puller;
 using CommonData.Punches;
 using CommonData.PushSDK.Labels;
 using Configuration.Common;
 using ExtensionMethods;
-using Library;
-using Library.Exceptions;
 using Newtonsoft.Json;
 using Shared.Common;
 using Shared.Exceptions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static CommonData.Controls.Enums;
-using static CommonData.Controls.RemoteAdministratorApp;
-using CommonData.Employees;
-using Shared.Common.Config;
-using Shared.Common.Enums;
 using Shared.Common.Extensions;
 
 namespace CommonData.FENVOVIO

@@ -1,6 +1,5 @@
 using CommonData;
 using Shared;
-using Shared.Attributes;
 using System;
 
 namespace CommonData.ProRepository

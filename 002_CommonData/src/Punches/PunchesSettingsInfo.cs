@@ -3,8 +3,6 @@ using CommonData.Class;
 using ExtensionMethods;
 using System;
 using System.Linq;
-using CommonData.Registry;
-using CommonData.Controls;
 
 namespace CommonData.Punches
 {

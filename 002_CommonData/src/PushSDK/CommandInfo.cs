@@ -147,9 +147,9 @@ namespace CommonData.PushSDK
 
             if (initPairs)
             {
-                // Pairs are parsed from the still-compressed Data. Both separator tokens are
-                // recorded for later use.
-                result.pairs = CommandRecordExtensions.AsDictionary(type, result.Data, out result.pairsToken, out result.pairToken);
+                // Pairs are parsed from the raw data, as Data keeps it compressed. Both separator
+                // tokens are recorded for later use.
+                result.pairs = CommandRecordExtensions.AsDictionary(type, data, out result.pairsToken, out result.pairToken);
             }
 
             return result;
@@ -163,7 +163,8 @@ namespace CommonData.PushSDK
         {
             try
             {
-                return subjectRaw.ParseEnum<PetitionTable>();
+                var table = subjectRaw.ParseEnum<PetitionTable>();
+                return table != PetitionTable.UnknownTable ? table : (Enum)subjectRaw.ParseEnum<CommandSubject>();
             }
             catch (Exception)
             {

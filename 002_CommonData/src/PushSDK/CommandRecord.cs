@@ -221,10 +221,10 @@ namespace CommonData.PushSDK
                     info = RemoveLabel(splittedCommandLine[FromDeviceDataPosition], L.Equal.ToString());
                     if (type == 0)
                     {
-                        // Falls back to matching the first word against the type labels. Single
-                        // throws if two labels match.
+                        // Falls back to matching the first word against the type labels.
+                        // SingleOrDefault throws if two labels match and gives 0 when none does.
                         var labeled = EnumExtensions.ToEnumerable<CommandType>(t => t.HasLabel() && (t.Labeled()?.Label ?? String.Empty).Equals(remainsSplitted.ElementAt(0)));
-                        type = labeled?.Single() ?? 0;
+                        type = labeled?.SingleOrDefault() ?? 0;
                     }
 
                     if (type == 0 && remainsSplitted.Length == 2)

@@ -5,7 +5,6 @@ using CommonData.PushSDK.Labels;
 using ExtensionMethods;
 using Shared.Common.Extensions;
 using Shared.Common.ThreadSafe;
-using Shared.Exceptions.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,3 @@
-using CommonData.PushSDK.Abstract;
 using CommonData.PushSDK.Labels;
 using Shared.Common.Extensions;
 using Shared.Common.ThreadSafe;

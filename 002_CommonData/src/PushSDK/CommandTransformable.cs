@@ -3,7 +3,6 @@ using CommonData.EnterpriseRepository;
 using CommonData.Devices;
 using Newtonsoft.Json;
 using Shared.Common.Cryptography.HashAlgorithms;
-using ConditionalBehaviours;
 using Shared.Common;
 using Shared.Common.Serialization;
 using System;

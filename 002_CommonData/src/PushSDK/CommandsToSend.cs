@@ -1,15 +1,14 @@
 using CommonData.Devices;
-using CommonData.PushSDK.Abstract;
 using CommonData.PushSDK.Labels;
 using ExtensionMethods;
 using PushSDK.Homologation;
 using Shared.Common;
+using Shared.Common.Extensions;
 using Shared.Common.ThreadSafe;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using static ConfigurationExtensions;
 
 namespace CommonData.PushSDK
 {
@@ -53,7 +52,7 @@ namespace CommonData.PushSDK
         }
 
         public CommandsToSend(string serialNumber)
-            : this(serialNumber, null)
+            : this(serialNumber, (int?)null)
         {
         }
 
@@ -296,6 +295,14 @@ namespace CommonData.PushSDK
 
             // True when none of the keyed command types is present in the queue.
             return !base.SafeContainsAnyKey(enums, recursion);
+        }
+
+        /// <summary>
+        /// Drops the commands the device has answered; gives how many of them were queued.
+        /// </summary>
+        public int RemoveSentCommands(IEnumerable<int> commandIds)
+        {
+            return commandIds?.Count(id => this.SafeRemoveKey(id)) ?? 0;
         }
 
         protected override void InitializeDictionary()

@@ -1,4 +1,3 @@
-using CommonData.PushSDK.Abstract;
 using CommonData.PushSDK.Labels;
 using Shared.Common.ThreadSafe;
 using System.Collections.Generic;

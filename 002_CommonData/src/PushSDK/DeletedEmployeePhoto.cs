@@ -1,12 +1,10 @@
 using CommonData.CodeLenghts;
 using CommonData.FENVOVIO;
 using ExtensionMethods;
-using ExtensionMethods.Startup;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using Shared.Common;
-using Shared.Common.Attributes;
 using CommonData.PushSDK.Labels;
 using Shared.Common.Extensions;
 using Shared.Common.Serialization.OptionalBehaviour;

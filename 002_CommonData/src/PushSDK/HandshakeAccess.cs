@@ -5,7 +5,6 @@ using CommonData.Devices;
 using CommonData.FENVOVIO;
 using CommonData.PushSDK.Labels;
 using Newtonsoft.Json;
-using ConditionalBehaviours;
 using Shared.Common;
 using Version = CommonData.Devices.Version;
 

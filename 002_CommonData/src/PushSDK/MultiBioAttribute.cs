@@ -76,5 +76,21 @@ namespace CommonData.PushSDK
         {
             return this.Supports(types) && this.Supports(subtypes);
         }
+
+        /// <summary>
+        /// True when one of the types is among this attribute's types.
+        /// </summary>
+        public Boolean Supports(MultiBioType[] types)
+        {
+            return this.Types != null && types != null && types.Any(t => this.Types.Contains(t));
+        }
+
+        /// <summary>
+        /// True when one of the subtypes is among this attribute's subtypes.
+        /// </summary>
+        public Boolean Supports(MultiBioSubType[] subtypes)
+        {
+            return this.SubTypes != null && subtypes != null && subtypes.Any(t => this.SubTypes.Contains(t));
+        }
     }
 }

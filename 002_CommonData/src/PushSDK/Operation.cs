@@ -1,8 +1,5 @@
-using CommonData.Codifiable;
 using CommonData.Devices;
 using CommonData.FENVOVIO;
-using ExtensionMethods.Startup;
-using ExtensionMethods.Text;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -11,7 +8,6 @@ using CommonData.PushSDK.Labels;
 using ExtensionMethods;
 using Shared.Common;
 using Shared.Common.Extensions;
-using ExtensionMethods.Time;
 
 namespace CommonData.PushSDK
 {

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.IO;
 using ExtensionMethods;
+using Utils;
 
 namespace BD {
     public static class ConnectionSettings {
@@ -150,6 +151,8 @@ namespace BD {
                     return ServerType.MySql;
                 case "Access":
                     return ServerType.Access;
+                case "PostgreSQL":
+                    return ServerType.PostgreSQL;
                 default:
                     return ServerType.Oracle;
             }
@@ -170,6 +173,9 @@ namespace BD {
                     break;
                 case ServerType.Oracle:
                     serverName = "Oracle";
+                    break;
+                case ServerType.PostgreSQL:
+                    serverName = "PostgreSQL";
                     break;
             }
             IniFiles.WriteKey(ConnectionSettingsFilePath, "ConnectionInfo", "DatabaseEngine", serverName);

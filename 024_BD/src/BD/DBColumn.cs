@@ -5,7 +5,6 @@ using System.Data;
 using Shared.Common;
 using Shared.Common.Extensions;
 using ExtensionMethods;
-using ExtensionMethods.ExceptionManagement;
 using DB.Clases;
 
 namespace BD

@@ -28,5 +28,13 @@ namespace BD {
         public DbGroup DatabaseGroup => m_databaseGroup;
 
         public List<DBColumn> Columns => m_columns;
+
+        /// <summary>
+        /// The name that stands before this one in <paramref name="names"/>, or null for the first.
+        /// </summary>
+        public DBTableName Anterior(IList<DBTableName> names) {
+            int index = names.IndexOf(this);
+            return index > 0 ? names[index - 1] : null;
+        }
     }
 }

@@ -18,19 +18,15 @@ using System.Windows.Forms;
 
 #region BD
 
-using BD.DB;
-using BD.DB.Tables;
 
 using CommonData.Class;
 
 using Shared.Common;
 using Shared.Exceptions;
 
-using BD.DB.Clases;
-using BD.DB.Exceptions;
-using static BD.DB.Clases.VersionableExtensions;
-using BD.DB.Attributes;
-using DB.Tables;
+using DB.Clases;
+using DB.Exceptions;
+using static DB.Clases.VersionableExtensions;
 using DB;
 using Newtonsoft.Json;
 
@@ -607,7 +603,7 @@ namespace BD
 
             for (int i = 0; i < listDbTable.Count; i++)
             {
-                res = listDbTable[i].DropTable(companyId, transaction);
+                res = listDbTable[i].DropTable(companyId, transaction, listDbTable[i].GetTableSchemas(Software));
             }
 
             return res;
@@ -615,7 +611,7 @@ namespace BD
 
         public bool DropTable(string companyId, IDB transaction, DbTable table)
         {
-            return table.DropTable(companyId, transaction);
+            return table.DropTable(companyId, transaction, table.GetTableSchemas(Software));
         }
 
         protected bool DropTable(string companyId, IDB transaction, DbTable table, double? version, bool mustDrop, string[] schemas)
@@ -1045,7 +1041,7 @@ namespace BD
                 var val = config["UltimaVersion", "Valor"].ToString().ReplaceOcurrences(",", ".").ToDouble().ToString(CurrentVersionFormat).ReplaceOcurrences(",", ".");
                 
                 config.GetConfig("UltimaVersion").Valor = val;
-                res = SaveCompanyConfiguration(config, null);
+                res = SaveCompanyConfiguration(config);
             }
             
             return res;

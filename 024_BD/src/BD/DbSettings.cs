@@ -7,7 +7,6 @@ namespace BD
     using ExtensionMethods;
 
     using Shared.Common.Extensions;
-    using Shared.Exceptions.Definitions;
 
     using System;
     using System.Collections.Concurrent;
@@ -101,7 +100,7 @@ namespace BD
 
             // Reads through the Customizations property, which is never null here because every
             // constructor assigns m_customizations.
-            m_customizations = settings.Customizations.Clone();
+            m_customizations = (CompanyCustomizationCollection)settings.Customizations.Clone();
         }
 
         /// <summary>
@@ -532,9 +531,9 @@ namespace BD
 
         public bool IsAccess(CommonData.Devices.DeviceType deviceType, bool mixedIsAccess = true)
         {
-            // Requires the AccessDoors plugin. With mixedIsAccess true, every type except
-            // MixedAccess counts as access; with false, only IntegratedAccess does.
-            return IsPluginActive(PluginType.AccessDoors) && (mixedIsAccess ? deviceType != CommonData.Devices.DeviceType.MixedAccess : deviceType == CommonData.Devices.DeviceType.IntegratedAccess);
+            // Requires the access plugin. With mixedIsAccess true, every type except
+            // the mixed one (AttendanceAccess) counts as access; with false, only AccessOnly does.
+            return IsPluginActive(PluginType.Access) && (mixedIsAccess ? deviceType != CommonData.Devices.DeviceType.AttendanceAccess : deviceType == CommonData.Devices.DeviceType.AccessOnly);
         }
 
         public bool IsAccess(CommonData.Devices.DeviceLocator locator, bool mixedIsAccess = true)

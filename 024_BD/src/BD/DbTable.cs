@@ -5,7 +5,6 @@ using Npgsql;
 using NpgsqlTypes;
 using Shared.Common;
 using Shared.Common.Extensions;
-using Shared.Types;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -53,17 +52,17 @@ namespace BD
         #region Update Data Delegates
 
         protected InsertDefaults m_insertDefaultsMethod;
-        protected InsertDefaultsNS m_insertDefaultsNSMethod;
+        protected NSInsertDefaults m_insertDefaultsNSMethod;
 
         protected InsertDefaults m_insertUpdateMethod;
-        protected InsertDefaultsNS m_insertUpdateNSMethod;
+        protected NSInsertDefaults m_insertUpdateNSMethod;
 
         #endregion
 
         #region Table modification methods
 
         protected UpdateMethod m_updateMethod;
-        protected UpdateMethodNS m_updateNSMethod;
+        protected NSUpdateMethod m_updateNSMethod;
 
         #endregion
 

@@ -1,10 +1,10 @@
 namespace BD
 {
 
-    public enum FieldExist
+    public enum FieldExists
     {
         /// <summary>
-        /// Error is implicitly 2; default(FieldExist) is Exist, not Error.
+        /// Error is implicitly 2; default(FieldExists) is Exist, not Error.
         /// </summary>
         Exist =0, NotExist = 1,  Error
     }

@@ -10,8 +10,6 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
-using Library.NSLibrary.Common;
-using Library.NSLibrary.Exceptions;
 
 using Oracle.ManagedDataAccess.Client;
 
@@ -619,6 +617,59 @@ namespace BD
             {
                 connectionString = value;
             }
+        }
+
+        public override bool CreateDatabase(string databaseName)
+        {
+            return NonQuery("CREATE DATABASE " + databaseName);
+        }
+
+        public override bool DatabaseExists(string name)
+        {
+            try
+            {
+                using (var cnn = new OracleConnection(connectionString))
+                {
+                    cnn.Open();
+                    var cmd = new OracleCommand("SELECT COUNT(*) FROM ALL_USERS WHERE UPPER(USERNAME) = UPPER(:name)", cnn);
+                    cmd.Parameters.Add(new OracleParameter { ParameterName = "name", Value = name });
+                    return Convert.ToInt64(cmd.ExecuteScalar()) > 0L;
+                }
+            }
+            catch (OracleException ex)
+            {
+                DBException = ex;
+                Err.Code = ex.Number.ToString();
+                Err.Description = ex.Message;
+                return false;
+            }
+        }
+
+        public override bool ExecuteProcedure(string procedureName, System.Collections.Generic.KeyValuePair<string, object>[] parameters)
+        {
+            bool success = true;
+            try
+            {
+                using (var cnn = new OracleConnection(connectionString))
+                {
+                    cnn.Open();
+                    var cmd = new OracleCommand(procedureName, cnn) { CommandType = CommandType.StoredProcedure };
+                    foreach (var parameter in parameters)
+                    {
+                        cmd.Parameters.Add(new OracleParameter { ParameterName = parameter.Key, Value = parameter.Value });
+                    }
+                    cmd.ExecuteNonQuery();
+                }
+            }
+            catch (OracleException ex)
+            {
+                DBException = ex;
+                Err.Code = ex.Number.ToString();
+                Err.Description = ex.Message;
+                success = false;
+            }
+
+            return success;
         }
 
         protected override string OpenColumnDelimiter

@@ -2,8 +2,8 @@ namespace BD
 {
     using Shared.Common.Cryptography.Extensions;
     using CommonData;
-    using CommonData.ConditionalBehaviours;
-    using CommonData.ConditionalBehaviours.Standalone;
+    using static CommonData.ConditionalBehaviours;
+    using static CommonData.ConditionalBehaviours.Standalone;
     using ExtensionMethods;
     using ExtensionMethods.Clases;
 
@@ -287,7 +287,7 @@ namespace BD
         /// <param name="key"></param>
         /// <param name="ignore"></param>
         /// <returns></returns>
-        public static string GetInsertOrUpdateQuery(string table, string[] columns, string[] values, string key, bool ignore = false)
+        public static string GetInsertOrUpdateQuery(string table, string[] columns, string[] values, string key = null, bool ignore = false)
         {
             string query;
 

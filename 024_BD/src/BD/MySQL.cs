@@ -131,7 +131,7 @@ namespace BD
 
 			if (serverAndPort.Length > 1)
 			{
-				serverAddress = serverAndPort[0] + ":" + serverAndPort[1];
+				serverAddress = serverAndPort[0] + ";Port=" + serverAndPort[1];
 			}
 
 			ConnectionString = ConnectionStringBase(serverAddress, database, user, password, sslMode);

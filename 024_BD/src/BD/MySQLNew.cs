@@ -13,7 +13,6 @@ using System.Windows.Forms;
 using Shared.Exceptions;
 using System.Drawing;
 using Newtonsoft.Json;
-using CommonData.Enums;
 
 namespace BD {
     public class MySQLNew : IDB {

@@ -9,6 +9,7 @@ using System.Data.OleDb;
 using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Reflection;
+using Utils;
 
 namespace BD {
     public class NSAccess : TELVORIA {

@@ -8,7 +8,7 @@ using DB.Clases;
 
 namespace BD
 {
-    public abstract class NSDbTable : IExtendedVersionable
+    public abstract class NSDbTable : IObsoletedVersionable, IVersionable, IExtendedVersionable
     {
         protected bool m_IsObsolete;
         protected double m_ObsoletedInVersion;
@@ -584,7 +584,7 @@ namespace BD
                 // exists. When the target table is this table it is renamed in place; otherwise it
                 // is created as a move. Plain columns are created only when they are missing,
                 // which makes AddColumns safe to run again.
-                if (res && ((column.Name == column.SubtitutedField) || (m_tableName == column.SubtitutedTable) || result != FieldExists.True))
+                if (res && ((column.Name == column.SubtitutedField) || (m_tableName == column.SubtitutedTable) || result != FieldExists.Exist))
                 {
                     if (!string.IsNullOrEmpty(column.SubtitutedField))
                     {
@@ -771,7 +771,7 @@ namespace BD
             if (count == 0 && string.IsNullOrEmpty(column.SubtitutedField))
             {
                 result = (fe = transaction.TransactionFieldExits(m_tableName + companyId, column.Name)) != FieldExists.Error;
-                if (fe == FieldExists.True)
+                if (fe == FieldExists.Exist)
                 {
                     result = DropColumn(companyId, transaction, column);
                 }

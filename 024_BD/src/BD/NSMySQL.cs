@@ -661,6 +661,42 @@ namespace BD
 
         #endregion
 
+        public override bool ExecuteProcedure(string procedureName, System.Collections.Generic.KeyValuePair<string, object>[] parameters)
+        {
+            bool success = true;
+            using (m_cnn = new MySqlConnection(connectionString))
+            {
+                try
+                {
+                    m_cnn.Open();
+                    var cmd = new MySqlCommand(procedureName, (MySqlConnection)m_cnn)
+                    {
+                        CommandType = CommandType.StoredProcedure
+                    };
+                    foreach (var parameter in parameters)
+                    {
+                        cmd.Parameters.AddWithValue(parameter.Key, parameter.Value);
+                    }
+                    cmd.ExecuteNonQuery();
+                }
+                catch (MySqlException ex)
+                {
+                    DBException = ex;
+                    this.Err.Code = ex.ErrorCode.ToString();
+                    this.Err.Description = string.Format("Query: {2}{0}\r\nSql Server error: {2}{1}", procedureName, ex.Message, '\r');
+                    success = false;
+                }
+                catch (InvalidOperationException ex)
+                {
+                    this.Err.Code = "-1";
+                    this.Err.Description = string.Format("Query: {2}{0}\r\nSql Server error: {2}{1}", procedureName, ex.Message, '\r');
+                    success = false;
+                }
+            }
+
+            return success;
+        }
+
         protected override string OpenColumnDelimiter
         {
             get

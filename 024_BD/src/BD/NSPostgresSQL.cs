@@ -4,7 +4,7 @@ using System.Data;
 using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
-using CommonData.ConditionalBehaviours;
+using static CommonData.ConditionalBehaviours;
 using ExtensionMethods;
 using Npgsql;
 using Shared.Common;
@@ -80,7 +80,7 @@ namespace BD
             var split = serverAddress.Split(',');
             var serverIp = split[0];
             var serverPort = split.Length == 2 ? split[1] : "5432";
-            var application = ReflectionExtensions.GetApplicationName("GetTELVORIA");
+            var application = GetApplicationName("GetTELVORIA");
             application += "." + this.m_caller;
 
             var builder = new NpgsqlConnectionStringBuilder()
@@ -715,9 +715,7 @@ namespace BD
 
         public override bool TransactionTableExists(string tableName)
         {
-            var scalarResult = this.TransactionScalar("SELECT count(name) FROM sysobjects WHERE xtype = 'U' AND name='" + tableName?.Replace("'", "''") + "'");
-
-            return scalarResult > 0;
+            return this.TransactionTableExists(tableName, false);
         }
 
         public override bool DatabaseExists(string name) 

@@ -6,10 +6,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using DB;
-using DB.Data;
 using Microsoft.Win32;
-using NSParser;
-using SqlHelper = DB.SqlHelper;
 
 namespace BD
 {

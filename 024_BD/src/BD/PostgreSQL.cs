@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Drawing;
-using CommonData.Classes;
 using System.Linq;
 
 namespace BD

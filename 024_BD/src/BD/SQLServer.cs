@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Linq;
 using System.IO;
 
-using Library.ExtensionMethods.MessageBox;
 
 namespace BD
 {

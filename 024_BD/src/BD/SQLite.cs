@@ -713,7 +713,7 @@ namespace BD
             mStream.Position = 0;
             mStream.Read(data, 0, (int)mStream.Length);
 
-            cmd.Parameters.Add("?Imagen", DbType.Binary, (int)mStream.Length);
+            cmd.Parameters.Add("?Imagen", System.Data.DbType.Binary, (int)mStream.Length);
             cmd.Parameters["?Imagen"].Value = data;
 
             try

@@ -18,7 +18,6 @@ using Shared.Common;
 using Shared.Common.Extensions;
 using Shared.Exceptions;
 using ExtensionMethods.Clases;
-using Tools.Enums;
 
 namespace BD
 {

@@ -4,7 +4,7 @@ using System.Data;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using CommonData;
-using CommonData.ConditionalBehaviours;
+using static CommonData.ConditionalBehaviours;
 using DB.Enums;
 using DB.Exceptions;
 using DB.Logger;
@@ -194,7 +194,7 @@ namespace BD
       {
         foreach( var action in actions )
         {
-          m_databases.SafeApplyAction( criteria , action );
+          m_databases.SafeApplyAction( criteria , action.Invoke );
         }
       }
     }

@@ -8,7 +8,7 @@ namespace Utils
 {
 	public static class CalendarExtensions
 	{
-		public static DateTime GetWeekStart(DateTime date) => date.BeginningOfWeek();
+		public static DateTime GetWeekStart(this DateTime date) => date.BeginningOfWeek();
 
 		public static DateTime GetWeekStart(int week, int year) => GetWeekStartNew(week, year);
 
@@ -31,7 +31,7 @@ namespace Utils
 		private static DateTime GetWeekStartNew(int week, int year) => GetWeekStart(DateExtension.FromIso8601WeekNumber(week, year, DayOfWeek.Monday));
 
 
-		public static DateTime GetWeekEnding(DateTime date) => date.EndOfWeek();
+		public static DateTime GetWeekEnding(this DateTime date) => date.EndOfWeek();
 
 		public static DateTime GetWeekEnding(int week, int year) => GetWeekEndingNew(week, year);
 

@@ -77,7 +77,7 @@ namespace Utils
         public static string SetWeekLimitsShort(int week, int year)
         {
             var range = CalendarExtensions.GetWeekRange(week, year);
-            return $"{Miscelanea.Week} {week}: {range.Start.DateToString(Miscelanea.DateFormat)} - {range.End.DateToString(Miscelanea.DateFormat)}";
+            return $"{Miscelanea.Week} {week}: {Conversor.DateToString(range.Start, Miscelanea.DateFormat)} - {Conversor.DateToString(range.End, Miscelanea.DateFormat)}";
 		}
         public static string SetWeekLimits(int week, int year)
         {
@@ -143,19 +143,19 @@ namespace Utils
         }        
         public static bool IsValidDate(string value)
         {
-            if (!value.IsNumeric()) { return false; }
-            int year = value.Substring(0, 4).StringToInt();
-            int mon = value.Substring(4, 2).StringToInt();
+            if (!Functions.IsNumeric(value)) { return false; }
+            int year = Conversor.StringToInt(value.Substring(0, 4));
+            int mon = Conversor.StringToInt(value.Substring(4, 2));
             if (mon >= 13 || mon <= 0) { return false; }
-            int day = value.Substring(6, 2).StringToInt();
+            int day = Conversor.StringToInt(value.Substring(6, 2));
             return day <= DateTime.DaysInMonth(year, mon);
         }
         public static bool IsValidTime(string value)
         {
-            if (!value.IsNumeric()) { return false; }
-            if (value.Substring(0, 2).StringToInt() >= 24 || value.Substring(2, 2).StringToInt() >= 60) { return false; }
+            if (!Functions.IsNumeric(value)) { return false; }
+            if (Conversor.StringToInt(value.Substring(0, 2)) >= 24 || Conversor.StringToInt(value.Substring(2, 2)) >= 60) { return false; }
             if (value.Length == 4) { return true; }
-            return (value.Substring(4, 2).StringToInt() < 60);
+            return (Conversor.StringToInt(value.Substring(4, 2)) < 60);
 		}
         public static string GetDayInitial(DayOfWeek day)
         {

@@ -205,11 +205,13 @@ namespace Utils
             {
                 szDate += Format.Substring(i, j).Replace("dd", value.Day.ToString().PadLeft(2, '0')).
                     Replace("d", value.Day.ToString()).
-                    Replace("MMMM", CalendarFunctions.GetMonthName(value.Month)).
+                    Replace("MMMM", "\u0001").
                     Replace("MM", value.Month.ToString().PadLeft(2, '0')).
                     Replace("M", value.Month.ToString()).
                     Replace("yyyy", value.Year.ToString().PadLeft(2, '0')).
-                    Replace("yy", value.Year.ToString().Substring(2, 2));
+                    Replace("yy", value.Year.ToString().Substring(2, 2)).
+                    // The month's name goes in last, so the steps above leave its letters alone.
+                    Replace("\u0001", CalendarFunctions.GetMonthName(value.Month));
             }
 
             //Actualiza la posicion inicial si empezó en omitir
@@ -239,11 +241,12 @@ namespace Utils
                 {
                     szDate += Format.Substring(i, j).Replace("dd", value.Day.ToString().PadLeft(2, '0')).
                         Replace("d", value.Day.ToString()).
-                        Replace("MMMM", CalendarFunctions.GetMonthName(value.Month)).
+                        Replace("MMMM", "\u0001").
                         Replace("MM", value.Month.ToString().PadLeft(2, '0')).
                         Replace("M", value.Month.ToString()).
                         Replace("yyyy", value.Year.ToString().PadLeft(2, '0')).
-                        Replace("yy", value.Year.ToString().Substring(2, 2));
+                        Replace("yy", value.Year.ToString().Substring(2, 2)).
+                        Replace("\u0001", CalendarFunctions.GetMonthName(value.Month));
                 }
 
                 i = i + 1;

@@ -209,8 +209,7 @@ namespace Utils
 
             switch (IDB.CurrentServer)
             {
-                case ServerType.InterSolMsSql:
-                case ServerType.MsSql:
+                case ServerType.SqlServer:
                     {
                         IDB.Query(string.Format("SELECT TOP 1 Fecha FROM CIERRE{0} {1} ORDER BY Fecha DESC", companyId, conditions));
                         break;
@@ -249,8 +248,7 @@ namespace Utils
             //Incidencias acumulativas
             switch (BD.IDB.CurrentServer)
             {
-                case ServerType.InterSolMsSql:
-                case ServerType.MsSql:
+                case ServerType.SqlServer:
                     {
                         strQuery = string.Format("SELECT TOP 1 f.IdIncidencia, i.Extensible FROM INCIDENCIAS{0} i " +
                             "INNER JOIN (FICHAJES{0} f INNER JOIN FICHAJES_PAREJAS{0} f1 " +

@@ -9,6 +9,7 @@ using System.Windows.Forms.Design;
 using System.Windows.Forms.ComponentModel; 
 using BD;
 using DrasaNix.Properties;
+using DrasaNix.Enums;
 using Shared.Common;
 using ExtensionMethods;
 using CommonData.Class;
@@ -176,7 +177,7 @@ namespace DrasaNix
             // When null is not allowed, nothing selected (index -1) sets the error. An error
             // already present from elsewhere also makes this return false.
             if (!m_isNullable && this.SelectedIndex == -1)
-                this.SetError(LiteControls.Idioma.GeneralTexts.NoBlankField);
+                this.SetError(string.Format(LiteControls.Idioma.GeneralTexts.NoBlankField, m_dbField));
             return !this.Error;
         }
         #endregion Events
@@ -311,7 +312,7 @@ namespace DrasaNix
         public virtual bool CheckErrors()
         {
             if (!m_isNullable && this.IsNull)
-                this.SetError(LiteControls.Idioma.GeneralTexts.NoBlankField);
+                this.SetError(string.Format(LiteControls.Idioma.GeneralTexts.NoBlankField, m_dbField));
             return !this.Error;
         }
         #endregion Eventos
@@ -323,7 +324,7 @@ namespace DrasaNix
             // gives an error, and the current date is kept.
             if (!IsNullable && dr.GetString(field) == string.Empty)
             {
-                SetError(string.Format(LiteControls.Idioma.GeneralTexts.FieldContainsInvalidNullDate, field));
+                SetError(string.Format(LiteControls.Idioma.GeneralTexts.FieldContainsInvalidNullDate, field, dr.GetString(field)));
             }
             else if (dr.GetString(field) == string.Empty)
             {
@@ -337,7 +338,7 @@ namespace DrasaNix
             }
             else
             {
-                SetError(string.Format(LiteControls.Idioma.GeneralTexts.FieldContainsInvalidDate, field));
+                SetError(string.Format(LiteControls.Idioma.GeneralTexts.FieldContainsInvalidDate, field, dr.GetString(field)));
             }
         }
         public void SetValue(BaseConfiguration config)
@@ -347,7 +348,7 @@ namespace DrasaNix
             // name.
             if (!IsNullable && value == string.Empty)
             {
-                SetError(string.Format(LiteControls.Idioma.GeneralTexts.FieldContainsInvalidNullDate, config.Nombre));
+                SetError(string.Format(LiteControls.Idioma.GeneralTexts.FieldContainsInvalidNullDate, config.Nombre, value));
             }
             else if (value == string.Empty)
             {
@@ -359,7 +360,7 @@ namespace DrasaNix
             }
             else
             {
-                SetError(string.Format(LiteControls.Idioma.GeneralTexts.FieldContainsInvalidDate, config.Nombre));
+                SetError(string.Format(LiteControls.Idioma.GeneralTexts.FieldContainsInvalidDate, config.Nombre, value));
             }
         }
         public string GetValue()

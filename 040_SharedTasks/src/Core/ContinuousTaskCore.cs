@@ -58,7 +58,7 @@ namespace Shared.Tasks.Core
             CreationDateTime           = DateTimeOffset.UtcNow;
             m_exceptionProvider        = ExceptionDataProviderFactory.GetProvider<TaskCoreExceptionDataProvider, TaskCoreProviderInfo>();
             // Falls back to the default scheduler when none is registered for the concrete type.
-            m_taskScheduler = TaskSchedulers.GetScheduler(GetType()) ?? TaskScheduler.Default;
+            m_taskScheduler = TaskSchedulers.GetScheduler(GetType(), false) ?? TaskScheduler.Default;
         }
         
         public TaskStatus TaskStatus => m_status;

@@ -1,5 +1,6 @@
 using System;
 using System.Threading;
+using Shared.Common;
 using Shared.Common.Extensions;
 using Shared.Exceptions;
 using Shared.Tasks.Exceptions;
@@ -61,7 +62,7 @@ namespace Shared.Tasks.Core
             catch (Exception e)
             {
                 m_isWorking = false;
-                SetServiceAsFaulted(new ContinousTaskException(e.Message, e, processId: ProcessId));
+                SetServiceAsFaulted(new ContinousTaskException(e.Message, e, ImportanceLevel.Error, ProcessId, null, null));
             }
 
             while (m_isWorking)
@@ -78,7 +79,7 @@ namespace Shared.Tasks.Core
                 }
                 catch (Exception e)
                 {
-                    SetServiceAsFaulted(new ContinousTaskException(e.Message, e, processId: ProcessId));
+                    SetServiceAsFaulted(new ContinousTaskException(e.Message, e, ImportanceLevel.Error, ProcessId, null, null));
                 }
                 finally
                 {

@@ -197,7 +197,7 @@ namespace Shared.Tasks.Core
       catch (Exception e)
       {
         SetStatus(TaskStatus.Failed);
-        WatchdogException captured = new WatchdogException(e.Message, e.InnerException, ImportanceLevel.Error, ProcessId);
+        WatchdogException captured = new WatchdogException(e.Message, e.InnerException, ImportanceLevel.Error, ProcessId, null, null);
         ProcessCompletedEvent?.Invoke(this,
           new MortalTaskCompletedEventArgs(AsyncTaskResult.Failed,
             captured));
@@ -244,7 +244,7 @@ namespace Shared.Tasks.Core
       catch (Exception e)
       {
         SetStatus(TaskStatus.Failed);
-        WatchdogException captured = new WatchdogException(e.Message, e.InnerException, ImportanceLevel.Error, ProcessId);
+        WatchdogException captured = new WatchdogException(e.Message, e.InnerException, ImportanceLevel.Error, ProcessId, null, null);
         ProcessCompletedEvent?.Invoke(this,
           new MortalTaskCompletedEventArgs(AsyncTaskResult.Failed,
             captured));
@@ -411,7 +411,7 @@ namespace Shared.Tasks.Core
         }
 
         ProcessCompletedEvent?.Invoke(this,
-          new MortalTaskCompletedEventArgs(result));
+          new MortalTaskCompletedEventArgs(result, null));
       }
 
       // When enabled, disposal comes last, after the status and events are set.
@@ -519,7 +519,7 @@ namespace Shared.Tasks.Core
           }
           else
           {
-            captured = new WatchdogException(x.Message, x, ImportanceLevel.Error, ProcessId);
+            captured = new WatchdogException(x.Message, x, ImportanceLevel.Error, ProcessId, null, null);
           }
         }
 

@@ -30,11 +30,11 @@ namespace Shared.Tasks.Exceptions
             // through to the default case.
             switch (TaskType?.Name ?? string.Empty)
             {
-                case "DBGarbageCollectionTask" : return new DatabaseBattlecatException(Message, ConcreteException, Stack, Severity, ProcessId, CompanyId);
+                case "DBGarbageCollectionTask" : return new DatabaseBattlecatException(Message, ConcreteException, Stack, Severity, ProcessId, CompanyId, null);
                 // No terminal id is available here, so null is passed.
                 case "ClosureTaskManager" : return new ContinousTaskException(Message, ConcreteException, Stack, Severity, ProcessId, CompanyId, null);
-                case "AutoClosureTask" : return new ClosureException(Message, ConcreteException, Stack, Severity, ProcessId, CompanyId);
-                default: return new WatchdogException(Message, ConcreteException, Stack, Severity, ProcessId, CompanyId);
+                case "AutoClosureTask" : return new ClosureException(Message, ConcreteException, Stack, Severity, ProcessId, CompanyId, null);
+                default: return new WatchdogException(Message, ConcreteException, Stack, Severity, ProcessId, CompanyId, null);
             }
         }
     }

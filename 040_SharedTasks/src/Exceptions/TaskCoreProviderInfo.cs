@@ -8,7 +8,7 @@ namespace Shared.Tasks.Exceptions
         /// <summary>
         /// Company uses the "id:name" form that the exception data splits on the colon.
         /// </summary>
-        public TaskCoreProviderInfo(Type taskType, string processId, string company)
+        public TaskCoreProviderInfo(Type taskType, string processId, string company = null)
         {
             TaskType = taskType;
             ProcessId = processId;

@@ -684,7 +684,7 @@ namespace Shared.Tasks.Extensions
         }
 
         public static int CountSubtasks<TSubtask>(this TimerTaskWithBatchedTimedQueuedTaskManager task, Func<TSubtask, bool> subtaskCriteria,
-            bool includeQueued) where TSubtask : MortalTask
+            bool includeQueued = false) where TSubtask : MortalTask
         {
             var count = task.TaskManager.Tasks.SafeCount(subtaskCriteria, true);
 

@@ -1,5 +1,4 @@
 using System.Linq;
-using CommonData.Extensions;
 using ExtensionMethods;
 
 namespace CommonData.PushSDK.Labels

@@ -7,7 +7,6 @@ using Newtonsoft.Json;
 using Shared.Common;
 using Shared.Common.Extensions;
 using Shared.Common.Serialization.OptionalBehaviour;
-using FenvovioDstRange = CommonData.Devices.DST.Range;
 namespace CommonData.PushSDK.OperationTypeData
 {
     /// <summary>

@@ -7,7 +7,6 @@ namespace TelneBex.Reports
 	using BD;
 	using Stimulsoft.Report;
 	using Stimulsoft.Report.Components;
-    using Stimulsoft.Report.CrossTab;
     using Controls;
 	using Controls.XPTable.Events;
 	using Communication.Properties;

@@ -12,7 +12,6 @@ using Utils;
 using Utils.Dates;
 using NorreTra;
 using NorreTra.Reports;
-using Excel=Microsoft.Office.Interop.Excel;
 using Library.ExtensionMethods.String;
 
 namespace TelneBex.Reports

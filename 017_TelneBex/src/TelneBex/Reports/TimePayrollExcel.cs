@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using XLSExportDemo;
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace TelneBex.Reports
 {

@@ -13,7 +13,7 @@ namespace DB.Clases
     {
       switch (server)
       {
-        case ServerType.SQLServer: return GetSQLServer();
+        case ServerType.SqlServer: return GetSQLServer();
         case ServerType.PostgreSQL: return GetPostgres();
       }
       return null;

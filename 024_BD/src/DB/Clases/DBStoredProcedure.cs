@@ -71,7 +71,7 @@ namespace DB.Clases
       var res = true;
       switch (IDB.CurrentServer)
       {
-        case ServerType.SQLServer:
+        case ServerType.SqlServer:
           var procedure = GetProcedureName(companyID);
           // The drop is guarded by OBJECT_ID with type 'P', so a procedure that does not exist yet
           // is not an error.
@@ -94,7 +94,7 @@ DROP PROCEDURE {procedure}");
       // This overload takes the server from the transaction itself.
       switch (transaction.CurrentServer)
       {
-        case ServerType.SQLServer:
+        case ServerType.SqlServer:
           var procedure = GetProcedureName(companyID);
           res = transaction.TransactionalNonQuery($@"IF OBJECT_ID ( '{procedure}', 'P' ) IS NOT NULL
 DROP PROCEDURE {procedure}");

@@ -34,7 +34,7 @@ namespace DB.Clases
     {
       switch (server)
       {
-        case ServerType.SQLServer: return GetSQLServer();
+        case ServerType.SqlServer: return GetSQLServer();
       }
       return GetPostgres();
     }

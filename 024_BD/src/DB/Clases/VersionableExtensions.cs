@@ -102,7 +102,7 @@ namespace DB.Clases
     public static bool VersionUpperThan(this IVersionable versionable,
       Func<IVersionable, double> selector,
       double version,
-      bool orEquals)
+      bool orEquals = false)
     {
       var itemVersion = selector(versionable);
       return !orEquals ? itemVersion > version : itemVersion >= version;
@@ -111,7 +111,7 @@ namespace DB.Clases
     public static bool VersionLowerThan(this IVersionable versionable,
       Func<IVersionable, double> selector,
       double version,
-      bool orEquals)
+      bool orEquals = false)
     {
       var itemVersion = selector(versionable);
       return !orEquals ? itemVersion < version : itemVersion <= version;
@@ -123,7 +123,7 @@ namespace DB.Clases
     public static bool VersionUpperThan(this IExtendedVersionable extendedVersionable,
       Func<IExtendedVersionable, double> selector,
       double version,
-      bool orEquals)
+      bool orEquals = false)
     {
       var itemVersion = selector(extendedVersionable);
       return !orEquals ? itemVersion > version : itemVersion >= version;
@@ -143,7 +143,7 @@ namespace DB.Clases
     public static bool VersionLowerThan(this IExtendedVersionable extendedVersionable,
       Func<IExtendedVersionable, double> selector,
       double version,
-      bool orEquals)
+      bool orEquals = false)
     {
       var itemVersion = selector(extendedVersionable);
       return !orEquals ? itemVersion < version : itemVersion <= version;
@@ -156,7 +156,7 @@ namespace DB.Clases
     public static bool VersionUpperThan(this IObsoletedVersionable obsoletedVersionable,
       Func<IObsoletedVersionable, double> selector,
       double version,
-      bool orEquals)
+      bool orEquals = false)
     {
       var itemVersion = selector(obsoletedVersionable);
       return !orEquals ? itemVersion > version : itemVersion >= version;
@@ -165,7 +165,7 @@ namespace DB.Clases
     public static bool VersionLowerThan(this IObsoletedVersionable obsoletedVersionable,
       Func<IObsoletedVersionable, double> selector,
       double version,
-      bool orEquals)
+      bool orEquals = false)
     {
       var itemVersion = selector(obsoletedVersionable);
       return !orEquals ? itemVersion < version : itemVersion <= version;

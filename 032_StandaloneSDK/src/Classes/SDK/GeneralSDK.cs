@@ -1,3 +1,5 @@
+using System;
+using CommonData.Communications;
 using CommonData.Devices;
 
 namespace StandaloneSDK.Classes.SDK
@@ -12,6 +14,14 @@ namespace StandaloneSDK.Classes.SDK
         public GeneralSDK(DeviceLocator locator)
         {
             m_deviceLocator = locator;
+        }
+
+        /// <summary>
+        /// The device error's name, or the bare code when the device gave one the suite does not name.
+        /// </summary>
+        protected string GetErrorMessageFromLastError(int errorCode)
+        {
+            return Enum.IsDefined(typeof(DeviceError), errorCode) ? ((DeviceError)errorCode).ToString() : errorCode.ToString();
         }
     }
 }

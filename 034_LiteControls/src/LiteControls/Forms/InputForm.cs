@@ -4,23 +4,13 @@ using System.Drawing;
 using System;
 using System.Collections.Generic;
 using LiteControls.Events;
-using LiteControls.Template;
 using XPTable.Events;
 using XPTable.Models;
 using CommonData.Class;
 using BD;
-using LiteControls.Common;
 using System.Linq;
 using DrasaNix;
-using Utility.Miscelaneous;
-using CommonData.Enumerations;
-using CommonData.Configuration;
-using Utility.Configuration;
-using Utility.Configuration.EnumHelpers;
-using Utility.WindowsForms.InputForms.EnumHelpers;
-using Utility.WindowsForms;
 using ExtensionMethods;
-using Utility.Strings;
 
 namespace LiteControls.Forms
 {
@@ -184,7 +174,7 @@ namespace LiteControls.Forms
             this.m_txtDescription.AcceptsReturn = false;
             this.m_txtDescription.AcceptsTab = false;
             resources.ApplyResources(this.m_txtDescription, "m_txtDescription");
-            this.m_txtDescription.DataType = DrasaNix.TypeAllowed.Text;
+            this.m_txtDescription.DataType = DrasaNix.TypeAllowed.Alphanumeric;
             this.m_txtDescription.DbField = "Descripcion";
             this.m_txtDescription.HideWhenDisabled = false;
             this.m_txtDescription.InvalidateStyles = false;
@@ -201,7 +191,7 @@ namespace LiteControls.Forms
             this.m_txtDescription.StyleDisabled.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(200)))), ((int)(((byte)(200)))), ((int)(((byte)(200)))));
             this.m_txtDescription.StyleDisabled.BorderWidth = 2;
             this.m_txtDescription.StyleDisabled.Font = new System.Drawing.Font("Verdana", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.m_txtDescription.StyleDisabled.GradientStyle = DrasaNix.GradientStyle.ToRight;
+            this.m_txtDescription.StyleDisabled.GradientStyle = DrasaNix.GradientStyle.Flat;
             this.m_txtDescription.StyleDisabled.TextColor = System.Drawing.Color.FromArgb(((int)(((byte)(160)))), ((int)(((byte)(160)))), ((int)(((byte)(160)))));
             this.m_txtDescription.StyleError.BackColor = System.Drawing.Color.White;
             this.m_txtDescription.StyleError.BorderColor = System.Drawing.Color.Black;
@@ -213,13 +203,13 @@ namespace LiteControls.Forms
             this.m_txtDescription.StyleFocused.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(121)))), ((int)(((byte)(188)))), ((int)(((byte)(40)))));
             this.m_txtDescription.StyleFocused.BorderWidth = 2;
             this.m_txtDescription.StyleFocused.Font = new System.Drawing.Font("Verdana", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.m_txtDescription.StyleFocused.GradientStyle = DrasaNix.GradientStyle.ToRight;
+            this.m_txtDescription.StyleFocused.GradientStyle = DrasaNix.GradientStyle.Flat;
             this.m_txtDescription.StyleFocused.TextColor = System.Drawing.Color.FromArgb(((int)(((byte)(69)))), ((int)(((byte)(106)))), ((int)(((byte)(21)))));
             this.m_txtDescription.StyleNormal.BackColor = System.Drawing.Color.White;
             this.m_txtDescription.StyleNormal.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(120)))), ((int)(((byte)(120)))), ((int)(((byte)(120)))));
             this.m_txtDescription.StyleNormal.BorderWidth = 2;
             this.m_txtDescription.StyleNormal.Font = new System.Drawing.Font("Verdana", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.m_txtDescription.StyleNormal.GradientStyle = DrasaNix.GradientStyle.ToRight;
+            this.m_txtDescription.StyleNormal.GradientStyle = DrasaNix.GradientStyle.Flat;
             this.m_txtDescription.StyleNormal.TextColor = System.Drawing.Color.FromArgb(((int)(((byte)(120)))), ((int)(((byte)(120)))), ((int)(((byte)(120)))));
             this.m_txtDescription.TabStop = false;
             // 
@@ -233,7 +223,7 @@ namespace LiteControls.Forms
             this.m_txtCode.AcceptsReturn = false;
             this.m_txtCode.AcceptsTab = false;
             resources.ApplyResources(this.m_txtCode, "m_txtCode");
-            this.m_txtCode.DataType = DrasaNix.TypeAllowed.Numeric;
+            this.m_txtCode.DataType = DrasaNix.TypeAllowed.IntegerOnly;
             this.m_txtCode.DbField = "Codigo";
             this.m_txtCode.HideWhenDisabled = false;
             this.m_txtCode.InvalidateStyles = false;
@@ -272,7 +262,7 @@ namespace LiteControls.Forms
             this.m_tbMain.StyleButtonFocused.GradientInfo.Angle = 90;
             this.m_tbMain.StyleButtonFocused.GradientInfo.Color1 = System.Drawing.Color.FromArgb(((int)(((byte)(69)))), ((int)(((byte)(106)))), ((int)(((byte)(21)))));
             this.m_tbMain.StyleButtonFocused.GradientInfo.Color2 = System.Drawing.Color.White;
-            this.m_tbMain.StyleButtonFocused.GradientInfo.Style = DrasaNix.GradientStyle.ToRight;
+            this.m_tbMain.StyleButtonFocused.GradientInfo.Style = DrasaNix.GradientStyle.Flat;
             this.m_tbMain.StyleButtonFocused.TextColor = System.Drawing.Color.Black;
             // 
             // separator4
@@ -393,7 +383,7 @@ namespace LiteControls.Forms
             this.m_gbMain.Controls.Add(this.m_txtDescription);
             this.m_gbMain.Controls.Add(this.m_txtCode);
             this.m_gbMain.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.m_gbMain.HeaderPosition = DrasaNix.Enums.HeaderPosition.Center;
+            this.m_gbMain.HeaderPosition = DrasaNix.Enums.HeaderPosition.Top;
             this.m_gbMain.HeaderSize = 20;
             this.m_gbMain.Icon = null;
             this.m_gbMain.InvalidateStyles = false;
@@ -401,25 +391,25 @@ namespace LiteControls.Forms
             this.m_gbMain.StyleDisabled.Body.Angle = 90;
             this.m_gbMain.StyleDisabled.Body.Color1 = System.Drawing.Color.FromArgb(((int)(((byte)(245)))), ((int)(((byte)(245)))), ((int)(((byte)(245)))));
             this.m_gbMain.StyleDisabled.Body.Color2 = System.Drawing.Color.White;
-            this.m_gbMain.StyleDisabled.Body.Style = DrasaNix.GradientStyle.ToRight;
+            this.m_gbMain.StyleDisabled.Body.Style = DrasaNix.GradientStyle.Flat;
             this.m_gbMain.StyleDisabled.BorderColor = System.Drawing.Color.Black;
             this.m_gbMain.StyleDisabled.BorderWidth = 0;
             this.m_gbMain.StyleDisabled.Header.Angle = 90;
             this.m_gbMain.StyleDisabled.Header.Color1 = System.Drawing.Color.FromArgb(((int)(((byte)(180)))), ((int)(((byte)(180)))), ((int)(((byte)(180)))));
             this.m_gbMain.StyleDisabled.Header.Color2 = System.Drawing.Color.White;
-            this.m_gbMain.StyleDisabled.Header.Style = DrasaNix.GradientStyle.ToRight;
+            this.m_gbMain.StyleDisabled.Header.Style = DrasaNix.GradientStyle.Flat;
             this.m_gbMain.StyleDisabled.ShowSeparator = false;
             this.m_gbMain.StyleDisabled.TextColor = System.Drawing.Color.FromArgb(((int)(((byte)(120)))), ((int)(((byte)(120)))), ((int)(((byte)(120)))));
             this.m_gbMain.StyleNormal.Body.Angle = 90;
             this.m_gbMain.StyleNormal.Body.Color1 = System.Drawing.Color.White;
             this.m_gbMain.StyleNormal.Body.Color2 = System.Drawing.Color.White;
-            this.m_gbMain.StyleNormal.Body.Style = DrasaNix.GradientStyle.ToRight;
+            this.m_gbMain.StyleNormal.Body.Style = DrasaNix.GradientStyle.Flat;
             this.m_gbMain.StyleNormal.BorderColor = System.Drawing.Color.Black;
             this.m_gbMain.StyleNormal.BorderWidth = 0;
             this.m_gbMain.StyleNormal.Header.Angle = 90;
             this.m_gbMain.StyleNormal.Header.Color1 = System.Drawing.Color.FromArgb(((int)(((byte)(100)))), ((int)(((byte)(100)))), ((int)(((byte)(100)))));
             this.m_gbMain.StyleNormal.Header.Color2 = System.Drawing.Color.White;
-            this.m_gbMain.StyleNormal.Header.Style = DrasaNix.GradientStyle.ToRight;
+            this.m_gbMain.StyleNormal.Header.Style = DrasaNix.GradientStyle.Flat;
             this.m_gbMain.StyleNormal.ShowSeparator = false;
             this.m_gbMain.StyleNormal.TextColor = System.Drawing.Color.White;
             this.m_gbMain.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
@@ -644,7 +634,7 @@ namespace LiteControls.Forms
                 {
                     IDB.Err.Description = e.Message;
 
-                    t.Control.SetError(string.Format(Idioma.GeneralTexts.FieldContainsInvalidDate, t.DbField));
+                    t.Control.SetError(string.Format(Idioma.GeneralTexts.FieldContainsInvalidDate, t.DbField, e.Message));
                     ok = false;
                 }
             }
@@ -678,7 +668,7 @@ namespace LiteControls.Forms
                 {
                     IDB.Err.Description = e.Message;
 
-                    t.Control.SetError(string.Format(Idioma.GeneralTexts.FieldContainsInvalidDate, t.DbField));
+                    t.Control.SetError(string.Format(Idioma.GeneralTexts.FieldContainsInvalidDate, t.DbField, e.Message));
                     ok = false;
                 }
             }
@@ -1121,9 +1111,9 @@ namespace LiteControls.Forms
         /// </summary>
         void control_DatabaseFieldChanged(object sender, DatabaseFieldChangedEventArgs e)
         {
-            // This filters on the sender's DbField as it is now, which removes any tuple sharing
-            // that name, not only this control's.
-            this.m_tuples = this.m_tuples.Where(item => item.DbField != ((IEditingControl)sender).DbField).ToList();
+            // The sender's DbField already holds the new name here, so its old tuple is found by
+            // the control.
+            this.m_tuples = this.m_tuples.Where(item => item.Control != (IEditingControl)sender).ToList();
 
             if (string.IsNullOrEmpty(e.NewDatabaseField) == false)
             {

@@ -1,0 +1,25 @@
+using Shared.Common;
+
+namespace CommonData.Devices
+{
+    /// <summary>
+    /// Which program or protocol a version belongs to. The labels are the device option names that
+    /// carry each version; every type above 0 gets a placeholder in a DeviceVersion.
+    /// </summary>
+    public enum VersionType
+    {
+        Unknown = -1,
+        None = 0,
+        [Label("FWVersion")] Firmware = 1,
+        [Label("PushVersion")] PushProtocol = 2,
+        Server = 3,
+        PushService = 4,
+        CommonServer = 5,
+        PushServer = 6,
+        PushListener = 7,
+        UTCDST = 8,
+        [Label("~ZKFPVersion")] Software = 9,
+        SW = 10,
+        PunchList = 11,
+    }
+}

@@ -1,0 +1,27 @@
+namespace CommonData.PushSDK
+{
+    /// <summary>
+    /// Last segment of the URL a device calls (/iclock/cdata, /iclock/getrequest ...), read by name.
+    /// </summary>
+    public enum LocalPath
+    {
+        Unknown = 0,
+        Cdata,
+        Fdata,
+        GetRequest,
+        DeviceCmd,
+        Registry,
+        Push,
+        AccessHandshake,
+        Handshake,
+        SetOption,
+        GetOption,
+        GetLogs,
+        InfoRequest,
+        CDATARequest,
+        CDATAResult,
+        INFOResult,
+        GetResult,
+        POSTResult,
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace DrasaNix
+{
+    /// <summary>
+    /// Arguments of the calendar's DayDragDropEventHandler.
+    /// </summary>
+    public class DayDragDropEventArgs : EventArgs
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace DrasaNix
+{
+    /// <summary>
+    /// Arguments of the calendar's DayEventHandler.
+    /// </summary>
+    public class DayEventArgs : EventArgs
+    {
+    }
+}

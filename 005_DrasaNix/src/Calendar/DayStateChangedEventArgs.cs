@@ -1,0 +1,11 @@
+using System;
+
+namespace DrasaNix
+{
+    /// <summary>
+    /// Arguments of the calendar's DayStateChangedEventHandler.
+    /// </summary>
+    public class DayStateChangedEventArgs : EventArgs
+    {
+    }
+}

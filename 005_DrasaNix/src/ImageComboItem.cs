@@ -1,0 +1,22 @@
+using System.Drawing;
+
+namespace DrasaNix
+{
+    /// <summary>
+    /// One entry of a ComboBox list: its text, its key and an optional image.
+    /// </summary>
+    public class ImageComboItem
+    {
+        public string Item { get; set; }
+        public string Key { get; set; }
+        public Image Image { get; set; }
+
+        /// <summary>
+        /// The list shows and searches (FindString) the item text.
+        /// </summary>
+        public override string ToString()
+        {
+            return Item ?? string.Empty;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System.ComponentModel;
+
+namespace DrasaNix
+{
+    /// <summary>
+    /// Lets the designer expand a style object and edit its properties in place.
+    /// </summary>
+    public class StyleConverter : ExpandableObjectConverter
+    {
+    }
+}

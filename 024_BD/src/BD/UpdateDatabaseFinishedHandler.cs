@@ -1,0 +1,6 @@
+using System;
+
+namespace BD
+{
+    public delegate void UpdateDatabaseFinishedHandler(object sender, EventArgs e);
+}

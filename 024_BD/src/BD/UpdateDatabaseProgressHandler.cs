@@ -1,0 +1,4 @@
+namespace BD
+{
+    public delegate void UpdateDatabaseProgressHandler(object sender, UpdateDatabaseProgressEventArgs e);
+}

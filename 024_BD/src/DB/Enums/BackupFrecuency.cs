@@ -1,0 +1,12 @@
+namespace DB.Enums
+{
+    /// <summary>
+    /// How often an automatic backup runs.
+    /// </summary>
+    public enum BackupFrecuency
+    {
+        Daily,
+        Weekly,
+        Monthly
+    }
+}

@@ -1,0 +1,10 @@
+namespace Shared.Exceptions
+{
+    /// <summary>
+    /// Kind of a WatchdogException.
+    /// </summary>
+    public enum TypeOfException
+    {
+        GeneralWatchdogException
+    }
+}

@@ -1,0 +1,47 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace ExtensionMethods
+{
+    /// <summary>
+    /// Small helpers on numbers, dates and lists.
+    /// </summary>
+    public static class CommonExtensions
+    {
+        /// <summary>
+        /// The Monday of the date's week (weeks start on Monday), at 00:00.
+        /// </summary>
+        public static DateTime GetStartOfWeek(this DateTime date)
+        {
+            var diff = (7 + (date.DayOfWeek - DayOfWeek.Monday)) % 7;
+            return date.Date.AddDays(-diff);
+        }
+
+        public static bool IsOdd(this int value) => value % 2 != 0;
+
+        /// <summary>
+        /// The number as digits only, with no group separators ("1234").
+        /// </summary>
+        public static string ToNumericString(this int value) => value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+
+        /// <summary>
+        /// Passes the value through a step, so a step can be chained inside an expression.
+        /// </summary>
+        public static TResult Chain<TSource, TResult>(this TSource value, Func<TSource, TResult> step) => step(value);
+
+        /// <summary>
+        /// Adds the items when there are any; a null sequence adds nothing.
+        /// </summary>
+        public static void AddSafe<T>(this List<T> list, IEnumerable<T> items)
+        {
+            if (list != null && items != null) list.AddRange(items);
+        }
+
+        /// <summary>
+        /// The folder of the program's own assembly.
+        /// </summary>
+        public static string GetAssemblyDirectory() =>
+            System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
+    }
+}
