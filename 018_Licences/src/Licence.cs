@@ -168,7 +168,10 @@ namespace Licences
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(fileName));
                 File.WriteAllText(fileName, answer);
-                return Exists();
+                if (Exists())
+                    return true;
+                File.Delete(fileName);
+                return false;
             }
             catch (Exception)
             {

@@ -17,7 +17,6 @@ using Shared.Common.Extensions;
 using System.Drawing.Imaging;
 using Database.Enterprise.Company;
 using DB.Clases;
-using DBConstants;
 using System.Linq;
 using Company = TelneBex.Database.SystemTables.CompaniesTable;
 using User = TelneBex.Database.SystemTables.UsersTable;
@@ -1462,11 +1461,11 @@ namespace Backups
                 var versionTableName = currentTable.GetTableName(companyId, currentIsSystemTable ? m_manager.CurrentVersion : backupVersion);
 
                 // Names are lowercased on servers other than MySQL.
-                versionTableName = BD.IDB.CurrentServer != ServerType.Mysql ? versionTableName.ToLowerInvariant() : versionTableName;
+                versionTableName = BD.IDB.CurrentServer != ServerType.MySql ? versionTableName.ToLowerInvariant() : versionTableName;
 
                 // Si la taula és bulkinsertable i conté imatges s'ha de fer el bulk abans d'escriure les imatges.
                 // Si no té imatges només s'ha de fer el bulk.
-                hasToApplyBulk = BD.IDB.CurrentServer == ServerType.Mysql &&
+                hasToApplyBulk = BD.IDB.CurrentServer == ServerType.MySql &&
                     !excludedBulkInsertGroups.Contains(currentTable.DatabaseGroup) &&
                         !commonCollection.Item2.Any(IsAnyImage);
 
@@ -1669,8 +1668,8 @@ namespace Backups
         {
             res = m_manager.SaveConfiguration(
                 table: table,
-                config: groupKeyValueClause,
-                tran: transaction);
+                companyConfig: groupKeyValueClause,
+                transaction: transaction);
         }
 
         /// <summary>
@@ -1684,8 +1683,8 @@ namespace Backups
         {
             res = m_manager.SaveConfiguration(
                 table: table,
-                config: keyValueClause,
-                tran: transaction);
+                companyConfig: keyValueClause,
+                transaction: transaction);
         }
 
         protected virtual void DoCommonTableAction(
@@ -1700,18 +1699,18 @@ namespace Backups
             if (string.IsNullOrEmpty(condition))
             {
                 res = transaction.TransactionSave(
-                    tablas: tableName,
-                    campos: fields,
-                    valores: values,
-                    retHash: false);
+                    table: tableName,
+                    columns: fields,
+                    values: values,
+                    ignore: false);
                 return;
             }
             res = transaction.TransactionSave(
-                tablas: tableName,
-                campos: fields,
-                valores: values,
-                condicion: condition,
-                retHash: false);
+                table: tableName,
+                columns: fields,
+                values: values,
+                key: condition,
+                ignore: false);
         }
 
         protected virtual int DoBulkInsertAction(
@@ -1840,7 +1839,6 @@ namespace Backups
                     if (float.TryParse(val.ToString(), out float _)) val = val.ToString().Replace(",", ".");
                     break;
                 case DbType.Int16:
-                case DbType.UInt16:
                     if (!short.TryParse(val.ToString(), out short _)) val = null;
                     break;
                 case DbType.Int32:
@@ -1850,7 +1848,6 @@ namespace Backups
                     if (!long.TryParse(val.ToString(), out long _)) val = null;
                     break;
                 case DbType.String:
-                case DbType.AnsiString:
                     if (val.ToString().Length > col.Length) val = col.DefaultValue;
                     break;
             }
@@ -1863,14 +1860,12 @@ namespace Backups
             switch (dataType)
             {
                 case DbType.String:
-                case DbType.AnsiString:
                     result = string.Empty;
                     break;
                 case DbType.Binary:
                     result = (byte)0; //Zero byte.
                     break;
                 case DbType.Int16:
-                case DbType.UInt16:
                     result = (short)0;
                     break;
                 case DbType.Int32:
@@ -2202,7 +2197,7 @@ namespace Backups
         protected virtual void ValidateTableColumns(string versionTableName, ref DBColumn[] tupleColumns)
         {
             IDB db = IDB.Create();
-            tupleColumns = tupleColumns.Where(c => db.TransactionFieldExist(versionTableName, c.Name) == FieldExists.Yes).ToArray();
+            tupleColumns = tupleColumns.Where(c => db.TransactionFieldExist(versionTableName, c.Name) == FieldExists.Exist).ToArray();
             db.CloseTransaction();
         }
 
@@ -2264,7 +2259,7 @@ namespace Backups
 
                     // For versions where the table was not yet key-valued, the Nombre, Valor and
                     // Descripcion columns of each row make one entry.
-                    if (table.VersionLowerThan(VersionableExtensions.KeyValuedInVersionSelector, backupVersion, includeObsoletes: true))
+                    if (table.VersionLowerThan(VersionableExtensions.KeyValuedInVersionSelector, backupVersion, orEquals: true))
                     {
                         if (IsKeyValueField(field, "Nombre")) key = data;
                         else if (IsKeyValueField(field, "Valor")) val = data;
@@ -2288,7 +2283,7 @@ namespace Backups
                     keyValueClause = keyValueClause ??
                                     CompanyConfiguration.Create(table.CompanyField, companyId);
 
-                    if (table.VersionLowerThan(VersionableExtensions.KeyValuedInVersionSelector, backupVersion, includeObsoletes: true))
+                    if (table.VersionLowerThan(VersionableExtensions.KeyValuedInVersionSelector, backupVersion, orEquals: true))
                     {
                         if (IsKeyValueField(field, "Nombre")) key = data;
                         else if (IsKeyValueField(field, "Valor")) val = data;
@@ -2470,7 +2465,7 @@ namespace Backups
             string tableName = $"{table.TableName}{companyId}";
             var res = true;
             //Delete the table data or the client will not be able to create the table later.                
-            res = table.DropTable(companyId, transaction);
+            res = table.DropTable(companyId, transaction, table.GetTableSchemas(m_manager.Software));
 
             if (res)
             {
@@ -2546,18 +2541,18 @@ namespace Backups
                 if (count != 0) //We have set of data to insert.
                 {
                     res = transaction.TransactionSave(
-                        tablas: tableName,
-                        campos: columns.ToArray(),
-                        valores: data.ToArray(),
-                        retHash: false);
+                        table: tableName,
+                        columns: columns.ToArray(),
+                        values: data.ToArray(),
+                        ignore: false);
                 }
                 if (res && image != null)
                 {
                     res = transaction.TransactionalPictureBoxToBD(
-                        picture: image,
+                        image: image,
                         table: tableName,
                         field: entryFieldValuePhoto,
-                        where: "WHERE Codigo = '" + SqlLiteral(entryKeyValue) + "'"
+                        condition: "WHERE Codigo = '" + SqlLiteral(entryKeyValue) + "'"
                     );
                 }
             }

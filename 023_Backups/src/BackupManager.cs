@@ -30,7 +30,6 @@ using CommonData;
 
 
 
-using Library.ExtensionMethods;
 
 
 

@@ -1,4 +1,3 @@
-using Library.ExtensionMethods;
 
 using BD;
 

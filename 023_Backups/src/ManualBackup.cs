@@ -1,12 +1,8 @@
-using _Object.File;
 using BD;
 using CommonData;
 using CommonData.Class;
 using CommonData.CodeLenghts;
-using CommonData.Licenses;
 using CommonData.PushSDK.BioData;
-using DevicesHelpers;
-using Machines;
 using Microsoft.Deployment.Compression.Cab;
 using Shared.Common;
 using Shared.Common.Extensions;
@@ -16,12 +12,7 @@ using System.IO;
 using System.Net.Sockets;
 using System.Net.WebSockets;
 using System.Windows.Forms;
-using ZallaTec.Properties;
-using TelneBex.Database.SystemCore;
 using TelneBex.Database.SystemTables;
-using _DBUserAccess = BD.DbUserAccessTable;
-using _DBCompaniesTable = BD.DbCompanyTable;
-using _Permission = BD.DbPriviligesTable;
 
 namespace Backups
 {

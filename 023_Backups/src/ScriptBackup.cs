@@ -1,17 +1,12 @@
-using _Object.File;
 using BD;
 using CommonData;
 using CommonData.CodeLenghts;
 using CommonData.Class;
-using CommonData.Licenses;
 using CommonData.Punches;
 using CommonData.PushSDK.BioData;
-using DevicesHelpers;
 using ExtensionMethods;
-using Machines;
 using Microsoft.Deployment.Compression;
 using Shared.Common;
-using Shared.Common.Collections;
 using Shared.Common.Extensions;
 using Shared.Exceptions;
 using System;
@@ -26,7 +21,6 @@ using System.Windows.Forms;
 using TelneBex.Database.SystemTables;
 using _BD_ = BD;
 using _CommonData_ = CommonData;
-using _EmployeeDetail = BD.DbEmployeeTable.EmployeeDetail;
 using _SystemType = Shared.Common.SoftwareType;
 using _DbGroup = BD.DbGroup;
 

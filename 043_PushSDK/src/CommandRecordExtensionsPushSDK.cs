@@ -1,11 +1,10 @@
 using CommonData;
-using CommonData.ConditionalBehaviours;
+using static CommonData.ConditionalBehaviours;
 using CommonData.Devices;
 using CommonData.PushSDK;
 using CommonData.PushSDK.Labels;
-using Library.ExtensionMethods;
 using System;
-using Library.Localizer;
+using ExtensionMethods;
 using PushSDK.Texts;
 
 namespace PushSDK

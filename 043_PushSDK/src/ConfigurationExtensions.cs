@@ -1,10 +1,7 @@
 using CommonData;
 using CommonData.PushSDK;
 using Shared.Common;
-using Shared.Common.Components;
-using Shared.Common.Enums;
 using Shared.Common.Extensions;
-using Shared.Exceptions.PushSDK;
 using System;
 using System.Linq;
 

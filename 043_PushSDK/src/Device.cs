@@ -3,8 +3,8 @@ using System.Globalization;
 using System.Linq;
 using System.Threading;
 using CommonData;
-using CommonData.Authentication;
 using CommonData.Devices;
+using Version = CommonData.Devices.Version;
 using CommonData.Devices.DST;
 using CommonData.PushSDK;
 using CommonData.PushSDK.OperationTypeData;
@@ -265,7 +265,7 @@ namespace PushSDK
         /// receives the loader's value and, when loading is allowed against a limit, the number of
         /// slots still free.
         /// </summary>
-        public bool MustLoadDBCommands(string deviceSN, Delegates.GetIntValue maxCommandsThresholdLoader, out int? threshold)
+        public bool MustLoadDBCommands(string deviceSN, Shared.Common.Delegates.GetIntValue maxCommandsThresholdLoader, out int? threshold)
         {
             threshold = maxCommandsThresholdLoader?.Invoke();
 
@@ -416,13 +416,13 @@ namespace PushSDK
             var platform = DeviceSN.IfNullAndQuoted() + DeviceID.IfNullAndQuoted() + DeviceIP.IfNullAndQuoted();
             var os = string.Concat
             (
-                !Family.Equals(default(CloudDeviceFamily)).IfNullAndQuoted
+                (!Family.Equals(default(CloudDeviceFamily))).IfNullAndQuoted
                 (
                     $"֍ Platform:{Family}{ConcretePlatform.IfNullAndQuoted("(", ")", "", false).TrimEnd()}",
                     "", null, null, null, false
                 )
                 ,
-                !Model.Equals(default(CloudDeviceModel)).IfNullAndQuoted
+                (!Model.Equals(default(CloudDeviceModel))).IfNullAndQuoted
                 (
                     $" ֍ Model:{Model}{ConcreteModel.IfNullAndQuoted("(", ")", "", false).TrimEnd()} ֍",
                     "Undefined", null, null, null, false

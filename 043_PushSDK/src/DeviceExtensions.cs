@@ -13,7 +13,6 @@ using System.Net;
 using CommonData.PushSDK.BioData;
 using CommonData.Devices.DST;
 using CommonData.PushSDK.Labels;
-using CommonData.PushSDK.Utils;
 using DST = CommonData.Devices.DST;
 using Version = CommonData.Devices.Version;
 

@@ -1,4 +1,4 @@
-using CommonData.ConditionalBehaviours;
+using static CommonData.ConditionalBehaviours;
 using CommonData.Devices;
 using CommonData.PushSDK;
 using ExtensionMethods;

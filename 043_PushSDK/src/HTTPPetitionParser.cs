@@ -3,9 +3,8 @@ namespace PushSDK {
     using CommonData;
     using CommonData.Devices;
     using CommonData.PushSDK;
+    using Labels = CommonData.PushSDK.Labels;
     using CommonData.PushSDK.BioData;
-    using CommonData.PushSDK.DeviceData;
-    using CommonData.PushSDK.DST;
     using ExtensionMethods;
     using ExtensionMethods.Clases;
     using PushSDK.Texts;

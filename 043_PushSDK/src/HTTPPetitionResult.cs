@@ -1,10 +1,9 @@
 using CommonData;
 using CommonData.Devices;
-using CommonData.EmployeeUnification;
 using CommonData.PushSDK;
+using Labels = CommonData.PushSDK.Labels;
 using CommonData.PushSDK.BioData;
 using ExtensionMethods;
-using Library.TimeZoneControl;
 using Shared.Common;
 using Shared.Common.Extensions;
 using Shared.Common.ThreadSafe;
@@ -15,12 +14,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Net;
 using System.Text;
-using bd = CommonData.BiometricsDevices;
-using md = CommonData.ModelDevices;
-using nd = CommonData.NetworkDevices;
-using od = CommonData.OperatorDevices;
-using so = CommonData.ServerOptions;
-using trc = CommonData.TimeRecordsCaptureDevices;
 
 namespace PushSDK
 {

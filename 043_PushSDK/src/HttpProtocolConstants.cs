@@ -20,7 +20,7 @@ namespace PushSDK
         public const string RegistryCodeHeader = "RegistryCode";
         public const string SetCookieHeader = "Set-Cookie";
         public static string Date => DateTime.UtcNow.ToString(CultureInfo.GetCultureInfo("en-US").DateTimeFormat.RFC1123Pattern);
-        public static string GetDate(OperationTypeData.Utc utc)
+        public static string GetDate(CommonData.PushSDK.OperationTypeData.Utc utc)
         {
             var timeAux = utc.AsTimeSpan(true).Value;
             if (utc.DeviceDSTOffset.Value > 0)

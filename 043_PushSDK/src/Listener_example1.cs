@@ -1,6 +1,5 @@
 using CommonData.Devices;
 using CommonData.PushSDK;
-using CommonData.PushSDK.Attendace.Transitions;
 using PushSDK;
 using PushSDK.Delegates;
 using PushSDK.Homologation;

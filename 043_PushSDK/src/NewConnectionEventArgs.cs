@@ -1,6 +1,7 @@
-using CommonData.ConditionalBehaviours;
+using static CommonData.ConditionalBehaviours;
 using CommonData.Devices;
 using CommonData.PushSDK;
+using Labels = CommonData.PushSDK.Labels;
 using Shared.Common;
 using Shared.Common.Extensions;
 using System;

@@ -8,10 +8,10 @@ namespace PushSDK
     using CommonData;
     using CommonData.Devices;
     using CommonData.PushSDK;
+    using Labels = CommonData.PushSDK.Labels;
 
     using ExtensionMethods;
 
-    using Library.ExtensionMethods;
 
     using PushSDK.Homologation;
 

@@ -1,8 +1,8 @@
 using PushSDK.Texts;
 using CommonData;
-using Library.ExtensionMethods;
 
 using System;
+using ExtensionMethods;
 
 namespace PushSDK
 {
@@ -16,11 +16,11 @@ namespace PushSDK
         /// The ErrorCodes value is passed on as its hash code, which GetMessageCode parses back to
         /// ErrorCodes.
         /// </summary>
-        public OptionValidationAttribute(Type validatorType, ErrorCodes code) : base(validatorType, code.GetHashCode())
+        public OptionValidationAttribute(Type validatorType, ErrorCodes code) : base(validatorType, code.GetHashCode(), null)
         {
         }
 
-        public OptionValidationAttribute(Type validatorType, ErrorCodes code, object lowerLimit, object upperLimit) : base(validatorType, code.GetHashCode(), lowerLimit: lowerLimit, upperLimit: upperLimit)
+        public OptionValidationAttribute(Type validatorType, ErrorCodes code, object lowerLimit, object upperLimit) : base(validatorType, code.GetHashCode(), null, lowerLimit, upperLimit)
         {
         }
 

@@ -4,19 +4,17 @@ using CommonData.PushSDK;
 using CommonData.PushSDK.BioData;
 using CommonData.PushSDK.Labels;
 
-using Library.ExtensionMethods;
-using Library.ExtensionMethods.ChangeResults;
-using Library.ExtensionMethods.Results;
 
 using Shared.Common;
 using Shared.Common.Extensions;
 using Shared.Common.ThreadSafe;
 
 using System;
+using ExtensionMethods;
+using Library.ExtensionMethods.ChangeResults;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
-using Shared.Common.ThreadSafe.Results;
 
 using Version = CommonData.Devices.Version;
 
@@ -516,7 +514,7 @@ namespace PushSDK
         /// matching data type or a null criteria admits an option on its own; criteria is applied
         /// only when data types are given and do not match.
         /// </summary>
-        public IEnumerable<Option> GetOptions(OptionCategory[] categories, OptionDataType[] dataTypes, Func<Option, bool> criteria = null)
+        public IEnumerable<Option> GetOptions(OptionCategory[] categories, OptionDataType[] dataTypes = null, Func<Option, bool> criteria = null)
         {
             categories = categories is null || categories.All(c => c == OptionCategory.None)
                 ? null

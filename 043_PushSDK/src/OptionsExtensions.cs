@@ -6,6 +6,7 @@ namespace PushSDK
 
     using CommonData.Devices;
     using CommonData.PushSDK;
+    using Labels = CommonData.PushSDK.Labels;
 
     using ExtensionMethods;
 
@@ -52,7 +53,7 @@ namespace PushSDK
         /// </summary>
         public static Options Valid(this Options options)
         {
-            ((ThreadSafeCollectionBase<Option>)options).SafeRemoveAll(o => !o.IsValid);
+            ((ThreadSafeCollection<Option>)options).SafeRemoveAll(o => !o.IsValid);
             return options;
         }
 

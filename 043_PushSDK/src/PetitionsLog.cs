@@ -33,7 +33,7 @@ namespace PushSDK
         /// <param name="start">if set to <c>true</c> [start].</param>
         /// <param name="stage">The stage.</param>
         /// <param name="content">The content.</param>
-        public PetitionLogFile(HTTPPetition petition, bool start, string stage, string content = null) :
+        public PetitionLogFile(HTTPPetition petition, bool start = true, string stage = null, string content = null) :
             this(HiResDateTime.UtcNow, petition.DbId, petition.CompanyName, petition.DeviceSN, start, stage, $"{petition.Id:N}", content)
         {
         }

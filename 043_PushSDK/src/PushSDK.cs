@@ -1,7 +1,8 @@
 using CommonData;
-using CommonData.ConditionalBehaviours;
+using static CommonData.ConditionalBehaviours;
 using CommonData.Devices;
 using CommonData.PushSDK;
+using Labels = CommonData.PushSDK.Labels;
 using ExtensionMethods;
 using ExtensionMethods.Clases;
 using PushSDK.Homologation;
@@ -132,7 +133,7 @@ namespace PushSDK
         /// <summary>
         /// Protocolo HTTP utilizado. Suele ser 1.1
         /// </summary>
-        public Version HTTPProtocolVersion { get; set; }
+        public System.Version HTTPProtocolVersion { get; set; }
 
         /// <summary>
         /// IP del dispositivo que realizo la petición

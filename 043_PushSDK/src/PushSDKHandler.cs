@@ -1,5 +1,5 @@
 using CommonData;
-using CommonData.ConditionalBehaviours;
+using static CommonData.ConditionalBehaviours;
 using CommonData.Devices;
 using CommonData.Devices.DST;
 using CommonData.PushSDK;

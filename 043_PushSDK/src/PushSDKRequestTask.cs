@@ -9,17 +9,17 @@ using System.Text;
 using CommonData;
 using CommonData.Devices;
 using CommonData.PushSDK;
+using Labels = CommonData.PushSDK.Labels;
 using Communications.Kernel;
 using ExtensionMethods;
 using PushSDK.Delegates;
-using PushSDK.Homologation.Exceptions;
 using Shared.Common;
 using Shared.Common.Delegates;
 using Shared.Common.Extensions;
 using Shared.Common.ThreadSafe;
 using Shared.Exceptions;
-using Shared.PetitionParser.ConditionalBehaviours;
 using Shared.Tasks;
+using Shared.Tasks.Core;
 using static CommonData.ConditionalBehaviours;
 
 namespace PushSDK

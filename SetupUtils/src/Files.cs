@@ -86,7 +86,7 @@ namespace SetupUtils
         {
             try
             {
-                Cabinet.Extract(cab, path);
+                new Microsoft.Deployment.Compression.Cab.CabInfo(cab).Unpack(path, null);
                 return true;
             }
             catch (Exception e)

@@ -53,6 +53,20 @@ namespace Shared.Common
         public static bool HasLabel(this Enum value, Type type = null) => Labeled(value, type) != null;
 
         /// <summary>
+        /// The member's label given for the type T, or null.
+        /// </summary>
+        public static LabelAttribute Labeled<T>(this Enum value) => Labeled(value, typeof(T));
+
+        /// <summary>
+        /// A value read from the member's TAttribute, or the default when it has none.
+        /// </summary>
+        public static TValue GetAttributeValue<TAttribute, TValue>(this Enum value, Func<TAttribute, TValue> selector) where TAttribute : Attribute
+        {
+            var attribute = Configuration<Enum, TAttribute>(value);
+            return attribute == null ? default : selector(attribute);
+        }
+
+        /// <summary>
         /// The attribute of type TAttribute on the enum member, or null.
         /// </summary>
         public static TAttribute GetAttribute<TAttribute>(this Enum value) where TAttribute : Attribute

@@ -13,7 +13,10 @@ namespace Tests.Clients
     /// <summary>
     /// The FTP client that backups and exports write through, against the vsftpd that .ci/fileservers
     /// starts on 127.0.0.1:2121 with the user clienttest.
+    /// Both client classes run one after the other: a download goes to a temporary folder named by
+    /// the current second, which two downloads in the same second share.
     /// </summary>
+    [Collection("File servers")]
     public class FTPClientTests : IDisposable
     {
         internal const string Host = "127.0.0.1";

@@ -14,6 +14,7 @@ namespace Tests.Clients
     /// The SFTP client, against the openssh-server that .ci/fileservers starts on 127.0.0.1:2222
     /// with the user clienttest.
     /// </summary>
+    [Collection("File servers")]
     public class SFTPClientTests : IDisposable
     {
         private const int Port = 2222;

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using CommonData;
 using CommonData.Devices;
+using CommonData.PushSDK.OperationTypeData;
 using Xunit;
 
 namespace Tests.CommonDataPart
@@ -43,6 +44,36 @@ namespace Tests.CommonDataPart
             // March 2024 has five Sundays, February 2023 only four.
             Assert.Equal(new DateTime(2024, 3, 31, 2, 0, 0), rule.GetDaylightTransitionStartForYear(2024));
             Assert.Equal(new DateTime(2023, 2, 26, 3, 0, 0), rule.GetDaylightTransitionEndForYear(2023));
+        }
+
+        private static TimeZoneInfo CentralEurope() =>
+            DaylightSavingTimeExtensions.GetDSTInfo(CentralEuropeId, ConnectionType.PushSDK)
+                                        .GetTimeZoneInfo(DSTRuleType.Floating, out _);
+
+        [Fact]
+        public void RulePeriodsOfAYearAreInUtcAndTheMiddleOneIsSummerTime()
+        {
+            var periods = CentralEurope().GetRulePeriodsForYear(ConnectionType.PushSDK, 2024).ToList();
+
+            Assert.Equal(3, periods.Count);
+            Assert.Equal(new DateTime(2024, 3, 31, 1, 0, 0), periods[1].Start);
+            Assert.Equal(new DateTime(2024, 10, 27, 0, 59, 59), periods[1].End);
+            Assert.Equal(periods[1].End.AddSeconds(1), periods[2].Start);
+        }
+
+        [Fact]
+        public void UtcOfAStampAddsTheDaylightDeltaOnlyInSummer()
+        {
+            var timeZone = CentralEurope();
+            var year = DateTime.UtcNow.Year;
+
+            var summer = timeZone.CalculateUtcFromLocator(new DateTime(year, 7, 1, 12, 0, 0, DateTimeKind.Utc), DSTAction.None, ConnectionType.PushSDK);
+            var winter = timeZone.CalculateUtcFromLocator(new DateTime(year, 1, 15, 12, 0, 0, DateTimeKind.Utc), DSTAction.None, ConnectionType.PushSDK);
+
+            Assert.Equal(1f, summer.DeviceUtc.Value);
+            Assert.Equal(1f, summer.DeviceDSTOffset.Value);
+            Assert.Equal(0f, winter.DeviceDSTOffset.Value);
+            Assert.Equal(TimeSpan.FromHours(2), summer.AsTimeSpan());
         }
 
         [Fact]

@@ -90,7 +90,7 @@ namespace Tests.CommonDataPart
         }
 
         [Fact]
-        public void BiometricRecordFromTheDatabaseIsCheckedBeforeSending()
+        public void BiometricRecordFromTheDatabaseIsCheckedQueuedAndReadBack()
         {
             var stored = new EmpleadosBiometrias { IdEmpleado = "12", Tipo = (int)BioDataType.Fingerprint, Numero = 3, Indice = 0, Formato = 0, Algoritmo = "10", Cadena = "TPL" };
 
@@ -99,6 +99,10 @@ namespace Tests.CommonDataPart
             Assert.Equal(FingerType.LeftIndex, bio.BioNumber);
             Assert.True(bio.Validate().Success, (string)bio.Validate());
             Assert.Equal("Pin=12\tNo=3\tIndex=0\tValid=1\tDuress=0\tType=1\tMajorVer=10\tMinorVer=0\tFormat=0\tTmp=TPL", bio.GetDevicePayload());
+
+            UnifiedBioData queued = bio.GetComandosData(null);
+            Assert.Equal(FingerType.LeftIndex, queued.BioNumber);
+            Assert.Equal("10", queued.BioVersion.VersionRaw);
 
             bio.BioVersion = global::CommonData.Devices.Version.CreateFullVersion(BioDataType.Fingerprint, "15.0");
             Assert.False(bio.Validate().Success);

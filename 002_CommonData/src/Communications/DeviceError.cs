@@ -74,7 +74,13 @@ namespace CommonData.Communications
         /// </summary>
         DATA_NOT_FOUND = -4991,
         BAD_PARAMETER_SENT_TO_DEVICE = -4996,
-        FAIL_TO_EXECUTE_COMMAND = -2001
+        FAIL_TO_EXECUTE_COMMAND = -2001,
         #endregion
+
+        /// <summary>
+        /// The same codes under the names that the function keys' handlers give them.
+        /// </summary>
+        DataOfExec = FAIL_TO_EXECUTE_COMMAND,
+        ShortkeyStateCodeRepeated = SHORTKEYSTATUSREPEATED
     }
 }

@@ -7,6 +7,12 @@ namespace CommonData.Constants
         /// </summary>
         None,
         AfterPrincipal,
-        BeforePrincipal
+        BeforePrincipal,
+        FirstCheckForeignKeysLater,
+
+        /// <summary>
+        /// The repositories' name for None: related rows are left to the principal operation.
+        /// </summary>
+        Reset = None
     }
 }

@@ -31,5 +31,44 @@ namespace CommonData.Devices
         /// </summary>
         TFT = 12,
         TFT2 = 13,
+
+        /// <summary>
+        /// The same models under the names that the family descriptions (Card, Fingerprint ...) and the
+        /// auto-detection (by reader: FP fingerprint, RF card, on the TFT, face or access platforms) give them,
+        /// with the same family labels, as a value may be named by either.
+        /// </summary>
+        [Label("BlackWhite")]
+        Fingerprint = ZkFingerprint,
+        [Label("BlackWhite")]
+        Card = ZkCard,
+        IClockFingerprint = ZkIClockFingerprint,
+        IClockCard = ZkIClockCard,
+        IFace = ZkIface,
+        C2Series = ZkCSeries,
+        IFaceNoFingerprint = ZkIFaceNoFingerprint,
+        [Label("ZMM")]
+        ZMMFingerprint = ZkZMMFingerprint,
+        [Label("ZMM")]
+        ZMMCard = ZkZMMCard,
+        [Label("ZAM")]
+        Access = ZAM,
+        [Label("ZAM")]
+        AccessFingerprint = ZAMFingerprint,
+        [Label("BlackWhite")]
+        ZKFPRF = ZkFingerprint,
+        [Label("BlackWhite")]
+        ZKRF = ZkCard,
+        ZKIClockFinger = ZkIClockFingerprint,
+        ZKIClockRF = ZkIClockCard,
+        ZKIFace = ZkIface,
+        ZKIFaceNoFinger = ZkIFaceNoFingerprint,
+        [Label("ZMM")]
+        ZKIClockFingerRF_TFT = ZkZMMFingerprint,
+        [Label("ZMM")]
+        ZKIClockRF_TFT = ZkZMMCard,
+        [Label("ZAM")]
+        ZKFaceNoFingerRF = ZAM,
+        [Label("ZAM")]
+        ZKFaceFingerRF = ZAMFingerprint,
     }
 }

@@ -108,6 +108,12 @@ namespace CommonData.Devices
 
         public static implicit operator string(Version version) => version?.VersionRaw;
 
+        /// <summary>
+        /// A version read back from its raw text (as VersionConverter writes it); its type is not
+        /// known then.
+        /// </summary>
+        public static explicit operator Version(string versionRaw) => versionRaw == null ? null : CreateFullVersion(null, versionRaw);
+
         public static explicit operator System.Version(Version version) => version?.VersionInfo;
     }
 }

@@ -56,7 +56,20 @@ namespace CommonData.FENVOVIO
         [Order(1)] AccessGroups = 35,
         [Order(1)] AccessHolidays = 36,
 
-        [Order(7)] GLOBAL_ATT_LOG = 37,
-        [Order(7)] DATA_QUERY = 38,
+        // The names the command parsers of other editions give the same actions.
+        [Order(1)] PushSDKSendUserEmployee = SaveEmployee,
+        [Order(1)] DATA_QUERY = SaveEmployee,
+        [Order(5)] EliminarUsuario = DeleteEmployee,
+        [Order(2)] PushSDKSendFingerprint = SaveFingerprint,
+        [Order(2)] MODIFY_BIONWEB_TEMPLATE = SaveFingerprint,
+        [Order(4)] EliminarHuella = DeleteFingerprint,
+        [Order(3)] PushSDKSendEmployeePhoto = UpdateEmployeePhoto,
+        [Order(3)] UPLOAD_USER_PHOTO = UpdateEmployeePhoto,
+        [Order(4)] EliminarClave = DeletePassword,
+        [Order(1)] EnviarEvento = SaveEvent,
+        [Order(6)] PushSDKSendAttendance = SavePunch,
+        [Order(6)] GLOBAL_ATT_LOG = SavePunch,
+        [Order(6)] PushSDKSendOperation = Operation,
+        [Order(6)] QUERY_LOGIN = Operation,
     }
 }

@@ -1,5 +1,4 @@
 using Communication.DeviceClasses;
-using Communication.DeviceHandlers;
 
 namespace Communication
 {

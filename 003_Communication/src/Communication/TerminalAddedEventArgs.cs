@@ -1,7 +1,6 @@
 namespace Communication
 {
     using CommonData;
-    using CommonData.Users;
     using Communication.DeviceHandlers;
     using System.Collections.Concurrent;
 

@@ -1,7 +1,6 @@
 namespace Communication
 {
     using CommonData;
-    using CommonData.Users;
 
     /// <summary>
     /// Immutable payload carrying the terminal data captured before the terminal was removed.

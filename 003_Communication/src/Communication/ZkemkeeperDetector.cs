@@ -1,8 +1,6 @@
 namespace Communication
 {
     using CommonData;
-    using CommonData.Users;
-    using Communication.DeviceHandlers;
     using Microsoft.Win32;
 
     public static class ZkemkeeperDetector

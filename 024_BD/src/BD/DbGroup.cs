@@ -25,6 +25,24 @@ namespace BD
         Visitors,
         Reports,
         ReportTemplates,
-        Logs
+        Logs,
+
+        // No group: where a restore starts, before its first table.
+        None = -1,
+
+        // The names the table definitions of the editions give these groups.
+        Enterprise = System, Extractors = System, User = Employees, BD = Employees, NULL = Employees,
+        Config = General, AttendChange = General, Operation = General, TABLAS_PRINCIPALES = General, TAREAS_PROGRAMADAS = General,
+        INFO_EMPRESA = Center, CP = Department,
+        WorkdayTable = Workdays, HORARIOS_CALENDARIOS = Workdays,
+        CALENDARIOS_PERSONALIZADOS = Calendars, TM = Calendars,
+        Settings = Profiles, ProfilesEventsLimitTable = Profiles,
+        AccrualEvents = Events, LaborRules = Events, Latenesses = Events,
+        Punches = AttendancePunches, TA = Terminals, PF = AttendancePunches, AttendanceStates = AttendancePunches,
+        EnterpriseAccess = AccessPunches, Activity = AccessPunches, Photos = AttendancePhotos,
+        Closures = Closure, CompensationProfile = Payroll,
+        TerminalsTable = Terminals, Scheduling = Terminals,
+        RP = Reports, Biostar = Reports,
+        INF_EMPLEADOS = Logs
     }
 }

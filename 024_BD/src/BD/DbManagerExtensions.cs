@@ -107,5 +107,15 @@ namespace BD
                 return idb.TransactionFieldExist(tableName, "Nombre") == FieldExists.Exist;
             }
         }
+
+        /// <summary>
+        /// The schema steps of the conditional behaviours (CommonData.ConditionalBehaviours.DatabaseCommon),
+        /// for the manager's own software.
+        /// </summary>
+        public static bool Use1812(this DbManagerBase manager) => CommonData.ConditionalBehaviours.DatabaseCommon.Use1812(manager.Software);
+        public static bool Use1814(this DbManagerBase manager) => CommonData.ConditionalBehaviours.DatabaseCommon.Use1814(manager.Software);
+        public static bool Use1815(this DbManagerBase manager) => CommonData.ConditionalBehaviours.DatabaseCommon.Use1815(manager.Software);
+        public static bool Use1816(this DbManagerBase manager) => CommonData.ConditionalBehaviours.DatabaseCommon.Use1816(manager.Software);
+        public static bool Use1817(this DbManagerBase manager) => CommonData.ConditionalBehaviours.DatabaseCommon.Use1817(manager.Software);
     }
 }

@@ -14,6 +14,19 @@ namespace BD
         Float,
         Decimal,
         Binary,
-        Autonumeric
+        Autonumeric,
+
+        // The names the table definitions of the editions give the same types.
+        String = Text, TEXT = Text, AnsiString = Text, AnsiStringVariableLength = Text, WideString = Text,
+        CHAR = Text, Char = Text, Character = Text, VARCHAR = Text,
+        GUID = Text, UniqueIdentifier = Text, TIME = Text, DATETIME = Text, DateTime = Text,
+        LONGTEXT = LongText, MemoString = LongText,
+        Byte = TinyInt, Bool = TinyInt, Boolean = TinyInt, BOOLEAN = TinyInt, Bit = TinyInt, BIT = TinyInt,
+        Int16 = SmallInt, INT16 = SmallInt, UInt16 = SmallInt, Short = SmallInt, SMALLINT = SmallInt,
+        INT = Int, Integer = Int, INTEGER = Int, Int32 = Int, Number = Int, Numeric = Int, NUMERIC = Int,
+        Long = BigInt, BIGINT = BigInt, Int64 = BigInt,
+        Double = Float, DOUBLE = Float, Real = Float, CURRENCY = Float, Single = Float,
+        Blob = Binary, Image = Binary,
+        Serial = Autonumeric, AutoIncrement = Autonumeric, Autoincrement = Autonumeric,
     }
 }

@@ -631,7 +631,7 @@ namespace BD
                 using (var cnn = new OracleConnection(connectionString))
                 {
                     cnn.Open();
-                    var cmd = new OracleCommand("SELECT COUNT(*) FROM ALL_USERS WHERE UPPER(USERNAME) = UPPER(:name)", cnn);
+                    var cmd = new OracleCommand("SELECT COUNT(*) FROM V$DATABASE WHERE UPPER(NAME) = UPPER(:name)", cnn);
                     cmd.Parameters.Add(new OracleParameter { ParameterName = "name", Value = name });
                     return Convert.ToInt64(cmd.ExecuteScalar()) > 0L;
                 }

@@ -25,6 +25,9 @@ namespace BD
         [Description("PostgreSQL"), Label("PostgreSQL", typeof(NSPostgresSQL))]
         PostgreSQL = 5,
         Xml = 6,
-        FileIndependent = 7
+        FileIndependent = 7,
+        FireBird = 8,
+        // PostgreSQL 11.2 and later: names the script files written for it.
+        PostgreSQL112 = 9
     }
 }

@@ -36,7 +36,18 @@ namespace DB {
     public TableConfigurationAttribute (SoftwareType software, string schema, string newName, bool archive) :
       this (software, schema, archive, true, newName, null) { }
 
+    /// <summary>
+    /// Named form: the schema given as group or configurationType; a table type marks it mirrored.
+    /// </summary>
+    public TableConfigurationAttribute (SoftwareType software, string group = null, string configurationType = null,
+      Type tableType = null, bool isPrivate = false) :
+      this (software, group ?? configurationType, true, tableType != null, null, tableType)
+    {
+      IsPrivate = isPrivate;
+    }
+
     public SoftwareType Software { get; }
+    public bool IsPrivate { get; }
     public string Schema { get; }
     public bool Archive { get; }
     public bool Mirror { get; }

@@ -12,6 +12,6 @@ namespace Utils
 		public DateTime Start;
 		public DateTime Ending;
 		public string VariantId;
-		public VariantType VariantType;
+		public CommonData.EnterpriseRepository.VariantType VariantType;
 	}
 }

@@ -9,6 +9,6 @@ namespace Utils
 	{
 		public string DayTypeId;
 		public string VariantId;
-		public VariantType VariantType;
+		public CommonData.EnterpriseRepository.VariantType VariantType;
     }
 }

@@ -9,13 +9,13 @@ namespace Utils
         public string WorkdayId;
         public string EventId;
         public string VariantId;
-        public VariantType VariantType;
+        public CommonData.EnterpriseRepository.VariantType VariantType;
         public string Comments;
         public bool IsValid;
 
         public bool MustSearchVariant
         {
-            get { return VariantId != string.Empty && VariantType == VariantType.Variant; }
+            get { return VariantId != string.Empty && VariantType == CommonData.EnterpriseRepository.VariantType.Variant; }
         }
     }
 }

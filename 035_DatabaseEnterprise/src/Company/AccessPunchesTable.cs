@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Shared.Common;
 using BD;
 using CommonData.CodeLenghts;
-using CommonData.ConditionalBehaviours;
+using static CommonData.ConditionalBehaviours;
 using DB;
 
 namespace Database.Enterprise.Company
@@ -91,10 +91,10 @@ namespace Database.Enterprise.Company
 
             switch (IDB.CurrentServer)
             {
-                case ServerType.SQLServer:
+                case ServerType.SqlServer:
                     executed = transaction.TransactionalNonQuery("UPDATE " + TableName + companyId + " SET IdEmpleado = REPLACE(STR(IdEmpleado, 9), SPACE(1), '0')");
                     break;
-                case ServerType.MySQL:
+                case ServerType.MySql:
                     executed = transaction.TransactionalNonQuery("UPDATE " + TableName + companyId + " SET IdEmpleado = LPAD(IdEmpleado, 9, '0')");
                     break;
                 default:

@@ -118,10 +118,10 @@ namespace Database.Enterprise.Company
 			// skip this step.
 			switch (IDB.CurrentServer)
 			{
-				case ServerType.SQLServer:
+				case ServerType.SqlServer:
 					executed = transaction.TransactionalNonQuery("UPDATE " + name + " SET " + accrualIdColumn + " = REPLACE(STR(" + accrualIdColumn + ", 4), SPACE(1), '0') WHERE " + accrualIdColumn + "  NOT LIKE 'S%'" + furtherCondtion);
 					break;
-				case ServerType.MySQL:
+				case ServerType.MySql:
 					executed = transaction.TransactionalNonQuery("UPDATE " + name + " SET " + accrualIdColumn + " = LPAD(" + accrualIdColumn + ", 4, '0') WHERE " + accrualIdColumn + "  NOT LIKE 'S%'" + furtherCondtion);
 					break;
 				default:

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using BD;
 using CommonData.CodeLenghts;
-using CommonData.ConditionalBehaviours;
+using static CommonData.ConditionalBehaviours;
 using DB;
 using ExtensionMethods;
 using Shared.Common;
@@ -224,14 +224,14 @@ namespace Database.Enterprise.Company
 
 			switch (IDB.CurrentServer)
 			{
-				case ServerType.SQLServer:
+				case ServerType.SqlServer:
 					// STR right-aligns the value in nine characters padded with spaces, and
 					// REPLACE turns those spaces into zeros. This only works when the stored code
 					// is numeric.
 					success = transaction.TransactionalNonQuery(
 						"UPDATE " + TableName + companyId + " SET IdEmpleado = REPLACE(STR(IdEmpleado, 9), SPACE(1), '0')");
 					break;
-				case ServerType.MySQL:
+				case ServerType.MySql:
 					success = transaction.TransactionalNonQuery(
 						"UPDATE " + TableName + companyId + " SET IdEmpleado = LPAD(IdEmpleado, 9, '0')");
 					break;

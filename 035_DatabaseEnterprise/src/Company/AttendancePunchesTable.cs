@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using BD;
 using CommonData.CodeLenghts;
-using CommonData.ConditionalBehaviours;
+using static CommonData.ConditionalBehaviours;
 using CommonData.Constants;
 using CommonData.Enterprise;
 using DB;
@@ -237,11 +237,11 @@ namespace Database.Enterprise.Company
 
 			switch (IDB.CurrentServer)
 			{
-				case ServerType.SQLServer:
+				case ServerType.SqlServer:
 					success = transaction.TransactionalNonQuery(
 						"UPDATE " + TableName + companyId + " SET IdEmpleado = REPLACE(STR(IdEmpleado, 9), SPACE(1), '0')");
 					break;
-				case ServerType.MySQL:
+				case ServerType.MySql:
 					success = transaction.TransactionalNonQuery(
 						"UPDATE " + TableName + companyId + " SET IdEmpleado = LPAD(IdEmpleado, 9, '0')");
 					break;

@@ -113,10 +113,10 @@ namespace Database.Enterprise.Company
         {
             switch (IDB.CurrentServer)
             {
-                case ServerType.SQL_SERVER:
+                case ServerType.SqlServer:
                     return transaction.TransactionalNonQuery("UPDATE " + TableName + companyId +
                                                              " SET Codigo = REPLACE(STR(Codigo, 9), SPACE(1), '0')");
-                case ServerType.MY_SQL:
+                case ServerType.MySql:
                     return transaction.TransactionalNonQuery("UPDATE " + TableName + companyId +
                                                              " SET Codigo = LPAD(Codigo, 9, '0')");
                 default:

@@ -76,11 +76,11 @@ namespace Database.Enterprise.Company
         {
             switch (IDB.CurrentServer)
             {
-                case ServerType.SQL_SERVER:
+                case ServerType.SqlServer:
                     return transaction.TransactionalNonQuery("UPDATE " + TableName + companyId +
                                                              " SET IdEmpleado = REPLACE(STR(IdEmpleado, 9), " +
                                                              "SPACE(1), '0')");
-                case ServerType.MY_SQL:
+                case ServerType.MySql:
                     return transaction.TransactionalNonQuery("UPDATE " + TableName + companyId +
                                                              " SET IdEmpleado = LPAD(IdEmpleado, 9, '0')");
                 default:

@@ -107,11 +107,11 @@ namespace Database.Enterprise.Company
             bool res;
             switch (BD.IDB.CurrentServer)
             {
-                case BD.ServerType.SQLSERVER:
+                case BD.ServerType.SqlServer:
                     res = transaction.TransactionalNonQuery($@"UPDATE {base.TableName}{companyId} SET IdEmpleado = REPLACE(STR(IdEmpleado, 9), SPACE(1), '0')");
                     break;
 
-                case BD.ServerType.MYSQL:
+                case BD.ServerType.MySql:
                     res = transaction.TransactionalNonQuery($@"UPDATE {base.TableName}{companyId} SET IdEmpleado = LPAD(IdEmpleado, 9, '0')");
                     break;
 
@@ -184,17 +184,17 @@ namespace Database.Enterprise.Company
             // is not carried past this point.
             switch (BD.IDB.CurrentServer)
             {
-                case BD.ServerType.SQLSERVER:
+                case BD.ServerType.SqlServer:
                     // The S% filter keeps STR from being applied to the alphanumeric S-codes;
                     // numeric codes become 4 digits, for example 7 becomes 0007.
                     res = transaction.TransactionalNonQuery($@"UPDATE {base.TableName}{companyId} SET IdAcumulador = REPLACE(STR(IdAcumulador, 4), SPACE(1), '0') WHERE IdAcumulador NOT LIKE 'S%'");
                     break;
 
-                case BD.ServerType.MYSQL:
+                case BD.ServerType.MySql:
                     res = transaction.TransactionalNonQuery($@"UPDATE {base.TableName}{companyId} SET IdAcumulador = LPAD(IdAcumulador, 4, '0')");
                     break;
 
-                case BD.ServerType.SQLSERVERCLOUD:
+                case BD.ServerType.PostgreSQL:
                     // TRIM runs before LPAD so that trailing blanks from the old fixed-width value
                     // are not counted in the 4 characters.
                     res = transaction.TransactionalNonQuery($@"UPDATE {base.TableName}{companyId} SET IdAcumulador = LPAD(TRIM(IdAcumulador), 4, '0')");

@@ -55,11 +55,11 @@ namespace Database.Enterprise.Company
             bool res;
             switch (BD.IDB.CurrentServer)
             {
-                case BD.ServerType.SQLSERVER:
+                case BD.ServerType.SqlServer:
                     res = transaction.TransactionalNonQuery($@"UPDATE {base.TableName}{companyId} SET IdEmpleado = REPLACE(STR(IdEmpleado, 9), SPACE(1), '0')");
                     break;
 
-                case BD.ServerType.MYSQL:
+                case BD.ServerType.MySql:
                     res = transaction.TransactionalNonQuery($@"UPDATE {base.TableName}{companyId} SET IdEmpleado = LPAD(IdEmpleado, 9, '0')");
                     break;
 

@@ -73,7 +73,7 @@ namespace Database.Enterprise.Company
                     result = transaction.TransactionalNonQuery("UPDATE " + TableName + companyId + " SET IdEmpleado = REPLACE(STR(IdEmpleado, 9), SPACE(1), '0')");
                     break;
 
-                case ServerType.Mysql:
+                case ServerType.MySql:
                     result = transaction.TransactionalNonQuery("UPDATE " + TableName + companyId + " SET IdEmpleado = LPAD(IdEmpleado, 9, '0')");
                     break;
 

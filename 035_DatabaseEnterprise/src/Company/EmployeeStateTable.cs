@@ -64,7 +64,7 @@ namespace Database.Enterprise.Company
                     result = transaction.TransactionalNonQuery("UPDATE " + TableName + companyId + " SET Codigo = REPLACE(STR(Codigo, 9), SPACE(1), '0')");
                     break;
 
-                case ServerType.Mysql:
+                case ServerType.MySql:
                     result = transaction.TransactionalNonQuery("UPDATE " + TableName + companyId + " SET Codigo = LPAD(Codigo, 9, '0')");
                     break;
 

@@ -239,7 +239,7 @@ namespace Database.Enterprise.Company
                     result = transaction.TransactionalNonQuery("UPDATE " + TableName + companyId + " SET Codigo = REPLACE(STR(Codigo, 9), SPACE(1), '0')");
                     break;
 
-                case ServerType.Mysql:
+                case ServerType.MySql:
                     result = transaction.TransactionalNonQuery("UPDATE " + TableName + companyId + " SET Codigo = LPAD(Codigo, 9, '0')");
                     break;
 
@@ -263,7 +263,7 @@ namespace Database.Enterprise.Company
                     result = transaction.TransactionalNonQuery("UPDATE " + TableName + companyId + " SET IdCalendario = REPLACE(STR(IdCalendario, 9), SPACE(1), '0')");
                     break;
 
-                case ServerType.Mysql:
+                case ServerType.MySql:
                     result = transaction.TransactionalNonQuery("UPDATE " + TableName + companyId + " SET IdCalendario = LPAD(IdCalendario, 9, '0')");
                     break;
 
@@ -286,7 +286,7 @@ namespace Database.Enterprise.Company
                     result = transaction.TransactionalNonQuery("UPDATE " + TableName + companyId + " SET IdPerfil = REPLACE(STR(IdPerfil, 9), SPACE(1), '0')");
                     break;
 
-                case ServerType.Mysql:
+                case ServerType.MySql:
                     result = transaction.TransactionalNonQuery("UPDATE " + TableName + companyId + " SET IdPerfil = LPAD(IdPerfil, 9, '0')");
                     break;
 
@@ -310,7 +310,7 @@ namespace Database.Enterprise.Company
                     result = transaction.TransactionalNonQuery("UPDATE " + TableName + companyId + " SET IdResponsable = REPLACE(STR(IdResponsable, 9), SPACE(1), '0') WHERE IdResponsable <> 'None'");
                     break;
 
-                case ServerType.Mysql:
+                case ServerType.MySql:
                     result = transaction.TransactionalNonQuery("UPDATE " + TableName + companyId + " SET IdResponsable = LPAD(IdResponsable, 9, '0') WHERE IdResponsable <> 'None'");
                     break;
 

@@ -174,11 +174,11 @@ public class EventsAccrualsTable : DbTable
       // reported when either padding branch runs.
       switch (IDB.CurrentServer)
       {
-        case ServerType.MSSQL:
+        case ServerType.SqlServer:
           updateQuery = $"UPDATE {TableName}{companyId} SET IdAcumulador = REPLACE(STR(IdAcumulador, 4), SPACE(1), '0') WHERE IdAcumulador NOT LIKE 'S%'";
           result = transaction.TransactionalNonQuery(updateQuery);
           break;
-        case ServerType.MySQL:
+        case ServerType.MySql:
           updateQuery = $"UPDATE {TableName}{companyId} SET IdAcumulador = LPAD(IdAcumulador, 4, '0')";
           result = transaction.TransactionalNonQuery(updateQuery);
           break;

@@ -4,7 +4,7 @@ using DB;
 using BD;
 using Database;
 using Shared.Exceptions;
-using Database.Enterprise.Version;
+//H15 using Database.Enterprise.Version;
 
 namespace Database.Enterprise.Company
 {

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using BD;
 using Database;
-using Database.Enterprise.Version;
-using CommonData.Collectors;
+//H15 using Database.Enterprise.Version;
+//H15 using CommonData.Collectors;
 using CommonData.CodeLenghts;
 
 namespace Database.Enterprise.Company
@@ -95,11 +95,11 @@ namespace Database.Enterprise.Company
       var updateQuery = "";
       switch (IDB.CurrentServer)
       {
-        case ServerType.MSSQL:
+        case ServerType.SqlServer:
           updateQuery = $"UPDATE {TableName}{companyId} SET IdEmpleado = REPLACE(STR(IdEmpleado, 9), SPACE(1), '0')";
           result = transaction.TransactionalNonQuery(updateQuery);
           break;
-        case ServerType.MySQL:
+        case ServerType.MySql:
           updateQuery = $"UPDATE {TableName}{companyId} SET IdEmpleado = LPAD(IdEmpleado, 9, '0')";
           result = transaction.TransactionalNonQuery(updateQuery);
           break;

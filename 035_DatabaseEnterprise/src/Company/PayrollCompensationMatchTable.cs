@@ -2,14 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using CommonData.CodeLenghts;
-using CommonData.Enterprise.General;
+//H15 using CommonData.Enterprise.General;
 using BD;
 using Database;
-using Database.Enterprise.Version;
+//H15 using Database.Enterprise.Version;
 using Database.Enterprise.Language;
 using DB;
-using Library.ExtensionMethods;
-using Library.Utility;
+//H15 using Library.ExtensionMethods;
+//H15 using Library.Utility;
 using Shared.Common;
 using Shared.Exceptions;
 
@@ -139,11 +139,11 @@ namespace Database.Enterprise.Company
       var updateQuery = "";
       switch (IDB.CurrentServer)
       {
-        case ServerType.MSSQL:
+        case ServerType.SqlServer:
           updateQuery = $"UPDATE {TableName}{companyId} SET IdPerfil = REPLACE(STR(IdPerfil, 9), SPACE(1), '0')";
           result = transaction.TransactionalNonQuery(updateQuery);
           break;
-        case ServerType.MySQL:
+        case ServerType.MySql:
           updateQuery = $"UPDATE {TableName}{companyId} SET IdPerfil = LPAD(IdPerfil, 9, '0')";
           result = transaction.TransactionalNonQuery(updateQuery);
           break;

@@ -1,5 +1,5 @@
 using BD;
-using BD.DbUpdate;
+//H15 using BD.DbUpdate;
 using DB;
 using CommonData.CodeLenghts;
 using Shared.Common;

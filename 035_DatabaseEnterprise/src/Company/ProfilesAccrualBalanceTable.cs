@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using BD;
 
 using CommonData.CodeLenghts;
-using CommonData.ConditionalBehaviours;
+using static CommonData.ConditionalBehaviours;
 
 using DB;
 
@@ -262,11 +262,11 @@ namespace Database.Enterprise.Company {
             // This step overwrites ok whatever the renames returned. Unknown server types report
             // success without padding.
             switch (IDB.CurrentServer) {
-            case ServerType.SS_SERVER:
+            case ServerType.SqlServer:
                 ok = transaction.TransactionalNonQuery("UPDATE " + this.TableName + companyId
                                                        + " SET IdAcumulador = REPLACE(STR(IdAcumulador, 9), SPACE(1), '0')");
                 break;
-            case ServerType.SQL_SERVER:
+            case ServerType.MySql:
                 ok = transaction.TransactionalNonQuery("UPDATE " + this.TableName + companyId
                                                        + " SET IdAcumulador = LPAD(IdAcumulador, 9, '0')");
                 break;
@@ -287,11 +287,11 @@ namespace Database.Enterprise.Company {
             switch (IDB.CurrentServer) {
             // STR right-aligns the value in 9 characters with leading spaces, and REPLACE turns
             // those spaces into zeros.
-            case ServerType.SS_SERVER:
+            case ServerType.SqlServer:
                 ok = transaction.TransactionalNonQuery("UPDATE " + this.TableName + companyId
                                                        + " SET IdPerfil = REPLACE(STR(IdPerfil, 9), SPACE(1), '0')");
                 break;
-            case ServerType.SQL_SERVER:
+            case ServerType.MySql:
                 ok = transaction.TransactionalNonQuery("UPDATE " + this.TableName + companyId
                                                        + " SET IdPerfil = LPAD(IdPerfil, 9, '0')");
                 break;

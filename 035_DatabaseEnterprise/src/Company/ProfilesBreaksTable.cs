@@ -94,11 +94,11 @@ namespace Database.Enterprise.Company {
         private bool UpdateEmployeeCode(double version, string companyId, BD.IDB transaction) {
             bool ok;
             switch (BD.IDB.CurrentServer) {
-            case BD.ServerType.SS_SERVER:
+            case BD.ServerType.SqlServer:
                 ok = transaction.TransactionalNonQuery("UPDATE " + this.TableName + companyId
                                                        + " SET IdPerfil = REPLACE(STR(IdPerfil, 9), SPACE(1), '0')");
                 break;
-            case BD.ServerType.SQL_SERVER:
+            case BD.ServerType.MySql:
                 ok = transaction.TransactionalNonQuery("UPDATE " + this.TableName + companyId
                                                        + " SET IdPerfil = LPAD(IdPerfil, 9, '0')");
                 break;

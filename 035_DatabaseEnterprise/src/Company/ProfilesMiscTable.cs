@@ -134,11 +134,11 @@ namespace Database.Enterprise.Company {
         private bool UpdateEmployeeCode(double version, string companyId, IDB transaction) {
             bool ok;
             switch (IDB.CurrentServer) {
-            case ServerType.SS_SERVER:
+            case ServerType.SqlServer:
                 ok = transaction.TransactionalNonQuery("UPDATE " + this.TableName + companyId
                                                        + " SET IdPerfil = REPLACE(STR(IdPerfil, 9), SPACE(1), '0')");
                 break;
-            case ServerType.SQL_SERVER:
+            case ServerType.MySql:
                 ok = transaction.TransactionalNonQuery("UPDATE " + this.TableName + companyId
                                                        + " SET IdPerfil = LPAD(IdPerfil, 9, '0')");
                 break;

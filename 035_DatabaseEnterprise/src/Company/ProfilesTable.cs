@@ -64,7 +64,7 @@ namespace Database.Enterprise.Company
 			bool success;
 			switch (BD.IDB.CurrentServer)
 			{
-				case BD.ServerType.SQLServer:
+				case BD.ServerType.SqlServer:
 					// STR right-aligns the number in 9 characters and REPLACE turns the leading
 					// spaces into zeros, for example 7 becomes 000000007.
 					success = transaction.TransactionalNonQuery($"UPDATE {TableName}{companyId} SET Codigo = REPLACE(STR(Codigo, 9), SPACE(1), '0')");

@@ -139,7 +139,7 @@ namespace Database.Enterprise.Company
 			bool success;
 			switch (BD.IDB.CurrentServer)
 			{
-				case BD.ServerType.SQLServer:
+				case BD.ServerType.SqlServer:
 					success = transaction.TransactionalNonQuery($"UPDATE {TableName}{companyId} SET IdPerfil = REPLACE(STR(IdPerfil, 9), SPACE(1), '0')");
 					break;
 				case BD.ServerType.SQLite:

@@ -1,4 +1,4 @@
-using CommonData.ConditionalBehaviours;
+using static CommonData.ConditionalBehaviours;
 using DB.Clases;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using BD;
 using Shared.Common;
 using Shared.Common.Exceptions;
-using BD.FrameworkWrappers;
+//H15 using BD.FrameworkWrappers;
 
 namespace Database.Enterprise.Company
 {

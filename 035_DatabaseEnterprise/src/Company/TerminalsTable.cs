@@ -1,13 +1,13 @@
 using System;
 using System.Collections.Generic;
-using Library.Utility;
+//H15 using Library.Utility;
 using Shared.Common;
 using Shared.Exceptions;
 using BD;
 using DB.Clases;
 using ExtensionMethods;
 using CommonData.Devices;
-using CommonData.ConditionalBehaviours;
+using static CommonData.ConditionalBehaviours;
 
 namespace Database.Enterprise.Company
 {

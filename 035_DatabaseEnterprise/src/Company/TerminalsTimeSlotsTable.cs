@@ -2,7 +2,7 @@ using System.Linq;
 using Shared.Common;
 using BD;
 using DB.Clases;
-using CommonData.ConditionalBehaviours;
+using static CommonData.ConditionalBehaviours;
 
 namespace Database.Enterprise.Company
 {

@@ -1,4 +1,4 @@
-using Library.Utility;
+//H15 using Library.Utility;
 using System.Collections.Generic;
 using Shared.Common;
 using BD;

@@ -1,7 +1,7 @@
 using BD;
 using DB.Clases;
-using Database.Enterprise.Functions.Abstract.Script;
-using Database.Enterprise.Views.Abstract.Script;
+//H15 using Database.Enterprise.Functions.Abstract.Script;
+//H15 using Database.Enterprise.Views.Abstract.Script;
 
 namespace Database.Enterprise.Functions
 {

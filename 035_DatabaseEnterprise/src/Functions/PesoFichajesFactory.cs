@@ -1,6 +1,6 @@
 using BD;
 using DB.Clases;
-using Database.Enterprise.Functions.Abstract.Script;
+//H15 using Database.Enterprise.Functions.Abstract.Script;
 
 namespace Database.Enterprise.Functions
 {

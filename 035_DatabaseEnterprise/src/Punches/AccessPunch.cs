@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using CommonData.CodeLenghts;
 using Utils;
+using InOutState = CommonData.Enterprise.InOutState;
+using SavePunchResult = CommonData.Enterprise.SavePunchResult;
 using BD;
 using ExtensionMethods;
 using CommonData.Enterprise;
@@ -14,10 +16,10 @@ namespace Database.Enterprise.Punches
     using CommonData.Devices;
     using CommonData;
     using Database.Enterprise.Language;
-    using Database.Enterprise.Settings;
-    using ExtensionMethods.Text;
+//H15     using Database.Enterprise.Settings;
+//H15     using ExtensionMethods.Text;
     using Shared.Common;
-    using static BD.CommonCompany;
+//H15     using static BD.CommonCompany;
 
     /// <summary>
     /// Punch from Access controller

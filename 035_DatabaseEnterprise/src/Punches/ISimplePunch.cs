@@ -1,27 +1,29 @@
 using System;
 using BD;
 using Utils;
+using InOutState = CommonData.Enterprise.InOutState;
+using SavePunchResult = CommonData.Enterprise.SavePunchResult;
 using System.Collections.Generic;
 using System.Linq;
 using CommonData.Enterprise;
 using CommonData.Constants;
 using ExtensionMethods;
-using Database.Enterprise.Settings;
+//H15 using Database.Enterprise.Settings;
 using Licences;
 using Database.Enterprise.Language;
 using CommonData.Devices;
 using CommonData.CodeLenghts;
 using DbManagerBase = BD.DbManagerBase;
-using CommonBD = BD.CommonCompany;
+//H15 using CommonBD = BD.CommonCompany;
 using CommonData;
 
 namespace Database.Enterprise.Punches
 {
     using CommonData.Class;
     using Database.Enterprise.Company;
-    using ExtensionMethods.Numbers;
-    using ExtensionMethods.Text;
-    using ExtensionMethods.Time;
+//H15     using ExtensionMethods.Numbers;
+//H15     using ExtensionMethods.Text;
+//H15     using ExtensionMethods.Time;
     using Shared.Common;
 
     /// <summary>

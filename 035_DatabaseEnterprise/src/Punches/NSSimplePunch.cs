@@ -1,4 +1,4 @@
-using Database.Utils;
+//H15 using Database.Utils;
 using ExtensionMethods;
 using System;
 using System.Collections.Generic;

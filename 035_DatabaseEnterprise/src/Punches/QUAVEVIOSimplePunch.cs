@@ -12,6 +12,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Utils;
+using InOutState = CommonData.Enterprise.InOutState;
+using SavePunchResult = CommonData.Enterprise.SavePunchResult;
 
 namespace Database.Enterprise.Punches
 {

@@ -1,5 +1,5 @@
-using Database.Utils;
-using Logs;
+//H15 using Database.Utils;
+//H15 using Logs;
 using System;
 using System.Collections.Generic;
 using System.Linq;

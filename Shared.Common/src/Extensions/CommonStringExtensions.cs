@@ -6,6 +6,13 @@ namespace Shared.Common.Extensions
     public static class CommonStringExtensions
     {
         public static string Highlighted(this string text) => Mark("***", text);
+        /// <summary>
+        /// Marks the text with the given characters (repeated on both sides when surround is set).
+        /// </summary>
+        public static string Highlighted(this string text, bool surround, char[] marks) =>
+            surround ? $"{new string(marks)} {text} {new string(marks)}" : $"{new string(marks)} {text}";
+        public static string HighlightedListeners(this string text) => Mark("LISTENERS", text);
+        public static string HighlightedRequests(this string text) => Mark("REQUESTS", text);
         public static string HighlightedFull(this string text) => Mark("FULL", text);
         public static string HighlightedMortal(this string text) => Mark("MORTAL", text);
         public static string HighlightedContinuous(this string text) => Mark("CONTINUOUS", text);

@@ -9,12 +9,12 @@ namespace Shared.Common.Extensions
     public static class ReflectionExtensions
     {
         /// <summary>
-        /// The stack of the exception, or, when it is null, the current stack with skipFrames
-        /// frames of the callers left out besides this method's own.
+        /// The stack of the exception, or, when it is null, the current stack less its first
+        /// skipFrames frames, this method's own counted: 1 starts at the caller.
         /// </summary>
         public static string GetStackTrace(this Exception exception, int skipFrames)
         {
-            var trace = exception != null ? new StackTrace(exception, true) : new StackTrace(skipFrames + 1, true);
+            var trace = exception != null ? new StackTrace(exception, true) : new StackTrace(skipFrames, true);
             return trace.ToString();
         }
 

@@ -44,5 +44,17 @@ namespace CommonData.PushSDK.BioData
         [BioDataConfiguration(BiometryTechnology.VisibleLight, typeof(VisibleLightBiometry))]
         [BioSupport(MultiBioType.BioData, MultiBioType.BioPhoto)]
         VisibleLightFace = 9,
+
+        /// <summary>
+        /// The same kinds under the names that the templates of 004_BrabeTro give them, with the same
+        /// attributes, as a value may be named by either.
+        /// </summary>
+        [BioDataConfiguration(BiometryTechnology.Fingerprint, typeof(FingerprintBiometry))]
+        [BioSupport(MultiBioType.BioData)]
+        FINGERPRINT = Fingerprint,
+
+        [BioDataConfiguration(BiometryTechnology.NearInfrared, typeof(FaceBiometry))]
+        [BioSupport(MultiBioType.BioData)]
+        FACE = Face,
     }
 }

@@ -6,6 +6,7 @@ using CommonData.Devices;
 using CommonData.FENVOVIO;
 using CommonData.PushSDK.Labels;
 using ExtensionMethods;
+using Newtonsoft.Json;
 using Shared.Common;
 using Shared.Common.Extensions;
 
@@ -36,9 +37,30 @@ namespace CommonData.PushSDK.BioData
 
         public string Hash => m_hash;
 
+        private Enum m_bioNumber;
+        private int? m_bioNumberRaw;
+
         public string EmployeeID { get; set; }
         public BioDataType BioType { get; set; }
-        public Enum BioNumber { get; set; }
+
+        /// <summary>
+        /// The bio number as a member of the biometry's number type; a stored record keeps its
+        /// number only, which is read back through BioType.
+        /// </summary>
+        [JsonIgnore]
+        public Enum BioNumber
+        {
+            get => m_bioNumber ?? (m_bioNumberRaw.HasValue ? BioType.Configuration()?.Biometry.GetBioNumber(m_bioNumberRaw.Value) : null);
+            set => m_bioNumber = value;
+        }
+
+        [JsonProperty(nameof(BioNumber))]
+        private int BioNumberValue
+        {
+            get => BioNumber?.GetHashCode() ?? 0;
+            set => m_bioNumberRaw = value;
+        }
+
         public int Index { get; set; }
         public bool Valid { get; set; }
         public bool Duress { get; set; }

@@ -1,4 +1,3 @@
-using Library.Utility;
 
 namespace Communication.AutoDetectDevices
 {

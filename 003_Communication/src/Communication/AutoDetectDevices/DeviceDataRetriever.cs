@@ -1,6 +1,5 @@
 using CommonData.Constants;
 using Communication.Idioma;
-using Library.ExtensionMethods;
 using Shared.Exceptions;
 using zkemkeeper;
 

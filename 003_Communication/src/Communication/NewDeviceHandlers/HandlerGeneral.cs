@@ -1,4 +1,5 @@
 using CommonData.Communications;
+using CommonData.Communications.FunctionKeys;
 using CommonData.Devices;
 using Communication.Exceptions;
 using zkemkeeper;

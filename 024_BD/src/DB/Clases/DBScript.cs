@@ -38,7 +38,7 @@ namespace DB.Clases {
 
     #region Constructors
 
-    protected DBScript (string scriptName, double version, bool isObsolete, double obsoletedInVersion = 0) {
+    protected DBScript (string scriptName, double version, bool isObsolete = false, double obsoletedInVersion = 0) {
       m_name = scriptName;
       CurrentVersion = version;
       IsObsolete = isObsolete;

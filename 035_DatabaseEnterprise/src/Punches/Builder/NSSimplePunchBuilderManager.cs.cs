@@ -11,6 +11,8 @@ using CommonData.Punches;
 using Shared.Common;
 
 using Utils;
+using InOutState = CommonData.Enterprise.InOutState;
+using SavePunchResult = CommonData.Enterprise.SavePunchResult;
 
 namespace Database.Enterprise.Punches.Builder
 {

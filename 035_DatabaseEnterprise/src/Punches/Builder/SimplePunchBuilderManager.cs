@@ -13,6 +13,8 @@ using ExtensionMethods;
 using Shared.Common;
 
 using Utils;
+using InOutState = CommonData.Enterprise.InOutState;
+using SavePunchResult = CommonData.Enterprise.SavePunchResult;
 
 namespace Database.Enterprise.Punches.Builder
 {

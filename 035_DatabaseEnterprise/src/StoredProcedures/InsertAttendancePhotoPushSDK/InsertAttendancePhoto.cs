@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using BD;
-using Database.Enterprise.StoredProcedures._Abstract;
+//H15 using Database.Enterprise.StoredProcedures._Abstract;
 using DB.Clases;
 using Shared.Common;
 using Shared.Common.Serialization.OptionalBehaviour;

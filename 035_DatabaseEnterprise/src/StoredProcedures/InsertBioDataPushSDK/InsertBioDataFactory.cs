@@ -1,4 +1,4 @@
-using CommonData.Bio;
+//H15 using CommonData.Bio;
 using CommonData.FENVOVIO;
 using DB.Clases;
 using Shared.Common;

@@ -1,7 +1,7 @@
 using BD;
 using DB.Clases;
 using Shared.Common;
-using CommonData.ConditionalBehaviours;
+using static CommonData.ConditionalBehaviours;
 
 namespace Database.Enterprise.StoredProcedures.InsertBioDataPushSDK
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using BD;
-using Database.Enterprise.StoredProcedures._Abstract;
+//H15 using Database.Enterprise.StoredProcedures._Abstract;
 using DB.Clases;
 using Shared.Common;
 using Shared.Common.Serialization.OptionalBehaviour;

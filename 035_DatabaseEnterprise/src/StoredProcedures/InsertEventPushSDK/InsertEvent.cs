@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using BD;
-using Database.Enterprise.StoredProcedures._Abstract;
+//H15 using Database.Enterprise.StoredProcedures._Abstract;
 using DB.Clases;
 using Shared.Common;
 using Shared.Common.Serialization.OptionalBehaviour;
-using CommonData.Bio;
+//H15 using CommonData.Bio;
 using CommonData.FENVOVIO;
 using CommonData.PushSDK;
 using ExtensionMethods;

@@ -6,10 +6,10 @@ using CommonData.FENVOVIO;
 using CommonData.PushSDK;
 using ExtensionMethods;
 using CommonData.CodeLenghts;
-using CommonData.ConditionalBehaviours;
+using static CommonData.ConditionalBehaviours;
 
 using BD;
-using Database.Enterprise.StoredProcedures._Abstract;
+//H15 using Database.Enterprise.StoredProcedures._Abstract;
 using DB.Clases;
 using Shared.Common;
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using BD;
-using CommonData.ConditionalBehaviours;
+using static CommonData.ConditionalBehaviours;
 using Database.Enterprise.Company;
 using Database.Enterprise.Functions;
 using Database.Enterprise.StoredProcedures.CommandPropagatorPushSDK;
@@ -84,146 +84,146 @@ namespace TelneBex.Database
       {
          // The first block holds the company, extractor, user, privilege and token tables; the
          // rest follow mostly in alphabetical order of class name.
-         AddTableToProperCollection(() => new CompaniesTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new ExtractorExecutionDate(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new ExtractorTasksTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new UserPrivilegesCompaniesTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new UsersPrivilegesTerminalsTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new UsersTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new CompaniesTable(m_softwareType));
+         AddTableToProperCollection(() => new ExtractorExecutionDate(m_softwareType));
+         AddTableToProperCollection(() => new ExtractorTasksTable(m_softwareType));
+         AddTableToProperCollection(() => new UserPrivilegesCompaniesTable(m_softwareType));
+         AddTableToProperCollection(() => new UsersPrivilegesTerminalsTable(m_softwareType));
+         AddTableToProperCollection(() => new UsersTable(m_softwareType));
          // This constructor takes its argument as software rather than softwareType, unlike every
          // other table in this list.
          AddTableToProperCollection(() => new TokensTable(software: m_softwareType));
 
-         AddTableToProperCollection(() => new AccessPunchesTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new AccrualAutomaticReport(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new AccrualsTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new AttendancePeriodsTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new AttendancePhotosTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new AttendancePunchesTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new AccessPunchesTable(m_softwareType));
+         AddTableToProperCollection(() => new AccrualAutomaticReport(m_softwareType));
+         AddTableToProperCollection(() => new AccrualsTable(m_softwareType));
+         AddTableToProperCollection(() => new AttendancePeriodsTable(m_softwareType));
+         AddTableToProperCollection(() => new AttendancePhotosTable(m_softwareType));
+         AddTableToProperCollection(() => new AttendancePunchesTable(m_softwareType));
          // Only the export variant of attendance punches depends on Use1814;
          // AttendancePunchesTable on the line above is added with no condition.
-         AddTableToProperCollection(() => new AttendancePunchesExportTable(softwareType: m_softwareType), this.Use1814());
-         AddTableToProperCollection(() => new AutomatedTasks(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new AutomatedTaskFilters(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new BiometryStateTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new BreaksTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new CalendarEvents(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new CalendarGenerationTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new CalendarHolidaysTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new CalendarProfilesTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new CalendarTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new CalendarVariantsTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new CardsStatusTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new Centers(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new ChangeLog(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new ClosureAccrualsTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new ClosureDailyBreakdownTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new ClosureDailyPayrollTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new ClosurePayrollTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new ClosureTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new CommandsTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new DayTypeTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new Departments(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new EmailReportsTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new AttendancePunchesExportTable(m_softwareType), this.Use1814());
+         AddTableToProperCollection(() => new AutomatedTasks(m_softwareType));
+         AddTableToProperCollection(() => new AutomatedTaskFilters(m_softwareType));
+         AddTableToProperCollection(() => new BiometryStateTable(m_softwareType));
+         AddTableToProperCollection(() => new BreaksTable(m_softwareType));
+         AddTableToProperCollection(() => new CalendarEvents(m_softwareType));
+         AddTableToProperCollection(() => new CalendarGenerationTable(m_softwareType));
+         AddTableToProperCollection(() => new CalendarHolidaysTable(m_softwareType));
+         AddTableToProperCollection(() => new CalendarProfilesTable(m_softwareType));
+         AddTableToProperCollection(() => new CalendarTable(m_softwareType));
+         AddTableToProperCollection(() => new CalendarVariantsTable(m_softwareType));
+         AddTableToProperCollection(() => new CardsStatusTable(m_softwareType));
+         AddTableToProperCollection(() => new Centers(m_softwareType));
+         AddTableToProperCollection(() => new ChangeLog(m_softwareType));
+         AddTableToProperCollection(() => new ClosureAccrualsTable(m_softwareType));
+         AddTableToProperCollection(() => new ClosureDailyBreakdownTable(m_softwareType));
+         AddTableToProperCollection(() => new ClosureDailyPayrollTable(m_softwareType));
+         AddTableToProperCollection(() => new ClosurePayrollTable(m_softwareType));
+         AddTableToProperCollection(() => new ClosureTable(m_softwareType));
+         AddTableToProperCollection(() => new CommandsTable(m_softwareType));
+         AddTableToProperCollection(() => new DayTypeTable(m_softwareType));
+         AddTableToProperCollection(() => new Departments(m_softwareType));
+         AddTableToProperCollection(() => new EmailReportsTable(m_softwareType));
          // This check uses base.Software while the other IsALDENORModel calls use m_softwareType. Keep
          // both in step if either source of the software type changes.
-         AddTableToProperCollection(() => new EmployeeArchivedTable(softwareType: m_softwareType),
+         AddTableToProperCollection(() => new EmployeeArchivedTable(m_softwareType),
             DatabaseCommon.IsALDENORModel(base.Software));
-         AddTableToProperCollection(() => new EmployeeAccruals(softwareType: m_softwareType),
-            DatabaseCommon.IsALDENORModel(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new EmployeeBioDataTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new EmployeeCardsTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new EmployeeFacesTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new EmployeeFingerprintTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new EmployeeHiredDismissedTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new EmployeeInternalCodeTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new EmployeeLoginCombinationTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new EmployeeNotesTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new EmployeePasswordTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new EmployeeStandardHoursTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new EmployeeStateTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new EmployeeTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new EmployeeAccruals(m_softwareType),
+            DatabaseCommon.IsALDENORModel(m_softwareType));
+         AddTableToProperCollection(() => new EmployeeBioDataTable(m_softwareType));
+         AddTableToProperCollection(() => new EmployeeCardsTable(m_softwareType));
+         AddTableToProperCollection(() => new EmployeeFacesTable(m_softwareType));
+         AddTableToProperCollection(() => new EmployeeFingerprintTable(m_softwareType));
+         AddTableToProperCollection(() => new EmployeeHiredDismissedTable(m_softwareType));
+         AddTableToProperCollection(() => new EmployeeInternalCodeTable(m_softwareType));
+         AddTableToProperCollection(() => new EmployeeLoginCombinationTable(m_softwareType));
+         AddTableToProperCollection(() => new EmployeeNotesTable(m_softwareType));
+         AddTableToProperCollection(() => new EmployeePasswordTable(m_softwareType));
+         AddTableToProperCollection(() => new EmployeeStandardHoursTable(m_softwareType));
+         AddTableToProperCollection(() => new EmployeeStateTable(m_softwareType));
+         AddTableToProperCollection(() => new EmployeeTable(m_softwareType));
          // EmployeesGroupsTable, NewTerminalsGroupsTable and TerminalsAccessRelation all share the
          // Use1812 condition, so changing it affects all three together.
-         AddTableToProperCollection(() => new EmployeesGroupsTable(softwareType: m_softwareType), this.Use1812());
-         AddTableToProperCollection(() => new EmployeeTransfers(softwareType: m_softwareType),
-            DatabaseCommon.IsALDENORModel(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new EventsAccrualsTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new EventInternalCode(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new EventsStateTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new EventsTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new FaceStateTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new FingerprintStateTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new FormulaVisibilityTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new LoginCombinationStatusTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new NewTerminalsGroupsTable(softwareType: m_softwareType), this.Use1812());
+         AddTableToProperCollection(() => new EmployeesGroupsTable(m_softwareType), this.Use1812());
+         AddTableToProperCollection(() => new EmployeeTransfers(m_softwareType),
+            DatabaseCommon.IsALDENORModel(m_softwareType));
+         AddTableToProperCollection(() => new EventsAccrualsTable(m_softwareType));
+         AddTableToProperCollection(() => new EventInternalCode(m_softwareType));
+         AddTableToProperCollection(() => new EventsStateTable(m_softwareType));
+         AddTableToProperCollection(() => new EventsTable(m_softwareType));
+         AddTableToProperCollection(() => new FaceStateTable(m_softwareType));
+         AddTableToProperCollection(() => new FingerprintStateTable(m_softwareType));
+         AddTableToProperCollection(() => new FormulaVisibilityTable(m_softwareType));
+         AddTableToProperCollection(() => new LoginCombinationStatusTable(m_softwareType));
+         AddTableToProperCollection(() => new NewTerminalsGroupsTable(m_softwareType), this.Use1812());
          // The obsolete login-combination table is still registered next to the current one.
          // GetTablesByGroup filters tables flagged IsObsolete out of its results.
-         AddTableToProperCollection(() => new ObsoleteEmployeeLoginCombinationTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new PasswordStatusTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new Payroll(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new PayrollItems(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new PayrollLines(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new PayrollCompensationTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new PayrollCompensationStandarHoursTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new PayrollCompensationMatchTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new PersonalizedFieldsOptionsTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new PersonalizedFieldsTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new PersonalizedFieldsValuesTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new PetitionLinesTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new PetitionCommentsTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new PetitionsTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new PetitionStatusChangeTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new ProfilesAccessTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new ProfilesAccrualBalanceTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new ProfilesAccrualsTransferTable(softwareType: m_softwareType),
-            DatabaseCommon.IsALDENORModel(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new ProfilesBreaksTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new ProfilesEventsLimitTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new ProfilesEventsTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new ProfilesMiscTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new ProfilesNoAccessTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new ProfilesOnlyAccessTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new ProfilePayrollTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new ProfileRoundingsTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new ProfilesTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new PunchesSettings(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new PunchesParametersTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new ReportColunn(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new ReportFilter(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new ReportFormulas(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new ReportFormulaColumns(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new ReportSettingsTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new ReportVisibilityTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new Reports(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new TaskSchedulerTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new TerminalsAccessRelation(softwareType: m_softwareType), this.Use1812());
-         AddTableToProperCollection(() => new TerminalAllowedEventsTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new TerminalCommands(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new TerminalCommandFields(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new TerminalEventValidityTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new TerminalsBuzzerTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new TerminalsConnectionsLogTable(softwareType: m_softwareType),
-            DatabaseCommon.IsALDENORModel(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new TerminalsFunctionKeysTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new ObsoleteEmployeeLoginCombinationTable(m_softwareType));
+         AddTableToProperCollection(() => new PasswordStatusTable(m_softwareType));
+         AddTableToProperCollection(() => new Payroll(m_softwareType));
+         AddTableToProperCollection(() => new PayrollItems(m_softwareType));
+         AddTableToProperCollection(() => new PayrollLines(m_softwareType));
+         AddTableToProperCollection(() => new PayrollCompensationTable(m_softwareType));
+         AddTableToProperCollection(() => new PayrollCompensationStandarHoursTable(m_softwareType));
+         AddTableToProperCollection(() => new PayrollCompensationMatchTable(m_softwareType));
+         AddTableToProperCollection(() => new PersonalizedFieldsOptionsTable(m_softwareType));
+         AddTableToProperCollection(() => new PersonalizedFieldsTable(m_softwareType));
+         AddTableToProperCollection(() => new PersonalizedFieldsValuesTable(m_softwareType));
+         AddTableToProperCollection(() => new PetitionLinesTable(m_softwareType));
+         AddTableToProperCollection(() => new PetitionCommentsTable(m_softwareType));
+         AddTableToProperCollection(() => new PetitionsTable(m_softwareType));
+         AddTableToProperCollection(() => new PetitionStatusChangeTable(m_softwareType));
+         AddTableToProperCollection(() => new ProfilesAccessTable(m_softwareType));
+         AddTableToProperCollection(() => new ProfilesAccrualBalanceTable(m_softwareType));
+         AddTableToProperCollection(() => new ProfilesAccrualsTransferTable(m_softwareType),
+            DatabaseCommon.IsALDENORModel(m_softwareType));
+         AddTableToProperCollection(() => new ProfilesBreaksTable(m_softwareType));
+         AddTableToProperCollection(() => new ProfilesEventsLimitTable(m_softwareType));
+         AddTableToProperCollection(() => new ProfilesEventsTable(m_softwareType));
+         AddTableToProperCollection(() => new ProfilesMiscTable(m_softwareType));
+         AddTableToProperCollection(() => new ProfilesNoAccessTable(m_softwareType));
+         AddTableToProperCollection(() => new ProfilesOnlyAccessTable(m_softwareType));
+         AddTableToProperCollection(() => new ProfilePayrollTable(m_softwareType));
+         AddTableToProperCollection(() => new ProfileRoundingsTable(m_softwareType));
+         AddTableToProperCollection(() => new ProfilesTable(m_softwareType));
+         AddTableToProperCollection(() => new PunchesSettings(m_softwareType));
+         AddTableToProperCollection(() => new PunchesParametersTable(m_softwareType));
+         AddTableToProperCollection(() => new ReportColunn(m_softwareType));
+         AddTableToProperCollection(() => new ReportFilter(m_softwareType));
+         AddTableToProperCollection(() => new ReportFormulas(m_softwareType));
+         AddTableToProperCollection(() => new ReportFormulaColumns(m_softwareType));
+         AddTableToProperCollection(() => new ReportSettingsTable(m_softwareType));
+         AddTableToProperCollection(() => new ReportVisibilityTable(m_softwareType));
+         AddTableToProperCollection(() => new Reports(m_softwareType));
+         AddTableToProperCollection(() => new TaskSchedulerTable(m_softwareType));
+         AddTableToProperCollection(() => new TerminalsAccessRelation(m_softwareType), this.Use1812());
+         AddTableToProperCollection(() => new TerminalAllowedEventsTable(m_softwareType));
+         AddTableToProperCollection(() => new TerminalCommands(m_softwareType));
+         AddTableToProperCollection(() => new TerminalCommandFields(m_softwareType));
+         AddTableToProperCollection(() => new TerminalEventValidityTable(m_softwareType));
+         AddTableToProperCollection(() => new TerminalsBuzzerTable(m_softwareType));
+         AddTableToProperCollection(() => new TerminalsConnectionsLogTable(m_softwareType),
+            DatabaseCommon.IsALDENORModel(m_softwareType));
+         AddTableToProperCollection(() => new TerminalsFunctionKeysTable(m_softwareType));
          // TerminalsGroupsTable has no condition, while NewTerminalsGroupsTable above depends on
          // Use1812, so both can be present at once.
-         AddTableToProperCollection(() => new TerminalsGroupsTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new TerminalsLogTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new TerminalsNoAccessTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new TerminalsOperationsTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new TerminalsDSTLogTable(softwareType: m_softwareType),
-            DatabaseCommon.IsALDENORModel(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new TerminalsGroupsTable(m_softwareType));
+         AddTableToProperCollection(() => new TerminalsLogTable(m_softwareType));
+         AddTableToProperCollection(() => new TerminalsNoAccessTable(m_softwareType));
+         AddTableToProperCollection(() => new TerminalsOperationsTable(m_softwareType));
+         AddTableToProperCollection(() => new TerminalsDSTLogTable(m_softwareType),
+            DatabaseCommon.IsALDENORModel(m_softwareType));
          // Only TerminalsStateTable depends on Use1815.
-         AddTableToProperCollection(() => new TerminalsStateTable(softwareType: m_softwareType), this.Use1815());
-         AddTableToProperCollection(() => new TerminalsTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new TerminalsTimeSlotsTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new WorkdayEvents(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new WorkdayPayroll(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new WorkdayRotative(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new WorkdayRoundingsTable(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new WorkdayVariants(softwareType: m_softwareType));
-         AddTableToProperCollection(() => new WorkdaysTable(softwareType: m_softwareType));
+         AddTableToProperCollection(() => new TerminalsStateTable(m_softwareType), this.Use1815());
+         AddTableToProperCollection(() => new TerminalsTable(m_softwareType));
+         AddTableToProperCollection(() => new TerminalsTimeSlotsTable(m_softwareType));
+         AddTableToProperCollection(() => new WorkdayEvents(m_softwareType));
+         AddTableToProperCollection(() => new WorkdayPayroll(m_softwareType));
+         AddTableToProperCollection(() => new WorkdayRotative(m_softwareType));
+         AddTableToProperCollection(() => new WorkdayRoundingsTable(m_softwareType));
+         AddTableToProperCollection(() => new WorkdayVariants(m_softwareType));
+         AddTableToProperCollection(() => new WorkdaysTable(m_softwareType));
 
          // Runs after every common table has been registered, so model-specific overrides can rely
          // on the full collection being in place.
@@ -286,11 +286,11 @@ namespace TelneBex.Database
          AddScript(new EmployeeStatusFactory());
          AddScript(new FillDeviceAccessFactory());
          AddScript(new BetweenPeriodsFactory(),
-            DatabaseCommon.IsALDENORModel(softwareType: m_softwareType));
+            DatabaseCommon.IsALDENORModel(m_softwareType));
          AddScript(new ValidateTransfersFactory(),
-            DatabaseCommon.IsALDENORModel(softwareType: m_softwareType));
+            DatabaseCommon.IsALDENORModel(m_softwareType));
          AddScript(new EmployeeTransfersFactory(),
-            DatabaseCommon.IsALDENORModel(softwareType: m_softwareType));
+            DatabaseCommon.IsALDENORModel(m_softwareType));
          AddScript(new HorarioHoyFactory());
          AddScript(new NumFichajesHoyFactory());
          AddScript(new PesoFichajesFactory());

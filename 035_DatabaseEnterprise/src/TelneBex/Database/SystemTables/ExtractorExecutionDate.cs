@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 
 using BD;
+using DbType = BD.DbType;
 using Shared.Common;
 
 namespace TelneBex.Database.SystemTables {

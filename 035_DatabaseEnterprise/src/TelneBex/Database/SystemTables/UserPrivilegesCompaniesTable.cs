@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 
 using BD;
+using DbType = BD.DbType;
 using Shared.Common;
 using CommonData.Class;
 
@@ -152,7 +153,7 @@ namespace TelneBex.Database.SystemTables {
 
             switch (IDB.CurrentServer) {
 
-                case ServerType.MsSql:
+                case ServerType.SqlServer:
                     result = transaction.TransactionalNonQuery(
                         "UPDATE " + TableName + " SET employee = REPLACE(STR(employee, 9), SPACE(1), '0')"
                     );

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Data;
 
 using BD;
+using DbType = BD.DbType;
 using Shared.Common;
 
 #endregion

@@ -4,6 +4,7 @@ using System.Data;
 using System.Text;
 
 using BD;
+using DbType = BD.DbType;
 using Shared.Common;
 
 namespace TelneBex.Database.SystemTables {
