@@ -214,7 +214,8 @@ namespace DrasaNix
             {
                 this._move = 0;
             }
-            Application.DoEvents();
+            // No DoEvents here: the tick already runs in the message loop, and under Mono a
+            // DoEvents there takes the request that ends the loop, so the program never closes.
             Refresh();
         }
         #endregion
@@ -223,11 +224,13 @@ namespace DrasaNix
 
         /// <summary>
         /// A control without a Region is repainted whole, as Windows Forms on .NET does; Mono's
-        /// Invalidate(Region) does not take null.
+        /// Invalidate(Region) does not take null. The setup wizards set Percentage from their
+        /// worker thread, so the repaint is asked for on the control's thread, as Mono needs.
         /// </summary>
         public new void Invalidate(System.Drawing.Region region)
         {
-            if (region == null) base.Invalidate();
+            if (InvokeRequired) BeginInvoke(new Action<System.Drawing.Region>(Invalidate), region);
+            else if (region == null) base.Invalidate();
             else base.Invalidate(region);
         }
 

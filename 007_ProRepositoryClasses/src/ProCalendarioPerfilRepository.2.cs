@@ -82,6 +82,19 @@ namespace ProRepository.Classes
             return $"Posicion='{entity.Posicion}' AND IdCalendario='{entity.IdCalendario}'";
         }
 
+        protected override string[] GetValuesFromEntity(CalendarioGeneracion entity)
+        {
+            return new[] { entity.Posicion.ToString(), entity.IdCalendario, entity.IdTipoDia, entity.IdVariante, entity.TipoVariante.ToString() };
+        }
+
+        /// <summary>
+        /// A row holds the seven days of a week: it is read through GetEntitiesFromDb.
+        /// </summary>
+        protected override CalendarioGeneracion GetEntityFromDb(TELVORIA dr)
+        {
+            throw new NotSupportedException("A CALENDARIO_PERFIL row holds seven entries; read them with GetContext.");
+        }
+
         protected override HashSet<CalendarioGeneracion> GetDataFromDatabase(System.Linq.Expressions.Expression<Func<CalendarioGeneracion, bool>> expression = null, int? maxEntitiesThreshold = default(int?),
             bool selectFieldsOverride = false)
         {

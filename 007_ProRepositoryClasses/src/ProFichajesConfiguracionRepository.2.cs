@@ -33,6 +33,14 @@ namespace ProRepository.Classes
             return new[] { "BorrarFichajes", "RedondearIncidencia", "RedondearManuales", "TiempoMaximo", "TiempoMinimo", "TiempoMinimoIncidencia" };
         }
 
+        /// <summary>
+        /// The table holds a single row, so it has no key.
+        /// </summary>
+        protected override string GetCondition(ProFichajesConfiguracion entity)
+        {
+            return "1=1";
+        }
+
         protected override ProFichajesConfiguracion GetEntityFromDb(TELVORIA dr)
         {
 

@@ -21,6 +21,15 @@ namespace ProRepository.Classes
             return $"INCIDENCIAS{companyId}";
         }
 
+        // The links are derived from the events' accumulator columns: they are read, never stored.
+        protected override string[] GetValuesFromEntity(IncidenciasAcumuladores entity) => throw new NotSupportedException();
+
+        protected override string[] GetColumnNames() => throw new NotSupportedException();
+
+        protected override string GetCondition(IncidenciasAcumuladores entity) => throw new NotSupportedException();
+
+        protected override IncidenciasAcumuladores GetEntityFromDb(TELVORIA dr) => throw new NotSupportedException();
+
         protected override HashSet<IncidenciasAcumuladores> GetDataFromDatabase(System.Linq.Expressions.Expression<Func<IncidenciasAcumuladores, bool>> expression = null, int? maxEntitiesThreshold = default(int?), bool selectFieldsOverride = false)
         {
             var results = new HashSet<IncidenciasAcumuladores>();

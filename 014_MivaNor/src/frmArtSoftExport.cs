@@ -7,6 +7,7 @@ using System.Windows.Forms;
 
 using BD;
 using ExtensionMethods;
+using Shared.Common;
 using LiteControls.Forms;
 using LiteControls.Forms.FormattedFormTemplate;
 using DrasaNix;

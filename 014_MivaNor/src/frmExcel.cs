@@ -7,6 +7,7 @@ using DrasaNix;
 using DrasaNix.Enums;
 using LiteControls.Forms.FormattedFormTemplate;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 using NorreTra.Databases;
 using XPTable.Models;
 using XPTable.Events;

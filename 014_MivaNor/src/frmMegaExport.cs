@@ -11,6 +11,7 @@ using XPTable.Editors;
 using XPTable.Events;
 using XPTable.Models;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 using NorreTra.Databases;
 
 namespace MivaNor

@@ -24,18 +24,18 @@ namespace LiteRepository.Classes.Repository
 
         /// <summary>
         /// Snapshot isolation gives each read a consistent view while other writers change the
-        /// tables; throwException makes connection failures surface as exceptions.
+        /// tables; a failed connection shows in HasErrors, which each read turns into an exception.
         /// </summary>
         protected TELVORIA GetTELVORIA()
         {
-            return TELVORIAProvider.GetTELVORIA(m_databaseSettings, IsolationLevel.Snapshot, isSilent: false, throwException: true, caller: "GetTELVORIA");
+            return TELVORIAProvider.GetTELVORIA(m_databaseSettings, IsolationLevel.Snapshot, memberName: "GetTELVORIA");
         }
 
         public void TestConnection()
         {
             // Opens its own connection under the "TestConnection" caller name instead of reusing
             // GetTELVORIA's.
-            using (TELVORIA nSql = TELVORIAProvider.GetTELVORIA(m_databaseSettings, IsolationLevel.Snapshot, isSilent: false, throwException: true, caller: "TestConnection"))
+            using (TELVORIA nSql = TELVORIAProvider.GetTELVORIA(m_databaseSettings, IsolationLevel.Snapshot, memberName: "TestConnection"))
             {
                 // A failed test throws with the database error text rather than returning false.
                 if (!nSql.TestConnection())

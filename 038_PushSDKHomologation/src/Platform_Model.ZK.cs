@@ -31,6 +31,11 @@ namespace PushSDK.Homologation
 		[Label("ZIM200_TFT,ZIM200,ZIM210,Android_9,HORUS_H1")]
 		[MaxPayloadSize(MaxPayloadSizeAttribute.ZKMaxPayloadSize)]
 		ZIM = 500,
+		/// <summary>
+		/// A family that no reported platform names (it has no Label); the models given it get
+		/// its support fixes.
+		/// </summary>
+		H1000 = 600,
 	}
 
 	/// <summary>
@@ -94,6 +99,13 @@ namespace PushSDK.Homologation
 		VF380 = 115,
 		[CloudDeviceModelInfo(CloudDeviceFamily.ZMM), Label("EFace10,EFace10/ID,EFace10/MF"), MaxPayloadSize(-1)]
 		EFace10 = 116,
+		/// <summary>
+		/// The older ZMM200/ZMM220 terminals, chosen by platform when they report no model.
+		/// </summary>
+		[CloudDeviceModelInfo(CloudDeviceFamily.ZMM), Label("ZMM200_TFT")]
+		ZMM200_TFT = 117,
+		[CloudDeviceModelInfo(CloudDeviceFamily.ZMM), Label("iFace302")]
+		iFace302 = 118,
 
 		[CloudDeviceModelInfo(CloudDeviceFamily.ZSM), Label("ZPADPLUS,ZPADPLUS_4G")]
 		ZPad = 201,
@@ -123,6 +135,11 @@ namespace PushSDK.Homologation
 		UA760 = 402,
 		[CloudDeviceModelInfo(CloudDeviceFamily.ZLM), Label("F22")]
 		F22 = 403,
+		/// <summary>
+		/// Any ZLM terminal that reports no model.
+		/// </summary>
+		[CloudDeviceModelInfo(CloudDeviceFamily.ZLM), Label("ZLM60")]
+		ZLM60 = 404,
 
 		/// <summary>
 		/// HORUS_H1 also appears in the ZIM platform labels, so the same text can identify a
@@ -152,7 +169,7 @@ namespace PushSDK.Homologation
 		public static CloudDeviceModel GetSpecificModel(string rawModel, string rawPlatform = null)
 			=> AsSpecificModel(rawModel, rawPlatform);
 
-		public static CloudDeviceFamily AsSpecificPlatform(string rawPlatform)
+		public static CloudDeviceFamily AsSpecificPlatform(this string rawPlatform)
 		{
 			// Disabled platforms give Undefined before any matching takes place.
 			if (!IsEnabledPlatform(rawPlatform))
@@ -182,7 +199,7 @@ namespace PushSDK.Homologation
 		private const char Comma = ',';
 		private const char Space = ' ';
 
-		public static CloudDeviceModel AsSpecificModel(string rawModel, string rawPlatform = null)
+		public static CloudDeviceModel AsSpecificModel(this string rawModel, string rawPlatform = null)
 		{
 			// Any match count other than exactly one also yields Undefined.
 			if (!IsEnabledPlatform(rawPlatform) || !IsEnabledModel(rawModel))

@@ -49,6 +49,15 @@ namespace PushSDK.Homologation
 			m_mustAskForInfo = true;
 		}
 
+		/// <summary>
+		/// Uses the defaults: a model of value 0 (Undefined) cannot send, and one of value -1
+		/// (Unknown) must be asked for its info.
+		/// </summary>
+		protected SDKDiscoverable(SoftwareType softwareType)
+			: this(softwareType, (CloudDeviceModel)NotCanSendDefault, (CloudDeviceModel)NotMustAskDefault)
+		{
+		}
+
 		public virtual Enum Model {
 			get => m_deviceModel;
 			set => m_deviceModel = value;

@@ -7,6 +7,7 @@ using ZTEnterpriseKernel = TelneBex;
 using System.Collections.Generic;
 using NorreTra.Reports;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 using Utils = NorreTra.Utils;
 using TelneBex.Data.MasterDataSet;
 using NorreTra.Components;

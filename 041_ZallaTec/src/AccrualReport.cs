@@ -14,6 +14,7 @@ using NorreTra;
 using NorreTra.Reports;
 using NorreTra.Reports.ColumnConsti;
 using CommonData.CodeLenghts;
+using ExtensionMethods;
 
 namespace ZallaTec
 {

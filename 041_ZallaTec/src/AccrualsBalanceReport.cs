@@ -11,6 +11,7 @@ using Stimulsoft.Report.Components;
 using NorreTra;
 using NorreTra.Reports;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 using TelneBex;
 using TelneBex.Reports;
 using TelneBex.Forms;

@@ -2,8 +2,6 @@ namespace ZallaTec
 {
     #region Using directives
 
-    using Common;
-    using Common.Log;
     using Logs;
     using Microsoft.Win32;
     using System;

@@ -7,6 +7,7 @@ namespace ZallaTec
     using LiteControls.Forms;
     using NorreTra;
     using NorreTra.ExtensionMethods;
+    using ExtensionMethods;
 
     public class frmEmployeeCreateUser : NakedInputForm
     {

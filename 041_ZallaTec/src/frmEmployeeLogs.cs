@@ -19,6 +19,7 @@ using TelneBex.Forms;
 using TelneBex.Idioma;
 using TelneBex.Punches;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 using NorreTra.Idioma;
 
 namespace ZallaTec {

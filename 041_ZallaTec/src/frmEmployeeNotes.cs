@@ -7,6 +7,7 @@ using System.Text;
 using System.Windows.Forms;
 
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 
 namespace ZallaTec
 {

@@ -436,8 +436,8 @@ namespace ZallaTec
 
         private void m_cmdChangeUser_Click(object sender, EventArgs e)
         {
-            Library.DoLogout();
-            var dialogResult = Library.DoLogin(false);
+            ADFSMSAL.Library.DoLogout();
+            var dialogResult = ADFSMSAL.Library.DoLogin(false);
             if (dialogResult == System.Windows.Forms.DialogResult.None)
             {
                 dialogResult = frmStart.Open(Template.m_softwareType, null);

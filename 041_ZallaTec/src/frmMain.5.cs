@@ -3,7 +3,6 @@ using CommonData;
 using CommonData.CodeLenghts;
 using CommonData.Devices;
 using Communication;
-using CopNavigation = Utils.CopNavigation;
 using BD.IDB;
 
 using ZallaTec.StaticResources;

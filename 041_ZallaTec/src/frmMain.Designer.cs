@@ -58,8 +58,6 @@ using Controls.UsersManagement.Encryptions;
 using DbTransferUserInterface;
 
 using Library.ExtensionMethods;
-using Library.ImportObveroHolidays;
-using Library.Updates.WindowsState;
 using System.Drawing.Design;
 
 namespace ZallaTec

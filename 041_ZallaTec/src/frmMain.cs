@@ -6,6 +6,7 @@ using Communication;
 using ExtensionMethods;
 using Shared.Common;
 using Utils;
+using SoftwareType = Shared.Common.SoftwareType;
 using DrasaNix;
 using ZallaTec.Controles;
 using TelneBex;

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using BD;
 using CommonData;
 using LiteControls.Forms;
-using Shared.Common.Hr;
 using UintocaEnt;
 using XPTable.Models;
 using DrasaNix;

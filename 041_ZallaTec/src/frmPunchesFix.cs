@@ -16,7 +16,6 @@ using TelneBex.Punches;
 using Database.Enterprise.Punches;
 using Utils;
 using BD;
-using Shared.Common.Constants;
 using Shared.Common.Builder;
 using Database.Enterprise.Punches.Builder;
 using ZallaTec;

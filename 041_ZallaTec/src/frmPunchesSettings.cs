@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using DrasaNix;
 using Database.Enterprise.Company;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 using CommonData.Class;
 using CommonData.Punches;
 using Database.Enterprise.Punches;

@@ -3,6 +3,7 @@ using System.IO;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Utils;
+using SoftwareType = Shared.Common.SoftwareType;
 using DrasaNix;
 using NorreTra.Idioma;
 using Utility.UserSettings;

@@ -11,7 +11,6 @@ using LiteControls.Forms;
 using LiteControls.Helpers.OutlookUI;
 using LiteControls.MessageBox;
 using LiteControls.UI;
-using Shared.Common.Codelets.Loggers;
 using DrasaNix;
 using DrasaNix.Security;
 using ZallaTec.Dialogs;

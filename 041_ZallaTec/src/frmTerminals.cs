@@ -18,6 +18,7 @@ using TelneBex.Forms.SearchForm;
 using NorreTra;
 using NorreTra.Communication;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 using NorreTra.SearchForm;
 using DeviceModel = CommonData.Devices.DeviceModel;
 

@@ -1,4 +1,5 @@
 using System;
+using Utils;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;

@@ -3,7 +3,7 @@ using BD;
 using CommonData.CodeLenghts;
 using ZallaTec.Controles.Profiles;
 using Library.ExtensionMethods;
-using Library.Utility;
+using Utils;
 using Shared.Common;
 using System;
 using System.Collections.Generic;

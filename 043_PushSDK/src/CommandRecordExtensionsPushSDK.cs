@@ -156,14 +156,14 @@ namespace PushSDK
                 {
                     // Each check appends to the same error text, so all invalid fields are
                     // reported together and nothing is added when all pass.
-                    dstInfo.IsValidMonth(false, ref startMonth, ref error);
-                    dstInfo.IsValidMonth(true, ref endMonth, ref error);
-                    dstInfo.IsValidDay(false, ref startDay, ref error);
-                    dstInfo.IsValidDay(true, ref endDay, ref error);
-                    dstInfo.IsValidHoursMinutes(false, ref startHours, ref startMinutes, ref error);
-                    dstInfo.IsValidHoursMinutes(true, ref endHours, ref endMinutes, ref error);
-                    dstInfo.IsValidWeek(false, ref startWeek, ref error);
-                    dstInfo.IsValidWeek(true, ref endWeek, ref error);
+                    dstInfo.IsValidMonth(false, out startMonth, ref error);
+                    dstInfo.IsValidMonth(true, out endMonth, ref error);
+                    dstInfo.IsValidDay(false, out startDay, ref error);
+                    dstInfo.IsValidDay(true, out endDay, ref error);
+                    dstInfo.IsValidHoursMinutes(false, out startHours, out startMinutes, ref error);
+                    dstInfo.IsValidHoursMinutes(true, out endHours, out endMinutes, ref error);
+                    dstInfo.IsValidWeek(false, out startWeek, ref error);
+                    dstInfo.IsValidWeek(true, out endWeek, ref error);
                     if (!string.IsNullOrEmpty(error))
                         throw new ArgumentException(error, nameof(dstInfo));
                 }
@@ -178,13 +178,13 @@ namespace PushSDK
                 options.AddOption($"DLSTMode{LCommon.Equal}{(int)ruleType}", false, false);
                 switch (ruleType)
                 {
-                    case DSTRuleType.OnlyStandardTime:
+                    case DSTRuleType.Fixed:
                         var deviceDstInfo = DSTInfoLocator.GetDeviceDSTInfo(dstInfo.DeviceSN);
                         // A range stored for the device takes priority; only when none exists is
                         // one derived from dstInfo.
                         var range = deviceDstInfo?.AdjustRange;
                         if (!range.HasValue)
-                            dstInfo.AsTimeZoneInfo(ref range);
+                            dstInfo.AsTimeZoneInfo(out range);
                         var daylightSavingTime = range.Value.GetSDKDaylightSavingTime();
                         var standardTime = range.Value.GetSDKStandardTime();
                         ruleOptions = new Option[]
@@ -194,9 +194,9 @@ namespace PushSDK
                         };
                         break;
 
-                    // Any rule type other than OnlyStandardTime falls back to the
+                    // Any rule type other than Fixed falls back to the
                     // month/week/day/hour/minute layout.
-                    case DSTRuleType.StandardTimeAndWeek:
+                    case DSTRuleType.Floating:
                     default:
                         ruleOptions = new Option[]
                         {

@@ -7,6 +7,7 @@ using CommonData.Devices;
 using Version = CommonData.Devices.Version;
 using CommonData.Devices.DST;
 using CommonData.PushSDK;
+using Labels = CommonData.PushSDK.Labels;
 using CommonData.PushSDK.OperationTypeData;
 using ExtensionMethods;
 using PushSDK.Homologation;
@@ -63,7 +64,7 @@ namespace PushSDK
 
         public bool SupportsBioData => OptionsLocator.GetOptions(m_deviceSN)?.SupportsBioData() ?? false;
 
-        public bool DevelopedByElsaFenEurope => DeviceVersionLocator.GetDeviceVersions(m_deviceSN)?.GetVersion(VersionType.Software)?.IsDevelopedBy(FactoryType.CyraDor) ?? false;
+        public bool DevelopedByElsaFenEurope => DeviceVersionLocator.GetDeviceVersions(m_deviceSN)?.GetVersion(VersionType.Software)?.IsDevelopedBy(FactoryType.ElsaFenEurope) ?? false;
 
         public string DeviceSN
         {
@@ -193,7 +194,7 @@ namespace PushSDK
             bool enablePush, bool isUnknown)
             : base(softwareType)
         {
-            this.ConferIdentity(serial, deviceId, null);
+            this.ConferIdentity(serial, deviceId, (string)null);
             m_pushProtocolVersion = pushProtocolVersion;
             m_handler = handler;
             m_pushEnabled = enablePush;
@@ -207,7 +208,7 @@ namespace PushSDK
             bool enablePush, bool isUnknown)
             : base(handler.Software)
         {
-            this.ConferIdentity(serial, deviceId, null);
+            this.ConferIdentity(serial, deviceId, (string)null);
             // Falls back to 0 when no push protocol version is registered for this serial.
             m_pushProtocolVersion = DeviceVersionLocator.GetDeviceVersions(serial)?[VersionType.PushProtocol]?.Number ?? 0;
             m_handler = handler;
@@ -225,7 +226,7 @@ namespace PushSDK
         public Device(SoftwareType softwareType, string serial, string utc, bool isUnknown)
             : base(softwareType)
         {
-            this.ConferIdentity(serial, "-1", null);
+            this.ConferIdentity(serial, "-1", (string)null);
             m_pushProtocolVersion = -1;
             m_pushEnabled = true;
             m_isUnknown = isUnknown;
@@ -237,7 +238,7 @@ namespace PushSDK
         public Device(SoftwareType softwareType, string serial, int pushProtocolVersion, string utc, bool isUnknown)
             : base(softwareType)
         {
-            this.ConferIdentity(serial, "-1", null);
+            this.ConferIdentity(serial, "-1", (string)null);
             m_pushProtocolVersion = pushProtocolVersion;
             m_pushEnabled = true;
             m_isUnknown = isUnknown;
@@ -319,7 +320,7 @@ namespace PushSDK
             var locator = DeviceLocator.GetLocator(serial, false);
             SubscribeLocatorEvents(locator);
             m_deviceLocator = locator;
-            this.ConferIdentity(null, null, m_deviceLocator?.DeviceIP?.ToString());
+            this.ConferIdentity((string)null, (string)null, m_deviceLocator?.DeviceIP?.ToString());
         }
 
         private void SubscribeLocatorEvents(DeviceLocator locator)
@@ -433,7 +434,7 @@ namespace PushSDK
             var filling = ((DeviceLocator?.IsFillingDevice).HasValue && (DeviceLocator?.IsFillingDevice ?? false)).IfNullAndQuoted("FILLING") ?? "";
             var biodataSupported = SupportsBioData.IfNullAndQuoted("BioDataSupported") ?? "";
             var dsfMode = (DeviceLocator?.ApplyDST).HasValue.IfNullAndQuoted((DeviceLocator?.ApplyDST ?? false) ? DeviceLocator?.DSTMode.ToDescription() : string.Empty) ?? "";
-            var dstData = (DeviceLocator?.AsUtcDST(ConnectionType.Local) is not null).IfNullAndQuoted(DeviceLocator?.AsUtcDST(ConnectionType.Local)?.ToString()) ?? "";
+            var dstData = (DeviceLocator?.AsUtcDST(ConnectionType.PushSDK) is not null).IfNullAndQuoted(DeviceLocator?.AsUtcDST(ConnectionType.PushSDK)?.ToString()) ?? "";
             var options = (OptionsLocator.GetOptions(DeviceSN)?.Count == null).IfNullAndQuoted("", $"{(OptionsLocator.GetOptions(DeviceSN)?.Count ?? 0)} options") ?? "";
             var versions = (DeviceVersionLocator.GetDeviceVersions(DeviceSN)?.SafeCount(v => !v.IsDefault()) == null).IfNullAndQuoted("", $"{(DeviceVersionLocator.GetDeviceVersions(DeviceSN)?.SafeCount(v => !v.IsDefault()) ?? 0)} versions") ?? "";
             var connections = $"{(DeviceLocator?.FirstConnection != null).IfNullAndQuoted(DeviceLocator?.FirstConnection?.ToString("g"), "", null, null, null, false)} - {(DeviceLocator?.LastConnection != null).IfNullAndQuoted(DeviceLocator?.LastConnection?.ToString("g"), "", null, null, null, false)}".IfNullAndQuoted() ?? "";

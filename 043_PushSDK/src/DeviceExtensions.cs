@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using Shared.Common;
+using Shared.Common.Extensions;
 using Shared.Exceptions;
 using ExtensionMethods;
 using PushSDK.Homologation;
@@ -29,6 +30,22 @@ namespace PushSDK
         public static void AddInfo(this DeviceStatus status, Options options)
         {
             AddOptions(status, options);
+        }
+
+        /// <summary>
+        /// Adds each option (by its name) to the status' options; none when options is null.
+        /// </summary>
+        public static void AddOptions(this DeviceStatus status, Options options)
+        {
+            options?.ForEach(status.AddOption);
+        }
+
+        /// <summary>
+        /// Adds each known version (by its type) to the status' options; none when versions is null.
+        /// </summary>
+        public static void AddVersions(this DeviceStatus status, DeviceVersion versions)
+        {
+            versions?.ForEach(status.AddVersion);
         }
 
         public static void AddOption(this DeviceStatus status, Option option)
@@ -93,7 +110,7 @@ namespace PushSDK
             DeviceStatusLocator.UpdateDeviceStatus(
                 device.DeviceSN, status => status.FingerprintAlgorithm = device.BiokeyVersion
             );
-            DeviceVersionLocator.AddOrUpdateDeviceVersion(device.DeviceSN, Version.CreateFullVersion(BioDataType.FPT_I, device.BiokeyVersion));
+            DeviceVersionLocator.AddOrUpdateDeviceVersion(device.DeviceSN, Version.CreateFullVersion(BioDataType.Fingerprint, device.BiokeyVersion));
         }
 
         internal static void UpdateDeviceModel(this Device device, Options options = null)
@@ -155,7 +172,7 @@ namespace PushSDK
                     // platforms, which map to ZMM200_TFT.
                     if (options.IsUfaceDevice())
                     {
-                        device.Model = CloudDeviceModel.UFACE;
+                        device.Model = CloudDeviceModel.UFace;
                         device.DeviceLocator.MustAskForInfo = false;
                     }
                     else if (AllowedEmptyModelPlatforms(platformOption, ZMMlegacy))
@@ -194,7 +211,7 @@ namespace PushSDK
             return safeTrimmedValue;
         }
 
-        internal static bool IsValidDeviceName(Option deviceNameOpt, out string deviceNameVal)
+        internal static bool IsValidDeviceName(this Option deviceNameOpt, out string deviceNameVal)
         {
             deviceNameVal = Sanitize(deviceNameOpt.Value);
             // Checking for null or whitespace after Trim means any whitespace-only name counts as
@@ -220,7 +237,7 @@ namespace PushSDK
         public static IEnumerable<string> DeviceModelLabels(this CloudDeviceModel deviceModel) => deviceModel.Labeled().Label.Split(LCommon.Comma);
 
         private static bool IsSupportedDevice(CloudDeviceModel deviceModel, string deviceNameVal) =>
-            deviceModel > CloudDeviceModel.AUTO && !string.IsNullOrEmpty(deviceModel.Labeled()?.Label) &&
+            deviceModel > CloudDeviceModel.Undefined && !string.IsNullOrEmpty(deviceModel.Labeled()?.Label) &&
                         ((IEnumerable<string>)deviceModel.DeviceModelLabels()).Contains(deviceNameVal, StringComparer.InvariantCultureIgnoreCase);
 
         private static bool IsZMMPlatform(Option platform) => ((IEnumerable<string>)CloudDeviceFamily.ZMM.Labeled().Label.Split(LCommon.Comma)).Contains(platform.Value);
@@ -323,12 +340,12 @@ namespace PushSDK
                     {
 
                         default: mode = CommonData.Devices.DST.DSTBehaviour.UsingTimeZone; break;
-                        case CloudDeviceFamily.ZLM/*400*/: case CloudDeviceFamily.QR_Readers/*300*/: mode = CommonData.ConditionalBehaviours.PushSDK.DSTMode; break;
+                        case CloudDeviceFamily.ZLM/*400*/: case CloudDeviceFamily.ZAM/*300*/: mode = CommonData.ConditionalBehaviours.PushSDK.DSTMode; break;
                         case CloudDeviceFamily.ZMM/*100*/: mode = CommonData.ConditionalBehaviours.PushSDK.DSTMode; break;
                         // BioMini sends DST client config only when its UTCDST version is between
                         // 2.0 and the maximum; with no version reported it falls back to
                         // UsingTimeZone.
-                        case CloudDeviceFamily.BioMini/*200*/: mustSendDSTClientConfig = version?.IsBetween(ZSMDSTImplementationVersion, Version.MaxVersion) ?? false; mode = mustSendDSTClientConfig ? CommonData.Devices.DST.DSTBehaviour.UsingDST : CommonData.Devices.DST.DSTBehaviour.UsingTimeZone;  break;
+                        case CloudDeviceFamily.ZSM/*200*/: mustSendDSTClientConfig = version?.IsBetween(ZSMDSTImplementationVersion, Version.MaxVersion) ?? false; mode = mustSendDSTClientConfig ? CommonData.Devices.DST.DSTBehaviour.UsingDST : CommonData.Devices.DST.DSTBehaviour.UsingTimeZone;  break;
                     }
                     // This recomputes mustSendDSTClientConfig from the final mode and overwrites
                     // the BioMini value above; both give the same result because BioMini's mode is
@@ -374,7 +391,7 @@ namespace PushSDK
                     changeable.ApplyDST = false;
                     // Turning DST off replaces any time zone with a fixed offset taken from
                     // dstInfo.Utc.
-                    utc = Utc.Create(changeable.ConnectionType, dstInfo.Utc);
+                    utc = Utc.Create(changeable.ConnectionType, dstInfo.Utc, 0);
                     changeable.TimeZone = null;
                 }
             }
@@ -544,7 +561,7 @@ namespace PushSDK
 
         public static void ManageIncomingEntities(this DeviceLocator locator, HTTPPetitionResult petitionResult)
         {
-            const CloudDeviceModel implementingCompleteDSTDevice = CloudDeviceModel.ZPAD;
+            const CloudDeviceModel implementingCompleteDSTDevice = CloudDeviceModel.ZPad;
             if (((CloudDeviceModel)locator.Model) == implementingCompleteDSTDevice)
             {
                 // A ZPAD that was disconnected keeps its incoming entities untouched.

@@ -305,7 +305,7 @@ namespace PushSDK {
             string deviceModeRaw = GetRawDeviceMode();
             var deviceType = !string.IsNullOrEmpty(deviceModeRaw)
                                     ? EnumExtensions.ToEnumerable<DeviceType>(argument => argument.HasLabel() && argument.Labeled().Label == deviceModeRaw).Single()
-                                    : DeviceType.Attendance;
+                                    : DeviceType.AttendanceOnly;
 
             return deviceType;
         }
@@ -320,7 +320,7 @@ namespace PushSDK {
                     case LocalPath.SetOption:
                     case LocalPath.Registry:
                     case LocalPath.AccessHandshake:
-                        deviceModeRaw = DeviceType.Access.Labeled().Label;
+                        deviceModeRaw = DeviceType.AccessOnly.Labeled().Label;
                         break;
                 }
 
@@ -338,7 +338,7 @@ namespace PushSDK {
                 if (string.IsNullOrEmpty(deviceModeRaw)) {
                     var containsAccessToken = ContainsAccessToken();
                     if (containsAccessToken) {
-                        deviceModeRaw = DeviceType.Access.Labeled().Label;
+                        deviceModeRaw = DeviceType.AccessOnly.Labeled().Label;
                     }
                 }
             }
@@ -350,11 +350,11 @@ namespace PushSDK {
                     case LocalPath.SetOption:
                     case LocalPath.Registry:
                     case LocalPath.AccessHandshake:
-                        deviceModeRaw = DeviceType.Access.Labeled().Label;
+                        deviceModeRaw = DeviceType.AccessOnly.Labeled().Label;
                         break;
 
                     default:
-                        deviceModeRaw = DeviceType.Attendance.Labeled().Label;
+                        deviceModeRaw = DeviceType.AttendanceOnly.Labeled().Label;
                         break;
                 }
             }
@@ -439,8 +439,8 @@ namespace PushSDK {
                     Options deviceOptions = OptionsLocator.GetOptions(deviceSN);
                     var optionsSupports = deviceOptions?.GetSupports(deviceSN);
                     if (optionsSupports is null || optionsSupports.IsTransient()) {
-                        if (!statusCommand.IsTransient(transientWasBio: false)) {
-                            status.UpdateSupports(statusCommand.GetSupports(), overrideExisting: true);
+                        if (!statusCommand.IsTransient()) {
+                            status.UpdateSupports(statusCommand.GetSupports(), overrides: true);
                         }
                     } else {
                         status.SetSupports(optionsSupports);
@@ -606,10 +606,10 @@ namespace PushSDK {
                 m_petitionResult.Reply = "OK";
                 m_petitionResult.StatusCode = HttpStatusCode.OK;
                 switch (m_petition.DeviceMode) {
-                    case DeviceType.Access:
+                    case DeviceType.AccessOnly:
                         AccessMode();
                         break;
-                    case DeviceType.Attendance:
+                    case DeviceType.AttendanceOnly:
                     default:
                         AttendanceMode();
                         break;
@@ -661,14 +661,14 @@ namespace PushSDK {
                     break;
 
                 case LocalPath.GetRequest:
-                    ChangeDeviceMode(DeviceType.Attendance);
+                    ChangeDeviceMode(DeviceType.AttendanceOnly);
                     ManageGetRequest();
                     break;
 
                 case LocalPath.AccessHandshake:
                     break;
 
-                case LocalPath.DeviceSockets: {
+                case LocalPath.DeviceCmd: {
                         ParseDeviceSocket();
                     }
 
@@ -718,7 +718,7 @@ namespace PushSDK {
                     ManageGetRequest();
                     break;
 
-                case LocalPath.DeviceSockets:
+                case LocalPath.DeviceCmd:
                     ParseDeviceSocket();
                     break;
 
@@ -754,11 +754,11 @@ namespace PushSDK {
         internal string ManageHandshake() {
             Handshake handshake;
             switch (m_petition.DeviceMode) {
-                case DeviceType.Access:
+                case DeviceType.AccessOnly:
                     handshake = Server.HandshakeForAccess(m_petition.Path, Device, m_deviceInfo, m_petition.SessionID);
                     break;
 
-                case DeviceType.Attendance:
+                case DeviceType.AttendanceOnly:
                 default:
                     handshake = Server.HandshakeForAttendance(m_deviceInfo);
                     ManageDSTConfiguration();
@@ -792,11 +792,11 @@ namespace PushSDK {
 
             int? numParsedRegs = null;
             switch (m_petition.DeviceMode) {
-                case DeviceType.Access:
+                case DeviceType.AccessOnly:
                     numParsedRegs = ManageAccessBody();
                     break;
 
-                case DeviceType.Attendance:
+                case DeviceType.AttendanceOnly:
                     numParsedRegs = ManageAttendanceBody();
                     break;
             }
@@ -1461,10 +1461,10 @@ namespace PushSDK {
         // http://192.168.1.5/iclock/cdata/?SN=AGJ9180657517&table=xxxx&Stamp=i9999
         internal void ManageGetRequest() {
             switch (m_petition.DeviceMode) {
-                case DeviceType.Access:
+                case DeviceType.AccessOnly:
                     ManageCommandsToSend();
                     break;
-                case DeviceType.Attendance:
+                case DeviceType.AttendanceOnly:
                 default:
                     if (m_petition.HasBody) {
                         m_petitionResult.StatusCode = HttpStatusCode.OK;
@@ -1476,6 +1476,23 @@ namespace PushSDK {
 
                     break;
             }
+        }
+
+        /// <summary>
+        /// Answers a terminal that asks for its commands: the queued ones, as many as the
+        /// threshold lets go, or "OK" when none is queued.
+        /// </summary>
+        void ManageCommandsToSend() {
+            CommandsToSend commands = CommandsToSendLocator.GetCommandsToSend(m_petition.DeviceSN);
+            if (commands != null && commands.Count > 0)
+                SetCommandsToReply(commands);
+
+            if (string.IsNullOrEmpty(m_petitionResult.Reply)) {
+                m_petitionResult.StatusCode = HttpStatusCode.OK;
+                m_petitionResult.Reply = "OK";
+            }
+
+            LaunchNewGetRequestComm();
         }
 
         void LaunchNewGetRequestComm() {
@@ -1511,6 +1528,20 @@ namespace PushSDK {
             m_petitionResult.AddOptions(m_petition.Path, changingMode: true, deviceTypeAttendance, accessRuleDisabled);
 
             SetOptions?.Invoke(this, new OptionsEventArgs(m_petitionResult.SetOptions, changingMode: true));
+        }
+
+        /// <summary>
+        /// Reads a terminal's answers to the commands it was sent (one line each): a command
+        /// answered without a request to send it again leaves the queue. The terminal is answered "OK".
+        /// </summary>
+        void ParseDeviceSocket() {
+            var failedCommands = new List<string>();
+            GetCommandRecords()?.ForEach(socket => FindAndRemoveCommand(socket, failedCommands));
+
+            failedCommands.ForEach(f => PrintMessage(f, true));
+
+            m_petitionResult.StatusCode = HttpStatusCode.OK;
+            m_petitionResult.Reply = "OK";
         }
 
         void FindAndRemoveCommand(CommandRecord socket, List<string> failedCommands) {

@@ -398,7 +398,7 @@ namespace PushSDK
         {
             get
             {
-                return DeviceLocator.GetLocator(m_deviceSN, true).MustAcceptDeviceData() && EmployeeBiometries?.Any(b => b.BioType == BioDataType.EmployeeFace) == true;
+                return DeviceLocator.GetLocator(m_deviceSN, true).MustAcceptDeviceData() && EmployeeBiometries?.Any(b => b.BioType == BioDataType.Face) == true;
             }
         }
 
@@ -681,12 +681,12 @@ namespace PushSDK
             if (option is null)
                 return;
 
-            // toSet is false, so the option goes into the shared options locator rather than into
+            // changingMode is false, so the option goes into the shared options locator rather than into
             // the reply's SetOptions.
             AddOptions(PetitionTable.Operation, false, option);
         }
 
-        internal void AddOptions(Enum subject, bool toSet, params Option[] options)
+        internal void AddOptions(Enum subject, bool changingMode, params Option[] options)
         {
             if (options is null || !options.Any())
                 return;
@@ -699,7 +699,7 @@ namespace PushSDK
             // under the subject. They are still part of the collection.
             discriminated.SafeApplyAction(o => !o.IsValid, o =>  ValidateOption(subject, o));
 
-            if (toSet)
+            if (changingMode)
             {
                 // The existing set is reused only when it is non-empty. An empty set is replaced
                 // with a new one, and only the valid options are merged in.

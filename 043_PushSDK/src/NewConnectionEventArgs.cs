@@ -451,7 +451,7 @@ namespace PushSDK
         private string GetRejectReason() {
             string textBack = string.Empty;
             // If the device has no DeviceLocator, this throws NullReferenceException.
-            if (HasDevice && device.DeviceLocator.DeviceMode == DeviceType.Access) {
+            if (HasDevice && device.DeviceLocator.DeviceMode == DeviceType.AccessOnly) {
                 textBack = ": Device is configured in access mode";
             }
             return textBack;

@@ -48,6 +48,12 @@ namespace PushSDK
         public Options()
         {
         }
+
+        private Options(string deviceSN, params Option[] options)
+        {
+            m_serial = deviceSN;
+            SafeAddRange(options ?? new Option[0]);
+        }
         #endregion
         #region Parse
 
@@ -246,7 +252,7 @@ namespace PushSDK
                 }
 
                 if (bioFunction)
-                    bioValues[BioDataType.Fingerprint9129] = counters.Fingerprints;
+                    bioValues[BioDataType.Fingerprint] = counters.Fingerprints;
             }
 
             // Visible-light face takes priority over plain face when a device reports both. Both

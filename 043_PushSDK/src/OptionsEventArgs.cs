@@ -14,10 +14,10 @@ namespace PushSDK
         /// <summary>
         /// The options are kept by reference. DeviceIP reads them on every access.
         /// </summary>
-        public OptionsEventArgs(Options options, bool reboot)
+        public OptionsEventArgs(Options options, bool changingMode)
         {
             m_options = options;
-            m_reboot = reboot;
+            m_reboot = changingMode;
         }
         /// <summary>
         /// Opciones recibidas en el dispositivo 

@@ -36,7 +36,7 @@ namespace PushSDK
                 case CloudDeviceFamily.H1000:
                     switch (model)
                     {
-                        case CloudDeviceModel.ZMM_SC800:
+                        case CloudDeviceModel.SC800:
                             options.FixSupportsZMMSC800();
                             break;
                     }

@@ -104,7 +104,7 @@ namespace PushSDK
                                 if (supports.IsTransient())
                                     return;
 
-                                status.UpdateSupports(supports);
+                                status.UpdateSupports(supports, false);
 
                                 var counters = (currentOptions ?? incomingOptions).GetCounters(incomingOptions.DeviceSN, hybrid);
                                 // Counters are interpreted against the supports just applied, so

@@ -97,6 +97,12 @@ namespace PushSDK
             m_sessionID = new Lazy<string>(GetSessionID);
         }
 
+        /// <summary>
+        /// Sets the identity parts that are given; a null one is left as it is.
+        /// </summary>
+        public void ConferIdentity(string deviceSN, string deviceID = null, string deviceIP = null)
+            => this.ConferIdentity<HTTPPetition, string, string, string>(deviceSN, deviceID, deviceIP);
+
         private string GetSessionID()
         {
             // Ten random alphanumeric characters.

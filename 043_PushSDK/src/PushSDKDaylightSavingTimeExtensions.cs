@@ -151,7 +151,7 @@ namespace PushSDK
             // when no change was found for it.
             if(result.m_didClockWentBack)
             {
-                punch.ModifyDST(isDST: false);
+                punch.ModifyDST(false);
             }
         }
 

@@ -124,13 +124,17 @@ namespace PushSDK
         public PushSDKHTTPListener(IEnumerable<string> prefixes, bool acceptUnknownConnections, DeviceInfo info, string utc, CultureInfo language)
         {
             m_exceptionProvider = ExceptionDataProviderFactory.GetProvider<CommunicationExceptionDataProvider, CommunicationProviderInfo>(null);
-            // Software still holds its default value here, and m_intervals is not assigned by this
-            // constructor.
+            // The listener serves the software of the device it is given. A request task still
+            // running after a minute is a zombie, and the collector looks for them every minute.
+            Software = info.Software;
+            m_intervals = new CoreInterval(() => TimeSpan.FromMinutes(1), () => TimeSpan.FromMinutes(1));
             this.CreateListener(Software, prefixes, acceptUnknownConnections, language, null);
-            // The given serial is registered before any request arrives, so it is treated as a
-            // known device.
+            // The given device (its locator, then the terminal) is registered before any request
+            // arrives, so it is treated as a known device.
+            DeviceLocator.AddLocator(DeviceLocator.CreateDevice(info));
             m_terminals.AddOrUpdateDevice(info.DeviceSN);
             m_utc = float.Parse(utc);
+            m_taskScheduler = TaskSchedulers.GetScheduler<PushSDKHTTPListener>(false) ?? TaskScheduler.Default;
         }
 
         private void CreateListener(SoftwareType software, IEnumerable<string> prefixes, bool acceptUnknownConnections, CultureInfo language, GetIntValue maxCommandThresholdLoader, TimeSpan? timeOut = null)
@@ -234,15 +238,12 @@ namespace PushSDK
                     // separate long-running task.
                     break;
                 case SoftwareType.gDMS30:
+                default:
                     // The continuation reports a faulted DoWork through RunWorkerCompleted. It
                     // shares the same token, so if the token is cancelled before it runs, the
                     // continuation is cancelled and nothing is reported.
                     Task.Factory.StartNew(DoWork, m_cancellationTokenSource.Token, TaskCreationOptions.LongRunning, m_taskScheduler)
                     .ContinueWith(ant => RunWorkerCompleted(null, new RunWorkerCompletedEventArgs(null, ant.Exception, ant.IsCanceled)), m_cancellationTokenSource.Token, TaskContinuationOptions.AttachedToParent, m_taskScheduler);
-                    break;
-                // For any other software type nothing is started, and the listener never opens its
-                // prefixes.
-                default:
                     break;
             }
         }
@@ -1438,7 +1439,7 @@ namespace PushSDK
                               Options processOptions = OptionsLocator.GetOptions(deviceSN)?.AsCloned().Relevant(true);
                               // Version categories are excluded because GetDeviceVersions supplies
                               // them separately.
-                              Options options1 = processOptions?.GetOptions(processOptions?.GetOptions(CommonData.Constants.OptionsExtensions.CategoriesExcept(OptionCategory.Versions, OptionCategory.BioVersions)));
+                              Options options1 = processOptions?.GetOptions(processOptions?.GetOptions(OptionsExtensions.CategoriesExcept(OptionCategory.Versions, OptionCategory.BioVersions)));
                               return options1;
                           });
             return options;
@@ -1487,11 +1488,11 @@ namespace PushSDK
                     NewConnectionEventArgs newConnectionArgs = new NewConnectionEventArgs(Software, petition, device, locator, petitionResult);
                     if (CommonData.ConditionalBehaviours.MelraVanCloud.DebugRequests)
                     {
-                        LogExtensions.LogInfo(newConnectionArgs.GetResponseRaw(detailed: false, failedValue: false).HighlightedFull());
+                        LogExtensions.LogInfo(newConnectionArgs.GetResponseRaw(false, false).HighlightedFull());
                     }
                     else
                     {
-                        LogExtensions.LogInfo(newConnectionArgs.GetRawData(detailed: false, failedValue: false));
+                        LogExtensions.LogInfo(newConnectionArgs.GetRawData(false, false));
                     }
                 }
             }
@@ -1793,11 +1794,11 @@ namespace PushSDK
                     // Bio types other than fp10 and face are ignored on legacy devices.
                     switch (biometry.BioType)
                     {
-                        case D.fp10:
+                        case D.Fingerprint:
                             Fingerprint fingerprint = biometry.AdaptTo<Fingerprint>();
                             pusher.UpdateFingerprintData(fingerprint, deviceSN);
                             break;
-                        case D.face:
+                        case D.Face:
                             Face face = biometry.AdaptTo<Face>();
                             pusher.UpdateFaceData(face, deviceSN);
                             break;
@@ -2120,11 +2121,11 @@ namespace PushSDK
                 {
                     switch (biometry.BioType)
                     {
-                        case D.fp10:
+                        case D.Fingerprint:
                             DeletedFingerprint finger = biometry.AdaptTo<DeletedFingerprint>();
                             pusher.DeleteFingerprints(finger, deviceSN);
                             break;
-                        case D.face:
+                        case D.Face:
                             DeletedFace face = biometry.AdaptTo<DeletedFace>();
                             pusher.DeleteFace(face, deviceSN);
                             break;
@@ -2361,12 +2362,12 @@ namespace PushSDK
             {
                 switch (queryBiodata.BioType.Value)
                 {
-                    case D.fp10:
+                    case D.Fingerprint:
                         // The finger id sent is the text of BioNumber's hash code, or null when it
                         // has no value.
                         device.Handler.QueryEmployeeFingerprint(queryBiodata.EmployeeID.GetValueOrDefault(), queryBiodata.BioNumber.GetValueOrDefault()?.GetHashCode().ToString(), deviceSN);
                         break;
-                    case D.face:
+                    case D.Face:
                         device.Handler.QueryEmployeeFace(queryBiodata.EmployeeID.GetValueOrDefault(), deviceSN);
                         break;
                     default:

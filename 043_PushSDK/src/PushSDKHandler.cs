@@ -198,7 +198,7 @@ namespace PushSDK
 
                 if (utcooffset.HasValue)
                 {
-                    var _dst = this.GetDeviceUtcOffset();
+                    var _dst = this.GetDeviceUtcOffset(true);
 
                     // If the offset the device already has equals the requested one, nothing
                     // changes and no command is queued.
@@ -270,7 +270,7 @@ namespace PushSDK
 
             if (utcooffset.HasValue)
             {
-                var _dst = this.GetDeviceUtcOffset();
+                var _dst = this.GetDeviceUtcOffset(true);
 
                 if (_dst.Equals(utcooffset.Value))
                 {

@@ -96,7 +96,7 @@ namespace PushSDK
         /// <summary>
         /// Número de peticiones HTTP en proceso actualmente
         /// </summary>
-        public int CountRequests => this.CountSubtasks<PushSDKRequestTask>();
+        public int CountRequests => this.CountSubtasks<PushSDKRequestTask>(t => true);
 
         /// <summary>
         /// Engendra una tarea para procesar la petición HTTP con un tipo de tarea especial para

@@ -42,8 +42,8 @@ namespace PushSDK
         public static Handshake HandshakeForAttendance(DeviceInfo device)
         {
             var handshake = new HandshakeAttendance(device, Current, Push, BioSupports);
-            var dst = device.GetDSTMode(out _, out var haveDst);
-            handshake.TimeZone = device.GetDeviceUtc(dst != DST.DSTBehaviour.AddHour, ConnectionType.PUSH);
+            var dst = device.GetDSTMode<DeviceInfo, string, string, string>(out _, out var haveDst);
+            handshake.TimeZone = device.GetDeviceUtc(dst != CommonData.Devices.DST.DSTBehaviour.AddHour, ConnectionType.PUSH);
             return handshake;
         }
         #endregion

@@ -20,10 +20,17 @@ namespace ExtensionMethods
 
         public static bool IsOdd(this int value) => value % 2 != 0;
 
+        public static bool IsEven(this int value) => value % 2 == 0;
+
         /// <summary>
         /// The number as digits only, with no group separators ("1234").
         /// </summary>
         public static string ToNumericString(this int value) => value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+
+        /// <summary>
+        /// The number written in hexadecimal digits (upper case), e.g. 30 gives "1E".
+        /// </summary>
+        public static string ToHexadecimal(this int value) => value.ToString("X");
 
         /// <summary>
         /// Passes the value through a step, so a step can be chained inside an expression.
@@ -43,5 +50,17 @@ namespace ExtensionMethods
         /// </summary>
         public static string GetAssemblyDirectory() =>
             System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
+
+        /// <summary>
+        /// The nearest element before <paramref name="item"/> in <paramref name="list"/> (or the item
+        /// itself, when <paramref name="includeItem"/>) that meets <paramref name="predicate"/>; null if none.
+        /// </summary>
+        public static T Anterior<T>(this T item, IList<T> list, Func<T, bool> predicate, bool includeItem) where T : class
+        {
+            for (int i = list.IndexOf(item) - (includeItem ? 0 : 1); i >= 0; i--)
+                if (predicate(list[i]))
+                    return list[i];
+            return null;
+        }
     }
 }

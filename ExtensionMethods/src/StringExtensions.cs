@@ -135,6 +135,44 @@ namespace ExtensionMethods
             return true;
         }
 
+        /// <summary>
+        /// Takes the first field off the text held in value: gives the text before the first
+        /// separator and leaves in value the text after it (all of it, and an empty value, when
+        /// there is no separator). "1\t2\t3" gives "1" and leaves "2\t3".
+        /// </summary>
+        public static string Scratch(ref string value, char separator)
+        {
+            if (value == null) return null;
+            var index = value.IndexOf(separator);
+            var field = index < 0 ? value : value.Substring(0, index);
+            value = index < 0 ? string.Empty : value.Substring(index + 1);
+            return field;
+        }
+
+        /// <summary>
+        /// Whether the character says yes as its text does ('1' or 's'), as in a terminal's list of
+        /// supports.
+        /// </summary>
+        public static bool ToBool(this char value) => value.ToString().ToBool();
+
+        /// <summary>
+        /// The text padded on the left with the character to the given width; null stays null.
+        /// </summary>
+        public static string AsPadLeft(this string value, int totalWidth, char padding) => value?.PadLeft(totalWidth, padding);
+
+        /// <summary>
+        /// The text as the target encoding writes it, taken from its bytes in the source encoding.
+        /// </summary>
+        public static byte[] ConvertEncodingAsBytes(this string value, Encoding source, Encoding target) =>
+            value == null ? null : Encoding.Convert(source, target, source.GetBytes(value));
+
+        /// <summary>
+        /// Reads again, in the target encoding, the bytes the text had in the source encoding (for a
+        /// body that was decoded with the wrong character set).
+        /// </summary>
+        public static string ConvertEncodingAsString(this string value, Encoding source, Encoding target) =>
+            value == null ? null : target.GetString(source.GetBytes(value));
+
         public static string Base64Decode(this string value)
         {
             return value == null ? null : Encoding.UTF8.GetString(Convert.FromBase64String(value));
@@ -234,5 +272,16 @@ namespace ExtensionMethods
                 return null;
             }
         }
+
+        /// <summary>
+        /// The number that the hexadecimal text stands for, e.g. "1E" gives 30.
+        /// </summary>
+        public static int ToDecimal(this string hexadecimal) => Convert.ToInt32(hexadecimal, 16);
+
+        /// <summary>
+        /// Only the characters of the text that meet the criteria, in order; null stays null.
+        /// </summary>
+        public static string GetByCriteria(this string value, Func<char, bool> criteria) =>
+            value == null ? null : new string(value.Where(criteria).ToArray());
     }
 }

@@ -19,7 +19,8 @@ namespace ExtensionMethods
         Complete = HHmmss,
         HoursMinutesSeconds = HHmmss,
         WithSeconds = HHmmss,
-        ShortFormat = WithoutSeconds,
+        // The time of a stored terminal operation (Hora, six characters, read back with seconds).
+        ShortFormat = HHmmss,
         FORMAT_WITHOUT_SECONDS = WithoutSeconds,
         HourSeparatedWithTwoPoints = Colon,
         hh_mm_ss = Colon,

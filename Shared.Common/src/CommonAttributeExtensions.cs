@@ -38,6 +38,19 @@ namespace Shared.Common
             => Configuration(value, criteria) != null;
 
         /// <summary>
+        /// Every attribute of type TAttribute on the member that the criteria accepts (all of them
+        /// when it is null); none when the value names no member.
+        /// </summary>
+        public static IEnumerable<TAttribute> Configurations<TEnum, TAttribute>(this TEnum value, Func<TAttribute, bool> criteria = null) where TAttribute : Attribute
+        {
+            var name = value?.ToString();
+            var field = name == null ? null : value.GetType().GetField(name);
+            return field == null
+                ? Enumerable.Empty<TAttribute>()
+                : field.GetCustomAttributes(typeof(TAttribute), false).OfType<TAttribute>().Where(a => criteria == null || criteria(a));
+        }
+
+        /// <summary>
         /// The member's label for the given type; with no type, its label that has no type, or else
         /// its first one. Null when it has none.
         /// </summary>

@@ -30,6 +30,19 @@ namespace Shared.Common
         /// </summary>
         public static string ToDatabaseString(this DateTime date) => date.ToString("yyyyMMdd");
 
+        /// <summary>
+        /// Microseconds since 1970-01-01 UTC, the unit of the commands' stamps (read back with
+        /// FromUnixMicroseconds).
+        /// </summary>
+        public static long UnixTimeStampTicks(this DateTime date) =>
+            (date.ToUniversalTime().Ticks - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).Ticks) / 10;
+
+        /// <summary>
+        /// The offset from UTC of this machine's time zone at the given moment (+01:00 in winter
+        /// in Madrid).
+        /// </summary>
+        public static TimeSpan GetUtcOffSet(this DateTime date) => TimeZoneInfo.Local.GetUtcOffset(date);
+
         private static int DaysFromMonday(DayOfWeek day) => ((int) day + 6) % 7;
     }
 }

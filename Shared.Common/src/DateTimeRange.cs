@@ -56,6 +56,13 @@ namespace Shared.Common
         public static DateTimeRange Create(DateTime start, DateTime end) => new DateTimeRange(start, end);
 
         /// <summary>
+        /// From the start day at its time to the end day at its time; with dayOnly the days' own time of
+        /// day is dropped first (WorkdayData.DefaultLimits, DateTimeRangePicker).
+        /// </summary>
+        public static DateTimeRange Create(DateTime startDay, TimeSpan startTime, DateTime endDay, TimeSpan endTime, bool dayOnly) =>
+            new DateTimeRange((dayOnly ? startDay.Date : startDay) + startTime, (dayOnly ? endDay.Date : endDay) + endTime);
+
+        /// <summary>
         /// The whole day of the date, from 00:00 to its last tick.
         /// </summary>
         public static DateTimeRange FromDay(DateTime day) => new DateTimeRange(day.Date, day.Date.AddDays(1).AddTicks(-1));
@@ -68,6 +75,13 @@ namespace Shared.Common
         /// True when the two ranges share at least one instant.
         /// </summary>
         public bool Intersects(DateTimeRange other) => Start <= other.End && other.Start <= End;
+
+        /// <summary>
+        /// The part of time the two ranges share, or null when they share none (ranges that only
+        /// touch share that one moment).
+        /// </summary>
+        public DateTimeRange? Intersection(DateTimeRange other) =>
+            Intersects(other) ? new DateTimeRange(Start > other.Start ? Start : other.Start, End < other.End ? End : other.End) : (DateTimeRange?)null;
 
         public bool Equals(DateTimeRange other) => Start == other.Start && End == other.End;
         public override bool Equals(object obj) => obj is DateTimeRange other && Equals(other);

@@ -17,5 +17,11 @@ namespace Shared.Common
         /// A range is in another when the two overlap.
         /// </summary>
         public static bool IsInRange(this DateTimeRange range, DateTimeRange other) => range.Intersects(other);
+
+        /// <summary>
+        /// Whether the moment falls within the range, each end counted in or not as asked.
+        /// </summary>
+        public static bool IsInRange(this System.DateTime stamp, DateTimeRange range, bool lowerInclusive, bool upperInclusive) =>
+            stamp.IsInRange(range.Start, range.End, lowerInclusive, upperInclusive);
     }
 }

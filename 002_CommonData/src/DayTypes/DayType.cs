@@ -9,6 +9,10 @@ namespace CommonData.DayTypes
         Holiday = 0,
         WorkingDay = 1,
         Conditional = 2,
-        Invalid = 3
+        Invalid = 3,
+        /// <summary>
+        /// A rest day: not worked, like a holiday.
+        /// </summary>
+        Relaxed = Holiday
     }
 }

@@ -620,12 +620,12 @@ namespace CommonData.Devices
                              transitionTime.TimeOfDay.Second, DateTimeKind.Unspecified);
       }
 
-      public static Utc ConfigureUtc(this TimeZoneInfo timeZone, ConnectionType connectionType, DSTAction action)
+      public static Utc ConfigureUtc(this TimeZoneInfo timeZone, ConnectionType connectionType, DSTAction action = DSTAction.None)
       {
          return Utc.Create(connectionType, timeZone.Id, action);
       }
 
-      public static Utc CalculateUtcFromLocator(this TimeZoneInfo timeZone, DateTime stamp, DSTAction action, ConnectionType connectionType)
+      public static Utc CalculateUtcFromLocator(this TimeZoneInfo timeZone, DateTime stamp, DSTAction action = DSTAction.None, ConnectionType connectionType = ConnectionType.PushSDK)
       {
          return timeZone.CalculateUtcInternal(stamp, action, connectionType);
       }

@@ -70,5 +70,10 @@ namespace CommonData.Devices
         ZKFaceNoFingerRF = ZAM,
         [Label("ZAM")]
         ZKFaceFingerRF = ZAMFingerprint,
+        /// <summary>
+        /// The model of a terminal stored before models were recorded (an empty or 0 value).
+        /// </summary>
+        [Label("BlackWhite")]
+        ZKT4500 = ZkFingerprint,
     }
 }

@@ -20,5 +20,15 @@ namespace CommonData.Devices
         AttendanceOnly = 2,
         [Description("face recognition mode")]
         FaceRecon = 3,
+
+        // The kinds of push terminal and of push protocol variant that the listener's answers and
+        // the listener sample name; no label, so no reported mode is read as one of them.
+        gDMS = 100,
+        Ingresstar = 101,
+        MelraVan = 102,
+        Basic = 103,
+        Full = 104,
+        ZK = 105,
+        MTK = 106,
     }
 }

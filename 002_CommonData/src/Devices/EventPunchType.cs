@@ -7,6 +7,12 @@ namespace CommonData.Devices
         /// </summary>
         Workcode = 1,
         Statecode = 0,
-        Mixed = 2
+        Mixed = 2,
+        /// <summary>
+        /// The names the punch savers give them: an event punch takes its statecode; a function
+        /// punch its workcode, or the statecode when the workcode is empty.
+        /// </summary>
+        Event = Statecode,
+        Function = Mixed
     }
 }

@@ -9,6 +9,10 @@ namespace CommonData.Devices
     /// </summary>
     public interface IDSTChangeable : IDaylightSavingTime
     {
+        /// <summary>
+        /// Whether DST is applied; a change of time zone sets it.
+        /// </summary>
+        new bool ApplyDST { get; set; }
         string DbId { get; set; }
         string DeviceID { get; set; }
         string DeviceSN { get; set; }

@@ -28,6 +28,13 @@ namespace CommonData.PushSDK
         protected override AccessGroups InternalGetCommandData(DeviceLocator device) => this;
 
         /// <summary>
+        /// One unlock combination for each group, under the group's id, that the group's members
+        /// alone make up.
+        /// </summary>
+        public List<AccessCombination> ToAccessCombinations() =>
+            (Groups ?? new List<AccessGroup>()).Select(g => new AccessCombination { ID = g.ID, IsAccess = g.IsAccess, Groups = new[] { g.ID } }).ToList();
+
+        /// <summary>
         /// Valid when it holds at least one item and every item is valid.
         /// </summary>
         public SDKValidationResult<AccessGroups> Validate()

@@ -178,12 +178,14 @@ namespace CommonData.PushSDK
 
         /// <summary>
         /// Formats the command as "OP SUBJECT payload". An empty operation or subject, or an
-        /// omitted payload, contributes nothing.
+        /// omitted payload, contributes nothing; a handshake reply is its payload alone, as the
+        /// terminal reads it ("GET OPTION FROM: ...").
         /// </summary>
         internal String AsDeviceString(Boolean includeData)
         {
-            String op = HasOperation() ? Operation.ToDescription() : null;
-            String sub = HasValidSubject() ? Subject.ToDescription() : null;
+            bool isHandshake = Equals(Subject, CommandType.Handshake) || Operation == CommandOperation.HANDSHAKE;
+            String op = HasOperation() && !isHandshake ? Operation.ToDescription() : null;
+            String sub = HasValidSubject() && !isHandshake ? Subject.ToDescription() : null;
             String data = includeData && !String.IsNullOrEmpty(Data) ? StringCompression.Decompress(Data) : null;
 
             op = op.IfNullAndQuoted();

@@ -27,5 +27,6 @@ namespace CommonData.PushSDK
         [Description("ACCGROUP")] AccessGroup,
         [Description("TIMEZONE")] AccessTimePeriods,
         [Description("HOLIDAY")] AccessHoliday,
+        [Description("UNLOCKCOMB")] AccessCombination,
     }
 }

@@ -97,6 +97,11 @@ namespace CommonData.PushSDK
                 Stamp = Stamp
             };
 
+        /// <summary>
+        /// A copy of the fingerprint, to be adapted for one terminal without changing the original.
+        /// </summary>
+        public Fingerprint AsCloned() => (Fingerprint)MemberwiseClone();
+
         public override string ToString() =>
             $"{Subject.ToString().ToDatabaseField(15)}: {EmployeeID.IfNullAndQuoted("EmployeeId: ", empty: true) ?? ""}{FingerprintSN.IfNullAndQuoted("FingerprintSN: ", empty: true) ?? ""}";
     }

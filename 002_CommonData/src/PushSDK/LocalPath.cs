@@ -23,5 +23,9 @@ namespace CommonData.PushSDK
         INFOResult,
         GetResult,
         POSTResult,
+        /// <summary>
+        /// A service path that terminals' requests may name; the listener leaves it unanswered.
+        /// </summary>
+        SCMSServiceAction,
     }
 }

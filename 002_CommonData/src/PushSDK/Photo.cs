@@ -52,6 +52,15 @@ namespace CommonData.PushSDK
         public string Content { get; set; }
         public string DataFormat { get; set; }
 
+        /// <summary>
+        /// The upload's file name is "yyyyMMddHHmmss-PIN.jpg": its first part (Format) is when the
+        /// photo was taken, its second (Id) the employee; a photo of a failed authentication has no PIN.
+        /// </summary>
+        public string EmployeeId => Id;
+        public bool AuthenticationFailed => string.IsNullOrEmpty(Id);
+        public DateTime DateTime => DateTime.ParseExact(Format, "yyyyMMddHHmmss", System.Globalization.CultureInfo.InvariantCulture);
+        public string PhotoImage => Content;
+
         protected override Photo InternalGetCommandData(DeviceLocator device) => this;
 
         /// <summary>

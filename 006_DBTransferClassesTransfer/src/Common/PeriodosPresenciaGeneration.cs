@@ -1,6 +1,5 @@
 using System;
 using Language = DBTransfer.Language;
-using Utils = Library.Utility;
 using IRepository;
 using EnterpriseRepository.Classes.Repository;
 using EnterpriseData = CommonData.EnterpriseRepository;

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using BrabeTro;
 using NorreTra.PopUpMessage;
-using NorreTra.DataEnumerations;
 
 namespace Communication {
     /// <summary>

@@ -7,7 +7,6 @@ using CommonData.Enterprise;
 using ExtensionMethods;
 
 using BD;
-using NorreTra.Punches;
 
 namespace NorreTra
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 using NorreTra.Punches;
 
 namespace Utils

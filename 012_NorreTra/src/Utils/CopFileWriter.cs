@@ -296,7 +296,7 @@ namespace Utils
                 }
                 else if (addHeader)
                 {
-                    if (!Functions.OpenFile(m_fileName, out var cop))
+                    if (!Functions.OpenFile(m_fileName, out StreamReader cop))
                     {
                         cop?.Dispose();
                         return false;

@@ -5,7 +5,6 @@ using CommonData.EnterpriseRepository;
 using CommonData.DayTypes;
 using NorreTra.Calendar;
 using ExtensionMethods;
-using NorreTra.ExtensionMethods;
 using System.IO;
 using Shared.Common;
 using System.Windows.Forms;

@@ -125,7 +125,7 @@ namespace ZkDefinitions
             get { return Name + " " + LastName; }
         }
 
-        public string Password
+        public override string Password
         {
             get { return m_password; }
             set { m_password = value; }

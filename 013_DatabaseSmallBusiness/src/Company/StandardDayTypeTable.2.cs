@@ -1,6 +1,7 @@
 using Database.Enterprise.Language;
 using BD;
 using Shared.Common;
+using CommonData.DayTypes;
 
 namespace Database.SmallBusiness.Company
 {

@@ -7,7 +7,7 @@ namespace Parsers.CommandToEnterpriseRepository
     /// Both directions throw NotImplementedException, so this type can only be referenced, not
     /// called.
     /// </summary>
-    public class CommandToEmployeeCombLoginParser : IParser<TerminalesComandos, EmpleadosCombLogin>
+    public partial class CommandToEmployeeCombLoginParser : IParser<TerminalesComandos, EmpleadosCombLogin>
     {
         public EmpleadosCombLogin ParseEntity(TerminalesComandos entityToParse)
         {

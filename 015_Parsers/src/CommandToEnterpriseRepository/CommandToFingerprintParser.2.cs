@@ -6,7 +6,7 @@ namespace Parsers.CommandToEnterpriseRepository
     /// <summary>
     /// Both directions throw NotImplementedException for every input.
     /// </summary>
-    public class CommandToFingerprintParser : IParser<Comandos, EmpleadosHuellas>
+    public partial class CommandToFingerprintParser : IParser<Comandos, EmpleadosHuellas>
     {
         public EmpleadosHuellas ParseEntity(Comandos entityToParse)
         {

@@ -6,7 +6,7 @@ namespace Parsers.CommandToEnterpriseRepository
     /// <summary>
     /// Both directions throw NotImplementedException for every input.
     /// </summary>
-    public class CommandToPasswordParser : IParser<TerminalesComandos, EmpleadosPasswords>
+    public partial class CommandToPasswordParser : IParser<TerminalesComandos, EmpleadosPasswords>
     {
         public EmpleadosPasswords ParseEntity(TerminalesComandos entityToParse)
         {

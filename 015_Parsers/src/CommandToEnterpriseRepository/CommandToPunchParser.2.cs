@@ -6,7 +6,7 @@ namespace Parsers.CommandToEnterpriseRepository
     /// <summary>
     /// Both directions throw NotImplementedException for every input.
     /// </summary>
-    public class CommandToPunchParser : IParser<TerminalesComandos, Fichajes>
+    public partial class CommandToPunchParser : IParser<TerminalesComandos, Fichajes>
     {
         public Fichajes ParseEntity(TerminalesComandos entityToParse)
         {

@@ -1,4 +1,6 @@
 using CommonData.EnterpriseRepository;
+using Shared.Common;
+using System;
 
 namespace Parsers.CommandToPushSDK
 {
@@ -11,6 +13,17 @@ namespace Parsers.CommandToPushSDK
         public string ParseEntity(Comandos entityToParse)
         {
             return entityToParse.Valor;
+        }
+
+        public Comandos ParseEntity(string entityToParse)
+        {
+            return new Comandos()
+            {
+                Accion = CommonData.FENVOVIO.CommandTaskType.DeleteEvent,
+                Id = DateExtension.UnixTimeStampTicks(DateTime.Now) * 10000L,
+                StampComando = DateExtension.UnixTimeStampTicks(DateTime.Now),
+                Valor = entityToParse,
+            };
         }
     }
 }

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Excel;
 using DrasaNix;
 using ExtensionMethods;
+using Shared.Common;
 using TelneBex.Classes.ObveRo_Import;
 using TelneBex.Idioma;
 using BD;
@@ -60,7 +61,7 @@ namespace TelneBex
                 {
                     Utils.CalendarManager cm = new Utils.CalendarManager(m_companyId);
                     dateString = date.ToDatabaseString();
-                    if (!String.IsNullOrEmpty(calendarId) && cm.IsWorkingDay(code, dateString) == Utils.DayType.NONWORKING)
+                    if (!String.IsNullOrEmpty(calendarId) && cm.IsWorkingDay(code, dateString) == CommonData.DayTypes.DayType.Holiday)
                     {
                         result = new string[] { code, dateString, "0", "1", String.Empty, "1", eventId, String.Empty, string.Empty };
                         success = db.TransactionDelete("CALENDARIO" + m_companyId, "IdCalendario = '" + code.Replace("'", "''") + "' AND Fecha = '" + dateString + "' AND Publico = 0");

@@ -106,20 +106,19 @@ namespace Utils
 			// Each server needs its own way to limit the result to the latest punch: TOP, LIMIT or
 			// ROWNUM. With any other server the query stays empty.
 			switch (IDB.CurrentServer) {
-				case ServerType.MS2000:
-				case ServerType.MS2005:
+				case ServerType.SqlServer:
 					query = string.Format ("SELECT TOP 1 f.IdIncidencia, i.Extensible, i.MaximoDias FROM INCIDENCIAS{0} i "
 					                       + "INNER JOIN FICHAJES{0} f ON i.Codigo = f.IdIncidencia WHERE "
 					                       + "(f.FechaValor = '{2}' AND f.IdEmpleado = '{1}') ORDER BY f.Fecha DESC, f.Hora DESC",
 					                       m_companyId, Escape (employeeId), Escape (date));
 					break;
-				case ServerType.MySQL:
+				case ServerType.MySql:
 					query = string.Format ("SELECT f.IdIncidencia, i.Extensible, i.MaximoDias FROM INCIDENCIAS{0} i "
 					                       + "INNER JOIN FICHAJES{0} f ON i.Codigo = f.IdIncidencia WHERE "
 					                       + "(f.FechaValor = '{2}' AND f.IdEmpleado = '{1}') ORDER BY f.Fecha DESC, f.Hora DESC LIMIT 0, 1",
 					                       m_companyId, Escape (employeeId), Escape (date));
 					break;
-				case ServerType.ORACLE:
+				case ServerType.Oracle:
 					query = string.Format ("SELECT * FROM (SELECT f.IdIncidencia, i.Extensible, i.MaximoDias FROM INCIDENCIAS{0} i "
 					                       + "INNER JOIN FICHAJES{0} f ON i.Codigo = f.IdIncidencia WHERE "
 					                       + "(f.FechaValor = '{2}' AND f.IdEmpleado = '{1}') ORDER BY f.Fecha DESC, f.Hora DESC) "

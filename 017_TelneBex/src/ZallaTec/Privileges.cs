@@ -8,7 +8,7 @@ using Stimulsoft.Report;
 
 using NorreTra.Interfaces.AccessSettings;
 using NorreTra.Idioma;
-using Library.Utility;
+using Utils;
 using Library.ExtensionMethods;
 using System.Windows.Forms;
 

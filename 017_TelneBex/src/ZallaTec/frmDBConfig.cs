@@ -140,7 +140,7 @@ namespace ZallaTec
             {
                 case 0:/*SQL SERVER*/
 
-                    IDB.CurrentServer = ServerType.SQLServer;
+                    IDB.CurrentServer = ServerType.SqlServer;
                     // This names the system database used to create a missing one. Oracle leaves
                     // it unchanged, since the create path never runs for Oracle.
                     database = "master";
@@ -148,7 +148,7 @@ namespace ZallaTec
                     break;
                 case 1:/*MYSQL*/
 
-                    IDB.CurrentServer = ServerType.MYSQL;
+                    IDB.CurrentServer = ServerType.MySql;
                     database = "mysql";
 
                     break;
@@ -240,7 +240,7 @@ namespace ZallaTec
         /// </summary>
         private static string QuoteDatabaseName(string name)
         {
-            if (IDB.CurrentServer == ServerType.MYSQL)
+            if (IDB.CurrentServer == ServerType.MySql)
                 return "`" + name.Replace("`", "``") + "`";
 
             return "[" + name.Replace("]", "]]") + "]";
@@ -316,6 +316,7 @@ namespace ZallaTec
             ConnectionSettings.DatabaseName = txtDatabase.Text;
 
             #region GUARDAR EL ARCHIVO
+            IniFiles.WriteFile(ConnectionSettings.ConnectionSettingsFilePath);
             // The file is marked read-only and hidden again after each save. This is the state
             // CheckFile undoes the next time.
             File.SetAttributes(ConnectionSettings.ConnectionSettingsFilePath, FileAttributes.ReadOnly | FileAttributes.Hidden);

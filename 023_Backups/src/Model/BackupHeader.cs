@@ -245,7 +245,7 @@ namespace Backups.Model {
         static Dictionary<string, DbGroup> GetNamedGroups() {
             // Each group is keyed by its enum name and by every comma-separated label. A label
             // that repeats another key makes ToDictionary throw.
-            return EnumExtensions.ToEnumerable<DbGroup>().SelectMany(g => {
+            return EnumExtensions.ToEnumerable<DbGroup>().Distinct().SelectMany(g => {
                 var values = new List<KeyValuePair<string, DbGroup>> {
                     new KeyValuePair<string, DbGroup>(g.ToString(), g)
                 };

@@ -3173,6 +3173,20 @@ namespace BD
             return TryUpdateTableName(table, string.Empty, false);
         }
 
+        /// <summary>
+        /// Puts a <typeparamref name="TNew"/>, built for the software, in the place of the registered
+        /// <typeparamref name="TOld"/> table, so an edition swaps in its own version of a table.
+        /// </summary>
+        protected void Replace<TOld, TNew>(SoftwareType software) where TOld : DbTable where TNew : DbTable
+        {
+            foreach (var list in new[] { m_tables, m_systemTables })
+            {
+                int index = list.FindIndex(table => table.GetType() == typeof(TOld));
+                if (index >= 0)
+                    list[index] = (DbTable)Activator.CreateInstance(typeof(TNew), software);
+            }
+        }
+
         protected virtual void AddTableToProperCollection(Func<DbTable> factory, bool mustInclude = true)
         {
             if (!mustInclude) return;

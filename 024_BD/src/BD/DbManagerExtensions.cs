@@ -37,11 +37,14 @@ namespace BD
         }
 
         /// <summary>
-        /// The schemas the table is kept in for <paramref name="software"/>; empty when it lives only in the default one.
+        /// The schemas the table is kept in for <paramref name="software"/>: the default one (null)
+        /// followed by those it is configured for, such as the archive ("archivo", whose copy keeps
+        /// the rows' ids); empty when it lives only in the default one.
         /// </summary>
         public static string[] GetTableSchemas(this DbTable table, SoftwareType software)
         {
-            return table.GetSoftwareConfig(software, a => !string.IsNullOrEmpty(a.Schema)).Select(a => a.Schema).Distinct().ToArray();
+            var schemas = table.GetSoftwareConfig(software, a => !string.IsNullOrEmpty(a.Schema)).Select(a => a.Schema).Distinct();
+            return schemas.Any() ? new string[] { null }.Concat(schemas).ToArray() : new string[0];
         }
 
         public static bool IsTableType<TTable>(this DbTable table) where TTable : DbTable

@@ -34,6 +34,11 @@ namespace BD
         #region DbTable Implementation
 
         protected bool m_isSystemTable;
+        /// <summary>
+        /// The first schema version, at which a table's original columns were created.
+        /// </summary>
+        protected const double InitialVersion = 1.0;
+
         protected List<DBColumn> m_columns;
         protected string m_tableName;
         protected string m_previousTableName;
@@ -297,7 +302,16 @@ namespace BD
             return query;
         }
 
-        protected bool SaveValue(IDB transaction, string companyId, string[] fields, string[] values)
+        /// <summary>
+        /// Saves one row whose values follow the given columns, each name once in the order it
+        /// first appears (a column redefined at a later version keeps its first place).
+        /// </summary>
+        protected bool SaveValue(IDB transaction, string companyId, List<DBColumn> columns, params string[] values)
+        {
+            return SaveValue(transaction, companyId, columns.Select(column => column.Name).Distinct().ToArray(), values);
+        }
+
+        protected bool SaveValue(IDB transaction, string companyId, string[] fields, params string[] values)
         {
             // The company id is appended even for system tables.
             if (transaction == null)

@@ -19,14 +19,20 @@ namespace BD
         // The names the table definitions of the editions give the same types.
         String = Text, TEXT = Text, AnsiString = Text, AnsiStringVariableLength = Text, WideString = Text,
         CHAR = Text, Char = Text, Character = Text, VARCHAR = Text,
-        GUID = Text, UniqueIdentifier = Text, TIME = Text, DATETIME = Text, DateTime = Text,
+        GUID = Text, UniqueIdentifier = Text,
         LONGTEXT = LongText, MemoString = LongText,
         Byte = TinyInt, Bool = TinyInt, Boolean = TinyInt, BOOLEAN = TinyInt, Bit = TinyInt, BIT = TinyInt,
         Int16 = SmallInt, INT16 = SmallInt, UInt16 = SmallInt, Short = SmallInt, SMALLINT = SmallInt,
-        INT = Int, Integer = Int, INTEGER = Int, Int32 = Int, Number = Int, Numeric = Int, NUMERIC = Int,
+        INT = Int, INTEGER = Int, Int32 = Int, Number = Int, Numeric = Int, NUMERIC = Int,
         Long = BigInt, BIGINT = BigInt, Int64 = BigInt,
-        Double = Float, DOUBLE = Float, Real = Float, CURRENCY = Float, Single = Float,
+        Double = Float, DOUBLE = Float, Real = Float, CURRENCY = Float,
+        // Offsets from UTC in hours (UTC, DesplazamientoDST) and command stamps.
+        TIME = Float, DateTime = Float, DATETIME = BigInt, Single = Float,
         Blob = Binary, Image = Binary,
-        Serial = Autonumeric, AutoIncrement = Autonumeric, Autoincrement = Autonumeric,
+        AutoIncrement = Autonumeric, Autoincrement = Autonumeric,
+        // The profile tables' Indice keys, which the rows they insert leave to the server.
+        Integer = Autonumeric,
+        // A whole number that the code itself fills (ids it hands out, first coordinates), not a counter of the server.
+        Serial = BigInt,
     }
 }

@@ -1105,6 +1105,49 @@ namespace BD
 		}
 
 		/// <summary>
+		/// Inserts the rows in the open transaction, several rows to a statement, each value as a parameter.
+		/// </summary>
+		public override bool TransactionBulkSave(string table, DBColumn[] fields, List<object[]> valuesTuples)
+		{
+			const int rowsByStatement = 500;
+			string columns = "(`" + string.Join("`,`", fields.Select(f => f.Name)) + "`)";
+			for (int start = 0; start < valuesTuples.Count; start += rowsByStatement)
+			{
+				var rows = valuesTuples.Skip(start).Take(rowsByStatement).ToList();
+				string query = "INSERT INTO " + table + " " + columns + " VALUES " +
+					string.Join(",", rows.Select((r, i) => "(" + string.Join(",", fields.Select((f, j) => "@p" + i + "_" + j)) + ")"));
+				try
+				{
+					LogQuery(query);
+					if (!IsTransactionOpen())
+					{
+						transactionCnn = new MySqlConnection(ConnectionString);
+						transactionCnn.Open();
+						transaction = transactionCnn.BeginTransaction();
+						transactionCmd = new MySqlCommand(query, transactionCnn, transaction);
+					}
+
+					transactionCmd.CommandText = query;
+					transactionCmd.Parameters.Clear();
+					for (int i = 0; i < rows.Count; i++)
+						for (int j = 0; j < fields.Length; j++)
+							transactionCmd.Parameters.AddWithValue("@p" + i + "_" + j, rows[i][j] ?? DBNull.Value);
+					transactionCmd.ExecuteNonQuery();
+					transactionCmd.Parameters.Clear();
+				}
+				catch (Exception ex) when (ex is MySqlException || ex is InvalidOperationException)
+				{
+					transactionCmd?.Parameters.Clear();
+					Err.Code = (ex as MySqlException)?.Number.ToString() ?? "-1";
+					Err.Description = string.Format("Query: {2}{0}\r\nMySQL Error: {2}{1}", query, ex.Message, '\r');
+					return false;
+				}
+			}
+
+			return true;
+		}
+
+		/// <summary>
 		/// Metodo predefinido para guardar informacion en una tabla transaccional
 		/// </summary>
 		/// <param name="table">Tabla donde se guardara la informacion</param>

@@ -6,7 +6,7 @@ using BD;
 
 namespace Utils
 {
-    public class Conversor
+    public static class Conversor
     {
         public static TimeSpan StringFormatToTime(string value)
         {
@@ -22,12 +22,12 @@ namespace Utils
             }
         }
 
-        public static TimeSpan StringToTime(string value)
+        public static TimeSpan StringToTime(this string value)
         {
             return StringToTime(value, value.Length == 6);
         }
 
-        public static TimeSpan StringToTime(string value, bool withSeconds)
+        public static TimeSpan StringToTime(this string value, bool withSeconds)
         {
             int hh, mm;
             int ss = 0;
@@ -148,7 +148,7 @@ namespace Utils
             return (((int)value / 60) + ((value % 60) / 60)).ToString("###0.00");
         }
 
-        public static DateTime StringToDate(string value, bool DBFormat)
+        public static DateTime StringToDate(this string value, bool DBFormat)
         {
             if (DBFormat)
             {
@@ -158,7 +158,7 @@ namespace Utils
             return new DateTime(StringToInt(value.Substring(6, 4)), StringToInt(value.Substring(3, 2)), StringToInt(value.Substring(0, 2)));
         }
 
-        public static DateTime StringToDate(string value)
+        public static DateTime StringToDate(this string value)
         {
             return StringToDate(value, true);
         }

@@ -272,7 +272,7 @@ namespace Database.Enterprise.Company
 			bool success = !transaction.HasErrors;
 
 			// Punches are built from the open reader, so this must happen before CloseReader.
-			var simplePunches = PunchBuilderManager.CreateSimplePunches(transaction, include: true);
+			var simplePunches = PunchBuilderManager.CreateSimplePunches(transaction, processed: true);
 			transaction.CloseReader();
 
 			foreach(var simplePunch in simplePunches)
@@ -291,7 +291,7 @@ namespace Database.Enterprise.Company
 				simplePunch.WithInOutState(curState);
 
 				// Saving stops at the first error, and false is returned.
-				success = punch.SavePunch(null, transaction, companyId) != SavePunchResult.Error;
+				success = punch.SavePunch(null, transaction, companyId, false) != SavePunchResult.Error;
 				if (!success)
 				{
 					break;

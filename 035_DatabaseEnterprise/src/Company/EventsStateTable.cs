@@ -4,7 +4,6 @@ using DB;
 using BD;
 using Database;
 using Shared.Exceptions;
-//H15 using Database.Enterprise.Version;
 
 namespace Database.Enterprise.Company
 {

@@ -4,7 +4,6 @@ using BD;
 using Database;
 using Database.Enterprise.Language;
 using Shared.Exceptions;
-//H15 using Database.Enterprise.Version;
 
 namespace Database.Enterprise.Company
 {

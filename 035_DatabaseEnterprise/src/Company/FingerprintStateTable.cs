@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using BD;
 using Database;
-//H15 using Database.Enterprise.Version;
-//H15 using CommonData.Collectors;
 using CommonData.CodeLenghts;
 
 namespace Database.Enterprise.Company

@@ -2,14 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using CommonData.CodeLenghts;
-//H15 using CommonData.Enterprise.General;
 using BD;
 using Database;
-//H15 using Database.Enterprise.Version;
 using Database.Enterprise.Language;
 using DB;
-//H15 using Library.ExtensionMethods;
-//H15 using Library.Utility;
 using Shared.Common;
 using Shared.Exceptions;
 

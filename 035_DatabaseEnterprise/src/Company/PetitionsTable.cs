@@ -1,5 +1,4 @@
 using BD;
-//H15 using BD.DbUpdate;
 using DB;
 using CommonData.CodeLenghts;
 using Shared.Common;

@@ -1,4 +1,5 @@
 using CommonData;
+using CodeLenghts = CommonData.CodeLenghts;
 using DB;
 using System.Collections.Generic;
 

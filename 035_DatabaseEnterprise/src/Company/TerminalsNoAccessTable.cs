@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using BD;
 using Shared.Common;
 using Shared.Common.Exceptions;
-//H15 using BD.FrameworkWrappers;
 
 namespace Database.Enterprise.Company
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-//H15 using Library.Utility;
 using Shared.Common;
 using Shared.Exceptions;
 using BD;

@@ -1,4 +1,3 @@
-//H15 using Library.Utility;
 using System.Collections.Generic;
 using Shared.Common;
 using BD;

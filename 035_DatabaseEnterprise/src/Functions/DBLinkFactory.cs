@@ -1,6 +1,5 @@
 using BD;
 using DB.Clases;
-//H15 using Database.Enterprise.Functions.Abstract.Script;
 
 namespace Database.Enterprise.Functions
 {

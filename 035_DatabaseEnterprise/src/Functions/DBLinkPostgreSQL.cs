@@ -1,7 +1,5 @@
 using BD;
 using DB.Clases;
-//H15 using Database.Enterprise.Functions.Abstract.Script;
-//H15 using Database.Enterprise.Views.Abstract.Script;
 
 namespace Database.Enterprise.Functions
 {

@@ -16,10 +16,7 @@ namespace Database.Enterprise.Punches
     using CommonData.Devices;
     using CommonData;
     using Database.Enterprise.Language;
-//H15     using Database.Enterprise.Settings;
-//H15     using ExtensionMethods.Text;
     using Shared.Common;
-//H15     using static BD.CommonCompany;
 
     /// <summary>
     /// Punch from Access controller

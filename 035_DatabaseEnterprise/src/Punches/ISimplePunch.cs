@@ -8,22 +8,17 @@ using System.Linq;
 using CommonData.Enterprise;
 using CommonData.Constants;
 using ExtensionMethods;
-//H15 using Database.Enterprise.Settings;
 using Licences;
 using Database.Enterprise.Language;
 using CommonData.Devices;
 using CommonData.CodeLenghts;
 using DbManagerBase = BD.DbManagerBase;
-//H15 using CommonBD = BD.CommonCompany;
 using CommonData;
 
 namespace Database.Enterprise.Punches
 {
     using CommonData.Class;
     using Database.Enterprise.Company;
-//H15     using ExtensionMethods.Numbers;
-//H15     using ExtensionMethods.Text;
-//H15     using ExtensionMethods.Time;
     using Shared.Common;
 
     /// <summary>

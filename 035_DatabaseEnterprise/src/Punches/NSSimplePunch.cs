@@ -1,4 +1,4 @@
-//H15 using Database.Utils;
+using Utils;
 using ExtensionMethods;
 using System;
 using System.Collections.Generic;

@@ -458,7 +458,7 @@ namespace Database.Enterprise.Punches
 
 			if (transaction == null)
 			{
-				using (TELVORIA telvoria = TELVORIAProvider.GetTELVORIA(dbId, System.Data.IsolationLevel.Snapshot, fullName: "CheckRepeatedPunch"))
+				using (TELVORIA telvoria = TELVORIAProvider.GetTELVORIA(dbId, System.Data.IsolationLevel.Snapshot, memberName: "CheckRepeatedPunch"))
 				{
 					string sql = string.Concat(new string[]
 					{
@@ -504,7 +504,7 @@ namespace Database.Enterprise.Punches
             long i = 0;
             if (transaction == null)
             {
-                using (TELVORIA db = TELVORIAProvider.GetTELVORIA(dbId, System.Data.IsolationLevel.Snapshot, fullName: "NotOverDemoLimit"))
+                using (TELVORIA db = TELVORIAProvider.GetTELVORIA(dbId, System.Data.IsolationLevel.Snapshot, memberName: "NotOverDemoLimit"))
                 {
                     i = db.Scalar("SELECT COUNT(*) FROM " + table);
                 }
@@ -540,7 +540,7 @@ namespace Database.Enterprise.Punches
 			string[] modifiedValues = GetModifiedValues();
 			SavePunchResult res = SavePunchResult.Success;
 			bool externalTransaction = transaction != null;
-			transaction = externalTransaction ? transaction : TELVORIAProvider.GetTELVORIA(dbId, System.Data.IsolationLevel.Snapshot, fullName: "SavePunch");
+			transaction = externalTransaction ? transaction : TELVORIAProvider.GetTELVORIA(dbId, System.Data.IsolationLevel.Snapshot, memberName: "SavePunch");
 			string tableName = m_table + transaction.CompanyId;
 
 			SavePunchResult repeatedResult = SavePunchResult.Success;
@@ -652,7 +652,7 @@ namespace Database.Enterprise.Punches
 			bool result;
 			if (transaction == null)
 			{
-				using (TELVORIA telvoria = TELVORIAProvider.GetTELVORIA(dbId, System.Data.IsolationLevel.Snapshot, fullName: "DeletePunch"))
+				using (TELVORIA telvoria = TELVORIAProvider.GetTELVORIA(dbId, System.Data.IsolationLevel.Snapshot, memberName: "DeletePunch"))
 				{
 					result = telvoria.Delete(m_table + telvoria.CompanyId, GetKey());
 				}

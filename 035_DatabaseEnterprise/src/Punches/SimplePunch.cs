@@ -1,5 +1,4 @@
-//H15 using Database.Utils;
-//H15 using Logs;
+using Utils;
 using System;
 using System.Collections.Generic;
 using System.Linq;

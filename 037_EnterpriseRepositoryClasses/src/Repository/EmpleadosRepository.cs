@@ -478,7 +478,7 @@ namespace EnterpriseRepository.Classes.Repository
 
                     var path = $".\\[{guid:N}]{prefix}{entity.Codigo}_{date:[yyyyMMdd][HHmmss][fff]}.jpg";
 
-                    var photo = entity.FotoRaw.GetImageFromBase64();
+                    var photo = entity.FotoRaw.Base64ToImage();
                     photo?.Save(path, ImageFormat.Jpeg);
                 }
             }

@@ -5,7 +5,6 @@ using CommonData.EnterpriseStructures;
 using EnterpriseRepository.Classes.Repository;
 using NorreTra.Config;
 using IRepository;
-using Shared.Common.Log.Enumerations;
 using System.Data;
 using System.Windows.Forms;
 

@@ -18,6 +18,7 @@ using TelneBex.Punches;
 using NorreTra;
 using NorreTra.EmployeeSpace;
 using NorreTra.Punches;
+using ExtensionMethods;
 using Row = XPTable.Models.Row;
 
 namespace DrasaNix

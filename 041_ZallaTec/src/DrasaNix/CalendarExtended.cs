@@ -1,5 +1,4 @@
 using CommonData.DayTypes;
-using Library.Utility;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -10,6 +10,7 @@ using LiteControls.Forms;
 using DrasaNix;
 using XPTable.Models;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 using ZallaTec.Properties;
 namespace ZallaTec.Formularios {
     public class frmAccrualBalanceTransfer: NakedInputForm {

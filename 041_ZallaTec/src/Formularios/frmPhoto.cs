@@ -5,6 +5,7 @@ namespace ZallaTec.Formularios
   using System.Windows.Forms;
   using BD;
   using NorreTra.ExtensionMethods;
+  using ExtensionMethods;
 using DrasaNix;
 
   public class frmPhoto : TelneBex.EnterpriseTemplate

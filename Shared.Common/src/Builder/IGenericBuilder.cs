@@ -1,7 +1,7 @@
 namespace Shared.Common.Builder
 {
     /// <summary>
-    /// A builder whose object can be dropped (see GenericBuilderExtensions.ClearInstance).
+    /// A builder whose object can be dropped (see Shared.Common.GenericBuilderExtensions.ClearInstance).
     /// </summary>
     public interface IGenericBuilder
     {

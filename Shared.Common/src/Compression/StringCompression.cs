@@ -10,7 +10,7 @@ namespace Shared.Common.Compression
     /// </summary>
     public static class StringCompression
     {
-        public static string Compress(string text)
+        public static string Compress(this string text)
         {
             if (text == null) return null;
 
@@ -26,7 +26,7 @@ namespace Shared.Common.Compression
             }
         }
 
-        public static string Decompress(string compressed)
+        public static string Decompress(this string compressed)
         {
             if (compressed == null) return null;
 

@@ -29,6 +29,22 @@ namespace Shared.Common.Extensions
         }
 
         /// <summary>
+        /// Position of the first item that matches the predicate, or -1.
+        /// </summary>
+        public static int FindIndex<T>(this IEnumerable<T> source, Func<T, bool> predicate)
+        {
+            var index = 0;
+            foreach (var current in source)
+            {
+                if (predicate(current))
+                    return index;
+                index++;
+            }
+
+            return -1;
+        }
+
+        /// <summary>
         /// Sorts by a comparison of two items (negative, zero or positive, as Compare).
         /// </summary>
         public static IOrderedEnumerable<T> OrderBy<T>(this IEnumerable<T> source, Func<T, T, int> comparison)

@@ -36,6 +36,32 @@ namespace Shared.Common.Extensions
             return string.Join(Environment.NewLine, messages.Where(m => !string.IsNullOrEmpty(m)));
         }
 
+        /// <summary>
+        /// The message of the innermost exception; null gives null.
+        /// </summary>
+        public static string GetDeeperMessage(this Exception exception)
+        {
+            while (exception?.InnerException != null)
+                exception = exception.InnerException;
+            return exception?.Message;
+        }
+
+        /// <summary>
+        /// Whether a reply that failed with this exception still reached the other side: not when
+        /// the exception, or one inside it, is a failure of the connection itself (HTTP listener,
+        /// socket, stream or a closed response).
+        /// </summary>
+        public static bool WasResponseDelivered(this Exception exception)
+        {
+            for (var e = exception; e != null; e = e.InnerException)
+            {
+                if (e is System.Net.HttpListenerException || e is System.Net.Sockets.SocketException
+                    || e is System.IO.IOException || e is ObjectDisposedException)
+                    return false;
+            }
+            return true;
+        }
+
         private static void AddMessages(Exception exception, List<string> messages)
         {
             if (exception == null) return;

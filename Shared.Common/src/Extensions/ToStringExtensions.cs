@@ -15,10 +15,12 @@ namespace Shared.Common.Extensions
         /// null does.</param>
         /// <param name="skipLogging">Kept for the callers: nothing is logged here.</param>
         /// <param name="enter">Whether a text that is there starts on a new line.</param>
+        /// <param name="quoted">Whether a text that is there is put between double quotes.</param>
+        /// <param name="includeKeyword">Kept for the callers, like skipLogging: the text is the same.</param>
         public static string IfNullAndQuoted(this string value, string prefix = null, string suffix = null,
-            string defaultValue = null, bool empty = true, bool skipLogging = false, bool enter = false)
+            string defaultValue = null, bool empty = true, bool skipLogging = false, bool enter = false, bool quoted = false, bool includeKeyword = false)
         {
-            return value == null || (empty && value.Length == 0) ? defaultValue : (enter ? System.Environment.NewLine : null) + prefix + value + suffix;
+            return value == null || (empty && value.Length == 0) ? defaultValue : (enter ? System.Environment.NewLine : null) + prefix + (quoted ? "\"" + value + "\"" : value) + suffix;
         }
 
         /// <summary>
@@ -26,9 +28,25 @@ namespace Shared.Common.Extensions
         /// defaultValue. For example 3.IfNullAndQuoted("Count: ") gives "Count: 3".
         /// </summary>
         public static string IfNullAndQuoted(this object value, string prefix = null, string suffix = null,
-            string defaultValue = null, bool empty = true, bool skipLogging = false)
+            string defaultValue = null, bool empty = true, bool skipLogging = false, bool includeKeyword = false)
         {
             return value == null ? defaultValue : value.ToString().IfNullAndQuoted(prefix, suffix, defaultValue, empty);
+        }
+
+        /// <summary>
+        /// A date in the given format; a missing date gives null.
+        /// </summary>
+        public static string IfNullAndQuoted(this System.DateTime? value, string format, bool includeKeyword = false)
+        {
+            return value?.ToString(format);
+        }
+
+        /// <summary>
+        /// The member's name; null when the value is missing or is noneValue (such as NONE = -1).
+        /// </summary>
+        public static string IfNullAndQuoted(this System.Enum value, int noneValue)
+        {
+            return value == null || value.GetHashCode() == noneValue ? null : value.ToString();
         }
 
         public static string IfNullAndQuoted(this object value, string prefix, string suffix, bool empty)
@@ -49,7 +67,7 @@ namespace Shared.Common.Extensions
         /// overload does.
         /// </summary>
         public static string IfNullAndQuoted(this bool condition, string whenTrue, string whenFalse, string prefix = null,
-            string suffix = null, string defaultValue = null, bool empty = true, bool skipLogging = false)
+            string suffix = null, string defaultValue = null, bool empty = true, bool skipLogging = false, bool includeKeyword = false)
         {
             return (condition ? whenTrue : whenFalse).IfNullAndQuoted(prefix, suffix, defaultValue, empty);
         }

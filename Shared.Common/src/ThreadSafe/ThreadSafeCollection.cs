@@ -36,6 +36,8 @@ namespace Shared.Common.ThreadSafe
             get { lock (m_sync) return m_items.Count; }
         }
 
+        public bool IsEmpty => Count == 0;
+
         public T this[int index]
         {
             get { lock (m_sync) return m_items[index]; }

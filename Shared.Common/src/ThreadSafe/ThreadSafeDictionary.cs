@@ -15,7 +15,7 @@ namespace Shared.Common.ThreadSafe
     {
         protected IDictionary<TKey, TValue> m_dictionary;
         protected readonly object m_sync = new object();
-        private readonly Func<TValue, TKey> m_keySelector;
+        private readonly KeySelector m_keySelector;
         private readonly ReachingLimit m_isReachingTheLimit;
 
         public ThreadSafeDictionary()
@@ -23,7 +23,7 @@ namespace Shared.Common.ThreadSafe
             InitializeDictionary();
         }
 
-        public ThreadSafeDictionary(Func<TValue, TKey> keySelector) : this()
+        public ThreadSafeDictionary(KeySelector keySelector) : this()
         {
             m_keySelector = keySelector;
         }
@@ -143,9 +143,49 @@ namespace Shared.Common.ThreadSafe
             lock (m_sync) return keys.Any(m_dictionary.ContainsKey);
         }
 
+        /// <summary>
+        /// Whether every one of the values is held.
+        /// </summary>
+        public bool SafeContainsValues(params TValue[] values)
+        {
+            lock (m_sync)
+                return values.All(v => m_dictionary.Values.Contains(v));
+        }
+
         public bool SafeContainsEquals(TValue value, IEqualityComparer<TValue> comparer)
         {
             lock (m_sync) return m_dictionary.Values.Contains(value, comparer);
+        }
+
+        /// <summary>
+        /// Whether the value itself is held (under any key).
+        /// </summary>
+        public bool SafeContains(TValue value)
+        {
+            lock (m_sync) return m_dictionary.Values.Contains(value);
+        }
+
+        public bool SafeAny(Func<TValue, bool> criteria = null)
+        {
+            lock (m_sync) return m_dictionary.Values.Any(v => criteria == null || criteria(v));
+        }
+
+        /// <summary>
+        /// The value at the position, in the dictionary's order. Throws when there is none.
+        /// </summary>
+        public TValue SafeElementAt(int index)
+        {
+            lock (m_sync) return m_dictionary.Values.ElementAt(index);
+        }
+
+        /// <summary>
+        /// Runs the action on each value, on a copy taken under the lock, so the action may change
+        /// the dictionary.
+        /// </summary>
+        public void SafeForEach(Action<TValue> action)
+        {
+            foreach (var value in SafeGetValues())
+                action(value);
         }
 
         public List<TValue> SafeGetValues(Func<TValue, bool> criteria = null)
@@ -204,9 +244,9 @@ namespace Shared.Common.ThreadSafe
             }
         }
 
-        public void SafeApplyAction(Func<TValue, bool> criteria, Action<TValue> action)
+        public void SafeApplyAction(Func<TValue, bool> criteria, ApplyAction action)
         {
-            lock (m_sync) m_dictionary.Values.Where(criteria).ToList().ForEach(action);
+            lock (m_sync) m_dictionary.Values.Where(criteria).ToList().ForEach(v => action(v));
         }
 
         public void SafeApplyAction(Action<TValue> action)

@@ -46,6 +46,12 @@ namespace CommonData.PushSDK.BioData
         VisibleLightFace = 9,
 
         /// <summary>
+        /// The employee's photo, kept among the biometric rows; no template kind of the protocol
+        /// (the backups' scripts leave it out for terminals that take no photos).
+        /// </summary>
+        UserPhoto = 10,
+
+        /// <summary>
         /// The same kinds under the names that the templates of 004_BrabeTro give them, with the same
         /// attributes, as a value may be named by either.
         /// </summary>

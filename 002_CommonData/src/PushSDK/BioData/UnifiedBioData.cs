@@ -17,7 +17,8 @@ namespace CommonData.PushSDK.BioData
     /// bio number (finger, side ...), index, flags, version, format and template.
     /// </summary>
     public class UnifiedBioData : CommandTransformable<UnifiedBioData>, IDeviceShippableBiometry, IHasheable,
-                                  ISDKValidable<UnifiedBioData>, ISDKParseable<DeletedBiometry>
+                                  ISDKValidable<UnifiedBioData>, ISDKParseable<DeletedBiometry>,
+                                  ISDKParseable<Fingerprint>, ISDKParseable<Face>
     {
         public override IDictionary<object, object> KeyFields => new Dictionary<object, object>
         {
@@ -129,6 +130,39 @@ namespace CommonData.PushSDK.BioData
                 Type = BioType.GetHashCode().ToString(),
                 Number = (BioNumber?.GetHashCode() ?? 0).ToString(),
                 Index = Index.ToString()
+            };
+
+        bool ISDKParseable<Fingerprint>.CanParse() => BioType == BioDataType.Fingerprint;
+
+        /// <summary>
+        /// The record as a terminal's FP template: the bio number's value is the finger.
+        /// </summary>
+        Fingerprint ISDKParseable<Fingerprint>.ParseEntity() =>
+            new Fingerprint
+            {
+                EmployeeID = EmployeeID,
+                FingerprintSN = (BioNumber?.GetHashCode() ?? 0).ToString(),
+                FingerprintSize = (Template?.Length ?? 0).ToString(),
+                IsValid = Valid,
+                BiokeyVersion = BioVersion?.ToString(),
+                Template = Template,
+                Stamp = Stamp
+            };
+
+        bool ISDKParseable<Face>.CanParse() => BioType == BioDataType.Face;
+
+        /// <summary>
+        /// The record as a terminal's FACE template: its index is the face's FID.
+        /// </summary>
+        Face ISDKParseable<Face>.ParseEntity() =>
+            new Face
+            {
+                EmployeeID = EmployeeID,
+                FID = Index.ToString(),
+                Size = Template?.Length ?? 0,
+                IsValid = Valid,
+                BiokeyVersion = BioVersion?.ToString(),
+                Template = Template
             };
 
         public override string ToString() =>

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using CommonData.Communications.FunctionKeys;
 using CommonData.AccessSettings;
 using CommonData.Devices;
-using SystemOption = Shared.Common.ZK.Communications.SystemOption;
 using System.Linq;
 using System.Drawing;
-using DeviceData = Shared.Common.ZK.Communications.DeviceData;
 
 namespace Communication.DeviceClasses
 {
@@ -141,7 +139,7 @@ namespace Communication.DeviceClasses
             set { m_privileges = value; }
         }
 
-        public string Password
+        public override string Password
         {
             get { return m_password; }
             set { m_password = value; }

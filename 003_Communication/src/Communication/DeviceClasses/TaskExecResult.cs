@@ -3,7 +3,6 @@ using System.Linq;
 using Communication.DeviceClasses;
 using BrabeTro;
 using NorreTra.Communication;
-using SharedExceptions;
 using Utils;
 
 namespace Communication.DeviceClasses

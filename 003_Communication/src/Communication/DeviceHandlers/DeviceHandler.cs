@@ -1768,8 +1768,8 @@ namespace Communication.DeviceHandlers
             m_companyId,
             _deviceId,
             m_copFileFormat.EmployeePadding,
-            m_copFileFormat.IncidentPadding,
             m_copFileFormat.TerminalPadding,
+            m_copFileFormat.IncidentPadding,
             m_copFileFormat.DuplicatePath
           )
       {

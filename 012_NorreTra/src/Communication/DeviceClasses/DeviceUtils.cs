@@ -19,7 +19,7 @@ namespace Communication.DeviceClasses {
             // configuration.
             CompanyConfiguration filter = CompanyConfiguration.CreateFilter(companyId
                 , CommonData.Class.BaseConfiguration.CreateSelectFilter("LongitudPasswords"));
-            PunchesSettings puntSettings = PunchesSettingsInfoProvider.Create(companyId, dbManager, filter);
+            CommonData.Punches.PunchesSettingsInfo puntSettings = PunchesSettingsInfoProvider.Create(companyId, dbManager, filter);
 
             return puntSettings.PasswordLenght;
         }

@@ -18,7 +18,6 @@ using CommonData.Punches;
 using ExtensionMethods;
 using TelneBex.Punches;
 using NorreTra.EmployeeSpace;
-using NorreTra.ExtensionMethods;
 using NorreTra.Plugins;
 using NorreTra.Punches;
 using Database.Enterprise.Punches;

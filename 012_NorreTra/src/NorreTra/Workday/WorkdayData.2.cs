@@ -1,4 +1,5 @@
 using CommonData.Enterprise;
+using ExtensionMethods;
 using Shared.Common;
 using Shared.Common.Extensions;
 using System;

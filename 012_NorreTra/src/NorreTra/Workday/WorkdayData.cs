@@ -6,10 +6,7 @@ using ExtensionMethods;
 
 using CommonData.Punches;
 
-using NorreTra.Idioma;
-using NorreTra.Punches;
 
-using Database.API.Interna;
 using Shared.Exceptions;
 using Shared.Common;
 

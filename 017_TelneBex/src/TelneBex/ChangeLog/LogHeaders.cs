@@ -1,5 +1,4 @@
 using BD;
-using Library.Utility.Tools;
 
 namespace TelneBex.ChangeLog
 {

@@ -1,4 +1,5 @@
 using Communication;
+using CommonData.Devices;
 using DrasaNix;
 
 namespace TelneBex.Classes

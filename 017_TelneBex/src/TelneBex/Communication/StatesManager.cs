@@ -7,6 +7,7 @@ using BD;
 using NorreTra;
 using NorreTra.Communication;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 using Utils;
 using BrabeTro;
 using NorreTra.Interfaces.AccessSettings;

@@ -3,9 +3,8 @@ using System;
 using Stimulsoft.Report;
 
 using BD;
-using Library.Communication;
 using DrasaNix;
-using Library.Utility;
+using Utils;
 using TelneBex.Communication;
 using System.Windows.Forms;
 using TelneBex.Idioma;

@@ -1,5 +1,6 @@
 using BD;
 using Utils;
+using SoftwareType = Shared.Common.SoftwareType;
 
 namespace TelneBex.Database
 {
@@ -13,24 +14,25 @@ namespace TelneBex.Database
         }
 
         /// <summary>
-        /// Any unknown edition falls back to the Enterprise manager.
+        /// Any unknown edition falls back to the Enterprise manager. existsDatabase and version go
+        /// on to the manager (see DbManagerBase).
         /// </summary>
-        public DbManagerBase GetDbManager(SoftwareType softwareType)
+        public DbManagerBase GetDbManager(SoftwareType softwareType, bool existsDatabase = true, double? version = null)
         {
             DbManagerBase dbManager;
 
             switch(softwareType)
             {
                 case SoftwareType.Enterprise:
-                    dbManager = new EnterpriseDbManager();
+                    dbManager = new EnterpriseDbManager(softwareType, existsDatabase, version);
                     break;
 
                 case SoftwareType.SmallBusiness:
-                    dbManager = new SmallBusinessDbManager();
+                    dbManager = new global::Database.SmallBusiness.SmallBusinessDbManager(existsDatabase, version);
                     break;
 
                 default:
-                    dbManager = new EnterpriseDbManager();
+                    dbManager = new EnterpriseDbManager(softwareType, existsDatabase, version);
                     break;
             }
 
@@ -47,15 +49,15 @@ namespace TelneBex.Database
             switch(softwareType)
             {
                 case SoftwareType.Enterprise:
-                    dbManager = new EnterpriseDbManager(departmentLabel, centerLabel);
+                    dbManager = new EnterpriseDbManager(softwareType, departmentLabel, centerLabel);
                     break;
 
                 case SoftwareType.SmallBusiness:
-                    dbManager = new SmallBusinessDbManager(departmentLabel, centerLabel);
+                    dbManager = new global::Database.SmallBusiness.SmallBusinessDbManager(departmentLabel, centerLabel);
                     break;
 
                 default:
-                    dbManager = new EnterpriseDbManager(departmentLabel, centerLabel);
+                    dbManager = new EnterpriseDbManager(softwareType, departmentLabel, centerLabel);
                     break;
             }
 

@@ -14,7 +14,7 @@ namespace TelneBex.Database
         /// <summary>
         /// This field is declared but never assigned in this class.
         /// </summary>
-        Utils.SoftwareType m_softwareType;
+        Shared.Common.SoftwareType m_softwareType;
 
         /// <summary>
         /// Crea un administrador de base de datos de la version Standard.

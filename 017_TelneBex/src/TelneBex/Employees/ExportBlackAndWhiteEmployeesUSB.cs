@@ -6,6 +6,7 @@ using BD;
 using Utility.Clases.EmployeesUSB;
 
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 
 namespace TelneBex.Employees
 {        

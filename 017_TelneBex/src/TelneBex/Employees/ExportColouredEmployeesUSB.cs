@@ -5,6 +5,7 @@ using System.IO;
 using BD;
 using Utility.Clases.EmployeesUSB;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 
 namespace TelneBex.Employees
 {    

@@ -8,6 +8,7 @@ using Utils;
 
 using TelneBex.Employees;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 
 namespace TelneBex.Payroll
 {

@@ -1,7 +1,6 @@
 using System;
 using BD;
 using Library.ExtensionMethods;
-using Library.Utility;
 using Utils;
 
 namespace TelneBex.Payroll

@@ -9,6 +9,7 @@ using Utils;
 using NorreTra.Punches;
 using NorreTra.Payroll;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 
 using TelneBex.Employees;
 using TelneBex.Payroll;

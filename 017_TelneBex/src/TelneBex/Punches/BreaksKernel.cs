@@ -1,8 +1,6 @@
 using System;
 using BD;
 using Library.ExtensionMethods;
-using Library.Utility;
-using Library.Utility.Tools;
 using Utils;
 
 namespace TelneBex.Punches

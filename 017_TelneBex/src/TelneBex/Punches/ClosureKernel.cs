@@ -1,6 +1,5 @@
 using BD;
 using Library.ExtensionMethods;
-using Library.Utility;
 using System;
 using Utils;
 using TelneBex.ChangeLog;

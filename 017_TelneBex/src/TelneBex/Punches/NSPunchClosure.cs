@@ -15,6 +15,7 @@ using NorreTra.Punches;
 using NorreTra.Workday;
 using System.Linq;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 namespace TelneBex.Punches
 {
 	public class NSPunchClosure : QUAVEVIOPunchClosure

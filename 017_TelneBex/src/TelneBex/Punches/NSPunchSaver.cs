@@ -127,7 +127,7 @@ namespace TelneBex.Punches
                 {
                     m_accessOnlySlotsManager = new NSAccesOnlyTimeSlotsManager();
                     m_accessOnlySlotsManager.StartManager(m_dbId);
-                    if (m_accessOnlySlotsManager.IsAccessOnly(time.StringToTime(), employeeId, dayInfo.DayTypeId))
+                    if (m_accessOnlySlotsManager.IsAccessOnly(Utils.Conversor.StringToTime(time), employeeId, dayInfo.DayTypeId))
                     {
                         target = DeviceType.Access;
                     }

@@ -19,6 +19,7 @@ using System.Linq;
 using NorreTra;
 using TelneBex.Exceptions;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 
 namespace TelneBex.Punches
 {

@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.OleDb;
 using System.Data.Odbc;
-using Library.Utility;
-using Library.Utility.Tools;
+using Utils;
 using Library.ExtensionMethods; 
 
 namespace TelneBex.Punches

@@ -16,6 +16,7 @@ namespace TelneBex.Reports
 	using Stimulsoft.Report.Components;
 	using Stimulsoft.Report.Export;
 	using NorreTra.ExtensionMethods;
+	using ExtensionMethods;
 
 	/// <summary>
 	/// Builds the weekly absence report: one dictionary entry per visible employee and day in the

@@ -1,7 +1,6 @@
 using BD;
 using Library.ExtensionMethods;
-using Library.Utility.Tools;
-using Library.Utility;
+using Utils;
 
 namespace TelneBex.Reports
 {

@@ -6,6 +6,7 @@ using BD;
 using Utils;
 using NorreTra;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 using TelneBex.Properties;
 using TelneBex.Idioma;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using BD = Library.IDB;
 using DB.Exceptions;
 using TelneBex.Combos;
 using TelneBex.Idioma;

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using ZallaTec.MainWindowsM;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 using System.Data;
 using BD;
 using System.Text.RegularExpressions;

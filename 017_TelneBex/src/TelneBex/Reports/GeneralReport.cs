@@ -1,4 +1,5 @@
 using System;
+using Utils;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
@@ -6,6 +7,7 @@ using Stimulsoft.Report;
 using Stimulsoft.Report.Components;
 using TelneBex.Reports.Utils;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 using NorreTra.Reports;
 using BD;
 using DB.Exceptions;

@@ -9,10 +9,8 @@ using Stimulsoft.Report.Export;
 using Reports.Items;
 using BD;
 using Utils;
-using Utils.Dates;
 using NorreTra;
 using NorreTra.Reports;
-using Library.ExtensionMethods.String;
 
 namespace TelneBex.Reports
 {

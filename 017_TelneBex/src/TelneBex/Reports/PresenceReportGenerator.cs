@@ -7,6 +7,7 @@ using DB.Exceptions;
 using Stimulsoft.Report.Components;
 using VelsaFenBasicKernel.Exceptions;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 using NorreTra.Plugins;
 using TelneBex.Idioma;
 using TelneBex.Properties;
@@ -1631,7 +1632,7 @@ namespace TelneBex.Reports
                                 {
                                     if (worked[ctCol] != "0")
                                     {
-                                        value = worked[ctCol].ToTimeSpan(false, NorreTra.ExtensionMethods.StringTimeStampFormat.NearestSeconds).TotalMinutes.ToString();
+                                        value = worked[ctCol].ToTimeSpan(false, StringTimeStampFormat.NearestSeconds).TotalMinutes.ToString();
                                     }
                                     else
                                     {

@@ -3,10 +3,9 @@ using System.Drawing;
 using System.Text.RegularExpressions;
 using BD;
 using Library.ExtensionMethods;
-using Library.Utility;
+using Utils;
 using TelneBex.ChangeLog;
 using System;
-using Library.Utility.Tools;
 
 namespace TelneBex.Reports
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using TelneBex.Idioma;
-using Library.Utility;
+using Utils;
 
 namespace TelneBex.Reports
 {

@@ -5,7 +5,6 @@ using System.Text;
 using NorreTra.Reports;
 using Reports.Items;
 using BD;
-using Library.IDB.Exceptions;
 using DB.Exceptions;
 using UTILITY = Utils;
 using TelneBex.Reports.Report.EmployeeReports;
@@ -30,7 +29,7 @@ namespace TelneBex.Reports
 		/// <summary>
 		/// Type of software (Professional, finger only, ...)
 		/// </summary>
-		private UTILITY.SoftwareType m_softwareType;
+		private Shared.Common.SoftwareType m_softwareType;
 
 		/// <summary>
 		/// List of reports returned from LoadReports.
@@ -40,7 +39,7 @@ namespace TelneBex.Reports
 		/// <summary>
 		/// Class constructor.
 		/// </summary>
-		public ReportManager(string companyId, UTILITY.SoftwareType softwareType)
+		public ReportManager(string companyId, Shared.Common.SoftwareType softwareType)
 		{
 			// The report list starts empty and is refilled by each LoadReports call.
 			m_companyId = companyId;
@@ -192,7 +191,7 @@ namespace TelneBex.Reports
 					}
 					else
 					{
-						if (m_softwareType == UTILITY.SoftwareType.SmallBusiness)
+						if (m_softwareType == Shared.Common.SoftwareType.SmallBusiness)
 						{
 							// Small business : Not custom report
 							tmpReport = new TimePayrollSmallBusinessGenerator(m_companyId, reportId, onlyDescription, ownerId);

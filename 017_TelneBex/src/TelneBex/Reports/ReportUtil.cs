@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Text;
-using BD = Library.IDB;
 using System.Windows.Forms;
 using Utils;
 using TelneBex.Idioma;

@@ -9,6 +9,7 @@ using System.Web.UI;
 using BD;
 using DB.Exceptions;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 using Utils;
 using ZallaTec;
 using TelneBex.Properties;

@@ -10,6 +10,7 @@ using Stimulsoft.Report.Components;
 using Utils;
 using TelneBex.Idioma;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 using NorreTra.Reports;
 using BD;
 #endregion

@@ -9,6 +9,7 @@ using System.Web.UI;
 using NorreTra.Reports;
 using NorreTra;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 
 namespace TelneBex.Reports
 {
@@ -1200,8 +1201,8 @@ namespace TelneBex.Reports
                             ReportColumnType.Accruals, "HOLIDAY", (8 * 60).ToString());
                         }
 
-                        startNight = punches[0].ToTimeSpan(false, NorreTra.ExtensionMethods.StringTimeStampFormat.TRFIBCR);
-                        endNight = punches[1].ToTimeSpan(false, NorreTra.ExtensionMethods.StringTimeStampFormat.TRFIBCR);
+                        startNight = punches[0].ToTimeSpan(false, StringTimeStampFormat.TRFIBCR);
+                        endNight = punches[1].ToTimeSpan(false, StringTimeStampFormat.TRFIBCR);
 
                         // The first and last punch of a day can cross midnight. An end earlier
                         // than the start is moved to the next day, so 21:00 to 02:00 becomes 21:00

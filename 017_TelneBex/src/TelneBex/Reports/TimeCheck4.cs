@@ -9,6 +9,7 @@ using DB.Exceptions;
 using TelneBex.Idioma;
 using TelneBex.Properties;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 using NorreTra.Reports;
 
 namespace TelneBex.Reports

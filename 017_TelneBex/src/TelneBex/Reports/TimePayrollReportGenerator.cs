@@ -18,6 +18,7 @@ using BD;
 using DB.Exceptions;
 using NorreTra;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 using NorreTra.Plugins;
 using NorreTra.Reports;
 using TelneBex.Idioma;

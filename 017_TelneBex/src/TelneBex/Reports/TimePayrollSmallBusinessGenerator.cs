@@ -1,4 +1,5 @@
 using System;
+using Utils;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
@@ -8,6 +9,7 @@ using System.Web.UI;
 using TelneBex.BD;
 using TelneBex.Utils;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 
 namespace TelneBex.Reports
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BD = Library.IDB;
 using TelneBex.Combos;
 using TelneBex.Idioma;
 using TelneBex.Columns;

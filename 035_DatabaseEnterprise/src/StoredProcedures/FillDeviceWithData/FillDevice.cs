@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using BD;
-//H15 using Database.Enterprise.StoredProcedures._Abstract;
 using DB.Clases;
 using Shared.Common;
 using Shared.Common.Serialization.OptionalBehaviour;
-//H15 using CommonData.Bio;
 using CommonData.FENVOVIO;
 using CommonData.PushSDK;
 using ExtensionMethods;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using BD;
-//H15 using Database.Enterprise.StoredProcedures._Abstract;
 using DB.Clases;
 using Shared.Common;
 using Shared.Common.Serialization.OptionalBehaviour;

@@ -1,4 +1,3 @@
-//H15 using CommonData.Bio;
 using CommonData.FENVOVIO;
 using DB.Clases;
 using Shared.Common;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using BD;
-//H15 using Database.Enterprise.StoredProcedures._Abstract;
 using DB.Clases;
 using Shared.Common;
 

@@ -9,7 +9,6 @@ using CommonData.CodeLenghts;
 using static CommonData.ConditionalBehaviours;
 
 using BD;
-//H15 using Database.Enterprise.StoredProcedures._Abstract;
 using DB.Clases;
 using Shared.Common;
 

@@ -115,7 +115,7 @@ namespace TelneBex.Database
          AddTableToProperCollection(() => new CalendarVariantsTable(m_softwareType));
          AddTableToProperCollection(() => new CardsStatusTable(m_softwareType));
          AddTableToProperCollection(() => new Centers(m_softwareType));
-         AddTableToProperCollection(() => new ChangeLog(m_softwareType));
+         AddTableToProperCollection(() => new global::Database.Enterprise.Company.ChangeLog(m_softwareType));
          AddTableToProperCollection(() => new ClosureAccrualsTable(m_softwareType));
          AddTableToProperCollection(() => new ClosureDailyBreakdownTable(m_softwareType));
          AddTableToProperCollection(() => new ClosureDailyPayrollTable(m_softwareType));
@@ -146,7 +146,7 @@ namespace TelneBex.Database
          // EmployeesGroupsTable, NewTerminalsGroupsTable and TerminalsAccessRelation all share the
          // Use1812 condition, so changing it affects all three together.
          AddTableToProperCollection(() => new EmployeesGroupsTable(m_softwareType), this.Use1812());
-         AddTableToProperCollection(() => new EmployeeTransfers(m_softwareType),
+         AddTableToProperCollection(() => new global::Database.Enterprise.Company.EmployeeTransfers(m_softwareType),
             DatabaseCommon.IsALDENORModel(m_softwareType));
          AddTableToProperCollection(() => new EventsAccrualsTable(m_softwareType));
          AddTableToProperCollection(() => new EventInternalCode(m_softwareType));
@@ -161,7 +161,7 @@ namespace TelneBex.Database
          // GetTablesByGroup filters tables flagged IsObsolete out of its results.
          AddTableToProperCollection(() => new ObsoleteEmployeeLoginCombinationTable(m_softwareType));
          AddTableToProperCollection(() => new PasswordStatusTable(m_softwareType));
-         AddTableToProperCollection(() => new Payroll(m_softwareType));
+         AddTableToProperCollection(() => new global::Database.Enterprise.Company.Payroll(m_softwareType));
          AddTableToProperCollection(() => new PayrollItems(m_softwareType));
          AddTableToProperCollection(() => new PayrollLines(m_softwareType));
          AddTableToProperCollection(() => new PayrollCompensationTable(m_softwareType));
@@ -195,7 +195,7 @@ namespace TelneBex.Database
          AddTableToProperCollection(() => new ReportFormulaColumns(m_softwareType));
          AddTableToProperCollection(() => new ReportSettingsTable(m_softwareType));
          AddTableToProperCollection(() => new ReportVisibilityTable(m_softwareType));
-         AddTableToProperCollection(() => new Reports(m_softwareType));
+         AddTableToProperCollection(() => new global::Database.Enterprise.Company.Reports(m_softwareType));
          AddTableToProperCollection(() => new TaskSchedulerTable(m_softwareType));
          AddTableToProperCollection(() => new TerminalsAccessRelation(m_softwareType), this.Use1812());
          AddTableToProperCollection(() => new TerminalAllowedEventsTable(m_softwareType));

@@ -16,6 +16,7 @@ using DrasaNix;
 using ZallaTec.Idioma;
 using TelneBex.Reports;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 
 namespace ZallaTec.Controles.Profiles {
     public class ProfileAccessControl : ProfileControlBase {

@@ -11,6 +11,7 @@ using XPTable.Models;
 using XPTable.Events;
 using XPTable.Editors;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 
 namespace ZallaTec.Controles.Profiles
 {

@@ -19,6 +19,7 @@ using ZBResources.Traducciones;
 
 using NorreTra.Model;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 using NorreTra.BD;
 
 namespace ZallaTec.Controles.Profiles

@@ -9,6 +9,7 @@ namespace ZallaTec.Controles.Profiles {
 	using DrasaNix;
 	using System.Drawing;
 	using NorreTra.ExtensionMethods;
+	using ExtensionMethods;
 	using NorreTra.Properties;
 
 	/// <summary>

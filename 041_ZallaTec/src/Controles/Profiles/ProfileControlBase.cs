@@ -5,6 +5,7 @@ namespace ZallaTec.Controles.Profiles {
 	using System.Drawing;
 	using XPTable.Models;
 	using NorreTra.ExtensionMethods;
+	using ExtensionMethods;
 	using DrasaNix;
 
 	/// <summary>

@@ -12,6 +12,7 @@ using Utils;
 using BD;
 using Communication.DeviceClasses;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 
 namespace ZallaTec.Controles.Profiles
 {

@@ -8,6 +8,7 @@ using XPTable.Models;
 using DrasaNix;
 using ZallaTec.Idioma;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 using NorreTra.Properties;
 
 namespace ZallaTec.Controles.Profiles

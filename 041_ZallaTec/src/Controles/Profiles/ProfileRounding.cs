@@ -14,6 +14,7 @@ using XPTable.Models;
 using DrasaNix;
 using Template = DrasaNix.Template;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 using TelneBex;
 
 

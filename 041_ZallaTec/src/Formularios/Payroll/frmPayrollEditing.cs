@@ -7,6 +7,7 @@ using NorreTra.Databases;
 using DrasaNix;
 using LiteControls.Forms;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 using DrasaNix.Enums;
 
 #endregion

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using DrasaNix;
-using Utils = Library.Utility.Utility;
 using NorreTra.Plugins;
 using ZallaTec.Idioma;
 using System.Drawing;

@@ -3,7 +3,6 @@ using TelneBex;
 using TelneBex.Reports;
 using System.Windows.Forms;
 using CommonData.Reports.Implementations;
-using Library.Log;
 using ZallaTec.Formularios.Reports;
 
 namespace ZallaTec.Formularios.Reports

@@ -7,6 +7,7 @@ using XPTable.Editors;
 using XPTable.Events;
 using XPTable.Models;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 using TelneBex.Punches.Terminals;
 using BD;
 

@@ -26,6 +26,11 @@ namespace Shared.Common.Serialization.OptionalBehaviour
         /// </summary>
         public T Value => m_value;
 
+        /// <summary>
+        /// The value when there is one, otherwise the type's default.
+        /// </summary>
+        public T GetValueOrDefault() => IsValuePresent ? m_value : default;
+
         public static implicit operator Optional<T>(T value) => new Optional<T>(value);
 
         public bool Equals(Optional<T> other) =>

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using BD;
 using Utils;
+using Database.Enterprise.Punches;
 
 namespace TelneBex.Punches.AutomaticEvents
 {

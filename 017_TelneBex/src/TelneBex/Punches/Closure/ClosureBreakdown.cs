@@ -1,6 +1,7 @@
 using System;
 using BD;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 using NorreTra.Punches;
 
 namespace TelneBex.Punches.Closure

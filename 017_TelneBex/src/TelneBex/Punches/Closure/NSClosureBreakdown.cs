@@ -1,5 +1,6 @@
 using System;
 using NorreTra.ExtensionMethods;
+using ExtensionMethods;
 
 namespace TelneBex.Punches.Closure
 {
@@ -38,8 +39,8 @@ namespace TelneBex.Punches.Closure
 				new[]
 				{
 					EmployeeId, LogDate.ValueDate,
-					StartTime.TimeOfDay.ToDatabaseString(NorreTra.ExtensionMethods.TimeStringFormat.WithoutSeconds),
-					EndTime.TimeOfDay.ToDatabaseString(NorreTra.ExtensionMethods.TimeStringFormat.WithoutSeconds),
+					StartTime.TimeOfDay.ToDatabaseString(TimeStringFormat.WithoutSeconds),
+					EndTime.TimeOfDay.ToDatabaseString(TimeStringFormat.WithoutSeconds),
 					Incident.Code, EventTime.ToString(), StartTime.Date.ToDatabaseString(), Prize, LogDate.Week.ToString(),
 					LogDate.Month.ToString(), LogDate.Year.ToString()
 				};

@@ -1,5 +1,4 @@
-using Library.Utility;
-using Library.Utility.Tools;
+using Utils;
 
 namespace TelneBex.Punches.EventsAllowedTimeSlots
 {

@@ -3,6 +3,7 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using Utils;
+using Database.Enterprise.Punches;
 
 namespace TelneBex.Punches.EventsAllowedTimeSlots
 {

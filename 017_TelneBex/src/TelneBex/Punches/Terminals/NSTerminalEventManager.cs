@@ -6,6 +6,7 @@ namespace TelneBex.Punches.Terminals
     using System.Linq;
     using System.Text;
     using NorreTra.ExtensionMethods;
+    using ExtensionMethods;
     using BD;
 
     /// <summary>

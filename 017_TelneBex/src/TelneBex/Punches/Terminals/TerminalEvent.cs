@@ -2,6 +2,7 @@ namespace TelneBex.Punches.Terminals
 {
     using System;
     using NorreTra.ExtensionMethods;
+    using ExtensionMethods;
     using BD;
 
     /// <summary>

@@ -7,6 +7,7 @@ namespace TelneBex.Punches.Terminals
     using System.Text;
     using BD;
     using NorreTra.ExtensionMethods;
+    using ExtensionMethods;
     using NorreTra.Punches;
 
     /// <summary>

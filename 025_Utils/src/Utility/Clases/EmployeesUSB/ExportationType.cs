@@ -8,5 +8,10 @@ namespace Utility.Clases.EmployeesUSB
 		UserInfoOnly,
 		FingerprintTemplatesOnly,
 		UserInfoAndFingerprintTemplates,
+
+		// The names the USB export screen uses: with ColouredDevice it reads each employee's
+		// fingerprint templates, with Fingerprint it sends the user data alone.
+		ColouredDevice = UserInfoAndFingerprintTemplates,
+		Fingerprint = UserInfoOnly,
 	}
 }

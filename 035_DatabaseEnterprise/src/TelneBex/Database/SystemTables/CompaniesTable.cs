@@ -6,6 +6,7 @@ using System.Data;
 using System.Linq;
 
 using BD;
+using DB.Clases;
 using DbType = BD.DbType;
 
 using Shared.Common;

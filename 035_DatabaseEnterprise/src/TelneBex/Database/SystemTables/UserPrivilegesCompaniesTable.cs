@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 
 using BD;
+using DB.Clases;
 using DbType = BD.DbType;
 using Shared.Common;
 using CommonData.Class;

@@ -3,8 +3,6 @@ using TelneBex;
 using TelneBex.Reports;
 using System.ComponentModel;
 
-using Library.Log;
-using Library.BindingSource;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
 

@@ -1,13 +1,11 @@
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Library.BindingSource;
 using CommonData.Reports.Implementations;
 using OBMEVAN.Business.Entities;
 
 using TelneBex.Reports;
 using ZallaTec.Formularios.Reports;
-using Library.Log;
 
 
 namespace ZallaTec.Formularios.Reports.View.Implementations

@@ -1,0 +1,15 @@
+namespace NorreTra
+{
+    /// <summary>
+    /// An accrual an event adds to (NorreTra.Event.Accruals, shown by Event.ToString as [code]).
+    /// </summary>
+    public class Accrual
+    {
+        public string Code;
+
+        public override string ToString()
+        {
+            return Code;
+        }
+    }
+}

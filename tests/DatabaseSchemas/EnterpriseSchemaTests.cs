@@ -1,0 +1,216 @@
+using System;
+using System.IO;
+using System.Linq;
+using BD;
+using CommonData.Class;
+using DB.Clases;
+using ExtensionMethods;
+using TelneBex.Database;
+using Utils;
+using Xunit;
+using SoftwareType = Shared.Common.SoftwareType;
+
+namespace Tests.DatabaseSchemas
+{
+    /// <summary>
+    /// Creates the Enterprise (and Small Business) schema as ZallaTec.Program's start does
+    /// (PrepareDatabase, CreateOrUpdateSystemTables) and a company as the companies form does
+    /// (SaveCompanyConfiguration, CreateTables), then reads it back. Each run uses a database of its
+    /// own on the PostgreSQL and MariaDB servers of this machine and drops it.
+    /// </summary>
+    [Collection("BD.IDB")]
+    public class EnterpriseSchemaTests : IDisposable
+    {
+        // A company of its own, as MariaDB keeps the archive schema for the whole server.
+        private readonly string m_company = Guid.NewGuid().ToString("N").Substring(0, 3);
+        private DbManagerBase m_manager;
+        private readonly string m_database = "schematest_" + Guid.NewGuid().ToString("N").Substring(0, 12);
+        private bool m_created;
+        private readonly byte[] m_savedSettings = File.Exists(ConnectionSettings.ConnectionSettingsFilePath)
+            ? File.ReadAllBytes(ConnectionSettings.ConnectionSettingsFilePath) : null;
+
+        public static TheoryData<ServerType, string, string, string> Servers => new TheoryData<ServerType, string, string, string>
+        {
+            { ServerType.PostgreSQL, "127.0.0.1,5432", "postgres", "postgres" },
+            { ServerType.MySql, "127.0.0.1,3306", "root", "root" },
+        };
+
+        [Theory]
+        [MemberData(nameof(Servers))]
+        public void StartCreatesTheSystemTablesAndACompanysTables(ServerType server, string address, string user, string password)
+        {
+            CreateDatabase(server, address, user, password);
+            var manager = new EnterpriseDbManager(SoftwareType.Enterprise, false, null);
+
+            Assert.False(IDB.TableExists("users"));
+            Assert.True(manager.CreateSystemTables(), IDB.Err.Description);
+            Assert.All(manager.SystemTables, table => Assert.True(IDB.TableExists(table.TableName, false), table.TableName));
+
+            CreateCompany(manager, manager.CurrentVersionString);
+
+            var company = Assert.Single(manager.GetCompaniesConfiguration(null, null));
+            Assert.Equal(m_company, company.CompanyId);
+            Assert.Equal("Test company", company["Descripcion", "Valor"]?.ToString());
+            Assert.All(manager.Tables.Where(table => !table.IsObsolete), table => Assert.True(IDB.TableExists(table.TableName + m_company, false), table.TableName));
+            // The day types a new company gets.
+            Assert.Equal(5, IDB.Scalar("SELECT COUNT(*) FROM TIPO_DIA" + m_company));
+        }
+
+        [Theory]
+        [MemberData(nameof(Servers))]
+        public void SmallBusinessCompanyGetsItsOwnDayTypes(ServerType server, string address, string user, string password)
+        {
+            CreateDatabase(server, address, user, password);
+            var manager = new Database.SmallBusiness.SmallBusinessDbManager(false, null);
+
+            Assert.True(manager.CreateSystemTables(), IDB.Err.Description);
+            CreateCompany(manager, manager.CurrentVersionString);
+
+            Assert.Equal(3, IDB.Scalar("SELECT COUNT(*) FROM TIPO_DIA" + m_company));
+            Assert.Equal(2, IDB.Scalar("SELECT COUNT(*) FROM TIPO_DIA" + m_company + " WHERE Laborable = 0"));
+        }
+
+        /// <summary>
+        /// On PostgreSQL only: on MariaDB the key of a rebuilt table is looked up under its
+        /// lower-cased name (MySQL.GetConstraintExistsQuery), which a server that keeps the case of
+        /// table names does not find, so the rebuild adds a second key and fails.
+        /// </summary>
+        [Fact]
+        public void StartUpgradesTheSystemTablesOfAnOlderDatabase()
+        {
+            CreateDatabase(ServerType.PostgreSQL, "127.0.0.1,5432", "postgres", "postgres");
+            // A database left by version 1.808 of the program: its system tables as that version
+            // made them, and a company that records it.
+            var old = new EnterpriseDbManager(SoftwareType.Enterprise, false, 1.808);
+            using (IDB transaction = IDB.Create())
+            {
+                foreach (var table in old.SystemTables)
+                    Assert.True(table.CreateFromVersionTable(string.Empty, 1.808, false, transaction, table.GetTableSchemas(old.Software)), IDB.Err.Description);
+                Assert.True(transaction.CommitTransaction(), IDB.Err.Description);
+            }
+            CreateCompany(old, "1.808");
+
+            // The steps of ZallaTec.Program.CreateOrUpdateSystemTables on an existing database.
+            var manager = new EnterpriseDbManager(SoftwareType.Enterprise, true, null);
+            Assert.True(IDB.TableExists("users"));
+            Assert.True(manager.FixDatabaseVersionIfNeeded(), IDB.Err.Description);
+            var dbVersion = Assert.Single(manager.GetCompaniesConfiguration(null, null))["UltimaVersion", "Valor"].ToString().ToDouble();
+            Assert.Equal(1.808, dbVersion);
+            manager.ClientVersion = dbVersion;
+            Assert.False(manager.VersionLowerThan(VersionableExtensions.CurrentVersionSelector, dbVersion, false));
+            Assert.True(manager.VersionUpperThan(VersionableExtensions.CurrentVersionSelector, dbVersion, false));
+            Assert.True(manager.UpdateSystemTables(m_company, dbVersion), IDB.Err.Description);
+
+            // The upgraded system tables still hold the company.
+            var company = Assert.Single(manager.GetCompaniesConfiguration(null, null));
+            Assert.Equal("Test company", company["Descripcion", "Valor"]?.ToString());
+        }
+
+        /// <summary>
+        /// As ZallaTec.Program.PrepareDatabase with a database that does not exist yet.
+        /// </summary>
+        private void CreateDatabase(ServerType server, string address, string user, string password)
+        {
+            Directory.CreateDirectory(ConnectionSettings.ConnectionSettingsDirectory);
+            ConnectionSettings.ServerType = server;
+            ConnectionSettings.AuthentificationSystem = AuthentificationSystem.DatabaseLogin;
+            ConnectionSettings.ServerAddress = address;
+            ConnectionSettings.DatabaseUser = user;
+            ConnectionSettings.DatabasePassword = password;
+            ConnectionSettings.DatabaseName = m_database;
+            IniFiles.WriteFile(ConnectionSettings.ConnectionSettingsFilePath);
+            IniFiles.Dispose(ConnectionSettings.ConnectionSettingsFilePath);
+
+            LoadConnectionString(true);
+            Assert.True(IDB.NonQuery("CREATE DATABASE " + ConnectionSettings.DatabaseName), IDB.Err.Description);
+            m_created = true;
+            LoadConnectionString(false);
+        }
+
+        /// <summary>
+        /// As the companies form saves a new company.
+        /// </summary>
+        private void CreateCompany(DbManagerBase manager, string version)
+        {
+            m_manager = manager;
+            // The schemas of the archived tables, made as DbGenerator.CreateArchivableSchemas (037) makes them.
+            foreach (var schema in ArchiveSchemas())
+                Assert.True(IDB.NonQuery("CREATE SCHEMA IF NOT EXISTS " + schema), IDB.Err.Description);
+
+            var configuration = CompanyConfiguration.Create(manager.GetCompanyTable().CompanyField, m_company,
+                BaseConfiguration.Create("Descripcion", "Test company"),
+                BaseConfiguration.Create("EtiquetaUbicacion", "Department"),
+                BaseConfiguration.Create("EtiquetaCentro", "Centre"),
+                BaseConfiguration.Create("UltimaVersion", version));
+            using (IDB transaction = IDB.Create())
+            {
+                Assert.True(manager.SaveCompanyConfiguration(configuration, transaction), IDB.Err.Description);
+                Assert.True(manager.CreateTables(m_company, transaction), IDB.Err.Description);
+                Assert.True(transaction.CommitTransaction(), IDB.Err.Description);
+            }
+        }
+
+        /// <summary>
+        /// The steps of ZallaTec.Program.LoadConnectionString, the password apart.
+        /// </summary>
+        private static void LoadConnectionString(bool sysDB)
+        {
+            IDB.CurrentServer = ConnectionSettings.ServerType;
+            if (sysDB)
+                IDB.ObtainConnectionString(ConnectionSettings.DatabaseUser, ConnectionSettings.DatabasePassword,
+                    ConnectionSettings.EncryptConnection, ConnectionSettings.AcceptAnyCertificate);
+            else
+                IDB.ObtainConnectionString(ConnectionSettings.DatabaseUser, ConnectionSettings.DatabasePassword, ConnectionSettings.DatabaseName,
+                    (int)ConnectionSettings.AuthentificationSystem, ConnectionSettings.ServerAddress,
+                    ConnectionSettings.EncryptConnection, ConnectionSettings.AcceptAnyCertificate);
+        }
+
+        private System.Collections.Generic.IEnumerable<string> ArchiveSchemas() =>
+            m_manager.Tables.SelectMany(table => table.GetTableSchemas(m_manager.Software)).Where(schema => schema != null).Distinct();
+
+        public void Dispose()
+        {
+            if (m_created)
+            {
+                // The archive copies of this company's tables, outside its database on MariaDB.
+                if (m_manager != null && IDB.CurrentServer == ServerType.MySql)
+                    foreach (var table in m_manager.Tables)
+                        foreach (var schema in table.GetTableSchemas(m_manager.Software).Where(schema => schema != null))
+                            IDB.NonQuery("DROP TABLE IF EXISTS " + schema + "." + table.TableName + m_company);
+                // The archive schema goes too once no other company has tables in it.
+                if (m_manager != null && IDB.CurrentServer == ServerType.MySql)
+                    using (var connection = new MySql.Data.MySqlClient.MySqlConnection("Server=127.0.0.1;Port=3306;Uid=root;Pwd=root"))
+                    using (var command = new MySql.Data.MySqlClient.MySqlCommand("SELECT COUNT(*) FROM information_schema.tables WHERE table_schema = @schema", connection))
+                    {
+                        connection.Open();
+                        foreach (var schema in ArchiveSchemas().ToList())
+                        {
+                            command.Parameters.Clear();
+                            command.Parameters.AddWithValue("@schema", schema);
+                            if (Convert.ToInt64(command.ExecuteScalar()) == 0)
+                                IDB.NonQuery("DROP DATABASE IF EXISTS " + schema);
+                        }
+                    }
+                Npgsql.NpgsqlConnection.ClearAllPools();
+                MySql.Data.MySqlClient.MySqlConnection.ClearAllPools();
+                LoadConnectionString(true);
+                // The managers leave connections of their own open, which would keep the database.
+                if (IDB.CurrentServer == ServerType.PostgreSQL)
+                    using (var connection = new Npgsql.NpgsqlConnection("Host=127.0.0.1;Port=5432;Username=postgres;Password=postgres;Database=postgres"))
+                    using (var command = new Npgsql.NpgsqlCommand("SELECT pg_terminate_backend(pid) FROM pg_stat_activity WHERE datname = @database", connection))
+                    {
+                        connection.Open();
+                        command.Parameters.AddWithValue("database", m_database);
+                        command.ExecuteNonQuery();
+                    }
+                IDB.NonQuery("DROP DATABASE IF EXISTS " + m_database);
+            }
+
+            IniFiles.Dispose(ConnectionSettings.ConnectionSettingsFilePath);
+            if (m_savedSettings != null)
+                File.WriteAllBytes(ConnectionSettings.ConnectionSettingsFilePath, m_savedSettings);
+            else if (File.Exists(ConnectionSettings.ConnectionSettingsFilePath))
+                File.Delete(ConnectionSettings.ConnectionSettingsFilePath);
+        }
+    }
+}

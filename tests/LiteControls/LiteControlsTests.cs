@@ -1,0 +1,64 @@
+using System;
+using System.IO;
+using CommonData.Class;
+using DrasaNix;
+using XPTable.Models;
+using Xunit;
+
+namespace Tests.LiteControls
+{
+    /// <summary>
+    /// The product's own controls that the screens are built from: a required text field, the
+    /// wait window of long jobs and the tables' export to Excel.
+    /// </summary>
+    [Collection("Windows Forms")]
+    public class LiteControlsTests
+    {
+        [Fact]
+        public void RequiredTextBoxLeftBlankFailsItsCheck()
+        {
+            var box = new LiteTextBox { DbField = "Descripcion" };
+            box.SetValue(GroupConfiguration.Create(null, "Descripcion", "   "));
+            Assert.False(box.CheckErrors());
+
+            box.ClearError();
+            box.SetValue(GroupConfiguration.Create(null, "Descripcion", "Night shift"));
+            Assert.True(box.CheckErrors());
+            Assert.Equal("Night shift", box.GetValue());
+
+            var optional = new LiteTextBox { IsDbNullable = true };
+            Assert.True(optional.CheckErrors());
+        }
+
+        [Fact]
+        public void WaitWindowGivesBackTheJobsResultAndItsError()
+        {
+            object result = WaitWindow.Show((s, e) => { e.Window.Message = "Second step"; e.Result = (int)e.Arguments[0] + (int)e.Arguments[1]; }, "Working", 2, 3);
+            Assert.Equal(5, result);
+
+            var error = Assert.Throws<InvalidOperationException>(() => WaitWindow.Show((s, e) => { throw new InvalidOperationException("no connection"); }, "Working"));
+            Assert.Equal("no connection", error.Message);
+        }
+
+        [Fact]
+        public void TableExportsItsVisibleColumnsAndRowsForExcel()
+        {
+            var table = new LiteTable { ColumnModel = new ColumnModel(), TableModel = new TableModel() };
+            table.ColumnModel.Columns.AddRange(new Column[] { new TextColumn { Text = "Code" }, new TextColumn { Text = "Hidden", Visible = false }, new TextColumn { Text = "Name" } });
+            table.TableModel.Rows.Add(new Row(new[] { "01", "x", "Smith & <Sons>" }));
+            string path = Path.GetTempFileName();
+            try
+            {
+                table.ExportToExcel(path);
+                string xml = File.ReadAllText(path);
+                Assert.Contains("<Row><Cell><Data ss:Type=\"String\">Code</Data></Cell><Cell><Data ss:Type=\"String\">Name</Data></Cell></Row>", xml);
+                Assert.Contains("<Row><Cell><Data ss:Type=\"String\">01</Data></Cell><Cell><Data ss:Type=\"String\">Smith &amp; &lt;Sons&gt;</Data></Cell></Row>", xml);
+                Assert.DoesNotContain("Hidden", xml);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+    }
+}
