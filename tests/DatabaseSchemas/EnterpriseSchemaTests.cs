@@ -28,6 +28,7 @@ namespace Tests.DatabaseSchemas
         private bool m_created;
         private readonly byte[] m_savedSettings = File.Exists(ConnectionSettings.ConnectionSettingsFilePath)
             ? File.ReadAllBytes(ConnectionSettings.ConnectionSettingsFilePath) : null;
+        private readonly SoftwareType m_savedSoftware = CommonData.ConditionalBehaviours.Software;
 
         public static TheoryData<ServerType, string, string, string> Servers => new TheoryData<ServerType, string, string, string>
         {
@@ -39,8 +40,8 @@ namespace Tests.DatabaseSchemas
         [MemberData(nameof(Servers))]
         public void StartCreatesTheSystemTablesAndACompanysTables(ServerType server, string address, string user, string password)
         {
-            CreateDatabase(server, address, user, password);
-            var manager = new EnterpriseDbManager(SoftwareType.Enterprise, false, null);
+            CreateDatabase(server, address, user, password, SoftwareType.Enterprise);
+            var manager = new DbManagerSelector().GetDbManager(SoftwareType.Enterprise, false, null);
 
             Assert.False(IDB.TableExists("users"));
             Assert.True(manager.CreateSystemTables(), IDB.Err.Description);
@@ -60,8 +61,8 @@ namespace Tests.DatabaseSchemas
         [MemberData(nameof(Servers))]
         public void SmallBusinessCompanyGetsItsOwnDayTypes(ServerType server, string address, string user, string password)
         {
-            CreateDatabase(server, address, user, password);
-            var manager = new Database.SmallBusiness.SmallBusinessDbManager(false, null);
+            CreateDatabase(server, address, user, password, SoftwareType.SmallBusiness);
+            var manager = new DbManagerSelector().GetDbManager(SoftwareType.SmallBusiness, false, null);
 
             Assert.True(manager.CreateSystemTables(), IDB.Err.Description);
             CreateCompany(manager, manager.CurrentVersionString);
@@ -78,10 +79,10 @@ namespace Tests.DatabaseSchemas
         [Fact]
         public void StartUpgradesTheSystemTablesOfAnOlderDatabase()
         {
-            CreateDatabase(ServerType.PostgreSQL, "127.0.0.1,5432", "postgres", "postgres");
+            CreateDatabase(ServerType.PostgreSQL, "127.0.0.1,5432", "postgres", "postgres", SoftwareType.Enterprise);
             // A database left by version 1.808 of the program: its system tables as that version
             // made them, and a company that records it.
-            var old = new EnterpriseDbManager(SoftwareType.Enterprise, false, 1.808);
+            var old = new DbManagerSelector().GetDbManager(SoftwareType.Enterprise, false, 1.808);
             using (IDB transaction = IDB.Create())
             {
                 foreach (var table in old.SystemTables)
@@ -91,7 +92,7 @@ namespace Tests.DatabaseSchemas
             CreateCompany(old, "1.808");
 
             // The steps of ZallaTec.Program.CreateOrUpdateSystemTables on an existing database.
-            var manager = new EnterpriseDbManager(SoftwareType.Enterprise, true, null);
+            var manager = new DbManagerSelector().GetDbManager(SoftwareType.Enterprise, true, null);
             Assert.True(IDB.TableExists("users"));
             Assert.True(manager.FixDatabaseVersionIfNeeded(), IDB.Err.Description);
             var dbVersion = Assert.Single(manager.GetCompaniesConfiguration(null, null))["UltimaVersion", "Valor"].ToString().ToDouble();
@@ -107,10 +108,14 @@ namespace Tests.DatabaseSchemas
         }
 
         /// <summary>
-        /// As ZallaTec.Program.PrepareDatabase with a database that does not exist yet.
+        /// What ZallaTec.Program.Main sets up once the licence is found (the edition), then
+        /// PrepareDatabase with a database that does not exist yet.
         /// </summary>
-        private void CreateDatabase(ServerType server, string address, string user, string password)
+        private void CreateDatabase(ServerType server, string address, string user, string password, SoftwareType software)
         {
+            DrasaNix.Template.SoftwareType = software;
+            CommonData.ConditionalBehaviours.Software = software;
+
             Directory.CreateDirectory(ConnectionSettings.ConnectionSettingsDirectory);
             ConnectionSettings.ServerType = server;
             ConnectionSettings.AuthentificationSystem = AuthentificationSystem.DatabaseLogin;
@@ -206,6 +211,7 @@ namespace Tests.DatabaseSchemas
                 IDB.NonQuery("DROP DATABASE IF EXISTS " + m_database);
             }
 
+            CommonData.ConditionalBehaviours.Software = m_savedSoftware;
             IniFiles.Dispose(ConnectionSettings.ConnectionSettingsFilePath);
             if (m_savedSettings != null)
                 File.WriteAllBytes(ConnectionSettings.ConnectionSettingsFilePath, m_savedSettings);

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 using TelneBex.Idioma;
-using NorreTra.Interfaces.AccessSettings;
+using CommonData.AccessSettings;
 
 namespace ZallaTec
 {

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using NorreTra.Interfaces.AccessSettings;
+using CommonData.AccessSettings;
 
 namespace ZallaTec
 {

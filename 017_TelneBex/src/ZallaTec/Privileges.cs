@@ -6,7 +6,7 @@ using DrasaNix;
 using BD;
 using Stimulsoft.Report;
 
-using NorreTra.Interfaces.AccessSettings;
+using CommonData.AccessSettings;
 using NorreTra.Idioma;
 using Utils;
 using Library.ExtensionMethods;
@@ -330,10 +330,10 @@ namespace ZallaTec
     {
       IDB idb = IDB.Create("SELECT * FROM PERFILES_ACCESOS" + szCompanyId + " WHERE IdPerfil = '" + EscapeSql(info.Code) + "'");
 
-      info.AccessConf = new Dictionary<string, NorreTra.Interfaces.AccessSettings.UserAccessSettings>();
+      info.AccessConf = new Dictionary<string, CommonData.AccessSettings.UserAccessSettings>();
       while (idb.Read())
       {
-        NorreTra.Interfaces.AccessSettings.UserAccessSettings userAccess = new NorreTra.Interfaces.AccessSettings.UserAccessSettings();
+        CommonData.AccessSettings.UserAccessSettings userAccess = new CommonData.AccessSettings.UserAccessSettings();
         userAccess.DeviceId = idb.GetString("IdTerminal");
         userAccess.HasAccess = (idb.GetInt("Acceso") == 0 ? 0 : 1) != 0;
         int accessType = idb.GetInt("Tipo");
@@ -342,7 +342,7 @@ namespace ZallaTec
 
         if (accessType == 0)
         {
-          userAccess.AccessMode = NorreTra.Interfaces.AccessSettings.AccessMode.Group;
+          userAccess.AccessMode = CommonData.AccessSettings.AccessMode.GroupSlots;
           userAccess.GroupId = idb.GetString("Opcion1");
           
           slotIdb.Query("SELECT IdFranja1, IdFranja2, IdFranja3 FROM TERMINALES_GRUPOS" + szCompanyId + " WHERE Codigo = '" + Utils.Conversor.StringToInt(userAccess.GroupId) + "'");
@@ -357,7 +357,7 @@ namespace ZallaTec
         
         else if (accessType == 1)
         {
-          userAccess.AccessMode = NorreTra.Interfaces.AccessSettings.AccessMode.Slot;
+          userAccess.AccessMode = CommonData.AccessSettings.AccessMode.UserSlots;
           userAccess.SlotId1 = idb.GetString("Opcion1");
           userAccess.SlotId2 = idb.GetString("Opcion2");
           userAccess.SlotId3 = idb.GetString("Opcion3");

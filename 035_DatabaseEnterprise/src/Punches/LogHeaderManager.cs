@@ -1,3 +1,5 @@
+using TelneBex.ChangeLog;
+
 namespace Database.Enterprise.Punches
 {
 	/// <summary>

@@ -1,3 +1,4 @@
+using TelneBex.ChangeLog;
 using Utils;
 using System;
 using System.Collections.Generic;

@@ -10,7 +10,7 @@ using NorreTra.ExtensionMethods;
 using ExtensionMethods;
 using Utils;
 using BrabeTro;
-using NorreTra.Interfaces.AccessSettings;
+using CommonData.AccessSettings;
 using Communication.DeviceClasses;
 
 namespace TelneBex.Communication
@@ -197,7 +197,7 @@ namespace TelneBex.Communication
             database.Query(query);
             // The dictionary is replaced, not merged, so a second call drops the settings from the
             // first.
-            employee.AccessConfiguration = new Dictionary<string, NorreTra.Interfaces.AccessSettings.UserAccessSettings>();
+            employee.AccessConfiguration = new Dictionary<string, CommonData.AccessSettings.UserAccessSettings>();
      
             while (database.Read())
             {
@@ -208,7 +208,7 @@ namespace TelneBex.Communication
 
                 // Group mode stores a single group id in Opcion1. Every other mode reads the three
                 // slot columns.
-                if (user.AccessMode == AccessMode.Group)
+                if (user.AccessMode == AccessMode.GroupSlots)
                 {
                     user.GroupId = database.GetString("Opcion1");
                 }
@@ -305,11 +305,11 @@ namespace TelneBex.Communication
             string query = string.Format("SELECT SobreescribirHuellas FROM FICHAJES_CONFIGURACION{0}", m_companyId);
 
             IDB database = IDB.Create(query);
-            // Only the first configuration row is read. With no row, OverwriteFingerprint keeps
+            // Only the first configuration row is read. With no row, OverwriteTemplates keeps
             // its earlier value.
             if (database.Read())
             {
-                employee.OverwriteFingerprint = database.GetBool("SobreescribirHuellas");
+                employee.OverwriteTemplates = database.GetBool("SobreescribirHuellas");
             }
 
             database.CloseReader();
