@@ -220,6 +220,34 @@ namespace DrasaNix
         /// Plain blend from the top right to the bottom left corner.
         /// </summary>
         ForwardDiagonal = 9,
+        /// <summary>
+        /// Top-to-bottom blend, the same as Linear (the forms' designers name it so).
+        /// </summary>
+        Downward = Linear,
+        /// <summary>
+        /// The same as Linear.
+        /// </summary>
+        Vertical = Linear,
+        /// <summary>
+        /// The same as Linear.
+        /// </summary>
+        Rectangle = Linear,
+        /// <summary>
+        /// The same as Linear.
+        /// </summary>
+        LinearVertical = Linear,
+        /// <summary>
+        /// The same as ForwardDiagonal.
+        /// </summary>
+        DiagonalRight = ForwardDiagonal,
+        /// <summary>
+        /// The same as ForwardDiagonal.
+        /// </summary>
+        FrontalDiagonal = ForwardDiagonal,
+        /// <summary>
+        /// The same as None: one solid colour.
+        /// </summary>
+        NoGradient = None,
     }
     #endregion
     #region SelectedField
@@ -334,6 +362,18 @@ namespace DrasaNix
         /// </summary>
         Alphanumeric,
         /// <summary>
+        /// Any text, the same as Alphanumeric (the forms' designers name it so).
+        /// </summary>
+        Alphabetical = Alphanumeric,
+        /// <summary>
+        /// The same as Alphanumeric.
+        /// </summary>
+        Alfanumeric = Alphanumeric,
+        /// <summary>
+        /// The same as Alphanumeric.
+        /// </summary>
+        NotNullText = Alphanumeric,
+        /// <summary>
         /// Numbers , letters and characters valids as a filename, (\/:*?"&lt;&gt;|)
         /// </summary>
         FileName
@@ -351,6 +391,10 @@ namespace DrasaNix
         /// 123.456 format
         /// </summary>
         Dot = 46,
+        /// <summary>
+        /// The same as Dot.
+        /// </summary>
+        Point = Dot,
         /// <summary>
         /// 123,456 format
         /// </summary>

@@ -925,9 +925,7 @@ namespace DrasaNix
                 new Point(w, 2),
                 new Point(w - 2, 0)
             };
-            GraphicsPath path = new GraphicsPath();
-            path.AddLines(points);
-            this.Region = new Region(path);
+            this.Region = Graphics.PolygonRegion(points, w, h);
         }
 
         private void DrawText(System.Drawing.Graphics g, StyleDateUpDownProperty currentStyle)

@@ -361,6 +361,33 @@ namespace DrasaNix
             DrawBorder(e, path, new Pen(color, width));
         }
 
+        /// <summary>
+        /// The region of a polygon outline as the rows of pixels it covers. Mono cannot shape a
+        /// control by a region made from a path (it finds no pixels in it, so the control is not
+        /// shown), but it can by one made from rectangles.
+        /// </summary>
+        public static Region PolygonRegion(Point[] outline, int width, int height)
+        {
+            GraphicsPath path = new GraphicsPath();
+            path.AddLines(outline);
+            path.CloseFigure();
+            Region region = new Region(Rectangle.Empty);
+            for (int y = 0; y < height; y++)
+            {
+                int x = 0;
+                while (x < width)
+                {
+                    while (x < width && !path.IsVisible(x + 0.5f, y + 0.5f)) x++;
+                    int start = x;
+                    while (x < width && path.IsVisible(x + 0.5f, y + 0.5f)) x++;
+                    if (x > start)
+                        region.Union(new Rectangle(start, y, x - start, 1));
+                }
+            }
+            path.Dispose();
+            return region;
+        }
+
         public static void Optimize(PaintEventArgs e)
         {
             e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;

@@ -160,5 +160,15 @@ namespace DrasaNix
 		{
 			return Region;
 		}
+
+		/// <summary>
+		/// A control without a Region is repainted whole, as Windows Forms on .NET does; Mono's
+		/// Invalidate(Region) does not take null.
+		/// </summary>
+		public new void Invalidate(Region region)
+		{
+			if (region == null) base.Invalidate();
+			else base.Invalidate(region);
+		}
 	}
 }

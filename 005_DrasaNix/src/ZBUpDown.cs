@@ -818,9 +818,7 @@ namespace DrasaNix
                     new Point(width, 2),
                     new Point(width - 2, 0)
                 };
-            GraphicsPath gp = new GraphicsPath();
-            gp.AddLines(points);
-            Region = new Region(gp);
+            Region = Graphics.PolygonRegion(points, width, height);
         }
 
         private void DrawText(System.Drawing.Graphics g, StyleDateUpDownProperty currentStyle)

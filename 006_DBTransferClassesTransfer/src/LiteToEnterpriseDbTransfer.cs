@@ -208,10 +208,13 @@ namespace DBTransfer.Classes.Transfer
         /// </summary>
         private DbSettings GetLiteDbSettings(string codeFrom)
         {
-            return new DbSettings(this.m_liteDbSettings.Id, this.m_liteDbSettings.DbServerType,
+            DbSettings settings = new DbSettings(this.m_liteDbSettings.Id, this.m_liteDbSettings.DbServerType,
                 this.m_liteDbSettings.ServerAddress, this.m_liteDbSettings.User,
                 this.m_liteDbSettings.Password, this.m_liteDbSettings.Database,
                 this.m_liteDbSettings.DbAuthentificationSystem, codeFrom, false, false);
+            // The repositories reach the database through the provider, which only connects registered settings.
+            TELVORIAProvider.AddTELVORIAConfig(settings);
+            return settings;
         }
 
         /// <summary>
@@ -220,10 +223,13 @@ namespace DBTransfer.Classes.Transfer
         /// </summary>
         private DbSettings GetEnterpriseDbSettings(string codeTo)
         {
-            return new DbSettings(this.m_enterpriseDbSettings.Id, this.m_enterpriseDbSettings.DbServerType,
+            DbSettings settings = new DbSettings(this.m_enterpriseDbSettings.Id, this.m_enterpriseDbSettings.DbServerType,
                 this.m_enterpriseDbSettings.ServerAddress, this.m_enterpriseDbSettings.User,
                 this.m_enterpriseDbSettings.Password, this.m_enterpriseDbSettings.Database,
                 this.m_enterpriseDbSettings.DbAuthentificationSystem, codeTo, false, false);
+            // The repositories reach the database through the provider, which only connects registered settings.
+            TELVORIAProvider.AddTELVORIAConfig(settings);
+            return settings;
         }
 
         /// <summary>
@@ -238,6 +244,7 @@ namespace DBTransfer.Classes.Transfer
                    this.m_enterpriseDbSettings.DbAuthentificationSystem, "001",
                    this.m_enterpriseDbSettings.EncryptConnection, this.m_enterpriseDbSettings.AcceptAnyCertificate);
 
+            TELVORIAProvider.AddTELVORIAConfig(enterpriseDbSettingsCompany001);
             TELVORIA transaction = TELVORIAProvider.GetTELVORIA(enterpriseDbSettingsCompany001,
                 IsolationLevel.Snapshot, false, true, "TransferCompanies");
             transaction.TransactionIsolationLevel = IsolationLevel.ReadCommitted;
@@ -247,6 +254,7 @@ namespace DBTransfer.Classes.Transfer
                    this.m_liteDbSettings.Password, this.m_liteDbSettings.Database,
                    this.m_liteDbSettings.DbAuthentificationSystem, "001",
                    this.m_liteDbSettings.EncryptConnection, this.m_liteDbSettings.AcceptAnyCertificate);
+            TELVORIAProvider.AddTELVORIAConfig(liteDbSettings);
             try
             {
                 // Passes the conflicted-company list so that companies can be created under their

@@ -124,7 +124,7 @@ namespace DBTransfer.Classes.Transfer
         /// </summary>
         private DbSettings GetOriginDbSettings(string codeFrom)
         {
-            return new DbSettings(
+            DbSettings settings = new DbSettings(
                                 m_proDbSettings.Id,
                                 m_proDbSettings.DbServerType,
                                 m_proDbSettings.ServerAddress,
@@ -136,6 +136,9 @@ namespace DBTransfer.Classes.Transfer
                                 m_proDbSettings.EncryptConnection,
                                 m_proDbSettings.AcceptAnyCertificate
                                 );
+            // The repositories reach the database through the provider, which only connects registered settings.
+            TELVORIAProvider.AddTELVORIAConfig(settings);
+            return settings;
         }
 
         /// <summary>
@@ -144,7 +147,7 @@ namespace DBTransfer.Classes.Transfer
         /// </summary>
         private DbSettings GetDestinationDbSettings(string companyId)
         {
-            return new DbSettings(
+            DbSettings settings = new DbSettings(
                                 m_enterpriseDbSettings.Id,
                                 m_enterpriseDbSettings.DbServerType,
                                 m_enterpriseDbSettings.ServerAddress,
@@ -156,6 +159,9 @@ namespace DBTransfer.Classes.Transfer
                                 m_enterpriseDbSettings.EncryptConnection,
                                 m_enterpriseDbSettings.AcceptAnyCertificate
                                 );
+            // The repositories reach the database through the provider, which only connects registered settings.
+            TELVORIAProvider.AddTELVORIAConfig(settings);
+            return settings;
         }
 
         /// <summary>

@@ -2,7 +2,6 @@ using CommonData;
 using System.Windows.Forms;
 using XPTable.Models;
 using EnterpriseRepository;
-using ZallaTec.Queries;
 
 namespace ZallaTec
 {

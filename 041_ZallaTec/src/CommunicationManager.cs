@@ -15,6 +15,7 @@ using Database.Enterprise.Personnel.Admi;
 using Database.Enterprise.Punches;
 using Database.Enterprise.Punches.Base;
 using NorreTra;
+using PopUpMessage = NorreTra.PopUpMessage;
 using NorreTra.Communication;
 using NorreTra.Punches;
 using TelneBex;

@@ -2,7 +2,6 @@ namespace ZallaTec
 {
     #region Using directives
 
-    using Logs;
     using Microsoft.Win32;
     using System;
     using System.Collections.Generic;

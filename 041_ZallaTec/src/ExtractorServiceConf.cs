@@ -4,14 +4,11 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using ExtensionMethods;
-using ZBBaseModule;
 using DrasaNix;
 using ZallaTec.Idioma;
 using NorreTra.ExtensionMethods;
-using NorreTra.Utilities;
-using NorreTra.ZkTime_Net;
 using static NorreTra.Communication.Orders;
-using static Communication.DeviceClasses;
+using Communication.DeviceClasses;
 using Communication;
 
 namespace ZallaTec

@@ -1,27 +1,12 @@
 using System;
 using System.Windows.Forms;
 using CommonData.Class;
-using CommonData.Holidays;
 using CommonData.Punches;
-using Database.Enterprise.Exceptions;
-using Database.Enterprise.General;
-using Database.Enterprise.Holidays;
 using Database.Enterprise.Punches;
 using Shared.Common;
 using Shared.Exceptions;
-using ZallaTec.Clases.RefreshManagers;
-using ZallaTec.Clases.StorageService;
-using ZallaTec.Clases.WebService;
-using ZallaTecControls.Components.Reports;
-using ZallaTec.DatabaseExceptions;
-using ZallaTecControls.DailyPunchesGroupReport;
-using ZallaTecControls.DailyPunchesReport;
-using ZallaTecControls.WeeklyPunchesReport;
 using ZallaTec.Idioma;
-using ZallaTec.Clases.DSTService;
 using Library.ExtensionMethods;
-using ZallaTec.Clases.Mappers;
-using ZallaTec.Downloader;
 
 namespace ZallaTec {
 	/// <summary>

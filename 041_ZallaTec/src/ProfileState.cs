@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Xml;
-using Database.Enterprise.Acc;
 using Database.Enterprise.Punches;
 using Utils;
 using BD;

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-using BD.IDB;
+using static BD.IDB;
 using BD.Database;
 
 using GarroVelCommon.Files;

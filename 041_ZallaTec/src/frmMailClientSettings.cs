@@ -4,7 +4,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using BD.IDB;
+using static BD.IDB;
 
 using LiteInputForm = LiteControls.Forms.NakedInputForm;
 

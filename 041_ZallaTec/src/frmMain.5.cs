@@ -3,7 +3,7 @@ using CommonData;
 using CommonData.CodeLenghts;
 using CommonData.Devices;
 using Communication;
-using BD.IDB;
+using static BD.IDB;
 
 using ZallaTec.StaticResources;
 using NorreTra.Exceptions;

@@ -9,7 +9,7 @@ using LiteControls.Forms;
 
 using NorreTra.Reports;
 using Shared.Common;
-using BD.IDB;
+using static BD.IDB;
 using TelneBex.Reports;
 using System.Threading;
 using NorreTra.Databases;

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using BD.IDB;
+using static BD.IDB;
 using CommonData.Constants;
 using NorreTra.Databases;
 using LiteComboBox = DrasaNix.LiteComboBox;

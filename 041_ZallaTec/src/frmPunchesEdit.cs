@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using BD.IDB;
+using static BD.IDB;
 using CommonData.Constants;
 using Database.Enterprise.Punches;
 using LiteControls.Forms;

@@ -5,7 +5,7 @@ using System.Drawing;
 using ZallaTec.Properties;
 using System.IO;
 using System.Windows.Forms;
-using BD.IDB;
+using static BD.IDB;
 using CommonData;
 using CommonData.CodeLenghts;
 using CommonData.Punches;

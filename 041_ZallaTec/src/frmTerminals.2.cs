@@ -385,7 +385,7 @@ namespace ZallaTec {
                 deviceType = CommonData.Devices.DeviceType.ACPlusAttendance;
             }
             if (m_rbAttendance.Checked) {
-                deviceType = CommonData.Devices.DeviceType.Attendance;
+                deviceType = CommonData.Devices.DeviceType.AttendanceOnly;
             }
             m_tpTimeSlots.Enabled = !m_rbAttendance.Checked;
             m_tpGroups.Enabled = !m_rbAttendance.Checked;

@@ -213,13 +213,13 @@ namespace ZallaTec
                 deviceType = value;
                 switch (value)
                 {
-                    case DeviceType.Access:
+                    case DeviceType.AccessOnly:
                         m_rbAccess.Checked = true;
                         break;
-                    case DeviceType.AccessAttendance:
+                    case DeviceType.AttendanceAccess:
                         m_rbAttendanceAccess.Checked = true;
                         break;
-                    case DeviceType.Attendance:
+                    case DeviceType.AttendanceOnly:
                         m_rbAttendance.Checked = true;
                         break;
                 }
@@ -292,9 +292,9 @@ namespace ZallaTec
 
             m_gbDeviceType.StyleNormal = new StyleGroupProperty(m_gbDeviceType.StyleNormal);
             //Add access, attendance/access and attendance terminal radio buttons (in this order) in order to make the DeviceType property get/set work properly.
-            m_gbDeviceType.AddRadioButton((int)DeviceType.Access, m_rbAccess);
-            m_gbDeviceType.AddRadioButton((int)DeviceType.AccessAttendance, m_rbAttendanceAccess);
-            m_gbDeviceType.AddRadioButton((int)DeviceType.Attendance, m_rbAttendance);
+            m_gbDeviceType.AddRadioButton((int)DeviceType.AccessOnly, m_rbAccess);
+            m_gbDeviceType.AddRadioButton((int)DeviceType.AttendanceAccess, m_rbAttendanceAccess);
+            m_gbDeviceType.AddRadioButton((int)DeviceType.AttendanceOnly, m_rbAttendance);
             m_gbCommunication.AddRadioButton((int)ConnectionType.ConnectionCOM, m_rbSerial);
             m_gbCommunication.AddRadioButton((int)ConnectionType.ConnectionETHERNET, m_rbEthernet);
             m_gbEvent.AddRadioButton((int)EventPunchType.PunchByKeys, m_rbFKeys);

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using System.Globalization;
 using System.Threading;
 using LiteControls.Forms.FormattedFormTemplate;
-using BD.IDB;
+using static BD.IDB;
 using DrasaNix;
 using NorreTra.Reports;
 using NorreTra.Databases;

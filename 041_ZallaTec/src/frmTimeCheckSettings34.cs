@@ -300,7 +300,7 @@ namespace ZallaTec
 		}
 		private void m_reportList_SelectionChanged(object sender, SelectionEventArgs e)
 		{
-			XPTable.Models.Cell[] selCells = m_reportList.TableModel.Selections.SelectedItems;
+			XPTable.Models.Row[] selCells = m_reportList.TableModel.Selections.SelectedItems;
 			if (selCells.Length != 0)
 			{
 				// Reselecting the row already loaded does not reload it, so pending edits are

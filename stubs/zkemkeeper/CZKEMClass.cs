@@ -160,6 +160,14 @@ namespace zkemkeeper
             return Ok();
         }
 
+        /// <summary>Sets the terminal's clock to the given date and time.</summary>
+        public virtual bool SetDeviceTime2(int dwMachineNumber, int dwYear, int dwMonth, int dwDay, int dwHour, int dwMinute, int dwSecond)
+        {
+            if (!Connected()) return false;
+            m_terminal.ClockOffset = new DateTime(dwYear, dwMonth, dwDay, dwHour, dwMinute, dwSecond) - DateTime.Now;
+            return Ok();
+        }
+
         public virtual bool GetDaylight(int dwMachineNumber, ref int Support, ref string BeginTime, ref string EndTime)
         {
             if (!Connected()) return false;

@@ -81,6 +81,13 @@ namespace CommonData.Communications
         /// The same codes under the names that the function keys' handlers give them.
         /// </summary>
         DataOfExec = FAIL_TO_EXECUTE_COMMAND,
-        ShortkeyStateCodeRepeated = SHORTKEYSTATUSREPEATED
+        ShortkeyStateCodeRepeated = SHORTKEYSTATUSREPEATED,
+
+        /// <summary>
+        /// The failed photo list of a ZMM terminal and clock list of a ZAM terminal, which their
+        /// handlers let pass; no file gives their codes.
+        /// </summary>
+        DeviceError_UploadPhotoListNG = -20001,
+        DeviceError_ListClockNG = -20002
     }
 }

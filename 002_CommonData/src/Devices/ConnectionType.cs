@@ -10,6 +10,8 @@ namespace CommonData.Devices
         ZKProto = 2,
         Mobile = 3,
         Reader = 4,
+        // A terminal read through its USB drive (the DST settings are not sent to it).
+        Usb = 5,
         // The way a device is reached names its protocol: a device that pushes speaks PushSDK, and
         // one that is polled, reached over TCP or by hand speaks the ZK SDK.
         Push = PushSDK,

@@ -33,6 +33,20 @@ namespace CommonData.Devices
         TFT2 = 13,
 
         /// <summary>
+        /// Models only the terminal handlers name (their TFT, face camera and biometry checks); no
+        /// file gives their stored numbers, so they follow the others.
+        /// </summary>
+        TFT_Color = 14,
+        Large_TFT = 15,
+        SSR_TFT = 16,
+        Large_Color_TFT = 17,
+        UA2500 = 18,
+        CMHC05d = 19,
+        SSR50 = 20,
+        TaimenTablet = 21,
+        I_Gatewave_115 = 22,
+
+        /// <summary>
         /// The same models under the names that the family descriptions (Card, Fingerprint ...) and the
         /// auto-detection (by reader: FP fingerprint, RF card, on the TFT, face or access platforms) give them,
         /// with the same family labels, as a value may be named by either.

@@ -21,6 +21,11 @@ namespace CommonData.Devices
         [Description("face recognition mode")]
         FaceRecon = 3,
 
+        // Kinds the terminal handlers skip the access settings for; no file gives their stored
+        // numbers.
+        IP_DB = 4,
+        Zem560 = 5,
+
         // The kinds of push terminal and of push protocol variant that the listener's answers and
         // the listener sample name; no label, so no reported mode is read as one of them.
         gDMS = 100,

@@ -9,7 +9,6 @@ namespace BrabeTro
     using CommonData.Communications.FunctionKeys;
     using CommonData.Devices;
     using Communications.DST;
-    using Communications.PushSDK;
     using Shared.Common.ThreadSafe;
     using System;
     using System.Collections.Generic;
@@ -18,10 +17,9 @@ namespace BrabeTro
     using System.Threading;
     using System.Windows.Forms;
     using NorreTra;
+    using PopUpMessage = NorreTra.PopUpMessage;
     using NorreTra.Communication;
-    using NorreTra.Communication.NewProtocolic;
     using NorreTra.Punches;
-    using static NorreTra.PunchManager;
     using CommonData.Repositories;
 
     public abstract partial class CommunicationManagerBase
@@ -194,6 +192,18 @@ namespace BrabeTro
         protected virtual void device_OnExecuteOrdersAsyncFinished(DeviceHandler device, TaskExecResultItem result)
         {
             throw new NotSupportedException();
+        }
+
+        /// <summary>
+        /// Hands this manager the handler's progress, messages, finished tasks and warnings (Dispose
+        /// and DeleteDevice take them back).
+        /// </summary>
+        protected void SubscribeEvents(DeviceHandler device)
+        {
+            device.ReportProgressChanged += this.device_ReportProgressChanged;
+            device.ShowNewMessage += this.device_ShowNewMessage;
+            device.OnExecuteOrdersAsyncFinished += new AsyncProcessFinished(this.device_OnExecuteOrdersAsyncFinished);
+            device.WarningOccured += new WarningOccuredEventHandler(this.device_WarningOccured);
         }
 
         protected void RaiseEvents(DeviceHandler device)

@@ -16,6 +16,11 @@ namespace DrasaNix.Enums
         Top,
 
         /// <summary>
+        /// Top position, the same as Top (the forms' designers name it so).
+        /// </summary>
+        LeftTop = Top,
+
+        /// <summary>
         /// Bottom position. 
         /// </summary>
         Bottom, 

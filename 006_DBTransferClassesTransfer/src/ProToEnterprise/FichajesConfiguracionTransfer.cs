@@ -6,14 +6,12 @@ using CommonData.Class;
 using CommonData.EnterpriseRepository;
 using CommonData.ProRepository;
 using Database.Enterprise.Company;
-using DBTransfer.Classes.Integrity;
 using DBTransfer.Exceptions;
 using IRepository;
 using ProRepository.Classes;
 using EnterpriseRepository.Classes.Repository;
 using ExtensionMethods;
 using DBTransfer.Language;
-using Controls.Enums.Punches;
 using CommonData.Punches;
 
 namespace DBTransfer.Classes.Transfer.ProToEnterprise
@@ -86,8 +84,8 @@ namespace DBTransfer.Classes.Transfer.ProToEnterprise
                 // Each setting is stored as a key/value pair keyed by "Codigo" with the company
                 // id; Indice is always written as 1, whatever the origin holds.
                 var companyConfig = CompanyConfiguration.Create(
-                   keyValue: "Codigo", keyId: m_enterpriseDbSettings.CompanyId,
-                   configuration: new[] {
+                   "Codigo", m_enterpriseDbSettings.CompanyId,
+                   new[] {
                             BaseConfiguration.Create("TiempoMaximo", configToSave.TiempoMaximo),
                             BaseConfiguration.Create("TiempoMinimo", configToSave.TiempoMinimo),
                             BaseConfiguration.Create("TiempoMinimoIncidencia", configToSave.TiempoMinimoIncidencia),
@@ -130,8 +128,8 @@ namespace DBTransfer.Classes.Transfer.ProToEnterprise
         private void UpdateEnterpriseWithProValuesNew(ProFichajesConfiguracion configToSave)
         {
             var companyConfig = CompanyConfiguration.Create(
-               keyValue: "Codigo", keyId: m_enterpriseDbSettings.CompanyId,
-               configuration: new[] {
+               "Codigo", m_enterpriseDbSettings.CompanyId,
+               new[] {
                     BaseConfiguration.Create("TiempoMaximo", configToSave.TiempoMaximo),
                     BaseConfiguration.Create("TiempoMinimo", configToSave.TiempoMinimo),
                     BaseConfiguration.Create("TiempoMinimoIncidencia", configToSave.TiempoMinimoIncidencia),

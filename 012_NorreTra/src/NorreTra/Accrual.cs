@@ -6,6 +6,7 @@ namespace NorreTra
     public class Accrual
     {
         public string Code;
+        public NorreTra.Punches.AccrualOperations Operation;
 
         public override string ToString()
         {

@@ -142,7 +142,7 @@ namespace Utils
                 result.DayTypeId = tx.GetString("IdTipoDia");
                 result.EventId = tx.GetString("IdIncidencia");
                 result.VariantId = tx.GetString("IdVariante");
-                result.VariantType = VariantType.Employee;
+                result.VariantType = CommonData.EnterpriseRepository.VariantType.Employee;
                 result.WorkdayId = tx.GetString("IdHorario");
             }
             tx.CloseReader();
@@ -204,7 +204,7 @@ namespace Utils
                 day.EventId = tx.GetString("IdIncidencia");
                 day.VariantId = tx.GetString("IdVariante");
                 day.WorkdayId = tx.GetString("IdHorario");
-                day.VariantType = VariantType.Employee;
+                day.VariantType = CommonData.EnterpriseRepository.VariantType.Employee;
             }
             tx.CloseReader();
 
@@ -264,7 +264,7 @@ namespace Utils
                 if (tx.Read())
                     wasWorkingDay = tx.GetInt("Laborable").ParseEnum<DayType>();
                 else
-                    wasWorkingDay = tx.HasErrors ? InvalidDayType : DayType.Unused;
+                    wasWorkingDay = tx.HasErrors ? InvalidDayType : DayType.Invalid;
                 tx.CloseReader();
 
                 this.isWorkingDay.Add(dayTypeId, wasWorkingDay);
@@ -558,14 +558,14 @@ namespace Utils
                     wasWorkingDay = this.IsWorkingDay(dayTypeId);
                     switch (dtEvent.ApplyTo)
                     {
-                        case EventDays.All:
+                        case EventDays.AllDays:
                             return dtEvent.EventId;
-                        case EventDays.NonWork:
-                            if (wasWorkingDay != DayType.WorkDay)
+                        case EventDays.IgnoreHolidays:
+                            if (wasWorkingDay != DayType.Holiday)
                                 return dtEvent.EventId;
                             break;
-                        case EventDays.NonAbsence:
-                            if (wasWorkingDay == DayType.Absence)
+                        case EventDays.OnlyWorkingDays:
+                            if (wasWorkingDay == DayType.WorkingDay)
                                 return dtEvent.EventId;
                             break;
                         default:
@@ -577,13 +577,13 @@ namespace Utils
             return String.Empty;
         }
         /// <summary>
-        /// Variants apply only to non-working day types. This method is not called in the code
-        /// shown.
+        /// Holidays never get a variant; otherwise the first variant whose range covers the date
+        /// wins. Nothing calls this method.
         /// </summary>
         private String SetVariant(DateTime date, String dayTypeId)
         {
             DayType wasWorkingDay = this.IsWorkingDay(dayTypeId);
-            for (int i = 0; (wasWorkingDay != DayType.WorkDay) && i < this.variants.Count; i++)
+            for (int i = 0; (wasWorkingDay != DayType.Holiday) && i < this.variants.Count; i++)
             {
                 DateVariant varianteFecha = this.variants[i];
                 DateTimeRange where = DateTimeRange.Create(varianteFecha.Start, varianteFecha.Ending);
@@ -736,7 +736,7 @@ namespace Utils
                 dateVariant.Start = Conversor.StringToDate(tx.GetString("FechaInicio"));
                 dateVariant.Ending = Conversor.StringToDate(tx.GetString("FechaFin"));
                 dateVariant.VariantId = tx.GetString("IdVariante");
-                dateVariant.VariantType = VariantType.Employee;
+                dateVariant.VariantType = CommonData.EnterpriseRepository.VariantType.Employee;
                 variants.Add(dateVariant);
             }
             tx.CloseReader();
@@ -764,7 +764,7 @@ namespace Utils
                 {
                     DayTypeId = tx.GetString("IdTipoDia"),
                     VariantId = tx.GetString("IdVariante"),
-                    VariantType = VariantType.Employee
+                    VariantType = CommonData.EnterpriseRepository.VariantType.Employee
                 };
                 this.days.Add(dayData);
             }
@@ -778,16 +778,16 @@ namespace Utils
                 {
                     dayData.DayTypeId = "1"; /*WORK DAY*/
                     dayData.VariantId = String.Empty;
-                    dayData.VariantType = VariantType.Employee;
+                    dayData.VariantType = CommonData.EnterpriseRepository.VariantType.Employee;
                     days.Add(dayData);
                 }
                 dayData.DayTypeId = "3"; /*NON WORK DAY*/
                 dayData.VariantId = String.Empty;
-                dayData.VariantType = VariantType.Employee;
+                dayData.VariantType = CommonData.EnterpriseRepository.VariantType.Employee;
                 days.Add(dayData);
                 dayData.DayTypeId = "4"; /*FREE DAY*/
                 dayData.VariantId = String.Empty;
-                dayData.VariantType = VariantType.Employee;
+                dayData.VariantType = CommonData.EnterpriseRepository.VariantType.Employee;
                 days.Add(dayData);
             }
 

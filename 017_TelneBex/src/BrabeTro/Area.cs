@@ -11,7 +11,7 @@ namespace BrabeTro
 			
 		public Area(string szId, string szDesc)
 		{
-            m_szId = (szId == null || szId == "") ? szId : szId.PadLeft(NorreTra.CodeLengths.AreaId, '0');
+            m_szId = (szId == null || szId == "") ? szId : szId.PadLeft(CommonData.CodeLenghts.CodeLengths.AreaId, '0');
 			m_szDesc =  szDesc;
 			m_szTerminals = new StringCollection();
 		}
@@ -38,7 +38,7 @@ namespace BrabeTro
 		public string Id
 		{
 			get							{ return  m_szId; }
-			set							{ m_szId = (value == null || value == "") ? value : value.PadLeft(NorreTra.CodeLengths.AreaId, '0'); }
+			set							{ m_szId = (value == null || value == "") ? value : value.PadLeft(CommonData.CodeLenghts.CodeLengths.AreaId, '0'); }
 		}
 		
 		public StringCollection Terminals

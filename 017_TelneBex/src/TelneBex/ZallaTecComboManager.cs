@@ -715,10 +715,10 @@ namespace TelneBex
 			// keep existing items.
 			cmb.Clear();
 
-			cmb.AddItem(NorreTra.Idioma.GeneralTexts.PeriodNone, ((int)NorreTra.PeriodTypes.NoPeriod).ToString());
-			cmb.AddItem(NorreTra.Idioma.GeneralTexts.Weekly, ((int)NorreTra.PeriodTypes.WeeklyPeriod).ToString());
-			cmb.AddItem(NorreTra.Idioma.GeneralTexts.Monthly, ((int)NorreTra.PeriodTypes.MonthlyPeriod).ToString());
-			cmb.AddItem(NorreTra.Idioma.GeneralTexts.Annual, ((int)NorreTra.PeriodTypes.AnnualPeriod).ToString());
+			cmb.AddItem(LiteControls.Idioma.GeneralTexts.PeriodNone, ((int)NorreTra.PeriodTypes.NoPeriod).ToString());
+			cmb.AddItem(LiteControls.Idioma.GeneralTexts.Weekly, ((int)NorreTra.PeriodTypes.WeeklyPeriod).ToString());
+			cmb.AddItem(LiteControls.Idioma.GeneralTexts.Monthly, ((int)NorreTra.PeriodTypes.MonthlyPeriod).ToString());
+			cmb.AddItem(LiteControls.Idioma.GeneralTexts.Annual, ((int)NorreTra.PeriodTypes.AnnualPeriod).ToString());
 			
 			// The weekly period is selected by default.
 			cmb.SelectItem(((int)NorreTra.PeriodTypes.WeeklyPeriod).ToString());

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 
 using TelneBex.Idioma;
+using ZallaTec.Idioma;
 using CommonData.AccessSettings;
 
 namespace ZallaTec

@@ -64,7 +64,7 @@ namespace ZallaTec
     public static void EmployeeList(EnterpriseInfo Enterprise, LiteComboBox _comboBox)
     {
       _comboBox.Clear();
-      _comboBox.AddItem(TelneBex.Idioma.Miscelanea.None, m_szNoneKey);
+      _comboBox.AddItem(ZallaTec.Idioma.Miscelanea.None, m_szNoneKey);
 
       for (int i = 0; i <= Enterprise.Employees.Count - 1; i++)
       {

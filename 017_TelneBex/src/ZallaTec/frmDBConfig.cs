@@ -204,7 +204,7 @@ namespace ZallaTec
                 txtPassword.Text, 
                 txtDatabase.Text,
                 cmbAuthentification.SelectedIndex,
-                txtAddress.Text);
+                txtAddress.Text, ConnectionSettings.EncryptConnection, ConnectionSettings.AcceptAnyCertificate);
 
             if (!IDB.TestConnection())
             {
@@ -216,7 +216,7 @@ namespace ZallaTec
                     // The connection is rebuilt against the system database picked in
                     // cmbServerType_SelectedIndexChanged, because the target database does not
                     // exist yet.
-                    IDB.ObtainConnectionString(txtUser.Text, txtPassword.Text, database, cmbAuthentification.SelectedIndex, txtAddress.Text);
+                    IDB.ObtainConnectionString(txtUser.Text, txtPassword.Text, database, cmbAuthentification.SelectedIndex, txtAddress.Text, ConnectionSettings.EncryptConnection, ConnectionSettings.AcceptAnyCertificate);
 
                     if (IDB.TestConnection())
                         return IDB.NonQuery("CREATE DATABASE " + QuoteDatabaseName(txtDatabase.Text));
@@ -289,7 +289,7 @@ namespace ZallaTec
                 txtPassword.Text, 
                 txtDatabase.Text, 
                 cmbAuthentification.SelectedIndex, 
-                txtAddress.Text);
+                txtAddress.Text, ConnectionSettings.EncryptConnection, ConnectionSettings.AcceptAnyCertificate);
 
             // TestConnection rebuilds the connection string itself and may create the database, so
             // a save can create it too. Nothing is stored if this fails.

@@ -18,5 +18,6 @@ namespace IRepository.Language
 
         internal static string EntityExists => ResourceManager.GetString("EntityExists", Culture);
         internal static string EntityNotFound => ResourceManager.GetString("EntityNotFound", Culture);
+        internal static string CommandFieldNotSupported => ResourceManager.GetString("CommandFieldNotSupported", Culture);
     }
 }

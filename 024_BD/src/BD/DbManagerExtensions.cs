@@ -47,6 +47,14 @@ namespace BD
             return schemas.Any() ? new string[] { null }.Concat(schemas).ToArray() : new string[0];
         }
 
+        /// <summary>
+        /// Whether the table keeps an archive copy in a schema of its own for <paramref name="software"/>.
+        /// </summary>
+        public static bool IsArchivable(this DbTable table, SoftwareType software)
+        {
+            return table.GetSoftwareConfig(software, a => a.Archive && !string.IsNullOrEmpty(a.Schema)).Any();
+        }
+
         public static bool IsTableType<TTable>(this DbTable table) where TTable : DbTable
         {
             return table is TTable;

@@ -32,7 +32,8 @@ namespace Database.Enterprise.Company
         /// </summary>
         private void AddDefaultColumns()
         {
-            base.AddColumn(new DBColumn { Name = "Indice", DataType = DbType.Numeric, Length = 5, CurrentVersion = 1, IsPrimaryKey = true });
+            // Every writer (the employee form, terminal maintenance, the import and the transfer) leaves Indice to the server.
+            base.AddColumn(new DBColumn { Name = "Indice", DataType = DbType.Autonumeric, Length = 5, CurrentVersion = 1, IsPrimaryKey = true });
             // Retired in 1.641 and kept only so that older databases can still be read and
             // migrated to the column that replaces it.
             base.AddColumn(new DBColumn { Name = "IdEmpleado", DataType = DbType.String, Length = CommonData.CodeLenghts.CodeLengths.EmployeeId, CurrentVersion = 1, ObsoletedInVersion = 1.641, IsObsolete = true });

@@ -61,7 +61,7 @@ namespace EnterpriseRepository.Classes.Database
       {
         // Error code "6" with a reachable general catalog is taken as a missing database, so false
         // is returned instead of throwing; SQLite always throws here.
-        if (IDB.Err.Code == "6" && IDB.CurrentServer != ServerType.SQLITE && generalInfoTested)
+        if (IDB.Err.Code == "6" && IDB.CurrentServer != ServerType.SQLite && generalInfoTested)
         {
           bRes = false;
         }
@@ -80,12 +80,12 @@ namespace EnterpriseRepository.Classes.Database
     {
       switch (engine)
       {
-        case ServerType.MYSQL:
+        case ServerType.MySql:
           return "mysql";
-        case ServerType.SQLSERVER:
+        case ServerType.SqlServer:
           // MASTER is the name of the Sql Server catalog used to create new DB.
           return "master";
-        case ServerType.POSTGRE:
+        case ServerType.PostgreSQL:
           // POSTGRES is the default database if it's not specified.
           return "postgres";
         default:
@@ -140,6 +140,7 @@ namespace EnterpriseRepository.Classes.Database
       List<string> schemas = m_dbManager.AllTables()
                                        .Where(t => t.IsArchivable(SoftwareType.Enterprise))
                                        .SelectMany(t => t.GetTableSchemas(SoftwareType.Enterprise))
+                                       .Where(schema => schema != null)
                                        .Distinct()
                                        .ToList();
       bool bRes = true;
@@ -452,13 +453,13 @@ namespace EnterpriseRepository.Classes.Database
     }
 
     /// <summary>
-    /// Stores the default clocking settings with clocking on calendar dates enabled.
+    /// Stores the ALDENOR default punch settings, their keys in lower case as those defaults write them.
     /// </summary>
     protected bool SavePunchSettings(string code, IDB transaction)
     {
       string companyField = ((DbTable)m_dbManager.GetTable<PunchesSettings>()).CompanyField;
       CommonData.Punches.PunchesSettingsInfo configuration = CommonData.Punches.PunchesSettingsInfo.DefaultsALDENOR(code, companyField);
-      CommonData.Punches.PunchesSettingsInfo.SetConfiguration(configuration, companyField, clockingOnCalendarDates: true);
+      CommonData.Punches.PunchesSettingsInfo.SetConfiguration(configuration, companyField, true);
 
       return m_dbManager.SaveConfiguration<PunchesSettings>(configuration.Configuration, transaction);
     }
@@ -467,7 +468,7 @@ namespace EnterpriseRepository.Classes.Database
     {
       string companyField = ((DbTable)m_dbManager.GetTable<PunchesSettings>()).CompanyField;
       CommonData.Punches.PunchesSettingsInfo configuration = CommonData.Punches.PunchesSettingsInfo.DefaultsALDENOR(code, companyField);
-      CommonData.Punches.PunchesSettingsInfo.SetConfiguration(configuration, companyField, clockingOnCalendarDates: true);
+      CommonData.Punches.PunchesSettingsInfo.SetConfiguration(configuration, companyField, true);
 
       return m_dbManager.SaveConfiguration<PunchesSettings>(transaction.DatabaseSettings, configuration.Configuration, transaction);
     }
@@ -489,13 +490,13 @@ namespace EnterpriseRepository.Classes.Database
     }
 
     /// <summary>
-    /// Drops tables, stored procedures, functions and triggers in a separate transaction and throws
-    /// on failure.
+    /// Drops the company's tables and removes its rows from the system tables in a separate
+    /// transaction, and throws on failure.
     /// </summary>
     public virtual void DeleteCompanyFromDb(string companyId)
     {
       IDB iDatabase = IDB.Create();
-      if (!m_dbManager.DropTables(companyId, iDatabase, dropStoredProcedures: true, dropFunctions: true, dropTrigger: true))
+      if (!m_dbManager.DropTables(companyId, iDatabase, true))
       {
         iDatabase.RollbackTransaction();
         throw new DatabaseConnectionErrorException(IDB.Err.Description);

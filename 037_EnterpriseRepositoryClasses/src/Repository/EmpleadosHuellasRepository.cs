@@ -1,5 +1,4 @@
 using BD;
-using CommonData.App;
 using CommonData.EnterpriseRepository;
 using IRepository;
 using System;

@@ -3,6 +3,7 @@ using ExtensionMethods;
 using TelneBex.Classes;
 
 using BD;
+using IRepository;
 
 namespace EnterpriseRepository.Classes.Repository
 {

@@ -1,4 +1,5 @@
 using BD;
+using IRepository;
 using CommonData.EnterpriseRepository;
 using TelneBex.Classes;
 

@@ -2,6 +2,7 @@ using CommonData.EnterpriseRepository;
 using TelneBex.Classes;
 
 using BD;
+using IRepository;
 
 namespace EnterpriseRepository.Classes.Repository
 {

@@ -1,4 +1,5 @@
 using BD;
+using IRepository;
 using CommonData.EnterpriseRepository;
 using ExtensionMethods;
 using TelneBex.Classes;

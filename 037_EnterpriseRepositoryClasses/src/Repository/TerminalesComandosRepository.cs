@@ -6,7 +6,6 @@ using System.Linq;
 using CommonData.Constants;
 using CommonData.EnterpriseRepository;
 using ConditionalBehaviours = CommonData.ConditionalBehaviours;
-using EnterpriseRepository.Classes.Lib;
 using ExtensionMethods;
 using BD;
 using IRepository;

@@ -4,7 +4,7 @@ using CommonData.EnterpriseRepository;
 
 using BD;
 using CommonData.Constants;
-using CommonData.ConditionalBehaviours;
+using static CommonData.ConditionalBehaviours;
 using ExtensionMethods;
 using IRepository;
 using Shared.Common;

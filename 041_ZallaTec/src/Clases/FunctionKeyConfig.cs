@@ -1,9 +1,7 @@
 using BD;
 using CommonData.Constants;
 using CommonData.EnterpriseRepository;
-using CommonData.EnterpriseStructures;
 using EnterpriseRepository.Classes.Repository;
-using NorreTra.Config;
 using IRepository;
 using System.Data;
 using System.Windows.Forms;

@@ -249,6 +249,14 @@ namespace Shared.Common.ThreadSafe
             lock (m_sync) m_dictionary.Values.Where(criteria).ToList().ForEach(v => action(v));
         }
 
+        /// <summary>
+        /// Runs the action on each held value that meets the criteria; none of them is new.
+        /// </summary>
+        public void SafeApplyAction(Func<TValue, bool> criteria, Action<TValue, bool, ThreadSafeDictionary<TKey, TValue>> action)
+        {
+            lock (m_sync) m_dictionary.Values.Where(criteria).ToList().ForEach(v => action(v, false, this));
+        }
+
         public void SafeApplyAction(Action<TValue> action)
         {
             lock (m_sync) m_dictionary.Values.ToList().ForEach(action);

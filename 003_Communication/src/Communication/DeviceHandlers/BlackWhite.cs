@@ -11,14 +11,8 @@ using Communication;
 using CommonData.CodeLenghts;
 
 using Utils;
-using ZKTime.EventsWarehouse.Kernel;
-using ZKTime.ExtensionMethods.Collections.Generic.List;
-using ZKTime.Net.Robocop.Framework;
 using BD;
 using CommonData.Constants;
-using ZKTime.Extensions;
-using ZKTime.Net.Humanity.Framework;
-using ZKTime.Net.Open.Framework;
 using BrabeTro;
 using NorreTra.Communication;
 
@@ -323,7 +317,7 @@ namespace Communication.DeviceHandlers
                         LoadBiometryTemplates(dwMachineNumber, employeeToUpload);
                     }
                     // Zem560 devices never receive access settings.
-                    if (employeeToUpload.Load.AccessSettings && IsCommOk() && DeviceType != DeviceType.Zem560)
+                    if (employeeToUpload.Load.AccessSettings && IsCommOk() && DeviceType != CommonData.Devices.DeviceType.Zem560)
                     {
                         LoadAccessSettings(employeeToUpload);
                     }
@@ -426,7 +420,7 @@ namespace Communication.DeviceHandlers
             {
                 if (userAccessSettings.HasAccess)
                 {
-                    if (userAccessSettings.AccessMode == AccessMode.TwoTimeZones)
+                    if (userAccessSettings.AccessMode == AccessMode.UserSlots)
                     {
                         // The three slot ids are sent as one colon-separated string.
                         Zk.SetUserTZStr(dwMachineNumber, code, userAccessSettings.SlotId1 + ":" + userAccessSettings.SlotId2 + ":" + userAccessSettings.SlotId3);

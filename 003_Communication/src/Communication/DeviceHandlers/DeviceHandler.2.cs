@@ -2,7 +2,7 @@ using System.Security.Cryptography;
 using Communication.DeviceClasses;
 using NorreTra.Communication;
 using CommonData.Communications.FunctionKeys;
-using SharedExceptions;
+using Shared.Exceptions;
 using Utils;
 using System.Diagnostics.CodeAnalysis;
 using System.Security.Cryptography.X509Certificates;

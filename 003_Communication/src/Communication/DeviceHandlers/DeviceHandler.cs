@@ -21,7 +21,7 @@ using Communication.Idioma;
 using CommonData;
 using CommonData.CodeLenghts;
 using CommonData.Communications;
-using CommonData.ConditionalBehaviours;
+using static CommonData.ConditionalBehaviours;
 using CommonData.Devices;
 using CommonData.Devices.DST;
 using CommonData.Enterprise;
@@ -41,6 +41,10 @@ using NorreTra.Communication;
 using NorreTra.Plugins;
 using zkemkeeper;
 using Event = NorreTra.Event;
+using PopUpMessage = NorreTra.PopUpMessage;
+using OperationTypeData = CommonData.PushSDK.OperationTypeData;
+using SavePunchResult = CommonData.Enterprise.SavePunchResult;
+using SoftwareType = Shared.Common.SoftwareType;
 using BD;
 
 #endregion
@@ -74,7 +78,7 @@ namespace Communication.DeviceHandlers
     protected Task m_executeOrdersBW;
     protected int dwMachineNumber;
     protected int lastError;
-    protected DeviceError m_lastErr = DeviceError.DeviceError_Unknown;
+    protected DeviceError m_lastErr = DeviceError.NONE;
     protected volatile int _failedAttempts;
     protected bool _alwaysConnected;
     protected string m_companyId;
@@ -357,6 +361,45 @@ namespace Communication.DeviceHandlers
     #endregion
 
     #region Comm Callbacks
+    /// <summary>
+    /// Hands the terminal's real-time punches and finger enrolments to this handler, once however
+    /// often it is called.
+    /// </summary>
+    private void AssignEventsToZKemkeeper()
+    {
+      if (Zk == null)
+      {
+        return;
+      }
+      Zk.OnAttTransactionEx -= Zk_OnAttTransactionEx;
+      Zk.OnAttTransactionEx += Zk_OnAttTransactionEx;
+      Zk.OnEnrollFingerEx -= Zk_OnEnrollFingerEx;
+      Zk.OnEnrollFingerEx += Zk_OnEnrollFingerEx;
+    }
+
+    public void Subscribe()
+    {
+      AssignEventsToZKemkeeper();
+    }
+
+    public bool IsConnected => Online;
+
+    public void Connect()
+    {
+      ConnectAsynchronous();
+    }
+
+    /// <summary>
+    /// Takes this terminal's UTC changes from the DST task manager.
+    /// </summary>
+    public void DisconnectDST(ref Communications.DST.IDSTTaskManager dstTaskManager)
+    {
+      if (dstTaskManager != null)
+      {
+        DeviceUtcChanged -= dstTaskManager.OnDeviceUtcChanged;
+      }
+    }
+
     private void Zk_OnEnrollFingerEx(string enrollNumber, int fingerIndex, int actionResult, int templateLength)
     {
       if (actionResult == 0)
@@ -869,7 +912,7 @@ namespace Communication.DeviceHandlers
       {
         Disconnect();
       }
-      if (!result && m_lastErr != DeviceError.DeviceError_OK)
+      if (!result && m_lastErr != DeviceError.SUCCESSED)
       {
         throw new Exception($"There was an error when retrieving data from the terminal. The error returned was {m_lastErr}");
       }
@@ -1324,7 +1367,7 @@ namespace Communication.DeviceHandlers
             }
             reads.Add(test);
 
-            if (m_eventPunchType == EventPunchType.Worckcode)
+            if (m_eventPunchType == EventPunchType.Workcode)
             {
               // In work-code mode the event comes from the in/out state, and 255 is mapped to
               // event 0.
@@ -1342,18 +1385,16 @@ namespace Communication.DeviceHandlers
             }
 
             saveResult = comm_manager.PunchManager.SaveSimplePunchSDK(
-                                                                        save: true,
-                                                                        savePunchesLog: false,
+                                                                        checkRepeated: true,
+                                                                        savePunchesExport: false,
                                                                         employeeId: eventId,
                                                                         punchDate: punchDate,
                                                                         punchTime: punchTime,
                                                                         eventId: code,
                                                                         deviceId: _deviceId,
-                                                                        terminalName: null,
-                                                                        verifyMode: punchEvent,
-                                                                        punchSource: dwVerifyMode,
-                                                                        workCode: iValue.ToString(),
-                                                                        generatedBy: vReserved
+                                                                        deviceSN: null,
+                                                                        inOutState: punchEvent,
+                                                                        verifyMode: dwVerifyMode
                                                                    );
             if (saveResult == SavePunchResult.Ok && FileExport.Enabled)
             {
@@ -1550,6 +1591,52 @@ namespace Communication.DeviceHandlers
       Task.Run(() => ExecuteOrders((DeviceCommands)orders)).ContinueWith(TaskCompleted);
     }
 
+    /// <summary>
+    /// Keeps what an order carries for the step that sends it: employees to load or delete, the
+    /// date and time to set (now when none), events, time slots and groups, bells and messages.
+    /// </summary>
+    protected void ProcessCommandArgs(DeviceCommands order)
+    {
+      switch (order.Order)
+      {
+        case Orders.UploadUsers:
+          _employeesToUpload = (List<EmployeeDeviceInfo>)order.Data;
+          break;
+        case Orders.DeleteUsers:
+          _employeesToDelete = (List<string>)order.Data;
+          break;
+        case Orders.ConfigDeviceDateTime:
+          DateTime when = order.Data != null ? (DateTime)order.Data : DateTime.Now;
+          date = when.Date;
+          time = when.TimeOfDay;
+          break;
+        case Orders.UploadPrivateMessages:
+        case Orders.UploadGeneralMessages:
+          _eventsToUpload = (List<EventDeviceInfo>)order.Data;
+          break;
+        case Orders.DeleteMessages:
+          _eventsToDelete = (List<string>)order.Data;
+          break;
+        case Orders.UploadAccessGroupsAndSlots:
+          if (order.Data != null)
+          {
+            _slots = ((DeviceAccessSettings)order.Data).TimeSlots;
+            _groups = ((DeviceAccessSettings)order.Data).Groups;
+          }
+          break;
+        case Orders.UploadBells:
+          var bells = (Dictionary<string, Dictionary<int, StringCollection>>)order.Data;
+          if (bells.ContainsKey(_deviceId))
+            m_bellTimes = bells[_deviceId];
+          else
+            m_bellTimes?.Clear();
+          break;
+        case Orders.UploadMessageToDevice:
+          m_privateMessages = order.Data != null ? (List<MessageDeviceInfo>)order.Data : new List<MessageDeviceInfo>();
+          break;
+      }
+    }
+
     public TaskExecResultItem ExecuteOrders(DeviceCommands order)
     {
       bool communicationResult = ConnectSynchronous();
@@ -1573,6 +1660,7 @@ namespace Communication.DeviceHandlers
       {
         case Orders.Read:
         case Orders.DownloadPunches:
+        case Orders.DownloadChecks:
           taskExecutionResult = DownloadPunches();
           break;
 
@@ -1661,11 +1749,11 @@ namespace Communication.DeviceHandlers
                            device.DeviceID,
                            0,
                            utc: device.Utc,
-                           dst: device.Offset,
+                           dstOffset: device.Offset,
                            applyDST: device.ApplyDST,
-                           useOldFunction: false,
-                           lastcheck: 0,
-                           boundWithTAD: true,
+                           enablePush: false,
+                           timeStamp: 0,
+                           isSynchronized: true,
                            eventPunchType: device.EventPunchType
                           );
 
@@ -1874,11 +1962,11 @@ namespace Communication.DeviceHandlers
       m_lastErr = (DeviceError)dwErrorCode;
       // Data not found and data already existing count as success. Operation NG always does too,
       // and so do the photo-list and clock-list failures for the ZMM and ZAM handlers.
-      bool result = dwErrorCode == (int)DeviceError.DeviceError_OK
-                    || dwErrorCode == (int)DeviceError.DeviceError_DatNotFound
-                    || dwErrorCode == (int)DeviceError.DeviceError_DataExisted;
+      bool result = dwErrorCode == (int)DeviceError.SUCCESSED
+                    || dwErrorCode == (int)DeviceError.ERR_NO_DATA
+                    || dwErrorCode == (int)DeviceError.DATA_ALREADY_EXISTS;
 
-      if (dwErrorCode == (int)DeviceError.DeviceError_OperationNG
+      if (dwErrorCode == (int)DeviceError.FAIL_TO_EXECUTE_COMMAND
           || (this is ZMM && dwErrorCode == (int)DeviceError.DeviceError_UploadPhotoListNG)
           || (this is ZAM && dwErrorCode == (int)DeviceError.DeviceError_ListClockNG))
       {
@@ -2191,6 +2279,15 @@ namespace Communication.DeviceHandlers
     #endregion
 
 
+    /// <summary>
+    /// Turns on the terminal's user validity periods; only the models that need it (ZMM) have
+    /// something to do, the others are ready as they are.
+    /// </summary>
+    protected virtual TaskExecResultItem AllowUserValidTimeFun()
+    {
+      return new TaskExecResultItem() { Ok = true };
+    }
+
     #region LoadBellsToDevice
     protected virtual TaskExecResultItem LoadBellsToDevice()
     {
@@ -2456,7 +2553,7 @@ namespace Communication.DeviceHandlers
         return;
       }
 
-      var currentOffset = this.GetDeviceUtcOffset();
+      var currentOffset = this.GetDeviceUtcOffset(true);
 
       if (currentOffset.Equals(deviceOffset.Value))
       {
@@ -2493,7 +2590,7 @@ namespace Communication.DeviceHandlers
         return;
       }
 
-      var currentOffset = this.GetDeviceUtcOffset();
+      var currentOffset = this.GetDeviceUtcOffset(true);
 
       if (currentOffset.Equals(deviceOffset.Value))
       {
@@ -2897,11 +2994,11 @@ namespace Communication.DeviceHandlers
     {
       return new CommonData.Devices.DeviceUtcChangedEventArgs(
         dbId: this.m_companyId,
-        deviceModel: String.Empty,
+        dbName: String.Empty,
         deviceSN: this.DeviceSN,
         deviceId: this.DeviceID,
-        deviceIP: this.DeviceIP,
-        dstChangeStamp: this.DSTChangeStamp,
+        deviceIp: this.DeviceIP,
+        stamp: this.DSTChangeStamp,
         utc: utc);
     }
 

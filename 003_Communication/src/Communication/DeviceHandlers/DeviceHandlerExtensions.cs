@@ -1,11 +1,11 @@
 using CommonData;
-using CommonData.ConditionalBehaviours.Standalone;
+using static CommonData.ConditionalBehaviours.Standalone;
 using CommonData.Constants;
 using CommonData.Devices;
 using CommonData.Devices.DST;
-using CommonData.ExtensionMethods;
 using CommonData.PushSDK.OperationTypeData;
 using System;
+using OperationTypeData = CommonData.PushSDK.OperationTypeData;
 using NorreTra.Communication;
 
 namespace Communication.DeviceHandlers {

@@ -1,7 +1,7 @@
 using BD;
 using Communications.DST;
 using CommonData;
-using CommonData.ConditionalBehaviours.Standalone;
+using static CommonData.ConditionalBehaviours.Standalone;
 using CommonData.Devices;
 using CommonData.Devices.DST;
 using CommonData.PushSDK;
@@ -11,6 +11,8 @@ using Shared.Common.Extensions;
 using BrabeTro;
 
 using System;
+using OperationTypeData = CommonData.PushSDK.OperationTypeData;
+using Labels = CommonData.PushSDK.Labels;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
@@ -102,7 +104,7 @@ namespace Communication.DeviceHandlers {
         .Split(',')
         .Select(s => s.Trim())
         .ToArray()
-        .Where(field => IDB.FieldExits($"TERMINALES{ companyId }", field) == FieldExists.Yes)
+        .Where(field => IDB.FieldExits($"TERMINALES{ companyId }", field) == FieldExists.Exist)
         .ToArray();
       var ls_campos = string.Join(",", fields);
       var whereClause = deviceIds?.Any() == true

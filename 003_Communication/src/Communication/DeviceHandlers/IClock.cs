@@ -580,7 +580,7 @@ namespace Communication.DeviceHandlers
             {
                 if (uas.HasAccess)
                 {
-                    if (uas.AccessMode == AccessMode.TimeZone)
+                    if (uas.AccessMode == AccessMode.UserSlots)
                     {
                         // Missing time-zone slots fall back to slot 1, and slot 1 falls back to
                         // "0". The device string is "ss:ss:ss:1" with each slot padded to two

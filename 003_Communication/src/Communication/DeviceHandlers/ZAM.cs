@@ -1,7 +1,5 @@
 using Communication.DeviceClasses;
 using CommonData.Constants;
-using ZKTime.Extensions;
-using ZKTime.Net.Robocop.Framework;
 using Shared.Common;
 
 namespace Communication.DeviceHandlers

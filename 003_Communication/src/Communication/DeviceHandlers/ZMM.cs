@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using Communication.DeviceClasses;
 using CommonData.Constants;
-using ZKTime.Extensions;
-using ZKTime.Net.Robocop.Framework;
 using CommonData.Devices;
 using CommonData;
 using Shared.Common;
@@ -159,8 +157,8 @@ namespace Communication.DeviceHandlers
                 switch (data.ExpirationPolicy)
                 {
                     // Only these two policies carry real dates from the device.
-                    case EmployeeExpirationPolicy.Expired:
-                    case EmployeeExpirationPolicy.ValidDates:
+                    case EmployeeExpirationPolicy.Date:
+                    case EmployeeExpirationPolicy.DateAndEntries:
                         data.HiringDate = GetDatabaseDateFromSDKFormat(startDate);
                         data.DismissalDate = GetDatabaseDateFromSDKFormat(endDate);
                         break;

@@ -13,5 +13,11 @@ namespace NorreTra.ExtensionMethods
         /// <param name="value">The DateTime value to convert.</param>
         /// <returns>A string representation of the date in yyyyMMdd format.</returns>
         public static string ToDatabaseString(this DateTime value) => value.ToString("yyyyMMdd");
+
+        /// <summary>
+        /// The time of day as the company tables keep it, hours and minutes (HHmm), e.g. a
+        /// rounding's Desde or a terminal's AFDHour.
+        /// </summary>
+        public static string ToDatabaseString(this TimeSpan value) => value.ToString("hhmm");
     }
 }

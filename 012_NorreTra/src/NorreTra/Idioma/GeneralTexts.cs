@@ -20,5 +20,9 @@ namespace NorreTra.Idioma
         public static string UnknownEmployee => ResourceManager.GetString("UnknownEmployee", Culture);
 
         public static string UnknownTerminal => ResourceManager.GetString("UnknownTerminal", Culture);
+
+        public static string NoBlankField => ResourceManager.GetString("NoBlankField", Culture);
+
+        public static string InvalidIdPwd => ResourceManager.GetString("InvalidIdPwd", Culture);
     }
 }

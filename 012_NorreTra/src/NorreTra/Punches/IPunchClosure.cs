@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using BD;
 using CommonData;
 using CommonData.Punches;
-using CommonData.ConditionalBehaviours;
+using static CommonData.ConditionalBehaviours;
 using Database.Enterprise.Punches;
 using Shared.Common;
 using Shared.Common.Extensions;
@@ -11,6 +11,7 @@ using Utils;
 using NorreTra;
 using NorreTra.EmployeeSpace;
 using NorreTra.Idioma;
+using PunchManagementTexts = Database.Enterprise.Language.PunchManagementTexts;
 using NorreTra.Punches;
 using NorreTra.Workday;
 
@@ -106,7 +107,7 @@ namespace NorreTra.Punches
         public abstract bool ProcessPunches(List<string> employeeIds, DateTimeRange limits,
                                             ClosureOverwrite forceOverwrite = ClosureOverwrite.UseGeneralSetting);
 
-        public abstract bool ProcessPunches(ClosureOverwrite forceOverwrite, string employeeId, DateTimeRange? limits, string workDayId,
+        public abstract bool ProcessPunches(ClosureOverwrite forceOverwrite, string employeeId, DateTimeRange? limits, string workDayId = null,
                                             bool applyCompensation = true, List<SimplePunch> punches = null);
 
 

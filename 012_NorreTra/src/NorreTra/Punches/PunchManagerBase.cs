@@ -8,6 +8,7 @@ using CommonData.PushSDK;
 using Database.Enterprise.Punches.Builder;
 using Shared.Common;
 using NorreTra.Idioma;
+using PunchManagementTexts = Database.Enterprise.Language.PunchManagementTexts;
 using Utils;
 using BD;
 using Communication;
@@ -21,6 +22,9 @@ using NorreTra.EmployeeSpace;
 using NorreTra.Plugins;
 using NorreTra.Punches;
 using Database.Enterprise.Punches;
+using Employee = NorreTra.EmployeeSpace.Employee;
+using SavePunchResult = CommonData.Enterprise.SavePunchResult;
+using EntryExitMode = CommonData.Enumerator.EntryExitMode;
 
 namespace NorreTra.Punches
 {
@@ -291,18 +295,18 @@ namespace NorreTra.Punches
             string employeeId, string eventId, string deviceId, string dayType, string time, int inOutState, int verifyMode)
         {
             // Verify mode 33 always routes the punch to access, whatever the event or terminal.
-            if (verifyMode == 33) return DeviceType.Access;
+            if (verifyMode == 33) return DeviceType.AccessOnly;
 
             EventType eventType = GetEvent(eventId).EventType;
             bool isAccesDenied = AccessPunchBuilderManager.IsAccessDeniedCondition(inOutState);
 
             // An unknown terminal is treated as Both, so the event type decides. AccessWork events
             // go to access and every other event goes to attendance.
-            DeviceType deviceType = m_terminals.ContainsKey(deviceId) ? m_terminals[deviceId].Type : DeviceType.Both;
+            DeviceType deviceType = m_terminals.ContainsKey(deviceId) ? m_terminals[deviceId].Type : DeviceType.AttendanceAccess;
 
-            if (deviceType != DeviceType.Both) return deviceType;
+            if (deviceType != DeviceType.AttendanceAccess) return deviceType;
 
-            return eventType == EventType.AccessWork ? DeviceType.Access : DeviceType.Attendance;
+            return eventType == EventType.AccessWork ? DeviceType.AccessOnly : DeviceType.AttendanceOnly;
         }
 
         protected virtual DeviceType GetPunchTargetPush(string employeeId, string date, string time, string eventId, string deviceId, string deviceSN, int stateCode, int verifyMode,
@@ -314,18 +318,18 @@ namespace NorreTra.Punches
             Terminal terminal = m_terminals[deviceId];
             // Attendance terminals return before the employee lookup, so the employee stays null
             // on that path.
-            if (terminal.Type == DeviceType.Attendance) return DeviceType.Attendance;
+            if (terminal.Type == DeviceType.AttendanceOnly) return DeviceType.AttendanceOnly;
             m_employeeManager.GetEmployee(employeeId, out employee);
-            if (terminal.Type == DeviceType.Access || verifyMode == 33)
-                return DeviceType.Access;
+            if (terminal.Type == DeviceType.AccessOnly || verifyMode == 33)
+                return DeviceType.AccessOnly;
 
             DeviceType punchTarget;
             {
                 EventType eventType = GetEvent(eventId).EventType;
-                if (eventType == EventType.AccessWork) punchTarget = DeviceType.Access;
+                if (eventType == EventType.AccessWork) punchTarget = DeviceType.AccessOnly;
                 else
                 {
-                    punchTarget = DeviceType.Attendance;
+                    punchTarget = DeviceType.AttendanceOnly;
                     DayInfo dayInfo;
                     // A non-access event still goes to access when the employee is known, the
                     // calendar has this date, and the subclass rule marks the time as access-only
@@ -333,7 +337,7 @@ namespace NorreTra.Punches
                     if (employee != null
                         && m_calendarManager.GetDayInfo(date, employeeId, employee.CalendarId, out dayInfo)
                         && IsAccessOnly(time, employeeId, dayInfo.DayTypeId))
-                        punchTarget = DeviceType.Access;
+                        punchTarget = DeviceType.AccessOnly;
                 }
             }
 
@@ -394,7 +398,7 @@ namespace NorreTra.Punches
                 deviceId, deviceSN, stateCode, verifyMode, out employee);
             // An unknown terminal contributes a UTC offset of 0.
             float utc = terminal?.UTC ?? 0;
-            ISimplePunch pnc = refType == DeviceType.Access
+            ISimplePunch pnc = refType == DeviceType.AccessOnly
                 ? (ISimplePunch)this.CreateAccessPunch(
                     employeeId, deviceId, utc, punchDate, punchTime, wkcd,
                     employee?.Card, employee?.CenterId, employee?.DepartmentId, stateCode, masked, temperature)
@@ -451,14 +455,14 @@ namespace NorreTra.Punches
                 {
                     switch (punchTarget.Value)
                     {
-                        case DeviceType.Access:
+                        case DeviceType.AccessOnly:
                             qAccess = true;
                             break;
-                        case DeviceType.Both:
+                        case DeviceType.AttendanceAccess:
                             qAccess = true;
                             qAttendance = true;
                             break;
-                        case DeviceType.Attendance:
+                        case DeviceType.AttendanceOnly:
                             qAttendance = true;
                             break;
                     }
@@ -530,7 +534,7 @@ namespace NorreTra.Punches
         {
             // Access-only punches skip the collision check entirely. Only Attendance or Both
             // targets are compared against FICHAJES.
-            if (!new[] { DeviceType.Attendance, DeviceType.Both }.Contains(punchTarget)) return SavePunchResult.Ok;
+            if (!new[] { DeviceType.AttendanceOnly, DeviceType.AttendanceAccess }.Contains(punchTarget)) return SavePunchResult.Ok;
 
             SavePunchResult result;
             string condition = GetRangeConditions(employeeId, time, date, eventId, deviceId);

@@ -10,7 +10,7 @@ using NorreTra;
 
 namespace TelneBex.Forms
 {
-	public class frmEmployeeSearch : TelneBex.Forms.EnterpriseTemplate
+	public class frmEmployeeSearch : TelneBex.EnterpriseTemplate
 	{
 		/// <summary>
 		/// Static because Open is static and the instance is reused; Open resets it to empty, so an
@@ -76,7 +76,7 @@ namespace TelneBex.Forms
 			cmbCriterio.AddItem(TelneBex.Idioma.Reporte.Card, "1");
 			cmbCriterio.AddItem(TelneBex.Idioma.Reporte.Name, "2");
 			cmbCriterio.AddItem(TelneBex.Idioma.Reporte.Surname, "3");
-			cmbCriterio.AddItem( TelneBex.Idioma.Miscelanea.PrivilegesInTerminal, "4");
+			cmbCriterio.AddItem( ZallaTec.Idioma.Miscelanea.PrivilegesInTerminal, "4");
 			cmbCriterio.AddItem( DrasaNix.Template.departmentLabel, "5");
 			cmbCriterio.AddItem( DrasaNix.Template.centerLabel, "6");
 			// Setting the index raises cmbCriterio_SelectedIndexChanged, which runs a first search
@@ -127,11 +127,11 @@ namespace TelneBex.Forms
 			m_cmbLista.Clear();
 			// Privilege keys are inserted into the SQL without quotes, unlike department and
 			// centre codes, so they must stay numeric.
-			m_cmbLista.AddItem(TelneBex.Idioma.Miscelanea.All,"All");
-			m_cmbLista.AddItem(TelneBex.Idioma.Miscelanea.NormalUser,"0");
-			m_cmbLista.AddItem(TelneBex.Idioma.Miscelanea.Recorder, "1");
-			m_cmbLista.AddItem(TelneBex.Idioma.Miscelanea.Administrator, "2");
-			m_cmbLista.AddItem(TelneBex.Idioma.Miscelanea.Supervisor, "3");
+			m_cmbLista.AddItem(ZallaTec.Idioma.Miscelanea.All,"All");
+			m_cmbLista.AddItem(ZallaTec.Idioma.Miscelanea.NormalUser,"0");
+			m_cmbLista.AddItem(ZallaTec.Idioma.Miscelanea.Recorder, "1");
+			m_cmbLista.AddItem(ZallaTec.Idioma.Miscelanea.Administrator, "2");
+			m_cmbLista.AddItem(ZallaTec.Idioma.Miscelanea.Supervisor, "3");
 			m_cmbLista.SelectedIndex = 0;
 		}
 

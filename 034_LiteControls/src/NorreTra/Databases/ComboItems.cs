@@ -21,6 +21,19 @@ namespace NorreTra.Databases
 		DayType = 12,
 		Profile = 13,
 		Breaks = 14,
-		UserEventsAndWork = 15
+		UserEventsAndWork = 15,
+		// The names the combo manager (TelneBex.ZallaTecComboManager) reads for the lists above.
+		WorkingDay = Workday,
+		Accumulator = Accruals,
+		Terminals = Terminal,
+		Cost = AttendanceCosts,
+		Incidence = Events,
+		// Lists only the combo manager fills.
+		IncidenceWithoutFaults = 16,
+		OperativeIncidenceWithoutAbsences = 17,
+		AllowedPunchesIncidences = 18,
+		AllowedPunchesIncidencesWithoutAbsences = 19,
+		CostConcepts = 20,
+		Interruption = 21
 	}
 }

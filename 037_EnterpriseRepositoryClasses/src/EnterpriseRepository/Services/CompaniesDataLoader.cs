@@ -7,7 +7,6 @@ using BD;
 using CommonData;
 using CommonData.Constants;
 using CommonData.Devices;
-using CommonData.EnterpriseRepository.Repository;
 using CommonData.PushSDK.BioData;
 using EnterpriseRepository.Classes.Repository;
 using ExtensionMethods;

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using BD;
 using CommonData.AccessSettings;
-using CommonData.ConditionalBehaviours;
+using static CommonData.ConditionalBehaviours;
 using CommonData.Devices;
 using Communication.DeviceClasses;
 using Shared.Common;

@@ -14,13 +14,9 @@ using XPTable.Models;
 
 using Utils;
 using System.Data;
-using UTForms.DataTransfer;
-using ZBResources.Traducciones;
 
-using NorreTra.Model;
 using NorreTra.ExtensionMethods;
 using ExtensionMethods;
-using NorreTra.BD;
 
 namespace ZallaTec.Controles.Profiles
 {

@@ -141,7 +141,7 @@ namespace ZallaTec.Controles.Profiles
                     new Cell(database.GetString("Desde").ToTimeSpan()),
                     new Cell(database.GetString("Hasta").ToTimeSpan()),
                     new Cell(database.GetString("Redondeada").ToTimeSpan()),
-                    new Cell(database.GetInt("Tipo") == (int)Tipo.Exit ? TelneBex.Idioma.Reporte.Exit : TelneBex.Idioma.Reporte.Entry, database.GetInt("Tipo").ToString()),
+                    new Cell(database.GetInt("Tipo") == (int)TelneBex.Punches.RoundingType.ExitRounding ? TelneBex.Idioma.Reporte.Exit : TelneBex.Idioma.Reporte.Entry, database.GetInt("Tipo").ToString()),
                     new Cell(string.Empty, Resources.add_button)});
 
                 // Each row starts with its Add button off. Only the last row gets it back once
@@ -621,8 +621,8 @@ namespace ZallaTec.Controles.Profiles
                         cedColumn.ClearItems();
                         // The keys are the numeric Tipo values. These keys are what SaveProfile
                         // and SaveWorkday write to the Tipo field.
-                        cedColumn.AddItem(((int)Tipo.Entry).ToString(), TelneBex.Idioma.Reporte.Entry);
-                        cedColumn.AddItem(((int)Tipo.Exit).ToString(), TelneBex.Idioma.Reporte.Exit);
+                        cedColumn.AddItem(((int)TelneBex.Punches.RoundingType.EntryRounding).ToString(), TelneBex.Idioma.Reporte.Entry);
+                        cedColumn.AddItem(((int)TelneBex.Punches.RoundingType.ExitRounding).ToString(), TelneBex.Idioma.Reporte.Exit);
 
                         break;
                 }

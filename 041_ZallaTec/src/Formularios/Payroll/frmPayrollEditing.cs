@@ -2,7 +2,7 @@
 
 using System;
 using System.Windows.Forms;
-using BD.IDB;
+using static BD.IDB;
 using NorreTra.Databases;
 using DrasaNix;
 using LiteControls.Forms;

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using TelneBex;
-using VelsaFen.Net.Helpers;
 
 namespace ZallaTec.Formularios.Reports
 {

@@ -5,7 +5,6 @@ using XPTable.Events;
 using TelneBex;
 using TelneBex.Idioma;
 using TelneBex.Reports;
-using VelsaFen.Net.Helpers;
 
 namespace ZallaTec.Formularios.Reports
 {

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using VelsaFen.Net.Helpers;
 
 namespace ZallaTec.Formularios.Reports
 {

@@ -1,8 +1,6 @@
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using CommonData.Reports.Implementations;
-using OBMEVAN.Business.Entities;
 
 using TelneBex.Reports;
 using ZallaTec.Formularios.Reports;

@@ -1,0 +1,22 @@
+namespace NorreTra.Idioma
+{
+    /// <summary>
+    /// The calendar texts of NorreTra (resource NorreTra.Idioma.CalendarTexts, CalendarTexts.resx beside
+    /// it), with the members the built files read.
+    /// </summary>
+    public class CalendarTexts
+    {
+        private static global::System.Resources.ResourceManager resourceMan;
+
+        internal CalendarTexts()
+        {
+        }
+
+        public static global::System.Resources.ResourceManager ResourceManager =>
+            resourceMan ?? (resourceMan = new global::System.Resources.ResourceManager("NorreTra.Idioma.CalendarTexts", typeof(CalendarTexts).Assembly));
+
+        public static global::System.Globalization.CultureInfo Culture { get; set; }
+
+        public static string NoCalendarAssigned => ResourceManager.GetString("NoCalendarAssigned", Culture);
+    }
+}
