@@ -205,15 +205,15 @@ namespace ZallaTec
             decimal hours = 0;
             switch (per)
             {
-                case Period.Daily:
+                case Period.Day:
                     hours = 40 + 10 * i;
                     break;
 
-                case Period.Monthly:
+                case Period.Month:
                     hours = 840 + 20 * i;
                     break;
 
-                case Period.Yearly:
+                case Period.Year:
                     hours = 840 + 20 * i;
                     break;
             }
@@ -237,11 +237,11 @@ namespace ZallaTec
             // the three cases leaves every row at 0.
             switch (m_period)
             {
-                case Period.Daily:
+                case Period.Day:
                     dLimit = 40;
                     break;
-                case Period.Monthly:
-                case Period.Yearly:
+                case Period.Month:
+                case Period.Year:
                     dLimit = 840;
                     break;
             }

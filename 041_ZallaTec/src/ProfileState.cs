@@ -8,6 +8,7 @@ using Utils;
 using BD;
 
 using TelneBex.Reports;
+using TelneBex.ChangeLog;
 #endregion
 
 

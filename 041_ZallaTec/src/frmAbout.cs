@@ -159,7 +159,7 @@ namespace ZallaTec
 			this.m_tbLicence.AcceptsReturn = false;
 			this.m_tbLicence.AcceptsTab = false;
 			resources.ApplyResources(this.m_tbLicence, "m_tbLicence");
-			this.m_tbLicence.DataType = DrasaNix.TypeAllowed.All;
+			this.m_tbLicence.DataType = DrasaNix.TypeAllowed.Alphanumeric;
 			this.m_tbLicence.DbField = null;
 			this.m_tbLicence.HideWhenDisabled = false;
 			this.m_tbLicence.InvalidateStyles = false;

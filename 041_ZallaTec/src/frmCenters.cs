@@ -108,12 +108,12 @@ namespace ZallaTec
 		/// </summary>
 		public void SetUserPrivileges()
 		{
-			// Only TOTAL configuration privilege enables the editing buttons. Any lower level
+			// Only the Modify configuration privilege enables the editing buttons. Any lower level
 			// leaves them disabled.
-			m_cmdNew.Enabled = (Privileges.ActivePrivileges.ConfigurationPrivilege == AccessPrivilege.TOTAL);
-			m_cmdSave.Enabled = (Privileges.ActivePrivileges.ConfigurationPrivilege == AccessPrivilege.TOTAL);
-			m_cmdDelete.Enabled = (Privileges.ActivePrivileges.ConfigurationPrivilege == AccessPrivilege.TOTAL);
-			m_cmdAccept.Enabled = (Privileges.ActivePrivileges.ConfigurationPrivilege == AccessPrivilege.TOTAL);
+			m_cmdNew.Enabled = (Privileges.ActivePrivileges.ConfigurationPrivilege == AccessPrivilege.Modify);
+			m_cmdSave.Enabled = (Privileges.ActivePrivileges.ConfigurationPrivilege == AccessPrivilege.Modify);
+			m_cmdDelete.Enabled = (Privileges.ActivePrivileges.ConfigurationPrivilege == AccessPrivilege.Modify);
+			m_cmdAccept.Enabled = (Privileges.ActivePrivileges.ConfigurationPrivilege == AccessPrivilege.Modify);
 		}
 
 		/// <summary>

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using XPTable.Models;
 
 using LiteControls.Forms;
-using LiteControls.Forms.FormattedFormTemplate;
+using static LiteControls.Forms.FormattedFormTemplate;
 using NorreTra.Databases;
 
 using BD;
@@ -190,7 +190,7 @@ namespace ZallaTec
 		private bool LoadDepartments()
 		{
 			ImageComboItem[] items;
-			bool bErr = ComboManager.GetComboItems(out items, ComboItems.Departments);
+			bool bErr = ComboManager.GetComboItems(out items, ComboItems.Department);
 
 			this.cmbDepartment.Clear();
 			this.cmbNewDepartment.Clear();
@@ -230,7 +230,7 @@ namespace ZallaTec
 		private bool LoadCenters()
 		{
 			ImageComboItem[] items;
-			bool bErr = ComboManager.GetComboItems(out items, ComboItems.Centers);
+			bool bErr = ComboManager.GetComboItems(out items, ComboItems.Center);
 
 			this.cmbCenter.Clear();
 
@@ -591,25 +591,25 @@ namespace ZallaTec
             this.gbSelection.StyleDisabled.Body.Angle = 90;
             this.gbSelection.StyleDisabled.Body.Color1 = System.Drawing.Color.FromArgb(((int)(((byte)(245)))), ((int)(((byte)(245)))), ((int)(((byte)(245)))));
             this.gbSelection.StyleDisabled.Body.Color2 = System.Drawing.Color.White;
-            this.gbSelection.StyleDisabled.Body.Style = DrasaNix.GradientStyle.FromTopVertical;
+            this.gbSelection.StyleDisabled.Body.Style = DrasaNix.GradientStyle.Linear;
             this.gbSelection.StyleDisabled.BorderColor = System.Drawing.Color.Black;
             this.gbSelection.StyleDisabled.BorderWidth = 0;
             this.gbSelection.StyleDisabled.Header.Angle = 90;
             this.gbSelection.StyleDisabled.Header.Color1 = System.Drawing.Color.FromArgb(((int)(((byte)(180)))), ((int)(((byte)(180)))), ((int)(((byte)(180)))));
             this.gbSelection.StyleDisabled.Header.Color2 = System.Drawing.Color.White;
-            this.gbSelection.StyleDisabled.Header.Style = DrasaNix.GradientStyle.FromTopVertical;
+            this.gbSelection.StyleDisabled.Header.Style = DrasaNix.GradientStyle.Linear;
             this.gbSelection.StyleDisabled.ShowSeparator = false;
             this.gbSelection.StyleDisabled.TextColor = System.Drawing.Color.FromArgb(((int)(((byte)(120)))), ((int)(((byte)(120)))), ((int)(((byte)(120)))));
             this.gbSelection.StyleNormal.Body.Angle = 90;
             this.gbSelection.StyleNormal.Body.Color1 = System.Drawing.Color.White;
             this.gbSelection.StyleNormal.Body.Color2 = System.Drawing.Color.White;
-            this.gbSelection.StyleNormal.Body.Style = DrasaNix.GradientStyle.FromTopVertical;
+            this.gbSelection.StyleNormal.Body.Style = DrasaNix.GradientStyle.Linear;
             this.gbSelection.StyleNormal.BorderColor = System.Drawing.Color.Black;
             this.gbSelection.StyleNormal.BorderWidth = 0;
             this.gbSelection.StyleNormal.Header.Angle = 90;
             this.gbSelection.StyleNormal.Header.Color1 = System.Drawing.Color.FromArgb(((int)(((byte)(100)))), ((int)(((byte)(100)))), ((int)(((byte)(100)))));
             this.gbSelection.StyleNormal.Header.Color2 = System.Drawing.Color.White;
-            this.gbSelection.StyleNormal.Header.Style = DrasaNix.GradientStyle.FromTopVertical;
+            this.gbSelection.StyleNormal.Header.Style = DrasaNix.GradientStyle.Linear;
             this.gbSelection.StyleNormal.ShowSeparator = false;
             this.gbSelection.StyleNormal.TextColor = System.Drawing.Color.White;
             this.gbSelection.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
@@ -841,25 +841,25 @@ namespace ZallaTec
             this.gbNewLocation.StyleDisabled.Body.Angle = 90;
             this.gbNewLocation.StyleDisabled.Body.Color1 = System.Drawing.Color.FromArgb(((int)(((byte)(245)))), ((int)(((byte)(245)))), ((int)(((byte)(245)))));
             this.gbNewLocation.StyleDisabled.Body.Color2 = System.Drawing.Color.White;
-            this.gbNewLocation.StyleDisabled.Body.Style = DrasaNix.GradientStyle.FromTopVertical;
+            this.gbNewLocation.StyleDisabled.Body.Style = DrasaNix.GradientStyle.Linear;
             this.gbNewLocation.StyleDisabled.BorderColor = System.Drawing.Color.Black;
             this.gbNewLocation.StyleDisabled.BorderWidth = 0;
             this.gbNewLocation.StyleDisabled.Header.Angle = 90;
             this.gbNewLocation.StyleDisabled.Header.Color1 = System.Drawing.Color.FromArgb(((int)(((byte)(180)))), ((int)(((byte)(180)))), ((int)(((byte)(180)))));
             this.gbNewLocation.StyleDisabled.Header.Color2 = System.Drawing.Color.White;
-            this.gbNewLocation.StyleDisabled.Header.Style = DrasaNix.GradientStyle.FromTopVertical;
+            this.gbNewLocation.StyleDisabled.Header.Style = DrasaNix.GradientStyle.Linear;
             this.gbNewLocation.StyleDisabled.ShowSeparator = false;
             this.gbNewLocation.StyleDisabled.TextColor = System.Drawing.Color.FromArgb(((int)(((byte)(120)))), ((int)(((byte)(120)))), ((int)(((byte)(120)))));
             this.gbNewLocation.StyleNormal.Body.Angle = 90;
             this.gbNewLocation.StyleNormal.Body.Color1 = System.Drawing.Color.White;
             this.gbNewLocation.StyleNormal.Body.Color2 = System.Drawing.Color.White;
-            this.gbNewLocation.StyleNormal.Body.Style = DrasaNix.GradientStyle.FromTopVertical;
+            this.gbNewLocation.StyleNormal.Body.Style = DrasaNix.GradientStyle.Linear;
             this.gbNewLocation.StyleNormal.BorderColor = System.Drawing.Color.Black;
             this.gbNewLocation.StyleNormal.BorderWidth = 0;
             this.gbNewLocation.StyleNormal.Header.Angle = 90;
             this.gbNewLocation.StyleNormal.Header.Color1 = System.Drawing.Color.FromArgb(((int)(((byte)(100)))), ((int)(((byte)(100)))), ((int)(((byte)(100)))));
             this.gbNewLocation.StyleNormal.Header.Color2 = System.Drawing.Color.White;
-            this.gbNewLocation.StyleNormal.Header.Style = DrasaNix.GradientStyle.FromTopVertical;
+            this.gbNewLocation.StyleNormal.Header.Style = DrasaNix.GradientStyle.Linear;
             this.gbNewLocation.StyleNormal.ShowSeparator = false;
             this.gbNewLocation.StyleNormal.TextColor = System.Drawing.Color.White;
             this.gbNewLocation.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;

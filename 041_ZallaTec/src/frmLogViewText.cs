@@ -31,7 +31,7 @@ namespace ZallaTec
             this.m_textBox.Corners.BottomRight = 3;
             this.m_textBox.Corners.TopLeft = 3;
             this.m_textBox.Corners.TopRight = 3;
-            this.m_textBox.DataType = DrasaNix.TypeAllowed.Text;
+            this.m_textBox.DataType = DrasaNix.TypeAllowed.Alphanumeric;
             this.m_textBox.DbField = null;
             resources.ApplyResources(this.m_textBox, "m_textBox");
             this.m_textBox.HideWhenDisabled = false;

@@ -56,7 +56,7 @@ namespace ZallaTec
             this.txtConfirmPassword.Corners.BottomRight = 3;
             this.txtConfirmPassword.Corners.TopLeft = 3;
             this.txtConfirmPassword.Corners.TopRight = 3;
-            this.txtConfirmPassword.DataType = DrasaNix.TypeAllowed.Text;
+            this.txtConfirmPassword.DataType = DrasaNix.TypeAllowed.Alphanumeric;
             this.txtConfirmPassword.DbField = null;
             this.txtConfirmPassword.HideWhenDisabled = false;
             this.txtConfirmPassword.InvalidateStyles = false;
@@ -68,7 +68,7 @@ namespace ZallaTec
             this.txtConfirmPassword.ReadOnly = false;
             this.txtConfirmPassword.ScapeChar = '\'';
             this.txtConfirmPassword.ScrollBar = System.Windows.Forms.ScrollBars.None;
-            this.txtConfirmPassword.Separator = DrasaNix.DecimalCharacter.Punto;
+            this.txtConfirmPassword.Separator = DrasaNix.DecimalCharacter.Point;
             this.txtConfirmPassword.StyleDisabled.BackColor = System.Drawing.Color.White;
             this.txtConfirmPassword.StyleDisabled.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(200)))), ((int)(((byte)(200)))), ((int)(((byte)(200)))));
             this.txtConfirmPassword.StyleDisabled.BorderWidth = 2;
@@ -99,7 +99,7 @@ namespace ZallaTec
             this.txtPassword.AcceptsReturn = false;
             this.txtPassword.AcceptsTab = false;
             resources.ApplyResources(this.txtPassword, "txtPassword");
-            this.txtPassword.DataType = DrasaNix.TypeAllowed.Text;
+            this.txtPassword.DataType = DrasaNix.TypeAllowed.Alphanumeric;
             this.txtPassword.DbField = null;
             this.txtPassword.HideWhenDisabled = false;
             this.txtPassword.InvalidateStyles = false;
@@ -111,7 +111,7 @@ namespace ZallaTec
             this.txtPassword.ReadOnly = false;
             this.txtPassword.ScapeChar = '\'';
             this.txtPassword.ScrollBar = System.Windows.Forms.ScrollBars.None;
-            this.txtPassword.Separator = DrasaNix.DecimalCharacter.Punto;
+            this.txtPassword.Separator = DrasaNix.DecimalCharacter.Point;
             // 
             // lblConfirmPassword
             // 
@@ -129,7 +129,7 @@ namespace ZallaTec
             this.gbChecks.Controls.Add(this.lblConfirmPassword);
             this.gbChecks.Controls.Add(this.txtConfirmPassword);
             this.gbChecks.Controls.Add(this.txtPassword);
-            this.gbChecks.HeaderPosition = DrasaNix.Enums.HeaderPosition.UP;
+            this.gbChecks.HeaderPosition = DrasaNix.Enums.HeaderPosition.Top;
             this.gbChecks.HeaderSize = 20;
             this.gbChecks.Icon = null;
             this.gbChecks.InvalidateStyles = false;

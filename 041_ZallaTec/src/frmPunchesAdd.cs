@@ -8,7 +8,7 @@ using CommonData.Constants;
 using NorreTra.Databases;
 using LiteComboBox = DrasaNix.LiteComboBox;
 using LiteButton = DrasaNix.LiteButton;
-using LiteControls.Forms.FormattedFormTemplate;
+using static LiteControls.Forms.FormattedFormTemplate;
 
 namespace ZallaTec
 {

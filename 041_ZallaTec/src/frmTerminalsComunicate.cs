@@ -90,7 +90,7 @@ namespace ZallaTec
 				// After loading, code holds the last row's code.
 				this.code = l_KeyReader.GetString("Codigo");
 				XPTable.Models.Row l_Row = new XPTable.Models.Row(new string[]{l_KeyReader.GetString("Codigo"), l_KeyReader.GetString("Descripcion")});
-				l_Row.Cells[0].Checked = (TelneBex.Communication.DevicesToCommunicate.GetTerminalToCommunicate(DrasaNix.Template.companyId, UserInfo.User, this.code) == TelneBex.Communication.DeviceSelection.Selected);
+				l_Row.Cells[0].Checked = (TelneBex.Communication.DevicesToCommunicate.GetTerminalToCommunicate(DrasaNix.Template.companyId, UserInfo.User, this.code) == TelneBex.Communication.DeviceSelection.Communicate);
 				this.tmDevices.Rows.Add(l_Row);
 			}
 			l_KeyReader.CloseReader();
@@ -109,7 +109,7 @@ namespace ZallaTec
 			// and the tick.
 			for (int l_Index = 0; l_Index < this.lvDevices.RowCount; l_Index++)
 			{
-				TelneBex.Communication.DeviceSelection l_Record = (this.tmDevices[l_Index, 0].Checked ? TelneBex.Communication.DeviceSelection.Selected : TelneBex.Communication.DeviceSelection.Unselected);
+				TelneBex.Communication.DeviceSelection l_Record = (this.tmDevices[l_Index, 0].Checked ? TelneBex.Communication.DeviceSelection.Communicate : TelneBex.Communication.DeviceSelection.NotCommunicate);
 				// Every row is written, ticked or not, so an unticked terminal overwrites any
 				// earlier selection.
 				TelneBex.Communication.DevicesToCommunicate.SetTerminalToCommunicate(DrasaNix.Template.companyId, UserInfo.User, this.tmDevices[l_Index, 0].Text, l_Record);

@@ -12,7 +12,7 @@ using BD;
 
 using ExtensionMethods;
 using NorreTra;
-using ZallaTec.Privileges;
+using static ZallaTec.Privileges;
 using LiteControls.Forms;
 using Shared.Common;
 using ZallaTec;

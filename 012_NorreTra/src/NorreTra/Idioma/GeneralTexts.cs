@@ -24,5 +24,7 @@ namespace NorreTra.Idioma
         public static string NoBlankField => ResourceManager.GetString("NoBlankField", Culture);
 
         public static string InvalidIdPwd => ResourceManager.GetString("InvalidIdPwd", Culture);
+
+        public static string InvalidMatchPassword => ResourceManager.GetString("InvalidMatchPassword", Culture);
     }
 }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using TelneBex;
 using TelneBex.Reports;
 using System.Windows.Forms;
-using CommonData.Reports.Implementations;
 using ZallaTec.Formularios.Reports;
 
 namespace ZallaTec.Formularios.Reports

@@ -9,7 +9,7 @@ namespace TelneBex.Punches.Terminals
     /// One row of the TERM_INC_VAL table: an event forced on a terminal and day type between
     /// FromTime and ToTime.
     /// </summary>
-    public struct TerminalEvent
+    public class TerminalEvent
     {
         private TimeSpan m_fromTime;
         private TimeSpan m_toTime;
@@ -58,6 +58,11 @@ namespace TelneBex.Punches.Terminals
                        !string.IsNullOrEmpty(m_dayTypeId) &&
                        !string.IsNullOrEmpty(m_deviceId);
             }
+        }
+
+        public static TerminalEvent Create(string deviceId, string eventId, string dayTypeId, TimeSpan fromTime, TimeSpan toTime)
+        {
+            return new TerminalEvent { DeviceId = deviceId, EventId = eventId, DayTypeId = dayTypeId, FromTime = fromTime, ToTime = toTime };
         }
 
         /// <summary>
