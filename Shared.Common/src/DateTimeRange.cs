@@ -91,5 +91,10 @@ namespace Shared.Common
         public static bool operator !=(DateTimeRange left, DateTimeRange right) => !left.Equals(right);
 
         public override string ToString() => $"{Start:yyyy-MM-dd HH:mm:ss} - {End:yyyy-MM-dd HH:mm:ss}";
+
+        /// <summary>
+        /// The range as text; with withTime false only the two days are given.
+        /// </summary>
+        public string ToString(bool withTime) => withTime ? ToString() : $"{Start:yyyy-MM-dd} - {End:yyyy-MM-dd}";
     }
 }

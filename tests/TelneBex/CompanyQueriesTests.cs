@@ -64,6 +64,19 @@ namespace Tests.TelneBex
             Assert.Equal("G9", Assert.Single(other.AccessConfiguration).Value.GroupId);
         }
 
+        [Fact]
+        public void EmployeesToDeleteAndToSendAreReadByTheirState()
+        {
+            Assert.True(IDB.NonQuery("CREATE TABLE EMPLEADOS_ESTADO001 (Codigo VARCHAR(9), IdTerminal VARCHAR(3), Estado INT)"), IDB.Err.Description);
+            Assert.True(IDB.NonQuery("INSERT INTO EMPLEADOS_ESTADO001 VALUES ('000000001', 'T1', 0), ('000000002', 'T1', 1)"), IDB.Err.Description);
+            var manager = new global::Utils.EmployeeManager("001");
+
+            Assert.True(manager.GetEmployeesToDelete(out var toDelete), IDB.Err.Description);
+            Assert.Equal("000000001", Assert.Single(toDelete));
+            Assert.True(manager.GetEmployeesToUpdate(out var toSend), IDB.Err.Description);
+            Assert.Equal("000000002", Assert.Single(toSend));
+        }
+
         public void Dispose()
         {
             Npgsql.NpgsqlConnection.ClearAllPools();

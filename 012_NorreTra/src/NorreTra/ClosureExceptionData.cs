@@ -39,19 +39,19 @@ namespace NorreTra
             // Picks the exception type by task class name; a null or unknown task type falls back
             // to WatchdogException.
             switch (TaskType?.Name ?? string.Empty) {
-                case nameof(GeneralClosureTask):
+                case "GeneralClosureTask":
                     return new GeneralClosureException(Message, ConcreteException, Stack,
                         Severity, ProcessId, CompanyId, null);
-                case nameof(CalendarClosureTask):
+                case "CalendarClosureTask":
                     return new CalendarClosureException(Message, ConcreteException, Stack,
                         Severity, ProcessId, CompanyId, null);
-                case nameof(EmployeeCalendarClosureTask):
+                case "EmployeeCalendarClosureTask":
                     return new EmployeeClosureException(Message, ConcreteException, Stack,
                         Severity, ProcessId, CompanyId, null);
-                case nameof(SystemClosureTask):
+                case "SystemClosureTask":
                     return new ClosureException(Message, ConcreteException, Stack,
                         Severity, ProcessId, CompanyId, null);
-                case nameof(PunchClosureTask):
+                case "PunchClosureTask":
                     return new PunchClosureException(Message, ConcreteException, Stack,
                         Severity, ProcessId, CompanyId, null);
             }

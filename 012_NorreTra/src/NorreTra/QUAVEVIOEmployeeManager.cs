@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using BD;
-using CommonData.Labels;
+using NorreTra.Workday;
 using Shared.Common.Extensions;
 using Shared.Exceptions;
 using NorreTra.EmployeeSpace;

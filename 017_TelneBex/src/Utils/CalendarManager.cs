@@ -27,7 +27,7 @@ namespace Utils
                 result.DayTypeId = db.GetString("IdTipoDia");
                 result.EventId = db.GetString("IdIncidencia");
                 result.VariantId = db.GetString("IdVariante");
-                result.VariantType = (VariantType)db.GetInt("TipoVariante");
+                result.VariantType = (CommonData.EnterpriseRepository.VariantType)db.GetInt("TipoVariante");
                 result.WorkdayId = db.GetString("IdHorario");
             }
 
@@ -47,7 +47,7 @@ namespace Utils
                 day.EventId = db.GetString("IdIncidencia");
                 day.VariantId = db.GetString("IdVariante");
                 day.WorkdayId = db.GetString("IdHorario");
-                day.VariantType = (VariantType)db.GetInt("TipoVariante");
+                day.VariantType = (CommonData.EnterpriseRepository.VariantType)db.GetInt("TipoVariante");
             }
             day.IsValid = db.HasRows;
             db.CloseReader();
@@ -93,7 +93,7 @@ namespace Utils
                 variant.Start = Conversor.StringToDate(db.GetString("FechaInicio"));
                 variant.Ending = Conversor.StringToDate(db.GetString("FechaFin"));
                 variant.VariantId = db.GetString("IdVariante");
-                variant.VariantType = (VariantType)db.GetInt("TipoVariante");
+                variant.VariantType = (CommonData.EnterpriseRepository.VariantType)db.GetInt("TipoVariante");
                 variants.Add(variant);
             }
             db.CloseReader();
@@ -110,7 +110,7 @@ namespace Utils
                 DayData day = new DayData();
                 day.DayTypeId = db.GetString("IdTipoDia");
                 day.VariantId = db.GetString("IdVariante");
-                day.VariantType = (VariantType)db.GetInt("TipoVariante");
+                day.VariantType = (CommonData.EnterpriseRepository.VariantType)db.GetInt("TipoVariante");
                 days.Add(day);
             }
             db.CloseReader();
@@ -122,17 +122,17 @@ namespace Utils
                 {
                     day.DayTypeId = "1";
                     day.VariantId = string.Empty;
-                    day.VariantType = VariantType.RECURRENT;
+                    day.VariantType = CommonData.EnterpriseRepository.VariantType.WorkdayPlan;
                     days.Add(day);
                 }
                 day.DayTypeId = "3";
                 day.VariantId = string.Empty;
-                day.VariantType = VariantType.RECURRENT;
+                day.VariantType = CommonData.EnterpriseRepository.VariantType.WorkdayPlan;
                 days.Add(day);
 
                 day.DayTypeId = "4";
                 day.VariantId = string.Empty;
-                day.VariantType = VariantType.RECURRENT;
+                day.VariantType = CommonData.EnterpriseRepository.VariantType.WorkdayPlan;
                 days.Add(day);
             }
 

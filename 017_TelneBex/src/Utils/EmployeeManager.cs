@@ -234,7 +234,7 @@ namespace Utils
         {
             IDB db = IDB.Create();
             employees = new List<string>();
-            db.Query(String.Format(@"SELECT Codigo FROM EMPLEADOS_ESTADO" + this.m_companyId + " WHERE Estado = {0}", DbRowState.Deleted));
+            db.Query(String.Format(@"SELECT Codigo FROM EMPLEADOS_ESTADO" + this.m_companyId + " WHERE Estado = {0}", (int)DbRowState.Deleted));
             while (db.Read())
             {
                 employees.Add(db.GetString("Codigo"));
@@ -250,7 +250,7 @@ namespace Utils
         {
             IDB db = IDB.Create();
             employees = new List<string>();
-            db.Query(String.Format(@"SELECT Codigo FROM EMPLEADOS_ESTADO{0} WHERE Estado = {1}", m_companyId, DbRowState.Modified));
+            db.Query(String.Format(@"SELECT Codigo FROM EMPLEADOS_ESTADO{0} WHERE Estado = {1}", m_companyId, (int)DbRowState.Modified));
             while (db.Read())
             {
                 employees.Add(db.GetString("Codigo"));

@@ -7,6 +7,7 @@ using Shared.Exceptions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Utils;
 
 using BD;
 

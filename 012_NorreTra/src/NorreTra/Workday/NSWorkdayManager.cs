@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using BD;
 
 using CommonData.Punches;
-using Database.API.Interna;
 
 using NorreTra.Punches;
 using NorreTra.Workday;

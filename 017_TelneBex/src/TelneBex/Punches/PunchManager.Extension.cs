@@ -8,6 +8,7 @@ using BD;
 using Utils;
 using NorreTra;
 using NorreTra.Punches;
+using Database.Enterprise.Punches;
 using NorreTra.Workday;
 
 namespace TelneBex.Punches

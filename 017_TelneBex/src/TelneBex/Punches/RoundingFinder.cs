@@ -4,6 +4,7 @@ using System.Linq;
 using Utils;
 using BD;
 using NorreTra.Punches;
+using Database.Enterprise.Punches;
 
 namespace TelneBex.Punches
 {
@@ -284,7 +285,7 @@ namespace TelneBex.Punches
         {
             // Manual punches and punches with an event id other than "0000" are skipped unless
             // their setting is on; after that, the punch direction must match the rule type.
-            if (this.m_mustRoundUpManualPunches == false && fittingPunch.DeviceId == Constants.ManualCheck)
+            if (this.m_mustRoundUpManualPunches == false && fittingPunch.DeviceId == CommonData.Constants.Constants.DefaultValues.ManualCheck)
             {
                 return false;
             }
@@ -294,11 +295,11 @@ namespace TelneBex.Punches
                 return false;
             }
 
-            if (fittingPunch.InOutState == InOutState.INPUNCH && rounding.RoundingType == RoundingType.EntryRounding)
+            if (fittingPunch.InOutState == CommonData.Enterprise.InOutState.IN && rounding.RoundingType == RoundingType.EntryRounding)
             {
                 return true;
             }
-            else if (fittingPunch.InOutState == InOutState.OUTPUNCH && rounding.RoundingType == RoundingType.ExitRounding)
+            else if (fittingPunch.InOutState == CommonData.Enterprise.InOutState.OUT && rounding.RoundingType == RoundingType.ExitRounding)
             {
                 return true;
             }
