@@ -9,6 +9,11 @@ namespace Client.Core
 
         FTPS = 2,
 
-        SFTP = 3
+        SFTP = 3,
+
+        // The path configuration form's names.
+        Ftp = Plain,
+        Ftps = FTPS,
+        Sftp = SFTP
     }
 }

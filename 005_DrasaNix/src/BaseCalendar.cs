@@ -241,6 +241,32 @@ namespace DrasaNix
         /// </summary>
         DiagonalRight = ForwardDiagonal,
         /// <summary>
+        /// The same as ForwardDiagonal (the terminal time slots form names it so).
+        /// </summary>
+        Diagonal_Right = ForwardDiagonal,
+        /// <summary>
+        /// One plain colour, the same as Flat (the report forms name it so).
+        /// </summary>
+        Plain = Flat,
+        /// <summary>
+        /// A vertical blend, the same as Linear (the main window's tool bars name it so).
+        /// </summary>
+        BottomToTop = Linear,
+        /// <summary>
+        /// The calendar key's names: a diagonal blend from the top left corner, and the second
+        /// colour in the middle.
+        /// </summary>
+        TopLeft2BottomRight = Diagonal_TopLeft_BottomRight,
+        HorizontalCenter = Middle,
+        /// <summary>
+        /// The employee, punch and terminal forms' names: a full blend, a blend along the angle, the
+        /// lower half darkened, and the second colour in the middle.
+        /// </summary>
+        Complete = Normal,
+        Angle = Linear,
+        VerticalBottomHalf = Bottom,
+        ElliptVerticalDown = Middle,
+        /// <summary>
         /// The same as ForwardDiagonal.
         /// </summary>
         FrontalDiagonal = ForwardDiagonal,
@@ -248,6 +274,77 @@ namespace DrasaNix
         /// The same as None: one solid colour.
         /// </summary>
         NoGradient = None,
+        /// <summary>
+        /// One solid colour, drawn as None.
+        /// </summary>
+        Solid = 10,
+        /// <summary>
+        /// No blend: one solid colour, drawn as None.
+        /// </summary>
+        NoColor = 11,
+        /// <summary>
+        /// One solid colour, drawn as None.
+        /// </summary>
+        External = 12,
+        /// <summary>
+        /// Two-stop blend along the angle, drawn as Linear.
+        /// </summary>
+        LeftRight = 13,
+        /// <summary>
+        /// Two-stop blend along the angle, drawn as Linear.
+        /// </summary>
+        Vertical_2_Colors = 14,
+        /// <summary>
+        /// Two-stop diagonal blend, drawn as ForwardDiagonal.
+        /// </summary>
+        Diagonal_NE = 15,
+        /// <summary>
+        /// Two-stop diagonal blend, drawn as BackwardDiagonal.
+        /// </summary>
+        Diagonal_TopLeft_BottomRight = 16,
+        /// <summary>
+        /// Second colour in the middle, back to the first at the ends, drawn as Middle.
+        /// </summary>
+        Vertical_Center = 17,
+        /// <summary>
+        /// Second colour in the middle, back to the first at the ends, drawn as Middle.
+        /// </summary>
+        Cylinder = 18,
+        /// <summary>
+        /// Second colour in the middle, back to the first at the ends, drawn as Middle.
+        /// </summary>
+        Radial_FromCenter = 19,
+        /// <summary>
+        /// Hard edge a third of the way, drawn as Glass.
+        /// </summary>
+        Professional = 20,
+        /// <summary>
+        /// Two-stop blend along the angle, drawn as Linear.
+        /// </summary>
+        Horizontal = 21,
+        /// <summary>
+        /// Two-stop diagonal blend, drawn as ForwardDiagonal.
+        /// </summary>
+        ForwardDiagonalLine = 22,
+        /// <summary>
+        /// Two-stop diagonal blend, drawn as ForwardDiagonal.
+        /// </summary>
+        Diagonal = 23,
+        /// <summary>
+        /// Two-stop blend along the angle, drawn as Linear.
+        /// </summary>
+        LeftToRight = 24,
+        /// <summary>
+        /// Two-stop blend along the angle, drawn as Linear.
+        /// </summary>
+        TopBottom = 25,
+        /// <summary>
+        /// The backup forms' names, combined as flags (TopToBottom | LeftToRight | RoundedEdges2 |
+        /// RoundedEdges1): a top-to-bottom blend, drawn as TopBottom; the rounded edges add nothing to it.
+        /// </summary>
+        TopToBottom = TopBottom,
+        RoundedEdges1 = 0,
+        RoundedEdges2 = 0,
     }
     #endregion
     #region SelectedField
@@ -324,6 +421,31 @@ namespace DrasaNix
         /// Hour (0-23)
         /// </summary>
         Hour = 6,
+        /// <summary>
+        /// A time in hours and minutes, whose hour group is edited first: the same as Hour.
+        /// </summary>
+        Time_HM = Hour,
+        Time = Hour,
+        /// <summary>
+        /// A time length: no default part, the first group is edited.
+        /// </summary>
+        TimeSpan = 7,
+        /// <summary>
+        /// A date and time: no default part, the first group is edited.
+        /// </summary>
+        DateTime = 8,
+        /// <summary>
+        /// Text: no default part, the first group is edited.
+        /// </summary>
+        String = 9,
+        /// <summary>
+        /// The same as DateTime.
+        /// </summary>
+        DATETIME = DateTime,
+        /// <summary>
+        /// A whole number: no default part, the first group is edited.
+        /// </summary>
+        Int = 10,
     }
     #endregion
     #region YearDisplayMode
@@ -339,7 +461,15 @@ namespace DrasaNix
         /// <summary>
         /// An editable valur with arrows as a TextUpDown.
         /// </summary>
-        UpDownBox 
+        UpDownBox,
+        /// <summary>
+        /// The four-digit year in a label, the same as Label.
+        /// </summary>
+        YYYY = Label,
+        FourDigits = Label,
+        WestYYYYEastReign = Label,
+        FourDigit = Label,
+        DiffWithCurrentSystemYearLessThanFive = Label
     }
     #endregion
 
@@ -376,7 +506,34 @@ namespace DrasaNix
         /// <summary>
         /// Numbers , letters and characters valids as a filename, (\/:*?"&lt;&gt;|)
         /// </summary>
-        FileName
+        FileName,
+        /// <summary>
+        /// Any text (no filter, as Alphanumeric).
+        /// </summary>
+        OnlyText,
+        /// <summary>
+        /// Numbers and letters (no filter, as Alphanumeric).
+        /// </summary>
+        Num_Text,
+        /// <summary>
+        /// Integers, the same as IntegerOnly.
+        /// </summary>
+        Int = IntegerOnly,
+        Numeric = IntegerOnly,
+        OnlyLetters = OnlyText,
+        /// <summary>
+        /// Any character (no filter, as Alphanumeric).
+        /// </summary>
+        All = Num_Text + 1,
+        Any = All,
+        /// <summary>
+        /// Any text (no filter, as Alphanumeric).
+        /// </summary>
+        String = Num_Text + 2,
+        /// <summary>
+        /// Any text, the same as OnlyText (the backup forms name it so).
+        /// </summary>
+        Text = OnlyText
     }
     #endregion
 
@@ -395,6 +552,12 @@ namespace DrasaNix
         /// The same as Dot.
         /// </summary>
         Point = Dot,
+        /// <summary>
+        /// The same as Dot.
+        /// </summary>
+        FullStop = Dot,
+        DecimalPoint = Dot,
+        Period = Dot,
         /// <summary>
         /// 123,456 format
         /// </summary>

@@ -112,6 +112,9 @@ namespace DrasaNix
             {
                 case GradientStyle.None:
                 case GradientStyle.Flat:
+                case GradientStyle.Solid:
+                case GradientStyle.NoColor:
+                case GradientStyle.External:
                     // Both stops take the top pixel, so the fill is one solid color.
                     cblend = new ColorBlend(2);
                     cblend.Colors[0] = image.GetPixel(0, 0);
@@ -130,6 +133,9 @@ namespace DrasaNix
                     cblend.Positions[2] = 1.0f;
                     break;
                 case GradientStyle.Middle:
+                case GradientStyle.Vertical_Center:
+                case GradientStyle.Cylinder:
+                case GradientStyle.Radial_FromCenter:
                     // The bottom color is placed at the middle, and the ends return to the top
                     // color.
                     cblend = new ColorBlend(3);
@@ -152,6 +158,7 @@ namespace DrasaNix
                     cblend.Positions[2] = 1.0f;
                     break;
                 case GradientStyle.Glass:
+                case GradientStyle.Professional:
                     // Two stops at the same 0.335 position make a hard edge about a third of the
                     // way down.
                     cblend = new ColorBlend(4);
@@ -178,6 +185,15 @@ namespace DrasaNix
                 case GradientStyle.Linear:
                 case GradientStyle.BackwardDiagonal:
                 case GradientStyle.ForwardDiagonal:
+                case GradientStyle.LeftRight:
+                case GradientStyle.Vertical_2_Colors:
+                case GradientStyle.Diagonal_NE:
+                case GradientStyle.Diagonal_TopLeft_BottomRight:
+                case GradientStyle.Horizontal:
+                case GradientStyle.ForwardDiagonalLine:
+                case GradientStyle.Diagonal:
+                case GradientStyle.LeftToRight:
+                case GradientStyle.TopBottom:
                     // A plain two-stop blend from the top sample to the bottom one.
                     cblend = new ColorBlend(2);
                     cblend.Colors[0] = image.GetPixel(0, 0);

@@ -11,6 +11,16 @@ namespace DrasaNix
         public string Key { get; set; }
         public Image Image { get; set; }
 
+        public ImageComboItem()
+        {
+        }
+
+        public ImageComboItem(string item, string key)
+        {
+            Item = item;
+            Key = key;
+        }
+
         /// <summary>
         /// The list shows and searches (FindString) the item text.
         /// </summary>

@@ -25,7 +25,7 @@ namespace DBTransfer.Classes.Transfer
             // same language.
             switch (software)
             {
-                case Software.LITE:
+                case Software.ZKTimeLite:
                     transfer = new LiteToEnterpriseDbTransfer(dbManager, originDbSettings, 
                         enterpriseDbSettings, defaultCalendarId, defaultWorkdayId,
                         defaultProfileId, companiesToTransfer, destinationSoftwareType, 

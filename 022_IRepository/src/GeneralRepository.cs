@@ -424,7 +424,7 @@ namespace IRepository
 
                     query = string.Format("{0} WHERE {1}", query, where.PlainSql());
 
-                    if(m_databaseSettings.DbServerType == ServerType.PostgreSQL)
+                    if(m_databaseSettings.DbServerType == ServerType.PostgreSQL || m_databaseSettings.DbServerType == ServerType.MySql)
                     {
                         query = query.RemoveOcurrences(new []{ "[",  "]"},"");
                     }
@@ -464,7 +464,7 @@ namespace IRepository
                     WherePart where = this.ToSQL(expression);
 
                     query = string.Format("{0} WHERE {1}", query, where.PlainSql());
-                    if (m_databaseSettings.DbServerType == ServerType.PostgreSQL)
+                    if (m_databaseSettings.DbServerType == ServerType.PostgreSQL || m_databaseSettings.DbServerType == ServerType.MySql)
                     {
                         query = query.RemoveOcurrences(new[] { "[", "]" }, "");
                     }

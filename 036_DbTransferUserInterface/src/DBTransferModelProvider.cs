@@ -4,8 +4,6 @@ using EnterpriseRepository.Classes.Database;
 using BD;
 using System.Data;
 using DbTransferUserInterface.Classes.View;
-using LiteRepository.Classes.Database;
-using IRepository.Databases;
 using Shared.Common;
 using TelneBex.Database;
 
@@ -72,13 +70,13 @@ namespace DbTransferUserInterface
             var databaseName = GetDatabaseNameBasedOnSoftware(value);
             // Defaults are a local SQL Server with SQL login and an empty password; the user edits
             // these on page 2.
-            m_originDbSettings = new DbSettings("OriginDbId", ServerType.SQLServer,"localhost", "sa", string.Empty, databaseName, AuthentificationSystem.SQLServer,"1",false, false);
+            m_originDbSettings = new DbSettings("OriginDbId", ServerType.SqlServer,"localhost", "sa", string.Empty, databaseName, AuthentificationSystem.DatabaseLogin,"1",false, false);
         }
 
         private string GetDatabaseNameBasedOnSoftware(Software value)
         {
-            // Only Dortator maps to "secutime"; every other product uses "DortatorWin".
-            if(value == Software.Dortator)
+            // Only Pro maps to "secutime"; every other product uses "DortatorWin".
+            if(value == Software.ZKTimePro)
             {
                 return "secutime";
             }
@@ -132,6 +130,8 @@ namespace DbTransferUserInterface
 
         internal DatabaseTestResult TestDBConnection(DbSettings settings)
         {
+            // The provider opens connections only for settings it holds.
+            TELVORIAProvider.AddTELVORIAConfig(settings);
             // Opens a test connection with Snapshot isolation; the using block closes it on every
             // path.
             using (TELVORIA db = TELVORIAProvider.GetTELVORIA(settings, IsolationLevel.Snapshot, false, true, "TestDBConnection"))

@@ -113,7 +113,7 @@ namespace DbTransferUserInterface
         {
             // Page 0 is the start page; pages 8 and 9 both end the wizard, 8 after success and 9
             // after an error.
-            m_page0 = new WizardPage0(m_wizardBase, WizardPageType.Start);
+            m_page0 = new WizardPage0(m_wizardBase, WizardPageType.Begin);
             m_page1 = new WizardPage1(m_wizardBase);
             m_page2 = new WizardPage2(m_wizardBase);
             m_page3 = new WizardPage3(m_wizardBase);

@@ -6,7 +6,6 @@ using DrasaNix;
 using DbTransferUserInterface.Classes.View.Pages;
 using DbTransferUserInterface.Classes.Data;
 using DbTransferUserInterface.Classes.View;
-using DbTransferUserInterface.Classes.Data.Transfer;
 
 namespace DbTransferUserInterface
 {

@@ -2,18 +2,12 @@ using System;
 using System.Collections.Generic;
 using BD;
 using Communication;
-using Database.Enterprise.Interfaces;
 using ZallaTec.Idioma;
 using TelneBex.Idioma;
 using Library.ExtensionMethods;
 using System.Windows.Forms;
 using System.Threading.Tasks;
-using Database.Enterprise.Cards.Base;
-using Database.Enterprise.General.Device;
-using Database.Enterprise.General.UDF;
-using Database.Enterprise.Personnel.Admi;
 using Database.Enterprise.Punches;
-using Database.Enterprise.Punches.Base;
 using NorreTra;
 using PopUpMessage = NorreTra.PopUpMessage;
 using NorreTra.Communication;
@@ -202,7 +196,7 @@ namespace ZallaTec
                             {
                                 RaiseNewMessage(MessageBoxText.MissingChecks,
                                     Orders.Send, true, PopUpMessage.PopupButtons.Option1,
-                                    frmPunchesFix.Open, m_punchManager.MissingExits);
+                                    frmPunchesFix.Open, m_punchManager.MissingExits, null);
                             }
                         }
                     }
@@ -381,7 +375,7 @@ namespace ZallaTec
                             {
                                 RaiseNewMessage(MessageBoxText.MissingChecks,
                                     Orders.Send, true, PopUpMessage.PopupButtons.Option1,
-                                    frmPunchesFix.Open, m_punchManager.MissingExits);
+                                    frmPunchesFix.Open, m_punchManager.MissingExits, null);
                             }
                         }
                     }
@@ -467,7 +461,7 @@ namespace ZallaTec
                 // the bar reaches the failure point before the loop ends.
                 RaiseProgressChanged(false, i + 1);
             }
-            RaiseProgressChanged(true);
+            RaiseProgressChanged(true, 0);
 
             // Missing exits are computed only if every employee was processed without error.
             if (ok)
@@ -513,7 +507,7 @@ namespace ZallaTec
             {
                 if (TelneBex.Communication.DevicesToCommunicate.
                     GetTerminalToCommunicate(m_companyId, UserInfo.User, terminal.Code)
-                    == TelneBex.Communication.DeviceSelection.Selected)
+                    == TelneBex.Communication.DeviceSelection.Communicate)
                 {
                     if (terminal.AlwaysConnected || orders.Order != Orders.ClearLog)
                     {

@@ -6,9 +6,7 @@ using XPTable.Models;
 using DrasaNix;
 using TelneBex.Forms;
 using NorreTra;
-using NorreTra.Utilities;
-using LiteControls.Forms.FormattedFormTemplate;
-using BCEUtils;
+using static LiteControls.Forms.FormattedFormTemplate;
 
 namespace ZallaTec
 {

@@ -93,6 +93,11 @@ namespace ZallaTec
 
                     BD.ConnectionSettings.ProductName = Application.ProductName;
 
+                    // The terminals' tasks (daylight saving changes, push requests) and the queues
+                    // that hold them run on the default scheduler.
+                    Shared.Tasks.TaskSchedulers.AddScheduler<Shared.Tasks.Core.MortalTask>(System.Threading.Tasks.TaskScheduler.Default);
+                    Shared.Tasks.TaskSchedulers.AddScheduler<Shared.Tasks.Manager.QueuedTaskManager>(System.Threading.Tasks.TaskScheduler.Default);
+
                     System.Windows.Forms.Application.ThreadException += new System.Threading.ThreadExceptionEventHandler(Application_ThreadException);
                     System.Windows.Forms.Application.SetUnhandledExceptionMode(System.Windows.Forms.UnhandledExceptionMode.CatchException);
 

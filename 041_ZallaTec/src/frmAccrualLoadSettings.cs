@@ -5,8 +5,6 @@ using DrasaNix;
 using NorreTra.Idioma;
 using System.Windows.Forms;
 using XPTable.Editors;
-using NorreTra.Controllers;
-using NorreTra.Controllers.Enums;
 using ZallaTec.Idioma;
 using XPTable.Events;
 
@@ -110,7 +108,7 @@ namespace ZallaTec
 
             if(process)
             {
-                MessageBox.Show(GeneralTexts.ConfigurationSaved, Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(LiteControls.Idioma.GeneralTexts.ConfigurationSaved, Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             else
             {

@@ -23,6 +23,7 @@ using CompanyConfiguration = CommonData.Class.CompanyConfiguration;
 using CompanyGroupConfiguration = CommonData.Class.CompanyGroupConfiguration;
 using GroupConfiguration = CommonData.Class.GroupConfiguration;
 using PunchesSettingsInfo = CommonData.Punches.PunchesSettingsInfo;
+using SoftwareType = Shared.Common.SoftwareType;
 namespace ZallaTec
 {
     /// <summary>
@@ -567,8 +568,8 @@ namespace ZallaTec
             this.NewAttendancePeriod();
 
             //poner por defecto las etiquetas de ubicación y centro
-            m_txtDepartmentLabel.Text = GeneralTexts.DepartmentDefault;
-            m_txtCenterLabel.Text = GeneralTexts.CenterDefault;
+            m_txtDepartmentLabel.Text = LiteControls.Idioma.GeneralTexts.DepartmentDefault;
+            m_txtCenterLabel.Text = LiteControls.Idioma.GeneralTexts.CenterDefault;
 
             // The flag is set after base.NewRecord, so that a reset inside the base call cannot
             // clear it. ExecuteSave and BuildCompanyConfiguration use it to decide whether to

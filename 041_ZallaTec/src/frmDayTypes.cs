@@ -29,9 +29,9 @@ namespace ZallaTec
             
             // The group's integer value is the LaborableCode of the checked button, bound to the
             // Laborable field.
-            m_gbWorkingDay.AddRadioButton((int)LaborableCode.WORKING_DAY, m_rbWorkingDay);
-            m_gbWorkingDay.AddRadioButton((int)LaborableCode.HOLIDAY, m_rbHoliday);
-            m_gbWorkingDay.AddRadioButton((int)LaborableCode.CONDITIONALWORKING_DAY, m_rbConditional);
+            m_gbWorkingDay.AddRadioButton((int)global::Utils.DayType.WorkingDay, m_rbWorkingDay);
+            m_gbWorkingDay.AddRadioButton((int)global::Utils.DayType.Holiday, m_rbHoliday);
+            m_gbWorkingDay.AddRadioButton((int)global::Utils.DayType.Conditional, m_rbConditional);
         }
 
         #region Funciones Públicas
@@ -85,7 +85,7 @@ namespace ZallaTec
         {
             base.NewRecord(cleanAll);
             // New records default to a working day.
-            m_gbWorkingDay.Value = (int)LaborableCode.WORKING_DAY;
+            m_gbWorkingDay.Value = (int)global::Utils.DayType.WorkingDay;
         }
 
         protected override void Delete()
@@ -170,7 +170,7 @@ namespace ZallaTec
 
             // Comprobar si se puede borrar el registro
             bool result = false;
-            DialogResult question = MessageBox.Show(NorreTra.Idioma.GeneralTexts.DeleteCurrentRecord, this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            DialogResult question = MessageBox.Show(LiteControls.Idioma.GeneralTexts.DeleteCurrentRecord, this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             if (question == DialogResult.Yes)
             {
                 try

@@ -6,28 +6,24 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
-using ZallaTec.Backups;
 using ZallaTec.Idioma;
 using TelneBex.Punches;
 using TelneBex;
-using TelneBex.Punches.Builder;
 using TelneBex.Database.SystemTables;
 using BD;
 using DrasaNix;
-using CommonData.SDK;
 using XPTable.Models;
 using XPTable.Events;
 using CommonData;
 using CommonData.Class;
-using CommonData.DTO;
 using CommonData.EnterpriseRepository;
 using CommonData.Punches;
 using Database.Enterprise.Punches;
+using TelneBex.ChangeLog;
 using NorreTra.EmployeeSpace;
 using Utils;
 using ExtensionMethods;
 using ZallaTec.Controles.Profiles;
-using NorreTra.Profiles;
 using EnterpriseRepository;
 using Shared.Exceptions;
 using Database.Enterprise;
@@ -38,8 +34,6 @@ using ZallaTec.Controles;
 using TelneBex.Database;
 using Communication;
 using CommonData.PushSDK.BioData;
-using CommonData.Fingerprint.Enum;
-using DrasaNix.Shared.Extensions;
 using MySmtpClient;
 
 namespace ZallaTec
@@ -208,7 +202,7 @@ namespace ZallaTec
             ok = calendarManager.GetDayInfo(day, employeeId, out dayInfo);
             if (ok)
             {
-                if (dayInfo.VariantId != string.Empty && dayInfo.VariantType == VariantType.WorkdayPlan)
+                if (dayInfo.VariantId != string.Empty && dayInfo.VariantType == CommonData.EnterpriseRepository.VariantType.WorkdayPlan)
                 {
                     emp = punchClosure.GetEmployee(employeeId);
                     ok = punchClosure.SearchVariant(emp.WorkdayId, dayInfo.VariantId, out workdayId);

@@ -17,8 +17,6 @@ using System.Linq;
 using System.Diagnostics.CodeAnalysis;
 using System.Text;
 using System.Windows.Forms;
-using Database.Enterprise.Extensions;
-using Controls.Lite.Localization;
 using XPTable.Models;
 using DrasaNix;
 using Utils;
@@ -27,8 +25,6 @@ using TelneBex.Database.SystemTables;
 using ZallaTec.Idioma;
 using ZallaTec.Properties;
 using NorreTra;
-using NorreTra.Class;
-using NorreTra.Controls;
 using NorreTra.Databases;
 
 namespace ZallaTec
@@ -91,7 +87,7 @@ namespace ZallaTec
             cmbBirthDate.Value = Conversor.StringToDate(dr.GetString("FechaNacimiento"));
           else
             cmbBirthDate.IsNull = true;
-          if (BD.IDB.CurrentServer != BD.ServerType.MicrosoftSqlServer)
+          if (BD.IDB.CurrentServer != BD.ServerType.SqlServer)
           {
             Photo.Image = dr.GetFoto("Foto");
             Photo.SizeMode = PictureBoxSizeMode.Zoom;
@@ -220,7 +216,7 @@ namespace ZallaTec
         dayInfo.DayTypeId = idb.GetString("IdTipoDia");
         dayInfo.EventId = idb.GetString("IdIncidencia");
         dayInfo.VariantId = idb.GetString("IdVariante");
-        dayInfo.VariantType = (VariantType) idb.GetInt("TipoVariante");
+        dayInfo.VariantType = (CommonData.EnterpriseRepository.VariantType) idb.GetInt("TipoVariante");
         dayInfo.WorkdayId = idb.GetString("IdHorario");
         LogCalendar logCalendar = new LogCalendar()
         {

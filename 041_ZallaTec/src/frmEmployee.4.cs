@@ -5,7 +5,6 @@ using System.Data;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading;
-using LiteControls.Databases;
 using Utils;
 using BD;
 using CommonData;
@@ -14,14 +13,8 @@ using TelneBex;
 using NorreTra;
 using NorreTra.Workday;
 using TelneBex.Punches;
-using TelneBex.PlannedHours;
-using TelneBex.Checks;
 using ZallaTec.Controles.Profiles;
 using Communication;
-using Communication.DataSet;
-using Communication.Class;
-using Communication.File;
-using Communication.Utils;
 using Communication.DeviceClasses;
 using CommonData.Class;
 using CommonData.DayTypes;
@@ -351,9 +344,9 @@ namespace ZallaTec
                     string incident = DBGateway.GetString("IdIncidencia");
                     string variant = DBGateway.GetString("IdVariante");
                     string dayTypeId = DBGateway.GetString("IdTipoDia");
-                    DayType currentDayType = calendar.IsWorkingDay(dayTypeId);
+                    global::Utils.DayType currentDayType = calendar.IsWorkingDay(dayTypeId);
                     
-                    if (currentDayType == DayType.WorkingDay)
+                    if (currentDayType == global::Utils.DayType.WorkingDay)
                     {
                         string wokdChanged = workdayId;
 
@@ -503,7 +496,7 @@ namespace ZallaTec
         {
             if (incident.Start <= date && incident.Ending >= date)
             {
-                DayType isWorkingDay = calendar.IsWorkingDay(dayTypeId);
+                global::Utils.DayType isWorkingDay = calendar.IsWorkingDay(dayTypeId);
 
                 switch (incident.ApplyTo)
                 {
@@ -511,14 +504,14 @@ namespace ZallaTec
                         return incident.EventId;
 
                     case EventDays.NonWorking:
-                        if (isWorkingDay != DayType.None)
+                        if (isWorkingDay != global::Utils.DayType.None)
                         {
                             return incident.EventId;
                         }
                         break;
 
                     case EventDays.Working:
-                        if (isWorkingDay == DayType.WorkingDay)
+                        if (isWorkingDay == global::Utils.DayType.WorkingDay)
                         {
                             return incident.EventId;
                         }
@@ -611,7 +604,7 @@ namespace ZallaTec
             {
                 // Codes are padded on the left with zeros up to the configured length, so that for
                 // example "42" with a length of 6 becomes "000042" and matches the stored codes.
-                txtCode.Text = txtCode.Text.PadLeft(CodeLenghts.CodeLengths.EmployeeId, '0');
+                txtCode.Text = txtCode.Text.PadLeft(CommonData.CodeLenghts.CodeLengths.EmployeeId, '0');
 
                 IDB DBGateway = IDB.Create(string.Format("SELECT * FROM EMPLEADOS{0} WHERE Codigo = '{1}'", Template.companyId, txtCode.Text.Replace("'", "''")));
 
@@ -623,7 +616,7 @@ namespace ZallaTec
         {
             if (txtCard.Text != string.Empty)
             {
-                txtCard.Text = txtCard.Text.PadLeft(CodeLenghts.CodeLengths.BadgeNumber, '0');
+                txtCard.Text = txtCard.Text.PadLeft(CommonData.CodeLenghts.CodeLengths.BadgeNumber, '0');
             }
         }
 

@@ -355,13 +355,13 @@ namespace ZallaTec
         private void cmdChangePhoto_Click(object sender, EventArgs e)
         {
             Bitmap bitmap;
-            Graphics graph;
+            System.Drawing.Graphics graph;
             if (ofdPhoto.ShowDialog(frmMain.GetInstance()) == DialogResult.OK)
             {
                 // The chosen image is drawn scaled to the picture box size, so the stored photo
                 // always has the box's dimensions whatever the file's aspect ratio.
                 bitmap = new Bitmap(Photo.Width, Photo.Height);
-                graph = Graphics.FromImage(bitmap);
+                graph = System.Drawing.Graphics.FromImage(bitmap);
                 graph.DrawImage(new Bitmap(Image.FromFile(ofdPhoto.FileName)), 0, 0, Photo.Width, Photo.Height);
                 Photo.Image = bitmap;
             }

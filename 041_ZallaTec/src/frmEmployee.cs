@@ -9,20 +9,15 @@ using System.Windows.Forms;
 using BD;
 using CommonData.CodeLenghts;
 using Communication;
-using Communication.Device.CommValues;
 using Communication.DeviceClasses;
-using Communication.DeviceCommunication;
 using Communications.DST;
-using Controls.Common;
 using ExtensionMethods;
 using Library.ExtensionMethods;
 using Stimulsoft.Base;
 using Utility;
 using Utils;
 using DrasaNix;
-using ZKDbTransfer;
 using BrabeTro;
-using ZallaTec.Controles.Calendars;
 using ZallaTec.Controles.Profiles;
 using ZallaTec.Fingerprint;
 using TelneBex;
@@ -34,13 +29,11 @@ using NorreTra.Communication;
 using NorreTra.Custom_controls;
 using NorreTra.Fingerprint;
 using NorreTra.Idioma;
-using static BrabeTro.OverwriteDataTypeDeviceExtensions;
 
 namespace ZallaTec
 {
     public partial class frmEmployee : EnterpriseTemplate
     {
-        private System.ComponentModel.IContainer components;
         private DrasaNix.LiteTable lvItems;
         private XPTable.Models.TableModel tmEmployees;
         private DrasaNix.LiteButton cmdAccept;
@@ -110,7 +103,7 @@ namespace ZallaTec
         private Label lblCenter;
         private DrasaNix.LiteGroup gbEmployeeInCharge;
         private Label lblEmployee;
-        private ImageList ilIcons;
+        private System.Windows.Forms.ImageList ilIcons;
         private TabPage tpCalendar;
         private TabPage tpExpectedTime;
         private TabPage tpHiringsDismissals;
@@ -171,7 +164,7 @@ namespace ZallaTec
         /// <summary>
         /// This field initializer runs before the constructor body, so frmMain must already exist.
         /// </summary>
-        StatesManager stateManager = new StatesManager(Template.companyId, frmMain.GetInstance().DbManager);
+        StatesManager stateManager = new StatesManager(Template.companyId);
         private LiteComboBox cmbCalendar;
         internal Label lblCalendar;
         private XPTable.Models.ColumnModel cmExpectedTime;
@@ -196,7 +189,7 @@ namespace ZallaTec
         internal Label lblAppliedColor;
         internal Label lblSettingApplied;
         private ProfileSettingsControl m_profileSettingsControl;
-        private FingerprintEditing m_terminalInfo;
+        private NorreTra.Custom_controls.FingerprintEditing m_terminalInfo;
         private ComboPlusSearchButton cmbEmployeeInCharge;
 
         private static frmEmployee m_instance;
@@ -448,7 +441,7 @@ namespace ZallaTec
                 if (result)
                     result = stateManager.SetAccessSettings(empInfo);
                 if (result)
-                    result = stateManager.SetOverwriteTemplates(empInfo);
+                    result = stateManager.SetOverwriteFingerprint(empInfo);
                 if (result)
                     result = stateManager.SetFingerprints(empInfo);
                 if (result)
@@ -480,18 +473,17 @@ namespace ZallaTec
 
             switch (IDB.CurrentServer)
             {
-                case ServerType.SQLSERVER:
+                case ServerType.SqlServer:
                     // Counts hiring/dismissal dates up to now. An odd count means the employee is
                     // active. For example, hire, dismissal and rehire give 3 % 2 = 1. Each server
                     // gets the modulo syntax it accepts.
                     columnPart = "COUNT(ea.Fecha) % 2 Activo";
                     break;
-                case ServerType.ACCESS:
-                case ServerType.FIREBIRD:
+                case ServerType.Access:
+                case ServerType.FireBird:
                     columnPart = "MOD (COUNT(ea.Fecha), 2) Activo";
                     break;
-                case ServerType.INTERBASE:
-                case ServerType.MYSQL:
+                case ServerType.MySql:
                 default:
                     columnPart = "COUNT(ea.Fecha) MOD 2 Activo";
                     break;

@@ -81,7 +81,7 @@ namespace ZallaTec
             // Two empty fields compare equal, so an empty password passes this check.
             if (m_txtPassword.Text != m_txtPasswordConfirm.Text)
             {
-                m_txtPasswordConfirm.SetError(Idioma.GeneralTexts.InvalidMatchPassword);
+                m_txtPasswordConfirm.SetError(LiteControls.Idioma.GeneralTexts.InvalidMatchPassword);
                 accept = false;
             }
 

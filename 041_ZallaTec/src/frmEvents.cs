@@ -9,7 +9,7 @@ using CommonData.Enterprise;
 using CommonData.CodeLenghts;
 using ExtensionMethods;
 using XPTable.Models;
-using ZallaTec.Configuration;
+using EventAccrualsOperations = NorreTra.Punches.AccrualOperations;
 using TelneBex.Communication;
 using TelneBex.Forms;
 using NorreTra.Communication;
@@ -49,7 +49,7 @@ namespace ZallaTec
         private System.ComponentModel.IContainer components;
         #endregion
 
-        private StatesManager stateManager = new StatesManager(Template.companyId, frmMain.GetInstance().DbManager);
+        private StatesManager stateManager = new StatesManager(Template.companyId);
 
         #endregion
 
@@ -617,10 +617,10 @@ namespace ZallaTec
             bool lFlag = (this.code.StartsWith("S") || this.code == "0000");
 
             //si esta habilitada la consulta la habilito
-            m_cmdNew.Enabled = TelneBex.Privileges.ActivePrivileges.ConfigurationPrivilege == AccessPrivilege.Edition;
-            m_cmdSave.Enabled = TelneBex.Privileges.ActivePrivileges.ConfigurationPrivilege == AccessPrivilege.Edition;
-            m_cmdDelete.Enabled = !lFlag && TelneBex.Privileges.ActivePrivileges.ConfigurationPrivilege == AccessPrivilege.Edition;
-            this.m_cmdAccept.Enabled = TelneBex.Privileges.ActivePrivileges.ConfigurationPrivilege == AccessPrivilege.Edition;
+            m_cmdNew.Enabled = Privileges.ActivePrivileges.ConfigurationPrivilege == AccessPrivilege.Edition;
+            m_cmdSave.Enabled = Privileges.ActivePrivileges.ConfigurationPrivilege == AccessPrivilege.Edition;
+            m_cmdDelete.Enabled = !lFlag && Privileges.ActivePrivileges.ConfigurationPrivilege == AccessPrivilege.Edition;
+            this.m_cmdAccept.Enabled = Privileges.ActivePrivileges.ConfigurationPrivilege == AccessPrivilege.Edition;
         }
         /// <summary>
         /// Coge una acción y la devuelve en formato de string.

@@ -141,7 +141,7 @@ namespace ZallaTec
             // The confirmation appears only when SetClientConfiguration returned without an
             // exception. An error message replaces it otherwise.
             if (ok)
-                MessageBox.Show(NorreTra.Idioma.GeneralTexts.ConfigurationSaved, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(LiteControls.Idioma.GeneralTexts.ConfigurationSaved, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
         }
 

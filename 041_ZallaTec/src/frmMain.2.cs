@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 using BD;
-using DS;
 using ExtensionMethods;
 
 namespace ZallaTec
@@ -623,7 +622,7 @@ namespace ZallaTec
 
         public void LoadCompanies()
         {
-            List<string> companies = m_manager.LoadCompanies(null);
+            List<string> companies = m_manager.LoadCompanies((IDB)null);
 
             this.m_cmbCompanies.Clear();
             for (int i = 0; i < companies.Count; i++)
@@ -764,7 +763,7 @@ namespace ZallaTec
         /// </summary>
         private bool StartManagers()
         {
-            bool needsProcGenerator = Privileges.SetActivePrivileges(this.DbManager);
+            bool needsProcGenerator = Privileges.SetActivePrivileges();
             if (!UserInfo.Root)
             {
                 this.ChangeMenu();

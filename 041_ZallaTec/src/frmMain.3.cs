@@ -7,14 +7,10 @@ using System.Drawing;
 
 using BD;
 using DB.Clases;
-using CommonData.Config.Settings;
-using CommonData.Config.Data;
 using Communication;
 using Communication.DeviceClasses;
 using DrasaNix;
 using Utility.UserSettings;
-using Permissions;
-using Exporting.Employees;
 using TelneBex;
 using NorreTra;
 using NorreTra.Communication;
@@ -27,11 +23,8 @@ using ZallaTec.Properties;
 using ZallaTec.Clases;
 using ZallaTec.Formularios.Reports;
 using System.Text;
-using CommonData.Config.GeneralData;
 using ZallaTec.ADFSMSAL;
 using ZallaTec.Formularios;
-using EmployeeExporting.Sender.Puntosys;
-using ZallaTecShared.Common.FormTemplates;
 using TelneBex.Communication;
 using MivaNor;
 
@@ -44,7 +37,7 @@ namespace ZallaTec
         private void SelectCompany()
         {
             bool bStart = true;
-            CompanyConfiguration cfg = m_manager.GetCompanyConfiguration(m_cmbCompanies.SelectedKey, null);
+            CommonData.Class.CompanyConfiguration cfg = m_manager.GetCompanyConfiguration(m_cmbCompanies.SelectedKey, null);
             string sDescription = cfg["Descripcion", "Valor"]?.ToString();
             string sDepartLabel = cfg["EtiquetaUbicacion", "Valor"]?.ToString();
             string sCenterLabel = cfg["EtiquetaCentro", "Valor"]?.ToString();
@@ -110,7 +103,7 @@ namespace ZallaTec
         public void ChangeMenu()
         {
             m_cmdEmployees.Enabled = Privileges.ActivePrivileges.EmployeesPrivilege != AccessPrivilege.None || UserInfo.Root;
-            m_mnuRelocateEmployees.Enabled = Privileges.ActivePrivileges.EmployeesPrivilege == AccessPrivilege.Edit || UserInfo.Root;
+            m_mnuRelocateEmployees.Enabled = Privileges.ActivePrivileges.EmployeesPrivilege == AccessPrivilege.Modify || UserInfo.Root;
             m_cmdWorkdays.Enabled = Privileges.ActivePrivileges.EmployeesPrivilege != AccessPrivilege.None || UserInfo.Root;
 
             m_cmdTerminal.Enabled = Privileges.ActivePrivileges.TerminalsPrivilege != AccessPrivilege.None || UserInfo.Root;
@@ -223,7 +216,7 @@ namespace ZallaTec
 
             foreach (string deviceId in Program.commManager.GetAllDeviceId())
             {
-                if (DevicesToCommunicate.GetTerminalToCommunicate(Template.companyId, UserInfo.User, deviceId) == DeviceSelection.Checked)
+                if (DevicesToCommunicate.GetTerminalToCommunicate(Template.companyId, UserInfo.User, deviceId) == DeviceSelection.Communicate)
                     alerts.Add(CreateEventListByDevice(deviceId, incidents));
             }
 
@@ -604,7 +597,7 @@ namespace ZallaTec
             PaintBackground(e.Graphics);
         }
 
-        private void PaintBackground(Graphics g)
+        private void PaintBackground(System.Drawing.Graphics g)
         {
             Rectangle r = MDI.ClientRectangle;
             

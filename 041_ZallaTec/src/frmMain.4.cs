@@ -74,7 +74,7 @@ namespace ZallaTec
 			set { _blue = value; }
 		}
 
-		private void importDataFromZKTimeLiteToolStripMenuItem_Click(object sender, EventArgs e)
+		private void importDataFromVelsaFenLiteToolStripMenuItem_Click(object sender, EventArgs e)
 		{
             var model = new DbTransferUserInterface.DBTransferModelProvider(DbManager, DrasaNix.Template.m_softwareType, GetDbSettings());
 			var wizard = new DbTransferUserInterface.WizardMainController(model).GetWizard();

@@ -5,14 +5,7 @@ using CommonData.Devices;
 using Communication;
 using static BD.IDB;
 
-using ZallaTec.StaticResources;
-using NorreTra.Exceptions;
-using NorreTra.SupportCopInterface;
 using ZallaTec.Idioma;
-using CommonData.Devices.Configurations;
-using TelneBex.Devices;
-using NorreTra.Devices;
-using SC = NorreTra.StringCrypter;
 
 namespace ZallaTec
 {

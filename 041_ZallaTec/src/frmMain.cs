@@ -200,6 +200,33 @@ namespace ZallaTec
 
         #endregion
 
+        /// <summary>
+        /// Shows or hides the sunken 3D edge of the MDI client area; true when its style changed.
+        /// </summary>
+        public bool SetBevel(bool show)
+        {
+            const int GWL_EXSTYLE = -20;
+            const int WS_EX_CLIENTEDGE = 0x200;
+            const uint SWP_NOSIZE_NOMOVE_NOZORDER_NOACTIVATE_FRAMECHANGED = 0x0001 | 0x0002 | 0x0004 | 0x0010 | 0x0020;
+
+            foreach (Control control in this.Controls)
+            {
+                if (control is MdiClient client)
+                {
+                    int style = GetWindowLong(client.Handle, GWL_EXSTYLE);
+                    if (show == ((style & WS_EX_CLIENTEDGE) != 0))
+                    {
+                        return false;
+                    }
+                    style = show ? style | WS_EX_CLIENTEDGE : style & ~WS_EX_CLIENTEDGE;
+                    SetWindowLong(client.Handle, GWL_EXSTYLE, (IntPtr)style);
+                    SetWindowPos(client.Handle, IntPtr.Zero, 0, 0, 0, 0, SWP_NOSIZE_NOMOVE_NOZORDER_NOACTIVATE_FRAMECHANGED);
+                    return true;
+                }
+            }
+            return false;
+        }
+
         //Referencia estática a la instancia del formulario de inicio 
         private static frmMain m_instance;
 
@@ -735,7 +762,7 @@ namespace ZallaTec
         
         private void mnuVelsaFenProImport_Click(object sender, EventArgs e)
         {
-            frmEntertransferSettings.Open(this);
+            frmEntertransferImport.Open(this);
         }
 
         /// <summary>

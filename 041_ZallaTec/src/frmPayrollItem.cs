@@ -6,14 +6,10 @@ using Enums = DrasaNix.Enums;
 using System.ComponentModel;
 using CommonData.CodeLenghts;
 using CommonData.Language;
-using Communication.CommunicationMode;
-using Communications.Parser.Direct.TaskAgent;
 using DrasaNix;
 using TelneBex.Forms;
-using TelneBex.Utilities;
 using ZallaTec.Idioma;
 using LiteControls.Forms;
-using ZallaTec.MDI;
 
 namespace ZallaTec
 {

@@ -16,7 +16,7 @@ using ZallaTec.Idioma;
 using ZallaTec.Properties;
 using NorreTra.Databases;
 using TelneBex;
-using Privileges = ZallaTec.ClassData.Privileges;
+using Privileges = ZallaTec.Privileges;
 
 namespace ZallaTec
 {

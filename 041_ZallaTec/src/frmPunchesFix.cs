@@ -5,9 +5,7 @@ using System.Drawing;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using VelsaFen.Kernel.General.UserSpace.Constants;
 using NorreTra.Punches;
-using VelsaFen.Kernel.Enterprise.Constants;
 using CommonData.Enterprise;
 using XPTable.Models;
 using XPTable.Editors;
@@ -19,10 +17,6 @@ using BD;
 using Shared.Common.Builder;
 using Database.Enterprise.Punches.Builder;
 using ZallaTec;
-using NorreTra.Employee;
-using NorreTra.Licences;
-using CommonData.Constants.AppFullname;
-using VelsaFen.Kernel.General.Constants;
 using ExtensionMethods;
 
 namespace ZallaTec
@@ -450,7 +444,7 @@ namespace ZallaTec
 					correctWorkdays = GetValueDateWorkday(lastDate, this.code, out workdayId);
 					if (!string.IsNullOrEmpty(workdayId))
                     {
-                        m_chMng.GetWorkday(workdayId, ref wkData);
+                        m_chMng.GetWorkday(workdayId, out wkData);
 						wkName = workdayId + "-" + wkData.Description;
 					}
 
@@ -692,7 +686,7 @@ namespace ZallaTec
 					if ( valueDateStr != string.Empty )
 					{
 						correctWorkdays = GetValueDateWorkday(Conversor.StringToDate(valueDateStr) , employeeId , out workdayId);
-						m_chMng.GetWorkday(workdayId, ref wkData);
+						m_chMng.GetWorkday(workdayId, out wkData);
 						workdayName = workdayId + "-" + wkData.Description;
 					}
 
@@ -900,7 +894,7 @@ namespace ZallaTec
 					correctWorkdays = GetValueDateWorkday(lastDate, this.code, out workdayId);
                     // Unlike the edit handler, the workday is fetched even when workdayId is
                     // empty.
-                    m_chMng.GetWorkday(workdayId, ref wkData);
+                    m_chMng.GetWorkday(workdayId, out wkData);
 					wkName = workdayId + " - " + wkData.Description;
 					wkControlsAll = string.IsNullOrEmpty(workdayId) ? true : false;
 				}
@@ -987,7 +981,7 @@ namespace ZallaTec
 						// SavePunch is called on the punch as it was loaded, before the grid
 						// values are copied into it. The comparison treats only
 						// EQUAL_PUNCH_REGISTERED as a failure.
-						correctSettings = originalCheck.SavePunch(null,DrasaNix.Template.companyId) != SavePunchResult.EQUAL_PUNCH_REGISTERED;
+						correctSettings = originalCheck.SavePunch(null,DrasaNix.Template.companyId) != CommonData.Enterprise.SavePunchResult.EQUAL_PUNCH_REGISTERED;
 						if ( correctSettings )
 						{
 							originalCheck.Date = (DateTime)this.m_tmFixChecks[ i, 1 ].Data;
@@ -1001,7 +995,7 @@ namespace ZallaTec
 					}
 					else
 					{
-						correctSettings = m_chMng.SaveSimplePunch(true , this.code , curDate , curTime , curEventId , CommonData.Constants.Constants.DefaultValues.ManualCheck , 0 ) != SavePunchResult.EQUAL_PUNCH_REGISTERED;
+						correctSettings = m_chMng.SaveSimplePunch(true , this.code , curDate , curTime , curEventId , CommonData.Constants.Constants.DefaultValues.ManualCheck , 0 ) != CommonData.Enterprise.SavePunchResult.EQUAL_PUNCH_REGISTERED;
 						if ( correctSettings )
 						{
 							string employeeId = this.code;

@@ -20,13 +20,13 @@ using BrabeTro;
 using TelneBex;
 using TelneBex.Employees;
 using TelneBex.Forms;
-using TelneBex.Forms.Lite;
 using TelneBex.Payroll;
 using TelneBex.Punches;
 using NorreTra.Databases;
 using NorreTra.Punches;
 using MessageBoxText = ZallaTec.Idioma.MessageBoxText;
 using Miscelanea = ZallaTec.Idioma.Miscelanea;
+using SavePunchResult = CommonData.Enterprise.SavePunchResult;
 
 namespace ZallaTec
 {
@@ -336,7 +336,7 @@ namespace ZallaTec
 
         // Compensation uses the date range chosen in the filter, not the dates the punches were
         // shifted to. A shift that crosses midnight past the "to" date falls outside this range.
-        result = payrollManager.ApplyPayrollCompensation(employeeId, DateTimeRange.Create(m_cmbDateFrom.Value, m_cmbDateTo.Value));
+        result = payrollManager.ApplyPayrollCompensation(employeeId, m_cmbDateFrom.Value, m_cmbDateTo.Value);
       }
 
       return result;
@@ -407,7 +407,7 @@ namespace ZallaTec
         if (punchesToModify.Count > 0)
         {
           MessageBox.Show(MessageBoxText.ProcessOK + Environment.NewLine + Environment.NewLine +
-            NorreTra.Idioma.GeneralTexts.NumberPunchesSaved + " " + punchesToModify.Count + ".", Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            LiteControls.Idioma.GeneralTexts.NumberPunchesSaved + " " + punchesToModify.Count + ".", Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
         else
         {

@@ -159,7 +159,7 @@ namespace ZallaTec
             if (!frmMain.GetInstance().DbManager.SaveConfiguration<PunchesSettings>(companyConfiguration))
                 MessageBox.Show(IDB.Err.Description, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             else
-                MessageBox.Show(GeneralTexts.ConfigurationSaved, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(LiteControls.Idioma.GeneralTexts.ConfigurationSaved, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
             UseWaitCursor = false;
         }

@@ -14,16 +14,13 @@ using Conversor = Utils.Conversor;
 using CFW = Utils.CopFileWriter;
 using DrasaNix;
 using NorreTra.Communication;
-using NorreTra.Exceptions;
-using NorreTra.Licensing;
-using NorreTra.SupportCopInterface;
 using NorreTra.PopUpMessage;
 using NorreTra;
 using NorreTra.ExtensionMethods;
 using ExtensionMethods;
 using TelneBex.Punches;
 using ZallaTec.Idioma;
-using static CommonData.Enterprise;
+using CommonData.Enterprise;
 
 namespace ZallaTec
 {

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Stimulsoft.Report;
 using System.Collections.Generic;
-using SDKApi;
 using LiteControls.Forms;
 using DrasaNix;
 using Controls = System.Windows.Forms.Control;

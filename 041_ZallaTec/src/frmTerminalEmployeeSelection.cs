@@ -19,21 +19,14 @@ using DrasaNix.Enums;
 using XPTable.Models;
 using ZallaTec.Idioma;
 using DrasaNix;
-using Controls;
 using Utils;
 using CommonData.Communications.StandaloneSDK;
 using Communication;
 using Communication.DeviceClasses;
 using System.IO;
-using Communication.DeviceCommunications.DirectEthernet;
 using CommonData.Devices;
 using CommonData.AccessSettings;
-using ZKLanguages;
-using ZKGTransfer;
-using BrabeTro.NoAccessDays;
-using NorreTra.Databases.CommunicationData;
 using Stimulsoft.Base;
-using NorreTra.Helpers;
 
 namespace ZallaTec
 {
@@ -182,7 +175,7 @@ namespace ZallaTec
 			{
 				//Preparacion de lista de empleados
 				var lEmployeesToRemote = new List<EmployeeDeviceInfo>();
-				var lStateManager = new StatesManager(Template.companyId, frmMain.GetInstance().DbManager);
+				var lStateManager = new StatesManager(Template.companyId);
 				// The loop stops at the first failure. An employee whose settings failed is still
 				// added to the list, but the list is then not sent.
 				for (int ctrEmployee = 0; lRes && ctrEmployee < tmEmployees.Rows.Count; ctrEmployee++)
@@ -211,7 +204,7 @@ namespace ZallaTec
 						}
 						if (lRes)
 						{
-							lRes = lStateManager.SetOverwriteTemplates(lEmployeeNew);
+							lRes = lStateManager.SetOverwriteFingerprint(lEmployeeNew);
 						}
 						if (lRes)
 						{

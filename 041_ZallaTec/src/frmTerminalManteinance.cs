@@ -19,7 +19,6 @@ using TelneBex.FileBackup;
 using NorreTra.Communication;
 
 using DrasaNix;
-using DrasaNix.Utils;
 using ExtensionMethods;
 
 using BrabeTro;
@@ -596,7 +595,7 @@ namespace ZallaTec
                                                             new BioDataType[] { biometry.Tipo.ParseEnum<BioDataType>() });
             
             if (res)
-                res = m_biometryDbManager.InsertBiometry(biometry);
+                res = m_biometryDbManager.InsertBiometry(biometry, null);
 
             return res;
         }

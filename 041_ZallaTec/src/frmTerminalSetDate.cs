@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using NorreTra.Communication;
-using NorreTra.General;
-using TelneBex.General;
 using Communication;
 
 namespace ZallaTec

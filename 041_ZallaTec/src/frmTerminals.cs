@@ -14,12 +14,10 @@ using CommonData.PushSDK;
 using DrasaNix;
 using ZkSoftwareEU;
 using TelneBex.Forms;
-using TelneBex.Forms.SearchForm;
 using NorreTra;
 using NorreTra.Communication;
 using NorreTra.ExtensionMethods;
 using ExtensionMethods;
-using NorreTra.SearchForm;
 using DeviceModel = CommonData.Devices.DeviceModel;
 
 namespace ZallaTec

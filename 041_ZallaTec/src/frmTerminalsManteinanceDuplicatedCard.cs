@@ -6,8 +6,6 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using BD;
-using BusinessLogic;
-using BusinessLogic.DAO.Entities;
 using DrasaNix;
 using DrasaNix.Enums;
 using ZallaTec.Properties;
@@ -314,7 +312,7 @@ namespace ZallaTec
 			this.m_txtNewEmployeeCard.AcceptsReturn = false;
 			this.m_txtNewEmployeeCard.AcceptsTab = false;
 			componentResourceManager.ApplyResources(this.m_txtNewEmployeeCard, "m_txtNewEmployeeCard");
-			this.m_txtNewEmployeeCard.DataType = TypeAllowed.Integer;
+			this.m_txtNewEmployeeCard.DataType = TypeAllowed.IntegerOnly;
 			this.m_txtNewEmployeeCard.DbField = null;
 			this.m_txtNewEmployeeCard.HideWhenDisabled = false;
 			this.m_txtNewEmployeeCard.IsDbNullable = false;
@@ -331,7 +329,7 @@ namespace ZallaTec
 			this.m_txtOldEmployeeCard.AcceptsReturn = false;
 			this.m_txtOldEmployeeCard.AcceptsTab = false;
 			componentResourceManager.ApplyResources(this.m_txtOldEmployeeCard, "m_txtOldEmployeeCard");
-			this.m_txtOldEmployeeCard.DataType = TypeAllowed.Integer;
+			this.m_txtOldEmployeeCard.DataType = TypeAllowed.IntegerOnly;
 			this.m_txtOldEmployeeCard.DbField = null;
 			this.m_txtOldEmployeeCard.HideWhenDisabled = false;
 			this.m_txtOldEmployeeCard.IsDbNullable = false;
@@ -368,7 +366,7 @@ namespace ZallaTec
 			this.m_txtNewUser.AcceptsReturn = false;
 			this.m_txtNewUser.AcceptsTab = false;
 			componentResourceManager.ApplyResources(this.m_txtNewUser, "m_txtNewUser");
-			this.m_txtNewUser.DataType = TypeAllowed.Integer;
+			this.m_txtNewUser.DataType = TypeAllowed.IntegerOnly;
 			this.m_txtNewUser.DbField = null;
 			this.m_txtNewUser.HideWhenDisabled = false;
 			this.m_txtNewUser.IsDbNullable = false;
@@ -384,7 +382,7 @@ namespace ZallaTec
 			this.m_txtOldUser.AcceptsReturn = false;
 			this.m_txtOldUser.AcceptsTab = false;
 			componentResourceManager.ApplyResources(this.m_txtOldUser, "m_txtOldUser");
-			this.m_txtOldUser.DataType = TypeAllowed.Integer;
+			this.m_txtOldUser.DataType = TypeAllowed.IntegerOnly;
 			this.m_txtOldUser.DbField = null;
 			this.m_txtOldUser.HideWhenDisabled = false;
 			this.m_txtOldUser.IsDbNullable = false;

@@ -1,11 +1,9 @@
 using System;
-using LiteControls.Data;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DrasaNix;
 using TelneBex.Forms;
-using TelneBex.Data;
 using CommonData.CodeLenghts;
 
 namespace ZallaTec
@@ -236,66 +234,66 @@ namespace ZallaTec
 									
 
 									 this.m_udFrom1.IsNull ?
-									 string.Empty : TelneBex.Utils.Conversor.TimeToString(this.m_udFrom1.Value), 
+									 string.Empty : global::Utils.Conversor.TimeToString(this.m_udFrom1.Value), 
 									  
 									 this.m_udTo1.IsNull ?
-									 string.Empty : TelneBex.Utils.Conversor.TimeToString(this.m_udTo1.Value), 
+									 string.Empty : global::Utils.Conversor.TimeToString(this.m_udTo1.Value), 
                                     
-									TelneBex.Utils.Conversor.BoolToString(this.m_chkNoAccess1.Checked),
+									global::Utils.Conversor.BoolToString(this.m_chkNoAccess1.Checked),
 
 
                                      this.m_udFrom2.IsNull ?
-                                     string.Empty : TelneBex.Utils.Conversor.TimeToString(this.m_udFrom2.Value),
+                                     string.Empty : global::Utils.Conversor.TimeToString(this.m_udFrom2.Value),
 
                                      this.m_udTo2.IsNull ?
-                                     string.Empty : TelneBex.Utils.Conversor.TimeToString(this.m_udTo2.Value), 
+                                     string.Empty : global::Utils.Conversor.TimeToString(this.m_udTo2.Value), 
                                
-									TelneBex.Utils.Conversor.BoolToString(this.m_chkNoAccess2.Checked),
+									global::Utils.Conversor.BoolToString(this.m_chkNoAccess2.Checked),
 
 
                                      this.m_udFrom3.IsNull ?
-                                     string.Empty : TelneBex.Utils.Conversor.TimeToString(this.m_udFrom3.Value),
+                                     string.Empty : global::Utils.Conversor.TimeToString(this.m_udFrom3.Value),
 
                                      this.m_udTo3.IsNull ?
-                                     string.Empty : TelneBex.Utils.Conversor.TimeToString(this.m_udTo3.Value), 
+                                     string.Empty : global::Utils.Conversor.TimeToString(this.m_udTo3.Value), 
               
-									TelneBex.Utils.Conversor.BoolToString(this.m_chkNoAccess3.Checked),
+									global::Utils.Conversor.BoolToString(this.m_chkNoAccess3.Checked),
 
 
                                      this.m_udFrom4.IsNull ?
-                                     string.Empty : TelneBex.Utils.Conversor.TimeToString(this.m_udFrom4.Value),
+                                     string.Empty : global::Utils.Conversor.TimeToString(this.m_udFrom4.Value),
 
                                      this.m_udTo4.IsNull ?
-                                     string.Empty : TelneBex.Utils.Conversor.TimeToString(this.m_udTo4.Value), 
+                                     string.Empty : global::Utils.Conversor.TimeToString(this.m_udTo4.Value), 
                                   
-									TelneBex.Utils.Conversor.BoolToString(this.m_chkNoAccess4.Checked),
+									global::Utils.Conversor.BoolToString(this.m_chkNoAccess4.Checked),
 
 
                                      this.m_udFrom5.IsNull ?
-                                     string.Empty : TelneBex.Utils.Conversor.TimeToString(this.m_udFrom5.Value),
+                                     string.Empty : global::Utils.Conversor.TimeToString(this.m_udFrom5.Value),
 
                                      this.m_udTo5.IsNull ?
-                                     string.Empty : TelneBex.Utils.Conversor.TimeToString(this.m_udTo5.Value), 
+                                     string.Empty : global::Utils.Conversor.TimeToString(this.m_udTo5.Value), 
                                      
-									TelneBex.Utils.Conversor.BoolToString(this.m_chkNoAccess5.Checked),
+									global::Utils.Conversor.BoolToString(this.m_chkNoAccess5.Checked),
 
 
                                      this.m_udFrom6.IsNull ?
-                                     string.Empty : TelneBex.Utils.Conversor.TimeToString(this.m_udFrom6.Value),
+                                     string.Empty : global::Utils.Conversor.TimeToString(this.m_udFrom6.Value),
 
                                      this.m_udTo6.IsNull ?
-                                     string.Empty : TelneBex.Utils.Conversor.TimeToString(this.m_udTo6.Value), 
+                                     string.Empty : global::Utils.Conversor.TimeToString(this.m_udTo6.Value), 
                                
-									TelneBex.Utils.Conversor.BoolToString(this.m_chkNoAccess6.Checked),
+									global::Utils.Conversor.BoolToString(this.m_chkNoAccess6.Checked),
 
 
                                      this.m_udFrom7.IsNull ?
-                                     string.Empty : TelneBex.Utils.Conversor.TimeToString(this.m_udFrom7.Value),
+                                     string.Empty : global::Utils.Conversor.TimeToString(this.m_udFrom7.Value),
 
                                      this.m_udTo7.IsNull ?
-                                     string.Empty : TelneBex.Utils.Conversor.TimeToString(this.m_udTo7.Value), 
+                                     string.Empty : global::Utils.Conversor.TimeToString(this.m_udTo7.Value), 
                                      
-									TelneBex.Utils.Conversor.BoolToString(this.m_chkNoAccess7.Checked)};
+									global::Utils.Conversor.BoolToString(this.m_chkNoAccess7.Checked)};
 
                 // An insert writes Codigo and IdTerminal itself, because this is the only place
                 // that sets the key of a new row.
@@ -318,66 +316,66 @@ namespace ZallaTec
 									this.m_txtDescription.Text, 
 
 									 this.m_udFrom1.IsNull ?
-									 string.Empty : TelneBex.Utils.Conversor.TimeToString(this.m_udFrom1.Value), 
+									 string.Empty : global::Utils.Conversor.TimeToString(this.m_udFrom1.Value), 
 									  
 									 this.m_udTo1.IsNull ?
-									 string.Empty : TelneBex.Utils.Conversor.TimeToString(this.m_udTo1.Value), 
+									 string.Empty : global::Utils.Conversor.TimeToString(this.m_udTo1.Value), 
                                     
-									TelneBex.Utils.Conversor.BoolToString(this.m_chkNoAccess1.Checked),
+									global::Utils.Conversor.BoolToString(this.m_chkNoAccess1.Checked),
 
 
                                      this.m_udFrom2.IsNull ?
-                                     string.Empty : TelneBex.Utils.Conversor.TimeToString(this.m_udFrom2.Value),
+                                     string.Empty : global::Utils.Conversor.TimeToString(this.m_udFrom2.Value),
 
                                      this.m_udTo2.IsNull ?
-                                     string.Empty : TelneBex.Utils.Conversor.TimeToString(this.m_udTo2.Value), 
+                                     string.Empty : global::Utils.Conversor.TimeToString(this.m_udTo2.Value), 
                                
-									TelneBex.Utils.Conversor.BoolToString(this.m_chkNoAccess2.Checked),
+									global::Utils.Conversor.BoolToString(this.m_chkNoAccess2.Checked),
 
 
                                      this.m_udFrom3.IsNull ?
-                                     string.Empty : TelneBex.Utils.Conversor.TimeToString(this.m_udFrom3.Value),
+                                     string.Empty : global::Utils.Conversor.TimeToString(this.m_udFrom3.Value),
 
                                      this.m_udTo3.IsNull ?
-                                     string.Empty : TelneBex.Utils.Conversor.TimeToString(this.m_udTo3.Value), 
+                                     string.Empty : global::Utils.Conversor.TimeToString(this.m_udTo3.Value), 
               
-									TelneBex.Utils.Conversor.BoolToString(this.m_chkNoAccess3.Checked),
+									global::Utils.Conversor.BoolToString(this.m_chkNoAccess3.Checked),
 
 
                                      this.m_udFrom4.IsNull ?
-                                     string.Empty : TelneBex.Utils.Conversor.TimeToString(this.m_udFrom4.Value),
+                                     string.Empty : global::Utils.Conversor.TimeToString(this.m_udFrom4.Value),
 
                                      this.m_udTo4.IsNull ?
-                                     string.Empty : TelneBex.Utils.Conversor.TimeToString(this.m_udTo4.Value), 
+                                     string.Empty : global::Utils.Conversor.TimeToString(this.m_udTo4.Value), 
                                   
-									TelneBex.Utils.Conversor.BoolToString(this.m_chkNoAccess4.Checked),
+									global::Utils.Conversor.BoolToString(this.m_chkNoAccess4.Checked),
 
 
                                      this.m_udFrom5.IsNull ?
-                                     string.Empty : TelneBex.Utils.Conversor.TimeToString(this.m_udFrom5.Value),
+                                     string.Empty : global::Utils.Conversor.TimeToString(this.m_udFrom5.Value),
 
                                      this.m_udTo5.IsNull ?
-                                     string.Empty : TelneBex.Utils.Conversor.TimeToString(this.m_udTo5.Value), 
+                                     string.Empty : global::Utils.Conversor.TimeToString(this.m_udTo5.Value), 
                                      
-									TelneBex.Utils.Conversor.BoolToString(this.m_chkNoAccess5.Checked),
+									global::Utils.Conversor.BoolToString(this.m_chkNoAccess5.Checked),
 
 
                                      this.m_udFrom6.IsNull ?
-                                     string.Empty : TelneBex.Utils.Conversor.TimeToString(this.m_udFrom6.Value),
+                                     string.Empty : global::Utils.Conversor.TimeToString(this.m_udFrom6.Value),
 
                                      this.m_udTo6.IsNull ?
-                                     string.Empty : TelneBex.Utils.Conversor.TimeToString(this.m_udTo6.Value), 
+                                     string.Empty : global::Utils.Conversor.TimeToString(this.m_udTo6.Value), 
                                
-									TelneBex.Utils.Conversor.BoolToString(this.m_chkNoAccess6.Checked),
+									global::Utils.Conversor.BoolToString(this.m_chkNoAccess6.Checked),
 
 
                                      this.m_udFrom7.IsNull ?
-                                     string.Empty : TelneBex.Utils.Conversor.TimeToString(this.m_udFrom7.Value),
+                                     string.Empty : global::Utils.Conversor.TimeToString(this.m_udFrom7.Value),
 
                                      this.m_udTo7.IsNull ?
-                                     string.Empty : TelneBex.Utils.Conversor.TimeToString(this.m_udTo7.Value), 
+                                     string.Empty : global::Utils.Conversor.TimeToString(this.m_udTo7.Value), 
                                      
-									TelneBex.Utils.Conversor.BoolToString(this.m_chkNoAccess7.Checked)};
+									global::Utils.Conversor.BoolToString(this.m_chkNoAccess7.Checked)};
 
                 // The row is found by the loaded code, not by the text box, so editing the code
                 // box does not change which row is updated.

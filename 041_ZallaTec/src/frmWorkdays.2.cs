@@ -1,5 +1,6 @@
 using BD;
 using Shared.Common;
+using SoftwareType = Shared.Common.SoftwareType;
 using System;
 using System.Data;
 using System.Linq;

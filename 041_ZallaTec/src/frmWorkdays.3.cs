@@ -3,35 +3,23 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
-using ADReaders.Workday;
 using BD;
-using Comunicadores;
-using Comunicadores.UDPActivation;
 using CommonData;
 using Communication;
 using DbTransferUserInterface;
 using LiteControls.Forms;
 using Library.ExtensionMethods;
 using Shared.Common;
+using SoftwareType = Shared.Common.SoftwareType;
 using Utils;
 using XPTable.Events;
 using XPTable.Models;
 using DrasaNix;
-using ZkMH12Commands;
-using ZallaTec.ControlData;
-using ZallaTec.ControlData.Input;
 using ZallaTec.Idioma;
-using ZallaTec.ZkFormHelp;
 using TelneBex.Forms;
-using ZKTimeEvents.Upgrade;
 using NorreTra;
-using NorreTra.ADTransfer;
 using NorreTra.Databases;
-using NorreTra.DstTransfer;
-using NorreTra.eMKeeper;
-using NorreTra.LimitedLicenses;
 using NorreTra.Workday;
-using NorreTra.ZkNetwork;
 
 #endregion
 

@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using BioBridge;
-using BioManager;
 using BD;
 using TelneBex.Forms;
 using NorreTra.Databases;

@@ -1,10 +1,10 @@
-using AbstractCollections;
 using BD;
 using CommonData.CodeLenghts;
 using ZallaTec.Controles.Profiles;
 using Library.ExtensionMethods;
 using Utils;
 using Shared.Common;
+using SoftwareType = Shared.Common.SoftwareType;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -17,9 +17,7 @@ using XPTable.Models;
 using DrasaNix;
 using ZallaTec.Idioma;
 using TelneBex.Forms;
-using NorreTra.Common;
 using NorreTra.Workday;
-using static NorreTra.Common.Enums;
 using static Shared.Common.SoftwareType;
 
 namespace ZallaTec

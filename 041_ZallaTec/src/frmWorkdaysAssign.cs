@@ -8,7 +8,7 @@ using LiteControls.Forms;
 using DrasaNix;
 using ZallaTec.Idioma;
 using ZallaTec.Properties;
-using ZallaTec.Utils;
+using Utils;
 using BrabeTro;
 
 namespace ZallaTec
@@ -628,7 +628,7 @@ namespace ZallaTec
 		private bool GetPrivateConf(string szEmpId, DateTime day, out DayState privConf)
 		{
 			DayInfo dayInfo = new DayInfo();
-			bool bResult = ((ICalendarManager)calendar).GetPrivateDayInfo(day, szEmpId, ref dayInfo);
+			bool bResult = ((ICalendarManager)calendar).GetPrivateDayInfo(day, szEmpId, out dayInfo);
 			privConf = new DayState();
 
 			if (bResult && dayInfo.IsValid)

@@ -64,5 +64,35 @@ namespace PushSDK
         MultiBioDataSupport = 41,
         [OptionInfo(OptionCategory.BioCapabilities, "MultiBioPhotoSupport")]
         MultiBioPhotoSupport = 42,
+
+        // The daylight-saving options a terminal is sent (CommandRecordExtensionsPushSDK.AsOptions).
+        [OptionInfo(OptionCategory.General, OptionDataType.Boolean, "DaylightSavingTimeOn")]
+        DaylightSavingTimeOn = 50,
+        [OptionInfo(OptionCategory.General, OptionDataType.Integer, "DLSTMode")]
+        DaylightSavingTimeMode = 51,
+        [OptionInfo(OptionCategory.General, "DaylightSavingTime")]
+        DaylightSavingTime = 52,
+        [OptionInfo(OptionCategory.General, "StandardTime")]
+        StandardTime = 53,
+        [OptionInfo(OptionCategory.General, OptionDataType.Integer, "WeekOfMonth1")]
+        WeekOfMonth1 = 54,
+        [OptionInfo(OptionCategory.General, OptionDataType.Integer, "WeekOfMonth2")]
+        WeekOfMonth2 = 55,
+        [OptionInfo(OptionCategory.General, OptionDataType.Integer, "WeekOfMonth3")]
+        WeekOfMonth3 = 56,
+        [OptionInfo(OptionCategory.General, OptionDataType.Integer, "WeekOfMonth4")]
+        WeekOfMonth4 = 57,
+        [OptionInfo(OptionCategory.General, OptionDataType.Integer, "WeekOfMonth5")]
+        WeekOfMonth5 = 58,
+        [OptionInfo(OptionCategory.General, OptionDataType.Integer, "WeekOfMonth6")]
+        WeekOfMonth6 = 59,
+        [OptionInfo(OptionCategory.General, OptionDataType.Integer, "WeekOfMonth7")]
+        WeekOfMonth7 = 60,
+        [OptionInfo(OptionCategory.General, OptionDataType.Integer, "WeekOfMonth8")]
+        WeekOfMonth8 = 61,
+        [OptionInfo(OptionCategory.General, OptionDataType.Integer, "WeekOfMonth9")]
+        WeekOfMonth9 = 62,
+        [OptionInfo(OptionCategory.General, OptionDataType.Integer, "WeekOfMonth10")]
+        WeekOfMonth10 = 63,
     }
 }

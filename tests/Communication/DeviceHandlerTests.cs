@@ -74,9 +74,13 @@ namespace Tests.Communication
         }
 
         /// <summary>
-        /// The employees sent to a terminal (as terminal maintenance hands a list on) come back from it
-        /// with their alias (sent as UTF-8 bytes), card, password, privileges and state; a second load
-        /// updates them, and each load is logged. The order clears the loaded employees' pending loads.
+        /// The employees the main program's "load employees" menu sends (Orders.EmployeesLoad, through
+        /// the communication manager that knows the terminal as the terminals form adds it, and runs the
+        /// order as CommunicationManager.Start does) come back from the terminal with their alias (sent
+        /// as UTF-8 bytes), card, password, privileges and state; a second load updates them, and each
+        /// load is logged. The order clears the loaded employees' pending loads, and the manager tells
+        /// its listeners of the terminal and of the handler's messages. The "delete employees" order
+        /// (Orders.EmployeesDelete) takes them off again.
         /// </summary>
         [Fact]
         public void LoadsEmployeesOntoTheTerminalAndReadsThemBack()
@@ -89,7 +93,17 @@ namespace Tests.Communication
             foreach (var pending in new[] { "'000000042', '007', 1", "'000000044', '007', 1", "'000000043', '007', 0" })
                 Assert.True(IDB.NonQuery($"INSERT INTO EMPLEADOS_ESTADO{Company} (Codigo, IdTerminal, Estado) VALUES ({pending})"), IDB.Err.Description);
 
-            Assert.True(Terminal(14602).ExecuteOrders(new DeviceCommands(Orders.UploadUsers, employees)).Ok, IDB.Err.Description);
+            var manager = new Manager { CompanyId = Company };
+            var added = new List<string>();
+            var messages = new List<string>();
+            manager.OnTerminalAdded += (sender, e) => added.Add(e.DeviceData.Code);
+            manager.ShowNewMessage += (sender, e) => messages.Add(e.Message);
+            manager.AddDevice("007", true, "127.0.0.1", 14602, DeviceModel.ZkIClockFingerprint, DeviceType.AttendanceOnly, EventPunchType.Statecode, "SN14602", "1", false);
+            var handler = manager.GetDevice("007");
+            Assert.True(handler.ConnectSynchronous());
+            Assert.True(handler.ExecuteOrders(new DeviceCommands(Orders.EmployeesLoad, employees)).Ok, IDB.Err.Description);
+            Assert.Equal(new[] { "007" }, added);
+            Assert.Contains("Employees loaded.", messages);
             Assert.Equal(new[] { "000000043", "000000044" }, Column($"SELECT Codigo AS v FROM EMPLEADOS_ESTADO{Company} ORDER BY Codigo"));
             var device = Terminal(14602);
             device.EmployeesToUpdate = employees;
@@ -105,6 +119,53 @@ namespace Tests.Communication
             Assert.Equal("ZoÃ« NÃºÃ±ez", name);
 
             Assert.Equal(new[] { "2:0", "0:2" }, Column($"SELECT Correctos || ':' || Actualizados AS v FROM TERMINALES_HISTORICO{Company} ORDER BY Correctos DESC"));
+
+            // The "delete employees" menu's order takes them off the terminal and clears their pending deletions.
+            var deleted = (global::BrabeTro.UpdateEmployeeResultItem)handler.ExecuteOrders(new DeviceCommands(Orders.EmployeesDelete, new List<string> { "000000043" }));
+            manager.Dispose();
+            Assert.Equal(new[] { "000000043" }, deleted.DeletedEmployees.Cast<string>());
+            Assert.Equal(new[] { "42" }, Terminal(14602).GetAllEmployeesInfo().Select(e => e.Code));
+            Assert.Equal(new[] { "000000044" }, Column($"SELECT Codigo AS v FROM EMPLEADOS_ESTADO{Company} ORDER BY Codigo"));
+        }
+
+        /// <summary>
+        /// A daylight-saving change (the summer offset that the DST task hands a terminal) reaches a
+        /// terminal as it is stored (UTC+1, summer from the last Sunday of March at 02:00 to the last
+        /// Sunday of October at 03:00). The program keeps the time (the standalone SDK's DST mode is
+        /// the server's when no setting names one): the terminal gets its base zone, its own DST rule
+        /// off, and this computer's clock.
+        /// </summary>
+        [Fact]
+        public void ADaylightSavingChangeSetsTheTerminalsZoneRuleAndClock()
+        {
+            string rule = ", ApplyDST NUMERIC(1)";
+            foreach (var field in new[] { "AFDMonth", "AFDWeek", "AFDDay", "AFDHour", "ABDMonth", "ABDWeek", "ABDDay", "ABDHour" })
+                rule += $", {field} VARCHAR(10)";
+            Assert.True(IDB.NonQuery($"CREATE TABLE TERMINALES{Company} (Codigo VARCHAR(3), Descripcion VARCHAR(30), Tipo NUMERIC(1), Modelo NUMERIC(1), IP VARCHAR(80), Puerto VARCHAR(30), Ethernet NUMERIC(1), Workcode NUMERIC(1), NumeroSerie VARCHAR(50), UTC VARCHAR(6), DesplazamientoDST VARCHAR(6), EnablePush NUMERIC(1){rule})"), IDB.Err.Description);
+            Assert.True(IDB.NonQuery($"INSERT INTO TERMINALES{Company} VALUES ('007', 'Door', 0, {(int)DeviceModel.ZkIClockFingerprint}, '127.0.0.1', '14603', 1, 0, 'SN14603', '1', '0', 0, 1, '3', '5', '0', '0200', '10', '5', '0', '0300')"), IDB.Err.Description);
+            var device = DeviceHandlerLocator.GetCompanyDevicesFromDatabase(Company, "007").Single();
+
+            device.SetUtcDST(CommonData.PushSDK.OperationTypeData.Utc.Create(ConnectionType.ZKSDK, 1f, 1f, CommonData.PushSDK.OperationTypeData.DSTAction.On));
+
+            var raw = new zkemkeeper.CZKEMClass();
+            Assert.True(raw.Connect_Net("127.0.0.1", 14603));
+            string Option(string name) => raw.GetSysOption(1, name, out string value) ? value : null;
+            Assert.Equal(("1", "UTC+01:00", "0"), (Option("MachineTZFunOn"), Option("MachineTZ"), Option("DaylightSavingTimeOn")));
+            Assert.Null(Option("WeekOfMonth1"));
+            int year = 0, month = 0, day = 0, hour = 0, minute = 0, second = 0;
+            Assert.True(raw.GetDeviceTime(1, ref year, ref month, ref day, ref hour, ref minute, ref second));
+            Assert.InRange(new DateTime(year, month, day, hour, minute, second), DateTime.Now.AddMinutes(-1), DateTime.Now.AddMinutes(1));
+        }
+
+        /// <summary>The part of the main program's communication manager that this job goes through.</summary>
+        private class Manager : global::BrabeTro.CommunicationManagerBase
+        {
+            public Manager() : base(null) { }
+
+            public override string SoftwareName => "Enterprise";
+
+            protected override global::NorreTra.Punches.PunchManagerBase CreatePunchManager(DbManagerBase dbManager, string companyId) =>
+                throw new NotSupportedException();
         }
 
         private static List<string> Column(string sql)

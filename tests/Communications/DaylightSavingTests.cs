@@ -17,6 +17,7 @@ namespace Tests.Communications
     /// The daylight-saving task: the periods a device's DST rule gives for the year, the minute its
     /// zone manager fires on, and the UTC offset and action a device's change applies.
     /// </summary>
+    [Collection(Tests.SharedTasks.TaskSchedulersUse.Name)]
     public class DaylightSavingTests
     {
         static DaylightSavingTests()

@@ -52,6 +52,14 @@ namespace Tests.DatabaseSchemas
             var company = Assert.Single(manager.GetCompaniesConfiguration(null, null));
             Assert.Equal(m_company, company.CompanyId);
             Assert.Equal("Test company", company["Descripcion", "Valor"]?.ToString());
+            // The privilege manager's company list reads the companies from EMPRESAS.
+            var companies = new DrasaNix.LiteComboBox();
+            Assert.True(global::ZallaTec.Privileges.EnterpriseList(null, companies), IDB.Err.Description);
+            Assert.Equal(m_company + " - Test company", companies.Text);
+            // The companies form saves the company again: its settings are changed, not added twice.
+            Assert.True(manager.SaveCompanyConfiguration(CompanyConfiguration.Create(manager.GetCompanyTable().CompanyField, m_company,
+                BaseConfiguration.Create("Descripcion", "Renamed company"))), IDB.Err.Description);
+            Assert.Equal("Renamed company", Assert.Single(manager.GetCompaniesConfiguration(null, null))["Descripcion", "Valor"]?.ToString());
             Assert.All(manager.Tables.Where(table => !table.IsObsolete), table => Assert.True(IDB.TableExists(table.TableName + m_company, false), table.TableName));
             // The day types a new company gets.
             Assert.Equal(5, IDB.Scalar("SELECT COUNT(*) FROM TIPO_DIA" + m_company));
@@ -72,14 +80,15 @@ namespace Tests.DatabaseSchemas
         }
 
         /// <summary>
-        /// On PostgreSQL only: on MariaDB the key of a rebuilt table is looked up under its
-        /// lower-cased name (MySQL.GetConstraintExistsQuery), which a server that keeps the case of
-        /// table names does not find, so the rebuild adds a second key and fails.
+        /// MariaDB runs with lower_case_table_names=1 (.ci/databases), as on Windows: the key of a
+        /// rebuilt table is looked up under its lower-cased name (MySQL.GetConstraintExistsQuery), as
+        /// PostgreSQL keeps unquoted names (PostgreSQL.TransactionConstraintExists).
         /// </summary>
-        [Fact]
-        public void StartUpgradesTheSystemTablesOfAnOlderDatabase()
+        [Theory]
+        [MemberData(nameof(Servers))]
+        public void StartUpgradesTheSystemTablesOfAnOlderDatabase(ServerType server, string address, string user, string password)
         {
-            CreateDatabase(ServerType.PostgreSQL, "127.0.0.1,5432", "postgres", "postgres", SoftwareType.Enterprise);
+            CreateDatabase(server, address, user, password, SoftwareType.Enterprise);
             // A database left by version 1.808 of the program: its system tables as that version
             // made them, and a company that records it.
             var old = new DbManagerSelector().GetDbManager(SoftwareType.Enterprise, false, 1.808);
@@ -105,6 +114,19 @@ namespace Tests.DatabaseSchemas
             // The upgraded system tables still hold the company.
             var company = Assert.Single(manager.GetCompaniesConfiguration(null, null));
             Assert.Equal("Test company", company["Descripcion", "Valor"]?.ToString());
+            // The key of EXTRACTOR_TAREAS is a 3-character string from 1.809 on: its primary key is
+            // dropped, the column changed and the key made again in the upgrade's one transaction.
+            Assert.Equal(1, IDB.Scalar("SELECT COUNT(*) FROM information_schema.columns WHERE table_schema = " + (server == ServerType.MySql ? "schema()" : "current_schema()") +
+                " AND LOWER(table_name) = 'extractor_tareas' AND LOWER(column_name) = 'codigo' AND character_maximum_length = 3"));
+
+            // frmMain then upgrades the company's tables, and EMPRESAS stands again for its older
+            // readers. Not on PostgreSQL: there the upgrade remakes the stored procedures from
+            // scripts (Scripts\StoredProcedures\*.sql) that no file holds.
+            if (server == ServerType.MySql)
+            {
+                Assert.True(manager.UpdateDatabase(null, false), IDB.Err.Description);
+                Assert.Equal(1, IDB.Scalar("SELECT COUNT(*) FROM EMPRESAS WHERE Descripcion = 'Test company'"));
+            }
         }
 
         /// <summary>

@@ -7,5 +7,13 @@ namespace CommonData.AccessSettings
     {
         UserSlots = 1,
         GroupSlots = 0,
+        /// <summary>
+        /// The user's own time slots (the profiles' access control names them so).
+        /// </summary>
+        Schedules = UserSlots,
+        /// <summary>
+        /// The group's slots (the profiles' access control names them so).
+        /// </summary>
+        Groups = GroupSlots,
     }
 }

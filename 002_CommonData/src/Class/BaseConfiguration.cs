@@ -171,6 +171,10 @@ namespace CommonData.Class
                 return string.Empty;
             }
 
+            // A setting's name or value is matched whatever its case, as GetKey matches it, on servers
+            // that compare case too; a column of its own is compared as it is.
+            if (lower && !IsDbColumn)
+                return $"LOWER({fieldName})={sValue.ToLower()}";
             return lower ? $"{fieldName}={sValue.ToLower()}" : $"{fieldName}={sValue}";
         }
 

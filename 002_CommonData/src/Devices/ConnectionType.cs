@@ -19,5 +19,6 @@ namespace CommonData.Devices
         Pull = ZKSDK,
         TCP = ZKSDK,
         Manual = ZKSDK,
+        ConnectionETHERNET = ZKSDK,
     }
 }

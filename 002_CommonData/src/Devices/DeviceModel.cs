@@ -45,6 +45,17 @@ namespace CommonData.Devices
         SSR50 = 20,
         TaimenTablet = 21,
         I_Gatewave_115 = 22,
+        /// <summary>
+        /// The 3D fingerprint readers, with and without a face camera, which the main window warns
+        /// about in eight-digit mode; no file gives their stored numbers, so they follow the others.
+        /// </summary>
+        Fingerprint3D = 23,
+        FaceFingerprint3D = 24,
+        /// <summary>
+        /// The face terminals of the first and second series that the terminal form sets up.
+        /// </summary>
+        FaceID1 = 25,
+        FaceID2 = 26,
 
         /// <summary>
         /// The same models under the names that the family descriptions (Card, Fingerprint ...) and the

@@ -16,5 +16,6 @@ namespace CommonData.Devices
         /// </summary>
         Unlimited = None,
         Limited = Date,
+        ExpireOnDismissalDate = Date,
     }
 }

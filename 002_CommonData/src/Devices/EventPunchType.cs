@@ -13,6 +13,9 @@ namespace CommonData.Devices
         /// punch its workcode, or the statecode when the workcode is empty.
         /// </summary>
         Event = Statecode,
-        Function = Mixed
+        Function = Mixed,
+        // The terminal form's radio buttons: punches by function keys or by work code.
+        PunchByKeys = Statecode,
+        PunchByStatus = Workcode
     }
 }

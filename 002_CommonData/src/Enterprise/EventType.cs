@@ -9,6 +9,9 @@ namespace CommonData.Enterprise
     {
         Entry = 0,
         Exit = 1,
+        // The punch fixing form's names.
+        Input = Entry,
+        Output = Exit,
         Mixed = 2,
         Punch = Mixed,
         Access = 3,

@@ -2,7 +2,9 @@ namespace CommonData.Enterprise
 {
     /// <summary>
     /// Whether a punch enters or leaves. Unknown (also Undefined, None) is a punch not sorted yet;
-    /// the names in capitals and True (in) / False (out) are the same states.
+    /// the names in capitals and True (in) / False (out) are the same states. LunchBegin and
+    /// LunchEnd are the punches that leave for and come back from lunch (the classic punch updater
+    /// keeps them with the workday they belong to).
     /// </summary>
     public enum InOutState
     {
@@ -11,6 +13,8 @@ namespace CommonData.Enterprise
         Out = 2,
         Wait = 3,
         OpeningTime = 4,
+        LunchBegin = 5,
+        LunchEnd = 6,
 
         Undefined = Unknown,
         None = Unknown,
@@ -18,5 +22,11 @@ namespace CommonData.Enterprise
         OUT = Out,
         True = In,
         False = Out,
+        INPUNCH = In,
+        OUTPUNCH = Out,
+        Entry = In,
+        Exit = Out,
+        ENTRY = In,
+        EXIT = Out,
     }
 }

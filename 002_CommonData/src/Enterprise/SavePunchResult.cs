@@ -28,6 +28,7 @@ namespace CommonData.Enterprise
         AllOk = Ok,
         Success = Ok,
         OtherCause = UnknownError,
+        Failure = Error,
         DBError = DbError,
         DatabaseError = DbError,
         Duplicated = Duplicate,

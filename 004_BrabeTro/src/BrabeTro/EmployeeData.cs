@@ -8,5 +8,10 @@ namespace BrabeTro
     {
         /// <summary>The terminal password (Communication.DeviceClasses.DeviceUtils.GetInvalidPasswords).</summary>
         public abstract string Password { get; set; }
+
+        /// <summary>The employee's code and name (NorreTra.Form.frmBadPassLength lists them).</summary>
+        public abstract string Code { get; set; }
+
+        public abstract string Name { get; set; }
     }
 }

@@ -21,6 +21,21 @@ namespace DrasaNix.Enums
         LeftTop = Top,
 
         /// <summary>
+        /// Header inside the group at its top, the same as Top.
+        /// </summary>
+        INSIDE = Top,
+
+        /// <summary>
+        /// Header text centred at the top, the same as Top.
+        /// </summary>
+        Middle = Top,
+        /// <summary>
+        /// Upper position, the same as Top (the workday form names it so, and its neutral group header).
+        /// </summary>
+        Superior = Top,
+        Neutral = Top,
+
+        /// <summary>
         /// Bottom position. 
         /// </summary>
         Bottom, 
@@ -33,6 +48,21 @@ namespace DrasaNix.Enums
         /// <summary>
         /// Right position. 
         /// </summary>
-        Right
+        Right,
+
+        /// <summary>
+        /// Bottom position, the same as Bottom.
+        /// </summary>
+        Down = Bottom,
+
+        /// <summary>
+        /// Top position, the same as Top.
+        /// </summary>
+        Up = Top,
+
+        /// <summary>
+        /// Left position inside the group, the same as Left.
+        /// </summary>
+        InsideLeft = Left
     }
 }

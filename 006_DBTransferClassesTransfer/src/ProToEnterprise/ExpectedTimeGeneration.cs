@@ -68,7 +68,7 @@ namespace DBTransfer.Classes.Transfer.ProToEnterprise
             // The database settings are registered with TELVORIAProvider before
             // ExtractAttendancePeriod opens its own connection through the same provider by id.
             TELVORIAProvider.AddTELVORIAConfig(transaction.DatabaseSettings);
-            NSPunchClosure closure = new NSPunchClosure(transaction.DatabaseSettings.Id, null);
+            NSPunchClosure closure = new NSPunchClosure(transaction.DatabaseSettings.Id);
             CalendarManager calendarManager = new CalendarManager(transaction.CompanyId);
             ((QUAVEVIOPunchClosure)closure).StartManagers();
 
@@ -140,7 +140,7 @@ namespace DBTransfer.Classes.Transfer.ProToEnterprise
                 string typeId = transaction.GetString("IdTipoDia");
 
                 // Only working day types add time; every other day type adds zero.
-                if (((ICalendarManager)calendar).IsWorkingDay(typeId) == DayType.Working)
+                if (((ICalendarManager)calendar).IsWorkingDay(typeId) == Utils.DayType.WorkingDay)
                 {
                     if (incidenceId != string.Empty)
                     {
@@ -149,21 +149,21 @@ namespace DBTransfer.Classes.Transfer.ProToEnterprise
                         if (!((QUAVEVIOPunchClosure)closure).GetEvent(incidenceId).DeductsFromDutyTime)
                         {
                             workday = transaction.GetString("IdHorario");
-                            ((QUAVEVIOPunchClosure)closure).GetWorkday(workday == string.Empty || workday == "Hora" ? workdayId : workday, ref workdayData);//bucle diario
+                            ((QUAVEVIOPunchClosure)closure).GetWorkday(workday == string.Empty || workday == "Hora" ? workdayId : workday, out workdayData);//bucle diario
                             velsaFen += workdayData.WorkdayTotalTime;
                         }
                     }
                     else if (variantId != string.Empty)
                     {
                         variant = string.Empty;
-                        result = closure.SearchVariant(workdayId, variantId, ref variant);
-                        ((QUAVEVIOPunchClosure)closure).GetWorkday(variant == string.Empty ? workdayId : variant, ref workdayData);
+                        result = closure.SearchVariant(workdayId, variantId, out variant);
+                        ((QUAVEVIOPunchClosure)closure).GetWorkday(variant == string.Empty ? workdayId : variant, out workdayData);
 
                         velsaFen += workdayData.WorkdayTotalTime;
                     }
                     else
                     {
-                        ((QUAVEVIOPunchClosure)closure).GetWorkday(workdayId, ref workdayData);
+                        ((QUAVEVIOPunchClosure)closure).GetWorkday(workdayId, out workdayData);
 
                         velsaFen += workdayData.WorkdayTotalTime;
                     }

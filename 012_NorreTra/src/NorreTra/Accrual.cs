@@ -8,6 +8,11 @@ namespace NorreTra
         public string Code;
         public NorreTra.Punches.AccrualOperations Operation;
 
+        public static Accrual New(string code, NorreTra.Punches.AccrualOperations operation)
+        {
+            return new Accrual { Code = code, Operation = operation };
+        }
+
         public override string ToString()
         {
             return Code;

@@ -145,7 +145,7 @@ namespace NorreTra
             m_gbLegend.Corners.TopLeft = 3;
             m_gbLegend.Corners.TopRight = 3;
             resources.ApplyResources ( m_gbLegend, "m_gbLegend" );
-            m_gbLegend.HeaderPosition = Enums.HeaderPosition.Left;
+            m_gbLegend.HeaderPosition = DrasaNix.Enums.HeaderPosition.Left;
             m_gbLegend.HeaderSize = 16;
             m_gbLegend.Icon = null;
             m_gbLegend.InvalidateStyles = false;

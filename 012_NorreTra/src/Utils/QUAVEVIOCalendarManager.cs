@@ -100,7 +100,7 @@ namespace Utils
         private bool LoadEmployeeCalendarFromDb(string employeeId, out string calendarId)
         {
             bool isSuccess;
-            using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, allowCache: false, traceable: true, caller: nameof(LoadEmployeeCalendarFromDb)))
+            using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, false, true, nameof(LoadEmployeeCalendarFromDb)))
             {
                 // This is the all-zeros default, padded to the calendar id length. It is returned
                 // when the employee is not found.
@@ -122,7 +122,7 @@ namespace Utils
                     if (calendarId == string.Empty)
                     {
                         isSuccess = false;
-                        telvoRia.Err.Description = Idioma.CalendarTexts.NoCalendarAssigned;
+                        telvoRia.Err.Description = NorreTra.Idioma.CalendarTexts.NoCalendarAssigned;
                     }
                 }
 
@@ -199,7 +199,7 @@ namespace Utils
         protected virtual bool ReadDayInfoFromDb(DateTime date, string calendarId, string employeeId, ref DayInfo result)
         {
             bool isSuccess;
-            using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, allowCache: false, traceable: true, caller: nameof(ReadDayInfoFromDb)))
+            using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, false, true, nameof(ReadDayInfoFromDb)))
             {
                 // AND binds tighter than OR, so this matches either the employee's private row or
                 // the calendar's public row for the date. Only the first row read is used.
@@ -210,7 +210,7 @@ namespace Utils
                     result.DayTypeId = telvoRia.GetString("IdTipoDia");
                     result.EventId = telvoRia.GetString("IdIncidencia");
                     result.VariantId = telvoRia.GetString("IdVariante");
-                    result.VariantType = (VariantType)telvoRia.GetInt("TipoVariante");
+                    result.VariantType = (CommonData.EnterpriseRepository.VariantType)telvoRia.GetInt("TipoVariante");
                     result.WorkdayId = telvoRia.GetString("IdHorario");
                 }
                 result.IsValid = telvoRia.HasRows;
@@ -230,7 +230,7 @@ namespace Utils
         protected virtual bool ReadPublicDayInfoFromDb(DateTime date, string calendarId, ref DayInfo result)
         {
             bool isSuccess;
-            using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, allowCache: false, traceable: true, caller: nameof(ReadPublicDayInfoFromDb)))
+            using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, false, true, nameof(ReadPublicDayInfoFromDb)))
             {
                 string sql = $@"SELECT IdTipoDia, IdIncidencia, IdVariante, IdHorario FROM CALENDARIO{telvoRia.CompanyId} WHERE IdCalendario = '{SqlText(calendarId)}' AND Fecha = '{date.ToDatabaseString()}' AND Publico = 1";
                 telvoRia.Query(sql);
@@ -239,14 +239,14 @@ namespace Utils
                     result.DayTypeId = telvoRia.GetString("IdTipoDia");
                     result.EventId = telvoRia.GetString("IdIncidencia");
                     result.VariantId = telvoRia.GetString("IdVariante");
-                    result.VariantType = VariantType.Generic;
+                    result.VariantType = CommonData.EnterpriseRepository.VariantType.Workday;
                     result.WorkdayId = telvoRia.GetString("IdHorario");
                 }
                 isSuccess = !telvoRia.HasErrors;
 
                 if (!isSuccess)
                 {
-                    m_exceptionProvider.Configure(new ClosureProviderInfo(telvoRia.DatabaseSettings.GetCompanyInfo(), date: date));
+                    m_exceptionProvider.Configure(new ClosureProviderInfo(telvoRia.DatabaseSettings.GetCompanyInfo(), null, date));
                     var exceptionData = m_exceptionProvider.GetExceptionInfo(GetType().Name, nameof(ReadDayInfoFromDb), telvoRia.DBException, telvoRia.Err);
                     CaptureException(exceptionData);
                 }
@@ -258,7 +258,7 @@ namespace Utils
         protected virtual bool ReadPrivateDayInfoFromDb(DateTime date, string employeeId, ref DayInfo day)
         {
             bool isSuccess;
-            using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, allowCache: false, traceable: true, caller: nameof(ReadPrivateDayInfoFromDb)))
+            using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, false, true, nameof(ReadPrivateDayInfoFromDb)))
             {
                 string sql = $@"SELECT IdTipoDia, IdIncidencia, IdVariante, IdHorario FROM CALENDARIO{telvoRia.CompanyId}" +
                     $@" WHERE IdCalendario ='{SqlText(employeeId)}' AND Fecha ='{date.ToDatabaseString()}' AND Publico = 0";
@@ -275,7 +275,7 @@ namespace Utils
                     day.EventId = telvoRia.GetString("IdIncidencia");
                     day.VariantId = telvoRia.GetString("IdVariante");
                     day.WorkdayId = telvoRia.GetString("IdHorario");
-                    day.VariantType = VariantType.Generic;
+                    day.VariantType = CommonData.EnterpriseRepository.VariantType.Workday;
                 }
                 isSuccess = !telvoRia.HasErrors;
 
@@ -399,7 +399,7 @@ namespace Utils
             DayType dayType;
             if (!isWorkingDay.TryGetValue(dayTypeId, out dayType))
             {
-                using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, allowCache: false, traceable: true, caller: nameof(IsWorkingDay)))
+                using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, false, true, nameof(IsWorkingDay)))
                 {
                     string sql = $"SELECT Laborable FROM TIPO_DIA{telvoRia.CompanyId} WHERE Codigo = '{SqlText(dayTypeId)}'";
                     telvoRia.Query(sql);
@@ -410,9 +410,9 @@ namespace Utils
                     }
                     else
                     {
-                        // If there is no row and no error, the day type is Undefined; a database
+                        // If there is no row and no error, the day type is Invalid (undefined); a database
                         // error gives Error.
-                        dayType = telvoRia.HasErrors ? DayType.Error : DayType.Undefined;
+                        dayType = telvoRia.HasErrors ? DayType.Error : DayType.Invalid;
                     }
 
                     if (dayType == DayType.Error)
@@ -422,7 +422,7 @@ namespace Utils
                         CaptureException(exceptionData);
                     }
                 }
-                // Error and Undefined results are cached as well, so a failed lookup is not
+                // Error and Invalid results are cached as well, so a failed lookup is not
                 // retried for the lifetime of this instance.
                 isWorkingDay.Add(dayTypeId, dayType);
             }
@@ -480,7 +480,7 @@ namespace Utils
             string currentLimit = DateTime.Now.Year.ToString() + "1231";
             string nextLimit = (DateTime.Now.Year + 1).ToString() + "1231";
             bool isSuccess;
-            using (TELVORIA checkTELVORIA = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, allowCache: false, traceable: true, caller: nameof(CheckNeedsGeneration)))
+            using (TELVORIA checkTELVORIA = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, false, true, nameof(CheckNeedsGeneration)))
             {
                 string sql = $@"SELECT IdCalendario, Max(Fecha) As Fecha FROM CALENDARIO{checkTELVORIA.CompanyId} WHERE Publico = 1 GROUP BY IdCalendario";
                 checkTELVORIA.Query(sql);
@@ -493,7 +493,7 @@ namespace Utils
                     // current year is rebuilt: its rows are deleted, then it is generated again.
                     if (string.Compare(checkTELVORIA.GetString("Fecha"), currentLimit) < 0)
                     {
-                        using (TELVORIA deleteTELVORIA = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, allowCache: false, traceable: true, caller: nameof(CheckNeedsGeneration)))
+                        using (TELVORIA deleteTELVORIA = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, false, true, nameof(CheckNeedsGeneration)))
                         {
                             // The public rows for this year are deleted before regenerating,
                             // because GenerateCalendar only inserts.
@@ -514,7 +514,7 @@ namespace Utils
                     // one pass.
                     if (string.Compare(checkTELVORIA.GetString("Fecha"), nextLimit) < 0)
                     {
-                        using (TELVORIA deleteTELVORIA = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, allowCache: false, traceable: true, caller: nameof(CheckNeedsGeneration)))
+                        using (TELVORIA deleteTELVORIA = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, false, true, nameof(CheckNeedsGeneration)))
                         {
                             isSuccess = deleteTELVORIA.Delete(
                                 $"CALENDARIO{checkTELVORIA.CompanyId}",
@@ -554,7 +554,7 @@ namespace Utils
         {
             bool isSuccess;
             int count = 0;
-            using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, allowCache: false, traceable: true, caller: nameof(BlankDaysGenerated)))
+            using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, false, true, nameof(BlankDaysGenerated)))
             {
                 // GROUP BY returns no row when nothing matches, which leaves count at 0.
                 telvoRia.Query(string.Format("SELECT COUNT(Fecha) As Dias FROM CALENDARIO{0} WHERE IdCalendario = '{1}' AND Publico = 1 AND IdTipoDia = '' AND Fecha LIKE '{2}%' GROUP BY IdCalendario", telvoRia.CompanyId, SqlText(calendarId), year));
@@ -570,7 +570,7 @@ namespace Utils
             // counted.
             if (isSuccess && count < 365)
             {
-                using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, allowCache: false, traceable: true, caller: nameof(BlankDaysGenerated)))
+                using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, false, true, nameof(BlankDaysGenerated)))
                 {
                     isSuccess = telvoRia.Delete(
                         $"CALENDARIO{telvoRia.CompanyId}",
@@ -591,7 +591,7 @@ namespace Utils
         {
             bool isSuccess;
             int count = 0;
-            using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, allowCache: false, traceable: true, caller: nameof(YearNotGenerated)))
+            using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, false, true, nameof(YearNotGenerated)))
             {
                 // GROUP BY returns no row for an ungenerated year, which leaves count at 0 and
                 // triggers generation.
@@ -609,7 +609,7 @@ namespace Utils
             // for the year are deleted first so that regeneration does not collide with them.
             if (isSuccess && count < 365)
             {
-                using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, allowCache: false, traceable: true, caller: nameof(YearNotGenerated)))
+                using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, false, true, nameof(YearNotGenerated)))
                 {
                     isSuccess = telvoRia.Delete(
                         $"CALENDARIO{telvoRia.CompanyId}",
@@ -639,7 +639,7 @@ namespace Utils
             DateTime day;
             bool isSuccess;
             string[] fields, fieldNames;
-            TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, allowCache: false, traceable: true, caller: nameof(GenerateCalendar));
+            TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, false, true, nameof(GenerateCalendar));
 
             // This product's CALENDARIO table has no IdHorario column. Each fields array must
             // match fieldNames in length and order.
@@ -737,22 +737,22 @@ namespace Utils
                 if (events[incident].Start <= date && events[incident].Ending >= date)
                 {
                     // The first event whose inclusive date range covers the day and whose ApplyTo
-                    // condition holds supplies the incident. OnlyWeekend accepts any day type that
-                    // is not Holiday, including Undefined and Error.
+                    // condition holds supplies the incident. IgnoreHolidays accepts any day type that
+                    // is not Holiday, including Invalid (undefined) and Error.
                     var type = IsWorkingDay(dayTypeId);
                     switch (events[incident].ApplyTo)
                     {
-                        case EventDays.Always:
+                        case EventDays.AllDays:
                             return events[incident].EventId;
 
-                        case EventDays.OnlyWeekend:
+                        case EventDays.IgnoreHolidays:
                             if (type != DayType.Holiday)
                             {
                                 return events[incident].EventId;
                             }
                             break;
 
-                        case EventDays.OnlyWorkingDay:
+                        case EventDays.OnlyWorkingDays:
                             if (type == DayType.WorkingDay)
                             {
                                 return events[incident].EventId;
@@ -812,7 +812,7 @@ namespace Utils
         private bool SetFirstDay(string calendarId)
         {
             bool isSuccess;
-            using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, allowCache: false, traceable: true, caller: nameof(SetFirstDay)))
+            using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, false, true, nameof(SetFirstDay)))
             {
                 telvoRia.Query(string.Format("SELECT PrimerDia FROM CALENDARIO_PERFIL{0} WHERE Codigo = '{1}'", telvoRia.CompanyId, SqlText(calendarId)));
                 // If the calendar has no profile row, firstDay keeps its previous value, which is
@@ -864,7 +864,7 @@ namespace Utils
         private bool LoadHolidays(string calendarId)
         {
             bool isSuccess;
-            using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, allowCache: false, traceable: true, caller: nameof(LoadHolidays)))
+            using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, false, true, nameof(LoadHolidays)))
             {
                 // The dictionary is rebuilt on each generation. A duplicate Fecha for the calendar
                 // makes Add throw.
@@ -890,7 +890,7 @@ namespace Utils
         private bool LoadEvents(string calendarId)
         {
             bool isSuccess;
-            using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, allowCache: false, traceable: true, caller: nameof(LoadEvents)))
+            using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, false, true, nameof(LoadEvents)))
             {
                 // Rebuilt for each calendar so that events from a previously generated calendar do
                 // not carry over.
@@ -921,7 +921,7 @@ namespace Utils
         protected virtual bool LoadVariants(string calendarId)
         {
             bool isSuccess;
-            using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, allowCache: false, traceable: true, caller: nameof(LoadVariants)))
+            using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, false, true, nameof(LoadVariants)))
             {
                 // Rebuilt for each calendar; every variant is loaded as Generic.
                 variants = new List<DateVariant>();
@@ -932,7 +932,7 @@ namespace Utils
                     variant.Start = Conversor.StringToDate(telvoRia.GetString("FechaInicio"));
                     variant.Ending = Conversor.StringToDate(telvoRia.GetString("FechaFin"));
                     variant.VariantId = telvoRia.GetString("IdVariante");
-                    variant.VariantType = VariantType.Generic;
+                    variant.VariantType = CommonData.EnterpriseRepository.VariantType.Workday;
                     variants.Add(variant);
                 }
                 isSuccess = !telvoRia.HasErrors;
@@ -951,7 +951,7 @@ namespace Utils
         protected virtual bool LoadPeriods(string calendarId)
         {
             bool isSuccess;
-            using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, allowCache: false, traceable: true, caller: nameof(LoadPeriods)))
+            using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, false, true, nameof(LoadPeriods)))
             {
                 days = new List<DayData>();
                 // Rotation order follows Posicion, and slot 0 is the day that falls on firstDay.
@@ -961,7 +961,7 @@ namespace Utils
                     DayData day;
                     day.DayTypeId = telvoRia.GetString("IdTipoDia");
                     day.VariantId = telvoRia.GetString("IdVariante");
-                    day.VariantType = VariantType.Generic;
+                    day.VariantType = CommonData.EnterpriseRepository.VariantType.Workday;
                     days.Add(day);
                 }
                 isSuccess = !telvoRia.HasErrors;
@@ -983,17 +983,17 @@ namespace Utils
                 {
                     day.DayTypeId = "1";
                     day.VariantId = string.Empty;
-                    day.VariantType = VariantType.Generic;
+                    day.VariantType = CommonData.EnterpriseRepository.VariantType.Workday;
                     days.Add(day);
                 }
                 day.DayTypeId = "3";
                 day.VariantId = string.Empty;
-                day.VariantType = VariantType.Generic;
+                day.VariantType = CommonData.EnterpriseRepository.VariantType.Workday;
                 days.Add(day);
 
                 day.DayTypeId = "4";
                 day.VariantId = string.Empty;
-                day.VariantType = VariantType.Generic;
+                day.VariantType = CommonData.EnterpriseRepository.VariantType.Workday;
                 days.Add(day);
             }
 
@@ -1007,7 +1007,7 @@ namespace Utils
         public bool LoadAllAttendancePeriods()
         {
             bool isSuccess;
-            using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, allowCache: false, traceable: true, caller: nameof(LoadAllAttendancePeriods)))
+            using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, false, true, nameof(LoadAllAttendancePeriods)))
             {
                 // Call only while m_attendancePeriods is empty. A second load, or a duplicate Mes,
                 // makes Add throw on the existing key.
@@ -1115,7 +1115,7 @@ namespace Utils
                 LoadAllAttendancePeriods();
             }
 
-            using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, allowCache: false, traceable: true, caller: nameof(GetMonthPeriod)))
+            using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, false, true, nameof(GetMonthPeriod)))
             {
                 // This is the month returned when no loaded period covers the date. The first
                 // matching entry in enumeration order wins, so overlapping periods resolve to
@@ -1220,7 +1220,7 @@ namespace Utils
         public bool GetMonthPeriod(string valueMonth, ref string startDay, ref string startMonth, ref string endDay, ref string endMonth)
         {
             bool isSuccess;
-            using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, allowCache: false, traceable: true, caller: nameof(GetMonthPeriod)))
+            using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, false, true, nameof(GetMonthPeriod)))
             {
                 // Mes is stored as two digits, so "3" is padded to "03". Desde/Hasta are MMdd,
                 // split here into month (first two characters) and day (last two).
@@ -1283,7 +1283,7 @@ namespace Utils
         public bool GetYearPeriod(ref string startDay, ref string startMonth, ref string endDay, ref string endMonth)
         {
             bool isSuccess;
-            using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, allowCache: false, traceable: true, caller: nameof(GetYearPeriod)))
+            using (TELVORIA telvoRia = TELVORIAProvider.GetTELVORIA(m_dbId, System.Data.IsolationLevel.Snapshot, false, true, nameof(GetYearPeriod)))
             {
                 // The year runs from the start of the January period to the end of the December
                 // period. Either half stays unchanged if its row is missing.

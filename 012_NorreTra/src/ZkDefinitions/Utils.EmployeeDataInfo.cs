@@ -98,13 +98,13 @@ namespace ZkDefinitions
             set { m_companyId = value; }
         }
 
-        public string Code
+        public override string Code
         {
             get { return m_code; }
             set { m_code = value; }
         }
 
-        public string Name
+        public override string Name
         {
             get { return m_name; }
             set { m_name = value; }

@@ -92,7 +92,19 @@ namespace BrabeTro
         ScheduleChange = 12,
         PunchChange = 13,
         DeletePunch = 14,
-        NewEmployee = 15
+        NewEmployee = 15,
+        // The punch forms' names for a changed and a deleted punch.
+        UpdatePunch = PunchChange,
+        EntryUpdated = PunchChange,
+        EntryDeleted = DeletePunch,
+        // The workday assignment form's names for an employee's profile and workday changes.
+        EmployeeProfileChange = ProfileChange,
+        EmployeeWorkdayUpdate = ScheduleChange,
+        EditarPase = PunchChange,
+        // The employee form's names: a new employee, and its calendar and profile changes.
+        CHANGE_EMPLOYEE_INFORMATION = NewEmployee,
+        CHANGE_EMPLOYEE_CALENDAR = CalendarChange,
+        CHANGE_EMPLOYEE_PROFILES = ProfileChange
     }
 
     /// <summary>

@@ -4,9 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using BD;
-using Controls;
 using LiteControls.Forms;
-using Questions;
 using Utils;
 using XPTable.Models;
 using Resources = NorreTra.Properties.Resources;

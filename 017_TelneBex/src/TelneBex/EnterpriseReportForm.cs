@@ -1,9 +1,7 @@
 using System.ComponentModel;
 using System.Drawing;
-using Controls;
 using LiteControls.Forms;
 using DrasaNix;
-using LibUtility;
 
 namespace TelneBex
 {
@@ -273,6 +271,10 @@ namespace TelneBex
             /// owner.
             /// </summary>
             public void SetValue(BD.IDB dr, string field)
+            {
+            }
+
+            public void SetValue(CommonData.Class.BaseConfiguration config)
             {
             }
 

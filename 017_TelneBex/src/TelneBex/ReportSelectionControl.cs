@@ -1,7 +1,6 @@
 namespace TelneBex
 {
     using BD;
-    using Idioma;
     using LiteControls.Forms;
     using Stimulsoft.Report.Components;
     using System;

@@ -24,6 +24,16 @@ namespace Utils
         UpdateEmployeeTask,
         DownloadPunchTask,
         AutomaticReports,
-        UpdateDateTime
+        UpdateDateTime,
+        // The names the main program's extractor settings (ExtractorServiceConf) give the tasks
+        // above, and the three tasks only it names, numbered after them.
+        REMOTE_LISTENING = DownloadPunchTask,
+        UPDATE_BELLS = UpdateBellsTask,
+        UPDATE_EMPLOYEE = UpdateEmployeeTask,
+        UPDATE_EVENTS = UpdateEventTask,
+        UPDATE_SLOTS_GROUPS = UpdateSlotsGroupsTask,
+        CLOSURE_PUNCHES = UpdateDateTime + 1,
+        IMPORT_EMPLOYEES,
+        EXPORT_PUNCHES
     }
 }

@@ -22,7 +22,7 @@ namespace Utils
                     result.DayTypeId = telvoRia.GetString("IdTipoDia");
                     result.EventId = telvoRia.GetString("IdIncidencia");
                     result.VariantId = telvoRia.GetString("IdVariante");
-                    result.VariantType = (VariantType)telvoRia.GetInt("TipoVariante");
+                    result.VariantType = (CommonData.EnterpriseRepository.VariantType)telvoRia.GetInt("TipoVariante");
                     result.WorkdayId = telvoRia.GetString("IdHorario");
                 }
 
@@ -46,12 +46,23 @@ namespace Utils
                     day.EventId = telvoRia.GetString("IdIncidencia");
                     day.VariantId = telvoRia.GetString("IdVariante");
                     day.WorkdayId = telvoRia.GetString("IdHorario");
-                    day.VariantType = (VariantType)telvoRia.GetInt("TipoVariante");
+                    day.VariantType = (CommonData.EnterpriseRepository.VariantType)telvoRia.GetInt("TipoVariante");
                 }
 
                 day.IsValid = telvoRia.HasRows;
                 return !telvoRia.HasErrors;
             }
+        }
+
+        /// <summary>
+        /// The employee's day type on the date and whether it is a working day.
+        /// </summary>
+        public bool GetIsWorkingDay(DateTime date, string employeeId, out string dayTypeId, out bool workingDay)
+        {
+            bool result = GetDayInfo(date, employeeId, out DayInfo day);
+            dayTypeId = day.DayTypeId;
+            workingDay = result && IsWorkingDay(dayTypeId ?? string.Empty) == DayType.WorkingDay;
+            return result;
         }
 
         public bool IsEventInBetween(string employeeId, DateTime dateFrom, DateTime dateTo, out string eventId)
@@ -113,7 +124,7 @@ namespace Utils
                     age.Start = Conversor.StringToDate(telvoRia.GetString("FechaInicio"));
                     age.Ending = Conversor.StringToDate(telvoRia.GetString("FechaFin"));
                     age.VariantId = telvoRia.GetString("IdVariante");
-                    age.VariantType = (VariantType)telvoRia.GetInt("TipoVariante");
+                    age.VariantType = (CommonData.EnterpriseRepository.VariantType)telvoRia.GetInt("TipoVariante");
                     variants.Add(age);
                 }
                 return !telvoRia.HasErrors;
@@ -134,7 +145,7 @@ namespace Utils
                     DayData day = new DayData();
                     day.DayTypeId = telvoRia.GetString("IdTipoDia");
                     day.VariantId = telvoRia.GetString("IdVariante");
-                    day.VariantType = (VariantType)telvoRia.GetInt("TipoVariante");
+                    day.VariantType = (CommonData.EnterpriseRepository.VariantType)telvoRia.GetInt("TipoVariante");
                     days.Add(day);
                 }
                 result = !telvoRia.HasErrors;
@@ -148,18 +159,18 @@ namespace Utils
                 {
                     day.DayTypeId = "1";
                     day.VariantId = string.Empty;
-                    day.VariantType = VariantType.NONE;
+                    day.VariantType = CommonData.EnterpriseRepository.VariantType.Workday;
                     days.Add(day);
                 }
 
                 day.DayTypeId = "3";
                 day.VariantId = string.Empty;
-                day.VariantType = VariantType.NONE;
+                day.VariantType = CommonData.EnterpriseRepository.VariantType.Workday;
                 days.Add(day);
 
                 day.DayTypeId = "4";
                 day.VariantId = string.Empty;
-                day.VariantType = VariantType.NONE;
+                day.VariantType = CommonData.EnterpriseRepository.VariantType.Workday;
                 days.Add(day);
             }
 

@@ -5,7 +5,9 @@ using System.Windows.Forms;
 using BD;
 using TelneBex.Employees;
 using TelneBex.Idioma;
+using Miscelanea = Database.Enterprise.Language.Miscelanea;
 using TelneBex.Punches;
+using Database.Enterprise.Punches;
 
 namespace Utils
 {

@@ -9,7 +9,18 @@ namespace ZallaTec
         View,
         Modify,
         MakePetitions,
-        ModifyAnyoneButHim
+        ModifyAnyoneButHim,
+        // The names the terminal time slot and workday forms give the right to modify.
+        Capture = Modify,
+        Change = Modify,
+        Full = Modify,
+        // The punch management form's name for the right to ask for changes.
+        Petition = MakePetitions,
+        // The names the payroll, punch settings and events forms give it.
+        FullAccess = Modify,
+        Write = Modify,
+        ReadWrite = Modify,
+        Edition = Modify
     }
 
     /// <summary>

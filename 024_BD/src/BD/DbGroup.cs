@@ -26,6 +26,11 @@ namespace BD
         Reports,
         ReportTemplates,
         Logs,
+        // Groups listed by the restore form only when the software type is OnlyMobile; no table
+        // definition of this edition names them.
+        Mobile,
+        DataTransfer,
+        AlertasCorreo,
 
         // No group: where a restore starts, before its first table.
         None = -1,
@@ -43,6 +48,8 @@ namespace BD
         Closures = Closure, CompensationProfile = Payroll,
         TerminalsTable = Terminals, Scheduling = Terminals,
         RP = Reports, Biostar = Reports,
-        INF_EMPLEADOS = Logs
+        INF_EMPLEADOS = Logs,
+        // The backup forms' names: the system tables (restored without a company suffix) and petitions.
+        SystemTables = System, Petitios = Petitions
     }
 }

@@ -199,6 +199,11 @@ namespace BD
         /// Agrega los Scripts a utilizar cuando se crea la base de datos
         /// </summary>
         protected virtual void AddScripts() { }
+        /// <summary>
+        /// Views under the old names of renamed system tables, which older readers still select from;
+        /// made with the system tables, and in place of the old tables once an upgrade drops them.
+        /// </summary>
+        protected virtual bool CreateSystemViews(IDB transaction) => true;
 
         /// <summary>
         /// Crea las tablas que componen las bases de datos del sistema.
@@ -221,6 +226,9 @@ namespace BD
                     res = table.CreateTable(string.Empty, transaction, schemas);
                 }
             }
+
+            if (res)
+                res = CreateSystemViews(transaction);
 
             // Everything is committed together, or nothing is kept.
             if (res)
@@ -840,6 +848,8 @@ namespace BD
                                 }
                             }
                         }
+                        if (res)
+                            res = CreateSystemViews(transaction);
                     }
 
                     if (res)

@@ -23,8 +23,10 @@ namespace BD
         LONGTEXT = LongText, MemoString = LongText,
         Byte = TinyInt, Bool = TinyInt, Boolean = TinyInt, BOOLEAN = TinyInt, Bit = TinyInt, BIT = TinyInt,
         Int16 = SmallInt, INT16 = SmallInt, UInt16 = SmallInt, Short = SmallInt, SMALLINT = SmallInt,
-        INT = Int, INTEGER = Int, Int32 = Int, Number = Int, Numeric = Int, NUMERIC = Int,
+        INT = Int, INTEGER = Int, Int32 = Int, Numeric = Int, NUMERIC = Int,
         Long = BigInt, BIGINT = BigInt, Int64 = BigInt,
+        // Oracle's NUMBER, of 8 bytes: it holds the tick-based report ids (LISTADOS_FILTROS/_COLUMNAS.IdListado).
+        Number = BigInt,
         Double = Float, DOUBLE = Float, Real = Float, CURRENCY = Float,
         // Offsets from UTC in hours (UTC, DesplazamientoDST) and command stamps.
         TIME = Float, DateTime = Float, DATETIME = BigInt, Single = Float,

@@ -21,6 +21,7 @@ namespace BD
         {
             this.m_dbSettings = databaseSettings;
             m_companyId = databaseSettings.CompanyId;
+            this.CurrentServer = ServerType.MySql;
             ObtainConnectionString(databaseSettings.User,
                                               databaseSettings.Password,
                                               databaseSettings.Database,
@@ -651,6 +652,7 @@ namespace BD
         private string ParseQuery(ref string query)
         {
             query = query.Replace("[c]", m_companyId);
+            query = query.Replace("[Virtual]", "`Virtual`");
             return query;
         }
 

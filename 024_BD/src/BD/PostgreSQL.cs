@@ -739,6 +739,39 @@ namespace BD
             return false;
         }
 
+        // Constraint lookup on the transaction, as IDB.TransactionConstraintExists does; unquoted names
+        // are kept in lower case, and a "schema." prefix names the schema.
+        public override FieldExists TransactionConstraintExists(string companyId, string table, string constraint)
+        {
+            var query = "SELECT * FROM information_schema.table_constraints WHERE table_schema = COALESCE(NULLIF(@schema, ''), current_schema()) AND table_name = @table AND constraint_name = @constraint";
+            var name = (table + companyId).ToLowerInvariant().Split('.');
+            try
+            {
+                LogQuery(query);
+                if (!IsTransactionOpen())
+                {
+                    this.transactionCnn = new Npgsql.NpgsqlConnection(connectionString);
+                    this.transactionCnn.Open();
+                    this.transaction = this.transactionCnn.BeginTransaction(IsolationLevel.ReadCommitted);
+                }
+                var cm = new Npgsql.NpgsqlCommand(query, this.transactionCnn, this.transaction);
+                cm.Parameters.AddWithValue("schema", name.Length > 1 ? name[0] : string.Empty);
+                cm.Parameters.AddWithValue("table", name[name.Length - 1]);
+                cm.Parameters.AddWithValue("constraint", constraint.ToLowerInvariant());
+                m_dr = cm.ExecuteReader();
+                HasErrors = false;
+            }
+            catch (Exception exc) when (exc is Npgsql.PostgresException || exc is InvalidOperationException)
+            {
+                Err.Code = (exc as Npgsql.PostgresException)?.ErrorCode.ToString() ?? "-1";
+                Err.Description = $"Query: {'\r'}{query}\r\n" + $"PostgreSQL error: {'\r'}{exc.Message}";
+                HasErrors = true;
+            }
+            var result = HasErrors ? FieldExists.Error : HasRows ? FieldExists.Exist : FieldExists.NotExist;
+            CloseReader();
+            return result;
+        }
+
         // Transactional Scalar ---
         public override long TransactionScalar(string query)
         {

@@ -9,7 +9,11 @@ namespace Utils
   {
     AllDays = 0,
     IgnoreHolidays = 1,
-    OnlyWorkingDays = 2
+    OnlyWorkingDays = 2,
+    // The employee form's names for the rules above.
+    All = AllDays,
+    NonWorking = IgnoreHolidays,
+    Working = OnlyWorkingDays
   }
 
   public struct DateEvent

@@ -13,6 +13,14 @@ namespace Utils {
         Holiday = 0,
         WorkingDay = 1,
         Conditional = 2,
-        Invalid = 3
+        Invalid = 3,
+        /// <summary>
+        /// A day not worked, like a holiday (the absences report's expected days).
+        /// </summary>
+        NotWorking = Holiday,
+        /// <summary>
+        /// No working day at all (the employee form's name for a holiday).
+        /// </summary>
+        None = Holiday
     }
 }

@@ -9,7 +9,28 @@ namespace Utils
 		Month,
 		Year,
 		Day,
-		Never
+		Never,
+		// The name the payroll compensation panel gives Never.
+		No = Never,
+		// The names the report generators and their column models give the same periods.
+		None = Never,
+		byWeek = Week,
+		Weekly = Week,
+		Semanal = Week,
+		byMonth = Month,
+		Monthly = Month,
+		Mensual = Month,
+		byYear = Year,
+		Yearly = Year,
+		Anual = Year,
+		Anually = Year,
+		// The small business payroll report starts from it before reading each column's period.
+		Last = Never,
+		// The names the accrual load settings form gives them.
+		DAILY = Day,
+		WEEKLY = Week,
+		MONTHLY = Month,
+		ANNUAL = Year
 	}
 
 	/// <summary>

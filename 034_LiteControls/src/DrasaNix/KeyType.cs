@@ -6,6 +6,9 @@ namespace DrasaNix
 	public enum KeyType
 	{
 		String = 0,
-		Integer = 1
+		Integer = 1,
+		Int = Integer,
+		AlmostNaturalInteger = Integer,
+		Numeric = Integer
 	}
 }

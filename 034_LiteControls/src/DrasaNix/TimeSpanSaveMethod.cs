@@ -13,6 +13,23 @@ namespace DrasaNix
 		Seconds = SaveSeconds,
 		Minutes = SaveMinutes,
 		Hour = SaveHourAndMinutes,
-		HourFrac = SaveHourMinutesAndSeconds
+		HourFrac = SaveHourMinutesAndSeconds,
+		HoursMinutesSeconds = SaveHourMinutesAndSeconds,
+		// The workday form's names: its "hhmm" text columns and its counts of minutes.
+		ToClosest = SaveHourAndMinutes,
+		ToBeginning = SaveMinutes,
+		// The terminal form's daylight saving hours, kept as "hhmm" text.
+		Description = SaveHourAndMinutes,
+		// The terminal clock form's time, which is sent to the terminal and not stored.
+		GeneralTime = Default,
+		// Stored as "hhmm" text: a time of day, and a length in hours and minutes.
+		OnlyTime = 4,
+		TotalHours = 5,
+		// Kept as a length in ticks.
+		SaveAsTicks = 6,
+		// The control's default unit.
+		Default = SaveSeconds,
+		TotalSeconds = SaveSeconds,
+		SecondsAsValue = SaveSeconds
 	}
 }

@@ -79,7 +79,7 @@ namespace ZallaTec.Clases
             {
                 using (var configRepository = new TerminalesTeclasFuncionRepository(m_dbSettings))
                 {
-                    configRepository.GetContext(GetAllIfNecessary: true);
+                    configRepository.GetContext(selectFieldsOverride: true);
 
                     SaveFKeyConfigInDb(m_currentConfig.F1, configRepository, "F1");
                     SaveFKeyConfigInDb(m_currentConfig.F2, configRepository, "F2");
@@ -125,7 +125,7 @@ namespace ZallaTec.Clases
             {
                 m_currentConfig = new FunctionKeyConfig();
                 //Load database configurations
-                configRepository.GetContext(GetAllIfNecessary: true);
+                configRepository.GetContext(selectFieldsOverride: true);
 
                 m_currentConfig.F1 = GetConfigurationFromRepository(configRepository, "F1");
                 m_currentConfig.F2 = GetConfigurationFromRepository(configRepository, "F2");

@@ -194,7 +194,7 @@ namespace ZallaTec.Formularios {
                 // TiempoPermitido is stored as total minutes, so 1:30 is saved as "90". The period
                 // is always written as annual.
                 string[] values = new string[] { employeeId, "0", accrualId, ocurrencesAllowed.ToString(), 
-                    timeAllowed.TotalMinutes.ToString(), ((int)NorreTra.Accruals.Period.ANUALLY).ToString(), year };
+                    timeAllowed.TotalMinutes.ToString(), ((int)global::Utils.Period.Year).ToString(), year };
 
                 success = transaction.TransactionSave(sTableName, fields, values, false);
             }
@@ -386,7 +386,7 @@ namespace ZallaTec.Formularios {
             string sQuery;
 
             idb = IDB.Create();
-            sQuery = string.Format("SELECT DISTINCT s.IdAcumulador, a.Descripcion FROM PERFILES_SALDOS{0} s INNER JOIN ACUMULADORES{0} a ON a.Codigo = s.IdAcumulador WHERE Periodo = {1} AND Publico = 0", Template.companyId, (int)NorreTra.Accruals.Period.ANUALLY);
+            sQuery = string.Format("SELECT DISTINCT s.IdAcumulador, a.Descripcion FROM PERFILES_SALDOS{0} s INNER JOIN ACUMULADORES{0} a ON a.Codigo = s.IdAcumulador WHERE Periodo = {1} AND Publico = 0", Template.companyId, (int)global::Utils.Period.Year);
             idb.Query(sQuery);
 
             while (idb.Read()) {

@@ -70,7 +70,7 @@ namespace ZallaTec.Formularios
             AtalayaSettings.LinkedToAtalaya = m_chkLinkedToAtalaya.Checked;
             AtalayaSettings.URL = m_txtAtalayaURL.Text;
 
-            MessageBox.Show(GeneralTexts.ConfigurationSaved,
+            MessageBox.Show(LiteControls.Idioma.GeneralTexts.ConfigurationSaved,
                 this.Text,
                 MessageBoxButtons.OK,
                 MessageBoxIcon.Information);

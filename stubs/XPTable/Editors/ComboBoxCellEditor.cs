@@ -6,7 +6,7 @@ using XPTable.Models;
 
 namespace XPTable.Editors
 {
-    public class ComboBoxCellEditor : CellEditor
+    public class ComboBoxCellEditor : DropDownCellEditor
     {
         private readonly ComboBox m_combo = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Visible = false };
         private int m_shownIndex = -1;
@@ -47,7 +47,7 @@ namespace XPTable.Editors
         public object SelectedItem => (m_combo.SelectedItem as Item)?.Key;
 
         /// <summary>Text of the chosen item.</summary>
-        public string Text => (m_combo.SelectedItem as Item)?.Text ?? m_combo.Text;
+        public override string Text => (m_combo.SelectedItem as Item)?.Text ?? m_combo.Text;
 
         internal override Control Control => m_combo;
 

@@ -4,7 +4,7 @@ namespace CommonData.Devices.DST
     /// How a device's daylight saving time is managed. Read from configuration by name
     /// (ConditionalBehaviours), where ServerWay (1) is the fallback. The older names stand for the
     /// same modes: ServerForce is ServerWay, ClientForce is ClientWay, DisableDST is Disabled and
-    /// UseTimeZone is UsingTimeZone.
+    /// UseTimeZone is UsingTimeZone, which is ServerWay.
     /// </summary>
     public enum DSTBehaviour
     {
@@ -12,7 +12,6 @@ namespace CommonData.Devices.DST
         ServerWay = 1,
         ClientWay = 2,
         ManageDSTByClient = 3,
-        UsingTimeZone = 4,
         UsingDST = 5,
         Disabled = 6,
         AddHour = 7,
@@ -21,6 +20,9 @@ namespace CommonData.Devices.DST
         ServerForce = ServerWay,
         ClientForce = ClientWay,
         DisableDST = Disabled,
+        // The server keeps the time: the terminal runs on the plain offset the server gives it
+        // (the standalone SDK's configuration says ServerWay, its handlers UseTimeZone).
+        UsingTimeZone = ServerWay,
         UseTimeZone = UsingTimeZone,
     }
 }

@@ -62,5 +62,16 @@ namespace CommonData.PushSDK.BioData
         [BioDataConfiguration(BiometryTechnology.NearInfrared, typeof(FaceBiometry))]
         [BioSupport(MultiBioType.BioData)]
         FACE = Face,
+
+        /// <summary>
+        /// The names the biometric state rows of 004_BrabeTro (BiometryDBManager) give them: the
+        /// fingerprint templates, and two kinds kept beside them that are no templates of the
+        /// protocol (numbered after the others, as the code does not give their numbers).
+        /// </summary>
+        [BioDataConfiguration(BiometryTechnology.Fingerprint, typeof(FingerprintBiometry))]
+        [BioSupport(MultiBioType.BioData)]
+        FP50 = Fingerprint,
+        Number = 11,
+        Hand = 12,
     }
 }

@@ -15,5 +15,7 @@ namespace CommonData.PushSDK.BioData
         RightMiddle = 7,
         RightRing = 8,
         RightLittle = 9,
+        // Every finger, as a pending change of all the employee's fingerprints (BiometryDBManager).
+        All = 10,
     }
 }

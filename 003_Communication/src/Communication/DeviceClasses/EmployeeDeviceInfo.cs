@@ -90,7 +90,7 @@ namespace Communication.DeviceClasses
             set { m_profileId = value; }
         }
 
-        public string Code
+        public override string Code
         {
             get { return m_code; }
             set { m_code = value; }
@@ -106,7 +106,7 @@ namespace Communication.DeviceClasses
             get { return m_alias; }
             set { m_alias = value; }
         }
-        public string Name
+        public override string Name
         {
             get { return m_name; }
             set { m_name = value; }

@@ -205,7 +205,8 @@ namespace Communication.DeviceHandlers
       DeviceSN = dr.GetString("NumeroSerie");
       Utc = dr.GetFloat("UTC");
       EnablePush = dr.GetBool("EnablePush");
-      Offset = dr.GetFloat("DesplazamientoDST");
+      // The query leaves out the columns an older schema lacks (DeviceHandlerLocator.GetDevicesQuery).
+      Offset = dr.HasField("DesplazamientoDST") ? dr.GetFloat("DesplazamientoDST") : 0;
       AlwaysConnected = false;
       m_dstInfo = LoadDSTInfo(dr);
 
@@ -1593,7 +1594,7 @@ namespace Communication.DeviceHandlers
 
     /// <summary>
     /// Keeps what an order carries for the step that sends it: employees to load or delete, the
-    /// date and time to set (now when none), events, time slots and groups, bells and messages.
+    /// date and time to set (now when none, and for a time zone order), events, time slots and groups, bells and messages.
     /// </summary>
     protected void ProcessCommandArgs(DeviceCommands order)
     {
@@ -1606,7 +1607,9 @@ namespace Communication.DeviceHandlers
           _employeesToDelete = (List<string>)order.Data;
           break;
         case Orders.ConfigDeviceDateTime:
-          DateTime when = order.Data != null ? (DateTime)order.Data : DateTime.Now;
+        case Orders.CofingDeviceTimeZone:
+          // A time zone order carries the new offset; the clock it sets is this computer's.
+          DateTime when = order.Data is DateTime given ? given : DateTime.Now;
           date = when.Date;
           time = when.TimeOfDay;
           break;

@@ -163,6 +163,9 @@ namespace Communication.DeviceHandlers {
 			else if(d.IsConnected == false)
 				d.Connect();
 		});
+		// The manager that loads or adds the terminal takes its events and tells its own listeners.
+		subscriber?.Invoke(device);
+		raiser?.Invoke(device);
 
 		// Devices without DST data skip the time-zone push.
 		if (device.DSTConfig == null)

@@ -72,7 +72,7 @@ namespace NorreTra.Form
             {
                 var thread =
                     new System.Threading.Thread(((AutomaticBackup)manualBackup).GenerateBackup)
-                    {CurrentUICulture = UserSettings.UserSettings.CurrentCulture};
+                    {CurrentUICulture = Utility.UserSettings.UserSettings.CurrentCulture};
                 thread.Start();
             }
         }

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using LiteControls.Forms;
 using bd = BD;
-using Interfaces.Licenses;
 using NorreTra.Properties;
 using DrasaNix;
 
@@ -74,7 +73,7 @@ namespace NorreTra.Form
 
             // Rejects a code already among the stored companies; the comparison uses the exact
             // text, case and spaces included.
-            if (m_manager.LoadCompanies(null).Contains(m_tbCode.Text))
+            if (m_manager.LoadCompanies((bd.IDB)null).Contains(m_tbCode.Text))
             {
                 MessageBox.Show("Code exists in database, please, select another one.");
                 return;

@@ -222,7 +222,7 @@ namespace NorreTra.Form
         /// <returns>Compañias.</returns>
         public List<String> LoadCompanies()
         {
-            return m_manager.LoadCompanies(null);
+            return m_manager.LoadCompanies((IDB)null);
         }
 
         /// <summary>

@@ -273,6 +273,11 @@ namespace NorreTra.Form
 			m_lvSelected.TableModel.Rows.Add(row);
 		}
 
+		private void SetSelectedtables(BackupRestoreInfo info)
+		{
+			AddSelectedRow(CreateSelectionRow(info));
+		}
+
 		private void SetDestinationCompanies()
 		{
 			m_cmbDestinyCompany.Clear();

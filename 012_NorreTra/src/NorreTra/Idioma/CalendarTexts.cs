@@ -18,5 +18,7 @@ namespace NorreTra.Idioma
         public static global::System.Globalization.CultureInfo Culture { get; set; }
 
         public static string NoCalendarAssigned => ResourceManager.GetString("NoCalendarAssigned", Culture);
+
+        public static string CalendarNotCreated => ResourceManager.GetString("CalendarNotCreated", Culture);
     }
 }

@@ -19,6 +19,8 @@ namespace NorreTra.Idioma
 
         public static string UnknownEmployee => ResourceManager.GetString("UnknownEmployee", Culture);
 
+        public static string Employee => ResourceManager.GetString("Employee", Culture);
+
         public static string UnknownTerminal => ResourceManager.GetString("UnknownTerminal", Culture);
 
         public static string NoBlankField => ResourceManager.GetString("NoBlankField", Culture);
@@ -26,5 +28,30 @@ namespace NorreTra.Idioma
         public static string InvalidIdPwd => ResourceManager.GetString("InvalidIdPwd", Culture);
 
         public static string InvalidMatchPassword => ResourceManager.GetString("InvalidMatchPassword", Culture);
+
+        public static string All => ResourceManager.GetString("All", Culture);
+
+        public static string No => ResourceManager.GetString("No", Culture);
+
+        public static string UnknownWorkday => ResourceManager.GetString("UnknownWorkday", Culture);
+
+        public static string UnknownEvent => ResourceManager.GetString("UnknownEvent", Culture);
+
+        public static string DutyTime => ResourceManager.GetString("DutyTime", Culture);
+
+        public static string NoCompany => ResourceManager.GetString("NoCompany", Culture);
+
+        public static string MustChooseCompany => ResourceManager.GetString("MustChooseCompany", Culture);
+
+        public static string Complete => ResourceManager.GetString("Complete", Culture);
+
+        public static string Partial => ResourceManager.GetString("Partial", Culture);
+
+        // The backup forms' texts, held by LiteControls' general texts.
+        public static string BackupFilesFilter => LiteControls.Idioma.GeneralTexts.BackupFilesFilter;
+
+        public static string DeleteCurrentRecord => LiteControls.Idioma.GeneralTexts.DeleteCurrentRecord;
+
+        public static string RestoreBackupWarning => LiteControls.Idioma.GeneralTexts.RestoreBackupWarning;
     }
 }

@@ -26,5 +26,12 @@ namespace NorreTra.Punches
         Positive = SumTimeSumTimes,
         SubstractTimeAndOccurrence = SubTimeSubTimes,
         Negative = SubTimeSubTimes,
+        // The events form's names (041's frmEvents).
+        SumTime = SumTimeOnly,
+        DeductTime = SubTimeOnly,
+        SumOccurences = SumTimesOnly,
+        DeductOccurences = SubTimesOnly,
+        SumTimeAndOccurrences = SumTimeSumTimes,
+        DeductTimeAndOccurrences = SubTimeSubTimes,
     }
 }

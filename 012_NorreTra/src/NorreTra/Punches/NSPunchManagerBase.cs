@@ -20,6 +20,8 @@ using NorreTra.EmployeeSpace;
 using NorreTra.ExtensionMethods;
 using NorreTra.Idioma;
 using NorreTra.Workday;
+using Shared.Common;
+using EntryExitMode = CommonData.Enumerator.EntryExitMode;
 
 namespace NorreTra.Punches
 {
@@ -340,7 +342,7 @@ namespace NorreTra.Punches
             {
                 m_terminals.Clear();
 
-                string query = string.Format(@"SELECT Codigo, Descripcion, Ethernet, ModoEntradaSalida, IP, Modelo, Puerto, Tipo, Workcode, EnablePush, UTC, DesplazamientoDST FROM TERMINALES{0}", transaction.CompanyId);
+                string query = string.Format(@"SELECT * FROM TERMINALES{0}", transaction.CompanyId);
                 transaction.Query(query);
                 while (transaction.Read())
                 {
@@ -356,8 +358,8 @@ namespace NorreTra.Punches
                     terminal.Type = transaction.GetInt("Tipo").ParseEnum<DeviceType>();
                     terminal.Workcode = transaction.GetInt("Workcode").ParseEnum<EventPunchType>();
                     terminal.PushSDKEnabled = transaction.GetBool("EnablePush");
-                    // The UTC and DST offset columns are optional, and default to 0 when the table
-                    // lacks them.
+                    // The UTC and DST offset columns are optional (TERMINALES has no DST offset), and
+                    // default to 0 when the table lacks them.
                     terminal.UTC = transaction.HasField("UTC") ? transaction.GetFloat("UTC") : 0;
                     terminal.Offset = transaction.HasField("DesplazamientoDST") ? transaction.GetFloat("DesplazamientoDST") : 0;
                     terminal.AlwaysConnected = false;

@@ -13,6 +13,7 @@ using TelneBex.Punches;
 using NorreTra.EmployeeSpace;
 using NorreTra.Workday;
 using NorreTra.Idioma;
+using PunchManagementTexts = Database.Enterprise.Language.PunchManagementTexts;
 
 namespace NorreTra.Punches
 {

@@ -14,5 +14,6 @@ namespace NorreTra.Punches
         VirtualPunches = Delete,
         DeleteVirtual = Delete,
         ForceRemoval = Delete,
+        Keep = KeepPunches,
     }
 }

@@ -1,4 +1,3 @@
-using TelneBex.Combos;
 using TelneBex;
 using DrasaNix;
 using Utils;

@@ -13,13 +13,13 @@ namespace TelneBex.Atalaya
         public static bool LinkedToAtalaya
         {
             get { return Conversor.StringToBool(IniFiles.ReadKey(FilePath, "Atalaya", "Linked", "0")); }
-            set { IniFiles.WriteKey(FilePath, "Atalaya", "Linked", Conversor.BoolToString(value)); }
+            set { IniFiles.WriteKey(FilePath, "Atalaya", "Linked", Conversor.BoolToString(value), true); }
         }
 
         public static string URL
         {
             get { return IniFiles.ReadKey(FilePath, "Atalaya", "URL"); }
-            set { IniFiles.WriteKey(FilePath, "Atalaya", "URL", value); }
+            set { IniFiles.WriteKey(FilePath, "Atalaya", "URL", value, true); }
         }
 
         public static void OpenURL(string companyId, string user, string password)

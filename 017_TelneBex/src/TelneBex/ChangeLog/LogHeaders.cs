@@ -44,6 +44,10 @@ namespace TelneBex.ChangeLog
         Center,
         Department,
         AbsenceState,
-        VariantType
+        VariantType,
+        // The employee form's names for the employee's code, profile and calendar headers.
+        Code = IdHeader,
+        IdProfile = Profile,
+        IdCalendar = Calendar
     }
 }

@@ -414,5 +414,71 @@ namespace TelneBex.Communication
 
             return !database.HasErrors;
         }
+
+        /// <summary>
+        /// Reads the employee's face templates (EMPLEADOS_CARAS, one a slot IdCara) into Faces.
+        /// </summary>
+        public bool SetFaces(EmployeeDeviceInfo employee)
+        {
+            return Read("SELECT IdCara, Cara FROM EMPLEADOS_CARAS" + m_companyId + " WHERE IdEmpleado = @p0 ORDER BY IdCara", employee.Code, row =>
+            {
+                // As SetFace reads it: the stored bytes are the template's ASCII text.
+                byte[] data = row["Cara"] as byte[];
+                if (data != null)
+                    employee.Faces.Add(new FaceTemplate { EmployeeId = employee.Code, FaceId = Convert.ToInt32(row["IdCara"]), Template = Encoding.ASCII.GetString(data), Size = data.Length });
+            });
+        }
+
+        /// <summary>
+        /// Reads the employee's biometric templates (EMPLEADOS_BIOMETRIAS) into Biometries.
+        /// </summary>
+        public bool SetBiometries(EmployeeDeviceInfo employee)
+        {
+            return Read("SELECT Numero, Indice, BajoCoaccion, Tipo, Algoritmo, Formato, Cadena FROM EMPLEADOS_BIOMETRIAS" + m_companyId + " WHERE IdEmpleado = @p0", employee.Code, row =>
+                employee.Biometries.Add(new BiometryTemplate(employee.Code, Convert.ToInt32(row["Tipo"]), Convert.ToInt32(row["Numero"]), Convert.ToInt32(row["Indice"]),
+                    Convert.ToInt32(row["Formato"]), Convert.ToString(row["Algoritmo"]), Convert.ToString(row["Cadena"]), Convert.ToInt32(row["BajoCoaccion"]))));
+        }
+
+        /// <summary>
+        /// Reads the employee's last hiring and the dismissal after it (EMPLEADOS_ALTABAJA, whose
+        /// dates alternate hiring and dismissal, as SetActive counts them) into HiringDate and
+        /// DismissalDate, and expires the employee on the terminals by date when either is known.
+        /// </summary>
+        public bool SetHiringDismissals(EmployeeDeviceInfo employee)
+        {
+            List<string> dates = new List<string>();
+            bool ok = Read("SELECT Fecha FROM EMPLEADOS_ALTABAJA" + m_companyId + " WHERE IdEmpleado = @p0 ORDER BY Fecha", employee.Code, row => dates.Add(Convert.ToString(row["Fecha"])));
+            int lastHiring = dates.Count == 0 ? -1 : (dates.Count - 1) / 2 * 2;
+            employee.HiringDate = lastHiring < 0 ? null : dates[lastHiring];
+            employee.DismissalDate = lastHiring + 1 < dates.Count && lastHiring >= 0 ? dates[lastHiring + 1] : null;
+            employee.ExpirationPolicy = employee.HiringDate != null || employee.DismissalDate != null
+                ? CommonData.Devices.EmployeeExpirationPolicy.ExpireOnDismissalDate
+                : CommonData.Devices.EmployeeExpirationPolicy.Unlimited;
+            return ok;
+        }
+
+        /// <summary>
+        /// Runs <paramref name="query"/> for the employee <paramref name="employeeCode"/> (@p0) and
+        /// hands each row on; on a database error IDB.Err holds it and the result is false.
+        /// </summary>
+        private static bool Read(string query, string employeeCode, Action<System.Data.Common.DbDataReader> row)
+        {
+            try
+            {
+                using (var connection = ParameterizedCommand.Open())
+                using (var command = ParameterizedCommand.Create(connection, null, query, employeeCode))
+                using (var reader = command.ExecuteReader())
+                {
+                    while (reader.Read())
+                        row(reader);
+                }
+                return true;
+            }
+            catch (System.Data.Common.DbException ex)
+            {
+                IDB.Err.Description = ex.Message;
+                return false;
+            }
+        }
     }
 }

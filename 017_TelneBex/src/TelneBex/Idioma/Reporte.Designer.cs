@@ -1312,6 +1312,18 @@ namespace TelneBex.Idioma {
             }
         }
         
+        public static string PresenceReport {
+            get {
+                return ResourceManager.GetString("PresenceReport", resourceCulture);
+            }
+        }
+        
+        public static string PunchesReport {
+            get {
+                return ResourceManager.GetString("PunchesReport", resourceCulture);
+            }
+        }
+        
         public static string PDFExport {
             get {
                 return ResourceManager.GetString("PDFExport", resourceCulture);

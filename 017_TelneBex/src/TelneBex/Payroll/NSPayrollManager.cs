@@ -565,7 +565,7 @@ WHERE Publico = 0",
                         // the % 60 term.
                         total = (newCosts[i].Time / 60) * newCosts[i].Prize + (newCosts[i].Time % 60) / 60.0 * newCosts[i].Prize;
                         //Decimal for SQLSERVER and ACCESS
-                        if (transaction.CurrentServer == ServerType.ACCESS || transaction.CurrentServer == ServerType.SQLSERVER)
+                        if (transaction.CurrentServer == ServerType.Access || transaction.CurrentServer == ServerType.SqlServer)
                         {
                             // Access and SQL Server are fed a comma as the decimal separator and
                             // MySQL a dot, whatever the thread culture produced. The "###0.00"
@@ -778,7 +778,7 @@ WHERE Publico = 0",
                 using (TELVORIA transaction = TELVORIAProvider.GetTELVORIA(m_dbId))
                 {
                     //Decimal for SQLSERVER and ACCESS
-                    if (transaction.CurrentServer == ServerType.ACCESS || transaction.CurrentServer == ServerType.SQLSERVER)
+                    if (transaction.CurrentServer == ServerType.Access || transaction.CurrentServer == ServerType.SqlServer)
                     {
                         query = total.ToString("###0.00").Replace(".", ",");
                     }
@@ -843,7 +843,7 @@ WHERE Publico = 0",
                 }
                 int totalDayTime = SumDayTotal(compensation, dayEntries);
                 //If compensation type is according to working day then Get minimum time from the database (working day dependant)
-                if (compensation.CompensationType == CompensationType.ToWorkingDayLength)
+                if (compensation.CompensationType == CompensationType.EmployeesDutyTime)
                 {
                     // For ToWorkingDayLength the minimum is that day's standard hours from CIERRE.
                     // It is written into the shared compensation object, so the next day reuses it
@@ -912,7 +912,7 @@ WHERE Publico = 0",
                 using (TELVORIA transaction = TELVORIAProvider.GetTELVORIA(m_dbId))
                 {
                     //Decimal for SQLSERVER and ACCESS
-                    if (transaction.CurrentServer == ServerType.ACCESS || transaction.CurrentServer == ServerType.SQLSERVER)
+                    if (transaction.CurrentServer == ServerType.Access || transaction.CurrentServer == ServerType.SqlServer)
                     {
                         query = prize.ToString("###0.00").Replace(".", ",");
                     }
@@ -1013,7 +1013,7 @@ ORDER BY Fecha"
                 //If compensation type is according to working day then Get minimum time from the database (working day dependant)
                 if (weekEntries.Count() != 0)
                 {
-                    if (compensation.CompensationType == CompensationType.ToWorkingDayLength)
+                    if (compensation.CompensationType == CompensationType.EmployeesDutyTime)
                     {
                         transaction.Query(String.Format("SELECT Sum(HorasEstandar) as HorasEstandar FROM CIERRE{0} WHERE IdEmpleado = '{1}' AND Semana = {2} AND Anho = {3}", transaction.CompanyId, EscapeSql(m_curEmployee.Code), week, weekEntries.First().Year));
                         if (transaction.Read())
@@ -1209,7 +1209,7 @@ ORDER BY Fecha"
                         //If compensation type is according to working day then Get minimum time from the database (working day dependant)
                         if (monthEntries.Count() != 0)
                         {
-                            if (compensation.CompensationType == CompensationType.ToWorkingDayLength)
+                            if (compensation.CompensationType == CompensationType.EmployeesDutyTime)
                             {
                                 transaction.Query(String.Format(@"SELECT Sum(HorasEstandar) as HorasEstandar FROM CIERRE{0} WHERE IdEmpleado = '{1}' AND Mes = {2} AND Anho = {3}"
                                     , transaction.CompanyId, EscapeSql(employeeId), month, monthEntries.First().Year));

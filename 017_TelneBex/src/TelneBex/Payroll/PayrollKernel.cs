@@ -21,7 +21,11 @@ namespace TelneBex.Payroll
         /// The compensation is a fixed number of hours
         /// </summary>
         /// <remarks></remarks>
-        FixedTimeAmmount
+        FixedTimeAmmount,
+
+        // The names the payroll compensation panel (041) gives the two types.
+        EmployeeDutyTime = EmployeesDutyTime,
+        MinimumTime = FixedTimeAmmount
     }
 
     /// <summary>

@@ -532,7 +532,7 @@ namespace TelneBex.Payroll
 
                         // Firebird and OleDB take the price with a decimal comma; other servers
                         // take a decimal point. The formatted text is changed to match the server.
-                        if (IDB.CurrentServer == ServerType.Firebird || IDB.CurrentServer == ServerType.OleDB)
+                        if (IDB.CurrentServer == ServerType.FireBird || IDB.CurrentServer == ServerType.Access)
                         {
                             prize = timecost.ToString("###0.00").Replace(".", ",");
                         }
@@ -645,7 +645,7 @@ namespace TelneBex.Payroll
                 return true;
             }
 
-            if(compensation.Period == Period.NotApply)
+            if(compensation.Period == Period.Never)
             {
                 return true;
             }
@@ -723,7 +723,7 @@ namespace TelneBex.Payroll
                     double timecost = (((entry.TotalTime / 60) * prizeValue)
                         + (((entry.TotalTime % 60) / 60.0)) * prizeValue);
 
-                    if (IDB.CurrentServer == ServerType.Firebird || IDB.CurrentServer == ServerType.OleDB)
+                    if (IDB.CurrentServer == ServerType.FireBird || IDB.CurrentServer == ServerType.Access)
                     {
                         prize = timecost.ToString("###0.00").Replace(".", ",");
                     }
@@ -782,7 +782,7 @@ namespace TelneBex.Payroll
                 {
                     int total = SumDayTotal(compensation, dayEntries);
 
-                    if (compensation.CompensationType == CompensationType.Standard)
+                    if (compensation.CompensationType == CompensationType.EmployeesDutyTime)
                     {
                         db.Query(string.Format("SELECT HorasEstandar FROM CIERRE{0} WHERE " +
                             "IdEmpleado = '{1}' AND Fecha = '{2}'", m_companyId, EscapeSql(m_curEmployee.Code),
@@ -860,7 +860,7 @@ namespace TelneBex.Payroll
                 prize = m_employeeCosts.Where(item => item.ItemId == addedEntries[i].ItemId)
                     .Select(item => item.Prize).FirstOrDefault();
 
-                if (IDB.CurrentServer == ServerType.Firebird || IDB.CurrentServer == ServerType.OleDB)
+                if (IDB.CurrentServer == ServerType.FireBird || IDB.CurrentServer == ServerType.Access)
                 {
                     cost = prize.ToString("###0.00").Replace(".", ",");
                 }
@@ -990,7 +990,7 @@ namespace TelneBex.Payroll
 
                 if (currentEntries.Count() != 0)
                 {
-                    if (compensation.CompensationType == CompensationType.Standard)
+                    if (compensation.CompensationType == CompensationType.EmployeesDutyTime)
                     {
                         db.Query(string.Format("SELECT Sum(HorasEstandar) as HorasEstandar FROM CIERRE{0} WHERE " +
                             "IdEmpleado = '{1}' AND Semana = {2} AND Anho = {3}", m_companyId, EscapeSql(m_curEmployee.Code),
@@ -1222,7 +1222,7 @@ namespace TelneBex.Payroll
 
                     if (currentEntries.Count() != 0)
                     {
-                        if (compensation.CompensationType == CompensationType.Standard)
+                        if (compensation.CompensationType == CompensationType.EmployeesDutyTime)
                         {
                             db.Query(string.Format("SELECT Sum(HorasEstandar) as HorasEstandar FROM CIERRE{0} WHERE " +
                                 "IdEmpleado = '{1}' AND Mes = {2} AND Anho = {3}", m_companyId, EscapeSql(employeeId),

@@ -236,12 +236,12 @@ namespace TelneBex.Petitions
                         new string[] { "IdLinea", "IdUsuario", "Fecha", "Hora", "EstadoActual", "EstadoAnterior", "EstadoEnvio" },
                         new string[] { LineId, UserInfo.Id, Conversor.DateToString(System.DateTime.Now),
                                             Conversor.TimeToString(System.DateTime.Now.TimeOfDay, true), ((int)m_state).ToString(),
-                                            ((int)PetitionState.Deny).ToString(), 0.ToString() });
+                                            ((int)PetitionState.Rejected).ToString(), 0.ToString() });
             }
 
             // Actualiza la base de datos
             if (success)
-                success = m_transaction.TransactionSave("PETICIONES_LINEAS[c]", new string[] { "Estado" }, new string[] { ((int)PetitionState.Deny).ToString() }, "Indice = '" + EscapeSql(LineId) + "'");
+                success = m_transaction.TransactionSave("PETICIONES_LINEAS[c]", new string[] { "Estado" }, new string[] { ((int)PetitionState.Rejected).ToString() }, "Indice = '" + EscapeSql(LineId) + "'");
 
             // Si las lineas tienen todas el mismo estado, actualiza la tabla de quien les hizo la peticion
             if (success)
@@ -584,7 +584,7 @@ namespace TelneBex.Petitions
                                                     new string[] { petitionId, Conversor.DateToString(System.DateTime.Now),
                                                         Conversor.TimeToString(System.DateTime.Now.TimeOfDay, true), 
                                                         UserInfo.Id, ((int)PetitionFamily.Employee).ToString(), 
-                                                        ((int)PetitionState.Waiting).ToString(), KeyEmployeeId   });
+                                                        ((int)PetitionState.Pending).ToString(), KeyEmployeeId   });
 
             // Each line.
             for (int i = 0; success && i < OldField.Count; i++)
@@ -592,8 +592,8 @@ namespace TelneBex.Petitions
                 success = m_transaction.TransactionSave("PETICIONES_LINEAS[c]",
                     new string[] { "IdPeticion", "Subfamilia", "Estado", "Valor", "Accion" },
                     new string[] { petitionId, 
-                                    ((int)PetitionSubfamily.ModifyEmployee).ToString(), 
-                                    ((int)PetitionState.Waiting).ToString(), 
+                                    ((int)PetitionType.EmployeeModification).ToString(), 
+                                    ((int)PetitionState.Pending).ToString(), 
                                     GenerateXML(OldField[i], OldValue[i], NewField[i], NewValue[i]),
                                     ((int)Action).ToString() });
             }

@@ -287,7 +287,7 @@ namespace TelneBex.Petitions
 				Conversor.TimeToString(DateTime.Now.TimeOfDay, true),
 				ZallaTec.UserInfo.Id,
 				((int)PetitionType.PunchModification).ToString(),
-				((int)Utils.PetitionState.NotDeclared).ToString(), 
+				((int)PetitionState.Pending).ToString(), 
 				m_keyEmployeeId
 			};
 			res = transaction.TransactionSave("PETICIONES[c]", fields, fieldsValue);
@@ -301,8 +301,8 @@ namespace TelneBex.Petitions
 			};
 			fieldsValue = new string[]{
 										  id,
-										  ((int)Utils.PetitionSubType.Punch).ToString(),
-										  ((int)Utils.PetitionState.NotDeclared).ToString(),
+										  ((int)PetitionType.PunchModification).ToString(),
+										  ((int)PetitionState.Pending).ToString(),
 										  GenerateXML(),
 										  ((int)m_action).ToString()
 									  };
@@ -449,7 +449,7 @@ namespace TelneBex.Petitions
 				if(res)//cambia el estado en la BD
 					res = m_transaction.TransactionSave("PETICIONES_CAMBIOS_ESTADO[c]", 
 						new string[]{"IdLinea", "IdUsuario", "Fecha", "Hora", "EstadoActual", "EstadoAnterior", "EstadoEnvio"}, 
-						new string[]{LineId, ZallaTec.UserInfo.Id, Conversor.DateToString(DateTime.Now), Conversor.TimeToString(DateTime.Now.TimeOfDay, true), ((int)m_state).ToString(), ((int)PetitionState.Rejected).ToString(), ((int)PetitionState.NotDeclared).ToString()});
+						new string[]{LineId, ZallaTec.UserInfo.Id, Conversor.DateToString(DateTime.Now), Conversor.TimeToString(DateTime.Now.TimeOfDay, true), ((int)m_state).ToString(), ((int)PetitionState.Rejected).ToString(), ((int)PetitionState.Pending).ToString()});
 			}
 			if( res )
 				res = m_transaction.TransactionSave(
@@ -611,7 +611,7 @@ namespace TelneBex.Petitions
 				{
 					res = m_transaction.TransactionSave("PETICIONES_CAMBIOS_ESTADO[c]",
 						new string[]{"IdLinea", "IdUsuario", "Fecha", "Hora", "EstadoActual", "EstadoAnterior", "EstadoEnvio"}, 
-						new string[]{LineId, ZallaTec.UserInfo.Id, Conversor.DateToString(DateTime.Now), Conversor.TimeToString(DateTime.Now.TimeOfDay, true), ((int)m_state).ToString(), ((int)PetitionState.Approved).ToString(), ((int)PetitionState.NotDeclared).ToString()});
+						new string[]{LineId, ZallaTec.UserInfo.Id, Conversor.DateToString(DateTime.Now), Conversor.TimeToString(DateTime.Now.TimeOfDay, true), ((int)m_state).ToString(), ((int)PetitionState.Approved).ToString(), ((int)PetitionState.Pending).ToString()});
 				}
 			}
 			if(res)
@@ -692,13 +692,13 @@ namespace TelneBex.Petitions
 
 		private bool AcceptDeletingPunch()
 		{
-			var punch = new TelneBex.Punches.SimplePunch(m_keyEmployeeId, NorreTra.Punches.Constants.ManualCheck, Conversor.MergeDateTime(m_keyDate, m_keyTime));
+			var punch = new global::Database.Enterprise.Punches.SimplePunch(m_keyEmployeeId, CommonData.Constants.Constants.DefaultValues.ManualCheck, Conversor.MergeDateTime(m_keyDate, m_keyTime));
 			return punch.DeletePunch(m_transaction, DrasaNix.Template.companyId);
 		}
 
 		private bool AcceptAddingPunch()
 		{
-			TelneBex.Punches.SimplePunch punch = new TelneBex.Punches.SimplePunch(m_keyEmployeeId, NorreTra.Punches.Constants.ManualCheck);
+			global::Database.Enterprise.Punches.SimplePunch punch = new global::Database.Enterprise.Punches.SimplePunch(m_keyEmployeeId, CommonData.Constants.Constants.DefaultValues.ManualCheck);
 			punch.Date = m_keyDate;
 			punch.Time = m_keyTime;
 			punch.EventId = m_newEventId;
@@ -709,7 +709,7 @@ namespace TelneBex.Petitions
 				punch.ValueDate = m_newValueDate;
 			}
 
-			return punch.SavePunch(m_transaction, DrasaNix.Template.companyId) != Utils.SavePunchResult.ErrorSaving;
+			return punch.SavePunch(null, m_transaction, DrasaNix.Template.companyId, false) != CommonData.Enterprise.SavePunchResult.ConnectionError;
 		}
 
 
@@ -721,8 +721,8 @@ namespace TelneBex.Petitions
 		{
 			bool res=true;
 			DateTime valueDate;
-			System.Collections.Generic.List<TelneBex.Punches.SimplePunch> dayPunches = new System.Collections.Generic.List<TelneBex.Punches.SimplePunch>();
-			TelneBex.Punches.PunchClosure processor = new TelneBex.Punches.PunchClosure(DrasaNix.Template.companyId);
+			System.Collections.Generic.List<global::Database.Enterprise.Punches.SimplePunch> dayPunches = new System.Collections.Generic.List<global::Database.Enterprise.Punches.SimplePunch>();
+			TelneBex.Punches.PunchClosure processor = new TelneBex.Punches.PunchClosure(DrasaNix.Template.companyId, new TelneBex.Database.DbManagerSelector().GetDbManager(DrasaNix.Template.SoftwareType));
 			res = processor.StartManagers();
 			if(m_newValueDate != DateTime.MinValue)
 				valueDate = m_newValueDate;
@@ -740,7 +740,7 @@ namespace TelneBex.Petitions
 		/// Uses a new connection apart from m_transaction; it is called only after the commit, so
 		/// it sees the data just committed.
 		/// </summary>
-		private bool GetDayPunches(DateTime valueDate, ref System.Collections.Generic.List<TelneBex.Punches.SimplePunch> dayPunches)
+		private bool GetDayPunches(DateTime valueDate, ref System.Collections.Generic.List<global::Database.Enterprise.Punches.SimplePunch> dayPunches)
 		{
 			string sql;
 			bool res;
@@ -750,7 +750,7 @@ namespace TelneBex.Petitions
 			transaction.Query(sql);
 			while(transaction.Read())
 			{
-                TelneBex.Punches.SimplePunch punch = new TelneBex.Punches.SimplePunch(m_keyEmployeeId, transaction.GetString("IdTerminal"), Conversor.StringToDateTime(transaction.GetString("FechaOriginal"), transaction.GetString("HoraOriginal")));
+                global::Database.Enterprise.Punches.SimplePunch punch = new global::Database.Enterprise.Punches.SimplePunch(m_keyEmployeeId, transaction.GetString("IdTerminal"), Conversor.StringToDateTime(transaction.GetString("FechaOriginal"), transaction.GetString("HoraOriginal")));
 				punch.Date = Conversor.StringToDate(transaction.GetString("Fecha"));
 				punch.Time = Conversor.StringToTime(transaction.GetString("Hora"));
 				punch.EventId = transaction.GetString("IdIncidencia");

@@ -11,7 +11,7 @@ using NorreTra.Communication;
 using NorreTra.PopUpMessage;
 
 using TelneBex.Idioma;
-using ZallaTec.Privileges;
+using static ZallaTec.Privileges;
 
 namespace TelneBex.Petitions{
 	/// <summary>
@@ -145,7 +145,7 @@ namespace TelneBex.Petitions{
 			}
 			SetPrivilegeConditions(whereConditions);
 
-			whereConditions.Add(string.Format("l.Estado = {0}", Convert.ToInt32(ApplyStatus.Pending)));
+			whereConditions.Add(string.Format("l.Estado = {0}", Convert.ToInt32(PetitionState.Pending)));
 
 			if (setTimeLimit){
 				string dayString, timeString;

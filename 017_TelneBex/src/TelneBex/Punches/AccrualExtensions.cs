@@ -29,9 +29,9 @@ namespace TelneBex.Punches {
         /// Each source accrual changes every balance that has the same code, using the same event
         /// time and occurrence count.
         /// </summary>
-        public static void CalculateAccruals(this List<AccrualsBalance> targetAccruals, List<NorreTra.Punches.Accrual> sourceAccruals, Int32 eventTime, Int32 sum) {
+        public static void CalculateAccruals(this List<AccrualsBalance> targetAccruals, List<NorreTra.Accrual> sourceAccruals, Int32 eventTime, Int32 sum) {
             for (Int32 i = 0; i < sourceAccruals.Count; i++) {
-                NorreTra.Punches.Accrual accrual = sourceAccruals[i];
+                NorreTra.Accrual accrual = sourceAccruals[i];
                 targetAccruals.CalculateAccruals(accrual.Code, accrual.Operation, eventTime, sum);
             }
         }

@@ -5,6 +5,7 @@ using System.Text;
 using BD;
 using Utils;
 using NorreTra.Punches;
+using Database.Enterprise.Punches;
 
 namespace TelneBex.Punches
 {
@@ -286,13 +287,13 @@ namespace TelneBex.Punches
                     {
                         // The virtual exit at the break start carries the break incident, and the
                         // virtual entry at the break end returns to "0000".
-                        SimplePunch sp = new SimplePunch(m_employeeId, NorreTra.Punches.Constants.ManualCheck);
+                        SimplePunch sp = new SimplePunch(m_employeeId, CommonData.Constants.Constants.DefaultValues.ManualCheck);
                         sp.DateTime = breakStart;
                         sp.EventId = eventId;
                         sp.Virtual = true;
                         punches.Add(sp);
 
-                        SimplePunch ep = new SimplePunch(m_employeeId, NorreTra.Punches.Constants.ManualCheck);
+                        SimplePunch ep = new SimplePunch(m_employeeId, CommonData.Constants.Constants.DefaultValues.ManualCheck);
                         ep.DateTime = breakEnding;
                         ep.EventId = "0000";
                         ep.Virtual = true;

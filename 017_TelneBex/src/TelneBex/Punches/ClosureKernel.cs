@@ -3,7 +3,6 @@ using Library.ExtensionMethods;
 using System;
 using Utils;
 using TelneBex.ChangeLog;
-using NorreTra.Versions;
 
 namespace TelneBex.Punches
 {

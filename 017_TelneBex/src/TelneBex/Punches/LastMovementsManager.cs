@@ -3,6 +3,7 @@ using System.Text;
 using BD;
 using Utils;
 using NorreTra.Punches;
+using Database.Enterprise.Punches;
 
 namespace TelneBex.Punches
 {
@@ -127,12 +128,11 @@ namespace TelneBex.Punches
             switch (IDB.CurrentServer)
             {
                 case ServerType.SqlServer:
-                case ServerType.SqlServerCE:
                     // Only closed punches with a value date before the given date are returned,
                     // newest by date and time first.
                     query = string.Format("SELECT TOP 1 f.IdEmpleado, f.Fecha, f.Hora, f.IdIncidencia, f.IdTerminal, f.FechaValor, f.Cerrado FROM FICHAJES{0} f WHERE (f.IdEmpleado = '{1}' AND Cerrado = 1 AND FechaValor < '{2}') ORDER BY f.Fecha DESC, f.Hora DESC", m_companyId, escapedEmployeeId, Conversor.DateToString(date));
                     break;
-                case ServerType.MySQL:
+                case ServerType.MySql:
                     query = string.Format("SELECT f.IdEmpleado, f.Fecha, f.Hora, f.IdIncidencia, f.IdTerminal, f.FechaValor, f.Cerrado FROM FICHAJES{0} f WHERE (f.IdEmpleado = '{1}' AND Cerrado = 1 AND FechaValor < '{2}') ORDER BY f.Fecha DESC, f.Hora DESC LIMIT 0, 1", m_companyId, escapedEmployeeId, Conversor.DateToString(date));
                     break;
                 case ServerType.Oracle:
@@ -175,12 +175,11 @@ namespace TelneBex.Punches
             switch (IDB.CurrentServer)
             {
                 case ServerType.SqlServer:
-                case ServerType.SqlServerCE:
                     // Holiday closures ("D") are excluded, so a holiday is never returned as the
                     // last closure.
                     query = string.Format("SELECT TOP 1 Fecha, Incidencia, TipoDia, Total, HorasEstandar FROM CIERRE{0} WHERE IdEmpleado = '{1}' AND TipoDia <> 'D' AND Fecha < '{2}' ORDER BY Fecha DESC", m_companyId, escapedEmployeeId, Conversor.DateToString(date));
                     break;
-                case ServerType.MySQL:
+                case ServerType.MySql:
                     query = string.Format("SELECT Fecha, Incidencia, TipoDia, Total, HorasEstandar FROM CIERRE{0} WHERE IdEmpleado = '{1}' AND TipoDia <> 'D' AND Fecha < '{2}' ORDER BY Fecha DESC LIMIT 0, 1", m_companyId, escapedEmployeeId, Conversor.DateToString(date));
                     break;
                 case ServerType.Oracle:

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using NorreTra.Punches;
+using Database.Enterprise.Punches;
 using BD;
 using Utils;
 
@@ -222,13 +223,13 @@ namespace TelneBex.Punches
                     {
                         // The break gets a start punch with the break's event and an end punch
                         // with event "0000", both virtual and marked as manual-device punches.
-                        NSSimplePunch virtualPunch = new NSSimplePunch(m_employeeId, Constants.ManualCheck);
+                        NSSimplePunch virtualPunch = new NSSimplePunch(m_employeeId, global::CommonData.Constants.Constants.DefaultValues.ManualCheck);
                         virtualPunch.DateTime = brkStart;
                         virtualPunch.EventId = evt;
                         virtualPunch.Virtual = true;
                         punches.Add(virtualPunch);
 
-                        NSSimplePunch virtualPunch2 = new NSSimplePunch(m_employeeId, Constants.ManualCheck);
+                        NSSimplePunch virtualPunch2 = new NSSimplePunch(m_employeeId, global::CommonData.Constants.Constants.DefaultValues.ManualCheck);
                         virtualPunch2.DateTime = brkEnding;
                         virtualPunch2.EventId = "0000";
                         virtualPunch2.Virtual = true;

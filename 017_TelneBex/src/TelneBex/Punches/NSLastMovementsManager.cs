@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using NorreTra.Punches;
+using Database.Enterprise.Punches;
 using Utils;
 using BD;
 
@@ -150,8 +151,7 @@ namespace TelneBex.Punches
 
             switch (quavevio.CurrentServer)
             {
-                case ServerType.MSSQLServer:
-                case ServerType.SQLServerExpress:
+                case ServerType.SqlServer:
                     // Only closed punches (Cerrado = 1) with a value date before the given date
                     // count, newest by Fecha and Hora first; each server has its own way to limit
                     // the result to one row.
@@ -159,12 +159,12 @@ namespace TelneBex.Punches
                         "WHERE (f.IdEmpleado = '{1}' AND Cerrado = 1 AND FechaValor < '{2}') ORDER BY f.Fecha DESC, f.Hora DESC", quavevio.CompanyId,
                         EscapeSql(employeeId), Conversor.DateToString(date));
                     break;
-                case ServerType.MySqlServer:
+                case ServerType.MySql:
                     query = String.Format("SELECT f.IdEmpleado, f.Fecha, f.Hora, f.IdIncidencia, f.IdTerminal, f.FechaValor, f.Cerrado FROM FICHAJES{0} f " +
                         "WHERE (f.IdEmpleado = '{1}' AND Cerrado = 1 AND FechaValor < '{2}') ORDER BY f.Fecha DESC, f.Hora DESC LIMIT 0, 1", quavevio.CompanyId,
                         EscapeSql(employeeId), Conversor.DateToString(date));
                     break;
-                case ServerType.OracleServer:
+                case ServerType.Oracle:
                     query = String.Format("SELECT * FROM (SELECT f.IdEmpleado, f.Fecha, f.Hora, f.IdIncidencia, f.IdTerminal, f.FechaValor, f.Cerrado FROM FICHAJES{0} f " +
                         "WHERE (f.IdEmpleado = '{1}' AND Cerrado = 1 AND FechaValor < '{2}') ORDER BY f.Fecha DESC, f.Hora DESC) WHERE ROWNUM = 1", quavevio.CompanyId,
                         EscapeSql(employeeId), Conversor.DateToString(date));
@@ -223,19 +223,18 @@ namespace TelneBex.Punches
 
             switch (quavevio.CurrentServer)
             {
-                case ServerType.MSSQLServer:
-                case ServerType.SQLServerExpress:
+                case ServerType.SqlServer:
                     // Days of type 'D' (holiday) are skipped so that the last real workday or
                     // event day is found. Only dates strictly before the given date are
                     // considered.
                     query = String.Format("SELECT TOP 1 Fecha, Incidencia, TipoDia, Total, HorasEstandar FROM CIERRE{0} WHERE IdEmpleado = '{1}' AND TipoDia <> 'D' AND Fecha < '{2}' ORDER BY Fecha DESC",
                        quavevio.CompanyId, EscapeSql(employeeId), Conversor.DateToString(date));
                     break;
-                case ServerType.MySqlServer:
+                case ServerType.MySql:
                     query = String.Format("SELECT Fecha, Incidencia, TipoDia, Total, HorasEstandar FROM CIERRE{0} WHERE IdEmpleado = '{1}' AND TipoDia <> 'D' AND Fecha < '{2}' ORDER BY Fecha DESC LIMIT 0, 1",
                         quavevio.CompanyId, EscapeSql(employeeId), Conversor.DateToString(date));
                     break;
-                case ServerType.OracleServer:
+                case ServerType.Oracle:
                     query = String.Format("SELECT * FROM (SELECT Fecha, Incidencia, TipoDia, Total, HorasEstandar FROM CIERRE{0} WHERE IdEmpleado = '{1}' AND TipoDia <> 'D' AND Fecha < '{2}' ORDER BY Fecha DESC) WHERE ROWNUM = 1",
                        quavevio.CompanyId, EscapeSql(employeeId), Conversor.DateToString(date));
                     break;

@@ -9,13 +9,16 @@ using TelneBex.Punches.AutomaticEvents;
 using TelneBex.Punches.Closure;
 using TelneBex.Punches.EventsAllowedTimeSlots;
 using TelneBex.Punches.Terminals;
-using TelneBex.Utils;
 using NorreTra;
 using NorreTra.Punches;
+using CommonData.Punches;
+using Database.Enterprise.Punches;
 using NorreTra.Workday;
 using System.Linq;
 using NorreTra.ExtensionMethods;
 using ExtensionMethods;
+using InOutState = CommonData.Enterprise.InOutState;
+using SavePunchResult = CommonData.Enterprise.SavePunchResult;
 namespace TelneBex.Punches
 {
 	public class NSPunchClosure : QUAVEVIOPunchClosure
@@ -37,7 +40,7 @@ namespace TelneBex.Punches
 		public NSPunchClosure(string DBId) : this(DBId, null, new NSEmployeeManager(DBId), new NSCalendarManager(DBId))
 		{
 		}
-		public NSPunchClosure(string DBId, NSPunchManagerBase punchManager, QUAVEVIOEmployeeManager employeeManager, QUAVEVIOCalendarManager calendarManager) : base(DBId, punchManager, employeeManager, calendarManager)
+		public NSPunchClosure(string DBId, NSPunchManagerBase punchManager, QUAVEVIOEmployeeManager employeeManager, QUAVEVIOCalendarManager calendarManager) : base(DBId, punchManager, employeeManager, calendarManager, null)
 		{
 			this.InitializeStuff();
 			this.m_terminalEventManager = new NSTerminalEventManager(DBId);
@@ -56,7 +59,7 @@ namespace TelneBex.Punches
 			this.accruals = new List<AccrualsBalance>();
 			this.m_payrollManager = new NSPayrollManager(this.m_dbId);
 			this.m_mustStartManager = false;
-			this.closureDates = new Dictionary<string, ClosureDate>();
+			this.m_closureDates = new Dictionary<string, ClosureDate>();
 			this.m_workdayManager = new NSWorkdayManager(this.m_dbId);
 			this.m_closureBreakdown = new List<NSClosureBreakdown>();
 		}
@@ -110,13 +113,15 @@ namespace TelneBex.Punches
 			}
 			return result;
 		}
-		public override bool DeleteClosure(ClosureOverwrite forceOverwrite, string employeeId, DateTime startDate, DateTime endDate, VirtualPunches keepPunches)
+		public override bool DeleteClosure(ClosureOverwrite forceOverwrite, string employeeId, Shared.Common.DateTimeRange range, VirtualPunches keepPunches)
 		{
+			DateTime startDate = range.Start;
+			DateTime endDate = range.End;
 			bool result = true;
 			DbSettings dbSettings = TELVORIAProvider.GetDbSettings(this.m_dbId);
 			// Closure rows are removed only when forced, either by the caller or by the punch
 			// manager setting.
-			if (forceOverwrite == ClosureOverwrite.Force || this.m_punchManager.OverwriteClosure == ClosureOverwrite.Force)
+			if (forceOverwrite == ClosureOverwrite.Force || this.m_punchManager.PunchesSettings.OverwriteClosure == ClosureOverwrite.Force)
 			{
 				// Cost and breakdown tables are removed before CIERRE. The punch reset is
 				// attempted only if all of them succeeded.
@@ -190,7 +195,7 @@ namespace TelneBex.Punches
 			{
 				if (!workday.VariantControl)
 				{
-					flag = this.m_employeeManager.GetEmployeeWorkdays(employeeId, RelatedWorkdays.VariantsOnly, ref list);
+					flag = this.m_employeeManager.GetEmployeeWorkdays(employeeId, RelatedWorkdays.VariantWorkdays, out list);
 				}
 				else
 				{
@@ -210,8 +215,8 @@ namespace TelneBex.Punches
 					{
 						// Extended workdays widen the search window on both sides by a quarter of
 						// MaxTime, in hours.
-						t = workday2.LowerBound.AddHours((double)(-this.m_punchManager.MaxTime / 4));
-						t2 = workday2.UpperBound.AddHours((double)(this.m_punchManager.MaxTime / 4));
+						t = workday2.LowerBound.AddHours((double)(-this.m_punchManager.PunchesSettings.MaxTime / 4));
+						t2 = workday2.UpperBound.AddHours((double)(this.m_punchManager.PunchesSettings.MaxTime / 4));
 					}
 					else
 					{
@@ -439,7 +444,13 @@ namespace TelneBex.Punches
 			}
 			return result;
 		}
-		protected override bool GetClosureBounds(string employeeId, out DateTime lowerLimit, out DateTime upperLimit)
+		protected override bool GetClosureBounds(string employeeId, out Shared.Common.DateTimeRange range)
+		{
+			bool result = this.GetClosureBounds(employeeId, out DateTime lowerLimit, out DateTime upperLimit);
+			range = Shared.Common.DateTimeRange.Create(lowerLimit, upperLimit);
+			return result;
+		}
+		protected bool GetClosureBounds(string employeeId, out DateTime lowerLimit, out DateTime upperLimit)
 		{
 			return this.GetClosureBounds(employeeId, this.m_dateFrom, this.m_dateTo, out lowerLimit, out upperLimit);
 		}
@@ -472,7 +483,7 @@ namespace TelneBex.Punches
 					DateTime dateTime;
 					if (workdayData.ExtendWorkday)
 					{
-						dateTime = workdayData.UpperBound.AddHours((double)(this.m_punchManager.MaxTime / 4));
+						dateTime = workdayData.UpperBound.AddHours((double)(this.m_punchManager.PunchesSettings.MaxTime / 4));
 					}
 					else
 					{
@@ -502,10 +513,10 @@ namespace TelneBex.Punches
 				// fixed-width digit strings.
 				switch (this.m_transaction.CurrentServer)
 				{
-				case ServerType.ODBC_ORA:
+				case ServerType.Oracle:
 					sql = string.Format("{0} AND FechaOriginal || HoraOriginal >= '{1}' AND FechaOriginal || HoraOriginal <= '{2}'", format, lowerLimit.ToString("yyyyMMddHHmmss"), upperLimit.ToString("yyyyMMddHHmmss"));
 					break;
-				case ServerType.ODBC_MS:
+				case ServerType.Access:
 					sql = string.Format("{0} AND FechaOriginal & HoraOriginal >= '{1}' AND FechaOriginal & HoraOriginal <= '{2}'", format, lowerLimit.ToString("yyyyMMddHHmmss"), upperLimit.ToString("yyyyMMddHHmmss"));
 					break;
 				default:
@@ -540,7 +551,7 @@ namespace TelneBex.Punches
 					switch (this.m_punches[this.m_punches.Count - 1].InOutState)
 					{
 					case InOutState.Entry:
-						if (nSSimplePunch.Date == this.m_punches[this.m_punches.Count - 1].Date || (this.m_curEmployee.HasNightShift && (nSSimplePunch.DateTime - this.m_punches[this.m_punches.Count - 1].DateTime).TotalHours < (double)this.m_punchManager.MaxTime))
+						if (nSSimplePunch.Date == this.m_punches[this.m_punches.Count - 1].Date || (this.m_curEmployee.HasNightShift && (nSSimplePunch.DateTime - this.m_punches[this.m_punches.Count - 1].DateTime).TotalHours < (double)this.m_punchManager.PunchesSettings.MaxTime))
 						{
 							nSSimplePunch.InOutState = InOutState.Exit;
 						}
@@ -584,10 +595,10 @@ namespace TelneBex.Punches
 				string sql;
 				switch (dbSettings.DbServerType)
 				{
-				case ServerType.ODBC_ORA:
+				case ServerType.Oracle:
 					sql = string.Format("{0} AND FechaOriginal || HoraOriginal >= '{1}' AND FechaOriginal || HoraOriginal <= '{2}'", format, lowerLimit.ToString("yyyyMMddHHmmss"), upperLimit.ToString("yyyyMMddHHmmss"));
 					break;
-				case ServerType.ODBC_MS:
+				case ServerType.Access:
 					sql = string.Format("{0} AND FechaOriginal & HoraOriginal >= '{1}' AND FechaOriginal & HoraOriginal <= '{2}'", format, lowerLimit.ToString("yyyyMMddHHmmss"), upperLimit.ToString("yyyyMMddHHmmss"));
 					break;
 				default:
@@ -631,7 +642,7 @@ namespace TelneBex.Punches
 			flag = base.GetWorkday(this.m_curEmployee.WorkdayId, out workdayData);
 			bool shouldDecideVariants = workdayData.WorkdayType == WorkdayType.Shifts || workdayData.VariantControl;
 			this.m_logWorkdays.Clear();
-			NSPunchUpdater nSPunchUpdater = new NSPunchUpdater(this.m_dbId, this.m_punchManager.CloseWithEndOfSession, this.m_punchManager.MaxTime, (NSCalendarManager)this.m_calendarManager);
+			NSPunchUpdater nSPunchUpdater = new NSPunchUpdater(this.m_dbId, this.m_punchManager.PunchesSettings.CloseWithEndOfSession, this.m_punchManager.PunchesSettings.MaxTime, (NSCalendarManager)this.m_calendarManager);
 			if (flag)
 			{
 				flag = nSPunchUpdater.StartFinders(this.m_curEmployee.Code);
@@ -657,10 +668,10 @@ namespace TelneBex.Punches
 		{
 			DayInfo dayInfo = default(DayInfo);
 			string workdayId = this.m_curEmployee.WorkdayId;
-			bool flag = this.m_calendarManager.GetDayInfo(curDate, this.m_curEmployee.Code, ref dayInfo);
+			bool flag = this.m_calendarManager.GetDayInfo(curDate, this.m_curEmployee.Code, out dayInfo);
 			// A calendar variant of type Replace takes precedence over automatic variant
 			// detection.
-			if (dayInfo.VariantId != string.Empty && dayInfo.VariantType == VariantType.Replace)
+			if (dayInfo.VariantId != string.Empty && dayInfo.VariantType == CommonData.EnterpriseRepository.VariantType.Variant)
 			{
 				this.SearchVariant(this.m_curEmployee.WorkdayId, dayInfo.VariantId, out workdayId);
 			}
@@ -839,7 +850,7 @@ namespace TelneBex.Punches
 				List<QUAVEVIOSimplePunch> punches2 = (from item in punches
 				select (QUAVEVIOSimplePunch)item).ToList<QUAVEVIOSimplePunch>();
 				this.m_dateFrom = date;
-				flag = this.m_calendarManager.GetDayInfo(date, employee.Code, ref dayInfo);
+				flag = this.m_calendarManager.GetDayInfo(date, employee.Code, out dayInfo);
 				if (flag && dayInfo.EventId == string.Empty)
 				{
 					flag = this.GetNoPunchEventId(employee, date, ref emptyEventNoPunch);
@@ -869,7 +880,36 @@ namespace TelneBex.Punches
 			}
 			return flag;
 		}
-		public override bool ProcessPunches(string employeeId)
+		/// <summary>
+		/// Closes each employee's days in the range, one after the other, and stops at the first
+		/// that fails.
+		/// </summary>
+		public override bool ProcessPunches(List<string> employeeIds, Shared.Common.DateTimeRange limits, ClosureOverwrite forceOverwrite = ClosureOverwrite.Unknown)
+		{
+			bool flag = true;
+			for (int i = 0; flag && i < employeeIds.Count; i++)
+			{
+				flag = this.ProcessPunches(forceOverwrite, employeeIds[i], limits, null);
+			}
+			return flag;
+		}
+		/// <summary>
+		/// With punches given, closes the first day of the range with them on the workday given;
+		/// otherwise closes the employee's days in the range (or the limits set before).
+		/// </summary>
+		public override bool ProcessPunches(ClosureOverwrite forceOverwrite, string employeeId, Shared.Common.DateTimeRange? limits, string workDayId, bool applyCompensation = true, List<NSSimplePunch> punches = null)
+		{
+			if (limits.HasValue)
+			{
+				base.SetClosureLimits(limits.Value, false);
+			}
+			if (punches != null)
+			{
+				return this.ProcessPunches(employeeId, workDayId, this.m_dateFrom, applyCompensation, punches);
+			}
+			return this.ProcessPunches(employeeId);
+		}
+		public bool ProcessPunches(string employeeId)
 		{
 			bool flag = true;
 			string text = string.Empty;
@@ -948,14 +988,14 @@ namespace TelneBex.Punches
 		{
 			this.CleanDayStatus();
 			DayInfo dayInfo = default(DayInfo);
-			bool flag = this.m_calendarManager.GetDayInfo(curDate, employeeId, ref dayInfo);
+			bool flag = this.m_calendarManager.GetDayInfo(curDate, employeeId, out dayInfo);
 			// A day without a calendar type cannot be closed, so it throws instead of returning
 			// false.
 			if (dayInfo.DayTypeId == null)
 			{
 				throw new NoCalendarException(employeeId, curDate, string.Format(NorreTra.Idioma.CalendarTexts.CalendarNotCreated, employeeId, curDate.ToShortDateString()));
 			}
-			DayType dayType = DayType.NonWorkingDay;
+			DayType dayType = DayType.Holiday;
 			if (flag)
 			{
 				dayType = this.m_calendarManager.IsWorkingDay(dayInfo.DayTypeId);
@@ -1107,7 +1147,7 @@ namespace TelneBex.Punches
 			DbSettings dbSettings = TELVORIAProvider.GetDbSettings(this.m_dbId);
 			switch (dbSettings.DbServerType)
 			{
-			case ServerType.ODBC_SQL:
+			case ServerType.SqlServer:
 				sql = string.Format("SELECT TOP 1 Fecha FROM CIERRE{0} WHERE IdEmpleado = '{1}' AND Fecha < '{2}' AND (Incidencia <> '{3}' OR TipoDia LIKE 'H%') ORDER BY Fecha DESC", new object[]
 				{
 					dbSettings.CompanyId,
@@ -1116,7 +1156,7 @@ namespace TelneBex.Punches
 					EscapeSql(noPunchEventId)
 				});
 				break;
-			case ServerType.ODBC_MY:
+			case ServerType.MySql:
 				sql = string.Format("SELECT Fecha FROM CIERRE{0} WHERE IdEmpleado = '{1}' AND Fecha < '{2}' AND (Incidencia <> '{3}' OR TipoDia LIKE 'H%') ORDER BY Fecha DESC LIMIT 0, 1", new object[]
 				{
 					dbSettings.CompanyId,
@@ -1125,7 +1165,7 @@ namespace TelneBex.Punches
 					EscapeSql(noPunchEventId)
 				});
 				break;
-			case ServerType.ODBC_ORA:
+			case ServerType.Oracle:
 				sql = string.Format("SELECT * FROM (SELECT Fecha FROM CIERRE{0} WHERE IdEmpleado = '{1}' AND Fecha < '{2}' AND (Incidencia <> '{3}' OR TipoDia LIKE 'H%') ORDER BY Fecha DESC) WHERE ROWNUM = 1", new object[]
 				{
 					dbSettings.CompanyId,
@@ -1150,7 +1190,7 @@ namespace TelneBex.Punches
 		private string GetExtensibleEvent(string noPunchEventId, List<QUAVEVIOSimplePunch> punches)
 		{
 			Event @event = base.GetEvent(punches[punches.Count - 1].EventId);
-			if (@event.IsExtensible && (punches.Count % 2 == 0 || @event.EventType == NorreTra.EventType.Entry))
+			if (@event.IsExtensible && (punches.Count % 2 == 0 || @event.EventType == CommonData.Enterprise.EventType.Entry))
 			{
 				noPunchEventId = @event.Code;
 			}
@@ -1162,7 +1202,7 @@ namespace TelneBex.Punches
 			bool flag = dayType != DayType.Error;
 			// Controlled-event totals are per day, so they are reset before any piece is
 			// calculated.
-			this.m_workdayManager.GetEventAllowedTimes(workdayId, ref this.eventTimes);
+			this.m_workdayManager.GetEventAllowedTimes(workdayId, out this.eventTimes);
 			this.eventTimes.ForEach(delegate(EventAllowedTimes x)
 			{
 				x.Total = 0;
@@ -1175,7 +1215,7 @@ namespace TelneBex.Punches
 			DayInfo dayInfo = default(DayInfo);
 			if (flag)
 			{
-				this.m_calendarManager.GetDayInfo(date, this.m_curEmployee.Code, ref dayInfo);
+				this.m_calendarManager.GetDayInfo(date, this.m_curEmployee.Code, out dayInfo);
 				this.m_payrollManager.SetEmployeeAndDate((ExtendedEmployee)this.m_curEmployee, this.m_logDate, dayInfo.DayTypeId, workdayId);
 			}
 			ClosureResult result = default(ClosureResult);
@@ -1186,7 +1226,7 @@ namespace TelneBex.Punches
 				{
 				case 0:
 					DayInfo noPunchDayInfo = default(DayInfo);
-					this.m_calendarManager.GetDayInfo(date, this.m_curEmployee.Code, ref noPunchDayInfo);
+					this.m_calendarManager.GetDayInfo(date, this.m_curEmployee.Code, out noPunchDayInfo);
 					if (noPunchDayInfo.EventId != string.Empty && noPunchDayInfo.WorkdayId != string.Empty)
 					{
 						base.GetWorkday(noPunchDayInfo.WorkdayId, out workdayData);
@@ -1198,11 +1238,11 @@ namespace TelneBex.Punches
 					break;
 				case 1:
 					flag = this.ProcessOnePunchDay(punches[0], workdayData, this.m_punchManager.GetEvent(noPunchEventId), out result);
-					flag2 = (dayType == DayType.WorkingDay || (dayType == DayType.ShiftDay && punches.Count > 0));
+					flag2 = (dayType == DayType.WorkingDay || (dayType == DayType.Conditional && punches.Count > 0));
 					break;
 				default:
 					flag = this.ProcessDayPunches(punches, workdayData, this.m_punchManager.GetEvent(noPunchEventId), out result);
-					flag2 = (dayType == DayType.WorkingDay || (dayType == DayType.ShiftDay && punches.Count > 0));
+					flag2 = (dayType == DayType.WorkingDay || (dayType == DayType.Conditional && punches.Count > 0));
 					break;
 				}
 			}
@@ -1222,7 +1262,7 @@ namespace TelneBex.Punches
 			{
 				punches[i].ValueDate = date;
 				punches[i].Processed = true;
-				flag = punches[i].SavePunch(this.m_transaction, this.m_dbId) != SavePunchResult.ExistsInLogs;
+				flag = punches[i].SavePunch(null, this.m_transaction, this.m_dbId, false) != SavePunchResult.RepeatedPunch;
 			}
 			return flag;
 		}
@@ -1285,7 +1325,7 @@ namespace TelneBex.Punches
 			if (workingDay == DayType.WorkingDay || noPunchEventId != ((ExtendedEmployee)this.m_curEmployee).ProfileMiscellaneous.NoPunchEvent)
 			{
 				result = default(ClosureResult);
-				flag = this.m_calendarManager.GetDayInfo(this.m_logDate.ValueDate, this.m_curEmployee.Code, this.m_curEmployee.CalendarId, ref dayInfo);
+				flag = this.m_calendarManager.GetDayInfo(this.m_logDate.ValueDate, this.m_curEmployee.Code, this.m_curEmployee.CalendarId, out dayInfo);
 				// A calendar workday other than "Hora" replaces the workday used for the event's
 				// session times.
 				if (flag && dayInfo.WorkdayId != string.Empty && dayInfo.WorkdayId != "Hora")
@@ -1387,7 +1427,7 @@ namespace TelneBex.Punches
 			DayType dayType = this.m_calendarManager.IsWorkingDay(this.m_curEmployee.Code, this.m_curEmployee.CalendarId, this.m_logDate.ValueDateTime);
 			// An entry event on a lone punch can be justified up to the end of its session. If the
 			// punch falls in session 1, the whole of session 2 is justified too.
-			if (curWorkday.JustifyEntryEventIfNoExit && punch.EventId != "0000" && @event.EventType == NorreTra.EventType.Entry)
+			if (curWorkday.JustifyEntryEventIfNoExit && punch.EventId != "0000" && @event.EventType == CommonData.Enterprise.EventType.Entry)
 			{
 				if (curWorkday.HasTwoSessions)
 				{
@@ -1416,7 +1456,7 @@ namespace TelneBex.Punches
 			}
 			else
 			{
-				if (@event.EventType != NorreTra.EventType.Entry)
+				if (@event.EventType != CommonData.Enterprise.EventType.Entry)
 				{
 					this.GetEvent("0000");
 				}
@@ -1424,7 +1464,7 @@ namespace TelneBex.Punches
 				eventTime = this.CalculateEventTime(@event, punch.DateTime, punch.DateTime);
 				flag = (eventTime != -1111111);
 				num = eventTime;
-				if (dayType != DayType.NonWorkingDay || (@event.EventType != NorreTra.EventType.Entry && @event.Code != "0000"))
+				if (dayType != DayType.Holiday || (@event.EventType != CommonData.Enterprise.EventType.Entry && @event.Code != "0000"))
 				{
 					Event latenessEvent;
 					this.GetLatenessEvent(noPunchEvent, curWorkday, punch, out latenessEvent);
@@ -1432,7 +1472,7 @@ namespace TelneBex.Punches
 				}
 			}
 			int expectedTime = 0;
-			if (dayType != DayType.NonWorkingDay)
+			if (dayType != DayType.Holiday)
 			{
 				expectedTime = curWorkday.WorkdayTotalTime - this.m_timeToDeduct;
 				if (expectedTime < 0)
@@ -1464,7 +1504,7 @@ namespace TelneBex.Punches
 			int workTime = 0;
 			bool flag2 = false;
 			Conversor.StringToDate(this.m_logDate.ValueDate);
-			bool flag = this.m_calendarManager.GetDayInfo(this.m_logDate.ValueDate, this.m_curEmployee.Code, this.m_curEmployee.CalendarId, ref empty);
+			bool flag = this.m_calendarManager.GetDayInfo(this.m_logDate.ValueDate, this.m_curEmployee.Code, this.m_curEmployee.CalendarId, out empty);
 			if (flag)
 			{
 				dayType = this.m_calendarManager.IsWorkingDay(empty.DayTypeId);
@@ -1501,11 +1541,11 @@ namespace TelneBex.Punches
 				}
 				// An exit-type event on an entry punch, or an entry-type event on an exit punch,
 				// does not apply to that side of the pair, so it is reset to "0000".
-				if (this.m_punchManager.GetEvent(quaveVioSimplePunch.EventId).EventType == NorreTra.EventType.Exit)
+				if (this.m_punchManager.GetEvent(quaveVioSimplePunch.EventId).EventType == CommonData.Enterprise.EventType.Exit)
 				{
 					quaveVioSimplePunch.EventId = "0000";
 				}
-				if (this.m_punchManager.GetEvent(quaveVioSimplePunch2.EventId).EventType == NorreTra.EventType.Entry)
+				if (this.m_punchManager.GetEvent(quaveVioSimplePunch2.EventId).EventType == CommonData.Enterprise.EventType.Entry)
 				{
 					quaveVioSimplePunch2.EventId = "0000";
 				}
@@ -1515,7 +1555,7 @@ namespace TelneBex.Punches
 				this.m_punchManager.GetEvent(quaveVioSimplePunch2.EventId);
 				if (i == 0)
 				{
-					if (dayType != DayType.NonWorkingDay || (event2.EventType != NorreTra.EventType.Entry && event2.Code != "0000"))
+					if (dayType != DayType.Holiday || (event2.EventType != CommonData.Enterprise.EventType.Entry && event2.Code != "0000"))
 					{
 						Event event4;
 						this.GetLatenessEvent(noPunchEvent, curWorkday, quaveVioSimplePunch, out event4);
@@ -1542,7 +1582,7 @@ namespace TelneBex.Punches
 					@event = this.m_punchManager.GetEvent(punch.EventId);
 					// The previous exit carried an absence event, which is charged for the gap
 					// between that exit and this entry.
-					if (@event.Code != "0000" && @event.EventType != NorreTra.EventType.Entry)
+					if (@event.Code != "0000" && @event.EventType != CommonData.Enterprise.EventType.Entry)
 					{
 						if (this.SameSession(curWorkday, punch.DateTime, quaveVioSimplePunch.DateTime) || punch.DateTime >= curWorkday.Session1.SessionEnding)
 						{
@@ -1597,7 +1637,7 @@ namespace TelneBex.Punches
 						flag = (num != -1111111);
 						// A plain exit followed by a re-entry inside session 2 counts as late
 						// arrival for session 2.
-						if (!flag2 && curWorkday.HasTwoSessions && curWorkday.Session1.SessionEnding < quaveVioSimplePunch.DateTime && (dayType != DayType.NonWorkingDay || (event2.EventType != NorreTra.EventType.Entry && event2.Code != "0000")))
+						if (!flag2 && curWorkday.HasTwoSessions && curWorkday.Session1.SessionEnding < quaveVioSimplePunch.DateTime && (dayType != DayType.Holiday || (event2.EventType != CommonData.Enterprise.EventType.Entry && event2.Code != "0000")))
 						{
 							Event latenessEvent;
 							this.GetLatenessEvent(this.m_punchManager.GetEvent("S004"), curWorkday, quaveVioSimplePunch, out latenessEvent);
@@ -1610,7 +1650,7 @@ namespace TelneBex.Punches
 				{
 					// Only entry-type events and "0000" describe the worked pair itself; any other
 					// event is logged as "0000" for the pair.
-					if (event2.EventType != NorreTra.EventType.Entry && event2.Code != "0000")
+					if (event2.EventType != CommonData.Enterprise.EventType.Entry && event2.Code != "0000")
 					{
 						event2 = this.m_punchManager.GetEvent("0000");
 					}
@@ -1627,7 +1667,7 @@ namespace TelneBex.Punches
 				flag = this.EndDayPunchesClosure(lastPunch, curWorkday, ref workTime);
 			}
 			int expectedTime = 0;
-			if (dayType != DayType.NonWorkingDay)
+			if (dayType != DayType.Holiday)
 			{
 				expectedTime = curWorkday.WorkdayTotalTime - this.m_timeToDeduct;
 				if (expectedTime < 0)
@@ -1659,7 +1699,7 @@ namespace TelneBex.Punches
 			bool result = true;
 			int num = 0;
 			Event @event = this.m_punchManager.GetEvent(lastExit.EventId);
-			if (@event.EventType == NorreTra.EventType.Entry || @event.Code == "0000")
+			if (@event.EventType == CommonData.Enterprise.EventType.Entry || @event.Code == "0000")
 			{
 				return true;
 			}
@@ -1772,7 +1812,7 @@ namespace TelneBex.Punches
 			{
 				flag = this.CheckLastExit(curWorkday, lastPunch, ref totalTime);
 			}
-			if (flag && (dayType != DayType.NonWorkingDay || curWorkday.ForceMinimumTimeOnHolidays))
+			if (flag && (dayType != DayType.Holiday || curWorkday.ForceMinimumTimeOnHolidays))
 			{
 				num = this.ControlledEventsLog(curWorkday.Session1.SessionStart, curWorkday.HasTwoSessions ? curWorkday.Session2.SessionEnding : curWorkday.Session1.SessionEnding);
 				flag = (num != -1111111);
@@ -1789,7 +1829,7 @@ namespace TelneBex.Punches
 					totalTime = 0;
 				}
 				int num2;
-				if (dayType == DayType.NonWorkingDay)
+				if (dayType == DayType.Holiday)
 				{
 					num2 = 0;
 				}
@@ -1835,7 +1875,7 @@ namespace TelneBex.Punches
 				"IdCentro"
 			};
 			DayInfo dayInfo = default(DayInfo);
-			bool flag = this.m_calendarManager.GetDayInfo(this.m_logDate.ValueDate, this.m_curEmployee.Code, this.m_curEmployee.CalendarId, ref dayInfo);
+			bool flag = this.m_calendarManager.GetDayInfo(this.m_logDate.ValueDate, this.m_curEmployee.Code, this.m_curEmployee.CalendarId, out dayInfo);
 			if (flag)
 			{
 				// The breakdown is saved, and its accruals and costs accumulated, before the
@@ -1937,7 +1977,7 @@ namespace TelneBex.Punches
 				return;
 			}
 			latenessEvent = this.m_punchManager.GetEvent(entry.EventId);
-			if (entry.EventId == "0000" || latenessEvent.EventType == NorreTra.EventType.Entry)
+			if (entry.EventId == "0000" || latenessEvent.EventType == CommonData.Enterprise.EventType.Entry)
 			{
 				latenessEvent = this.m_punchManager.GetEvent("S002");
 			}
@@ -2231,7 +2271,7 @@ namespace TelneBex.Punches
 		{
 			date.ToString("MMdd");
 			bool flag = true;
-			if (!this.closureDates.TryGetValue(date.ToDatabaseString(), out logDate))
+			if (!this.m_closureDates.TryGetValue(date.ToDatabaseString(), out logDate))
 			{
 				logDate = default(ClosureDate);
 				string text = "01";
@@ -2250,7 +2290,7 @@ namespace TelneBex.Punches
 				{
 					logDate.Year = date.Year;
 				}
-				this.closureDates.Add(date.ToDatabaseString(), logDate);
+				this.m_closureDates.Add(date.ToDatabaseString(), logDate);
 			}
 			logDate.Week = CalendarFunctions.GetYearWeek(date);
 			logDate.ValueDate = Conversor.DateToString(date);

@@ -6,9 +6,9 @@ using NorreTra;
 using Utils;
 using BD;
 using NorreTra.Punches;
-using NorreTra.Workshifts;
+using Database.Enterprise.Punches;
 using NorreTra.Workday;
-using TelneBex.Workshifts;
+using CommonData.Punches;
 
 namespace TelneBex.Punches
 {
@@ -41,7 +41,7 @@ namespace TelneBex.Punches
         }
 
         public NSPunchManager(string dbId)
-            : base(dbId)
+            : base(dbId, null)
         {
             m_closures = new Dictionary<string, bool>();
             m_accessOnlySlotsManager = new NSAccesOnlyTimeSlotsManager();
@@ -51,7 +51,7 @@ namespace TelneBex.Punches
         }
 
         public NSPunchManager(QUAVEVIOPunchClosure punchClosure, QUAVEVIOEmployeeManager employeeManager, QUAVEVIOCalendarManager calendarManager, string dbId)
-            : base(dbId)
+            : base(punchClosure, dbId)
         {
             m_closures = new Dictionary<string, bool>();
             m_accessOnlySlotsManager = new NSAccesOnlyTimeSlotsManager();
@@ -71,19 +71,19 @@ namespace TelneBex.Punches
             return success;
         }
 
-        protected override bool IsAccess(string employeeId, String eventId, String deviceId, String dayType, String time)
+        protected bool IsAccess(string employeeId, String eventId, String deviceId, String dayType, String time)
         {
-            bool result = base.IsAccess(employeeId, eventId, deviceId, dayType, time);
+            bool result = GetEvent(eventId).EventType == CommonData.Enterprise.EventType.AccessWork;
             // Manual punches are never reclassified as access punches by the access-only time
             // slots; only device punches are checked against them.
-            if (deviceId != Constants.ManualCheck && !result)
+            if (deviceId != global::CommonData.Constants.Constants.DefaultValues.ManualCheck && !result)
             {
                 result = m_accessOnlySlotsManager.IsAccessOnly(Conversor.StringToTime(time), employeeId, dayType);
             }
             return result;
         }
 
-        protected override String GetRangeConditions(String employeeId, String time, String date, String eventId, String deviceId)
+        protected String GetRangeConditions(String employeeId, String time, String date, String eventId, String deviceId)
         {
             String query;
             DateTime punchDateTime; 
@@ -92,20 +92,20 @@ namespace TelneBex.Punches
             
             punchDateTime = Conversor.StringToDateTime(date, time);
 
-            if (deviceId != Constants.ManualCheck)
+            if (deviceId != global::CommonData.Constants.Constants.DefaultValues.ManualCheck)
             {
                 String fromDate, toDate, fromTime, toTime;
                 int timeSearch;
 
                 if (eventId == "0000")
                 {
-                    // m_minTime is already in seconds for ordinary punches, while the event window
-                    // m_eventMinTime is given in minutes, hence the factor of 60.
-                    timeSearch = m_minTime;
+                    // m_punchesSettings.MinTime is already in seconds for ordinary punches, while the event window
+                    // m_punchesSettings.EventMinTime is given in minutes, hence the factor of 60.
+                    timeSearch = m_punchesSettings.MinTime;
                 }
                 else
                 {
-                    timeSearch = m_eventMinTime * 60;
+                    timeSearch = m_punchesSettings.EventMinTime * 60;
                 }
 
                 fromDateTime = punchDateTime.AddSeconds(-timeSearch);
@@ -142,17 +142,17 @@ namespace TelneBex.Punches
             return query;
         }
 
-        protected override QUAVEVIOSimplePunch CreateAccessPunch(string employeeId, string deviceId, int inOutState)
+        protected QUAVEVIOSimplePunch CreateAccessPunch(string employeeId, string deviceId, int inOutState)
         {
             NSAccessPunch result;
 
             result = new NSAccessPunch(employeeId, deviceId);
-            result.AccessDenied = inOutState == (int)Constants.InOutState.BLOCKED;
+            result.AccessDenied = inOutState == (int)Utils.InOutState.AccessDenied;
 
             return result;
         }
 
-        protected override QUAVEVIOSimplePunch CreateAttendancePunch(string employeeId, string deviceId)
+        protected QUAVEVIOSimplePunch CreateAttendancePunch(string employeeId, string deviceId)
         {
             return new NSSimplePunch(employeeId, deviceId);
         }
@@ -176,12 +176,26 @@ namespace TelneBex.Punches
             // reached.
             m_closureStart = Conversor.StringToDate(candidate);
 
-            if (success && m_overwriteClosure == ClosureOverwrite.OnlyOverwriteIfWorkdayUsesProcessedPunches)
+            if (success && m_punchesSettings.OverwriteClosure == ClosureOverwrite.OnlyOverwriteIfWorkdayUsesProcessedPunches)
             {
                 success = LoadClosedDates(candidate);
             }
 
             return success;
+        }
+
+        /// <summary>
+        /// A day that is closed already (see LoadClosureDates) is not closed again.
+        /// </summary>
+        public override bool CanDoClosure(string employeeId, DateTime date)
+        {
+            return !m_closures.ContainsKey(ClosureKey(employeeId, Conversor.DateToString(date)));
+        }
+
+        public override bool LoadClosureDates()
+        {
+            m_closures.Clear();
+            return LoadClosedDates(Conversor.DateToString(m_closureStart));
         }
 
         private Boolean LoadClosedDates(String candidate)
@@ -266,7 +280,7 @@ namespace TelneBex.Punches
             DbSettings settings = TELVORIAProvider.GetDbSettings(m_dbId);
             switch (settings.DbServerType)
             {
-                case ServerType.MSSQLServer:
+                case ServerType.SqlServer:
                     // An odd punch count for an employee on a value date means an entry without a
                     // matching exit. Only the modulo syntax differs between servers.
                     query = String.Format("SELECT IdEmpleado, FechaValor FROM FICHAJES{0} " +
@@ -274,19 +288,13 @@ namespace TelneBex.Punches
                         "GROUP BY IdEmpleado, FechaValor HAVING COUNT(*) % 2 = 1 ORDER BY IdEmpleado, FechaValor",
                         settings.CompanyId, Conversor.DateToString(start), Conversor.DateToString(ending));
                     break;
-                case ServerType.MySqlServer:
+                case ServerType.MySql:
                     query = String.Format("SELECT IdEmpleado, FechaValor FROM FICHAJES{0} " +
                         "WHERE FechaValor >= '{1}' AND FechaValor <= '{2}' " +
                         "GROUP BY IdEmpleado, FechaValor HAVING COUNT(*) MOD 2 = 1 ORDER BY IdEmpleado, FechaValor",
                         settings.CompanyId, Conversor.DateToString(start), Conversor.DateToString(ending));
                     break;
-                case ServerType.SQLServerExpress:
-                    query = String.Format("SELECT IdEmpleado, FechaValor FROM FICHAJES{0} " +
-                        "WHERE FechaValor >= '{1}' AND FechaValor <= '{2}' " +
-                        "GROUP BY IdEmpleado, FechaValor HAVING COUNT(*) % 2 = 1 ORDER BY IdEmpleado, FechaValor",
-                        settings.CompanyId, Conversor.DateToString(start), Conversor.DateToString(ending));
-                    break;
-                case ServerType.OracleServer:
+                case ServerType.Oracle:
                     query = String.Format("SELECT IdEmpleado, FechaValor FROM FICHAJES{0} " +
                         "WHERE FechaValor >= '{1}' AND FechaValor <= '{2}' " +
                         "GROUP BY IdEmpleado, FechaValor HAVING MOD(COUNT(*), 2) = 1 ORDER BY IdEmpleado, FechaValor",

@@ -6,10 +6,10 @@ using ExtensionMethods;
 using Shared.Common;
 using System;
 using System.Runtime.ConstrainedExecution;
-using TelneBex.Utils;
 using Database.Enterprise.Punches.Builder;
 using NorreTra.EmployeeSpace;
 using CommonData.Constants;
+using Employee = NorreTra.EmployeeSpace.Employee;
 
 namespace TelneBex.Punches
 {
@@ -94,11 +94,11 @@ namespace TelneBex.Punches
             // checks below are never reached.
             if(!m_dbSettings.IsAccess(this.m_device))
             {
-                return DeviceType.Attendance;    
+                return DeviceType.AttendanceOnly;    
             }
             else if (m_dbSettings.IsAccess(this.m_device) || verifyMode == 33)
             {
-                return DeviceType.Access;
+                return DeviceType.AccessOnly;
             }
         
 
@@ -108,19 +108,19 @@ namespace TelneBex.Punches
             Utils.DayInfo dayInfo = new Utils.DayInfo();
 
             // comprobamos si es un fichaje de incidencia
-            if (GetEvent(eventId).EventType == EventType.WorkIncident)
-                target = DeviceType.Access;
+            if (GetEvent(eventId).EventType == EventType.AccessWork)
+                target = DeviceType.AccessOnly;
             else // es una jornada o reglaje
             {
-                target = DeviceType.Attendance;
+                target = DeviceType.AttendanceOnly;
 
-                m_employeeManager = new NSEmployeeManager(m_dbSettings.Id);
+                m_employeeManager = new Utils.NSEmployeeManager(m_dbSettings.Id);
                 m_employeeManager.GetEmployee(employeeId, out employee);
 
                 // obtenemos el calendario del empleado
 
 
-                m_calendarManager = new NSCalendarManager(m_dbSettings.Id);
+                m_calendarManager = new Utils.NSCalendarManager(m_dbSettings.Id);
 
                 // si el dispositivo no es virtual y tiene un calendario y este tiene un tipo de día
                 if (employee != null && m_calendarManager.GetDayInfo(date, employeeId, employee.CalendarId, out dayInfo) && !String.IsNullOrEmpty(dayInfo.DayTypeId))
@@ -129,7 +129,7 @@ namespace TelneBex.Punches
                     m_accessOnlySlotsManager.StartManager(m_dbId);
                     if (m_accessOnlySlotsManager.IsAccessOnly(Utils.Conversor.StringToTime(time), employeeId, dayInfo.DayTypeId))
                     {
-                        target = DeviceType.Access;
+                        target = DeviceType.AccessOnly;
                     }
                 }
             }

@@ -1,12 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using NorreTra.Workshifts;
 using Utils;
 using NorreTra.Punches;
+using Database.Enterprise.Punches;
 using NorreTra.Workday;
 using TelneBex.Punches.AutomaticEvents;
 using TelneBex.Punches.EventsAllowedTimeSlots;
+using InOutState = CommonData.Enterprise.InOutState;
 
 namespace TelneBex.Punches
 {
@@ -74,7 +75,7 @@ namespace TelneBex.Punches
                     DateTime lastPunchDateTime = validInsidePunches[validInsidePunches.Count - 1].DateTime;
                     if (lastPunchDateTime < m_supportWorkday.Session1.SessionEarliestEnding)
                     {
-                        NSSimplePunch punchClosure = new NSSimplePunch(m_employeeId, Constants.ManualCheck);
+                        NSSimplePunch punchClosure = new NSSimplePunch(m_employeeId, global::CommonData.Constants.Constants.DefaultValues.ManualCheck);
                         punchClosure.DateTime = m_supportWorkday.Session1.SessionEnding;
                         punchClosure.EventId = "0000";
                         punchClosure.Virtual = true;
@@ -89,7 +90,7 @@ namespace TelneBex.Punches
                     {
                         if (lastPunchDateTime < m_supportWorkday.Session2.SessionEarliestEnding)
                         {
-                            NSSimplePunch punchClosure = new NSSimplePunch(m_employeeId, Constants.ManualCheck);
+                            NSSimplePunch punchClosure = new NSSimplePunch(m_employeeId, global::CommonData.Constants.Constants.DefaultValues.ManualCheck);
                             punchClosure.DateTime = m_supportWorkday.Session2.SessionEnding;
                             punchClosure.EventId = "0000";
                             punchClosure.Virtual = true;
@@ -115,9 +116,9 @@ namespace TelneBex.Punches
             String dayTypeId;
             m_calendarManager.GetIsWorkingDay(m_supportValueDate, m_employeeId, out dayTypeId, out workingDay);
 
-            roundingFinder.ApplyRoundings(punches, m_supportWorkday.Workshift.Id, dayTypeId);
+            roundingFinder.ApplyRoundings(punches, m_supportWorkday.Code, dayTypeId);
             automaticEventFinder.ApplyAutomaticEvents(punches, dayTypeId);
-            eventsAllowedTimeSlotFinder.ApplyEventsAllowedTimeSlots(punches, m_supportWorkday.Workshift.Id, dayTypeId);
+            eventsAllowedTimeSlotFinder.ApplyEventsAllowedTimeSlots(punches, m_supportWorkday.Code, dayTypeId);
         }
 
         public Boolean StartFinders(string employeeId)

@@ -6,6 +6,9 @@ namespace TelneBex.Punches
     using BD;
     using Utils;
     using NorreTra.Punches;
+    using global::Database.Enterprise.Punches;
+    using InOutState = CommonData.Enterprise.InOutState;
+    using CommonData.Punches;
 
     /// <summary>
     /// Loads and applies entry and exit rounding rules for one employee profile and per work
@@ -48,23 +51,21 @@ namespace TelneBex.Punches
 
         private Boolean LoadPunchWithEventSettings()
         {
-            Boolean flag;
+            // FICHAJES_CONFIGURACION keeps one row per setting (key and value) since version
+            // 1.804, so the two settings are read through the company's punch settings. Without
+            // them both stay false: manual punches and punches with an event are not rounded.
+            PunchesSettingsInfo settings;
             using (TELVORIA adp_NSDb = TELVORIAProvider.GetTELVORIA(this.m_dbId))
             {
-                // Only the first row is read; if the table is empty both settings stay false, so
-                // manual punches and punches with an event are not rounded.
-                adp_NSDb.Query(("SELECT RedondearIncidencia, RedondearManual FROM FICHAJES_CONFIGURACION" + adp_NSDb.CompanyId));
-
-                if (adp_NSDb.Read())
-                {
-                    this.m_mustRoundUpPunchesWithEvent = adp_NSDb.GetBool("RedondearIncidencia");
-                    this.m_mustRoundUpManualPunches = adp_NSDb.GetBool("RedondearManual");
-                }
-
-                flag = !adp_NSDb.HasErrors;
+                settings = PunchesSettingsInfoProvider.CreateNS(this.m_dbId, TelneBex.Database.EnterpriseDbManager.CreateDbManager(Shared.Common.SoftwareType.Enterprise), null, adp_NSDb);
+            }
+            if (settings != null)
+            {
+                this.m_mustRoundUpPunchesWithEvent = settings.RoundEvents;
+                this.m_mustRoundUpManualPunches = settings.ManualRounding;
             }
 
-            return flag;
+            return settings != null;
         }
 
         public void SetValueDate(DateTime valueDate)
@@ -298,7 +299,7 @@ namespace TelneBex.Punches
         {
             // Device and event checks come first, so they block rounding even when the direction
             // matches.
-            if (this.m_mustRoundUpManualPunches == false && fittingPunch.DeviceId == Constants.ManualCheck)
+            if (this.m_mustRoundUpManualPunches == false && fittingPunch.DeviceId == global::CommonData.Constants.Constants.DefaultValues.ManualCheck)
             {
                 return false;
             }

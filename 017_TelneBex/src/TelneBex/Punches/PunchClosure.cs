@@ -20,6 +20,11 @@ using NorreTra;
 using TelneBex.Exceptions;
 using NorreTra.ExtensionMethods;
 using ExtensionMethods;
+using Database.Enterprise.Punches;
+using CommonData.Punches;
+using NorreTra.EmployeeSpace;
+using InOutState = CommonData.Enterprise.InOutState;
+using EventType = CommonData.Enterprise.EventType;
 
 namespace TelneBex.Punches
 {
@@ -54,8 +59,8 @@ namespace TelneBex.Punches
         /// Constructor por defecto.
         /// </summary>
         /// <param name="companyId">Empresa con la que se trabajará.</param>
-        public PunchClosure(string companyId)
-            : this(companyId, null, new Utils.EmployeeManager(companyId), new Utils.CalendarManager(companyId))
+        public PunchClosure(string companyId, DbManagerBase dbManager)
+            : this(companyId, null, new Utils.EmployeeManager(companyId), new Utils.CalendarManager(companyId), dbManager)
         { 
             
         }
@@ -67,8 +72,8 @@ namespace TelneBex.Punches
         /// <param name="punchManager">PunchManager a usar.</param>
         /// <param name="employeeManager">EmployeeManager a usar.</param>
         /// <param name="calendarManager">CalendarManager a usar.</param>
-        public PunchClosure(string companyId, PunchManagerBase punchManager, IEmployeeManager employeeManager, Utils.ICalendarManager calendarManager)
-            : base(companyId, punchManager, employeeManager, calendarManager)
+        public PunchClosure(string companyId, PunchManagerBase punchManager, IEmployeeManager employeeManager, Utils.ICalendarManager calendarManager, DbManagerBase dbManager)
+            : base(companyId, punchManager, employeeManager, calendarManager, dbManager)
         {
             InitializeStuff();
             m_terminalEventManager = new TerminalEventManager(companyId);
@@ -87,7 +92,7 @@ namespace TelneBex.Punches
 
             m_mustStartManager = false;
 
-            closureDates = new Dictionary<string, ClosureDate>();
+            m_closureDates = new Dictionary<string, ClosureDate>();
             m_workdayManager = new WorkdayManager(m_companyId);
 
             m_closureBreakdown = new List<ClosureBreakdown>();
@@ -98,16 +103,16 @@ namespace TelneBex.Punches
         /// </summary>
         /// <returns>Retorna <see langword="True"/> si todos los elementos de cierre se cargaron correctamente, 
         /// o <see langword="False"/> si hubo errores.</returns>
-        public override bool StartManagers()
+        public override bool StartManagers(bool startTransaction = true)
         {
             bool bRes = true;
 
-            base.StartTransaction();
+            if (startTransaction) base.StartTransaction();
 
             // A punch manager passed in the constructor is reused without being started again.
             if (m_punchManager == null)
             {
-                m_punchManager = new PunchManager(this, m_employeeManager, m_calendarManager, m_companyId);
+                m_punchManager = new PunchManager(this, m_employeeManager, m_calendarManager, m_companyId, m_dbManager);
                 bRes = m_punchManager.StartManager();
             }
             if (bRes)
@@ -167,14 +172,16 @@ namespace TelneBex.Punches
         /// <param name="endDate">Fecha final para eliminar.</param>
         /// <param name="keepPunches">¿Debe mantener los fichajes virtuales?</param>
         /// <returns></returns>
-        public override bool DeleteClosure(ClosureOverwrite forceOverwrite, string employeeId, DateTime startDate, DateTime endDate, VirtualPunches keepPunches)
+        public override bool DeleteClosure(ClosureOverwrite forceOverwrite, string employeeId, Shared.Common.DateTimeRange deletionRange, VirtualPunches keepPunches)
         {
             bool bRes = true;
+            DateTime startDate = deletionRange.StartDate;
+            DateTime endDate = deletionRange.EndDate;
 
             // Deletion happens only when forced here or in the punch manager's settings. Otherwise
             // nothing is removed and true is returned.
             if (forceOverwrite == ClosureOverwrite.ForceOverwrite ||
-                m_punchManager.OverwriteClosure == ClosureOverwrite.ForceOverwrite)
+                m_punchManager.PunchesSettings.OverwriteClosure == ClosureOverwrite.ForceOverwrite)
             {
                 // Dependent closure tables go first and the main closure table last. Each step
                 // runs only if the previous one succeeded.
@@ -296,7 +303,7 @@ namespace TelneBex.Punches
                 // related to the employee competes.
                 if (!workday.VariantControl)
                 {
-                    bRes = m_employeeManager.GetEmployeeWorkdays(employeeId, RelatedWorkdays.OnlyVariants, ref workdays);
+                    bRes = m_employeeManager.GetEmployeeWorkdays(employeeId, RelatedWorkdays.VariantWorkdays, out workdays);
                 }
                 else
                 {
@@ -317,8 +324,8 @@ namespace TelneBex.Punches
                     {
                         // Extended schedules widen both bounds by a quarter of MaxTime, in hours.
                         // For example, MaxTime 16 widens each side by 4 hours.
-                        lowerBound = workday.LowerBound.AddHours(-(m_punchManager.MaxTime / 4));
-                        upperBound = workday.UpperBound.AddHours((m_punchManager.MaxTime / 4));
+                        lowerBound = workday.LowerBound.AddHours(-(m_punchManager.PunchesSettings.MaxTime / 4));
+                        upperBound = workday.UpperBound.AddHours((m_punchManager.PunchesSettings.MaxTime / 4));
                     }
                     else
                     {
@@ -602,7 +609,7 @@ namespace TelneBex.Punches
         /// <param name="variant">Devuelve <see langword="variant"/>.</param>
         /// <returns>Retorna <see langword="false"/> si se produjo un error, 
         /// o <see langword="true"/> si no. La variante por defecto es el horario principal.</returns>
-        public bool SearchVariant(string workdayId, string variantId, out string variant)
+        public bool SearchVariant(string workdayId, string variantId, ref string variant)
         {
             variant = workdayId;
             IDB curIDB = IDB.Create();
@@ -629,7 +636,14 @@ namespace TelneBex.Punches
         /// <param name="upperLimit">Fecha límite superior.</param>
         /// <returns>Retorna <see langword="false"/> si no se pudieron obtener los horarios del empleado, 
         /// <see langword="true"/> si no.</returns>
-        protected override bool GetClosureBounds(string employeeId, out DateTime lowerLimit, out DateTime upperLimit)
+        protected override bool GetClosureBounds(string employeeId, out Shared.Common.DateTimeRange range)
+        {
+            bool bRes = GetClosureBounds(employeeId, out DateTime lowerLimit, out DateTime upperLimit);
+            range = Shared.Common.DateTimeRange.Create(lowerLimit, upperLimit);
+            return bRes;
+        }
+
+        protected bool GetClosureBounds(string employeeId, out DateTime lowerLimit, out DateTime upperLimit)
         {
             return GetClosureBounds(employeeId, m_dateFrom, m_dateTo, out lowerLimit, out upperLimit);
         }
@@ -670,7 +684,7 @@ namespace TelneBex.Punches
 
                     if (workday.ExtendWorkday)
                     {
-                        currentUpperBound = workday.UpperBound.AddHours(m_punchManager.MaxTime / 4);
+                        currentUpperBound = workday.UpperBound.AddHours(m_punchManager.PunchesSettings.MaxTime / 4);
                     }
                     else
                     {
@@ -710,7 +724,7 @@ namespace TelneBex.Punches
                 switch (serverType)
                 {
                     // En el caso de Firebird.
-                    case ServerType.Firebird:
+                    case ServerType.FireBird:
                         // The bounds are compared as text on the joined date and time strings.
                         // This orders correctly only when the stored values use the same
                         // fixed-width digits as yyyyMMddHHmmss.
@@ -719,7 +733,7 @@ namespace TelneBex.Punches
                         break;
 
                     // En el caso de MS Access.
-                    case ServerType.MSAccess:
+                    case ServerType.Access:
                         strSQL = sqlSent + " AND FechaOriginal & HoraOriginal "
                             + ">= '" + lowerLimit.ToString("yyyyMMddHHmmss") + "' AND FechaOriginal & HoraOriginal "
                             + "<= '" + upperLimit.ToString("yyyyMMddHHmmss") + "'";
@@ -761,7 +775,7 @@ namespace TelneBex.Punches
                             // Si el fichaje de salida está en el mismo día que el de la entrada, no se cierra.
                             // Alternativa, que esté en el margen de salida máxima que el nocturno tiene.
                             if (sp.Date == m_punches[m_punches.Count - 1].Date ||
-                                (m_curEmployee.HasNightShift && (sp.DateTime - m_punches[m_punches.Count - 1].DateTime).TotalHours < m_punchManager.MaxTime))
+                                (m_curEmployee.HasNightShift && (sp.DateTime - m_punches[m_punches.Count - 1].DateTime).TotalHours < m_punchManager.PunchesSettings.MaxTime))
                             {
                                 sp.InOutState = InOutState.Out;
                             }
@@ -815,13 +829,13 @@ namespace TelneBex.Punches
                 switch (serverType)
                 {
                     // En el caso de Firebird.
-                    case ServerType.Firebird:
+                    case ServerType.FireBird:
                         strSQL = sqlSent + " AND FechaOriginal || HoraOriginal >= '" + lowerLimit.ToString("yyyyMMddHHmmss") + "' "
                             + "AND FechaOriginal || HoraOriginal <= '" + upperLimit.ToString("yyyyMMddHHmmss") + "'";
                         break;
 
                     // En el caso de MS Access.
-                    case ServerType.MSAccess:
+                    case ServerType.Access:
                         strSQL = sqlSent + " AND FechaOriginal & HoraOriginal "
                             + ">= '" + lowerLimit.ToString("yyyyMMddHHmmss") + "' AND FechaOriginal & HoraOriginal "
                             + "<= '" + upperLimit.ToString("yyyyMMddHHmmss") + "'";
@@ -873,8 +887,8 @@ namespace TelneBex.Punches
             bool decideVariants = workday.WorkdayType == WorkdayType.Merged || workday.VariantControl;
 
             m_logWorkdays.Clear();
-            PunchUpdater punchesUpdater = new PunchUpdater(m_companyId, m_punchManager.CloseWithEndOfSession,
-                m_punchManager.MaxTime, (Utils.CalendarManager)m_calendarManager);
+            PunchUpdater punchesUpdater = new PunchUpdater(m_companyId, m_punchManager.PunchesSettings.CloseWithEndOfSession,
+                m_punchManager.PunchesSettings.MaxTime, (Utils.CalendarManager)m_calendarManager);
             
             if (bRes)
             {
@@ -911,12 +925,12 @@ namespace TelneBex.Punches
             DayInfo dayInfo = new DayInfo();
             string strWorkId = m_curEmployee.WorkdayId;
 
-            bRes = m_calendarManager.GetDayInfo(curDate, m_curEmployee.Code, ref dayInfo);
+            bRes = m_calendarManager.GetDayInfo(curDate, m_curEmployee.Code, out dayInfo);
 
             // Comprobamos si hay que decidir variante.
-            if (dayInfo.VariantId != string.Empty && dayInfo.VariantType == VariantType.Variant)
+            if (dayInfo.VariantId != string.Empty && dayInfo.VariantType == CommonData.EnterpriseRepository.VariantType.Variant)
             {
-                SearchVariant(m_curEmployee.WorkdayId, dayInfo.VariantId, out strWorkId);
+                SearchVariant(m_curEmployee.WorkdayId, dayInfo.VariantId, ref strWorkId);
             }
             else if (shouldDecideVariants)
             {
@@ -1132,7 +1146,7 @@ namespace TelneBex.Punches
                 m_dateFrom = date;
                 DayInfo dayInfo = default(DayInfo);
 
-                bRes = m_calendarManager.GetDayInfo(date, employee.Code, ref dayInfo);
+                bRes = m_calendarManager.GetDayInfo(date, employee.Code, out dayInfo);
 
                 // A calendar event for the day replaces the last-movement lookup.
                 if (bRes && dayInfo.EventId == string.Empty)
@@ -1177,7 +1191,35 @@ namespace TelneBex.Punches
         /// <param name="employeeId">Id del empleado.</param>
         /// <returns>Retorna <see langword="false"/> si se produjo un error, 
         /// o <see langword="true"/> si no.</returns>
-        public override bool ProcessPunches(string employeeId)
+        /// <summary>
+        /// The employees one after another, each over the limits; the first failure stops.
+        /// </summary>
+        public override bool ProcessPunches(List<string> employeeIds, Shared.Common.DateTimeRange limits, ClosureOverwrite forceOverwrite = ClosureOverwrite.UseGeneralSetting)
+        {
+            bool bRes = true;
+            for (int i = 0; bRes && i < employeeIds.Count; i++)
+            {
+                bRes = ProcessPunches(forceOverwrite, employeeIds[i], limits);
+            }
+            return bRes;
+        }
+
+        /// <summary>
+        /// Given punches are closed on the first day of the limits with the given (or decided)
+        /// workday; a given workday alone recloses that day from the stored punches; otherwise the
+        /// whole range is closed again. As before, the days closed here are always overwritten.
+        /// </summary>
+        public override bool ProcessPunches(ClosureOverwrite forceOverwrite, string employeeId, Shared.Common.DateTimeRange? limits, string workDayId = null,
+                                            bool applyCompensation = true, List<SimplePunch> punches = null)
+        {
+            if (limits.HasValue) SetClosureLimits(limits.Value, false);
+
+            if (punches != null) return ProcessPunches(employeeId, workDayId, m_dateFrom, applyCompensation, punches);
+            if (!string.IsNullOrEmpty(workDayId)) return ProcessPunches(employeeId, workDayId, m_dateFrom, applyCompensation);
+            return ProcessPunches(employeeId);
+        }
+
+        public bool ProcessPunches(string employeeId)
         {
             DateTime curDate;
             bool bRes;
@@ -1291,7 +1333,7 @@ namespace TelneBex.Punches
 
             DayInfo dayInfo = default(DayInfo);
 
-            dayIsValid = m_calendarManager.GetDayInfo(curDate, employeeId, ref dayInfo);
+            dayIsValid = m_calendarManager.GetDayInfo(curDate, employeeId, out dayInfo);
             // A day with no calendar type stops the range with NoCalendarException, which the
             // caller turns into an error and a rollback.
             if (dayInfo.DayTypeId == null)
@@ -1457,15 +1499,15 @@ namespace TelneBex.Punches
             // For servers other than these three, strSql stays empty.
             switch (IDB.CurrentServer)
             {
-                case ServerType.SQLServer:
+                case ServerType.SqlServer:
                     strSql = string.Format("SELECT TOP 1 Fecha FROM CIERRE{0} WHERE IdEmpleado = '{1}' AND Fecha < '{2}' AND (Incidencia <> '{3}' OR TipoDia LIKE 'H%') ORDER BY Fecha DESC",
                                             m_companyId, EscapeSql(employeeId), Conversor.DateToString(date), EscapeSql(noPunchEventId));
                     break;
-                case ServerType.MySQL:
+                case ServerType.MySql:
                     strSql = string.Format("SELECT Fecha FROM CIERRE{0} WHERE IdEmpleado = '{1}' AND Fecha < '{2}' AND (Incidencia <> '{3}' OR TipoDia LIKE 'H%') ORDER BY Fecha DESC LIMIT 0, 1",
                                             m_companyId, EscapeSql(employeeId), Conversor.DateToString(date), EscapeSql(noPunchEventId));
                     break;
-                case ServerType.Firebird:
+                case ServerType.FireBird:
                     strSql = string.Format("SELECT * FROM (SELECT Fecha FROM CIERRE{0} WHERE IdEmpleado = '{1}' AND Fecha < '{2}' AND (Incidencia <> '{3}' OR TipoDia LIKE 'H%') ORDER BY Fecha DESC) WHERE ROWNUM = 1",
                                             m_companyId, EscapeSql(employeeId), Conversor.DateToString(date), EscapeSql(noPunchEventId));
                     break;
@@ -1503,10 +1545,10 @@ namespace TelneBex.Punches
             bool bRes;
 
             DayType dayType = m_calendarManager.IsWorkingDay(m_curEmployee.Code, m_curEmployee.CalendarId, date);
-            bRes = dayType != DayType.Unknown;
+            bRes = dayType != DayType.Error;
 
             // Controlled-event totals restart for each day, so limits apply per day.
-            m_workdayManager.GetEventAllowedTimes(workdayId, ref eventTimes);
+            m_workdayManager.GetEventAllowedTimes(workdayId, out eventTimes);
             eventTimes.ForEach(x => x.Total = 0);
 
             WorkdayData curWorkday;
@@ -1516,7 +1558,7 @@ namespace TelneBex.Punches
             m_timeToDeduct = 0;
             if (bRes)
             {
-                m_calendarManager.GetDayInfo(date, m_curEmployee.Code, ref dayInfo);
+                m_calendarManager.GetDayInfo(date, m_curEmployee.Code, out dayInfo);
                 m_payrollManager.SetEmployeeAndDate((ExtendedEmployee)m_curEmployee, m_logDate, dayInfo.DayTypeId, workdayId);
             }
 
@@ -1529,7 +1571,7 @@ namespace TelneBex.Punches
                     case 0:
                         // A day without punches but with a calendar event and schedule is closed
                         // against that schedule.
-                        m_calendarManager.GetDayInfo(date, m_curEmployee.Code, ref dayInfo2);
+                        m_calendarManager.GetDayInfo(date, m_curEmployee.Code, out dayInfo2);
                         if(dayInfo2.EventId != string.Empty && dayInfo2.WorkdayId != string.Empty)
                         {
                             GetWorkday(dayInfo2.WorkdayId, out curWorkday);
@@ -1541,11 +1583,11 @@ namespace TelneBex.Punches
                         break;
                     case 1:
                         bRes = ProcessOnePunchDay(punches[0], curWorkday, m_punchManager.GetEvent(noPunchEventId), out result);
-                        bIsWork = dayType == DayType.WorkingDay || (dayType == DayType.Special && punches.Count > 0);
+                        bIsWork = dayType == DayType.WorkingDay || (dayType == DayType.Conditional && punches.Count > 0);
                         break;
                     default:
                         bRes = ProcessDayPunches(punches, curWorkday, m_punchManager.GetEvent(noPunchEventId), out result);
-                        bIsWork = dayType == DayType.WorkingDay || (dayType == DayType.Special && punches.Count > 0);
+                        bIsWork = dayType == DayType.WorkingDay || (dayType == DayType.Conditional && punches.Count > 0);
                         break;
                 }
             }
@@ -1569,7 +1611,7 @@ namespace TelneBex.Punches
                 punches[i].ValueDate = date;
                 punches[i].Processed = true;
 
-                bRes = punches[i].SavePunch(m_transaction, m_companyId) != SavePunchResult.Conflict;
+                bRes = punches[i].SavePunch(m_dbManager, m_transaction, m_companyId, false) != CommonData.Enterprise.SavePunchResult.ConnectionError;
             }
             return bRes;
 
@@ -1636,7 +1678,7 @@ namespace TelneBex.Punches
                 noPunchEventId != ((ExtendedEmployee)m_curEmployee).ProfileMiscellaneous.NoPunchEvent)
             {
                 DayInfo curDayInfo = default(DayInfo);
-                bRes = m_calendarManager.GetDayInfo(m_logDate.ValueDate, m_curEmployee.Code, m_curEmployee.CalendarId, ref curDayInfo);
+                bRes = m_calendarManager.GetDayInfo(m_logDate.ValueDate, m_curEmployee.Code, m_curEmployee.CalendarId, out curDayInfo);
 
                 // The workday id "Hora" keeps the passed schedule.
                 if (bRes && curDayInfo.WorkdayId != string.Empty && curDayInfo.WorkdayId != "Hora")
@@ -1826,18 +1868,18 @@ namespace TelneBex.Punches
         {
             bool bRes;
             DayInfo dayInfo = new DayInfo();
-            Utils.DayType day = Utils.DayType.Unknown;
+            Utils.DayType day = Utils.DayType.Error;
 
             int totalTime = 0;
             DateTime processingDate;
             bool secondSession = false;
 
             processingDate = Conversor.StringToDate(m_logDate.ValueDate);
-            bRes = m_calendarManager.GetDayInfo(m_logDate.ValueDate, m_curEmployee.Code, m_curEmployee.CalendarId, ref dayInfo);
+            bRes = m_calendarManager.GetDayInfo(m_logDate.ValueDate, m_curEmployee.Code, m_curEmployee.CalendarId, out dayInfo);
             if (bRes)
             {
                 day = m_calendarManager.IsWorkingDay(dayInfo.DayTypeId);
-                bRes = day != Utils.DayType.Unknown;
+                bRes = day != Utils.DayType.Error;
             }
 
             if (bRes)
@@ -2017,7 +2059,7 @@ namespace TelneBex.Punches
                 {
                     // Entry events other than entry or work-time types are worked as plain "0000"
                     // time.
-                    if (curPunch.EventType != EventType.Entry && curPunch.EventType != EventType.WorkTime && curPunch.Code != "0000")
+                    if (curPunch.EventType != EventType.Entry && curPunch.EventType != EventType.Mixed && curPunch.Code != "0000")
                     {
                         curPunch = m_punchManager.GetEvent("0000");
                     }
@@ -2263,7 +2305,7 @@ namespace TelneBex.Punches
             bool bRes;
             string[] fieldsName;
             string[] fieldsValue;
-            DayType dayType = DayType.Undefined;
+            DayType dayType = DayType.Error;
 
             fieldsName = new string[] { "IdEmpleado",
                                         "Fecha",
@@ -2278,7 +2320,7 @@ namespace TelneBex.Punches
                                         "IdCentro" };
 
             DayInfo dayInfo = default(DayInfo);
-            bRes = m_calendarManager.GetDayInfo(m_logDate.ValueDate, m_curEmployee.Code, m_curEmployee.CalendarId, ref dayInfo);
+            bRes = m_calendarManager.GetDayInfo(m_logDate.ValueDate, m_curEmployee.Code, m_curEmployee.CalendarId, out dayInfo);
             if (bRes)
             {
                 bRes = SaveAccrualBreakdown();
@@ -2287,7 +2329,7 @@ namespace TelneBex.Punches
             if (bRes)
             {
                 dayType = m_calendarManager.IsWorkingDay(dayInfo.DayTypeId);
-                bRes = dayType != DayType.Undefined;
+                bRes = dayType != DayType.Error;
             }
             
             string dayTypeString = "D";
@@ -2735,7 +2777,7 @@ namespace TelneBex.Punches
 
             bool bRes = true;
             // Month and year are cached per date. Week and value date are refreshed on every call.
-            if (!closureDates.TryGetValue(date.ToDatabaseString(), out logDate))
+            if (!m_closureDates.TryGetValue(date.ToDatabaseString(), out logDate))
             {
                 logDate = new ClosureDate();
 
@@ -2761,7 +2803,7 @@ namespace TelneBex.Punches
                 {
                     logDate.Year = date.Year;
                 }
-                closureDates.Add(date.ToDatabaseString(), logDate);
+                m_closureDates.Add(date.ToDatabaseString(), logDate);
             }
             logDate.Week = CalendarFunctions.GetYearWeek(date);
             logDate.ValueDate = Conversor.DateToString(date);

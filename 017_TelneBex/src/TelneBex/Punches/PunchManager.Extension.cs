@@ -9,7 +9,11 @@ using Utils;
 using NorreTra;
 using NorreTra.Punches;
 using Database.Enterprise.Punches;
+using Database.Enterprise.Punches.Builder;
 using NorreTra.Workday;
+using CommonData.Devices;
+using CommonData.Punches;
+using InOutState = CommonData.Enterprise.InOutState;
 
 namespace TelneBex.Punches
 {
@@ -18,14 +22,13 @@ namespace TelneBex.Punches
         #region Atributos Privados de la Clase
 
         private AccesOnlyTimeSlotsManager m_accessOnlySlotsManager;
-        private Dictionary<String, Boolean> m_closures;
 
         #endregion
 
         #region Constructores de la Clase
 
-        public PunchManager(String companyId)
-            : base(companyId)
+        public PunchManager(String companyId, DbManagerBase dbManager)
+            : base(companyId, dbManager)
         {
             m_closures = new Dictionary<String, Boolean>();
             
@@ -36,9 +39,10 @@ namespace TelneBex.Punches
             CreateClosure(out m_closure);
         }
 
-        public PunchManager(IPunchClosure punchClosure, IEmployeeManager employeeManager, ICalendarManager calendarManager, String companyId)
-            : base(companyId)
+        public PunchManager(IPunchClosure punchClosure, IEmployeeManager employeeManager, ICalendarManager calendarManager, String companyId, DbManagerBase dbManager)
+            : base(punchClosure, companyId)
         {
+            m_dbManager = dbManager;
             m_closures = new Dictionary<String, Boolean>();
 
             m_accessOnlySlotsManager = new AccesOnlyTimeSlotsManager();
@@ -73,17 +77,22 @@ namespace TelneBex.Punches
             return bSuccess;
         }
 
-        protected override Boolean IsAccess(String employeeId, String eventId, String deviceId, String dayType, String time)
+        protected override Boolean IsAccessOnly(String time, String employeeId, String dayTypeId)
         {
-            Boolean bReturn = base.IsAccess(employeeId, eventId, deviceId, dayType, time);
+            return m_accessOnlySlotsManager.IsAccessOnly(Conversor.StringToTime(time), employeeId, dayTypeId);
+        }
+
+        protected override DeviceType GetPunchTargetSDK(String employeeId, String eventId, String deviceId, String dayType, String time, Int32 inOutState, Int32 verifyMode)
+        {
+            DeviceType target = base.GetPunchTargetSDK(employeeId, eventId, deviceId, dayType, time, inOutState, verifyMode);
 
             // Manual punches never fall back to access-only slots.
-            if (deviceId != Constants.ManualCheck && !bReturn)
+            if (deviceId != CommonData.Constants.Constants.DefaultValues.ManualCheck && target == DeviceType.AttendanceOnly && IsAccessOnly(time, employeeId, dayType))
             {
-                bReturn = m_accessOnlySlotsManager.IsAccessOnly(Conversor.StringToTime(time), employeeId, dayType);
+                target = DeviceType.AccessOnly;
             }
 
-            return bReturn;
+            return target;
         }
 
         /// <summary>
@@ -97,7 +106,7 @@ namespace TelneBex.Punches
             DateTime dtCandidate;
             DateTime dtOriginalDate = Conversor.StringToDateTime(date, time);
 
-            if (deviceId != Constants.ManualCheck)
+            if (deviceId != CommonData.Constants.Constants.DefaultValues.ManualCheck)
             {
                 String lowerDate, higherDate;
 
@@ -107,8 +116,8 @@ namespace TelneBex.Punches
 
                 // Plain punches ("0000") use m_minTime seconds, and punches with an incident use
                 // m_eventMinTime minutes. For example, m_eventMinTime 2 gives a window of ±120 s.
-                if (eventId == "0000") minRange = m_minTime;
-                else minRange = m_eventMinTime * 60;
+                if (eventId == "0000") minRange = m_punchesSettings.MinTime;
+                else minRange = m_punchesSettings.EventMinTime * 60;
 
                 dtCandidate = dtOriginalDate.AddSeconds(-minRange);
                 lowerDate = dtCandidate.ToString("yyyyMMdd");
@@ -144,14 +153,36 @@ namespace TelneBex.Punches
             return sReturn;
         }
 
-        protected override ISimplePunch CreateAccessPunch(String employeeId, String deviceId, Int32 inOutState)
+        protected override ISimplePunch CreateAccessPunch(String employeeId, String deviceId, Single? utc, String punchDate,
+            String punchTime, String eventId, String card, String centerId, String departmentId, Int32 inOutState,
+            String masked, String temperature)
         {
-            return new AccessPunch(employeeId, deviceId) { AccessDenied = inOutState == (Int32)InOutState.AccessDenied };
+            return PunchBuilderManager.CreateAccessPunch(employeeId, deviceId, utc, punchDate, punchTime, eventId,
+                card, centerId, departmentId, inOutState, true)
+                .IsMasked(GetMasked(masked))
+                .WithTemperature(CommonData.Temperature.Create(temperature))
+                .Build();
         }
 
-        protected override ISimplePunch CreateAttendancePunch(String employeeId, String deviceId)
+        protected override ISimplePunch CreateAttendancePunch(String employeeId, String deviceId, Single? utc, String punchDate,
+            String punchTime, DateTime valueDate, DateTime originalDateTime, String eventId, Boolean isVirtual, Boolean isProcessed,
+            String masked, String temperature)
 		{
-            return new SimplePunch(employeeId, deviceId);
+            return PunchBuilderManager.CreateSimplePunch(employeeId, deviceId, utc, punchDate, punchTime,
+                originalDateTime, valueDate, eventId, isVirtual, isProcessed, true, true)
+                .IsMasked(GetMasked(masked))
+                .WithTemperature(CommonData.Temperature.Create(temperature))
+                .Build();
+        }
+
+        /// <summary>
+        /// The terminal gives "1" for a masked face, "0" for an unmasked one, and "255" (or
+        /// nothing) when it does not check.
+        /// </summary>
+        private static Boolean? GetMasked(String masked)
+        {
+            if (String.IsNullOrEmpty(masked) || masked == ISimplePunch.NullValue) return null;
+            return masked == "1";
         }
 
         /// <summary>
@@ -163,30 +194,63 @@ namespace TelneBex.Punches
         {
             String candidate = String.Empty;
             
-            // Cleared before every recompute so LoadClosedDates cannot hit duplicate keys from an
+            // Cleared before every recompute so LoadClosureDates cannot hit duplicate keys from an
             // earlier call.
             m_closures.Clear();
 
-            Boolean bSuccess = GetLastClosure(ref candidate);
+            Boolean bSuccess = GetLastClosure(ref candidate, null);
             
-            if (bSuccess) bSuccess = GetLastUnprocessedPunch(ref candidate);
+            if (bSuccess) bSuccess = GetLastUnprocessedPunch(ref candidate, null);
 
             // Runs even when a query failed, using whatever candidate was reached.
             m_closureStart = Conversor.StringToDate(candidate);
 
-            if (bSuccess && m_overwriteClosure == ClosureOverwrite.SingleClosures)
+            if (bSuccess && m_punchesSettings.OverwriteClosure == ClosureOverwrite.SingleClosures)
             {
-                bSuccess = LoadClosedDates(candidate);
+                bSuccess = LoadClosureDates();
             }           
 
             return bSuccess;
         }
 
-        private Boolean LoadClosedDates(String candidate)
+        /// <summary>
+        /// The same start as GetProcessStartLimit, from this employee's closures and open punches
+        /// only. The closed days are loaded when the settings ask for single closures.
+        /// </summary>
+        public override Boolean GetEmployeeProcessStartLimit(String employeeId, Boolean useSettings = true)
+        {
+            String candidate = String.Empty;
+
+            m_closures.Clear();
+
+            Boolean bSuccess = GetLastClosure(ref candidate, employeeId);
+
+            if (bSuccess) bSuccess = GetLastUnprocessedPunch(ref candidate, employeeId);
+
+            m_closureStart = Conversor.StringToDate(candidate);
+
+            if (bSuccess && useSettings && m_punchesSettings.OverwriteClosure == ClosureOverwrite.SingleClosures)
+            {
+                bSuccess = LoadClosureDates();
+            }
+
+            return bSuccess;
+        }
+
+        /// <summary>
+        /// A day that is closed already (see LoadClosureDates) is not closed again.
+        /// </summary>
+        public override Boolean CanDoClosure(String employeeId, DateTime date)
+        {
+            return !m_closures.ContainsKey(ClosureKey(employeeId, Conversor.DateToString(date)));
+        }
+
+        public override Boolean LoadClosureDates()
         {
             IDB oQuery = IDB.Create();
 
-            oQuery.Query("SELECT IdEmpleado, Fecha FROM CIERRE" + m_companyId + " WHERE Fecha >= '" + SqlLiteral.Escape(candidate) + "'");
+            m_closures.Clear();
+            oQuery.Query("SELECT IdEmpleado, Fecha FROM CIERRE" + m_companyId + " WHERE Fecha >= '" + Conversor.DateToString(m_closureStart) + "'");
             while (oQuery.Read())
             {
                 // The key is "employeeId;date". Dictionary.Add throws if the query returns the
@@ -198,14 +262,15 @@ namespace TelneBex.Punches
             return !oQuery.HasErrors;
         }
 
-        private Boolean GetLastUnprocessedPunch(ref String candidate)
+        private Boolean GetLastUnprocessedPunch(ref String candidate, String employeeId)
         {
             IDB oQuery = IDB.Create();
+            String employeeCondition = employeeId == null ? String.Empty : " AND IdEmpleado = '" + SqlLiteral.Escape(employeeId) + "'";
 
             // HAVING COUNT(*) > 0 yields no row when nothing is unprocessed, so the candidate is
             // left as it is. The dates are compared as strings, which only orders them correctly
             // for a fixed-width yyyyMMdd-style format.
-            oQuery.Query("SELECT MIN(FechaOriginal) As FechaLimite FROM FICHAJES" + m_companyId + " WHERE Cerrado = 0 HAVING COUNT(*) > 0");
+            oQuery.Query("SELECT MIN(FechaOriginal) As FechaLimite FROM FICHAJES" + m_companyId + " WHERE Cerrado = 0" + employeeCondition + " HAVING COUNT(*) > 0");
             if (oQuery.Read() && String.Compare(candidate, oQuery.GetString("FechaLimite")) > 0)
             {
                 candidate = oQuery.GetString("FechaLimite");
@@ -215,11 +280,12 @@ namespace TelneBex.Punches
             return !oQuery.HasErrors;
         }
 
-        private Boolean GetLastClosure(ref String candidate)
+        private Boolean GetLastClosure(ref String candidate, String employeeId)
         {
             IDB oQuery = IDB.Create();
+            String employeeCondition = employeeId == null ? String.Empty : " WHERE IdEmpleado = '" + SqlLiteral.Escape(employeeId) + "'";
 
-            oQuery.Query("SELECT MAX(Fecha) As FechaLimite FROM CIERRE" + m_companyId + " HAVING COUNT(*) > 0");
+            oQuery.Query("SELECT MAX(Fecha) As FechaLimite FROM CIERRE" + m_companyId + employeeCondition + " HAVING COUNT(*) > 0");
             if (oQuery.Read())
             {
                 candidate = Conversor.DateToString(Conversor.StringToDate(oQuery.GetString("FechaLimite")).AddDays(1));
@@ -241,7 +307,7 @@ namespace TelneBex.Punches
 
         public override void CreateClosure(out IPunchClosure closureManager)
         {
-            closureManager = new PunchClosure(m_companyId, this, m_employeeManager, m_calendarManager);
+            closureManager = new PunchClosure(m_companyId, this, m_employeeManager, m_calendarManager, m_dbManager);
         }
 
         public override Boolean GetMissingPunches()
@@ -262,15 +328,11 @@ namespace TelneBex.Punches
             
             switch (IDB.CurrentServer)
             { 
-                case ServerType.AccessServer:
+                case ServerType.Access:
                     oQueryString = String.Format("SELECT IdEmpleado, FechaValor FROM FICHAJES{0} WHERE FechaValor >= '{1}' AND FechaValor <= '{2}' GROUP BY IdEmpleado, FechaValor HAVING COUNT(*) % 2 = 1 ORDER BY IdEmpleado, FechaValor",
                         m_companyId, Conversor.DateToString(start), Conversor.DateToString(ending));
                     break;
                 case ServerType.FireBird:
-                    oQueryString = String.Format("SELECT IdEmpleado, FechaValor FROM FICHAJES{0} WHERE FechaValor >= '{1}' AND FechaValor <= '{2}' GROUP BY IdEmpleado, FechaValor HAVING COUNT(*) MOD 2 = 1 ORDER BY IdEmpleado, FechaValor",
-                        m_companyId, Conversor.DateToString(start), Conversor.DateToString(ending));
-                    break;
-                case ServerType.Firebird3:
                     oQueryString = String.Format("SELECT IdEmpleado, FechaValor FROM FICHAJES{0} WHERE FechaValor >= '{1}' AND FechaValor <= '{2}' GROUP BY IdEmpleado, FechaValor HAVING COUNT(*) MOD 2 = 1 ORDER BY IdEmpleado, FechaValor",
                         m_companyId, Conversor.DateToString(start), Conversor.DateToString(ending));
                     break;
@@ -535,7 +597,7 @@ namespace TelneBex.Punches
                 DateTime last = subPunches[subPunches.Count - 1].DateTime;
                 if (last < m_supportWorkday.Session1.SessionEarliestEnding)
                 {
-                    SimplePunch sPunch = new SimplePunch(m_employeeId, Constants.ManualCheck);
+                    SimplePunch sPunch = new SimplePunch(m_employeeId, CommonData.Constants.Constants.DefaultValues.ManualCheck);
                     sPunch.DateTime = m_supportWorkday.Session1.SessionEnding;
                     sPunch.EventId = "0000";
                     sPunch.Virtual = true;
@@ -548,7 +610,7 @@ namespace TelneBex.Punches
                 {
                     if (last < m_supportWorkday.Session2.SessionEarliestEnding)
                     {
-                        SimplePunch sPunch = new SimplePunch(m_employeeId, Constants.ManualCheck);
+                        SimplePunch sPunch = new SimplePunch(m_employeeId, CommonData.Constants.Constants.DefaultValues.ManualCheck);
                         sPunch.DateTime = m_supportWorkday.Session2.SessionEnding;
                         sPunch.EventId = "0000";
                         sPunch.Virtual = true;

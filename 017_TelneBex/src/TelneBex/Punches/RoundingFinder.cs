@@ -5,6 +5,7 @@ using Utils;
 using BD;
 using NorreTra.Punches;
 using Database.Enterprise.Punches;
+using ExtensionMethods;
 
 namespace TelneBex.Punches
 {
@@ -49,14 +50,15 @@ namespace TelneBex.Punches
         private Boolean LoadPunchWithEventSettings()
         {
             IDB adp_NSDb = IDB.Create();
-            // The company id is appended directly to the table name. Only the first row is read;
+            // The punch settings are the company's key-value rows (FICHAJES_CONFIGURACION, 1.804);
             // with no row, manual punches and punches with an event stay unrounded.
-            adp_NSDb.Query(("SELECT RedondearIncidencia, RedondearManual FROM FICHAJES_CONFIGURACION" + this.m_companyId));
+            adp_NSDb.Query("SELECT Nombre, Valor FROM FICHAJES_CONFIGURACION WHERE Codigo = '" + this.m_companyId.Replace("'", "''")
+                + "' AND Nombre IN ('RedondearIncidencia', 'RedondearManual')");
 
-            if (adp_NSDb.Read())
+            while (adp_NSDb.Read())
             {
-                this.m_mustRoundUpPunchesWithEvent = adp_NSDb.GetBool("RedondearIncidencia");
-                this.m_mustRoundUpManualPunches = adp_NSDb.GetBool("RedondearManual");
+                if (adp_NSDb.GetString("Nombre") == "RedondearIncidencia") this.m_mustRoundUpPunchesWithEvent = adp_NSDb.GetString("Valor").ToBool();
+                else this.m_mustRoundUpManualPunches = adp_NSDb.GetString("Valor").ToBool();
             }
 
             adp_NSDb.CloseReader();

@@ -330,14 +330,14 @@ namespace TelneBex.Reports
 									break;
 								}
 								case "D":
-									reportData[keyDic].Description = TelneBex.Idioma.Miscelanea.Holiday;
+									reportData[keyDic].Description = ZallaTec.Idioma.Miscelanea.Holiday;
 									reportData[keyDic].IsExpected = false;
 									break;
 								default:
 								{
 									DayType type = calendarManager.IsWorkingDay(dr.GetString("IdEmpleado"), dr.GetString("Fecha"));
 									reportData[keyDic].IsExpected = !(type == DayType.NotWorking);
-									reportData[keyDic].Description = TelneBex.Idioma.Miscelanea.Present;
+									reportData[keyDic].Description = ZallaTec.Idioma.Miscelanea.Present;
 									// A calendar error stops processing, but the current day has
 									// already been stored.
 									continueProcessing = !(type == DayType.Error);
@@ -465,7 +465,7 @@ namespace TelneBex.Reports
 					}
 					else
 					{
-						values[weekCount] = TelneBex.Idioma.Miscelanea.Unprocessed;
+						values[weekCount] = ZallaTec.Idioma.Miscelanea.Unprocessed;
 					}
 				}			
 				
@@ -566,8 +566,8 @@ namespace TelneBex.Reports
 			protected override void SetLocalizedText()
 			{
 				base.SetLocalizedText();
-				m_report["Unprocessed"] = TelneBex.Idioma.Miscelanea.Unprocessed;
-				m_report["Holiday"] = TelneBex.Idioma.Miscelanea.Holiday;
+				m_report["Unprocessed"] = ZallaTec.Idioma.Miscelanea.Unprocessed;
+				m_report["Holiday"] = ZallaTec.Idioma.Miscelanea.Holiday;
 
 				// Setting "Totalizar" = 2 switches the captions to the code/name/total layout
 				// instead of the weekday columns.

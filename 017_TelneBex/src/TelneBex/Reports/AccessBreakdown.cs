@@ -204,13 +204,13 @@ namespace TelneBex.Reports
 						{
 							// Manual punches get a localized label instead of the terminal
 							// description, which may be empty for them after the left join.
-							if (groups[i].Id != Constants.ManualCheck)
+							if (groups[i].Id != CommonData.Constants.Constants.DefaultValues.ManualCheck)
 							{
 								values[4] = groups[i].Id + " - " + groups[i].Description;
 							}
 							else
 							{
-								values[4] = Constants.ManualCheck + " - " + NorreTra.Idioma.PunchManagementTexts.ManualPunch;
+								values[4] = CommonData.Constants.Constants.DefaultValues.ManualCheck + " - " + NorreTra.Idioma.PunchManagementTexts.ManualPunch;
 							}
 							values[5] = groups[i].AccessGranted.ToString();
 							values[6] = groups[i].AccessDenied.ToString();
@@ -263,7 +263,7 @@ namespace TelneBex.Reports
 
 					values[0] = "0";
 					values[1] =  dbConnection.GetString("IdTerminal");
-					if (dbConnection.GetString("IdTerminal") != Constants.ManualCheck)
+					if (dbConnection.GetString("IdTerminal") != CommonData.Constants.Constants.DefaultValues.ManualCheck)
 					{
 						values[2] = dbConnection.GetString("Descripcion");
 					}

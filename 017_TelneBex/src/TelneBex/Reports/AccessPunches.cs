@@ -8,6 +8,7 @@ using TelneBex.Properties;
 using NorreTra;
 using NorreTra.Reports;
 using String = System.String;
+using Miscelanea = ZallaTec.Idioma.Miscelanea;
 
 namespace TelneBex.Reports
 {

@@ -121,7 +121,7 @@ namespace TelneBex.Reports
 
                             WorkdayManager manager = new WorkdayManager(m_companyId);
                             manager.StartManager();
-                            manager.GetWorkday(lastIdWorkday, ref data);
+                            manager.GetWorkday(lastIdWorkday, out data);
 
                             // The limits are computed around the moment of the last check, and the
                             // employee is listed only while the current time falls between

@@ -9,6 +9,7 @@ using NorreTra.ExtensionMethods;
 using ExtensionMethods;
 using TelneBex.Properties;
 using TelneBex.Idioma;
+using Miscelanea = ZallaTec.Idioma.Miscelanea;
 
 namespace TelneBex.Reports
 {
@@ -413,11 +414,11 @@ ORDER BY e.Codigo ASC", m_companyId, m_settings.GetSetting("Anho").Value);
 
                         if (!isPublic)
                         {
-                            success = manager.GetDayInfo(currentDate, employeeId, calendarId, ref dayInfo);
+                            success = manager.GetDayInfo(currentDate, employeeId, calendarId, out dayInfo);
                         }
                         else
                         {
-                            success = manager.GetPublicDayInfo(currentDate, employeeId, ref dayInfo);
+                            success = manager.GetPublicDayInfo(currentDate, employeeId, out dayInfo);
                         }
                         // Day d goes to column d+37, so day 1 is at 38 and day 31 at 68. The code
                         // written here is overwritten by each of the three branches below.

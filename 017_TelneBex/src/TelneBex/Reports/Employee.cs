@@ -7,9 +7,6 @@ namespace TelneBex.Reports
 	using BD;
 	using Stimulsoft.Report;
 	using Stimulsoft.Report.Components;
-    using Controls;
-	using Controls.XPTable.Events;
-	using Communication.Properties;
 	using Communication;
 	using Utils;
 	using Idioma;

@@ -1,14 +1,13 @@
+using Miscelanea = ZallaTec.Idioma.Miscelanea;
 namespace TelneBex.Reports
 {
 	using System;
 	using System.Collections.Generic;
 	 
 	using BD;
+	using CommonData.Devices;
 	using Stimulsoft.Report;
 	using Stimulsoft.Report.Components;
-    using Controls;
-	using Controls.XPTable.Events;
-	using Communication.Properties;
 	using Communication;
 	using Utils;
 	using Idioma;
@@ -246,7 +245,7 @@ namespace TelneBex.Reports
                     if(terminals.ContainsKey(dr.GetString("IdTerminal")))
                     {
 	                    // CheckTime terminals show a fixed text instead of the access type.
-	                    if(terminals[dr.GetString("IdTerminal")].DeviceType != DeviceType.CheckTime)
+	                    if(terminals[dr.GetString("IdTerminal")].DeviceType != DeviceType.AttendanceOnly)
 	                    {
 		                    column4Value = ReportUtil.SetType(dr.GetInt("Tipo"), dr.GetBool("Acceso"));
 	                    }

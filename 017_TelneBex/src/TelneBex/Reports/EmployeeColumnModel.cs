@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using TelneBex.Idioma;
-using TelneBex.Reports.DataModel;
-using TelneBex.Reports.Configuration;
 
 namespace TelneBex.Reports
     {

@@ -3,13 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using DB.Exceptions;
-using TelneBex.Combos;
 using TelneBex.Idioma;
-using TelneBex.Columns;
 using Utils;
-using TelneBex.Reports.DataModel;
 using IL = Library.ExtensionMethods;
-using TelneBex.Reports.Configuration;
 
 namespace TelneBex.Reports
     {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using ZallaTec.MainWindowsM;
 using NorreTra.ExtensionMethods;
 using ExtensionMethods;
 using System.Data;
@@ -12,10 +11,6 @@ using System.Windows.Forms;
 
 namespace TelneBex.Reports
 {
-    public delegate void UpdateColumnTypeListHandler(object sender, UpdateColumnTypeListEventArgs e);
-    public delegate void UpdateColumnListHandler(object sender, UpdateReportColumnListEventArgs e);
-    public delegate void UpdateColumnHandler(object sender, UpdateReportColumnEventArgs e);
-    public delegate void UpdateFormula(object sender, bool valid);
 
     public class GeneralColumnModel : IGeneralColumnModel
     {

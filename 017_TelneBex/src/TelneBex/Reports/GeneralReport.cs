@@ -5,7 +5,6 @@ using System.Data;
 using System.IO;
 using Stimulsoft.Report;
 using Stimulsoft.Report.Components;
-using TelneBex.Reports.Utils;
 using NorreTra.ExtensionMethods;
 using ExtensionMethods;
 using NorreTra.Reports;
@@ -20,6 +19,12 @@ namespace TelneBex.Reports
     public partial class GeneralReport
     {
         #region protected attributes
+        /// <summary>
+        /// Page widths, in centimetres, within which the visible columns fit a portrait page.
+        /// </summary>
+        protected const double MinWidthLimit = 0d;
+        protected const double MaxWidthLimit = 19d;
+        protected const double MAX_WIDTH_WITHOUT_CHAR = 19d;
         protected ReportSettings m_settings;
         protected IGeneralColumnModel m_columns;
         protected ReportDataSet m_reportDataSet;
@@ -594,6 +599,34 @@ namespace TelneBex.Reports
         #endregion
 
         #region report
+        /// <summary>
+        /// Loads the report's layout; each report type loads its own.
+        /// </summary>
+        public virtual void InitializeReport()
+        {
+        }
+
+        /// <summary>
+        /// Fills the report's data set; false stops the report. A report whose layout runs its own
+        /// query has nothing to prepare.
+        /// </summary>
+        protected virtual bool PrepareReportData()
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Lays out the visible columns and returns the page width they need.
+        /// </summary>
+        public virtual double RedrawReport()
+        {
+            return PageWidth;
+        }
+
+        protected virtual void RelocateControlsWithOrientation()
+        {
+        }
+
         public virtual StiReport GetReport()
         {
             File.CreateText(Path.GetTempPath() + "\\tempdirhaswritepermissions").Close();

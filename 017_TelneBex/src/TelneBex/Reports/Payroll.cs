@@ -6,7 +6,6 @@ using System.Security;
 using System.ComponentModel;
 using Stimulsoft.Report;
 using Stimulsoft.Report.Export;
-using Reports.Items;
 using BD;
 using Utils;
 using NorreTra;

@@ -5,7 +5,6 @@ using System.Web.UI;
 using BD;
 using DB.Exceptions;
 using Stimulsoft.Report.Components;
-using VelsaFenBasicKernel.Exceptions;
 using NorreTra.ExtensionMethods;
 using ExtensionMethods;
 using NorreTra.Plugins;
@@ -14,6 +13,7 @@ using TelneBex.Properties;
 using NorreTra.Reports;
 
 using Utils;
+using Miscelanea = ZallaTec.Idioma.Miscelanea;
 
 namespace TelneBex.Reports
 {

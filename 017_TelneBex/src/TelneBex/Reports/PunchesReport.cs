@@ -237,12 +237,12 @@ namespace TelneBex.Reports{
             if (m_eventDescriptions.ContainsKey(eventId))
               eventId = m_eventDescriptions[eventId];
             else
-              eventId = eventId + " - " + Idioma.Miscelanea.UnknownTerminal;
+              eventId = eventId + " - " + ZallaTec.Idioma.Miscelanea.UnknownTerminal;
 
             if (m_terminalDescriptions.ContainsKey(terminalId))
               terminalId = m_terminalDescriptions[terminalId];
             else
-              terminalId = terminalId + " - " + Idioma.Miscelanea.UnknownTerminal;
+              terminalId = terminalId + " - " + ZallaTec.Idioma.Miscelanea.UnknownTerminal;
 
             // The temperature filter keeps only readings of 37.2 or higher. For example 37.1 is
             // dropped and 37.2 is kept. Punches with no reading are dropped too.
@@ -264,10 +264,10 @@ namespace TelneBex.Reports{
                                             eventId,
                                             terminalId,
                                             denied
-                                            ? Idioma.Miscelanea.Yes
-                                            : Idioma.Miscelanea.No,
+                                            ? ZallaTec.Idioma.Miscelanea.Yes
+                                            : ZallaTec.Idioma.Miscelanea.No,
                                             temperature.HasValue ? temperature.ToString() + "º" : string.Empty,
-                                            masked.HasValue ? masked.Value ? Idioma.Miscelanea.Yes : Idioma.Miscelanea.No : string.Empty
+                                            masked.HasValue ? masked.Value ? ZallaTec.Idioma.Miscelanea.Yes : ZallaTec.Idioma.Miscelanea.No : string.Empty
                                           };
               m_reportDataSet.Write(fields, data);
             }

@@ -5,8 +5,6 @@ using TelneBex.Idioma;
 using System.Collections.Generic;
 using BD;
 using TelneBex.Reports;
-using TelneBex.Utilidades;
-using TelneBex.Units.Reports.Management;
 
 namespace TelneBex.Reports
 {

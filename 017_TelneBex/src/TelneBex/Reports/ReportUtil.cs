@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Utils;
 using TelneBex.Idioma;
 using IL = Library.ExtensionMethods;
+using Miscelanea = ZallaTec.Idioma.Miscelanea;
 
 namespace TelneBex.Reports
     {

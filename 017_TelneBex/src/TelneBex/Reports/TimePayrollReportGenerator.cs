@@ -24,6 +24,7 @@ using NorreTra.Reports;
 using TelneBex.Idioma;
 using TelneBex.Properties;
 using NorreTra.Idioma;
+using Miscelanea = ZallaTec.Idioma.Miscelanea;
 
 namespace TelneBex.Reports
 {
@@ -1034,7 +1035,7 @@ namespace TelneBex.Reports
             {
                 subSign = dr.GetString("IdIncidencia") == "0000" ? string.Empty : "[" + dr.GetString("IdIncidencia") + "]";
 
-                terminal = dr.GetString("IdTerminal") == Constants.ManualCheck ? Constants.ManualCheck : string.Empty;
+                terminal = dr.GetString("IdTerminal") == CommonData.Constants.Constants.DefaultValues.ManualCheck ? CommonData.Constants.Constants.DefaultValues.ManualCheck : string.Empty;
 
                 punchesFormat = m_settings.GetSetting("VerFichajes");
                 if (punchesFormat.Value.StartsWith("12"))

@@ -5,9 +5,8 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using System.Web.UI;
+using BD;
 
-using TelneBex.BD;
-using TelneBex.Utils;
 using NorreTra.ExtensionMethods;
 using ExtensionMethods;
 
@@ -984,7 +983,7 @@ namespace TelneBex.Reports
             {
                 hora = dr.GetString("Hora");
                 incidencia = dr.GetString("IdIncidencia") == "0000" ? string.Empty : "[" + dr.GetString("IdIncidencia") + "]";
-                terminal = dr.GetString("IdTerminal") == NorreTra.Punches.Constants.ManualCheck ? NorreTra.Punches.Constants.ManualCheck : string.Empty;
+                terminal = dr.GetString("IdTerminal") == CommonData.Constants.Constants.DefaultValues.ManualCheck ? CommonData.Constants.Constants.DefaultValues.ManualCheck : string.Empty;
 
                 SingleReportSetting setting = m_settings.GetSetting("VerFichajes");
 
@@ -1011,11 +1010,11 @@ namespace TelneBex.Reports
             {
                 if (m_settings.GetSetting("VerFichajes").Value.StartsWith("12"))
                 {
-                    punches[1] = Idioma.Miscelanea.MissingExit;
+                    punches[1] = ZallaTec.Idioma.Miscelanea.MissingExit;
                 }
                 else
                 {
-                    punches[i] = Idioma.Miscelanea.MissingExit;
+                    punches[i] = ZallaTec.Idioma.Miscelanea.MissingExit;
                 }
                 i++;
             }

@@ -288,7 +288,7 @@ namespace TelneBex.Reports
 							case "13":
 								colValues[col] = Utils.Conversor.TimeToString(Utils.Conversor.MinutesToTime(database.GetInt("TotalPrimera") + database.GetInt("TotalSegunda")), false, ":"); break;
 							case "14":
-								colValues[col] = database.GetBool("ControlVariante") ? Idioma.Miscelanea.Yes : Idioma.Miscelanea.No; break;
+								colValues[col] = database.GetBool("ControlVariante") ? ZallaTec.Idioma.Miscelanea.Yes : ZallaTec.Idioma.Miscelanea.No; break;
 							// Codes 15-17 show rotation turns 1, 2 and 3 as "code-description".
 							// The cell stays empty when that turn has no schedule.
 							case "15":
@@ -369,7 +369,7 @@ namespace TelneBex.Reports
 							// not found in INTERRUPCIONES leaves the cell empty.
 							case "23":
 								if (database.GetString("IdInterrupcion") == String.Empty)
-									colValues[col] = Idioma.Miscelanea.NoneF;
+									colValues[col] = ZallaTec.Idioma.Miscelanea.NoneF;
 								else
 								{
 									parentDb.Query(string.Format("SELECT i.Codigo, i.Descripcion FROM INTERRUPCIONES{0} i WHERE i.Codigo = '{1}'", this.m_companyId, EscapeSqlValue(database.GetString("IdInterrupcion"))));

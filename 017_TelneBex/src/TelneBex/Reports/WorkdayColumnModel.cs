@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
-using TelneBex.Combos;
 using TelneBex.Idioma;
-using TelneBex.Columns;
 using Utils;
-using TelneBex.Reports.DataModel;
-using TelneBex.Reports.Configuration;
 using IL = Library.ExtensionMethods;
+using Miscelanea = ZallaTec.Idioma.Miscelanea;
 
 namespace TelneBex.Reports
     {

@@ -117,7 +117,7 @@ namespace NorreTra.Custom_controls
             picFingerprintsReg.Image = Resources.Hands;
 
             var bmp = new Bitmap(picFingerprintsReg.Image);
-            Graphics gChart = Graphics.FromImage(bmp);
+            System.Drawing.Graphics gChart = System.Drawing.Graphics.FromImage(bmp);
             // Alpha 125 keeps the red marks translucent so the finger underneath stays visible.
             SolidBrush brush = new SolidBrush(Color.FromArgb(125, 255, 0, 0));
             gChart.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
@@ -285,7 +285,7 @@ namespace NorreTra.Custom_controls
             Invoke(new Action(() => { m_txtFingerprint.Text = GeneralTexts.EnrollSuccesful; }));
             // The biokey version and finger are read from the combos when enrolment ends, not when
             // the button was pressed.
-            m_controller.AddFingerprint(m_controller.EmployeeId, m_cmbBiokey.SelectedKey.ToInt(), m_cmbFingerprints.SelectedKey.ToInt(), previous.Result);
+            m_controller.AddFingerprint(m_controller.EmployeeId, m_cmbBiokey.SelectedKey, m_cmbFingerprints.SelectedKey.ToInt(), previous.Result);
         }
 
         private void m_cmdDeleteFingerprint_Click(object sender, EventArgs e)

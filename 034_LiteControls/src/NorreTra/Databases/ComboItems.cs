@@ -28,6 +28,33 @@ namespace NorreTra.Databases
 		Terminals = Terminal,
 		Cost = AttendanceCosts,
 		Incidence = Events,
+		// The names 041's forms use for the lists above.
+		PayrollItems = PayrollItem,
+		DEPARTMENT = Department,
+		CENTER = Center,
+		EventTypes = Events,
+		Incidents = Events,
+		Places = Department,
+		Workcenters = Center,
+		UsedTerminalsPunchModify = Terminal,
+		PUNCH_IN = AllowedPunchesIncidences,
+		// The names the workday form and the main window (the events sent to the terminals) use.
+		CbBreaks = Interruption,
+		CbWorkdays = Workday,
+		CbIncidents = Incidence,
+		DeviceIncidencesGlobal = AllowedPunchesIncidences,
+		// The day type and event columns of the workday's event time limits.
+		AbsenceCauses = DayType,
+		AccessRelays = Incidence,
+		// The events a punch may carry, as the punch creating and fixing forms list them, and the employee's department.
+		PunchesIncidents = AllowedPunchesIncidences,
+		IncidenciasHoraspunches = AllowedPunchesIncidences,
+		DepartmentOrLocation = Department,
+		// The employee form's names: its department, center and profile, and the events of its calendar and profile.
+		Departments = Department,
+		Centers = Center,
+		PunchProfile = Profile,
+		PunchEvent = Events,
 		// Lists only the combo manager fills.
 		IncidenceWithoutFaults = 16,
 		OperativeIncidenceWithoutAbsences = 17,

@@ -311,6 +311,12 @@ namespace TelneBex.Database
       }
 
 
+      protected override bool CreateSystemViews(IDB transaction)
+      {
+         return this.GetTable<CompaniesTable>().CreateCompaniesView(transaction);
+      }
+
+
       /// <summary>
       /// Always saves to CompaniesTable. The connection argument may be null; what happens then is
       /// left to the base class.

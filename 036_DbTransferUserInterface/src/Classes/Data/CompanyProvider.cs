@@ -22,7 +22,7 @@ namespace DbTransferUserInterface.Classes.Data
         public List<Classes.View.CompanyNode> GetCompaniesFromDb()
         {
             // Any software type other than Lite takes the Pro path.
-            if (m_modelProvider.OriginSoftwareType == DbTransfer.Software.Lite)
+            if (m_modelProvider.OriginSoftwareType == CommonData.DbTransfer.Software.ZKTimeLite)
                 return GetLiteCompaniesFromDB(m_modelProvider);
             else
                 return GetProCompaniesFromDB(m_modelProvider);

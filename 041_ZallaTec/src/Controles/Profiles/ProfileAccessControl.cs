@@ -99,7 +99,7 @@ namespace ZallaTec.Controles.Profiles {
                 });
 
                 rFila.Tag = (DeviceType)db.GetInt("TipoTerminal");
-                if (db.GetInt("TipoTerminal") == (int)DeviceType.Reloj) {
+                if (db.GetInt("TipoTerminal") == (int)DeviceType.AttendanceOnly) {
 
                     // On this device type an access key shown with the grouped wording is
                     // relabelled as plain access, and the slot cells stay disabled because such a
@@ -231,7 +231,7 @@ namespace ZallaTec.Controles.Profiles {
                         new Cell( Miscelanea.NoneF, string.Empty),
                         new Cell( Miscelanea.NoneF, string.Empty)
                     });
-                    if (db.GetInt("Tipo") == (int)DeviceType.Reloj) {
+                    if (db.GetInt("Tipo") == (int)DeviceType.AttendanceOnly) {
                         if (rFila.Cells[AccessTypeColumn].SelectedKey != string.Empty) {
                             rFila.Cells[AccessTypeColumn].Text = Miscelanea.HasAccess;
                         }
@@ -298,7 +298,7 @@ namespace ZallaTec.Controles.Profiles {
                     // Slots are reset only when the access type really changes, and never on the
                     // restricted device type, which has no slots.
                     if (((ComboBoxCellEditor)e.Editor).SelectedKey != m_tmAccess[e.Row, AccessTypeColumn].SelectedKey &&
-                    ((DeviceType)m_tmAccess.Rows[e.Row].Tag != DeviceType.Reloj)) {
+                    ((DeviceType)m_tmAccess.Rows[e.Row].Tag != DeviceType.AttendanceOnly)) {
                         // Clearing all slot values avoids keeping a group id in slot 1 after
                         // switching to schedules, or the reverse.
                         m_tmAccess[e.Row, Slot1Column].Enabled = ((ComboBoxCellEditor)e.Editor).SelectedKey != string.Empty;
@@ -334,7 +334,7 @@ namespace ZallaTec.Controles.Profiles {
                     case AccessTypeColumn:
                         // The restricted device type only offers yes or no; its yes uses the group
                         // key so it is stored like a group right.
-                        if ((DeviceType)m_tmAccess.Rows[e.Row].Tag != DeviceType.Reloj) {
+                        if ((DeviceType)m_tmAccess.Rows[e.Row].Tag != DeviceType.AttendanceOnly) {
                             ceEditor.AddItem(string.Empty, Miscelanea.NoAccess);
                             ceEditor.AddItem(((int)AccessMode.Groups).ToString(), Miscelanea.Groups);
                             ceEditor.AddItem(((int)AccessMode.Schedules).ToString(), Miscelanea.TimeZones);

@@ -1,5 +1,3 @@
-using VelsaFen.Net.Componentes.Controladores;
-using VelsaFen.Net.Componentes.Formularios;
 using XPTable.Events;
 using XPTable.Models;
 using System;
@@ -8,7 +6,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using DrasaNix;
-using Welrovia.Controls;
 using TelneBex.Idioma;
 using TelneBex.Reports;
 

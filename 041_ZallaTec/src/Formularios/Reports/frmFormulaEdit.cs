@@ -209,6 +209,33 @@ namespace ZallaTec.Formularios.Reports
             m_ltSelection.Enabled = false;
         }
 
+        /// <summary>
+        /// The row of the column's formula, found by the formula id each row keeps; -1 when absent.
+        /// </summary>
+        public override int FindColumn(ReportColumn column)
+        {
+            for (int i = 0; i < m_tmSelection.Rows.Count; i++)
+            {
+                if (Equals(m_tmSelection.Rows[i].Cells[0].Data, (long)column.Formula.FormulaId))
+                {
+                    return i;
+                }
+            }
+            return -1;
+        }
+
+        public override void DeleteColumns(List<ReportColumn> columns)
+        {
+            foreach (ReportColumn column in columns)
+            {
+                int row = FindColumn(column);
+                if (row >= 0)
+                {
+                    m_tmSelection.Rows.RemoveAt(row);
+                }
+            }
+        }
+
         public override void AddColumn(object sender, UpdateReportColumnEventArgs args)
         {
             // create a new row with the provided values

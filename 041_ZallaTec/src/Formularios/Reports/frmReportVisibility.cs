@@ -98,7 +98,7 @@ namespace ZallaTec.Formularios.Reports
             m_cmbReportSelection.Clear();
             // Placeholder entry at index 0. GetReportQuery relies on this position to mean "all
             // owners".
-            m_cmbReportSelection.AddItem(ReportTexts.AnyUser);
+            m_cmbReportSelection.AddItem(NorreTra.Idioma.ReportTexts.AnyUser);
 
             dr.Query(string.Format("SELECT id, name FROM users WHERE companyId = '{0}' OR root = 1", Template.companyId));
             while (dr.Read())

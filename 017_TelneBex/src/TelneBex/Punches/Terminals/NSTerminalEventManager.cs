@@ -96,12 +96,12 @@ namespace TelneBex.Punches.Terminals
             return haveRows;
         }
 
-        public void ModifyEvents(List<NorreTra.Punches.QUAVEVIOSimplePunch> punches, string dayTypeId)
+        public void ModifyEvents(List<global::Database.Enterprise.Punches.QUAVEVIOSimplePunch> punches, string dayTypeId)
         {
             punches.ForEach(x => ModifyPunch(x, dayTypeId));
         }
 
-        private void ModifyPunch(NorreTra.Punches.QUAVEVIOSimplePunch punch, string dayTypeId)
+        private void ModifyPunch(global::Database.Enterprise.Punches.QUAVEVIOSimplePunch punch, string dayTypeId)
         {
             // "0000" is the neutral event code; a punch already neutral skips the allowed-event
             // lookup.

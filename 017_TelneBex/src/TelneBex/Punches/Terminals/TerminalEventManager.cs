@@ -9,6 +9,7 @@ namespace TelneBex.Punches.Terminals
     using NorreTra.ExtensionMethods;
     using ExtensionMethods;
     using NorreTra.Punches;
+    using global::Database.Enterprise.Punches;
 
     /// <summary>
     /// Same rules as NSTerminalEventManager, but it works on one company's tables and opens a new

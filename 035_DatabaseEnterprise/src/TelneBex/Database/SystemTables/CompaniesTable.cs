@@ -124,6 +124,21 @@ namespace TelneBex.Database.SystemTables {
         }
 
         /// <summary>
+        /// EMPRESAS, the wide table of before 1.804, as a view of this table with the columns its
+        /// readers still select (GeneralReport, Privileges, StatesManager), where no table of that
+        /// name is left. A view takes no parameters: the setting names stand in it as text.
+        /// </summary>
+        public bool CreateCompaniesView(IDB transaction) {
+            string view = m_tableNames[0].Name;
+            if (transaction.TransactionTableExists(view)) {
+                return true;
+            }
+            IEnumerable<string> columns = new[] { "Descripcion", "EtiquetaCentro", "EtiquetaUbicacion" }
+                .Select(c => "(SELECT v.Valor FROM " + m_tableName + " v WHERE v.Codigo = c.Codigo AND v.Nombre = '" + c + "') AS " + c);
+            return transaction.TransactionalNonQuery("CREATE VIEW " + view + " AS SELECT c.Codigo, " + string.Join(", ", columns) + " FROM (SELECT DISTINCT Codigo FROM " + m_tableName + ") c");
+        }
+
+        /// <summary>
         /// Turns one company's row in the old wide table into rows of { company, name, value,
         /// description }. It returns null when the old table does not exist, and an empty list when
         /// no row matches.

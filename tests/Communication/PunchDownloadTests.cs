@@ -1,0 +1,128 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BD;
+using CommonData.Class;
+using CommonData.Devices;
+using Communication;
+using NorreTra.Communication;
+using TelneBex.Database;
+using Xunit;
+using SoftwareType = Shared.Common.SoftwareType;
+
+namespace Tests.Communication
+{
+    /// <summary>
+    /// The main program's "download punches" job: the communication manager is started on the
+    /// company as the main window starts it (StartManager, which creates the classic punch manager
+    /// and loads the stored terminals), and the menu's order (Orders.DownloadChecks) runs on the
+    /// terminal as CommunicationManager.Start runs it. Against the terminal stand-in of this machine
+    /// and an Enterprise database and company of their own on its MariaDB.
+    /// </summary>
+    [Collection("BD.IDB")]
+    public class PunchDownloadTests : IDisposable
+    {
+        private const int Port = 14604;
+        private readonly string m_company = Guid.NewGuid().ToString("N").Substring(0, 3);
+        private readonly string m_database = "downloadtest_" + Guid.NewGuid().ToString("N").Substring(0, 12);
+        private readonly DbManagerBase m_manager;
+        private readonly Manager m_communication = new Manager();
+
+        public PunchDownloadTests()
+        {
+            DrasaNix.Template.SoftwareType = SoftwareType.Enterprise;
+            CommonData.ConditionalBehaviours.Software = SoftwareType.Enterprise;
+            IDB.CurrentServer = ServerType.MySql;
+            Connect("mysql");
+            Assert.True(IDB.NonQuery("CREATE DATABASE " + m_database), IDB.Err.Description);
+            Connect(m_database);
+            m_manager = new DbManagerSelector().GetDbManager(SoftwareType.Enterprise, false, null);
+            Assert.True(m_manager.CreateSystemTables(), IDB.Err.Description);
+            foreach (var schema in ArchiveSchemas())
+                Assert.True(IDB.NonQuery("CREATE SCHEMA IF NOT EXISTS " + schema), IDB.Err.Description);
+            var configuration = CompanyConfiguration.Create(m_manager.GetCompanyTable().CompanyField, m_company,
+                BaseConfiguration.Create("Descripcion", "Test company"),
+                BaseConfiguration.Create("UltimaVersion", m_manager.CurrentVersionString));
+            using (IDB transaction = IDB.Create())
+            {
+                Assert.True(m_manager.SaveCompanyConfiguration(configuration, transaction), IDB.Err.Description);
+                Assert.True(m_manager.CreateTables(m_company, transaction), IDB.Err.Description);
+                Assert.True(transaction.CommitTransaction(), IDB.Err.Description);
+            }
+        }
+
+        /// <summary>
+        /// Each record the terminal holds is stored as a punch of the employee its enrol number pads
+        /// to, on its date and time, with the event its in/out state gives on a terminal that punches
+        /// by status; a second record of the same second is a repeat, and an unknown enrol number's
+        /// record is not stored. The download is logged.
+        /// </summary>
+        [Fact]
+        public void DownloadsTheTerminalsPunchesIntoTheDatabase()
+        {
+            Execute("INSERT INTO EMPLEADOS{0} (Codigo, Nombre, Apellidos, IdPerfil, IdCalendario, IdHorario, TurnoNoche) VALUES ('000000042', 'Ann', 'Smith', '000000000', '000000000', '0001', 0)");
+            Execute("INSERT INTO CALENDARIO{0} (IdCalendario, Fecha, Publico, IdTipoDia) VALUES ('000000000', '20250303', 1, '1')");
+            Execute("INSERT INTO TERMINALES{0} (Codigo, Descripcion, Tipo, Modelo, IP, Puerto, Ethernet, Workcode) VALUES ('001', 'Door', "
+                + (int)DeviceType.AttendanceOnly + ", " + (int)DeviceModel.ZkIClockFingerprint + ", '127.0.0.1', '" + Port + "', 1, " + (int)EventPunchType.PunchByStatus + ")");
+            var terminal = zkemkeeper.StandInTerminal.At("127.0.0.1", Port);
+            terminal.Punch("42", new DateTime(2025, 3, 3, 8, 0, 0), inOutMode: 0, workCode: 7);
+            terminal.Punch("42", new DateTime(2025, 3, 3, 8, 0, 0), inOutMode: 1);
+            terminal.Punch("42", new DateTime(2025, 3, 3, 17, 5, 30), inOutMode: 1);
+            terminal.Punch("99", new DateTime(2025, 3, 3, 9, 0, 0));
+
+            Assert.True(m_communication.StartManager(m_manager, m_company), IDB.Err.Description);
+            var device = m_communication.GetDevice("001");
+            Assert.True(device.ConnectSynchronous());
+            var result = device.ExecuteOrders(new DeviceCommands(Orders.DownloadChecks, null));
+            Assert.True(result.Ok, IDB.Err.Description);
+
+            Assert.Equal(new[] { "000000042 20250303 080000 0000 001", "000000042 20250303 170530 0001 001" },
+                Rows("SELECT IdEmpleado, FechaOriginal, HoraOriginal, IdIncidencia, IdTerminal FROM FICHAJES{0} ORDER BY HoraOriginal"));
+            Assert.Equal(new[] { "2 0" }, Rows("SELECT Correctos, Ignorados FROM TERMINALES_HISTORICO{0}"));
+        }
+
+        /// <summary>The part of the main program's communication manager that this job goes through.</summary>
+        private class Manager : global::BrabeTro.CommunicationManagerBase
+        {
+            public Manager() : base(null) { }
+
+            public override string SoftwareName => "Enterprise";
+
+            // As CommunicationManager creates it.
+            protected override global::NorreTra.Punches.PunchManagerBase CreatePunchManager(DbManagerBase dbManager, string companyId) =>
+                new global::TelneBex.Punches.PunchManager(companyId, dbManager);
+        }
+
+        private List<string> Rows(string sql)
+        {
+            var columns = sql.Substring(7, sql.IndexOf(" FROM ") - 7).Split(',').Select(c => c.Trim()).ToArray();
+            var rows = new List<string>();
+            using (IDB db = IDB.Create())
+            {
+                db.Query(string.Format(sql, m_company));
+                while (db.Read())
+                    rows.Add(string.Join(" ", columns.Select(c => db.GetString(c))));
+                Assert.False(db.HasErrors, IDB.Err.Description);
+            }
+            return rows;
+        }
+
+        private void Execute(string sql) => Assert.True(IDB.NonQuery(string.Format(sql, m_company)), IDB.Err.Description);
+
+        private IEnumerable<string> ArchiveSchemas() =>
+            m_manager.Tables.SelectMany(table => table.GetTableSchemas(m_manager.Software)).Where(schema => schema != null).Distinct();
+
+        private static void Connect(string database) =>
+            IDB.ObtainConnectionString("root", "root", database, (int)AuthentificationSystem.DatabaseLogin, "127.0.0.1,3306", false, false);
+
+        public void Dispose()
+        {
+            m_communication.Dispose();
+            // The archive copies of this company's tables live outside its database on MariaDB.
+            foreach (var table in m_manager?.Tables ?? Enumerable.Empty<DbTable>())
+                foreach (var schema in table.GetTableSchemas(m_manager.Software).Where(schema => schema != null))
+                    IDB.NonQuery("DROP TABLE IF EXISTS " + schema + "." + table.TableName + m_company);
+            IDB.NonQuery("DROP DATABASE IF EXISTS " + m_database);
+        }
+    }
+}

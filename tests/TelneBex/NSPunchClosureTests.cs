@@ -1,0 +1,101 @@
+using BD;
+using System;
+using NorreTra.Workday;
+using TelneBex.Punches;
+using Tests.NorreTra;
+using Utils;
+using Xunit;
+
+namespace Tests.TelneBex
+{
+    /// <summary>
+    /// The new system's closure (017's NSPunchClosure on 012's QUAVEVIOPunchClosure) as the Pro
+    /// transfer's expected time generation (006) runs it: started on a company, it gives each
+    /// calendar day its workday, or the variant the calendar names, and that workday's hours.
+    /// </summary>
+    [Collection("BD.IDB")]
+    public class NSPunchClosureTests : EnterpriseCompanyDatabase
+    {
+        [Fact]
+        public void AWeeksExpectedHoursComeFromTheCalendarDaysWorkdaysAndVariants()
+        {
+            const string columns = " (Codigo, Descripcion, InicioEntrada1, EntradaTeorica1, FinEntrada1, InicioSalida1, SalidaTeorica1, FinSalida1, TotalPrimera, " +
+                "InicioEntrada2, EntradaTeorica2, FinEntrada2, InicioSalida2, SalidaTeorica2, FinSalida2, TotalSegunda, Desde, Hasta, TipoHorario, ControlVariante) VALUES ";
+            Sql("INSERT INTO HORARIOS" + m_company + columns +
+                "('1', 'Split', '0700', '0800', '0900', '1200', '1300', '1400', 300, '1330', '1400', '1430', '1600', '1700', '1800', 180, '0000', '2359', 0, 0), " +
+                "('2', 'Morning', '0700', '0800', '0900', '1300', '1400', '1500', 360, '', '', '', '', '', '', 0, '0000', '2359', 0, 0)");
+            Sql("INSERT INTO HORARIO_VARIANTES" + m_company + " (IdVariante, IdHorarioPadre, IdHorario) VALUES ('1', '1', '2')");
+            Sql("INSERT INTO EMPLEADOS" + m_company + " (Codigo, Nombre, IdCalendario, IdHorario, IdPerfil, Privilegios, Activo) VALUES ('42', 'Ana', '" + Calendar + "', '1', '000000000', 0, 1)");
+            var calendar = new NSCalendarManager(DbId);
+            Assert.True(calendar.GenerateCalendar(Calendar, 2026));
+            // Wednesday of the week runs the variant.
+            Sql("UPDATE CALENDARIO" + m_company + " SET IdVariante = '1' WHERE Fecha = '20260506' AND Publico = 1");
+
+            using (var closure = new NSPunchClosure(DbId))
+            {
+                Assert.True(closure.StartManagers());
+
+                int minutes = 0;
+                for (var day = new DateTime(2026, 5, 4); day <= new DateTime(2026, 5, 10); day = day.AddDays(1))
+                {
+                    Assert.True(calendar.GetDayInfo(day, "42", out DayInfo info));
+                    if (calendar.IsWorkingDay(info.DayTypeId) != DayType.WorkingDay)
+                        continue;
+                    string workdayId = "1";
+                    if (info.VariantId != string.Empty)
+                        Assert.True(closure.SearchVariant("1", info.VariantId, out workdayId));
+                    Assert.True(closure.GetWorkday(workdayId, out WorkdayData workday));
+                    minutes += workday.WorkdayTotalTime;
+                }
+
+                // Four split days of 8 h and the variant's 6 h; the weekend adds nothing.
+                Assert.Equal(4 * 480 + 360, minutes);
+                // An unknown variant keeps the employee's own workday.
+                Assert.True(closure.SearchVariant("1", "9", out string unknown));
+                Assert.Equal("1", unknown);
+            }
+        }
+
+        /// <summary>
+        /// Closing a week of an employee: each day gets its worked time from its punches and its
+        /// expected time from its workday; a working day without punches gets the profile's absence
+        /// event, a rest day none.
+        /// </summary>
+        [Fact]
+        public void ClosingAWeekGivesEachDayItsWorkedAndExpectedTime()
+        {
+            const string columns = " (Codigo, Descripcion, InicioEntrada1, EntradaTeorica1, FinEntrada1, InicioSalida1, SalidaTeorica1, FinSalida1, TotalPrimera, " +
+                "InicioEntrada2, EntradaTeorica2, FinEntrada2, InicioSalida2, SalidaTeorica2, FinSalida2, TotalSegunda, Desde, Hasta, TipoHorario, ControlVariante) VALUES ";
+            Sql("INSERT INTO HORARIOS" + m_company + columns +
+                "('1', 'Split', '0700', '0800', '0900', '1200', '1300', '1400', 300, '1330', '1400', '1430', '1600', '1700', '1800', 180, '0000', '2359', 0, 0)");
+            Sql("INSERT INTO EMPLEADOS" + m_company + " (Codigo, Nombre, IdCalendario, IdHorario, IdPerfil, Privilegios, Activo) VALUES ('42', 'Ana', '" + Calendar + "', '1', '000000000', 0, 1)");
+            Sql("INSERT INTO EMPLEADOS_ALTABAJA" + m_company + " (IdEmpleado, Fecha) VALUES ('42', '20260101')");
+            Assert.True(new NSCalendarManager(DbId).GenerateCalendar(Calendar, 2026));
+            foreach (var punch in new[] { "20260504080000", "20260504170000", "20260505081500", "20260505163000" })
+                Sql("INSERT INTO FICHAJES" + m_company + " (IdEmpleado, Fecha, Hora, FechaOriginal, HoraOriginal, IdIncidencia, IdIncidenciaOriginal, IdTerminal, Cerrado, FechaValor, Estado, `Virtual`) " +
+                    "VALUES ('42', '" + punch.Substring(0, 8) + "', '" + punch.Substring(8) + "', '" + punch.Substring(0, 8) + "', '" + punch.Substring(8) + "', '0000', '0000', '001', 0, '', 0, 0)");
+
+            using (var closure = new NSPunchClosure(DbId))
+            {
+                Assert.True(closure.StartManagers());
+                closure.SetClosureLimits(new DateTime(2026, 5, 4), new DateTime(2026, 5, 10), false);
+                Assert.True(closure.ProcessPunches("42"), closure.Transaction.Err.Description);
+            }
+
+            // Event, worked and expected minutes, day kind (H and the workday, I an event, D rest).
+            Assert.Equal("1|540|480|H1", Closure("20260504"));
+            Assert.Equal("1|495|480|H1", Closure("20260505"));
+            Assert.Equal("S004|0|480|I", Closure("20260506"));
+            Assert.Equal("|0|0|D", Closure("20260509"));
+        }
+
+        private string Closure(string date)
+        {
+            using (var db = TELVORIAProvider.GetTELVORIA(DbId))
+            {
+                db.Query("SELECT Incidencia, Total, HorasEstandar, TipoDia FROM CIERRE" + m_company + " WHERE IdEmpleado = '42' AND Fecha = '" + date + "'");
+                return db.Read() ? db.GetString("Incidencia") + "|" + db.GetInt("Total") + "|" + db.GetInt("HorasEstandar") + "|" + db.GetString("TipoDia") : null;
+            }
+        }
+    }
+}
