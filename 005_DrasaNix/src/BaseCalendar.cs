@@ -257,6 +257,15 @@ namespace DrasaNix
         /// colour in the middle.
         /// </summary>
         TopLeft2BottomRight = Diagonal_TopLeft_BottomRight,
+        /// <summary>
+        /// The report viewer's name for the same diagonal blend from the top left corner.
+        /// </summary>
+        TopLeftToBottom = Diagonal_TopLeft_BottomRight,
+        /// <summary>
+        /// The report screens' names: the second colour in the middle, drawn as Middle.
+        /// </summary>
+        Cylindrical = Cylinder,
+        Diamond = Radial_FromCenter,
         HorizontalCenter = Middle,
         /// <summary>
         /// The employee, punch and terminal forms' names: a full blend, a blend along the angle, the
@@ -533,7 +542,13 @@ namespace DrasaNix
         /// <summary>
         /// Any text, the same as OnlyText (the backup forms name it so).
         /// </summary>
-        Text = OnlyText
+        Text = OnlyText,
+        /// <summary>
+        /// The report screens' names: any character, any text, numbers and letters.
+        /// </summary>
+        AllCharactersExceptScapeChar = All,
+        Alfabetico = Alphabetical,
+        AlphaNumeric = Alphanumeric
     }
     #endregion
 
@@ -558,6 +573,11 @@ namespace DrasaNix
         FullStop = Dot,
         DecimalPoint = Dot,
         Period = Dot,
+        /// <summary>
+        /// The same as Dot (the report screens name it so).
+        /// </summary>
+        Punto = Dot,
+        DOT = Dot,
         /// <summary>
         /// 123,456 format
         /// </summary>

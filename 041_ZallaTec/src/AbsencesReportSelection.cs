@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using VelsaFenBusiness.AttendTables;
 using NorreTra.Reports;
 using TelneBex;
 using TelneBex.Reports;
-using VelsaFenBusiness.Incidences;
 using NorreTra;
 using DrasaNix;
 using TelneBex.Forms;

@@ -1,16 +1,13 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using NorreTra.Data.MasterDataSet;
 using TelneBex;
 using ZTEnterpriseKernel = TelneBex;
 using System.Collections.Generic;
 using NorreTra.Reports;
 using NorreTra.ExtensionMethods;
 using ExtensionMethods;
-using Utils = NorreTra.Utils;
-using TelneBex.Data.MasterDataSet;
-using NorreTra.Components;
+using Utils = global::Utils;
 
 namespace ZallaTec
 {
@@ -91,7 +88,7 @@ namespace ZallaTec
             this.AddSettingToReport("FechaDesde", Utils.Conversor.DateToString(this.m_timePickerFrom.Value));
             this.AddSettingToReport("FechaHasta", Utils.Conversor.DateToString(this.m_timePickerTo.Value));
             this.AddSettingToReport("Desglose", this.m_cmbBreakdown.SelectedKey);
-            this.AddSettingToReport("VerTotal", NorreTra.Utils.Conversor.BoolToString(m_chckTotalize.Checked));
+            this.AddSettingToReport("VerTotal", Utils.Conversor.BoolToString(m_chckTotalize.Checked));
             this.AddSettingToReport("AgruparPor", this.m_cmbGroupBy.SelectedKey);
         }
 
@@ -160,7 +157,7 @@ namespace ZallaTec
                     this.m_timePickerFrom.Value = Utils.Conversor.StringToDate(setting.Value);
                     break;
                 case "FechaHasta":
-                    this.m_timePickerTo.Value = NorreTra.Utils.Conversor.StringToDate(setting.Value);
+                    this.m_timePickerTo.Value = Utils.Conversor.StringToDate(setting.Value);
                     break;
                 case "Desglose":
                     this.m_cmbBreakdown.SelectItem(setting.Value);
@@ -169,7 +166,7 @@ namespace ZallaTec
                     this.m_cmbGroupBy.SelectItem(setting.Value);
                     break;
                 case "VerTotal":
-                    this.m_chckTotalize.Checked = NorreTra.Utils.Conversor.StringToBool(setting.Value);
+                    this.m_chckTotalize.Checked = Utils.Conversor.StringToBool(setting.Value);
                     break;
                 case "OrientacionPapel":
                     // The stored integer is cast straight to StiPageOrientation, so it must be a

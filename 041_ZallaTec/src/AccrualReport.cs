@@ -6,13 +6,10 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using Utils;
 using DrasaNix;
-using ReportSettings;
 using TelneBex;
 using TelneBex.Reports;
-using TelneBex.UserInfo;
 using NorreTra;
 using NorreTra.Reports;
-using NorreTra.Reports.ColumnConsti;
 using CommonData.CodeLenghts;
 using ExtensionMethods;
 

@@ -7,17 +7,11 @@ namespace ZallaTec
     using System.IO;
     using System.Windows.Forms;
     using Utils;
-    using Privileges;
     using TelneBex;
-    using TelneBex.Cache;
-    using TelneBex.Departments;
     using TelneBex.Employees;
     using TelneBex.Forms;
     using TelneBex.Idioma;
-    using TelneBex.Locations;
     using TelneBex.Reports;
-    using TelneBex.Summary;
-    using TelneBex.Workrules;
     using NorreTra.Reports;
     using DrasaNix;
     using ZallaTec.Properties;

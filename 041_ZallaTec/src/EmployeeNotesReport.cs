@@ -73,7 +73,7 @@ namespace ZallaTec
         /// </summary>
         public override void AddSettings()
         {
-            AddSettingToReport("OrientacionPapel", ((int)Orientation).ToString());
+            AddSettingToReport("OrientacionPapel", ((int)m_orientation).ToString());
             AddSettingToReport("Desde", m_cmbEmpFrom.SelectedKey);
             AddSettingToReport("Hasta", m_cmbEmpTo.SelectedKey);
             AddSettingToReport("Centro", m_cmbCenter.SelectedKey);

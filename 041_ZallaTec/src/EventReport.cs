@@ -6,7 +6,6 @@ using TelneBex;
 using TelneBex.Reports;
 using NorreTra.Reports;
 using DrasaNix;
-using TelneBex.Config;
 
 namespace ZallaTec
 {

@@ -5,10 +5,8 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 
-using VelsaFen.Net;
 using Stimulsoft.Report.Components;
 using NorreTra.Reports;
-using Privileges;
 using TelneBex;
 
 namespace ZallaTec

@@ -8,7 +8,6 @@ using ExtensionMethods;
 using Stimulsoft.Report;
 using DrasaNix;
 using TelneBex.Reports;
-using TelneBex.Reports.Schemes;
 using TelneBex.Forms;
 
 namespace ZallaTec
@@ -72,7 +71,7 @@ namespace ZallaTec
 			// Title and owner are set before the settings are added, so SaveReport writes them
 			// with the report.
 			m_currentReport.Title = m_txtTitle.Text;
-			m_currentReport.OwnerId = base.UserInfo.Id;
+			m_currentReport.OwnerId = UserInfo.Id;
 			this.AddSettings();
 			return m_currentReport.SaveReport();
 		}
@@ -182,7 +181,7 @@ namespace ZallaTec
 			m_txtTitle.Text = TelneBex.Idioma.Reporte.LogPunchesChanged;
 
 			m_currentReport = m_reportManager.CreateEmptyReport(EnumReports.LogNotesReport,
-				base.UserInfo.Id);
+				UserInfo.Id);
 
 			// ColumnCount equals firstCustomColumn, so with 3 columns every index 0..2 is below 3
 			// and all columns start visible.

@@ -78,7 +78,7 @@ namespace ZallaTec
             // The title and owner are set before AddSettings and SaveReport, so they are saved
             // together with the settings in one call.
             this.m_currentReport.Title = this.m_txtTitle.Text;
-            this.m_currentReport.OwnerId = base.UserInfo.Id;
+            this.m_currentReport.OwnerId = UserInfo.Id;
             this.AddSettings();
 
             bool result = this.m_currentReport.SaveReport();
@@ -140,7 +140,7 @@ namespace ZallaTec
 
         public override void ClearScreen()
         {
-            this.m_currentReport = base.m_reportManager.CreateEmptyReport(this.ReportTag, base.UserInfo.Id);
+            this.m_currentReport = base.m_reportManager.CreateEmptyReport(this.ReportTag, UserInfo.Id);
             this.m_txtTitle.Text = Reporte.PayrollReport;
             this.newRecord = true;
 

@@ -5,7 +5,6 @@ using NorreTra.Reports;
 using Stimulsoft.Report.Components;
 using Stimulsoft.Base;
 using Stimulsoft.Report;
-using TelneBex.Security;
 
 
 namespace ZallaTec

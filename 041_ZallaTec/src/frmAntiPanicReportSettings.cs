@@ -2,16 +2,9 @@ using System;
 using System.Windows.Forms;
 
 using static BD.IDB;
-using BD.Database;
 
-using GarroVelCommon.Files;
-using GarroVelCommon.Terminales.ObjectList;
-using GarroVelCommon.Usuarios.ObjectList;
 
-using NorreTra.Documentos;
-using NorreTra.ErrorObjects;
 using NorreTra.Databases;
-using NorreTra.TimeControl;
 
 namespace ZallaTec
 {

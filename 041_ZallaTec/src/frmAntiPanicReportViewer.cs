@@ -333,36 +333,36 @@ namespace ZallaTec
 
         private void m_cmdExcelExp_Click(object sender, EventArgs e)
         {
-            ExportReport(StiExportFormat.Excel, Idioma.Reporte.ExcelExport, this.Text);
+            ExportReport(StiExportFormat.Excel, TelneBex.Idioma.Reporte.ExcelExport, this.Text);
         }
 
         private void m_cmdWordExp_Click(object sender, EventArgs e)
         {
-            ExportReport(StiExportFormat.RtfWinWord, Idioma.Reporte.WordExport, this.Text);
+            ExportReport(StiExportFormat.RtfWinWord, TelneBex.Idioma.Reporte.WordExport, this.Text);
         }
 
         private void m_cmdPdfExp_Click(object sender, EventArgs e)
         {
-            ExportReport(StiExportFormat.Pdf, Idioma.Reporte.PDFExport, this.Text);
+            ExportReport(StiExportFormat.Pdf, TelneBex.Idioma.Reporte.PDFExport, this.Text);
         }
 
         // Exports the report to text format
         private void m_cmdTxtExp_Click(object sender, EventArgs e)
         {
-            ExportReport(StiExportFormat.Text, Idioma.Reporte.TxtExport, this.Text);
+            ExportReport(StiExportFormat.Text, TelneBex.Idioma.Reporte.TxtExport, this.Text);
         }
 
         // Exports the report to rtf format
         private void m_cmdRtf_Click(object sender, EventArgs e)
         {
-            ExportReport(StiExportFormat.RtfTabbedText, Idioma.Reporte.RtfExport, this.Text);
+            ExportReport(StiExportFormat.RtfTabbedText, TelneBex.Idioma.Reporte.RtfExport, this.Text);
         }
 
         private void m_cmdHtmlExp_Click(object sender, EventArgs e)
         {
             // The HTML button exports in the ImageEmf format, so its output does not match the
             // button or its filter.
-            ExportReport(StiExportFormat.ImageEmf, Idioma.Reporte.HtmlExport, this.Text);
+            ExportReport(StiExportFormat.ImageEmf, TelneBex.Idioma.Reporte.HtmlExport, this.Text);
         }
 
         private void m_cmdClose_Click(object sender, EventArgs e)

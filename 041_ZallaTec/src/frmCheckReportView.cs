@@ -140,7 +140,7 @@ namespace ZallaTec
 
 		private void m_cmdExcelExp_Click(object sender, System.EventArgs e)
 		{
-			ExportReport(StiExportFormat.Excel2007, Idioma.Reporte.ExcelExport, this.Text);
+			ExportReport(StiExportFormat.Excel2007, TelneBex.Idioma.Reporte.ExcelExport, this.Text);
 		}
 
 		#endregion
@@ -149,7 +149,7 @@ namespace ZallaTec
 
 		private void m_cmdWordExp_Click(object sender, System.EventArgs e)
 		{
-			ExportReport(StiExportFormat.Word2007, Idioma.Reporte.WordExport, this.Text);
+			ExportReport(StiExportFormat.Word2007, TelneBex.Idioma.Reporte.WordExport, this.Text);
 		}
 
 		#endregion
@@ -158,7 +158,7 @@ namespace ZallaTec
 
 		private void m_cmdPdfExp_Click(object sender, System.EventArgs e)
 		{
-			ExportReport(StiExportFormat.Pdf, Idioma.Reporte.PDFExport, this.Text);
+			ExportReport(StiExportFormat.Pdf, TelneBex.Idioma.Reporte.PDFExport, this.Text);
 		}
 
 		#endregion
@@ -167,7 +167,7 @@ namespace ZallaTec
 
 		private void m_cmdTxtExp_Click(object sender, System.EventArgs e)
 		{
-			ExportReport(StiExportFormat.DataOnlyText, Idioma.Reporte.TxtExport, this.Text);
+			ExportReport(StiExportFormat.DataOnlyText, TelneBex.Idioma.Reporte.TxtExport, this.Text);
 		}
 
 		#endregion
@@ -176,7 +176,7 @@ namespace ZallaTec
 
 		private void m_cmdHtmlExp_Click(object sender, System.EventArgs e)
 		{
-			ExportReport(StiExportFormat.Html, Idioma.Reporte.HtmlExport, this.Text);
+			ExportReport(StiExportFormat.Html, TelneBex.Idioma.Reporte.HtmlExport, this.Text);
 		}
 
 		#endregion
@@ -185,7 +185,7 @@ namespace ZallaTec
 
 		private void m_cmdRtf_Click(object sender, System.EventArgs e)
 		{
-			ExportReport(StiExportFormat.Rtf, Idioma.Reporte.RtfExport, this.Text);
+			ExportReport(StiExportFormat.Rtf, TelneBex.Idioma.Reporte.RtfExport, this.Text);
 		}
 
 		#endregion

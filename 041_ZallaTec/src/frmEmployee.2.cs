@@ -205,7 +205,7 @@ namespace ZallaTec
                 if (dayInfo.VariantId != string.Empty && dayInfo.VariantType == CommonData.EnterpriseRepository.VariantType.WorkdayPlan)
                 {
                     emp = punchClosure.GetEmployee(employeeId);
-                    ok = punchClosure.SearchVariant(emp.WorkdayId, dayInfo.VariantId, out workdayId);
+                    ok = punchClosure.SearchVariant(emp.WorkdayId, dayInfo.VariantId, ref workdayId);
                 }
                 else
                 {

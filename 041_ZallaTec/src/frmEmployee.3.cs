@@ -139,9 +139,9 @@ namespace ZallaTec
       }
       if (UserInfo.Root)
       {
-        CompanyGroupConfiguration filter = CompanyGroupConfiguration.CreateFilter((long) Template.companyId, new GroupConfiguration[1]
+        CompanyGroupConfiguration filter = CompanyGroupConfiguration.CreateFilter(Template.companyId, new GroupConfiguration[1]
         {
-          GroupConfiguration.CreateQueryFilter((object) string.Empty, "employee", (object) code)
+          GroupConfiguration.CreateQueryFilter((object) string.Empty, "employee", code)
         });
         CompanyGroupConfiguration groupConfiguration = frmMain.GetInstance().DbManager.GetGroupConfiguration<UserPrivilegesCompaniesTable>(Template.companyId, filter, dr);
         long group = groupConfiguration == null ? 0L : groupConfiguration.First<GroupConfiguration>().Grupo.ToString().ToLong();
@@ -348,7 +348,7 @@ namespace ZallaTec
       if (!m_userInfo.HasValue)
         return false;
       bool flag = true;
-      CompanyGroupConfiguration companyGroupConfiguration = CompanyGroupConfiguration.CreateFilter((long) Template.companyId, new GroupConfiguration[1]
+      CompanyGroupConfiguration companyGroupConfiguration = CompanyGroupConfiguration.CreateFilter(Template.companyId, new GroupConfiguration[1]
       {
         GroupConfiguration.CreateQueryFilter((object) m_userInfo.Value.TemplateCode, (string) null, (string) null)
       });

@@ -457,7 +457,7 @@ namespace ZallaTec
 
                 // Reads the day type so that SetIncident can apply the rule for working or
                 // non-working days.
-                this.calendar.GetDayInfo(date, code, ref day);
+                this.calendar.GetDayInfo(date, code, out day);
 
                 // Si ese dia no existe en el calendario lo añadimos
                 if (!Calendar.AllDaysInfo.TryGetValue(date.ToString("yyyyMMdd"), out logCalendar))

@@ -216,7 +216,7 @@ namespace ZallaTec
 
             if (!multiple)
             {
-                chkVariantForcesWorkday.Checked = oneZbDay != null && (oneZbDay.VariantType == VariantType.WorkDayForcer);
+                chkVariantForcesWorkday.Checked = oneZbDay != null && (oneZbDay.VariantType == (int)VariantType.WorkDayForcer);
             }
 
             if (string.IsNullOrEmpty(oneZbDay?.EventId))

@@ -16,6 +16,7 @@ using Library.ExtensionMethods;
 using Stimulsoft.Base;
 using Utility;
 using Utils;
+using Shared.Common;
 using DrasaNix;
 using BrabeTro;
 using ZallaTec.Controles.Profiles;

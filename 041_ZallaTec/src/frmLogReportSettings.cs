@@ -11,7 +11,6 @@ using DrasaNix;
 using LiteControls.Forms;
 using NorreTra;
 using NorreTra.Databases;
-using NorreTra.Model;
 using NorreTra.Reports;
 using TelneBex;
 #endregion

@@ -300,27 +300,27 @@ namespace ZallaTec
 
         private void m_cmdExcelExp_Click(object sender, EventArgs e)
         {
-            ExportReport(StiExportFormat.Excel, Idioma.Reporte.ExcelExport, this.Text);
+            ExportReport(StiExportFormat.Excel, TelneBex.Idioma.Reporte.ExcelExport, this.Text);
         }
 
         private void m_cmdWordExp_Click(object sender, EventArgs e)
         {
-            ExportReport(StiExportFormat.Word2007, Idioma.Reporte.WordExport, this.Text);
+            ExportReport(StiExportFormat.Word2007, TelneBex.Idioma.Reporte.WordExport, this.Text);
         }
 
         private void m_cmdPdfExp_Click(object sender, EventArgs e)
         {
-            ExportReport(StiExportFormat.Pdf, Idioma.Reporte.PDFExport, this.Text);
+            ExportReport(StiExportFormat.Pdf, TelneBex.Idioma.Reporte.PDFExport, this.Text);
         }
 
         private void m_cmdTxtExp_Click(object sender, EventArgs e)
         {
-            ExportReport(StiExportFormat.Text, Idioma.Reporte.TxtExport, this.Text);
+            ExportReport(StiExportFormat.Text, TelneBex.Idioma.Reporte.TxtExport, this.Text);
         }
 
         private void m_cmdHtmlExp_Click(object sender, EventArgs e)
         {
-            ExportReport(StiExportFormat.Html, Idioma.Reporte.HtmlExport, this.Text);
+            ExportReport(StiExportFormat.Html, TelneBex.Idioma.Reporte.HtmlExport, this.Text);
         }
 
         private void m_cmdClose_Click(object sender, EventArgs e)

@@ -19,7 +19,6 @@ using TelneBex.Idioma;
 using DrasaNix;
 using ZallaTec.Idioma;
 using Utils;
-using ZallaTec.Kernel;
 
 namespace ZallaTec
 {

@@ -246,32 +246,32 @@ namespace ZallaTec
 
         private void m_cmdExcelExp_Click(object sender, EventArgs e)
         {
-            ExportReport(Stimulsoft.Report.StiExportFormat.Excel, Idioma.Reporte.ExcelExport, this.Text);
+            ExportReport(Stimulsoft.Report.StiExportFormat.Excel, TelneBex.Idioma.Reporte.ExcelExport, this.Text);
         }
 
         private void m_cmdWordExp_Click(object sender, EventArgs e)
         {
-            ExportReport(Stimulsoft.Report.StiExportFormat.RtfWinWord, Idioma.Reporte.WordExport, this.Text);
+            ExportReport(Stimulsoft.Report.StiExportFormat.RtfWinWord, TelneBex.Idioma.Reporte.WordExport, this.Text);
         }
 
         private void m_cmdPdfExp_Click(object sender, EventArgs e)
         {
-            ExportReport(Stimulsoft.Report.StiExportFormat.Pdf, Idioma.Reporte.PDFExport, this.Text);
+            ExportReport(Stimulsoft.Report.StiExportFormat.Pdf, TelneBex.Idioma.Reporte.PDFExport, this.Text);
         }
 
         private void m_cmdTxtExp_Click(object sender, EventArgs e)
         {
-            ExportReport(Stimulsoft.Report.StiExportFormat.Text, Idioma.Reporte.TxtExport, this.Text);
+            ExportReport(Stimulsoft.Report.StiExportFormat.Text, TelneBex.Idioma.Reporte.TxtExport, this.Text);
         }
 
         private void m_cmdHtmlExp_Click(object sender, EventArgs e)
         {
-            ExportReport(Stimulsoft.Report.StiExportFormat.ImageEmf, Idioma.Reporte.HtmlExport, this.Text);
+            ExportReport(Stimulsoft.Report.StiExportFormat.ImageEmf, TelneBex.Idioma.Reporte.HtmlExport, this.Text);
         }
 
         private void m_cmdRtf_Click(object sender, EventArgs e)
         {
-            ExportReport(Stimulsoft.Report.StiExportFormat.RtfTabbedText, Idioma.Reporte.RtfExport, this.Text);
+            ExportReport(Stimulsoft.Report.StiExportFormat.RtfTabbedText, TelneBex.Idioma.Reporte.RtfExport, this.Text);
         }
 
         private void m_cmdClose_Click(object sender, EventArgs e)

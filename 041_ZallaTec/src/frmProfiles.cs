@@ -7,13 +7,10 @@ using System.Windows.Forms;
 using BD;
 using CommonData;
 using LiteControls.Forms;
-using UintocaEnt;
 using XPTable.Models;
 using DrasaNix;
 using ZallaTec.Controles.Profiles;
-using ZallaTec.Files;
 using ZallaTec.Idioma;
-using TelneBex.Databases;
 using TelneBex.Forms;
 using NorreTra.Databases;
 

@@ -16,7 +16,8 @@ using TelneBex.Punches;
 using TelneBex;
 using Utils;
 using TelneBex.Forms;
-using Privileges;
+using static ZallaTec.Privileges;
+using Punch = Utils.CopFileReader.Punch;
 
 
 #endregion

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Globalization;
 using System.Threading;
-using LiteControls.Forms.FormattedFormTemplate;
 using static BD.IDB;
 using DrasaNix;
 using NorreTra.Reports;

@@ -114,8 +114,12 @@ namespace Tests.TelneBex
             Assert.Equal(SavePunchResult.Ok, Save(punchManager, Employee, "080700", 0));
             Assert.Equal(SavePunchResult.Ok, Save(punchManager, Employee, "170500", 1));
 
-            punchManager.SetLimits(Shared.Common.DateTimeRange.FromDay(new DateTime(2025, 3, 3)));
-            Assert.True(punchManager.ProcessPunches(Employee), IDB.Err.Description);
+            // As CommunicationManager.ProcessPunches does: the employee's closure starts on its
+            // oldest open punch (nothing is closed yet) and ends on the download's day.
+            Assert.True(punchManager.GetEmployeeProcessStartLimit(Employee), IDB.Err.Description);
+            Assert.Equal(new DateTime(2025, 3, 3), punchManager.ClosureStart);
+            punchManager.ClosureEnding = new DateTime(2025, 3, 3);
+            Assert.True(punchManager.ProcessPunches(Employee, punchManager.PunchesSettings.OverwriteClosure), IDB.Err.Description);
             punchManager.Dispose();
 
             Assert.Equal(545, IDB.Scalar("SELECT Total FROM CIERRE" + m_company + " WHERE IdEmpleado = '" + Employee + "' AND Fecha = '" + Day + "'"));

@@ -34,6 +34,10 @@ namespace DrasaNix.Enums
         /// </summary>
         Superior = Top,
         Neutral = Top,
+        /// <summary>
+        /// Header text centred at the top, the same as Top (the report screens name it so).
+        /// </summary>
+        Center = Top,
 
         /// <summary>
         /// Bottom position. 

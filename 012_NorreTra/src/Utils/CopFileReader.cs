@@ -13,6 +13,24 @@ namespace Utils
     /// </summary>
     public abstract class CopFileReader : ICopFile, IDisposable
     {
+        /// <summary>
+        /// One punch read from a copy file, as the import screen lists it. An unreadable line
+        /// gives an empty one, with no code.
+        /// </summary>
+        public class Punch
+        {
+            public String Code { get; set; }
+            public String Name { get; set; }
+            public String Date { get; set; }
+            public String Time { get; set; }
+            public NorreTra.Event Incident { get; set; }
+            public String TerminalId { get; set; }
+            public String Temperature { get; set; }
+            public String IsMasked { get; set; }
+            public Int32 Group { get; set; }
+            public Int32 TerminalType { get; set; }
+        }
+
         #region Fields
         protected List<Punch> m_data;
         protected PunchManagerBase m_punches;
@@ -56,6 +74,7 @@ namespace Utils
             {
                 case CopReader.OldReader:
                     return new OldCopFileReader(companyId, manager);
+                case CopReader.Import:
                 case CopReader.NewReader:
                     return new NewCopFileReader(companyId, manager);
                 default:

@@ -16,11 +16,12 @@ namespace ZallaTec
         Full = Modify,
         // The punch management form's name for the right to ask for changes.
         Petition = MakePetitions,
-        // The names the payroll, punch settings and events forms give it.
+        // The names the payroll, punch settings, events and profiles forms give it.
         FullAccess = Modify,
         Write = Modify,
         ReadWrite = Modify,
-        Edition = Modify
+        Edition = Modify,
+        Maintenance = Modify
     }
 
     /// <summary>

@@ -21,6 +21,16 @@ namespace Utils {
         /// <summary>
         /// No working day at all (the employee form's name for a holiday).
         /// </summary>
-        None = Holiday
+        None = Holiday,
+        /// <summary>
+        /// The calendar manager's "No Laborable" (2): a rest day (the time check reports and the
+        /// employees' calendar; Paid is the time check's name for it beside Holiday).
+        /// </summary>
+        NonWorking = Conditional,
+        Paid = Conditional,
+        /// <summary>
+        /// The time check report's name for the other day not worked beside NonWorking.
+        /// </summary>
+        NonWorkingWeek = Holiday
     }
 }

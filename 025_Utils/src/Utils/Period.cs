@@ -30,7 +30,9 @@ namespace Utils
 		DAILY = Day,
 		WEEKLY = Week,
 		MONTHLY = Month,
-		ANNUAL = Year
+		ANNUAL = Year,
+		// The time check report's name for the weekly period of a balance.
+		PayrollWeek = Week
 	}
 
 	/// <summary>

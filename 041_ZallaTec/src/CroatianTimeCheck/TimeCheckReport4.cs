@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Data;
 using NorreTra;
-using NorreTra.Enterprise;
 using NorreTra.Reports;
 using ZallaTec;
 using ZallaTec.Formularios.Reports;

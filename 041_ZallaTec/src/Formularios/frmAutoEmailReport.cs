@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Utils;
 using XPTable.Events;
 using DrasaNix;
-using NorreTra.AutomatedTasks.ReportMailing;
 using ZallaTec.Idioma;
 using ZallaTec.Properties;
 using TelneBex.Reports;

@@ -53,5 +53,8 @@ namespace NorreTra.Idioma
         public static string DeleteCurrentRecord => LiteControls.Idioma.GeneralTexts.DeleteCurrentRecord;
 
         public static string RestoreBackupWarning => LiteControls.Idioma.GeneralTexts.RestoreBackupWarning;
+
+        // The copy file readers' text, also held by LiteControls' general texts.
+        public static string InvalidFileFormat => LiteControls.Idioma.GeneralTexts.InvalidFileFormat;
     }
 }

@@ -13,6 +13,8 @@ using NorreTra.Exceptions;
 
 namespace ZallaTec.Clases
 {
+    using Idioma = NorreTra.Idioma;
+
     /// <summary>
     /// Parses a semicolon-separated employee file: the first line is a header naming
     /// EmployeeDataEnum values, and every later line is one employee with exactly as many columns

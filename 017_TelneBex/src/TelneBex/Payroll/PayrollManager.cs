@@ -530,7 +530,7 @@ namespace TelneBex.Payroll
                         timecost = ((((itemsByCost[i].Time / 60) * itemsByCost[i].Prize)
                             + (((itemsByCost[i].Time % 60) / 60.0)) * itemsByCost[i].Prize));
 
-                        // Firebird and OleDB take the price with a decimal comma; other servers
+                        // Firebird and Access (OleDB) take the price with a decimal comma; other servers
                         // take a decimal point. The formatted text is changed to match the server.
                         if (IDB.CurrentServer == ServerType.FireBird || IDB.CurrentServer == ServerType.Access)
                         {

@@ -5,7 +5,7 @@ using Utils;
 using BD;
 using NorreTra.Punches;
 using Database.Enterprise.Punches;
-using ExtensionMethods;
+using CommonData.Punches;
 
 namespace TelneBex.Punches
 {
@@ -49,21 +49,18 @@ namespace TelneBex.Punches
 
         private Boolean LoadPunchWithEventSettings()
         {
-            IDB adp_NSDb = IDB.Create();
-            // The punch settings are the company's key-value rows (FICHAJES_CONFIGURACION, 1.804);
-            // with no row, manual punches and punches with an event stay unrounded.
-            adp_NSDb.Query("SELECT Nombre, Valor FROM FICHAJES_CONFIGURACION WHERE Codigo = '" + this.m_companyId.Replace("'", "''")
-                + "' AND Nombre IN ('RedondearIncidencia', 'RedondearManual')");
+            // The punch settings are the company's key-value rows (FICHAJES_CONFIGURACION, 1.804),
+            // read as NSRoundingFinder reads them; without them manual punches and punches with an
+            // event stay unrounded.
+            PunchesSettingsInfo settings = PunchesSettingsInfoProvider.Create(this.m_companyId, TelneBex.Database.EnterpriseDbManager.CreateDbManager(Shared.Common.SoftwareType.Enterprise));
 
-            while (adp_NSDb.Read())
+            if (settings != null)
             {
-                if (adp_NSDb.GetString("Nombre") == "RedondearIncidencia") this.m_mustRoundUpPunchesWithEvent = adp_NSDb.GetString("Valor").ToBool();
-                else this.m_mustRoundUpManualPunches = adp_NSDb.GetString("Valor").ToBool();
+                this.m_mustRoundUpPunchesWithEvent = settings.RoundEvents;
+                this.m_mustRoundUpManualPunches = settings.ManualRounding;
             }
 
-            adp_NSDb.CloseReader();
-
-            return !adp_NSDb.HasErrors;
+            return settings != null;
         }
 
         public void SetValueDate(DateTime valueDate)

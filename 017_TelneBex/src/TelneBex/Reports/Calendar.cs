@@ -268,6 +268,110 @@ ORDER BY e.Codigo ASC", m_companyId, m_settings.GetSetting("Anho").Value);
             return success;
         }
 
+        /// <summary>
+        /// The monthly view: 12 rows per employee or profile, one for each month of the year
+        /// (Anho). Column layout: 0 Id, 1 code, 2 name, 3 year, 4 month name, 5 agreed hours for
+        /// the month, 6..36 what each day holds (its event's description, its variant's workday or
+        /// its workday), 38..68 day codes ("I", "Var", or "T" and the day type).
+        /// </summary>
+        private bool PrepareStandardCalendar()
+        {
+            CalendarManager manager = new Utils.CalendarManager(m_companyId);
+            List<string> columns = new List<string>();
+            columns.Add("Id");
+            columns.Add("Codigo");
+            for (int i = 1; i <= 68; i++)
+            {
+                columns.Add(i.ToString());
+            }
+            string[] dayValues = new string[columns.Count];
+
+            bool isPublic;
+            string query;
+            GetReportQuery(out isPublic, out query);
+            m_reportDataSet.Start();
+            IDB connection = IDB.Create();
+            connection.Query(query);
+            bool success = !connection.HasErrors && LoadEventList() && LoadVariantList(isPublic);
+            int year = Conversor.StringToInt(m_settings.GetSetting("Anho").Value);
+
+            while (success && connection.Read())
+            {
+                string employeeId = connection.GetString("Codigo");
+                string employeeName;
+                string calendarId = string.Empty;
+
+                if (isPublic)
+                {
+                    if (!ZallaTec.Privileges.CanSeeCalendar(employeeId))
+                    {
+                        continue;
+                    }
+                    employeeName = connection.GetString("Descripcion");
+                }
+                else
+                {
+                    if (!ZallaTec.Privileges.IsInEmployees(employeeId))
+                    {
+                        continue;
+                    }
+                    employeeName = IEmployeeManager.ParseEmployeeName(connection.GetString("Nombre"), connection.GetString("Apellidos"));
+                    calendarId = connection.GetString("IdCalendario");
+                }
+
+                for (int m = 1; success && m <= 12; m++)
+                {
+                    int totalTime;
+                    success = GetStandardHours(employeeId, year, m, out totalTime);
+                    dayValues[0] = "0";
+                    dayValues[1] = employeeId;
+                    dayValues[2] = employeeName;
+                    dayValues[3] = year.ToString();
+                    dayValues[4] = CalendarFunctions.GetMonthName(m);
+                    dayValues[5] = Conversor.MinutesToTimeString(totalTime);
+
+                    for (int d = 1; d <= 31; d++)
+                    {
+                        // Days past the month's end stay blank.
+                        dayValues[d + 5] = string.Empty;
+                        dayValues[d + 37] = string.Empty;
+                        if (!success || d > DateTime.DaysInMonth(year, m))
+                        {
+                            continue;
+                        }
+
+                        Utils.DayInfo dayInfo;
+                        DateTime currentDate = new DateTime(year, m, d);
+                        success = isPublic ? manager.GetPublicDayInfo(currentDate, employeeId, out dayInfo)
+                            : manager.GetDayInfo(currentDate, employeeId, calendarId, out dayInfo);
+                        string variant;
+
+                        if (dayInfo.EventId != string.Empty)
+                        {
+                            dayValues[d + 5] = m_eventList.ContainsKey(dayInfo.EventId) ? m_eventList[dayInfo.EventId] : "I." + dayInfo.EventId;
+                            dayValues[d + 37] = "I";
+                        }
+                        else if (dayInfo.VariantId != string.Empty)
+                        {
+                            dayValues[d + 5] = m_variantList.TryGetValue(string.Format(user_dateKey, dayInfo.WorkdayId, dayInfo.VariantId), out variant)
+                                ? variant : string.Format("Var.{0}", dayInfo.VariantId);
+                            dayValues[d + 37] = "Var";
+                        }
+                        else
+                        {
+                            dayValues[d + 5] = dayInfo.WorkdayId;
+                            dayValues[d + 37] = "T" + dayInfo.DayTypeId;
+                        }
+                    }
+
+                    m_reportDataSet.Write(columns.ToArray(), dayValues);
+                }
+            }
+
+            connection.CloseReader();
+            return success;
+        }
+
         private bool GetStandardHours(string employeeId, int year, int month, out int totalTime)
         {
             IDB connection = IDB.Create();

@@ -484,7 +484,11 @@ namespace TelneBex.Reports
         /// <summary>
         /// Worked days
         /// </summary>
-        WorkedDays
+        WorkedDays,
+        /// <summary>
+        /// Basic column: one the time check report does not read data for
+        /// </summary>
+        Basic
     }
 
     /// <summary>

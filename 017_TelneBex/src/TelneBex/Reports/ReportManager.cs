@@ -3,15 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using NorreTra.Reports;
-using Reports.Items;
 using BD;
 using DB.Exceptions;
 using UTILITY = Utils;
-using TelneBex.Reports.Report.EmployeeReports;
 using Utils;
 using TelneBex.Reports.Report_management.Reports;
 using TelneBex.Reports.Report_management.Reports.Timepayroll;
-using TelneBex.Reports.Report_management.Reports.Attendances;
 using TelneBex.Reports.Report_management.Reports.Listings;
 
 namespace TelneBex.Reports
@@ -224,7 +221,7 @@ namespace TelneBex.Reports
 					tmpReport = new GeneralLog(m_companyId, reportId, ownerId);
 					break;
 				case EnumReports.Calendar:
-					tmpReport = new Reports.Report.Calendar(m_companyId, reportId, ownerId);
+					tmpReport = new Calendar(m_companyId, reportId, ownerId);
 					break;
 				case EnumReports.CalendarEvents:
 					tmpReport = new CalendarEvents(m_companyId, reportId, ownerId);

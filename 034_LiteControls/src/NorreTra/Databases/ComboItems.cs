@@ -37,6 +37,7 @@ namespace NorreTra.Databases
 		Places = Department,
 		Workcenters = Center,
 		UsedTerminalsPunchModify = Terminal,
+		Profiles = Profile,
 		PUNCH_IN = AllowedPunchesIncidences,
 		// The names the workday form and the main window (the events sent to the terminals) use.
 		CbBreaks = Interruption,

@@ -1,16 +1,9 @@
 using System.Collections.Generic;
 using System.Text;
 using Stimulsoft.Report.Components;
-using TelneBex.Reports.Report_management.Constants;
 using TelneBex.Reports.Report_management.Report_column;
 using TelneBex.Reports.Report_management.Report_column.Implementations;
-using TelneBex.Reports.Report_management.Report_settings;
-using TelneBex.Reports.Report_management.Reports.Attendance.IntradayIncidents;
-using TelneBex.Reports.Report_management.Reports.Attendance.IntradayIncidents.StateFactory;
-using TelneBex.Reports.Report_management.Reports.Common;
 using TelneBex.Reports.Report_management.Reports.Timepayroll;
-using TelneBex.Reports.Report_management.Reports.Timepayroll.TimeManagement;
-using TelneBex.Reports.Report_management.Reports.Timepayroll.TimeManagement.StateFactory;
 using BD;
 using System.Windows.Forms;
 using ZallaTec;

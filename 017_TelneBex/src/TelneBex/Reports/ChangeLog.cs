@@ -1,0 +1,64 @@
+namespace TelneBex.Reports
+{
+    using BD;
+    using Utils;
+    using ZallaTec;
+    using NorreTra;
+    using NorreTra.Reports;
+
+    /// <summary>
+    /// Change log report: one row per change (HISTORICO_CAMBIOS) of the selected employees, by the chosen user (Quien) and, when asked, by the change date (ModificadoDesde..ModificadoHasta).
+    /// </summary>
+    public class ChangeLog : GeneralReport
+    {
+        public ChangeLog(string companyId, string reportId, string ownerId) : base(companyId, reportId, ownerId)
+        {
+            m_reportType = EnumReports.ChangeLog;
+        }
+
+        public override void InitializeReport()
+        {
+            m_report.Load(TelneBex.Properties.Resources.logReport);
+        }
+
+        /// <summary>
+        /// The change filters: the user who made the change (Quien, "All" for anyone), and the
+        /// change date range when its check is set.
+        /// </summary>
+        private string GetChangeSelection()
+        {
+            string filter = string.Empty;
+            string who = m_settings.GetSetting("Quien").Value;
+
+            if (!string.IsNullOrEmpty(who) && who != "All")
+            {
+                filter += string.Format(" AND h.IdUsuario = '{0}'", EscapeSql(who));
+            }
+            if (Conversor.StringToBool(m_settings.GetSetting("VerFichajePorModificacion").Value))
+            {
+                filter += string.Format(" AND h.Fecha >= '{0}' AND h.Fecha <= '{1}'", EscapeSql(m_settings.GetSetting("ModificadoDesde").Value), EscapeSql(m_settings.GetSetting("ModificadoHasta").Value));
+            }
+
+            return filter;
+        }
+
+        protected override bool PrepareReportData()
+        {
+            string query = string.Format("SELECT h.IdEmpleado, e.Nombre, e.Apellidos, e.IdUbicacion, e.IdCentro, h.Fecha, h.Hora, h.TipoMensaje, h.ValorViejo, h.ValorNuevo, h.Observaciones, h.IdUsuario FROM HISTORICO_CAMBIOS{0} h INNER JOIN EMPLEADOS{0} e ON h.IdEmpleado = e.Codigo WHERE 1 = 1 {1}{2} ORDER BY h.IdEmpleado, h.Fecha, h.Hora", m_companyId, GetEmployeeSelection(), GetChangeSelection());
+            IDB db = IDB.Create(query);
+            m_reportDataSet.Start();
+            while (db.Read())
+            {
+                // Employees hidden by the user's privileges are left out.
+                if (Privileges.CanSeeEmployee(db.GetString("IdEmpleado"), db.GetString("IdUbicacion"), db.GetString("IdCentro")))
+                {
+                    m_reportDataSet.Write(new string[] { "Codigo", "1", "2", "3", "4", "5", "6", "7", "8" },
+                        new string[] { db.GetString("IdEmpleado"), IEmployeeManager.ParseEmployeeName(db.GetString("Nombre"), db.GetString("Apellidos")), Conversor.StringToDate(db.GetString("Fecha"), true).ToShortDateString(), db.GetString("Hora"), db.GetString("TipoMensaje"), db.GetString("ValorViejo"), db.GetString("ValorNuevo"), db.GetString("Observaciones"), db.GetString("IdUsuario") });
+                }
+            }
+            db.CloseReader();
+
+            return !db.HasErrors;
+        }
+    }
+}
