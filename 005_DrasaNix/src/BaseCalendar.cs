@@ -266,6 +266,28 @@ namespace DrasaNix
         /// </summary>
         Cylindrical = Cylinder,
         Diamond = Radial_FromCenter,
+        /// <summary>
+        /// The fingerprint control's name: a blend out from the centre, as Radial_FromCenter.
+        /// </summary>
+        Radial = Radial_FromCenter,
+        /// <summary>
+        /// The master report settings form's name: a blend out from the centre, as Radial_FromCenter.
+        /// </summary>
+        FromCenter_WhiteTransparency = Radial_FromCenter,
+        /// <summary>
+        /// The calendar report screens' names: the blend from the top left corner, the top-to-bottom
+        /// blend, the vertical one centred, and the glass looks.
+        /// </summary>
+        TopLeft = Diagonal_TopLeft_BottomRight,
+        TopCenter = TopBottom,
+        VerticalCenter = Vertical_Center,
+        GlassVertical = Glass,
+        GlassHorizontalReverse = GlassVariant,
+        GlassHorizontalReverse2 = GlassVariant,
+        /// <summary>
+        /// The attendance percentage screen's name: a plain blend along the angle, as Linear.
+        /// </summary>
+        Object = Linear,
         HorizontalCenter = Middle,
         /// <summary>
         /// The employee, punch and terminal forms' names: a full blend, a blend along the angle, the
@@ -352,8 +374,19 @@ namespace DrasaNix
         /// RoundedEdges1): a top-to-bottom blend, drawn as TopBottom; the rounded edges add nothing to it.
         /// </summary>
         TopToBottom = TopBottom,
+        /// <summary>
+        /// The card report's name: the second colour in the middle, the same as Middle.
+        /// </summary>
+        Elliptical = Middle,
         RoundedEdges1 = 0,
         RoundedEdges2 = 0,
+        /// <summary>
+        /// The report screens' and viewers' names: the top-to-bottom blend with one or two colours,
+        /// and the bottom-to-top one.
+        /// </summary>
+        TopToBottom1Color = TopBottom,
+        TopToBottom2Color = TopBottom,
+        BottomTop = BottomToTop,
     }
     #endregion
     #region SelectedField
@@ -478,7 +511,11 @@ namespace DrasaNix
         FourDigits = Label,
         WestYYYYEastReign = Label,
         FourDigit = Label,
-        DiffWithCurrentSystemYearLessThanFive = Label
+        DiffWithCurrentSystemYearLessThanFive = Label,
+        /// <summary>
+        /// The full year in a label, the same as Label (the report screens name it so).
+        /// </summary>
+        Complete = Label
     }
     #endregion
 
@@ -529,6 +566,7 @@ namespace DrasaNix
         /// </summary>
         Int = IntegerOnly,
         Numeric = IntegerOnly,
+        Integer = IntegerOnly,
         OnlyLetters = OnlyText,
         /// <summary>
         /// Any character (no filter, as Alphanumeric).
@@ -544,9 +582,18 @@ namespace DrasaNix
         /// </summary>
         Text = OnlyText,
         /// <summary>
+        /// Integers, the same as IntegerOnly (the new code form names it so).
+        /// </summary>
+        Numerics = IntegerOnly,
+        /// <summary>
         /// The report screens' names: any character, any text, numbers and letters.
         /// </summary>
         AllCharactersExceptScapeChar = All,
+        /// <summary>
+        /// The calendar report screens' names for any character, as All.
+        /// </summary>
+        AllCharacters = All,
+        CharacterValue = All,
         Alfabetico = Alphabetical,
         AlphaNumeric = Alphanumeric
     }
@@ -581,7 +628,15 @@ namespace DrasaNix
         /// <summary>
         /// 123,456 format
         /// </summary>
-        Comma = 44
+        Comma = 44,
+        /// <summary>
+        /// The same as Comma (the fingerprint control names it so).
+        /// </summary>
+        Coma = Comma,
+        /// <summary>
+        /// The calendar report's name, combined with Dot and Comma: adds no other separator, as Dot.
+        /// </summary>
+        Custom = Dot
     }
     #endregion
     #region MouseState

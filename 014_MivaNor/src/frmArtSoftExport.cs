@@ -9,7 +9,7 @@ using BD;
 using ExtensionMethods;
 using Shared.Common;
 using LiteControls.Forms;
-using LiteControls.Forms.FormattedFormTemplate;
+using static LiteControls.Forms.FormattedFormTemplate;
 using DrasaNix;
 using NorreTra.Databases;
 

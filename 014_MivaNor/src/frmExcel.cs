@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using BD;
 using DrasaNix;
 using DrasaNix.Enums;
-using LiteControls.Forms.FormattedFormTemplate;
+using static LiteControls.Forms.FormattedFormTemplate;
 using NorreTra.ExtensionMethods;
 using ExtensionMethods;
 using NorreTra.Databases;

@@ -5,7 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 
 using BD;
-using LiteControls.Forms.FormattedFormTemplate;
+using static LiteControls.Forms.FormattedFormTemplate;
 using LiteControls.Forms;
 using XPTable.Editors;
 using XPTable.Events;
@@ -151,6 +151,38 @@ namespace MivaNor
             {
                 // The message is stored in IDB.Err so ExportData can show it like a database
                 // error.
+                IDB.Err.Description = error.Message;
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// The same lines as the plain text export, one sheet row each: employee, export code and
+        /// time in the first three columns.
+        /// </summary>
+        private bool ExportToExcel(string fileName, List<ExportInfo> exportInfo)
+        {
+            try
+            {
+                var document = new XLSExportDemo.ExcelDocument();
+                int row = 0;
+                foreach (var data in exportInfo)
+                {
+                    document.WriteCell(row, 0, StringExtensions.ToInt(data.EmployeeId));
+                    document.WriteCell(row, 1, data.ExportId);
+                    document.WriteCell(row, 2, data.Time);
+                    row++;
+                }
+
+                using (var file = new FileStream(fileName, FileMode.Create))
+                {
+                    document.Save(file);
+                }
+
+                return true;
+            }
+            catch (Exception error)
+            {
                 IDB.Err.Description = error.Message;
                 return false;
             }

@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using NorreTra.Reports;
 using NorreTra.ExtensionMethods;
 using ExtensionMethods;
-using Utils = global::Utils;
 
 namespace ZallaTec
 {
@@ -197,7 +196,7 @@ namespace ZallaTec
             this.m_cmbDepartment.SelectedIndex = 0;
             // Starts a fresh report owned by the current user. Save later overwrites its title,
             // owner and settings.
-            this.m_currentReport = this.m_reportManager.CreateEmptyReport(NorreTra.Reports.EnumReports.Accesos, this.UserInfo.Id);
+            this.m_currentReport = this.m_reportManager.CreateEmptyReport(NorreTra.Reports.EnumReports.Accesos, UserInfo.Id);
 
             // Default range is the whole current month. For example, in a 30-day month this runs
             // from day 1 to day 30. DaysInMonth gives the last day, so February and leap years

@@ -12,10 +12,11 @@ using NorreTra;
 using NorreTra.Reports;
 using CommonData.CodeLenghts;
 using ExtensionMethods;
+using Shared.Common;
 
 namespace ZallaTec
 {
-    public class AccrualReport : ReportSelectionControl, XLSExportDemo.IExportableToExcel
+    public class AccrualReport : ReportSelectionControl, IExportableToExcel
     {
         private const string DepartmentGroupKey = "Department";
         private const string EmployeeGroupKey = "Employee";

@@ -17,6 +17,7 @@ namespace ZallaTec
     using ZallaTec.Properties;
     using ZallaTec.Idioma;
     using XLSExportDemo;
+    using static ZallaTec.Privileges;
 
     public class CalendarEventsReport : ReportSelectionControl, IExportableToExcel
     {

@@ -21,5 +21,15 @@ namespace ZallaTec
 		public DateTime InitialDate;
 		public DateTime EndingDate;
 		public string LastCountrySelected;
+
+		/// <summary>012's calendar generation control's name for the incidents.</summary>
+		public List<DateEvent> Events { get { return Incidents; } set { Incidents = value; } }
+
+		/// <summary>012's calendar generation control's name for UseWeekday.</summary>
+		public NorreTra.Calendar.GenerationSeed Seed
+		{
+			get { return UseWeekday ? NorreTra.Calendar.GenerationSeed.DayOfWeek : NorreTra.Calendar.GenerationSeed.ReferenceDate; }
+			set { UseWeekday = value == NorreTra.Calendar.GenerationSeed.DayOfWeek; }
+		}
 	}
 }

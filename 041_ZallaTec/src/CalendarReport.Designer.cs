@@ -59,7 +59,7 @@ namespace ZallaTec {
 
         public override bool Save() {
             this.m_currentReport.Title = this.m_txtTitle.Text;
-            this.m_currentReport.OwnerId = this.UserInfo.Id;
+            this.m_currentReport.OwnerId = UserInfo.Id;
             this.AddSettings();
             return m_currentReport.SaveReport();
         }

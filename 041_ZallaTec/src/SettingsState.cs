@@ -9,6 +9,8 @@ namespace ZallaTec
 		InvalidDayType,
 		InvalidHoliday,
 		InvalidIncident,
-		InvalidPeriod
+		InvalidPeriod,
+		// 012's calendar generation control's name for an invalid incident.
+		InvalidEvent = InvalidIncident
 	}
 }

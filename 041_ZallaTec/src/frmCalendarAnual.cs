@@ -11,13 +11,14 @@ using LiteControls.Forms;
 using Shared.Common;
 using Utils;
 using DrasaNix;
-using ZKEUEmKeeperNet;
 using ZallaTec.Idioma;
 using ZallaTec.Properties;
 using NorreTra;
 using NorreTra.Punches;
 using TelneBex.Punches;
 using TelneBex.Forms;
+
+using VariantType = CommonData.EnterpriseRepository.VariantType;
 
 namespace ZallaTec {
     public class frmCalendarAnual : CalendarBase {
@@ -181,7 +182,7 @@ namespace ZallaTec {
 
             // The builder reads the rows from the query just run on db, so the query must come
             // first.
-            punches.AddRange(Database.Enterprise.Punches.Builder.PunchBuilderManager.CreateSimplePunches(db, employeeId: m_cmbEmployee.SelectedKey, dates: true).Build());
+            punches.AddRange(Database.Enterprise.Punches.Builder.PunchBuilderManager.CreateSimplePunches(db, employeeId: m_cmbEmployee.SelectedKey, dbFormat: true).Build());
 
             return !db.HasErrors;
 
@@ -275,7 +276,7 @@ namespace ZallaTec {
         /// <returns> True if the Load was successful. False otherwise.</returns>
         private bool LoadCmbCalendar() {
             //Load Calendars
-            return FormattedFormTemplate.ComboManager.FillCombo(this.m_cmbCalendars, true, Databases.ComboItems.Calendar);
+            return FormattedFormTemplate.ComboManager.FillCombo(this.m_cmbCalendars, true, NorreTra.Databases.ComboItems.Calendar);
         }
         /// <summary>
         /// Loads the years list.
@@ -288,7 +289,7 @@ namespace ZallaTec {
         /// Codigo, so the two stay matched. The selection is cleared afterwards.
         /// </summary>
         protected override bool LoadDayTypes() {
-            var reader = FormattedFormTemplate.ComboManager.GetReader(Databases.ComboItems.CalendarDays);
+            var reader = FormattedFormTemplate.ComboManager.GetReader(NorreTra.Databases.ComboItems.CalendarDays);
 
             this.m_cmbDayType.Clear();
             this.m_cdkCalendarKey.CalendarValues.Clear();
@@ -311,7 +312,7 @@ namespace ZallaTec {
         /// <returns> True if the Load was successful. False otherwise.</returns>
         private bool LoadWorkdays() {
             ImageComboItem[] items;
-            var allOk = FormattedFormTemplate.ComboManager.GetComboItems(out items, Databases.ComboItems.Incidence);
+            var allOk = FormattedFormTemplate.ComboManager.GetComboItems(out items, NorreTra.Databases.ComboItems.Incidence);
             //Add the "None" option.
             this.m_cmbWorkday.Clear();
             this.m_cmbWorkday.AddItem(Miscelanea.None, " ");

@@ -456,7 +456,7 @@ namespace ZallaTec
 						var schedule = string.Empty;
 						if (success)
 						{
-							success = calManager.GetDayInfo(modDays[i], employeeId, ref dayInfo);
+							success = calManager.GetDayInfo(modDays[i], employeeId, out dayInfo);
 							// A variant with VariantType.Variant takes its schedule from the
 							// employee's workday variant. Otherwise the schedule already recorded
 							// in the day's closure is reused.
@@ -924,7 +924,7 @@ namespace ZallaTec
 			cmbVariant.AddItem(ZallaTec.Idioma.Miscelanea.NoneF);
 			cmbVariant.AddItem(ZallaTec.Idioma.Miscelanea.EmployeesWorkday, "0");
 
-			int lastVariant = (Template.m_softwareType == SoftwareType.Personnel) ? 3 : 10;
+			int lastVariant = (Template.m_softwareType == Shared.Common.SoftwareType.Personnel) ? 3 : 10;
 			for (int ctVar = 1; ctVar < lastVariant; ctVar++)
 			{
 				cmbVariant.AddItem(ZallaTec.Idioma.Miscelanea.Variant + " " + ctVar, ctVar.ToString());
@@ -1038,7 +1038,7 @@ namespace ZallaTec
 		/// </summary>
 		private string SetIncident(DateTime date, string dayTypeId)
 		{
-			CommonData.DayTypes.DayType dayType;
+			Utils.DayType dayType;
 			for (int i = 0; i < incidents.Count; i++)
 			{
 				if (incidents[i].Start <= date && incidents[i].Ending >= date)
@@ -1050,11 +1050,11 @@ namespace ZallaTec
 						case EventDays.Both_days:
 							return incidents[i].EventId;
 						case EventDays.Only_workday:
-							if (dayType != CommonData.DayTypes.DayType.NoWork)
+							if (dayType != Utils.DayType.NoWork)
 								return incidents[i].EventId;
 							break;
 						case EventDays.Only_nonworkday:
-							if (dayType == CommonData.DayTypes.DayType.Workday)
+							if (dayType == Utils.DayType.Workday)
 								return incidents[i].EventId;
 							break;
 					}
@@ -1070,9 +1070,9 @@ namespace ZallaTec
 		/// </summary>
 		private string SetVariant(DateTime date, string dayTypeId, string variantId)
 		{
-			CommonData.DayTypes.DayType dayType = calendar.IsWorkingDay(dayTypeId);
+			Utils.DayType dayType = calendar.IsWorkingDay(dayTypeId);
 
-			for (int i = 0; (dayType != CommonData.DayTypes.DayType.NoWork && i < variants.Count); i++)
+			for (int i = 0; (dayType != Utils.DayType.NoWork && i < variants.Count); i++)
 			{
 				if (variants[i].Start <= date && variants[i].Ending >= date)
 				{
@@ -1504,7 +1504,7 @@ namespace ZallaTec
     /// </summary>
     private void HideOrShowControls()
     {
-      bool shift = Template.m_softwareType == SoftwareType.Shift;
+      bool shift = Template.m_softwareType == Shared.Common.SoftwareType.Shift;
 
       m_cmdAnnualView.Visible = shift;
       chkVariantForcesWorkday.Visible = shift;

@@ -30,6 +30,8 @@ namespace ZallaTec
         //atributos
         IReportSelectionControl currentReport;
         bool reportOk;
+        // Id of the report last chosen in the list; Cancel reloads it.
+        string code;
 
         #region atributos de clase
         CultureInfo bw_cultureinfo;
@@ -285,7 +287,7 @@ namespace ZallaTec
         {
             // Access, notes and payroll settings are offered only in the Enterprise edition; the
             // other types appear in every edition.
-            bool reloadNominaFeature = Template.m_softwareType == SoftwareType.Enterprise;
+            bool reloadNominaFeature = Template.m_softwareType == Shared.Common.SoftwareType.Enterprise;
 
             m_cmbType.AddItem(Reporte.EmployeeReport, m_employeeReport.ReportTypeId);
             if (reloadNominaFeature)
@@ -568,6 +570,32 @@ namespace ZallaTec
             // Runs on the worker thread; the result is kept in a field for the completion handler
             // to read.
             reportOk = currentReport.ShowReport();
+        }
+
+        /// <summary>
+        /// Back on the UI thread: opens the shared viewer with the built report, or shows why it
+        /// could not be built.
+        /// </summary>
+        private void bw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            m_progressBar.Visible = false;
+            if (!reportOk)
+            {
+                MessageBox.Show(Err.Description, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            // An empty report was already announced by ShowReport; nothing opens.
+            if (currentReport.HasRows)
+            {
+                ReportSelectionControl report = (ReportSelectionControl)currentReport;
+                frmMasterReportView viewer = frmMasterReportView.GetInstance();
+                viewer.Report = report.Report;
+                viewer.Text = report.Title;
+                viewer.SetOrientationMethod = new SetPageOrientation(report.SetOrientation);
+                viewer.RedrawMethod = new RedrawReport(report.RedrawReport);
+                viewer.RenderReport(report.DataSet);
+                frmMasterReportView.Open(MdiParent);
+            }
         }
 
         #region miembros de toolbar

@@ -338,17 +338,22 @@ namespace ZallaTec
             }
             m_userId = id;
 
-            // A root user needs no company privileges; the others get theirs, one entry a privilege.
-            DbManagerBase manager = Manager;
-            bool ok = manager.DeleteConfiguration<UserPrivilegesCompaniesTable>(PrivilegesFilter(id));
-            if (ok && !m_chkRoot.Checked)
+            // A root user needs no company privileges (a new one has none to remove, as at the first
+            // start, before any company); the others get theirs, one entry a privilege.
+            bool ok = true;
+            if (!isNew || !m_chkRoot.Checked)
             {
-                List<GroupConfiguration> privileges = new List<GroupConfiguration> { GroupConfiguration.Create(id, "employee", m_txtEmployee.Text) };
-                for (int i = 0; i < AccessColumns.Length; i++)
-                    privileges.Add(GroupConfiguration.Create(id, AccessColumns[i], Math.Max(m_cmbAccess[i].SelectedIndex, 0)));
-                for (int i = 0; i < FlagColumns.Length; i++)
-                    privileges.Add(GroupConfiguration.Create(id, FlagColumns[i], m_lstFlags.GetItemChecked(i)));
-                ok = manager.SaveConfiguration<UserPrivilegesCompaniesTable>(CompanyGroupConfiguration.Create(null, Template.companyId, privileges));
+                DbManagerBase manager = Manager;
+                ok = isNew || manager.DeleteConfiguration<UserPrivilegesCompaniesTable>(PrivilegesFilter(id));
+                if (ok && !m_chkRoot.Checked)
+                {
+                    List<GroupConfiguration> privileges = new List<GroupConfiguration> { GroupConfiguration.Create(id, "employee", m_txtEmployee.Text) };
+                    for (int i = 0; i < AccessColumns.Length; i++)
+                        privileges.Add(GroupConfiguration.Create(id, AccessColumns[i], Math.Max(m_cmbAccess[i].SelectedIndex, 0)));
+                    for (int i = 0; i < FlagColumns.Length; i++)
+                        privileges.Add(GroupConfiguration.Create(id, FlagColumns[i], m_lstFlags.GetItemChecked(i)));
+                    ok = manager.SaveConfiguration<UserPrivilegesCompaniesTable>(CompanyGroupConfiguration.Create(null, Template.companyId, privileges));
+                }
             }
             if (!ok)
             {

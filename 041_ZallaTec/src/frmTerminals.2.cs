@@ -379,10 +379,10 @@ namespace ZallaTec {
         /// </summary>
         private void DeviceType_CheckedChanged(object sender, EventArgs e) {
             if (m_rbAccess.Checked) {
-                deviceType = CommonData.Devices.DeviceType.AccessControl;
+                deviceType = CommonData.Devices.DeviceType.AccessOnly;
             }
             if (m_rbAttendanceAccess.Checked) {
-                deviceType = CommonData.Devices.DeviceType.ACPlusAttendance;
+                deviceType = CommonData.Devices.DeviceType.AttendanceAccess;
             }
             if (m_rbAttendance.Checked) {
                 deviceType = CommonData.Devices.DeviceType.AttendanceOnly;

@@ -23,6 +23,16 @@ namespace ExtensionMethods
         public static bool IsEven(this int value) => value % 2 == 0;
 
         /// <summary>
+        /// Whether the list holds an odd number of items (the punch lists of a day: one entry lacks its exit).
+        /// </summary>
+        public static bool IsOdd<T>(this ICollection<T> items) => items.Count.IsOdd();
+
+        /// <summary>
+        /// Whether the list holds an even number of items; an empty list counts as even only when emptyIsEven is set.
+        /// </summary>
+        public static bool IsEven<T>(this ICollection<T> items, bool emptyIsEven) => items.Count == 0 ? emptyIsEven : items.Count.IsEven();
+
+        /// <summary>
         /// The number as digits only, with no group separators ("1234").
         /// </summary>
         public static string ToNumericString(this int value) => value.ToString(System.Globalization.CultureInfo.InvariantCulture);

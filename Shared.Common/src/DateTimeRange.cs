@@ -57,10 +57,18 @@ namespace Shared.Common
 
         /// <summary>
         /// From the start day at its time to the end day at its time; with dayOnly the days' own time of
-        /// day is dropped first (WorkdayData.DefaultLimits, DateTimeRangePicker).
+        /// day is dropped first (WorkdayData.DefaultLimits, DateTimeRangePicker). A start later than the end
+        /// throws InvalidRangeException, which the picker shows.
         /// </summary>
-        public static DateTimeRange Create(DateTime startDay, TimeSpan startTime, DateTime endDay, TimeSpan endTime, bool dayOnly) =>
-            new DateTimeRange((dayOnly ? startDay.Date : startDay) + startTime, (dayOnly ? endDay.Date : endDay) + endTime);
+        public static DateTimeRange Create(DateTime startDay, TimeSpan startTime, DateTime endDay, TimeSpan endTime, bool dayOnly)
+        {
+            var range = new DateTimeRange((dayOnly ? startDay.Date : startDay) + startTime, (dayOnly ? endDay.Date : endDay) + endTime);
+            if (!range.IsValid)
+            {
+                throw new InvalidRangeException(range.Start, range.End);
+            }
+            return range;
+        }
 
         /// <summary>
         /// The whole day of the date, from 00:00 to its last tick.

@@ -96,12 +96,12 @@ namespace Tests.CommonDataPart
 
             var bio = stored.AdaptTo<UnifiedBioData>();
 
-            Assert.Equal(FingerType.LeftIndex, bio.BioNumber);
+            Assert.Equal(FingerType.Right_RingFinger, bio.BioNumber);
             Assert.True(bio.Validate().Success, (string)bio.Validate());
             Assert.Equal("Pin=12\tNo=3\tIndex=0\tValid=1\tDuress=0\tType=1\tMajorVer=10\tMinorVer=0\tFormat=0\tTmp=TPL", bio.GetDevicePayload());
 
             UnifiedBioData queued = bio.GetComandosData(null);
-            Assert.Equal(FingerType.LeftIndex, queued.BioNumber);
+            Assert.Equal(FingerType.Right_RingFinger, queued.BioNumber);
             Assert.Equal("10", queued.BioVersion.VersionRaw);
 
             bio.BioVersion = global::CommonData.Devices.Version.CreateFullVersion(BioDataType.Fingerprint, "15.0");

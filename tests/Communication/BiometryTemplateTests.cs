@@ -14,7 +14,7 @@ namespace Tests.Communication
         [Fact]
         public void AnEnrolledFingerBecomesAFingerprintRecordWithItsFingerAndNormalisedVersion()
         {
-            var finger = new FingerprintTemplate((int)FingerType.RightIndex, "TPL", "0042", "10");
+            var finger = new FingerprintTemplate((int)FingerType.Right_ForeFinger, "TPL", "0042", "10");
 
             BiometryTemplate biometry = finger.ToBiometry();
             var unified = ((ISDKParseable<UnifiedBioData>)biometry).ParseEntity();
@@ -23,7 +23,7 @@ namespace Tests.Communication
             Assert.Equal((int)BioDataType.Fingerprint, biometry.Tipo);
             Assert.Equal("0042", unified.EmployeeID);
             Assert.Equal(BioDataType.Fingerprint, unified.BioType);
-            Assert.Equal((int)FingerType.RightIndex, unified.BioNumber.GetHashCode());
+            Assert.Equal((int)FingerType.Right_ForeFinger, unified.BioNumber.GetHashCode());
             Assert.Equal(0, unified.Index);
             Assert.Equal("10.0", unified.BioVersion.VersionRaw);
             Assert.Equal("TPL", unified.Template);

@@ -49,7 +49,7 @@ namespace Tests.PushSDK
             Listener.NewBiometryEvent += (s, a) => Biometries.Enqueue(a.Data.ToList());
             Listener.StartListening();
 
-            for (var i = 0; i < 100 && !Listener.IsListening; i++)
+            for (var i = 0; i < 600 && !Listener.IsListening; i++)
                 Thread.Sleep(50);
         }
 

@@ -33,5 +33,14 @@ namespace Tests.SharedCommon
             Assert.False(Nine.Date.AddDays(1).AddTicks(-1).IsInRange(day, true, false));
             Assert.False(Nine.Date.AddDays(1).IsInRange(day, true, true));
         }
+
+        [Fact]
+        public void ARangePickedFromDaysAndTimesMustNotEndBeforeItStarts()
+        {
+            var range = DateTimeRange.Create(Nine, new TimeSpan(8, 0, 0), Nine, new TimeSpan(17, 0, 0), true);
+
+            Assert.Equal(DateTimeRange.Create(Nine.Date.AddHours(8), Nine.Date.AddHours(17)), range);
+            Assert.Throws<InvalidRangeException>(() => DateTimeRange.Create(Nine, new TimeSpan(17, 0, 0), Nine, new TimeSpan(8, 0, 0), true));
+        }
     }
 }

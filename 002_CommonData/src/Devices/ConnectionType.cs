@@ -12,6 +12,8 @@ namespace CommonData.Devices
         Reader = 4,
         // A terminal read through its USB drive (the DST settings are not sent to it).
         Usb = 5,
+        // A terminal on a serial port (the terminals form's other choice beside Ethernet).
+        ConnectionCOM = 6,
         // The way a device is reached names its protocol: a device that pushes speaks PushSDK, and
         // one that is polled, reached over TCP or by hand speaks the ZK SDK.
         Push = PushSDK,

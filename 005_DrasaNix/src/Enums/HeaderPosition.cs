@@ -40,6 +40,11 @@ namespace DrasaNix.Enums
         Center = Top,
 
         /// <summary>
+        /// Header across the whole top, the same as Top (the fingerprint control names it so).
+        /// </summary>
+        TopFull = Top,
+
+        /// <summary>
         /// Bottom position. 
         /// </summary>
         Bottom, 
@@ -67,6 +72,11 @@ namespace DrasaNix.Enums
         /// <summary>
         /// Left position inside the group, the same as Left.
         /// </summary>
-        InsideLeft = Left
+        InsideLeft = Left,
+
+        /// <summary>
+        /// No header, the same as None (the card report names it so).
+        /// </summary>
+        Hidden = None
     }
 }

@@ -5,14 +5,13 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using LiteControls.Forms;
-using LiteDataDeclaration;
 using Shared;
 using Utils;
 using XPTable.Renderers;
 using DrasaNix;
 using DrasaNix.Enums;
 using NorreTra.Idioma;
-using BD.IDB;
+using static BD.IDB;
 using CommonData.EnterpriseRepository;
 
 namespace NorreTra
@@ -23,7 +22,7 @@ namespace NorreTra
 
         public ICalendar ActiveCalendar { get; set; }
         public string WorkDay { get; set; }
-        public VariantType TypeVariant { get; set; }
+        public CommonData.EnterpriseRepository.VariantType TypeVariant { get; set; }
 
         #endregion//Public properties
 
@@ -712,6 +711,21 @@ namespace NorreTra
             };
             ActiveCalendar.ChangeDataCell(dayInfo);
             ActiveCalendar.ClearSelection();
+        }
+
+        /// <summary>
+        /// Fills the form's own lookups once the day types, incidents and variants are loaded; the derived forms fill it.
+        /// </summary>
+        protected virtual void LoadData()
+        {
+        }
+
+        /// <summary>
+        /// Fills the variant combo; the derived forms fill it with their variants.
+        /// </summary>
+        protected virtual bool LoadVariants()
+        {
+            return true;
         }
 
         /// <summary>

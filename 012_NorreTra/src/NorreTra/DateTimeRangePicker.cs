@@ -85,7 +85,7 @@ namespace NorreTra
         /// This overload shows the dialog without blocking, so results must be read later through
         /// Range.
         /// </summary>
-        public static void Open(Form parent, string text, DbManagerBase dbManager) {
+        public static void Open(System.Windows.Forms.Form parent, string text, DbManagerBase dbManager) {
             CreateInstance(dbManager, text);
 
             m_instance.WindowState = FormWindowState.Normal;

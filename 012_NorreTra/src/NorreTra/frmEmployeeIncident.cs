@@ -53,7 +53,7 @@ namespace NorreTra
         /// <summary>
         /// Opens a new, unique form instance.
         /// </summary>
-        public static void Open(Form parent)
+        public static void Open(System.Windows.Forms.Form parent)
         {
             CreateInstance();
             m_instance.WindowState = FormWindowState.Normal;

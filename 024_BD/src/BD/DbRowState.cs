@@ -8,6 +8,8 @@ namespace BD
     {
         Deleted = 0,
         Modified = 1,
+        // A terminal saved and in use (the terminals form records it last, beside Modified).
+        Active = 2,
 
         Delete = Deleted,
         DELETED = Deleted,

@@ -45,5 +45,41 @@ namespace BD
             }
             return command;
         }
+
+        /// <summary>
+        /// Runs the query <paramref name="sql"/> (values as in Create) on a connection of its own and
+        /// hands each row on; on a database error IDB.Err holds it and the result is false.
+        /// </summary>
+        public static bool Read(string sql, Action<DbDataReader> row, params object[] values)
+        {
+            try
+            {
+                using (DbConnection connection = Open())
+                using (DbCommand command = Create(connection, null, sql, values))
+                using (DbDataReader reader = command.ExecuteReader())
+                {
+                    while (reader.Read())
+                        row(reader);
+                }
+                return true;
+            }
+            catch (DbException ex)
+            {
+                IDB.Err.Description = ex.Message;
+                return false;
+            }
+        }
+
+        /// <summary>The column's text as IDB.GetString gives it: trimmed, empty for null.</summary>
+        public static string GetString(this DbDataReader row, string column)
+        {
+            return row[column] == DBNull.Value ? string.Empty : Convert.ToString(row[column]).Trim();
+        }
+
+        /// <summary>The column's number as IDB.GetInt gives it: 0 for null.</summary>
+        public static int GetInt(this DbDataReader row, string column)
+        {
+            return row[column] == DBNull.Value ? 0 : Convert.ToInt32(row[column]);
+        }
     }
 }

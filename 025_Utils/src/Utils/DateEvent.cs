@@ -13,7 +13,15 @@ namespace Utils
     // The employee form's names for the rules above.
     All = AllDays,
     NonWorking = IgnoreHolidays,
-    Working = OnlyWorkingDays
+    Working = OnlyWorkingDays,
+    // The calendar views' names (the year view, the employees' month view and the calendars form).
+    WorkingDays = OnlyWorkingDays,
+    NonWorkingDays = IgnoreHolidays,
+    WorkDays = OnlyWorkingDays,
+    NotWorkDays = IgnoreHolidays,
+    Both_days = AllDays,
+    Only_workday = OnlyWorkingDays,
+    Only_nonworkday = IgnoreHolidays
   }
 
   public struct DateEvent

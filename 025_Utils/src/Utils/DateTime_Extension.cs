@@ -31,6 +31,15 @@ namespace Utils {
         /// <summary>
         /// The time check report's name for the other day not worked beside NonWorking.
         /// </summary>
-        NonWorkingWeek = Holiday
+        NonWorkingWeek = Holiday,
+        /// <summary>
+        /// The employees' calendar's name for a working day.
+        /// </summary>
+        Working = WorkingDay,
+        /// <summary>
+        /// The calendars form's names: a holiday and a working day.
+        /// </summary>
+        NoWork = Holiday,
+        Workday = WorkingDay
     }
 }

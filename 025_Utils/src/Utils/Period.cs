@@ -28,6 +28,8 @@ namespace Utils
 		Last = Never,
 		// The names the accrual load settings form gives them.
 		DAILY = Day,
+		// The accrual report's name for it.
+		Daily = Day,
 		WEEKLY = Week,
 		MONTHLY = Month,
 		ANNUAL = Year,

@@ -27,6 +27,8 @@ namespace DrasaNix
 		TotalHours = 5,
 		// Kept as a length in ticks.
 		SaveAsTicks = 6,
+		// The range picker's name for it.
+		Ticks = SaveAsTicks,
 		// The control's default unit.
 		Default = SaveSeconds,
 		TotalSeconds = SaveSeconds,

@@ -21,6 +21,9 @@ using NorreTra.Punches;
 using ExtensionMethods;
 using Row = XPTable.Models.Row;
 
+using VariantType = CommonData.EnterpriseRepository.VariantType;
+using DayType = Utils.DayType;
+
 namespace DrasaNix
 {
 	public partial class CalendarEmployees : UserControl, ICalendar
@@ -143,7 +146,7 @@ namespace DrasaNix
 				DayInfo dayInfo = (DayInfo)this.m_cellMouseEnter.Cell.Tag;
 				string text = string.Empty;
 				DateTime dateTime = dayInfo.Date.StringToDate();
-				text = string.Format("{0}: {1} <{2}>", Idioma.Reporte.Date, dateTime.ToShortDateString(), dateTime.GetDayInitial());
+				text = string.Format("{0}: {1} <{2}>", TelneBex.Idioma.Reporte.Date, dateTime.ToShortDateString(), dateTime.GetDayInitial());
 				Point location2 = this.m_cellMouseEnter.CellRect.Location;
 				location2.Y += this.m_cellMouseEnter.CellRect.Height;
 				// The tooltip is placed just below the cell and hides after 2800 ms.
@@ -456,6 +459,297 @@ namespace DrasaNix
 			}
 		}
 
+		/// <summary>
+		/// The row of the employee, or -1 when the grid does not show that employee.
+		/// </summary>
+		private int RowOfEmployee(string employeeId)
+		{
+			for (int i = 0; i < this.m_tmEmployeeCalendar.Rows.Count; i++)
+			{
+				if (((InfoCalendarEmployee)this.m_tmEmployeeCalendar.Rows[i].Tag).IdEmployee == employeeId)
+				{
+					return i;
+				}
+			}
+			return -1;
+		}
+
+		private int DaysInMonth()
+		{
+			return DateTime.DaysInMonth(Convert.ToInt32(this.Year), Convert.ToInt32(this.Month));
+		}
+
+		/// <summary>
+		/// Shows one day of an employee in its cell (the column is the day of the "yyyyMMdd" date),
+		/// coloured by its day type, with its event or else its variant written in it.
+		/// </summary>
+		private void PaintDay(DayInfo dayInfo, string employeeId)
+		{
+			int row = this.RowOfEmployee(employeeId);
+			if (row == -1)
+			{
+				return;
+			}
+			Cell cell = this.m_tmEmployeeCalendar[row, dayInfo.Date.Substring(6, 2).StringToInt()];
+			Color backColor = CalendarColorKeys.ColorValues[dayInfo.DayTypeId.StringToInt()];
+			if (!string.IsNullOrEmpty(dayInfo.EventId))
+			{
+				cell.Font = new Font(this.Font.Name, 7f);
+				cell.Text = dayInfo.EventId;
+				backColor = CalendarColorKeys.ColorIncidences;
+			}
+			else if (!string.IsNullOrEmpty(dayInfo.VariantId))
+			{
+				cell.Font = new Font(this.Font.Name, 7f);
+				cell.Text = "v. " + dayInfo.VariantId;
+				backColor = CalendarColorKeys.ColorVariants;
+			}
+			else
+			{
+				cell.Text = string.Empty;
+			}
+			cell.BackColor = backColor;
+			cell.Tag = dayInfo;
+		}
+
+		/// <summary>
+		/// Generates the year of every calendar the shown employees follow that is not generated yet
+		/// (the calendar manager's check), so that their days have data to show.
+		/// </summary>
+		private bool SearchAndCreateEmployeesWithoutCalendar()
+		{
+			CalendarManager calendarManager = new CalendarManager(this.CompanyId);
+			List<string> calendars = new List<string>();
+			foreach (Row row in this.m_tmEmployeeCalendar.Rows)
+			{
+				string calendarId = ((InfoCalendarEmployee)row.Tag).IdCalendar;
+				if (!string.IsNullOrEmpty(calendarId) && !calendars.Contains(calendarId))
+				{
+					calendars.Add(calendarId);
+					if (!calendarManager.CheckNeedsGeneration(calendarId, Convert.ToInt32(this.Year)))
+					{
+						return false;
+					}
+				}
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Lists, employee by employee, the days of the month whose cell holds no day; EmployeeDay.Date
+		/// holds the two-digit day of month.
+		/// </summary>
+		public bool SearchCellsWithoutData()
+		{
+			this.ListEmployeesDaysWithoutData = new List<EmployeeDay>();
+			foreach (Row row in this.m_tmEmployeeCalendar.Rows)
+			{
+				for (int j = 1; j <= this.DaysInMonth(); j++)
+				{
+					if (row.Cells[j].Tag == null)
+					{
+						this.ListEmployeesDaysWithoutData.Add(new EmployeeDay
+						{
+							IdEmployee = ((InfoCalendarEmployee)row.Tag).IdEmployee,
+							Date = j.ToString().PadLeft(2, '0')
+						});
+					}
+				}
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Selects the cell of the day at position index of ListEmployeesDaysWithoutData.
+		/// </summary>
+		public void SelectCell(int index)
+		{
+			if (this.ListEmployeesDaysWithoutData != null && this.ListEmployeesDaysWithoutData.Count > 0)
+			{
+				int row = this.RowOfEmployee(this.ListEmployeesDaysWithoutData[index].IdEmployee);
+				int column = this.ListEmployeesDaysWithoutData[index].Date.StringToInt();
+				if (row != -1)
+				{
+					this.m_lvEmployeesCalendar.EnsureVisible(row, column);
+					this.m_tmEmployeeCalendar.Selections.SelectCell(row, column);
+				}
+			}
+		}
+
+		/// <summary>
+		/// The position in ListEmployeesDaysWithoutData of the selected cell's day, counted as the
+		/// number of listed days before it (the list runs row by row, day by day).
+		/// </summary>
+		private int DaysBeforeSelection(out bool selected)
+		{
+			selected = this.m_tmEmployeeCalendar.Selections.SelectedItems.Length > 0;
+			if (!selected)
+			{
+				return 0;
+			}
+			Row row = this.m_tmEmployeeCalendar.Selections.SelectedItems[0];
+			int column = row.SelectedItems[0].Index;
+			return this.ListEmployeesDaysWithoutData.FindAll((EmployeeDay x) => this.RowOfEmployee(x.IdEmployee) < row.Index || (this.RowOfEmployee(x.IdEmployee) == row.Index && x.Date.StringToInt() < column)).Count;
+		}
+
+		/// <summary>
+		/// Selects the next listed day after the selected cell, or the first one after the last.
+		/// </summary>
+		public void SelectNextCell()
+		{
+			if (this.ListEmployeesDaysWithoutData != null && this.ListEmployeesDaysWithoutData.Count > 0)
+			{
+				int before = this.DaysBeforeSelection(out bool selected);
+				if (selected)
+				{
+					Row row = this.m_tmEmployeeCalendar.Selections.SelectedItems[0];
+					int column = row.SelectedItems[0].Index;
+					// The selected cell is itself listed when it still has no day: step past it.
+					if (this.ListEmployeesDaysWithoutData.Exists((EmployeeDay x) => this.RowOfEmployee(x.IdEmployee) == row.Index && x.Date.StringToInt() == column))
+					{
+						before++;
+					}
+				}
+				this.SelectCell(before < this.ListEmployeesDaysWithoutData.Count ? before : 0);
+			}
+		}
+
+		/// <summary>
+		/// Selects the listed day before the selected cell, or the last one before the first.
+		/// </summary>
+		public void SelectPrevCell()
+		{
+			if (this.ListEmployeesDaysWithoutData != null && this.ListEmployeesDaysWithoutData.Count > 0)
+			{
+				int before = this.DaysBeforeSelection(out bool selected);
+				this.SelectCell(selected && before > 0 ? before - 1 : this.ListEmployeesDaysWithoutData.Count - 1);
+			}
+		}
+
+		/// <summary>
+		/// Applies the given day fields to every selected day cell, repaints it and keeps it as the
+		/// employee's pending edit of that date.
+		/// </summary>
+		public void ChangeDataCell(DayInfo cellsModifications)
+		{
+			foreach (Row row in this.m_tmEmployeeCalendar.Rows)
+			{
+				string employeeId = ((InfoCalendarEmployee)row.Tag).IdEmployee;
+				for (int j = 1; j <= this.DaysInMonth(); j++)
+				{
+					if (!row.Cells[j].Selected)
+					{
+						continue;
+					}
+					DayInfo dayInfo = row.Cells[j].Tag != null ? (DayInfo)row.Cells[j].Tag : new DayInfo { Date = this.Year + this.Month.PadLeft(2, '0') + j.ToString().PadLeft(2, '0') };
+					dayInfo.DayTypeId = cellsModifications.DayTypeId;
+					dayInfo.EventId = cellsModifications.EventId;
+					dayInfo.WorkdayId = cellsModifications.WorkdayId;
+					dayInfo.VariantId = cellsModifications.VariantId;
+					dayInfo.VariantType = cellsModifications.VariantType;
+					dayInfo.Comments = cellsModifications.Comments;
+					this.PaintDay(dayInfo, employeeId);
+					this.ChangeDataListDayInfoModified(employeeId, dayInfo);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Puts back on every selected day cell the employee's day as the calendars hold it (a blank
+		/// cell when there is none) and drops its pending edit.
+		/// </summary>
+		public bool LoadSelectedCellCalendarData()
+		{
+			foreach (Row row in this.m_tmEmployeeCalendar.Rows)
+			{
+				InfoCalendarEmployee employee = (InfoCalendarEmployee)row.Tag;
+				for (int j = 1; j <= this.DaysInMonth(); j++)
+				{
+					if (!row.Cells[j].Selected)
+					{
+						continue;
+					}
+					string date = this.Year + this.Month.PadLeft(2, '0') + j.ToString().PadLeft(2, '0');
+					if (this.m_listDayInfoModified.ContainsKey(employee.IdEmployee))
+					{
+						this.m_listDayInfoModified[employee.IdEmployee].RemoveAll((DayInfo x) => x.Date == date);
+					}
+					// As in LoadCalendarData, the employee's private day wins over the calendar's.
+					DayInfo dayInfo = default(DayInfo);
+					bool isPrivate = false;
+					bool read = ParameterizedCommand.Read("SELECT IdTipoDia, IdIncidencia, IdVariante, TipoVariante, IdHorario, Observaciones, Publico FROM CALENDARIO" + this.CompanyId + " WHERE Fecha = @p0 AND ((IdCalendario = @p1 AND Publico = 0) OR (IdCalendario = @p2 AND Publico = 1))", (System.Data.Common.DbDataReader reader) =>
+					{
+						if (dayInfo.Date == null || (!isPrivate && reader.GetInt("Publico") == 0))
+						{
+							isPrivate = reader.GetInt("Publico") == 0;
+							dayInfo = new DayInfo
+							{
+								Date = date,
+								DayTypeId = reader.GetString("IdTipoDia"),
+								EventId = reader.GetString("IdIncidencia"),
+								VariantId = reader.GetString("IdVariante"),
+								VariantType = (VariantType)reader.GetInt("TipoVariante"),
+								WorkdayId = reader.GetString("IdHorario"),
+								Comments = reader.GetString("Observaciones")
+							};
+						}
+					}, date, employee.IdEmployee, employee.IdCalendar);
+					if (!read)
+					{
+						return false;
+					}
+					if (dayInfo.Date != null)
+					{
+						this.PaintDay(dayInfo, employee.IdEmployee);
+					}
+					else
+					{
+						row.Cells[j].Text = string.Empty;
+						row.Cells[j].Tag = null;
+						row.Cells[j].BackColor = j % 2 == 0 ? Color.LightGray : Color.Gainsboro;
+					}
+				}
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Writes the pending edits as the employees' private days (Publico = 0) in one transaction,
+		/// each replacing the row of its date, then reprocesses the punches of those days.
+		/// </summary>
+		public bool SaveListDayInfoModificated()
+		{
+			string table = "CALENDARIO" + this.CompanyId;
+			try
+			{
+				using (System.Data.Common.DbConnection connection = ParameterizedCommand.Open())
+				using (System.Data.Common.DbTransaction transaction = connection.BeginTransaction())
+				{
+					foreach (KeyValuePair<string, List<DayInfo>> employee in this.m_listDayInfoModified)
+					{
+						foreach (DayInfo dayInfo in employee.Value)
+						{
+							ParameterizedCommand.Create(connection, transaction, "DELETE FROM " + table + " WHERE IdCalendario = @p0 AND Fecha = @p1 AND Publico = 0", employee.Key, dayInfo.Date).ExecuteNonQuery();
+							ParameterizedCommand.Create(connection, transaction, "INSERT INTO " + table + " (IdCalendario, Fecha, Publico, IdTipoDia, IdVariante, TipoVariante, IdIncidencia, IdHorario, Observaciones) VALUES (@p0, @p1, 0, @p2, @p3, @p4, @p5, @p6, @p7)",
+								employee.Key, dayInfo.Date, dayInfo.DayTypeId, dayInfo.VariantId, (int)dayInfo.VariantType, dayInfo.EventId, dayInfo.WorkdayId, dayInfo.Comments).ExecuteNonQuery();
+						}
+					}
+					transaction.Commit();
+				}
+			}
+			catch (System.Data.Common.DbException ex)
+			{
+				IDB.Err.Description = ex.Message;
+				return false;
+			}
+			bool result = this.CloseModifiedDays(IDB.Create());
+			if (result)
+			{
+				this.ClearSelection();
+			}
+			return result;
+		}
+
 		public void ClearListDayInfoModified()
 		{
 			this.m_listDayInfoModified.Clear();
@@ -485,7 +779,7 @@ namespace DrasaNix
 						if (flag)
 						{
 							DayInfo dayInfo2 = default(DayInfo);
-							flag = calendarManager.GetDayInfo(dateTime, keyValuePair.Key, ref dayInfo2);
+							flag = calendarManager.GetDayInfo(dateTime, keyValuePair.Key, out dayInfo2);
 							// A workday-type variant takes its workday from the employee's base
 							// workday plus the variant; any other day falls back to the workday
 							// recorded in the CIERRE table.

@@ -14,6 +14,8 @@ using TelneBex;
 using TelneBex.Punches;
 using NorreTra;
 
+using DayType = Utils.DayType;
+
 namespace DrasaNix
 {
     /// <summary>
@@ -582,6 +584,61 @@ namespace DrasaNix
             }
         }
 
+        /// <summary>
+        /// Puts back on every selected day cell the day the calendar holds (as in LoadCalendarData, an
+        /// employee's private day wins over the shared one; a blank cell when there is none) and drops
+        /// its pending edit.
+        /// </summary>
+        public bool LoadSelectedCellCalendarData()
+        {
+            for (int i = 0; i < 12; i++)
+            {
+                for (int j = 1; j <= DateTime.DaysInMonth(Convert.ToInt32(Year), i + 1); j++)
+                {
+                    if (!m_tmExtendedCalendar[i, j].Selected)
+                    {
+                        continue;
+                    }
+                    string date = Year + (i + 1).ToString().PadLeft(2, '0') + j.ToString().PadLeft(2, '0');
+                    m_listDayInfoModified.RemoveAll((DayInfo x) => x.Date == date);
+                    DayInfo dayInfo = default(DayInfo);
+                    bool isPrivate = false;
+                    bool read = BD.ParameterizedCommand.Read($"SELECT IdTipoDia, IdIncidencia, IdVariante, TipoVariante, IdHorario, Observaciones, Publico FROM CALENDARIO{CompanyId} WHERE Fecha = @p0 AND ((IdCalendario = @p1 AND Publico = 0) OR (IdCalendario = @p2 AND Publico = 1))", (System.Data.Common.DbDataReader reader) =>
+                    {
+                        if (dayInfo.Date == null || (!isPrivate && BD.ParameterizedCommand.GetInt(reader, "Publico") == 0))
+                        {
+                            isPrivate = BD.ParameterizedCommand.GetInt(reader, "Publico") == 0;
+                            dayInfo = new DayInfo
+                            {
+                                Date = date,
+                                DayTypeId = BD.ParameterizedCommand.GetString(reader, "IdTipoDia"),
+                                EventId = BD.ParameterizedCommand.GetString(reader, "IdIncidencia"),
+                                VariantId = BD.ParameterizedCommand.GetString(reader, "IdVariante"),
+                                VariantType = (CommonData.EnterpriseRepository.VariantType)BD.ParameterizedCommand.GetInt(reader, "TipoVariante"),
+                                WorkdayId = BD.ParameterizedCommand.GetString(reader, "IdHorario"),
+                                Comments = BD.ParameterizedCommand.GetString(reader, "Observaciones")
+                            };
+                        }
+                    }, date, IsPublic ? string.Empty : IdEmployee, IdCalendar);
+                    if (!read)
+                    {
+                        return false;
+                    }
+                    if (dayInfo.Date != null)
+                    {
+                        PaintDay(dayInfo);
+                    }
+                    else
+                    {
+                        m_tmExtendedCalendar[i, j].Text = string.Empty;
+                        m_tmExtendedCalendar[i, j].Tag = null;
+                        m_tmExtendedCalendar[i, j].BackColor = j % 2 == 0 ? Color.LightGray : Color.Gainsboro;
+                    }
+                }
+            }
+            return true;
+        }
+
         private void ChangeDataListDayInfoModified(DayInfo dayInfo)
         {
             m_listDayInfoModified.RemoveAll((DayInfo x) => x.Date == dayInfo.Date);
@@ -683,7 +740,7 @@ namespace DrasaNix
                 }
                 if (num)
                 {
-                    num = iDB.TransactionSave("CALENDARIO" + CompanyId, campos, valores, autoincremento: false);
+                    num = iDB.TransactionSave("CALENDARIO" + CompanyId, campos, valores);
                 }
                 if (num)
                 {
@@ -694,7 +751,7 @@ namespace DrasaNix
             }
             if (num)
             {
-                num = iDB.TransactionSave("EMPLEADOS" + CompanyId, new string[1] { "IdCalendario" }, new string[1] { IdCalendar }, "Codigo = '" + SqlText(IdEmployee) + "'", autoincremento: false);
+                num = iDB.TransactionSave("EMPLEADOS" + CompanyId, new string[1] { "IdCalendario" }, new string[1] { IdCalendar }, "Codigo = '" + SqlText(IdEmployee) + "'");
             }
             if (num)
             {
@@ -782,7 +839,7 @@ namespace DrasaNix
                 DayInfo dayInfo = default(DayInfo);
                 if (flag)
                 {
-                    flag = ((ICalendarManager)calendarManager).GetDayInfo(date, idEmployee, ref dayInfo);
+                    flag = ((ICalendarManager)calendarManager).GetDayInfo(date, idEmployee, out dayInfo);
                     // A temporary variant resolves its workday from the employee's base workday;
                     // otherwise the workday recorded in CIERRE for that day is used. Its result is
                     // not checked, so flag stays true.
@@ -798,7 +855,7 @@ namespace DrasaNix
                 }
                 if (flag)
                 {
-                    flag = ((NorreTra.Punches.IPunchClosure)punchClosure).ProcessPunches(CommonData.Punches.ClosureOverwrite.ClosureLeavingInterval, idEmployee, Shared.Common.DateTimeRange.FromDay(date), workday, autoProcess: true);
+                    flag = ((NorreTra.Punches.IPunchClosure)punchClosure).ProcessPunches(CommonData.Punches.ClosureOverwrite.ClosureLeavingInterval, idEmployee, Shared.Common.DateTimeRange.FromDay(date), workday);
                 }
             }
             return flag;

@@ -289,19 +289,19 @@ namespace ZallaTec.Formularios
             //Get each field on the xml
             foreach (XmlNode xmlNode in xmlRow.DocumentElement.ChildNodes)
             {
-                if (xmlNode.Name.Equals(Database.Enterprise.Punches.LogHeaderManager.GetDatabaseHeader(Database.Enterprise.Punches.LogHeaders.OldValueDate)))
+                if (xmlNode.Name.Equals(Database.Enterprise.Punches.LogHeaderManager.GetDatabaseHeader(TelneBex.ChangeLog.LogHeaders.OldValueDate)))
                 {
                     punchPetition.OldValueDate = Utils.Conversor.StringToDate(xmlNode.InnerText);
                 }
-                else if (xmlNode.Name.Equals(Database.Enterprise.Punches.LogHeaderManager.GetDatabaseHeader(Database.Enterprise.Punches.LogHeaders.OldDate)))
+                else if (xmlNode.Name.Equals(Database.Enterprise.Punches.LogHeaderManager.GetDatabaseHeader(TelneBex.ChangeLog.LogHeaders.OldDate)))
                 {
                     punchPetition.OldDate = Utils.Conversor.StringToDate(xmlNode.InnerText);
                 }
-                else if (xmlNode.Name.Equals(Database.Enterprise.Punches.LogHeaderManager.GetDatabaseHeader(Database.Enterprise.Punches.LogHeaders.OldTime)))
+                else if (xmlNode.Name.Equals(Database.Enterprise.Punches.LogHeaderManager.GetDatabaseHeader(TelneBex.ChangeLog.LogHeaders.OldTime)))
                 {
                     punchPetition.OldTime = Utils.Conversor.StringFormatToTime(xmlNode.InnerText);
                 }
-                else if (xmlNode.Name.Equals(Database.Enterprise.Punches.LogHeaderManager.GetDatabaseHeader(Database.Enterprise.Punches.LogHeaders.OldEventId)))
+                else if (xmlNode.Name.Equals(Database.Enterprise.Punches.LogHeaderManager.GetDatabaseHeader(TelneBex.ChangeLog.LogHeaders.OldEventId)))
                 {
                     punchPetition.OldEventId = xmlNode.InnerText;
                 }
@@ -587,7 +587,7 @@ namespace ZallaTec.Formularios
             var conditions = SetConditions();
             // Rows must come in date order because the gap filling below only walks forward from
             // the last date seen.
-            string query = "SELECT DISTINCT f.Fecha, f.FechaValor, f.Cerrado FROM FICHAJES" + Template.companyId + " f WHERE " + conditions + " ORDER BY f.Fecha" + (IDB.CurrentServer == ServerType.PostgresSQL ? ", f.Hora" : string.Empty);
+            string query = "SELECT DISTINCT f.Fecha, f.FechaValor, f.Cerrado FROM FICHAJES" + Template.companyId + " f WHERE " + conditions + " ORDER BY f.Fecha" + (IDB.CurrentServer == ServerType.PostgreSQL ? ", f.Hora" : string.Empty);
             dbManager.Query(query);
 
             DateTime? lastDate = null;

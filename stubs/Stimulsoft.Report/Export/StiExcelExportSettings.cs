@@ -4,5 +4,8 @@ namespace Stimulsoft.Report.Export
     public class StiExcelExportSettings : StiExportSettings
     {
         public bool ExportDataOnly { get; set; }
+        public bool UseOnePageHeaderAndFooter { get; set; }
+        public bool ExportPageBreaks { get; set; }
+        public bool ExportObjectFormatting { get; set; }
     }
 }

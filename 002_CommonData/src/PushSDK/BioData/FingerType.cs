@@ -1,20 +1,22 @@
 namespace CommonData.PushSDK.BioData
 {
     /// <summary>
-    /// Finger number of a fingerprint or finger vein template (0 to 9), left hand first.
+    /// Finger number of a fingerprint or finger vein template (0 to 9), right hand first: the
+    /// fingerprint control (021 FingerprintEditing) lists finger 0 as the right thumb and 9 as the
+    /// left little finger, and marks them on the hands picture by these names.
     /// </summary>
     public enum FingerType
     {
-        LeftLittle = 0,
-        LeftRing = 1,
-        LeftMiddle = 2,
-        LeftIndex = 3,
-        LeftThumb = 4,
-        RightThumb = 5,
-        RightIndex = 6,
-        RightMiddle = 7,
-        RightRing = 8,
-        RightLittle = 9,
+        Right_Thumb = 0,
+        Right_ForeFinger = 1,
+        Right_MiddleFinger = 2,
+        Right_RingFinger = 3,
+        Right_Pinkie = 4,
+        Left_Thumb = 5,
+        Left_ForeFinger = 6,
+        Left_MiddleFinger = 7,
+        Left_RingFinger = 8,
+        Left_Pinkie = 9,
         // Every finger, as a pending change of all the employee's fingerprints (BiometryDBManager).
         All = 10,
     }

@@ -143,7 +143,7 @@ namespace Communication.DeviceHandlers
       m_companyId = companyId;
     }
 
-    public static DeviceHandler Create(object thing, DeviceModel? model, BD.IDB dr, bool saveDSTInfo)
+    public static DeviceHandler Create(object thing, DeviceModel? model, BD.IDB dr = null, bool saveDSTInfo = false)
     {
       if (model == null)
       {

@@ -20,5 +20,18 @@ namespace NorreTra.Idioma
         public static string NoCalendarAssigned => ResourceManager.GetString("NoCalendarAssigned", Culture);
 
         public static string CalendarNotCreated => ResourceManager.GetString("CalendarNotCreated", Culture);
+
+        public static string DayWithoutCalendar => ResourceManager.GetString("DayWithoutCalendar", Culture);
+
+        // The employee incident form's texts, held by the main program's texts.
+        public static string AllDays => ZallaTec.Idioma.Miscelanea.AllDays;
+
+        public static string IgnoreHolidays => ZallaTec.Idioma.Miscelanea.IgnoreHolidays;
+
+        public static string OnlyLaborDays => ZallaTec.Idioma.Miscelanea.OnlyLaborDays;
+
+        public static string RequiredFieldsMissing => ZallaTec.Idioma.MessageBoxText.RequiredFieldsMissing;
+
+        public static string WrongDateTimeValues => ZallaTec.Idioma.MessageBoxText.WrongDateTimeValues;
     }
 }

@@ -19,6 +19,23 @@ namespace NorreTra.Idioma
 
         public static string UnknownEmployee => ResourceManager.GetString("UnknownEmployee", Culture);
 
+        public static string ConfigurationSaved => LiteControls.Idioma.GeneralTexts.ConfigurationSaved;
+
+        // The calendar generation control's texts, held by the main program's texts.
+        public static string AllDays => ZallaTec.Idioma.Miscelanea.AllDays;
+
+        public static string IgnoreHolidays => ZallaTec.Idioma.Miscelanea.IgnoreHolidays;
+
+        public static string OnlyWorkingDays => ZallaTec.Idioma.Miscelanea.OnlyLaborDays;
+
+        public static string Variant => ZallaTec.Idioma.Miscelanea.Variant;
+
+        public static string InvalidDayType => ZallaTec.Idioma.MessageBoxText.InvalidDayType;
+
+        public static string InvalidHoliday => ZallaTec.Idioma.MessageBoxText.InvalidHoliday;
+
+        public static string InvalidEvent => ZallaTec.Idioma.MessageBoxText.InvalidIncident;
+
         public static string Employee => ResourceManager.GetString("Employee", Culture);
 
         public static string UnknownTerminal => ResourceManager.GetString("UnknownTerminal", Culture);
@@ -56,5 +73,8 @@ namespace NorreTra.Idioma
 
         // The copy file readers' text, also held by LiteControls' general texts.
         public static string InvalidFileFormat => LiteControls.Idioma.GeneralTexts.InvalidFileFormat;
+
+        // The punch forms' text for a punch made by hand, also held by LiteControls' general texts.
+        public static string ManualPunch => LiteControls.Idioma.GeneralTexts.ManualPunch;
     }
 }

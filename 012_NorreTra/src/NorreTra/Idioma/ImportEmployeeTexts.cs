@@ -24,5 +24,7 @@ namespace NorreTra.Idioma
         public static string LoadingFromFile => ResourceManager.GetString("LoadingFromFile", Culture);
 
         public static string ProcessFinished => ResourceManager.GetString("ProcessFinished", Culture);
+
+        public static string ExistingCode => ResourceManager.GetString("ExistingCode", Culture);
     }
 }

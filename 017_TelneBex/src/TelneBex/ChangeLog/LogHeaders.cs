@@ -48,6 +48,27 @@ namespace TelneBex.ChangeLog
         // The employee form's names for the employee's code, profile and calendar headers.
         Code = IdHeader,
         IdProfile = Profile,
-        IdCalendar = Calendar
+        IdCalendar = Calendar,
+        // The punch management form's names for a changed punch's former values.
+        OldDate = Date,
+        OldTime = Time,
+        OldEventId = IncidentId,
+        OldValueDate = ValueDate,
+        // The profile state's names for the headers of its breaks, events, accesses, payroll and accruals.
+        SH_DayTypeCode = DayType,
+        SH_BreakCode = Break,
+        SH_IncidenceCode = Incident,
+        SH_PayRollCode = PayrollItem,
+        SH_PunchTimeFrom = TimeFrom,
+        SH_PunchTimeTo = TimeTo,
+        SH_PunchTimeRounding = TimeRoundUp,
+        SH_IsEntry = IsEntry,
+        SH_AccrualFrequency = Frequency,
+        SH_AccrualName = Description,
+        SH_OccursAllowed = OccurencesAllowed,
+        SH_TimeAllowed = TimeAllowed,
+        SH_Slot = Slot,
+        SH_Terminal = Terminal,
+        SH_AccessType = AccessType
     }
 }

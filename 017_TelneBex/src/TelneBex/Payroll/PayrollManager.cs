@@ -630,6 +630,9 @@ namespace TelneBex.Payroll
         }
 
         #region Compensaciones salariales
+        public bool ApplyPayrollCompensation(string employeeId, Shared.Common.DateTimeRange range)
+            => ApplyPayrollCompensation(employeeId, range.Start, range.End);
+
         /// <summary>
         /// Tops up time for the employee's compensation profile over the range, using the day, week
         /// or month period. NotApply and profiles without compensation return success. The Year

@@ -11,7 +11,10 @@ namespace TelneBex.Petitions
     {
         AddNew,
         Modify,
-        Delete
+        Delete,
+        // The punch management form's names for a new and a changed punch.
+        New = AddNew,
+        Update = Modify
     }
 
     /// <summary>

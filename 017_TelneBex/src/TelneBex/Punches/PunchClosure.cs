@@ -919,6 +919,26 @@ namespace TelneBex.Punches
             UpdateEventIdPunch();
         }
 
+        /// <summary>
+        /// Binds the day's punches to the given workday the way SetValueDates binds each closed day:
+        /// the unprocessed punches inside the workday's bounds get the value date and the
+        /// profile's roundings, automatic events and allowed slots.
+        /// </summary>
+        public bool SetWorkdayPunches(string employeeId, DateTime valueDate, List<SimplePunch> punches, string workdayId)
+        {
+            WorkdayData workday;
+            PunchUpdater punchesUpdater = new PunchUpdater(m_companyId, m_punchManager.PunchesSettings.CloseWithEndOfSession,
+                m_punchManager.PunchesSettings.MaxTime, (Utils.CalendarManager)m_calendarManager);
+
+            if (punchesUpdater.StartFinders(employeeId) && GetWorkday(workdayId, valueDate, out workday))
+            {
+                punchesUpdater.SetEmployeeAndDate(employeeId, valueDate, workday);
+                punchesUpdater.UpdatePunches(punches);
+                return true;
+            }
+            return false;
+        }
+
         private bool SetDayVariant(bool shouldDecideVariants, DateTime curDate, out WorkdayData curWorkday)
         {
             bool bRes = true;

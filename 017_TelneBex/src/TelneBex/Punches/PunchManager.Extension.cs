@@ -247,56 +247,58 @@ namespace TelneBex.Punches
 
         public override Boolean LoadClosureDates()
         {
-            IDB oQuery = IDB.Create();
-
             m_closures.Clear();
-            oQuery.Query("SELECT IdEmpleado, Fecha FROM CIERRE" + m_companyId + " WHERE Fecha >= '" + Conversor.DateToString(m_closureStart) + "'");
-            while (oQuery.Read())
+            return ParameterizedCommand.Read("SELECT IdEmpleado, Fecha FROM CIERRE" + m_companyId + " WHERE Fecha >= @p0", oQuery =>
             {
                 // The key is "employeeId;date". Dictionary.Add throws if the query returns the
                 // same pair twice.
                 m_closures.Add(String.Format("{0};{1}", oQuery.GetString("IdEmpleado"), oQuery.GetString("Fecha")), true);
-            }
-            oQuery.CloseReader();
-
-            return !oQuery.HasErrors;
+            }, Conversor.DateToString(m_closureStart));
         }
 
         private Boolean GetLastUnprocessedPunch(ref String candidate, String employeeId)
         {
-            IDB oQuery = IDB.Create();
-            String employeeCondition = employeeId == null ? String.Empty : " AND IdEmpleado = '" + SqlLiteral.Escape(employeeId) + "'";
+            String limit = null;
+            String employeeCondition = employeeId == null ? String.Empty : " AND IdEmpleado = @p0";
 
             // HAVING COUNT(*) > 0 yields no row when nothing is unprocessed, so the candidate is
             // left as it is. The dates are compared as strings, which only orders them correctly
             // for a fixed-width yyyyMMdd-style format.
-            oQuery.Query("SELECT MIN(FechaOriginal) As FechaLimite FROM FICHAJES" + m_companyId + " WHERE Cerrado = 0" + employeeCondition + " HAVING COUNT(*) > 0");
-            if (oQuery.Read() && String.Compare(candidate, oQuery.GetString("FechaLimite")) > 0)
+            Boolean bSuccess = ParameterizedCommand.Read("SELECT MIN(FechaOriginal) As FechaLimite FROM FICHAJES" + m_companyId + " WHERE Cerrado = 0" + employeeCondition + " HAVING COUNT(*) > 0",
+                oQuery => limit = oQuery.GetString("FechaLimite"), EmployeeValues(employeeId));
+            if (limit != null && String.Compare(candidate, limit) > 0)
             {
-                candidate = oQuery.GetString("FechaLimite");
+                candidate = limit;
             }
-            oQuery.CloseReader();
 
-            return !oQuery.HasErrors;
+            return bSuccess;
         }
 
         private Boolean GetLastClosure(ref String candidate, String employeeId)
         {
-            IDB oQuery = IDB.Create();
-            String employeeCondition = employeeId == null ? String.Empty : " WHERE IdEmpleado = '" + SqlLiteral.Escape(employeeId) + "'";
+            String limit = null;
+            String employeeCondition = employeeId == null ? String.Empty : " WHERE IdEmpleado = @p0";
 
-            oQuery.Query("SELECT MAX(Fecha) As FechaLimite FROM CIERRE" + m_companyId + employeeCondition + " HAVING COUNT(*) > 0");
-            if (oQuery.Read())
+            Boolean bSuccess = ParameterizedCommand.Read("SELECT MAX(Fecha) As FechaLimite FROM CIERRE" + m_companyId + employeeCondition + " HAVING COUNT(*) > 0",
+                oQuery => limit = oQuery.GetString("FechaLimite"), EmployeeValues(employeeId));
+            if (limit != null)
             {
-                candidate = Conversor.DateToString(Conversor.StringToDate(oQuery.GetString("FechaLimite")).AddDays(1));
+                candidate = Conversor.DateToString(Conversor.StringToDate(limit).AddDays(1));
             }
             else
             {
                 candidate = Conversor.DateToString(DateTime.Now.AddDays(1));
             }
-            oQuery.CloseReader();
 
-            return !oQuery.HasErrors;
+            return bSuccess;
+        }
+
+        /// <summary>
+        /// The value of the employee condition's @p0: none when the query is for all employees.
+        /// </summary>
+        private static Object[] EmployeeValues(String employeeId)
+        {
+            return employeeId == null ? new Object[0] : new Object[] { employeeId };
         }
 
         public Boolean ProcessPunches(String employeeId, String workdayId, DateTime date, List<SimplePunch> punches)

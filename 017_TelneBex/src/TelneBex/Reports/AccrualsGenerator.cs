@@ -23,11 +23,10 @@ namespace TelneBex.Reports
 
         protected override bool PrepareReportData()
         {
-            string query = string.Format("SELECT a.IdEmpleado, e.Nombre, e.Apellidos, e.IdUbicacion, e.IdCentro, a.IdAcumulador, SUM(a.TotalTiempo) AS Tiempo FROM CIERRE_ACUMULADORES{0} a INNER JOIN EMPLEADOS{0} e ON a.IdEmpleado = e.Codigo WHERE a.Fecha >= '{1}' AND a.Fecha <= '{2}' {3} GROUP BY a.IdEmpleado, e.Nombre, e.Apellidos, e.IdUbicacion, e.IdCentro, a.IdAcumulador ORDER BY a.IdEmpleado, a.IdAcumulador",
-                m_companyId, EscapeSql(m_settings.GetSetting("FechaDesde").Value), EscapeSql(m_settings.GetSetting("FechaHasta").Value), GetEmployeeSelection());
-            IDB db = IDB.Create(query);
+            string query = string.Format("SELECT a.IdEmpleado, e.Nombre, e.Apellidos, e.IdUbicacion, e.IdCentro, a.IdAcumulador, SUM(a.TotalTiempo) AS Tiempo FROM CIERRE_ACUMULADORES{0} a INNER JOIN EMPLEADOS{0} e ON a.IdEmpleado = e.Codigo WHERE a.Fecha >= @p0 AND a.Fecha <= @p1 {1} GROUP BY a.IdEmpleado, e.Nombre, e.Apellidos, e.IdUbicacion, e.IdCentro, a.IdAcumulador ORDER BY a.IdEmpleado, a.IdAcumulador",
+                m_companyId, GetEmployeeSelection());
             m_reportDataSet.Start();
-            while (db.Read())
+            return ParameterizedCommand.Read(query, db =>
             {
                 // Employees hidden by the user's privileges are left out.
                 if (Privileges.CanSeeEmployee(db.GetString("IdEmpleado"), db.GetString("IdUbicacion"), db.GetString("IdCentro")))
@@ -35,10 +34,7 @@ namespace TelneBex.Reports
                     m_reportDataSet.Write(new string[] { "Codigo", "1", "2", "3" },
                         new string[] { db.GetString("IdEmpleado"), IEmployeeManager.ParseEmployeeName(db.GetString("Nombre"), db.GetString("Apellidos")), db.GetString("IdAcumulador"), Conversor.MinutesToTimeString(db.GetInt("Tiempo")) });
                 }
-            }
-            db.CloseReader();
-
-            return !db.HasErrors;
+            }, m_settings.GetSetting("FechaDesde").Value, m_settings.GetSetting("FechaHasta").Value);
         }
     }
 }

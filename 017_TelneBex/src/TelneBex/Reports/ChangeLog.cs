@@ -1,5 +1,7 @@
 namespace TelneBex.Reports
 {
+    using System;
+    using System.Collections.Generic;
     using BD;
     using Utils;
     using ZallaTec;
@@ -23,20 +25,23 @@ namespace TelneBex.Reports
 
         /// <summary>
         /// The change filters: the user who made the change (Quien, "All" for anyone), and the
-        /// change date range when its check is set.
+        /// change date range when its check is set; their values are added to <paramref name="values"/>.
         /// </summary>
-        private string GetChangeSelection()
+        private string GetChangeSelection(List<object> values)
         {
             string filter = string.Empty;
             string who = m_settings.GetSetting("Quien").Value;
 
             if (!string.IsNullOrEmpty(who) && who != "All")
             {
-                filter += string.Format(" AND h.IdUsuario = '{0}'", EscapeSql(who));
+                filter += string.Format(" AND h.IdUsuario = @p{0}", values.Count);
+                values.Add(Convert.ToInt64(who));
             }
             if (Conversor.StringToBool(m_settings.GetSetting("VerFichajePorModificacion").Value))
             {
-                filter += string.Format(" AND h.Fecha >= '{0}' AND h.Fecha <= '{1}'", EscapeSql(m_settings.GetSetting("ModificadoDesde").Value), EscapeSql(m_settings.GetSetting("ModificadoHasta").Value));
+                filter += string.Format(" AND h.Fecha >= @p{0} AND h.Fecha <= @p{1}", values.Count, values.Count + 1);
+                values.Add(m_settings.GetSetting("ModificadoDesde").Value);
+                values.Add(m_settings.GetSetting("ModificadoHasta").Value);
             }
 
             return filter;
@@ -44,10 +49,10 @@ namespace TelneBex.Reports
 
         protected override bool PrepareReportData()
         {
-            string query = string.Format("SELECT h.IdEmpleado, e.Nombre, e.Apellidos, e.IdUbicacion, e.IdCentro, h.Fecha, h.Hora, h.TipoMensaje, h.ValorViejo, h.ValorNuevo, h.Observaciones, h.IdUsuario FROM HISTORICO_CAMBIOS{0} h INNER JOIN EMPLEADOS{0} e ON h.IdEmpleado = e.Codigo WHERE 1 = 1 {1}{2} ORDER BY h.IdEmpleado, h.Fecha, h.Hora", m_companyId, GetEmployeeSelection(), GetChangeSelection());
-            IDB db = IDB.Create(query);
+            List<object> values = new List<object>();
+            string query = string.Format("SELECT h.IdEmpleado, e.Nombre, e.Apellidos, e.IdUbicacion, e.IdCentro, h.Fecha, h.Hora, h.TipoMensaje, h.ValorViejo, h.ValorNuevo, h.Observaciones, h.IdUsuario FROM HISTORICO_CAMBIOS{0} h INNER JOIN EMPLEADOS{0} e ON h.IdEmpleado = e.Codigo WHERE 1 = 1 {1}{2} ORDER BY h.IdEmpleado, h.Fecha, h.Hora", m_companyId, GetEmployeeSelection(), GetChangeSelection(values));
             m_reportDataSet.Start();
-            while (db.Read())
+            return ParameterizedCommand.Read(query, db =>
             {
                 // Employees hidden by the user's privileges are left out.
                 if (Privileges.CanSeeEmployee(db.GetString("IdEmpleado"), db.GetString("IdUbicacion"), db.GetString("IdCentro")))
@@ -55,10 +60,7 @@ namespace TelneBex.Reports
                     m_reportDataSet.Write(new string[] { "Codigo", "1", "2", "3", "4", "5", "6", "7", "8" },
                         new string[] { db.GetString("IdEmpleado"), IEmployeeManager.ParseEmployeeName(db.GetString("Nombre"), db.GetString("Apellidos")), Conversor.StringToDate(db.GetString("Fecha"), true).ToShortDateString(), db.GetString("Hora"), db.GetString("TipoMensaje"), db.GetString("ValorViejo"), db.GetString("ValorNuevo"), db.GetString("Observaciones"), db.GetString("IdUsuario") });
                 }
-            }
-            db.CloseReader();
-
-            return !db.HasErrors;
+            }, values.ToArray());
         }
     }
 }

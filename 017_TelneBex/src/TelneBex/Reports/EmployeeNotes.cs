@@ -23,11 +23,10 @@ namespace TelneBex.Reports
 
         protected override bool PrepareReportData()
         {
-            string query = string.Format("SELECT o.IdEmpleado, e.Nombre, e.Apellidos, e.IdUbicacion, e.IdCentro, o.Fecha, o.Hora, o.Texto FROM OBSERVACIONES{0} o INNER JOIN EMPLEADOS{0} e ON o.IdEmpleado = e.Codigo WHERE o.Fecha >= '{1}' AND o.Fecha <= '{2}' {3} ORDER BY o.IdEmpleado, o.Fecha, o.Hora",
-                m_companyId, EscapeSql(m_settings.GetSetting("FechaDesde").Value), EscapeSql(m_settings.GetSetting("FechaHasta").Value), GetEmployeeSelection());
-            IDB db = IDB.Create(query);
+            string query = string.Format("SELECT o.IdEmpleado, e.Nombre, e.Apellidos, e.IdUbicacion, e.IdCentro, o.Fecha, o.Hora, o.Texto FROM OBSERVACIONES{0} o INNER JOIN EMPLEADOS{0} e ON o.IdEmpleado = e.Codigo WHERE o.Fecha >= @p0 AND o.Fecha <= @p1 {1} ORDER BY o.IdEmpleado, o.Fecha, o.Hora",
+                m_companyId, GetEmployeeSelection());
             m_reportDataSet.Start();
-            while (db.Read())
+            return ParameterizedCommand.Read(query, db =>
             {
                 // Employees hidden by the user's privileges are left out.
                 if (Privileges.CanSeeEmployee(db.GetString("IdEmpleado"), db.GetString("IdUbicacion"), db.GetString("IdCentro")))
@@ -35,10 +34,7 @@ namespace TelneBex.Reports
                     m_reportDataSet.Write(new string[] { "Codigo", "1", "2", "3", "4" },
                         new string[] { db.GetString("IdEmpleado"), IEmployeeManager.ParseEmployeeName(db.GetString("Nombre"), db.GetString("Apellidos")), Conversor.StringToDate(db.GetString("Fecha"), true).ToShortDateString(), db.GetString("Hora"), db.GetString("Texto") });
                 }
-            }
-            db.CloseReader();
-
-            return !db.HasErrors;
+            }, m_settings.GetSetting("FechaDesde").Value, m_settings.GetSetting("FechaHasta").Value);
         }
     }
 }

@@ -24,11 +24,10 @@ namespace TelneBex.Reports
         protected override bool PrepareReportData()
         {
             string onlyHired = Conversor.StringToBool(m_settings.GetSetting("SoloAltas").Value) ? " AND e.Activo = 1" : string.Empty;
-            string query = string.Format("SELECT h.IdEmpleado, e.Nombre, e.Apellidos, e.IdUbicacion, e.IdCentro, h.Mes, h.Total FROM EMPLEADOS_HORAS_ESTANDAR{0} h INNER JOIN EMPLEADOS{0} e ON h.IdEmpleado = e.Codigo WHERE h.Anho = '{1}' {2}{3} ORDER BY h.IdEmpleado, h.Mes",
-                m_companyId, EscapeSql(m_settings.GetSetting("Anho").Value), GetEmployeeSelection(), onlyHired);
-            IDB db = IDB.Create(query);
+            string query = string.Format("SELECT h.IdEmpleado, e.Nombre, e.Apellidos, e.IdUbicacion, e.IdCentro, h.Mes, h.Total FROM EMPLEADOS_HORAS_ESTANDAR{0} h INNER JOIN EMPLEADOS{0} e ON h.IdEmpleado = e.Codigo WHERE h.Anho = @p0 {1}{2} ORDER BY h.IdEmpleado, h.Mes",
+                m_companyId, GetEmployeeSelection(), onlyHired);
             m_reportDataSet.Start();
-            while (db.Read())
+            return ParameterizedCommand.Read(query, db =>
             {
                 // Employees hidden by the user's privileges are left out.
                 if (Privileges.CanSeeEmployee(db.GetString("IdEmpleado"), db.GetString("IdUbicacion"), db.GetString("IdCentro")))
@@ -36,10 +35,7 @@ namespace TelneBex.Reports
                     m_reportDataSet.Write(new string[] { "Codigo", "1", "2", "3" },
                         new string[] { db.GetString("IdEmpleado"), IEmployeeManager.ParseEmployeeName(db.GetString("Nombre"), db.GetString("Apellidos")), db.GetString("Mes"), Conversor.MinutesToTimeString(db.GetInt("Total")) });
                 }
-            }
-            db.CloseReader();
-
-            return !db.HasErrors;
+            }, m_settings.GetSetting("Anho").Value);
         }
     }
 }

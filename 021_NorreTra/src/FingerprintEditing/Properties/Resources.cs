@@ -13,7 +13,8 @@ namespace FingerprintEditing.Properties
         private static Bitmap s_aceptar;
         private static Bitmap s_cancelar;
 
-        internal static Bitmap Hands => s_hands ?? (s_hands = Placeholder(120, 90, Color.White));
+        // Wide enough for every finger's mark that FingerprintEditing.PaintFingerprints draws (up to 243 x 77).
+        internal static Bitmap Hands => s_hands ?? (s_hands = Placeholder(250, 100, Color.White));
 
         internal static Bitmap aceptar => s_aceptar ?? (s_aceptar = Placeholder(32, 32, Color.ForestGreen));
 

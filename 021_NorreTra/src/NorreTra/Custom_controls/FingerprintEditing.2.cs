@@ -31,6 +31,8 @@ using BrabeTro;
 
 namespace NorreTra.Custom_controls
 {
+    using Idioma = global::FingerprintEditing.Idioma;
+
     public class FingerprintEditing : UserControl
     {
         #region members
@@ -158,7 +160,7 @@ namespace NorreTra.Custom_controls
             picFingerprintsReg.Image = global::FingerprintEditing.Properties.Resources.Hands;
 
             var regImage = new Bitmap(picFingerprintsReg.Image);
-            Graphics regGraphics = Graphics.FromImage(regImage);
+            System.Drawing.Graphics regGraphics = System.Drawing.Graphics.FromImage(regImage);
             Brush regBrush = new SolidBrush(Color.FromArgb(125, 255, 0, 0));
 
             regGraphics.SmoothingMode = SmoothingMode.AntiAlias;
@@ -228,10 +230,10 @@ namespace NorreTra.Custom_controls
         public void LoadBiometriesInfo(string code)
         {
             // Both face kinds are counted as one figure, so a single delete button covers them.
-            BioDataType[] biodatatType = new[] { BioDataType.BIODATA_FACE, BioDataType.BIODATA_VISUAL_FACE};
+            BioDataType[] biodatatType = new[] { BioDataType.Face, BioDataType.VisibleLightFace};
             var biodataManager = new BiometryDBManager(Template.companyId);
-            var biodataQuantity = biodataManager.CountBiometries(code, biodataType: biodatatType);
-            var palmVeinsQuantity = biodataManager.CountBiometries(code, biodataType: new[] { BioDataType.BIODATA_PALMVEIN });
+            var biodataQuantity = biodataManager.CountBiometries(code, bioTypes: biodatatType);
+            var palmVeinsQuantity = biodataManager.CountBiometries(code, bioTypes: new[] { BioDataType.PalmVein });
 
             m_cmdDeleteFace.Enabled = biodataQuantity > 0;//código también eliminará la información de Visible Light
             m_cmdDeletePalmveins.Enabled = palmVeinsQuantity > 0;
@@ -357,7 +359,7 @@ namespace NorreTra.Custom_controls
             deleteFaces = true;
             // Face and visible-light face templates are always deleted together, the same pair
             // LoadBiometriesInfo counts.
-            m_controller.DeleteBioTemplate(m_controller.EmployeeId, new[] { BioDataType.BIODATA_FACE, BioDataType.BIODATA_VISUAL_FACE });
+            m_controller.DeleteBioTemplate(m_controller.EmployeeId, new[] { BioDataType.Face, BioDataType.VisibleLightFace });
             m_cmdDeleteFace.Enabled = false;
         }
 
@@ -366,7 +368,7 @@ namespace NorreTra.Custom_controls
             // The flag is kept so SaveBiometries can pass the palm-vein deletion on with the
             // transaction.
             deletePalmveins = true;
-            m_controller.DeleteBioTemplate(m_controller.EmployeeId, new[] { BioDataType.BIODATA_PALMVEIN });
+            m_controller.DeleteBioTemplate(m_controller.EmployeeId, new[] { BioDataType.PalmVein });
             m_cmdDeletePalmveins.Enabled = false;
         }
 

@@ -24,6 +24,8 @@ namespace NorreTra.Databases
 		UserEventsAndWork = 15,
 		// The names the combo manager (TelneBex.ZallaTecComboManager) reads for the lists above.
 		WorkingDay = Workday,
+		// The employee log screen's name for the workday list.
+		Workdays = Workday,
 		Accumulator = Accruals,
 		Terminals = Terminal,
 		Cost = AttendanceCosts,
@@ -56,12 +58,39 @@ namespace NorreTra.Databases
 		Centers = Center,
 		PunchProfile = Profile,
 		PunchEvent = Events,
+		// The events of the calendar forms' day editor (012's CalendarBase).
+		IncidentCard = Events,
+		// The names of 041's calendar forms (the year calendar, the employees' calendar and the calendars form).
+		CalendarDays = DayType,
+		Daytypes = DayType,
+		DayTypes = DayType,
+		Incidences = Events,
+		AbsencesWorkdays = Events,
+		DepartmentsWithImageEnterprise = Department,
+		CenterWithImageEnterprise = Center,
+		// The names of MivaNor's export forms: the department (UBICACIONES, which frmMegaExport calls
+		// WorkingCenter) and centre lists, the accruals and the cost concepts of the closure.
+		Departament = Department,
+		WorkingCenter = Department,
+		Centre = Center,
+		Centres = Center,
+		Accrual = Accruals,
+		CostConcept = CostConcepts,
 		// Lists only the combo manager fills.
 		IncidenceWithoutFaults = 16,
 		OperativeIncidenceWithoutAbsences = 17,
 		AllowedPunchesIncidences = 18,
 		AllowedPunchesIncidencesWithoutAbsences = 19,
 		CostConcepts = 20,
-		Interruption = 21
+		Interruption = 21,
+		// The report settings forms' names for the terminal, department and centre lists.
+		Terminales = Terminal,
+		DepartmentCombos = Department,
+		CenterCombos = Center,
+		EnterpriseDepartment = Department,
+		EnterpriseCenter = Center,
+		// The master report settings form's names for the calendar and payroll item lists.
+		Calendario = Calendar,
+		Payroll = PayrollItem
 	}
 }

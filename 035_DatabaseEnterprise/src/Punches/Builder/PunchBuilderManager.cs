@@ -59,10 +59,10 @@ namespace Database.Enterprise.Punches.Builder {
         /// </summary>
         public static SimplePunchBuilderManagerCollection CreateSimplePunches(
             IDB dr, Func<IDB, bool>? criteria = null,
-            string? employeeId = null, bool? hasNightShift = null, bool? processed = null, PunchesSettingsInfo? settings = null, bool? dbFormat = null, bool? withSeconds = null,
+            string? employeeId = null, bool? hasNightShift = null, bool? processed = null, PunchesSettingsInfo? punchSettings = null, bool? dbFormat = null, bool? withSeconds = null,
             bool? newPunch = null)
             => SimplePunchBuilderManagerCollection
-                .Create(dr, criteria, employeeId, hasNightShift, processed, settings, dbFormat, withSeconds, newPunch);
+                .Create(dr, criteria, employeeId, hasNightShift, processed, punchSettings, dbFormat, withSeconds, newPunch);
 
         /// <summary>
         /// Elements are cast to SimplePunch. Other ISimplePunch implementations throw

@@ -23,11 +23,10 @@ namespace TelneBex.Reports.Report_management.Reports.Listings
 
         protected override bool PrepareReportData()
         {
-            string query = string.Format("SELECT a.IdEmpleado, e.Nombre, e.Apellidos, e.IdUbicacion, e.IdCentro, a.IdAcumulador, a.Periodo, a.Numero, a.TotalTiempo, a.TotalVeces FROM EMPLEADOS_ACUMULADORES{0} a INNER JOIN EMPLEADOS{0} e ON a.IdEmpleado = e.Codigo WHERE a.Anho = '{1}' {2} ORDER BY a.IdEmpleado, a.IdAcumulador, a.Periodo, a.Numero",
-                m_companyId, EscapeSql(m_settings.GetSetting("Anho").Value), GetEmployeeSelection());
-            IDB db = IDB.Create(query);
+            string query = string.Format("SELECT a.IdEmpleado, e.Nombre, e.Apellidos, e.IdUbicacion, e.IdCentro, a.IdAcumulador, a.Periodo, a.Numero, a.TotalTiempo, a.TotalVeces FROM EMPLEADOS_ACUMULADORES{0} a INNER JOIN EMPLEADOS{0} e ON a.IdEmpleado = e.Codigo WHERE a.Anho = @p0 {1} ORDER BY a.IdEmpleado, a.IdAcumulador, a.Periodo, a.Numero",
+                m_companyId, GetEmployeeSelection());
             m_reportDataSet.Start();
-            while (db.Read())
+            return ParameterizedCommand.Read(query, db =>
             {
                 // Employees hidden by the user's privileges are left out.
                 if (Privileges.CanSeeEmployee(db.GetString("IdEmpleado"), db.GetString("IdUbicacion"), db.GetString("IdCentro")))
@@ -35,10 +34,7 @@ namespace TelneBex.Reports.Report_management.Reports.Listings
                     m_reportDataSet.Write(new string[] { "Codigo", "1", "2", "3", "4", "5", "6" },
                         new string[] { db.GetString("IdEmpleado"), IEmployeeManager.ParseEmployeeName(db.GetString("Nombre"), db.GetString("Apellidos")), db.GetString("IdAcumulador"), db.GetString("Periodo"), db.GetString("Numero"), Utils.Conversor.MinutesToTimeString(db.GetInt("TotalTiempo")), db.GetString("TotalVeces") });
                 }
-            }
-            db.CloseReader();
-
-            return !db.HasErrors;
+            }, m_settings.GetSetting("Anho").Value);
         }
     }
 }

@@ -1,5 +1,6 @@
 namespace TelneBex.Reports.Report_management.Reports.Listings
 {
+    using System.Collections.Generic;
     using BD;
     using NorreTra.Reports;
 
@@ -22,27 +23,26 @@ namespace TelneBex.Reports.Report_management.Reports.Listings
         protected override bool PrepareReportData()
         {
             string filter = string.Empty;
+            List<object> values = new List<object>();
             string from = m_settings.GetSetting("FromEventID").Value;
             string to = m_settings.GetSetting("ToEventID").Value;
 
             if (!string.IsNullOrEmpty(from) && from != "All")
             {
-                filter += string.Format(" AND Codigo >= '{0}'", EscapeSql(from));
+                filter += string.Format(" AND Codigo >= @p{0}", values.Count);
+                values.Add(from);
             }
             if (!string.IsNullOrEmpty(to) && to != "All")
             {
-                filter += string.Format(" AND Codigo <= '{0}'", EscapeSql(to));
+                filter += string.Format(" AND Codigo <= @p{0}", values.Count);
+                values.Add(to);
             }
 
-            IDB db = IDB.Create(string.Format("SELECT Codigo, Descripcion, Tipo FROM INCIDENCIAS{0} WHERE 1 = 1{1} ORDER BY Codigo", m_companyId, filter));
             m_reportDataSet.Start();
-            while (db.Read())
+            return ParameterizedCommand.Read(string.Format("SELECT Codigo, Descripcion, Tipo FROM INCIDENCIAS{0} WHERE 1 = 1{1} ORDER BY Codigo", m_companyId, filter), db =>
             {
                 m_reportDataSet.Write(new string[] { "Codigo", "1", "2" }, new string[] { db.GetString("Codigo"), db.GetString("Descripcion"), db.GetString("Tipo") });
-            }
-            db.CloseReader();
-
-            return !db.HasErrors;
+            }, values.ToArray());
         }
     }
 }
