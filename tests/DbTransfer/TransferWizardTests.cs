@@ -89,7 +89,7 @@ namespace Tests.DbTransfer
         /// The same with a Pro database: Pro is chosen on page 1, and the Pro company's employee
         /// and punches reach the Enterprise database.
         /// </summary>
-        [Fact(Skip = "Fails in a full run started right after a build (the wizard has no current page on its second Next) and passes when run again; cause not found yet")]
+        [Fact(Skip = "Order-dependent: in some orders of a full run the wizard has no page with a Next button on its second Next; passes alone and in other orders; cause not found yet")]
         public void TheWizardMovesAProCompanysEmployeesAndPunches()
         {
             var manager = CreateEnterpriseDatabase();
@@ -143,7 +143,7 @@ namespace Tests.DbTransfer
         /// The wizard keeps the user on a page whose entries it refuses, with a message: page 3
         /// with no company ticked, page 5 with a new code that the Enterprise database already holds.
         /// </summary>
-        [Fact(Skip = "Fails in a full run started right after a build (the wizard has no current page on its second Next) and passes when run again; cause not found yet")]
+        [Fact(Skip = "Order-dependent: in some orders of a full run the wizard has no page with a Next button on its second Next; passes alone and in other orders; cause not found yet")]
         public void TheWizardStaysOnAPageWhoseEntriesItRefuses()
         {
             var manager = CreateEnterpriseDatabase();
