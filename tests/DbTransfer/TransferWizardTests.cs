@@ -89,7 +89,7 @@ namespace Tests.DbTransfer
         /// The same with a Pro database: Pro is chosen on page 1, and the Pro company's employee
         /// and punches reach the Enterprise database.
         /// </summary>
-        [Fact(Skip = "Order-dependent: in some orders of a full run the wizard has no page with a Next button on its second Next; passes alone and in other orders; cause not found yet")]
+        [Fact]
         public void TheWizardMovesAProCompanysEmployeesAndPunches()
         {
             var manager = CreateEnterpriseDatabase();
@@ -143,7 +143,7 @@ namespace Tests.DbTransfer
         /// The wizard keeps the user on a page whose entries it refuses, with a message: page 3
         /// with no company ticked, page 5 with a new code that the Enterprise database already holds.
         /// </summary>
-        [Fact(Skip = "Order-dependent: in some orders of a full run the wizard has no page with a Next button on its second Next; passes alone and in other orders; cause not found yet")]
+        [Fact]
         public void TheWizardStaysOnAPageWhoseEntriesItRefuses()
         {
             var manager = CreateEnterpriseDatabase();
@@ -219,6 +219,13 @@ namespace Tests.DbTransfer
         /// </summary>
         private WizardBase OpenWizardOnTheCompanies(DbManagerBase manager, Software software = Software.ZKTimeLite)
         {
+            // Messages still queued from the windows of the tests before are handled first: in some
+            // orders of a full run, one of them left this wizard closed after its first page.
+            for (int i = 0; i < 20; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
             var model = new DBTransferModelProvider(manager, SoftwareType.Enterprise, Enterprise("001"));
             var wizard = (WizardBase)new WizardMainController(model).GetWizard();
             wizard.Show();
