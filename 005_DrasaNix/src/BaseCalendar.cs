@@ -387,6 +387,27 @@ namespace DrasaNix
         TopToBottom1Color = TopBottom,
         TopToBottom2Color = TopBottom,
         BottomTop = BottomToTop,
+        /// <summary>
+        /// The time check and log report screens' names: one solid colour as Solid, the forward
+        /// diagonal blend, the full blend as Normal, and the second colour in the middle.
+        /// </summary>
+        FormBackground = Solid,
+        DiagonalForward = ForwardDiagonal,
+        NormalRepeating = Normal,
+        VerticalReflection = Vertical_Center,
+        /// <summary>
+        /// The mailing form's name: the second colour in the middle, as Vertical_Center.
+        /// </summary>
+        MirroredHorizontal = Vertical_Center,
+        /// <summary>
+        /// The report column choice form's names: the two diagonal blends.
+        /// </summary>
+        Plus45DegreeForward = ForwardDiagonal,
+        DiagonalBackward = BackwardDiagonal,
+        /// <summary>
+        /// The punches report screen's name for its time boxes' pressed buttons: a vertical blend.
+        /// </summary>
+        Button = Linear,
     }
     #endregion
     #region SelectedField
@@ -515,7 +536,8 @@ namespace DrasaNix
         /// <summary>
         /// The full year in a label, the same as Label (the report screens name it so).
         /// </summary>
-        Complete = Label
+        Complete = Label,
+        LongSize = Label
     }
     #endregion
 
@@ -595,7 +617,20 @@ namespace DrasaNix
         AllCharacters = All,
         CharacterValue = All,
         Alfabetico = Alphabetical,
-        AlphaNumeric = Alphanumeric
+        /// <summary>
+        /// The absences report screen's name for it, as Alphabetical.
+        /// </summary>
+        Alpha = Alphabetical,
+        AlphaNumeric = Alphanumeric,
+        /// <summary>
+        /// The time check and log report screens' names: no filter, as All; any text, as OnlyText.
+        /// </summary>
+        None = All,
+        FirstUpperCase = OnlyText,
+        /// <summary>
+        /// The report formula box's name: any character, as All.
+        /// </summary>
+        Char = All
     }
     #endregion
 
@@ -636,7 +671,11 @@ namespace DrasaNix
         /// <summary>
         /// The calendar report's name, combined with Dot and Comma: adds no other separator, as Dot.
         /// </summary>
-        Custom = Dot
+        Custom = Dot,
+        /// <summary>
+        /// The same as Comma (the report formula form names it so).
+        /// </summary>
+        DECIMAL_SEPARATOR_COMMA = Comma
     }
     #endregion
     #region MouseState

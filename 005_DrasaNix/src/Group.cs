@@ -290,8 +290,9 @@ namespace DrasaNix
 		protected override void Dispose(bool disposing)
 		{
 			// Each child that is still alive is disposed. An exception from one child is swallowed
-			// so the remaining children are still disposed.
-			foreach (Control c in this.Controls)
+			// so the remaining children are still disposed. A disposed child leaves the collection,
+			// so the children are taken from a copy of it.
+			foreach (Control c in new System.Collections.ArrayList(this.Controls))
 			{
 				try
 				{
@@ -302,6 +303,7 @@ namespace DrasaNix
 				}
 				catch { }
 			}
+			base.Dispose(disposing);
 		}
 
 		/// <summary>

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Stimulsoft.Report.Components;
 using NorreTra.Reports;
 using TelneBex;
+using static ZallaTec.Privileges;
 
 namespace ZallaTec
 {
@@ -99,7 +100,7 @@ namespace ZallaTec
           public override bool Save()
           {
                this.m_currentReport.Title = this.m_txtTitle.Text;
-               this.m_currentReport.OwnerId = NorreTra.UserInfo.Id;
+               this.m_currentReport.OwnerId = UserInfo.Id;
 
                this.AddSettings();
                return this.m_currentReport.SaveReport();

@@ -479,9 +479,16 @@ namespace ZallaTec
 
         /// <summary>
         /// Registered by name so every instance gets the same message id to broadcast and
-        /// recognise.
+        /// recognise. Where the system has no user32 (Mono off Windows) no message is registered,
+        /// and -1 matches none.
         /// </summary>
-        public static readonly int GO_EMPACWIN = RegisterWindowMessage("ADELANTE_ENTeteTerPrisea");
+        public static readonly int GO_EMPACWIN = RegisterMessage("ADELANTE_ENTeteTerPrisea");
+
+        private static int RegisterMessage(string message)
+        {
+            try { return RegisterWindowMessage(message); }
+            catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException) { return -1; }
+        }
 
         public const int HWND_BROADCAST = 0xffff;
 

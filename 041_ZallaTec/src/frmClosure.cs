@@ -11,16 +11,11 @@ using BD;
 using CommonData.Punches;
 using Database.Enterprise;
 using Database.Enterprise.Punches;
-using Database.Enterprise.Text;
-using Database.Enterprise.TimeTables;
-using ExceptionHandling;
 using Shared.Common;
 using Shared.Exceptions;
 using Utils;
 using DrasaNix;
-using ZallaTecCommon;
 using TelneBex.Punches;
-using NorreTra.OperatorSpace;
 using NorreTra.Punches;
 using TelneBex;
 
@@ -61,7 +56,7 @@ namespace ZallaTec
         private CheckBox m_chckRespectValueDate;
         private Label lblDeparment;
         private Label lblCenter;
-        private ProgressBar m_pgbProgress;
+        private System.Windows.Forms.ProgressBar m_pgbProgress;
         private XPTable.Models.ColumnModel columnModel1;
         private TelneBex.Forms.ComboPlusSearchButton cmbFromEmployee;
         private TelneBex.Forms.ComboPlusSearchButton cmbToEmployee;
@@ -399,14 +394,13 @@ namespace ZallaTec
 			// leaves the query empty.
 			switch (IDB.CurrentServer)
 			{
-				case ServerType.dbSqlServer:
-				case ServerType.dbSqlServer2012:
+				case ServerType.SqlServer:
 					query = String.Format("SELECT TOP 1 Fecha FROM CIERRE{0} WHERE (IdEmpleado IN (SELECT Codigo FROM EMPLEADOS{0} {1})) ORDER BY Fecha DESC", Template.companyId, cond);
 					break;
-				case ServerType.dbMySql:
+				case ServerType.MySql:
 					query = String.Format("SELECT Fecha FROM CIERRE{0} WHERE(IdEmpleado IN (SELECT Codigo FROM EMPLEADOS{0} {1})) ORDER BY Fecha DESC LIMIT 0,1", Template.companyId, cond);
 					break;
-				case ServerType.dbOleDB:
+				case ServerType.Oracle:
 					query = String.Format("SELECT Fecha FROM (SELECT Fecha FROM CIERRE{0} WHERE (IdEmpleado IN (SELECT Codigo FROM EMPLEADOS{0} {1})) ORDER BY Fecha DESC) WHERE ROWNUM = 1", Template.companyId, cond);
 					break;
 			}
@@ -585,7 +579,6 @@ namespace ZallaTec
 
 			this.UseWaitCursor = false;
 
-			this.Close();
 			m_pgbProgress.Visible = false;
 
 			if (success)
@@ -599,6 +592,9 @@ namespace ZallaTec
 			{
 				System.Windows.Forms.MessageBox.Show(IDB.Err.Description, this.Text, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
 			}
+			// Closed after the message: closing first disposes the dialog (Template.OnClosed), and
+			// Mono's ShowDialog never returns when a message box is shown after that.
+			this.Close();
 		}
 		#endregion
 		#endregion
@@ -850,6 +846,7 @@ namespace ZallaTec
             this.cmbFromEmployee.DbField = null;
             this.cmbFromEmployee.IsDbNullable = false;
             this.cmbFromEmployee.Name = "cmbFromEmployee";
+            this.cmbFromEmployee.SelectedIndexChanged += new System.EventHandler(this.cmbFromEmployee_SelectedIndexChanged);
             // 
             // m_chckRespectValueDate
             // 
@@ -875,6 +872,7 @@ namespace ZallaTec
             this.cmbToEmployee.DbField = null;
             this.cmbToEmployee.IsDbNullable = false;
             this.cmbToEmployee.Name = "cmbToEmployee";
+            this.cmbToEmployee.SelectedIndexChanged += new System.EventHandler(this.cmbToEmployee_SelectedIndexChanged);
             // 
             // m_pgbProgress
             // 

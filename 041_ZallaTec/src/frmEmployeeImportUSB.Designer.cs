@@ -134,6 +134,7 @@ namespace ZallaTec
             this.m_chkImportTemplates.Error = false;
             this.m_chkImportTemplates.Name = "m_chkImportTemplates";
             this.m_chkImportTemplates.UseVisualStyleBackColor = false;
+            this.m_chkImportTemplates.CheckedChanged += new System.EventHandler(this.m_chkImportFingerprint_CheckedChanged);
             // 
             // m_chkImportUsers
             // 

@@ -79,7 +79,7 @@ namespace ZallaTec
             m_cmbTerminal.AddItem(Idioma.Miscelanea.IgnoreAccessSettings, Ignore);
             // Reader-type terminals are left out of the list. The table name carries the company
             // id as a suffix.
-            l_db.Query(string.Format("SELECT Codigo, Descripcion FROM TERMINALES{0} WHERE Tipo <> {1}", Template.companyId, (int)TelneBex.TerminalsAndReaders.Device.TerminalTypes.Reader));
+            l_db.Query(string.Format("SELECT Codigo, Descripcion FROM TERMINALES{0} WHERE Tipo <> {1}", Template.companyId, (int)CommonData.Devices.DeviceType.Reader));
             while (l_db.Read())
                 m_cmbTerminal.AddItem(string.Format("{0} - {1}", l_db.GetString("Codigo"), l_db.GetString("Descripcion")), l_db.GetString("Codigo"));
             l_db.CloseReader();
@@ -100,9 +100,9 @@ namespace ZallaTec
             // colour-screen, because that test runs first. An empty file matches neither and
             // yields null.
             if (buffer.Length != 0 && (buffer.Length % 72) == 0)
-                return new ImportColouredScreenEmployeesUSB(companyId, frmMain.GetInstance().DbManager);
+                return new ImportColouredScreenEmployeesUSB(companyId);
             else if (buffer.Length != 0 && (buffer.Length % 28) == 0)
-                return new ImportBlackAndWhiteUSB(companyId,frmMain.GetInstance().DbManager);
+                return new ImportBlackAndWhiteUSB(companyId);
             return null;
         }
         private void frmEmployeeImportUSB_LoadComplete(object sender, EventArgs e)

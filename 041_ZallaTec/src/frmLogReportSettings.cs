@@ -400,6 +400,30 @@ namespace ZallaTec
             // result is kept in reportOk for the completion handler.
             this.reportOk = this.currentReport.ShowReport();
         }
+        /// <summary>
+        /// Back on the UI thread: opens the log report viewer with the built report, or shows why
+        /// it could not be built (an empty report was already announced by ShowReport).
+        /// </summary>
+        private void bw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            this.m_progressBar.Visible = false;
+            if (!this.reportOk)
+            {
+                MessageBox.Show(IDB.Err.Description, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            if (this.currentReport.HasRows)
+            {
+                ReportSelectionControl report = (ReportSelectionControl)this.currentReport;
+                frmLogReportView viewer = frmLogReportView.GetInstance();
+                viewer.Report = report.Report;
+                viewer.Text = report.Title;
+                viewer.SetOrientationMethod = new SetPageOrientation(report.SetOrientation);
+                viewer.RedrawMethod = new RedrawReport(report.RedrawReport);
+                viewer.RenderReport(report.DataSet);
+                frmLogReportView.Open(this.MdiParent);
+            }
+        }
         private void m_cmdNext_Click(object sender, EventArgs e)
         {
             // On an empty list nothing is selected, so the cell read below would fail; the guard

@@ -348,11 +348,11 @@ namespace ZallaTec
         {
             frmReportColumnSelection frm = frmReportColumnSelection.GetInstance();
             // The tag cast has the same rule as in RenderReport. Column names and visibility flags
-            // come from the shared settings form, and their indexes line up with the check
-            // columns.
+            // come from the log report settings form that opened this viewer, and their indexes
+            // line up with the check columns.
             frm.CurrentReport = (EnumReports)(m_curReport.Tag as EnumReports?);
-            Boolean[] viewCols = frmMasterReportSettings.GetInstance().CurrentReport.ViewCols;
-            String[] columnNames = frmMasterReportSettings.GetInstance().CurrentReport.ColumnNames;
+            Boolean[] viewCols = frmLogReportSettings.GetInstance().CurrentReport.ViewCols;
+            String[] columnNames = frmLogReportSettings.GetInstance().CurrentReport.ColumnNames;
             frm.Columns = CheckColumn.CreateCheckColumns(columnNames, viewCols);
             // A new handler is attached on every click. If the selection form is a reused
             // instance, earlier handlers may fire again on Accept.
@@ -366,7 +366,7 @@ namespace ZallaTec
             // than ViewCols. The redraw delegate then rebuilds the report with the new column set.
             for (int i = 0; i < columns.Length; i++)
             {
-                frmMasterReportSettings.GetInstance().CurrentReport.ViewCols[i] = columns[i].Checked;
+                frmLogReportSettings.GetInstance().CurrentReport.ViewCols[i] = columns[i].Checked;
             }
             _redrawMethod();
         }

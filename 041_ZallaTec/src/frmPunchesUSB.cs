@@ -336,6 +336,11 @@ namespace ZallaTec
             cfw.Dispose();
             fs.Close();
 
+            // The punches are saved in the punch manager's transaction: they are committed here,
+            // so that they stay also when no closure follows.
+            if (dbUp != SavePunchResult.Failure && !m_punchManager.CommitTransacion())
+                dbUp = SavePunchResult.Failure;
+
             // Recalculation runs even after a failed import; in that case bProcRes keeps its value
             // from an earlier run, and the result then overwrites dbUp, so a previous success can
             // turn a failed import into OK.

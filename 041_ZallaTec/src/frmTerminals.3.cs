@@ -81,6 +81,14 @@ namespace ZallaTec
 				{
 					components.Dispose();
 				}
+				// The tabs the basic view takes out of the tab control are not disposed with it.
+				foreach (TabPage page in new[] { m_tpPushSDK, m_tpBells, m_tpTimeSlots, m_tpGroups, m_tpEvents })
+				{
+					if (page.Parent == null)
+					{
+						page.Dispose();
+					}
+				}
 			}
 
 			// The base class is always disposed, whatever the value of disposing.

@@ -30,8 +30,8 @@ namespace ZallaTec
         private const int ModelMissmatch = 3;
         private const int Other = 4;
         private const int ControlsSize = 198;
-        private static string TerminalGroupsTable;
-        private static string TerminalSlotsTable;
+        private static string TerminalGroupsTable = CommonData.ConditionalBehaviours.DatabaseCommon.Use1812() ? "TERMINALES_ACCESOS_GRUPOS" : "TERMINALES_GRUPOS";
+        private static string TerminalSlotsTable = CommonData.ConditionalBehaviours.DatabaseCommon.Use1812() ? "TERMINALES_ACCESOS_FRANJAS" : "TERMINALES_FRANJAS";
         private LiteTextBox m_tbDeviceName;
 
         private const int m_bellsPerDay = 12;

@@ -117,6 +117,7 @@ namespace ZallaTec
 
 			// Hide and lock the file again once every row is written. If a write throws, this line
 			// is not reached and the attributes stay Normal.
+			Utils.IniFiles.WriteFile(TelneBex.Communication.DevicesToCommunicate.DeviceSettingsFile);
 			System.IO.File.SetAttributes(TelneBex.Communication.DevicesToCommunicate.DeviceSettingsFile, System.IO.FileAttributes.ReadOnly | System.IO.FileAttributes.Hidden);
 		}
 		#endregion

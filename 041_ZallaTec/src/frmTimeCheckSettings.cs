@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Globalization;
 using System.Threading;
 using static BD.IDB;
+using BD;
 using DrasaNix;
 using NorreTra.Reports;
 using NorreTra.Databases;
@@ -420,6 +421,19 @@ namespace ZallaTec
 			// report text would be produced in the thread's default culture.
 			reportOk = currentReport.ShowReport();
 		}
+
+		/// <summary>
+		/// Back on the UI thread: opens the time check viewer with the built report, or shows why
+		/// it could not be built (an empty report was already announced by ShowReport).
+		/// </summary>
+		private void bw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+		{
+			m_progressBar.Visible = false;
+			if (!reportOk)
+				MessageBox.Show(IDB.Err.Description, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			else if (currentReport.HasRows)
+				CroatianTimeCheck.frmTimeCheckReportViewer.Open(this.MdiParent, currentReport.Title, (TelneBex.ReportSelectionControl)currentReport);
+		}
 		#endregion Eventos de la tabla
 
 		private void m_cmdNext_Click(object sender, EventArgs e)
@@ -502,7 +516,7 @@ namespace ZallaTec
         private LiteButton m_cmdAccept;
         private LiteButton m_cmdCancel;
         internal LiteComboBox m_cmbType;
-        private ProgressBar m_progressBar;
+        private DrasaNix.ProgressBar m_progressBar;
         internal CroatianTimeCheck.TimeCheckReport m_timeCheckReport;
         private LiteTable m_reportList;
         private XPTable.Models.ColumnModel cmReportList;

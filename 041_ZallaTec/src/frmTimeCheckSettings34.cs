@@ -324,6 +324,18 @@ namespace ZallaTec
 			System.Threading.Thread.CurrentThread.CurrentUICulture = this.bw_cultureinfo;
 			this.reportOk = this.currentReport.ShowReport();
 		}
+		/// <summary>
+		/// Back on the UI thread: opens the time check viewer with the built report, or shows why
+		/// it could not be built (an empty report was already announced by ShowReport).
+		/// </summary>
+		private void bw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+		{
+			this.m_progressBar.Visible = false;
+			if (!this.reportOk)
+				MessageBox.Show(BD.IDB.Err.Description, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			else if (this.currentReport.HasRows)
+				frmTimeCheckReportViewer.Open(this.MdiParent, this.currentReport.Title, (TelneBex.ReportSelectionControl)this.currentReport);
+		}
 		private void m_cmdNext_Click(object sender, EventArgs e)
 		{
 			if (this.m_reportList.RowCount > 0)

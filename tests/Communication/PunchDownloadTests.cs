@@ -7,17 +7,22 @@ using CommonData.Devices;
 using Communication;
 using NorreTra.Communication;
 using TelneBex.Database;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DrasaNix;
+using TelneBex.Communication;
+using ZallaTec;
 using Xunit;
 using SoftwareType = Shared.Common.SoftwareType;
 
 namespace Tests.Communication
 {
     /// <summary>
-    /// The main program's "download punches" job: the communication manager is started on the
-    /// company as the main window starts it (StartManager, which creates the classic punch manager
-    /// and loads the stored terminals), and the menu's order (Orders.DownloadChecks) runs on the
-    /// terminal as CommunicationManager.Start runs it. Against the terminal stand-in of this machine
-    /// and an Enterprise database and company of their own on its MariaDB.
+    /// The main program's "download punches" job: the main window, made as Program.Main makes it,
+    /// starts its communication manager (041's CommunicationManager) on the company, and its menu
+    /// runs the order on the terminal the user selected. Against the terminal stand-in of this
+    /// machine and an Enterprise database and company of their own on its MariaDB.
     /// </summary>
     [Collection("BD.IDB")]
     public class PunchDownloadTests : IDisposable
@@ -26,7 +31,6 @@ namespace Tests.Communication
         private readonly string m_company = Guid.NewGuid().ToString("N").Substring(0, 3);
         private readonly string m_database = "downloadtest_" + Guid.NewGuid().ToString("N").Substring(0, 12);
         private readonly DbManagerBase m_manager;
-        private readonly Manager m_communication = new Manager();
 
         public PunchDownloadTests()
         {
@@ -70,27 +74,46 @@ namespace Tests.Communication
             terminal.Punch("42", new DateTime(2025, 3, 3, 17, 5, 30), inOutMode: 1);
             terminal.Punch("99", new DateTime(2025, 3, 3, 9, 0, 0));
 
-            Assert.True(m_communication.StartManager(m_manager, m_company), IDB.Err.Description);
-            var device = m_communication.GetDevice("001");
-            Assert.True(device.ConnectSynchronous());
-            var result = device.ExecuteOrders(new DeviceCommands(Orders.DownloadChecks, null));
-            Assert.True(result.Ok, IDB.Err.Description);
+            // As Program.Main makes the main window after the login (it creates the program's
+            // communication manager), and as the window starts its managers once the company is
+            // chosen; the user has the terminal selected, and the menu's "download punches" runs.
+            // (Choosing the company on the window itself reads the connection's password, which
+            // Utils.Encryption decodes with resources that are not here.)
+            UserInfo.Root = true;
+            UserInfo.User = "root";
+            Template.companyId = m_company;
+            DevicesToCommunicate.SetTerminalToCommunicate(m_company, UserInfo.User, "001", DeviceSelection.Communicate);
+            global::Utils.IniFiles.WriteFile(DevicesToCommunicate.DeviceSettingsFile);
+            // A message box the program shows on the way is closed and its text kept.
+            var messages = new List<string>();
+            var boxes = new System.Windows.Forms.Timer { Interval = 200 };
+            boxes.Tick += (sender, e) =>
+            {
+                foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    messages.Add(string.Join(" ", box.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box))));
+                    box.Close();
+                }
+            };
+            boxes.Start();
+            var main = global::Tests.ZallaTec.MainWindow.Open(m_manager);
+            Assert.NotEqual(IntPtr.Zero, main.Handle);
+            typeof(frmMain).GetMethod("StartManagers", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, null);
+            var menu = (ToolStripMenuItem)typeof(frmMain).GetField("m_mnuCommunicationsDownload", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
+            menu.PerformClick();
+            // The download runs on the window's worker; it is over once it is logged.
+            for (var wait = DateTime.Now.AddSeconds(60); Rows("SELECT Correctos FROM TERMINALES_HISTORICO{0}").Count == 0 && DateTime.Now < wait; Thread.Sleep(200))
+                Application.DoEvents();
+            main.Close();
+            boxes.Dispose();
+            // As Program.Main ends.
+            ((CommunicationManager)typeof(frmMain).Assembly.GetType("ZallaTec.Program").GetField("commManager").GetValue(null)).Dispose();
 
             Assert.Equal(new[] { "000000042 20250303 080000 0000 001", "000000042 20250303 170530 0001 001" },
                 Rows("SELECT IdEmpleado, FechaOriginal, HoraOriginal, IdIncidencia, IdTerminal FROM FICHAJES{0} ORDER BY HoraOriginal"));
             Assert.Equal(new[] { "2 0" }, Rows("SELECT Correctos, Ignorados FROM TERMINALES_HISTORICO{0}"));
-        }
-
-        /// <summary>The part of the main program's communication manager that this job goes through.</summary>
-        private class Manager : global::BrabeTro.CommunicationManagerBase
-        {
-            public Manager() : base(null) { }
-
-            public override string SoftwareName => "Enterprise";
-
-            // As CommunicationManager creates it.
-            protected override global::NorreTra.Punches.PunchManagerBase CreatePunchManager(DbManagerBase dbManager, string companyId) =>
-                new global::TelneBex.Punches.PunchManager(companyId, dbManager);
+            Assert.Empty(messages);
         }
 
         private List<string> Rows(string sql)
@@ -117,7 +140,6 @@ namespace Tests.Communication
 
         public void Dispose()
         {
-            m_communication.Dispose();
             // The archive copies of this company's tables live outside its database on MariaDB.
             foreach (var table in m_manager?.Tables ?? Enumerable.Empty<DbTable>())
                 foreach (var schema in table.GetTableSchemas(m_manager.Software).Where(schema => schema != null))

@@ -90,6 +90,20 @@ namespace CommonData.Devices
         Iface700_ID = 56,
         Iface600 = 57,
         Iface600_ID = 58,
+        /// <summary>
+        /// The models by which the USB export of employees chooses the colour-screen or the
+        /// black-and-white user file; no file gives their stored numbers, so they follow the others.
+        /// </summary>
+        iClock2500 = 59,
+        iClock2500Color = 60,
+        iClock3000Color = 61,
+        iClock3500Color = 62,
+        iClockDVAction = 63,
+        iClockDVAction2 = 64,
+        iWE2 = 65,
+        iWE3 = 66,
+        MB100F = 67,
+        MB100FB = 68,
 
         /// <summary>
         /// The same models under the names that the family descriptions (Card, Fingerprint ...) and the

@@ -25,6 +25,9 @@ namespace CommonData.Devices
         // numbers.
         IP_DB = 4,
         Zem560 = 5,
+        // A reader, which the USB import of employees leaves out of its terminals; no file gives
+        // its stored number, so it follows the others.
+        Reader = 6,
 
         // The kinds of push terminal and of push protocol variant that the listener's answers and
         // the listener sample name; no label, so no reported mode is read as one of them.

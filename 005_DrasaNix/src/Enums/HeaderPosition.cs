@@ -45,6 +45,16 @@ namespace DrasaNix.Enums
         TopFull = Top,
 
         /// <summary>
+        /// Header shown, at the top: the same as Top (the closure form names it so).
+        /// </summary>
+        On = Top,
+
+        /// <summary>
+        /// Header text centred at the top, the same as Top (the query form names it so).
+        /// </summary>
+        TopCenter = Top,
+
+        /// <summary>
         /// Bottom position. 
         /// </summary>
         Bottom, 
@@ -77,6 +87,11 @@ namespace DrasaNix.Enums
         /// <summary>
         /// No header, the same as None (the card report names it so).
         /// </summary>
-        Hidden = None
+        Hidden = None,
+
+        /// <summary>
+        /// Top position, the same as Top (the report formula forms name it so).
+        /// </summary>
+        Normal = Top
     }
 }

@@ -473,6 +473,9 @@ namespace TelneBex
 				case NorreTra.Databases.ComboItems.Calendar:
 				case NorreTra.Databases.ComboItems.Profile:
 					return GetPrivilegeAwareReader(dataType);
+				case NorreTra.Databases.ComboItems.AllowedPunchesIncidences:
+					// The punch creating form sorts these events into its entry and exit lists by Tipo.
+					return IDB.Create("SELECT Codigo, Descripcion, Tipo FROM " + GetTableName(dataType) + " ORDER BY Codigo ASC");
 				default:
 					return IDB.Create("SELECT Codigo, Descripcion FROM " + GetTableName(dataType) + " ORDER BY Codigo ASC");
 			}
@@ -661,6 +664,7 @@ namespace TelneBex
 				case NorreTra.Databases.ComboItems.WorkingDay:
 					return "HORARIOS[c]";
 				case NorreTra.Databases.ComboItems.Cost:
+				case NorreTra.Databases.ComboItems.PayrollItem:
 					return "COSTES[c]";
 				case NorreTra.Databases.ComboItems.CostConcepts:
 					return "COSTES_CONCEPTOS[c]";

@@ -31,6 +31,12 @@ namespace BD
         Mobile,
         DataTransfer,
         AlertasCorreo,
+        // The company data transfer's groups that no group above keeps apart: the employees' own
+        // tables (which the definitions put in Company beside the terminal, profile and payroll
+        // tables), and the punch settings, which are one system table for every company since
+        // 1.804, so that no company table is in this group and the transfer copies none.
+        EmployeeTables,
+        PunchesSettingsGroup,
 
         // No group: where a restore starts, before its first table.
         None = -1,
@@ -43,13 +49,20 @@ namespace BD
         CALENDARIOS_PERSONALIZADOS = Calendars, TM = Calendars,
         Settings = Profiles, ProfilesEventsLimitTable = Profiles,
         AccrualEvents = Events, LaborRules = Events, Latenesses = Events,
-        Punches = AttendancePunches, TA = Terminals, PF = AttendancePunches, AttendanceStates = AttendancePunches,
+        Punches = AttendancePunches, TA = Terminals, PF = AttendancePunches,
+        // The attendance periods, which the company data transfer copies with the closures.
+        AttendanceStates = Closure,
         EnterpriseAccess = AccessPunches, Activity = AccessPunches, Photos = AttendancePhotos,
         Closures = Closure, CompensationProfile = Payroll,
         TerminalsTable = Terminals, Scheduling = Terminals,
         RP = Reports, Biostar = Reports,
         INF_EMPLEADOS = Logs,
         // The backup forms' names: the system tables (restored without a company suffix) and petitions.
-        SystemTables = System, Petitios = Petitions
+        SystemTables = System, Petitios = Petitions,
+        // The company data transfer's names.
+        CalendarGroup = Calendars, PayRollGroup = Payroll, IncidentsGroup = Events, CenterGroup = Center,
+        DepartmentGroup = Department, TerminalsGroup = Terminals, WorkDayGroup = Workdays,
+        AttendanceClosuresTables = Closure, PunchesGroup = AttendancePunches, ReportsGroup = Reports,
+        AttendanceTables = Profiles
     }
 }

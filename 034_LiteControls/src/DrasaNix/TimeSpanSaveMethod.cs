@@ -22,6 +22,10 @@ namespace DrasaNix
 		Description = SaveHourAndMinutes,
 		// The terminal clock form's time, which is sent to the terminal and not stored.
 		GeneralTime = Default,
+		// The mailing form's hour, read from Value as a TimeSpan and not stored by the control.
+		TimeSpanObject = Default,
+		// The punches report screen's time range, read from Value as a TimeSpan as well.
+		TimeSpan = Default,
 		// Stored as "hhmm" text: a time of day, and a length in hours and minutes.
 		OnlyTime = 4,
 		TotalHours = 5,

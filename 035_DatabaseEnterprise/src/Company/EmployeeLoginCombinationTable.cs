@@ -14,7 +14,7 @@ namespace Database.Enterprise.Company
     [TableConfiguration(SoftwareType.Xenta, "archivo")]
     public class EmployeeLoginCombinationTable : DbTable
     {
-        public override DbGroup DatabaseGroup => DbGroup.Company;
+        public override DbGroup DatabaseGroup => DbGroup.EmployeeTables;
 
         /// <summary>
         /// Constructor de la clase. Objeto Columnas con la estructura de la tabla

@@ -86,6 +86,6 @@ namespace Database.Enterprise.Company
             return result;
         }
 
-        public override DbGroup DatabaseGroup => DbGroup.Company;
+        public override DbGroup DatabaseGroup => DbGroup.EmployeeTables;
     }
 }

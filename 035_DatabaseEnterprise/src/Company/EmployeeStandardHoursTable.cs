@@ -87,6 +87,6 @@ namespace Database.Enterprise.Company
             return result;
         }
 
-        public override DbGroup DatabaseGroup => DbGroup.Company;
+        public override DbGroup DatabaseGroup => DbGroup.EmployeeTables;
     }
 }

@@ -102,6 +102,6 @@ namespace Database.Enterprise.Company
             });
         }
 
-        public override DbGroup DatabaseGroup => DbGroup.Company;
+        public override DbGroup DatabaseGroup => DbGroup.EmployeeTables;
     }
 }

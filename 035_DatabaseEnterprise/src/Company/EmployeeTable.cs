@@ -109,7 +109,7 @@ namespace Database.Enterprise.Company
             }                      
             // On import the Base64 text is decoded into an image through Base64ToImage, and false
             // is returned from the transform.
-            col = new DBColumn { Name = "Foto", DataType = DbType.Byte, CurrentVersion = 1, Transform = delegate(double version, string value, out object val)
+            col = new DBColumn { Name = "Foto", DataType = DbType.Image, CurrentVersion = 1, Transform = delegate(double version, string value, out object val)
             {
                 val = value.Base64ToImage();
                 return false;
@@ -378,6 +378,6 @@ namespace Database.Enterprise.Company
             base.AddColumn(new DBColumn { Name = "Alias", DataType = DbType.String, Length = 40, CurrentVersion = 1.804, SubtitutedField = "Alias", SubtitutedTable = m_tableName });
         }
 
-        public override DbGroup DatabaseGroup => DbGroup.Company;
+        public override DbGroup DatabaseGroup => DbGroup.EmployeeTables;
     }
 }

@@ -72,25 +72,25 @@ namespace CroatianTimeCheck
             this.m_gbReportSelection.Icon = null;
             this.m_gbReportSelection.InvalidateStyles = false;
             this.m_gbReportSelection.Name = "m_gbReportSelection";
-            this.m_gbReportSelection.StyleDisabled.Body.Angle = 90F;
+            this.m_gbReportSelection.StyleDisabled.Body.Angle = 90;
             this.m_gbReportSelection.StyleDisabled.Body.Color1 = System.Drawing.Color.WhiteSmoke;
             this.m_gbReportSelection.StyleDisabled.Body.Color2 = System.Drawing.Color.Silver;
             this.m_gbReportSelection.StyleDisabled.Body.Style = DrasaNix.GradientStyle.ForwardDiagonal;
             this.m_gbReportSelection.StyleDisabled.BorderColor = System.Drawing.Color.Gray;
             this.m_gbReportSelection.StyleDisabled.BorderWidth = 1;
-            this.m_gbReportSelection.StyleDisabled.Header.Angle = 90F;
+            this.m_gbReportSelection.StyleDisabled.Header.Angle = 90;
             this.m_gbReportSelection.StyleDisabled.Header.Color1 = System.Drawing.Color.Silver;
             this.m_gbReportSelection.StyleDisabled.Header.Color2 = System.Drawing.Color.White;
             this.m_gbReportSelection.StyleDisabled.Header.Style = DrasaNix.GradientStyle.LeftRight;
             this.m_gbReportSelection.StyleDisabled.ShowSeparator = true;
             this.m_gbReportSelection.StyleDisabled.TextColor = System.Drawing.Color.Gray;
-            this.m_gbReportSelection.StyleNormal.Body.Angle = 90F;
+            this.m_gbReportSelection.StyleNormal.Body.Angle = 90;
             this.m_gbReportSelection.StyleNormal.Body.Color1 = System.Drawing.Color.FromArgb(((int)(((byte)(216)))), ((int)(((byte)(228)))), ((int)(((byte)(242)))));
             this.m_gbReportSelection.StyleNormal.Body.Color2 = System.Drawing.Color.FromArgb(((int)(((byte)(186)))), ((int)(((byte)(205)))), ((int)(((byte)(230)))));
             this.m_gbReportSelection.StyleNormal.Body.Style = DrasaNix.GradientStyle.ForwardDiagonal;
             this.m_gbReportSelection.StyleNormal.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(62)))), ((int)(((byte)(106)))), ((int)(((byte)(170)))));
             this.m_gbReportSelection.StyleNormal.BorderWidth = 1;
-            this.m_gbReportSelection.StyleNormal.Header.Angle = 90F;
+            this.m_gbReportSelection.StyleNormal.Header.Angle = 90;
             this.m_gbReportSelection.StyleNormal.Header.Color1 = System.Drawing.Color.FromArgb(((int)(((byte)(157)))), ((int)(((byte)(183)))), ((int)(((byte)(209)))));
             this.m_gbReportSelection.StyleNormal.Header.Color2 = System.Drawing.Color.White;
             this.m_gbReportSelection.StyleNormal.Header.Style = DrasaNix.GradientStyle.LeftRight;
@@ -647,7 +647,7 @@ namespace CroatianTimeCheck
             view.AddController(controller);
             controller.AddView(view);
             controller.AddModel(m_currentReport.GetColumnModel());
-            m_currentReport.GetColumnModel().LoadColumnsFromType(TelneBex.Reports.ReportColumnType.Croatian);
+            m_currentReport.GetColumnModel().LoadColumnsFromType(TelneBex.Reports.ReportColumnType.All);
             m_currentReport.GetColumnModel().LoadColumns();
             ZallaTec.Formularios.Reports.frmCroatianColumnOrder.Open(ZallaTec.frmMain.GetInstance());
         }

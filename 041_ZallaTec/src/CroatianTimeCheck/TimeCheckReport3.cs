@@ -319,9 +319,9 @@ namespace CroatianTimeCheck
             orderController.AddView(colOrder);
             orderController.AddModel(m_currentReport.GetColumnModel());
 
-            // The column model is reset to attendance columns every time the dialog opens, before
+            // The column model is reset to every column (All) each time the dialog opens, before
             // the form is shown.
-            m_currentReport.GetColumnModel().LoadColumnsFromType(ReportColumnType.Attendances);
+            m_currentReport.GetColumnModel().LoadColumnsFromType(ReportColumnType.All);
             m_currentReport.GetColumnModel().LoadColumns();
 
             frmCroatianColumnOrder.Open(frmMain.GetInstance());

@@ -345,7 +345,7 @@ namespace CroatianTimeCheck
         }
 
         /// <summary>
-        /// The column model is filled with the time-check column types and then loaded before the
+        /// The column model is filled with every column type (All) and then loaded before the
         /// order dialog opens, so the dialog shows the columns for this report type.
         /// </summary>
         private void m_cmdCustomColumns_Click(object sender, EventArgs e)
@@ -356,7 +356,7 @@ namespace CroatianTimeCheck
             v.AddController(c);
             c.AddView(v);
             c.AddModel(m_currentReport.GetColumnModel());
-            m_currentReport.GetColumnModel().LoadColumnsFromType(ReportColumnType.TimeChecks);
+            m_currentReport.GetColumnModel().LoadColumnsFromType(ReportColumnType.All);
             m_currentReport.GetColumnModel().LoadColumns();
 
             frmCroatianColumnOrder.Open(frmMain.GetInstance());

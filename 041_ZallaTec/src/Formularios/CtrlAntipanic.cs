@@ -90,9 +90,9 @@ namespace ZallaTec.Formularios
 			// for that.
 			if (!String.IsNullOrEmpty(companyId))
 			{
-				m_employeeManager = new ZallaTec.Utils.EmployeeManager(companyId);
+				m_employeeManager = new Utils.EmployeeManager(companyId);
 			}
-			m_reportDataSet		= new ZallaTec.Utils.ReportDataSet();
+			m_reportDataSet		= new Utils.ReportDataSet();
 
 			this.m_lblCenter.Text = Template.centerLabel + ":";
 			this.m_lblDepartment.Text = Template.departmentLabel + ":";

@@ -11,6 +11,7 @@ using ZallaTec.Properties;
 using TelneBex.Reports;
 using XPTable.Editors;
 using XPTable.Models;
+using NorreTra.AutomatedTasks.ReportMailing;
 
 
 namespace ZallaTec.Formularios

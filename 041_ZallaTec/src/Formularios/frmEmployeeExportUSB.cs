@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using ZallaTec.Idioma;
-using TelneBex.Departments;
 using TelneBex.Employees;
 using BD;
 using System.Text;
@@ -13,7 +12,6 @@ using CommonData.Devices;
 using TelneBex.Classes;
 using CommonData.PushSDK.BioData;
 using BrabeTro;
-using ZallaTec.ReportRenders;
 using System.Drawing;
 using ExtensionMethods;
 

@@ -60,7 +60,7 @@ namespace TelneBex.Employees
             transaccion.Query(string.Format("SELECT Tipo, Opcion1, Opcion2, Opcion3" +
                                             " FROM PERFILES_ACCESOS{0}" +
                                             " WHERE IdPerfil = '{1}'" +
-                                            " AND Publico = 0 AND IdTerminal = '{2}' ", m_companyId, newUser.PIN.ToString().PadLeft(NorreTra.CodeLengths.EmployeeId,'0'), (deviceId ?? string.Empty).Replace("'", "''")));
+                                            " AND Publico = 0 AND IdTerminal = '{2}' ", m_companyId, newUser.PIN.ToString().PadLeft(CommonData.CodeLenghts.CodeLengths.EmployeeId,'0'), (deviceId ?? string.Empty).Replace("'", "''")));
             if (transaccion.Read())
             {
                 // Tipo 0 means group-based access: Opcion1 is the group and the time slots are

@@ -2,6 +2,7 @@ using System;
 using Utility.Clases.EmployeesUSB;
 using BD;
 using NorreTra;
+using CommonData.CodeLenghts;
 
 namespace TelneBex.Employees
 {

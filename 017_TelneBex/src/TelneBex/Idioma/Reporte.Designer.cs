@@ -1144,6 +1144,12 @@ namespace TelneBex.Idioma {
             }
         }
         
+        public static string Masked {
+            get {
+                return ResourceManager.GetString("Masked", resourceCulture);
+            }
+        }
+        
         public static string MiscNo {
             get {
                 return ResourceManager.GetString("MiscNo", resourceCulture);
@@ -1579,6 +1585,12 @@ namespace TelneBex.Idioma {
         public static string Surname {
             get {
                 return ResourceManager.GetString("Surname", resourceCulture);
+            }
+        }
+        
+        public static string Temperature {
+            get {
+                return ResourceManager.GetString("Temperature", resourceCulture);
             }
         }
         

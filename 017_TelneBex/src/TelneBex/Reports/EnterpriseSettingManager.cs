@@ -14,7 +14,7 @@ namespace TelneBex.Reports
 	{
 		private string m_companyId;
 
-		public EnterpriseSettingManager(string companyId)
+		public EnterpriseSettingManager(string companyId, BD.DbManagerBase dbManager)
 		{
 			this.m_companyId = companyId;
 		}
@@ -358,10 +358,10 @@ namespace TelneBex.Reports
 
 					switch (report2.ExportFormat)
 					{
-						case ReportMailingFormat.Pdf:
+						case ReportMailingFormat.PDF:
 							stiReport.ExportDocument(StiExportFormat.Pdf, filePath);
 							break;
-						case ReportMailingFormat.Excel:
+						case ReportMailingFormat.EXCEL:
 							stiReport.ExportDocument(StiExportFormat.Excel, filePath);
 							break;
 						default:
@@ -388,7 +388,7 @@ namespace TelneBex.Reports
 
 			switch (reportFormat)
 			{
-				case ReportMailingFormat.Excel:
+				case ReportMailingFormat.EXCEL:
 					extension = "xls";
 					break;
 				default:
@@ -413,7 +413,7 @@ namespace TelneBex.Reports
 		{
 			switch (settings.Period)
 			{
-				case EnumPeriod.Day:
+				case EnumPeriod.Daily:
 					if (settings.ReportLastPeriod)
 					{
 						init = System.DateTime.Today.AddDays(-1);
@@ -425,7 +425,7 @@ namespace TelneBex.Reports
 						end = System.DateTime.Today;
 					}
 					break;
-				case EnumPeriod.Week:
+				case EnumPeriod.Weekly:
 					// This is the DayOfWeek value of the chosen day, with Sunday 0 and Saturday 6.
 					int days = (int)GetDayOfWeek(settings.DayOfPeriod);
 
@@ -442,7 +442,7 @@ namespace TelneBex.Reports
 					end = init.AddDays(6);
 
 					break;
-				case EnumPeriod.Month:
+				case EnumPeriod.Monthly:
 					DateTime today = System.DateTime.Today;
 
 					// First day of the current month, e.g. 17 March gives 1 March.

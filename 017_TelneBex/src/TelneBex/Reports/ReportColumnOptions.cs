@@ -75,7 +75,12 @@ namespace TelneBex.Reports
         /// <summary>
         /// Assigning a column
         /// </summary>
-        Assign
+        Assign,
+
+        /// <summary>
+        /// Picking a column from the list, the same as Assign (the column choice form names it so)
+        /// </summary>
+        Selection = Assign
     }
 
     /// <summary>
@@ -466,7 +471,9 @@ namespace TelneBex.Reports
         /// </summary>
         Workday,
         /// <summary>
-        /// All column
+        /// All column: every column of the model (the time check screens' lists, named there
+        /// Croatian, Attendances and TimeChecks, are this one; types are stored by name, so no
+        /// second name is given to a value)
         /// </summary>
         All,
         /// <summary>
@@ -488,7 +495,23 @@ namespace TelneBex.Reports
         /// <summary>
         /// Basic column: one the time check report does not read data for
         /// </summary>
-        Basic
+        Basic,
+        /// <summary>
+        /// Employee record field column (shown as its value and name; no model lists it yet)
+        /// </summary>
+        EmployeeFields,
+        /// <summary>
+        /// Department record field column (shown as its value and name; no model lists it yet)
+        /// </summary>
+        DepartmentsFields,
+        /// <summary>
+        /// Constant in a formula (shown as its value and name; no model lists it yet)
+        /// </summary>
+        Constant,
+        /// <summary>
+        /// Parameter given when the report runs, in a formula (shown as its value and name; no model lists it yet)
+        /// </summary>
+        DynamicParameter
     }
 
     /// <summary>

@@ -68,6 +68,9 @@ namespace NorreTra.Databases
 		AbsencesWorkdays = Events,
 		DepartmentsWithImageEnterprise = Department,
 		CenterWithImageEnterprise = Center,
+		// The time check settings form's names for the department and center lists.
+		AllDepartments = Department,
+		AllCenters = Center,
 		// The names of MivaNor's export forms: the department (UBICACIONES, which frmMegaExport calls
 		// WorkingCenter) and centre lists, the accruals and the cost concepts of the closure.
 		Departament = Department,
@@ -91,6 +94,9 @@ namespace NorreTra.Databases
 		EnterpriseCenter = Center,
 		// The master report settings form's names for the calendar and payroll item lists.
 		Calendario = Calendar,
-		Payroll = PayrollItem
+		Payroll = PayrollItem,
+		// The closure form's department and centre lists (the form adds its own "all" entry first).
+		DepartmentsSources_All = Department,
+		CenterSources_All = Center
 	}
 }

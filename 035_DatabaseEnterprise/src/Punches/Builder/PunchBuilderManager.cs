@@ -55,14 +55,15 @@ namespace Database.Enterprise.Punches.Builder {
 
         /// <summary>
         /// The optional criteria delegate is handed on to the collection factory, which decides how
-        /// it is applied.
+        /// it is applied. With mustUseCurrentRow each punch is built from the row the collection has
+        /// just read; without it the punch builder reads the next row itself.
         /// </summary>
         public static SimplePunchBuilderManagerCollection CreateSimplePunches(
             IDB dr, Func<IDB, bool>? criteria = null,
             string? employeeId = null, bool? hasNightShift = null, bool? processed = null, PunchesSettingsInfo? punchSettings = null, bool? dbFormat = null, bool? withSeconds = null,
-            bool? newPunch = null)
+            bool? newPunch = null, bool mustUseCurrentRow = true)
             => SimplePunchBuilderManagerCollection
-                .Create(dr, criteria, employeeId, hasNightShift, processed, punchSettings, dbFormat, withSeconds, newPunch);
+                .Create(dr, criteria, employeeId, hasNightShift, processed, punchSettings, dbFormat, withSeconds, newPunch, mustUseCurrentRow);
 
         /// <summary>
         /// Elements are cast to SimplePunch. Other ISimplePunch implementations throw

@@ -33,16 +33,16 @@ namespace Database.Enterprise.Punches.Builder {
         /// </summary>
         public static SimplePunchBuilderManagerCollection Create(BD.IDB dr, Func<BD.IDB, bool> criteria, 
                 string employeeId, bool? hasNightShift, bool? processed, PunchesSettingsInfo settings, 
-                bool? dbFormat, bool? withSeconds, bool? newPunch) {
+                bool? dbFormat, bool? withSeconds, bool? newPunch, bool mustUseCurrentRow = true) {
             SimplePunchBuilderManagerCollection builderCollection;
 
             // Pairing needs both settings and a night-shift flag; when either is null the rows are
             // read unpaired.
             if (settings != null && hasNightShift != null) {
                 builderCollection = CreateAndPair(
-                    dr, criteria, employeeId, hasNightShift, processed, settings, dbFormat, withSeconds);
+                    dr, criteria, employeeId, hasNightShift, processed, settings, dbFormat, withSeconds, mustUseCurrentRow);
             } else {
-                builderCollection = CreateNoPair(dr, criteria, employeeId, processed, dbFormat, withSeconds);
+                builderCollection = CreateNoPair(dr, criteria, employeeId, processed, dbFormat, withSeconds, mustUseCurrentRow);
             }
 
             // Applied after pairing so that a null leaves each builder's own new flag as read.
@@ -52,13 +52,13 @@ namespace Database.Enterprise.Punches.Builder {
 
         private static SimplePunchBuilderManagerCollection CreateAndPair(BD.IDB dr, Func<BD.IDB, bool> criteria,
                 string employeeId, bool? hasNightShift, bool? processed, PunchesSettingsInfo settings,
-                bool? dbFormat, bool? withSeconds) {
+                bool? dbFormat, bool? withSeconds, bool mustUseCurrentRow) {
             SimplePunchBuilderManagerCollection builderCollection = new SimplePunchBuilderManagerCollection();
 
             while (dr.Read()) {
                 if (criteria == null || criteria(dr)) {
                     SimplePunchBuilderManager newPunch = PunchBuilderManager.CreateSimplePunch(
-                        dr, employeeId, dbFormat, withSeconds, false
+                        dr, employeeId, dbFormat, withSeconds, !mustUseCurrentRow
                     );
                     builderCollection.Add(newPunch);
                 }
@@ -72,14 +72,14 @@ namespace Database.Enterprise.Punches.Builder {
         }
 
         private static SimplePunchBuilderManagerCollection CreateNoPair(BD.IDB dr, Func<BD.IDB, bool> criteria,
-                string employeeId, bool? processed, bool? dbFormat, bool? withSeconds) {
+                string employeeId, bool? processed, bool? dbFormat, bool? withSeconds, bool mustUseCurrentRow) {
 
             SimplePunchBuilderManagerCollection builderCollection = new SimplePunchBuilderManagerCollection();
 
             while (dr.Read()) {
                 if (criteria == null || criteria(dr)) {
                     SimplePunchBuilderManager newPunch = PunchBuilderManager.CreateSimplePunch(
-                        dr, employeeId, dbFormat, withSeconds, false
+                        dr, employeeId, dbFormat, withSeconds, !mustUseCurrentRow
                     );
                     builderCollection.Add(newPunch);
                 }

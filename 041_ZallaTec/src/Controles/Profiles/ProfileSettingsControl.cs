@@ -15,7 +15,8 @@ namespace ZallaTec.Controles.Profiles
     /// </summary>
     public class ProfileSettingsControl : UserControl
     {
-        private readonly TabControl m_tabs = new TabControl { Dock = DockStyle.Fill };
+        // The tabs' image list: frmEmployee sets the tabs' ImageKey, which (under Mono) needs one.
+        private readonly TabControl m_tabs = new TabControl { Dock = DockStyle.Fill, ImageList = new System.Windows.Forms.ImageList() };
         private readonly ProfileHoliday m_holidays = new ProfileHoliday();
         private readonly ProfileBreaks m_breaks = new ProfileBreaks();
         private readonly ProfileRounding m_roundings = new ProfileRounding();

@@ -207,7 +207,7 @@ namespace ZallaTec.Formularios.Reports
                     // - Surname".
                     cells = new[] { new XPTable.Models.Cell(reportColumn.Info.Value + " - " + columnName, reportColumn) };
                     break;
-                case ReportColumnType.Formulas:
+                case ReportColumnType.Formula:
                     // Existing formulas show the formula's own name, while New and Edit rows show
                     // the caption that was passed in.
                     if (operation == ColumnOperation.Selection)
@@ -427,7 +427,7 @@ namespace ZallaTec.Formularios.Reports
                     {
                         selected = true;
                         m_tmColumn.Selections.SelectRow(i);
-                        if (column.Info.Type == ReportColumnType.Formulas)
+                        if (column.Info.Type == ReportColumnType.Formula)
                         {
                             // An extra Edit row for the selected formula is inserted at the top,
                             // which shifts the rows after it down by one.
@@ -458,11 +458,11 @@ namespace ZallaTec.Formularios.Reports
         {
             ColumnOperation columnOperation = ColumnOperation.Selection;
             ClearColumns();
-            if (m_cmbColumnType.SelectedKey == ReportColumnType.Formulas.ToString())
+            if (m_cmbColumnType.SelectedKey == ReportColumnType.Formula.ToString())
             {
                 // Order -1 marks the "new formula" row as having no position yet; the double-click
                 // handler replaces it with the order of the column being edited.
-                var newFormula = new ReportColumn { Name = ColumnTypeTexts.NewFormula, Info = { Type = ReportColumnType.Formulas }, Icon = ZallaTec.Properties.Resources.formula, Order = -1 };
+                var newFormula = new ReportColumn { Name = ColumnTypeTexts.NewFormula, Info = { Type = ReportColumnType.Formula }, Icon = ZallaTec.Properties.Resources.formula, Order = -1 };
                 AddColumnToTable(newFormula.Name, newFormula, ColumnOperation.New);
             }
             foreach (ReportColumn column in args.Columns)
@@ -476,7 +476,7 @@ namespace ZallaTec.Formularios.Reports
                 if (reportColumn.Equals(m_columnToEdit))
                 {
                     found = true;
-                    if (m_columnToEdit.Info.Type == ReportColumnType.Formulas)
+                    if (m_columnToEdit.Info.Type == ReportColumnType.Formula)
                     {
                         m_tmColumn.Rows.RemoveAt(i);
                         AddColumnToTable(string.Format(Texts.EditColumn, m_columnToEdit.Name), m_columnToEdit, 0, ColumnOperation.Edit);

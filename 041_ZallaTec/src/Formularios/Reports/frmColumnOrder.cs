@@ -125,47 +125,47 @@ namespace ZallaTec.Formularios.Reports {
 						
 			switch(type) {
 					
-				case ReportColumnType.Acrrual:
+				case ReportColumnType.Accruals:
 					
-					return Idioma.ColumnTypeTexts.Acrrual; 
+					return TelneBex.Idioma.ColumnTypeTexts.Acrrual; 
 			
 				case ReportColumnType.Balance:
 					
-					return Idioma.ColumnTypeTexts.Balance; 
+					return TelneBex.Idioma.ColumnTypeTexts.Balance; 
 
 				case ReportColumnType.InitialBalance:
 					
-					return Idioma.ColumnTypeTexts.InitialBalance; 
+					return TelneBex.Idioma.ColumnTypeTexts.InitialBalance; 
 			
 				case ReportColumnType.Payroll:
 					
-					return Idioma.ColumnTypeTexts.Payroll; 
+					return TelneBex.Idioma.ColumnTypeTexts.Payroll; 
 			
-				case ReportColumnType.StdHours:
+				case ReportColumnType.StandardHours:
 					
-					return Idioma.ColumnTypeTexts.StdHours; 
+					return TelneBex.Idioma.ColumnTypeTexts.StdHours; 
 			
-				case ReportColumnType.TotalPresence:
+				case ReportColumnType.TotalAttendance:
 					
-					return Idioma.ColumnTypeTexts.TotalPresence; 
+					return TelneBex.Idioma.ColumnTypeTexts.TotalPresence; 
 			
 				case ReportColumnType.Formula:
 					
-					return Idioma.ColumnTypeTexts.Formula; 
+					return TelneBex.Idioma.ColumnTypeTexts.Formula; 
 			
 				case ReportColumnType.Employee:
 					
-					return Idioma.ColumnTypeTexts.Employee; 
+					return TelneBex.Idioma.ColumnTypeTexts.Employee; 
 			
 				case ReportColumnType.Workday:
 					
-					return Idioma.ColumnTypeTexts.Workday;
+					return TelneBex.Idioma.ColumnTypeTexts.Workday;
 
-				case ReportColumnType.TotalDaysWorked:
+				case ReportColumnType.WorkedDays:
 
 					return "Días trabajados";
 
-				case ReportColumnType.Empty:
+				case ReportColumnType.None:
 					
 					return "";
 			

@@ -115,7 +115,7 @@ namespace ZallaTec.Formularios.Reports
             // existing condition does not duplicate its columns.
             m_condition.Formula.FormulaColumns = new List<ReportFormulaColumn>();
             m_condition.Formula.Value = this.m_tbFormula.Text;
-            m_condition.Formula.FormulaType = ReportFormulaType.Sql;
+            m_condition.Formula.FormulaType = ReportFormulaType.Logic;
             m_condition.Range = this.GetRange();
             m_condition.Formula.Name = "";
 
@@ -137,17 +137,17 @@ namespace ZallaTec.Formularios.Reports
         {
             // TotalRecords is the fallback when neither other radio button is checked, matching
             // the designer default.
-            ReportConditionApplyRange range = ReportConditionApplyRange.TotalRecords;
+            ReportConditionApplyRange range = ReportConditionApplyRange.Total;
 
 
             if (m_rbAllRecord.Checked == true)
             {
-                range = ReportConditionApplyRange.AllRecords;
+                range = ReportConditionApplyRange.EveryRecord;
             }
 
             if (m_rbOneRecord.Checked == true)
             {
-                range = ReportConditionApplyRange.OneRecord;
+                range = ReportConditionApplyRange.AtLeastOneRecord;
             }
 
             return range;
@@ -216,17 +216,17 @@ namespace ZallaTec.Formularios.Reports
             // Values outside the three known ranges leave the radio buttons as they were.
             switch (range)
             {
-                case ReportConditionApplyRange.OneRecord:
+                case ReportConditionApplyRange.AtLeastOneRecord:
                     {
                         m_rbOneRecord.Checked = true;
                         break;
                     }
-                case ReportConditionApplyRange.AllRecords:
+                case ReportConditionApplyRange.EveryRecord:
                     {
                         m_rbAllRecord.Checked = true;
                         break;
                     }
-                case ReportConditionApplyRange.TotalRecords:
+                case ReportConditionApplyRange.Total:
                     {
                         m_rbTotalRecord.Checked = true;
                         break;

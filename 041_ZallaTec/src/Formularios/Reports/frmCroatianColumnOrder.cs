@@ -58,7 +58,7 @@ namespace ZallaTec.Formularios.Reports
         {
             switch (type)
             {
-                case ReportColumnType.Acrrual:
+                case ReportColumnType.Accruals:
                     return ColumnTypeTexts.Acrrual;
                 case ReportColumnType.Balance:
                     return ColumnTypeTexts.Balance;
@@ -66,9 +66,9 @@ namespace ZallaTec.Formularios.Reports
                     return ColumnTypeTexts.InitialBalance;
                 case ReportColumnType.Payroll:
                     return ColumnTypeTexts.Payroll;
-                case ReportColumnType.StdHours:
+                case ReportColumnType.StandardHours:
                     return ColumnTypeTexts.StdHours;
-                case ReportColumnType.TotalPresence:
+                case ReportColumnType.TotalAttendance:
                     return ColumnTypeTexts.TotalPresence;
                 case ReportColumnType.Formula:
                     return ColumnTypeTexts.Formula;

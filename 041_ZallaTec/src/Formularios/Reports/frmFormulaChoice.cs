@@ -138,7 +138,7 @@ namespace ZallaTec.Formularios.Reports
             m_column.Formula.Name = m_tbFormulaName.Text;
             m_column.Formula.FormulaColumns = new List<ReportFormulaColumn>();
             m_column.Formula.Value = m_tbFormula.Text;
-            m_column.Formula.FormulaType = ReportFormulaType.Private;
+            m_column.Formula.FormulaType = ReportFormulaType.Arithmetic;
             m_column.Formula.UserId = ZallaTec.UserInfo.Id;
             foreach (Row row in m_tmSelectedColumns.Rows)
             {

@@ -1,0 +1,189 @@
+using System;
+using System.Data;
+using System.Linq;
+using BD;
+using CommonData.Class;
+using TelneBex.Database;
+using TelneBex.Reports;
+using Xunit;
+using SoftwareType = Shared.Common.SoftwareType;
+
+namespace Tests.Reports
+{
+    /// <summary>
+    /// The report settings window (frmMasterReportSettings) as the reports menu opens it, on an
+    /// Enterprise company of its own on this machine's MariaDB, signed in as the administrator:
+    /// a saved setup is opened on its type's screen and its report is built from what the screen
+    /// shows.
+    /// </summary>
+    [Collection("BD.IDB")]
+    public class MasterReportSettingsTests : IDisposable
+    {
+        private readonly string m_company = Guid.NewGuid().ToString("N").Substring(0, 3);
+        private readonly string m_database = "reporttest_" + Guid.NewGuid().ToString("N").Substring(0, 12);
+        private readonly DbManagerBase m_manager;
+
+        public MasterReportSettingsTests()
+        {
+            DrasaNix.Template.SoftwareType = SoftwareType.Enterprise;
+            CommonData.ConditionalBehaviours.Software = SoftwareType.Enterprise;
+            IDB.CurrentServer = ServerType.MySql;
+            Connect("mysql");
+            Assert.True(IDB.NonQuery("CREATE DATABASE " + m_database), IDB.Err.Description);
+            Connect(m_database);
+
+            m_manager = new DbManagerSelector().GetDbManager(SoftwareType.Enterprise, false, null);
+            Assert.True(m_manager.CreateSystemTables(), IDB.Err.Description);
+            foreach (var schema in m_manager.Tables.SelectMany(table => table.GetTableSchemas(m_manager.Software)).Where(schema => schema != null).Distinct())
+                Assert.True(IDB.NonQuery("CREATE SCHEMA IF NOT EXISTS " + schema), IDB.Err.Description);
+            var configuration = CompanyConfiguration.Create(m_manager.GetCompanyTable().CompanyField, m_company,
+                BaseConfiguration.Create("Descripcion", "Test company"),
+                BaseConfiguration.Create("UltimaVersion", m_manager.CurrentVersionString));
+            using (IDB transaction = IDB.Create())
+            {
+                Assert.True(m_manager.SaveCompanyConfiguration(configuration, transaction), IDB.Err.Description);
+                Assert.True(m_manager.CreateTables(m_company, transaction), IDB.Err.Description);
+                Assert.True(transaction.CommitTransaction(), IDB.Err.Description);
+            }
+            // As the main window sets them when a company is chosen (frmMain.SelectCompany).
+            IDB.CompanyId = m_company;
+            DrasaNix.Template.companyId = m_company;
+            global::ZallaTec.UserInfo.Id = "1";
+            global::ZallaTec.UserInfo.Root = true;
+            Assert.True(global::ZallaTec.Privileges.SetActivePrivileges());
+
+            // As Program.Main does, an error in a window's message goes to a handler instead of
+            // ending the program (and with it every open window); the program shows it, the test
+            // keeps it.
+            System.Windows.Forms.Application.ThreadException += KeepThreadException;
+
+            Execute("INSERT INTO EMPLEADOS{0} (Codigo, Nombre, Apellidos, Tarjeta, Activo) VALUES ('000000001', 'Ann', 'Smith', '11', 1)");
+            Execute("INSERT INTO EMPLEADOS{0} (Codigo, Nombre, Apellidos, Tarjeta, Activo) VALUES ('000000002', 'Bob', 'Jones', '22', 0)");
+            Execute("INSERT INTO EMPLEADOS{0} (Codigo, Nombre, Apellidos, Tarjeta, Activo) VALUES ('000000003', 'Cid', 'Brown', '33', 1)");
+            Execute("INSERT INTO EMPLEADOS{0} (Codigo, Nombre, Apellidos, Tarjeta, Activo) VALUES ('000000004', 'Dan', 'White', '44', 1)");
+            // Hired on their first day; Bob has left since. The screens list the hired ones.
+            Execute("INSERT INTO EMPLEADOS_ALTABAJA{0} (IdEmpleado, Fecha) VALUES ('000000001', '20200101'), ('000000002', '20200101'), " +
+                "('000000002', '20210101'), ('000000003', '20200101'), ('000000004', '20200101')");
+        }
+
+        /// <summary>
+        /// The window opens on the employee report; a setup of the hired employees from the first
+        /// to the third code, opened on that screen and viewed, lists the hired ones in that range.
+        /// </summary>
+        [Fact]
+        public void EmployeeSetupOpenedOnItsScreenListsTheEmployeesItsFiltersSelect()
+        {
+            string id = SaveSetup(new Employee(m_company, string.Empty, "1"), "Hired staff",
+                ("Desde", "000000001"), ("Hasta", "000000003"), ("Departamento", "All"), ("Centro", "All"),
+                ("SituacionEmpleado", "Hired"), ("OrdenarPor", "Name"));
+
+            var form = global::ZallaTec.frmMasterReportSettings.GetInstance();
+            try
+            {
+                form.Show();
+                var screen = Assert.IsType<global::ZallaTec.EmployeeReport>(form.CurrentReport);
+                screen.LoadReport(id);
+                Assert.Equal("Hired staff", screen.Title);
+
+                Assert.True(screen.ShowReport(), IDB.Err.Description);
+                Assert.True(screen.HasRows);
+                Assert.Equal(new[] { "000000001", "000000003" }, Codes(screen.DataSet));
+
+                // The viewer as the window's View button hands the built report to it.
+                var viewer = global::ZallaTec.frmMasterReportView.GetInstance();
+                try
+                {
+                    viewer.Report = screen.Report;
+                    viewer.Text = screen.Title;
+                    viewer.SetOrientationMethod = screen.SetOrientation;
+                    viewer.RedrawMethod = screen.RedrawReport;
+                    viewer.RenderReport(screen.DataSet);
+                    global::ZallaTec.frmMasterReportView.Open(null);
+                    Assert.True(viewer.Visible);
+                    Assert.Same(screen.Report, viewer.Report);
+                    viewer.RedrawMethod();
+                }
+                finally
+                {
+                    viewer.Close();
+                    System.Windows.Forms.Application.DoEvents();
+                }
+            }
+            finally
+            {
+                form.Close();
+                // The close runs through the window's messages, which the program's loop would
+                // handle; the next test then gets a new window.
+                System.Windows.Forms.Application.DoEvents();
+            }
+        }
+
+        /// <summary>
+        /// The access report screen: a setup of one terminal lists each employee's private access
+        /// to it, by employee, and leaves out the public profiles and the other terminal.
+        /// </summary>
+        [Fact]
+        public void AccessSetupListsThePrivateAccessesOfItsTerminal()
+        {
+            Execute("INSERT INTO TERMINALES{0} (Codigo, Descripcion, Tipo) VALUES ('001', 'Door', 0)");
+            Execute("INSERT INTO TERMINALES{0} (Codigo, Descripcion, Tipo) VALUES ('002', 'Gate', 0)");
+            Execute("INSERT INTO PERFILES_ACCESOS{0} (IdPerfil, Publico, IdTerminal, Acceso, Tipo, Opcion1, Opcion2, Opcion3) VALUES ('000000001', 0, '001', 1, 0, '', '', '')");
+            Execute("INSERT INTO PERFILES_ACCESOS{0} (IdPerfil, Publico, IdTerminal, Acceso, Tipo, Opcion1, Opcion2, Opcion3) VALUES ('000000003', 0, '002', 1, 0, '', '', '')");
+            Execute("INSERT INTO PERFILES_ACCESOS{0} (IdPerfil, Publico, IdTerminal, Acceso, Tipo, Opcion1, Opcion2, Opcion3) VALUES ('000000002', 1, '001', 1, 0, '', '', '')");
+            string id = SaveSetup(new EmployeeAccess(m_company, string.Empty, "1"), "Door access",
+                ("Desde", "All"), ("Hasta", "None"), ("Departamento", "All"), ("Centro", "All"),
+                ("Terminal", "001"), ("OrdenarPor", "Employee"));
+
+            var form = global::ZallaTec.frmMasterReportSettings.GetInstance();
+            try
+            {
+                form.Show();
+                var screen = form.m_employeeAccessReport;
+                screen.LoadReport(id);
+                Assert.Equal("28", screen.ReportTypeId);
+
+                Assert.True(screen.ShowReport(), IDB.Err.Description);
+                Assert.True(screen.HasRows);
+                Assert.Equal(new[] { "000000001" }, Codes(screen.DataSet));
+            }
+            finally
+            {
+                form.Close();
+                // The close runs through the window's messages, which the program's loop would
+                // handle; the next test then gets a new window.
+                System.Windows.Forms.Application.DoEvents();
+            }
+        }
+
+        private readonly System.Collections.Generic.List<Exception> m_threadExceptions = new System.Collections.Generic.List<Exception>();
+
+        private void KeepThreadException(object sender, System.Threading.ThreadExceptionEventArgs e) => m_threadExceptions.Add(e.Exception);
+
+        private string SaveSetup(GeneralReport report, string title, params (string Field, string Value)[] settings)
+        {
+            report.Title = title;
+            foreach (var setting in settings)
+                report.Settings.AddSetting(new SingleReportSetting(setting.Field, setting.Value));
+            Assert.True(report.SaveReport(), IDB.Err.Description);
+            return report.ReportId;
+        }
+
+        private static string[] Codes(DataSet data) =>
+            data.Tables[0].Rows.Cast<DataRow>().Select(row => row["Codigo"].ToString()).ToArray();
+
+        private void Execute(string sql) => Assert.True(IDB.NonQuery(string.Format(sql, m_company)), IDB.Err.Description);
+
+        private static void Connect(string database) =>
+            IDB.ObtainConnectionString("root", "root", database, (int)AuthentificationSystem.DatabaseLogin, "127.0.0.1,3306", false, false);
+
+        public void Dispose()
+        {
+            System.Windows.Forms.Application.ThreadException -= KeepThreadException;
+            foreach (var table in m_manager?.Tables ?? Enumerable.Empty<DbTable>())
+                foreach (var schema in table.GetTableSchemas(m_manager.Software).Where(schema => schema != null))
+                    IDB.NonQuery("DROP TABLE IF EXISTS " + schema + "." + table.TableName + m_company);
+            IDB.NonQuery("DROP DATABASE IF EXISTS " + m_database);
+            IDB.CompanyId = null;
+        }
+    }
+}

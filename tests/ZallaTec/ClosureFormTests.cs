@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BD;
+using DrasaNix;
+using TelneBex.Database;
+using Xunit;
+using ZallaTec;
+
+namespace Tests.ZallaTec
+{
+    /// <summary>
+    /// The punches menu's windows as the main window opens them: the closure (frmClosure.Open(true)
+    /// to close the punches of a range, Open(false) to undo the closure), the punch management and
+    /// the punch creation, on an Enterprise company made on this machine's MariaDB: an employee on
+    /// the general calendar, hired, with a workday from 08:00 to 17:00 whose entry is rounded from
+    /// 07:50-08:10 to 08:00, and two punches on 2025-03-03.
+    /// </summary>
+    [Collection("BD.IDB")]
+    public class ClosureFormTests : global::Tests.NorreTra.EnterpriseCompanyDatabase
+    {
+        private const string Employee = "000000001";
+        private const string Day = "20250303";
+        private readonly List<string> m_messages = new List<string>();
+
+        public ClosureFormTests()
+        {
+            // What Program.Main sets up once the licence check has passed and the user signed in.
+            Licences.CurrentApp.App = Licences.Apps.Enterprise;
+            Template.companyId = m_company;
+            IDB.CompanyId = m_company;
+            UserInfo.Root = true;
+            Privileges.SetActivePrivileges();
+            Sql("INSERT INTO EMPLEADOS" + m_company + " (Codigo, Nombre, Apellidos, IdPerfil, IdCalendario, IdHorario, TurnoNoche) VALUES ('" + Employee + "', 'Ann', 'Smith', '000000000', '000000000', '0001', 0)");
+            Sql("INSERT INTO EMPLEADOS_ALTABAJA" + m_company + " (IdEmpleado, Fecha) VALUES ('" + Employee + "', '20250101')");
+            Sql("DELETE FROM CALENDARIO" + m_company + " WHERE IdCalendario = '000000000' AND Fecha = '" + Day + "'");
+            Sql("INSERT INTO CALENDARIO" + m_company + " (IdCalendario, Fecha, Publico, IdTipoDia) VALUES ('000000000', '" + Day + "', 1, '1')");
+            Sql("INSERT INTO HORARIOS" + m_company + " (Codigo, Descripcion, Desde, Hasta, InicioEntrada1, EntradaTeorica1, FinEntrada1, InicioSalida1, SalidaTeorica1, FinSalida1, TotalPrimera, "
+                + "InicioEntrada2, EntradaTeorica2, FinEntrada2, InicioSalida2, SalidaTeorica2, FinSalida2, TotalSegunda, TipoHorario) "
+                + "VALUES ('0001', 'Day', '0000', '2359', '0600', '0800', '1000', '1500', '1700', '2000', 540, '', '', '', '', '', '', 0, 0)");
+            Sql("INSERT INTO HORARIOS_E_S" + m_company + " (IdHorario, Tipo, Desde, Hasta, Redondeada, IdTipoDia) VALUES ('0001', 0, '0750', '0810', '0800', '1')");
+            foreach (var time in new[] { "080700", "170500" })
+                Sql("INSERT INTO FICHAJES" + m_company + " (IdEmpleado, Fecha, Hora, FechaOriginal, HoraOriginal, FechaValor, IdTerminal, IdIncidencia, IdIncidenciaOriginal) VALUES ('"
+                    + Employee + "', '" + Day + "', '" + time + "', '" + Day + "', '" + time + "', '" + Day + "', '001', '0000', '0000')");
+        }
+
+        private static T Field<T>(Form form, string name) =>
+            (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+
+        /// <summary>
+        /// Opens the window as the menu does and, once it has loaded, runs the given steps on it and
+        /// presses Accept on the range 2025-03-03; the message boxes are closed, their texts kept.
+        /// </summary>
+        private void RunClosure(bool makeClosure, Action<frmClosure> loaded = null)
+        {
+            var main = global::Tests.ZallaTec.MainWindow.Open(new DbManagerSelector().GetDbManager(Shared.Common.SoftwareType.Enterprise, true, null));
+            bool driven = false;
+            using (var driver = new Timer { Interval = 200 })
+            {
+                driver.Tick += (sender, e) =>
+                {
+                    foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible && !f.InvokeRequired).ToList())
+                    {
+                        m_messages.Add(string.Join(" / ", box.Controls.Cast<Control>().Select(c => c.Text)));
+                        box.Close();
+                    }
+                    // Once the window has loaded its lists (LoadComplete), as the user sees it.
+                    var form = Application.OpenForms.OfType<frmClosure>().FirstOrDefault(f => f.Visible);
+                    if (form == null || driven || !Field<bool>(form, "isInit")) return;
+                    driven = true;
+                    loaded?.Invoke(form);
+                    Field<LiteDateTimePicker>(form, "cmbFromDate").Value = new DateTime(2025, 3, 3);
+                    Field<LiteDateTimePicker>(form, "cmbToDate").Value = new DateTime(2025, 3, 3);
+                    typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<LiteButton>(form, "cmdAccept"), new object[] { EventArgs.Empty });
+                };
+                driver.Start();
+                // Shown as frmClosure.Open(makeClosure) shows it, but without a modal loop of its
+                // own (under Mono, a dialog that disposes itself on closing, Template.OnClosed,
+                // now and then leaves ShowDialog waiting after it has gone).
+                var window = frmClosure.GetInstance();
+                typeof(frmClosure).GetField("makeClosure", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(window, makeClosure);
+                window.Show();
+                var started = DateTime.Now;
+                while (!window.IsDisposed && DateTime.Now - started < TimeSpan.FromSeconds(30))
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                }
+            }
+        }
+
+        [Fact]
+        public void TheRangeIsClosedForTheEmployeesAndThenUndone()
+        {
+            RunClosure(true);
+
+            Assert.Equal(1, m_messages.Count);
+            Assert.Equal(545, Count("SELECT Total FROM CIERRE" + m_company + " WHERE IdEmpleado = '" + Employee + "' AND Fecha = '" + Day + "'"));
+            Assert.Equal(2, Count("SELECT COUNT(*) FROM FICHAJES" + m_company + " WHERE Cerrado = 1 AND FechaValor = '" + Day + "'"));
+
+            string lastClosure = null;
+            RunClosure(false, form => lastClosure = Field<Label>(form, "lblLastClosure").Text);
+
+            Assert.Contains("2025", lastClosure);
+            Assert.Equal(0, Count("SELECT COUNT(*) FROM CIERRE" + m_company + " WHERE IdEmpleado = '" + Employee + "'"));
+        }
+
+        /// <summary>
+        /// The punch management window (frmPunchManagement, from the punches menu) shows the chosen
+        /// employee's day with its two punches, read through the punch builder from the reader its
+        /// query opened.
+        /// </summary>
+        [Fact]
+        public void PunchManagementShowsTheEmployeesDayWithItsPunches()
+        {
+            var main = global::Tests.ZallaTec.MainWindow.Open(new DbManagerSelector().GetDbManager(Shared.Common.SoftwareType.Enterprise, true, null));
+            // Shown on its own: the main window, its MDI parent in the program, stays hidden here.
+            var form = global::ZallaTec.Formularios.frmPunchManagement.GetInstance();
+            try
+            {
+                form.Show();
+                Application.DoEvents();
+                Field<global::TelneBex.Forms.ComboPlusSearchButton>(form, "m_cmbEmployee").SelectItem(Employee);
+                Field<LiteDateTimePicker>(form, "m_cmbDateFrom").Value = new DateTime(2025, 3, 3);
+                Field<LiteDateTimePicker>(form, "m_cmbDateTo").Value = new DateTime(2025, 3, 3);
+                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<LiteButton>(form, "m_cmdRefresh"), new object[] { EventArgs.Empty });
+
+                var row = Assert.Single(Field<XPTable.Models.TableModel>(form, "m_tmPunches").Rows.Cast<XPTable.Models.Row>());
+                var texts = row.Cells.Cast<XPTable.Models.Cell>().Select(c => c.Text ?? string.Empty).ToList();
+                Assert.Contains(texts, t => t.Contains("08") && t.Contains("07"));
+                Assert.Contains(texts, t => t.Contains("17") && t.Contains("05"));
+            }
+            finally
+            {
+                form.Close();
+                }
+        }
+
+        /// <summary>
+        /// The punch creation window (frmPunchesCreate, from the punches menu) offers each event that
+        /// may be punched for single punches, and by its type for entries and exits: an exit event
+        /// is no entry.
+        /// </summary>
+        [Fact]
+        public void PunchCreationOffersAnExitEventForExitsOnly()
+        {
+            Sql("DELETE FROM INCIDENCIAS" + m_company + " WHERE PermiteFichaje = 1");
+            Sql("INSERT INTO INCIDENCIAS" + m_company + " (Codigo, Descripcion, Tipo, PermiteFichaje) VALUES ('0101', 'Leaving', 1, 1)");
+            var main = global::Tests.ZallaTec.MainWindow.Open(new DbManagerSelector().GetDbManager(Shared.Common.SoftwareType.Enterprise, true, null));
+            var form = frmPunchesCreate.GetInstance();
+            try
+            {
+                Assert.Equal(1, Field<LiteComboBox>(form, "cmbIncident").ItemCount);
+                Assert.Equal(1, Field<LiteComboBox>(form, "cmbExitIncident").ItemCount);
+                Assert.Equal(0, Field<LiteComboBox>(form, "cmbEntryIncident").ItemCount);
+            }
+            finally
+            {
+                form.Show();
+                form.Close();
+                }
+        }
+
+        /// <summary>
+        /// Choosing only employees of another centre leaves this employee's days open.
+        /// </summary>
+        [Fact]
+        public void AnEmployeeOutsideTheChosenCentreIsNotClosed()
+        {
+            Sql("INSERT INTO CENTROS" + m_company + " (Codigo, Descripcion) VALUES ('999', 'Elsewhere')");
+
+            RunClosure(true, form => Field<LiteComboBox>(form, "cmbCenter").SelectItem("999"));
+
+            Assert.Equal(0, Count("SELECT COUNT(*) FROM CIERRE" + m_company + " WHERE IdEmpleado = '" + Employee + "'"));
+        }
+    }
+}
