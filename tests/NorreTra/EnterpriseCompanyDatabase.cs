@@ -41,6 +41,8 @@ namespace Tests.NorreTra
             ConnectionSettings.DatabaseName = m_database;
             IDB.CurrentServer = ServerType.MySql;
             m_manager = new DbManagerSelector().GetDbManager(SoftwareType.Enterprise, false, null);
+            // A run that ended early may have left archive tables under this company's code.
+            DropArchiveTables();
             new DbGenerator(m_settings, m_manager).GenerateDatabase(false, (CommonData.Class.CompanyConfiguration)null);
             // A company as the companies form saves one.
             var configuration = CommonData.Class.CompanyConfiguration.Create(m_manager.GetCompanyTable().CompanyField, m_company,
@@ -73,16 +75,22 @@ namespace Tests.NorreTra
             using (var command = new MySql.Data.MySqlClient.MySqlCommand(sql, connection)) { connection.Open(); command.ExecuteNonQuery(); }
         }
 
+        /// <summary>The archive copies of the company's tables, which MariaDB keeps outside its database.</summary>
+        private void DropArchiveTables()
+        {
+            Admin("CREATE DATABASE IF NOT EXISTS archivo");
+            foreach (var table in m_manager.Tables)
+                foreach (var schema in table.GetTableSchemas(m_manager.Software))
+                    if (schema != null)
+                        Admin("DROP TABLE IF EXISTS " + schema + "." + table.TableName + m_company);
+        }
+
         public void Dispose()
         {
             TELVORIAProvider.DeleteTELVORIA(DbId);
             MySql.Data.MySqlClient.MySqlConnection.ClearAllPools();
             Admin("DROP DATABASE IF EXISTS " + m_database);
-            // The archive copies of the company's tables, which MariaDB keeps outside its database.
-            foreach (var table in m_manager.Tables)
-                foreach (var schema in table.GetTableSchemas(m_manager.Software))
-                    if (schema != null)
-                        Admin("DROP TABLE IF EXISTS " + schema + "." + table.TableName + m_company);
+            DropArchiveTables();
             using (var connection = new MySql.Data.MySqlClient.MySqlConnection("Server=127.0.0.1;Port=3306;User ID=root;Password=root;SslMode=none"))
             using (var command = new MySql.Data.MySqlClient.MySqlCommand("SELECT COUNT(*) FROM information_schema.tables WHERE table_schema = 'archivo'", connection))
             {

@@ -79,6 +79,10 @@ namespace Tests.ZallaTec
         private List<string> Transfer(string source, string destination, DateTime from, DateTime to, params string[] ticked)
         {
             var messages = new List<string>();
+            // The window's exceptions go to a handler, as Program.Main's do (without one, Mono ends
+            // the message loop and closes every window).
+            System.Threading.ThreadExceptionEventHandler handler = (sender, e) => { };
+            Application.ThreadException += handler;
             using (var closer = new Timer { Interval = 200 })
             using (var form = new global::ZallaTec.frmCompanyDataTransfer())
             {
@@ -103,6 +107,7 @@ namespace Tests.ZallaTec
                 typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form.Controls["cmdAccept"], new object[] { EventArgs.Empty });
                 form.Close();
             }
+            Application.ThreadException -= handler;
             return messages;
         }
 
