@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using Licences;
 using Xunit;
@@ -10,6 +11,25 @@ namespace Tests.Installer
     /// </summary>
     public class LicenceTests
     {
+        /// <summary>The built Installer's and Uninstaller's own config, read in a domain of theirs as Licences.HTTP reads it.</summary>
+        [Theory]
+        [InlineData("Installer.exe")]
+        [InlineData("Uninstaller.exe")]
+        public void TheBuiltProgramsAskTheLicenceServerOnThisMachine(string program)
+        {
+            string exe = Path.Combine(Path.GetDirectoryName(typeof(global::Installer.WizardPage2).Assembly.Location), program);
+            AppDomain domain = AppDomain.CreateDomain(program, null, new AppDomainSetup { ApplicationBase = Path.GetDirectoryName(exe), ConfigurationFile = exe + ".config" });
+            try
+            {
+                domain.DoCallBack(() => AppDomain.CurrentDomain.SetData("LicenceServer", System.Configuration.ConfigurationManager.AppSettings["LicenceServer"]));
+                Assert.Equal("http://127.0.0.1:9/api/", domain.GetData("LicenceServer"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
         [Fact]
         public void FormatJoinsTheThreeGroupsUpperCaseWithDashes()
         {

@@ -198,12 +198,24 @@ namespace Tests.PushSDK
         }
 
         [Fact]
-        public void UnknownTerminal_IsNotAnswered()
+        public void UnknownTerminal_IsNotAnsweredAndRaisedAsNotFound()
         {
-            var (status, body) = m_listener.Send("POST", "iclock/cdata?SN=NOTREGISTERED&table=rtlog&Stamp=9999", "1\t2026-12-13 08:00:00\t0\t1\t0\n");
+            var errors = new ConcurrentQueue<object>();
+            void OnError(object sender, object error) => errors.Enqueue(error);
+            m_listener.Listener.NewErrorOcurredEvent += OnError;
+            try
+            {
+                var (status, body) = m_listener.Send("POST", "iclock/cdata?SN=NOTREGISTERED&table=rtlog&Stamp=9999", "1\t2026-12-13 08:00:00\t0\t1\t0\n");
 
-            Assert.NotEqual("OK:1", body);
-            Assert.False(PushListenerFixture.Next(m_listener.Punches)?.Any(p => p.EmployeeId == "1" && p.DeviceSN == "NOTREGISTERED") == true);
+                Assert.NotEqual("OK:1", body);
+                Assert.False(PushListenerFixture.Next(m_listener.Punches)?.Any(p => p.EmployeeId == "1" && p.DeviceSN == "NOTREGISTERED") == true);
+                Assert.Contains(errors, e => (e as Shared.Exceptions.ExceptionData)?.ConcreteException is CommonData.Exceptions.LocatorNotFoundException found
+                    && found.Message == "SerialNumber NOTREGISTERED not found.");
+            }
+            finally
+            {
+                m_listener.Listener.NewErrorOcurredEvent -= OnError;
+            }
         }
     }
 }
