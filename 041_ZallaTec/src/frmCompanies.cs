@@ -241,11 +241,14 @@ namespace ZallaTec
             {
                 // Dropping after a failure uses a separate IDB, not the failed transaction, so its
                 // cleanup work does not depend on that transaction's state. The drop also runs for
-                // an existing company whose periods fail to save, not only for a new one.
+                // an existing company whose periods fail to save, not only for a new one. The
+                // failure's error is kept for the message, whatever the cleanup reports.
+                Shared.Exceptions.ExtendedError error = IDB.Err;
                 IDB aux = IDB.Create();
                 bool auxret = m_dbManager.DropTables(code, aux, true, true, true);
                 if (auxret) { auxret = m_dbManager.DropProcedures(code, aux); }
                 if (auxret) { auxret = m_dbManager.DropScripts(code, aux); }
+                IDB.Err = error;
             }
 
             return ret;

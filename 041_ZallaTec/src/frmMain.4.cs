@@ -87,7 +87,8 @@ namespace ZallaTec
 
 		private DbSettings GetDbSettings()
 		{
-			return new DbSettings(
+			// The provider opens connections only for settings it holds.
+			DbSettings settings = new DbSettings(
 				"ZKTime",
 				ConnectionSettings.ServerType,
 				ConnectionSettings.ServerAddress,
@@ -99,6 +100,8 @@ namespace ZallaTec
 				ConnectionSettings.EncryptConnection,
 				ConnectionSettings.AcceptAnyCertificate
 			);
+			TELVORIAProvider.AddTELVORIAConfig(settings);
+			return settings;
 		}
 
 		private void frmMain_MdiChildAdded(object sender, EventArgs e)

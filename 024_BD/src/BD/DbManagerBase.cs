@@ -837,7 +837,7 @@ namespace BD
                             // Old tables are only dropped when they still exist and their previous
                             // name is different from the current one. If the names are equal, the
                             // dropped table would be the one that was just upgraded.
-                            if (transaction.TransactionTableExists(table.PreviousTableName, true) && table.PreviousTableName != table.TableName)
+                            if (PreviousTableExists(table, transaction) && table.PreviousTableName != table.TableName)
                             {
                                 for (int id = 0; id < codes.Count; id++)
                                 {
@@ -3097,10 +3097,26 @@ namespace BD
         /// </summary>
         private static string GetTableName(DbTable table, IDB transaction)
         {
-            if (!transaction.TransactionTableExists(table.PreviousTableName, true))
+            if (!PreviousTableExists(table, transaction))
                 return table.TableName;
             else
                 return table.PreviousTableName;
+        }
+
+        /// <summary>
+        /// Whether the previous name still stands as a table. MySQL's and PostgreSQL's table lists
+        /// also hold views, and a view under a previous name (<see cref="CreateSystemViews"/>) is
+        /// not the old table.
+        /// </summary>
+        private static bool PreviousTableExists(DbTable table, IDB transaction)
+        {
+            if (!transaction.TransactionTableExists(table.PreviousTableName, true))
+                return false;
+            int views = 0;
+            if (IDB.CurrentServer == ServerType.MySql || IDB.CurrentServer == ServerType.PostgreSQL)
+                ParameterizedCommand.Read("SELECT COUNT(*) AS n FROM INFORMATION_SCHEMA.VIEWS WHERE UPPER(TABLE_NAME) = UPPER(@p0)" + (IDB.CurrentServer == ServerType.MySql ? " AND TABLE_SCHEMA = DATABASE()" : string.Empty),
+                    row => views = row.GetInt("n"), table.PreviousTableName);
+            return views == 0;
         }
 
         public bool TryGetTableName<TTable>(string companyId, out string tableName) where TTable : DbTable

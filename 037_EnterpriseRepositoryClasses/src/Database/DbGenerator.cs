@@ -135,7 +135,7 @@ namespace EnterpriseRepository.Classes.Database
     /// Each schema is created once even when several archivable tables share it; stops at the first
     /// failure.
     /// </summary>
-    private bool CreateArchivableSchemas()
+    public bool CreateArchivableSchemas()
     {
       List<string> schemas = m_dbManager.AllTables()
                                        .Where(t => t.IsArchivable(SoftwareType.Enterprise))
