@@ -265,7 +265,7 @@ namespace ZallaTec
             //
             resources.ApplyResources(this.m_mnuLatvian, "m_mnuLatvian");
             this.m_mnuLatvian.Name = "m_mnuLatvian";
-            this.m_mnuLatvian.Click += new System.EventHandler(this.m_mnuRomanian_Click);
+            this.m_mnuLatvian.Click += new System.EventHandler(this.m_mnuLatvian_Click);
 
             //
             // m_mnuItalian

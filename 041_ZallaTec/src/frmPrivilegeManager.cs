@@ -302,7 +302,8 @@ namespace ZallaTec
             string name = m_txtName.Text.Trim();
             if (name == string.Empty || name.IndexOf(";") >= 0 || m_passwordHash == null)
             {
-                MessageBox.Show(name == string.Empty ? NorreTra.Idioma.GeneralTexts.NoBlankField : Idioma.MessageBoxText.InvalidCharacter,
+                MessageBox.Show(name == string.Empty ? NorreTra.Idioma.GeneralTexts.NoBlankField
+                    : name.IndexOf(";") >= 0 ? Idioma.MessageBoxText.InvalidCharacter : Idioma.MessageBoxText.RequiredFieldsMissing,
                     Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 if (m_passwordHash == null && name != string.Empty) ChangePassword();
                 return;

@@ -96,6 +96,7 @@ namespace TelneBex.Database
 
          AddTableToProperCollection(() => new AccessPunchesTable(m_softwareType));
          AddTableToProperCollection(() => new AccrualAutomaticReport(m_softwareType));
+         AddTableToProperCollection(() => new AccrualUploadToDevice(m_softwareType));
          AddTableToProperCollection(() => new AccrualsTable(m_softwareType));
          AddTableToProperCollection(() => new AttendancePeriodsTable(m_softwareType));
          AddTableToProperCollection(() => new AttendancePhotosTable(m_softwareType));
