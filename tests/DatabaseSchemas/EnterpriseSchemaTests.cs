@@ -119,14 +119,10 @@ namespace Tests.DatabaseSchemas
             Assert.Equal(1, IDB.Scalar("SELECT COUNT(*) FROM information_schema.columns WHERE table_schema = " + (server == ServerType.MySql ? "schema()" : "current_schema()") +
                 " AND LOWER(table_name) = 'extractor_tareas' AND LOWER(column_name) = 'codigo' AND character_maximum_length = 3"));
 
-            // frmMain then upgrades the company's tables, and EMPRESAS stands again for its older
-            // readers. Not on PostgreSQL: there the upgrade remakes the stored procedures from
-            // scripts (Scripts\StoredProcedures\*.sql) that no file holds.
-            if (server == ServerType.MySql)
-            {
-                Assert.True(manager.UpdateDatabase(null, false), IDB.Err.Description);
-                Assert.Equal(1, IDB.Scalar("SELECT COUNT(*) FROM EMPRESAS WHERE Descripcion = 'Test company'"));
-            }
+            // frmMain then upgrades the company's tables (on PostgreSQL also its newer stored procedures and
+            // scripts, 035_DatabaseEnterprise/Scripts), and EMPRESAS stands again for its older readers.
+            Assert.True(manager.UpdateDatabase(null, false), IDB.Err.Description);
+            Assert.Equal(1, IDB.Scalar("SELECT COUNT(*) FROM EMPRESAS WHERE Descripcion = 'Test company'"));
         }
 
         /// <summary>
