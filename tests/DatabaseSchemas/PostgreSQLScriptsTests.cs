@@ -16,6 +16,7 @@ using DB.Clases;
 using ExtensionMethods;
 using TelneBex.Database;
 using Utils;
+using ZallaTec;
 using Xunit;
 using SoftwareType = Shared.Common.SoftwareType;
 
@@ -62,19 +63,47 @@ namespace Tests.DatabaseSchemas
             LoadConnectionString(false);
             Assert.True(new global::EnterpriseRepository.Classes.Database.DbGenerator(null, m_manager).CreateArchivableSchemas(), IDB.Err.Description);
             Assert.True(m_manager.CreateSystemTables(), IDB.Err.Description);
-            MakeCompany(m_manager, m_company);
-
             TELVORIAProvider.AddTELVORIAConfig(new DbSettings(DbId, ServerType.PostgreSQL, "127.0.0.1,5432", "postgres", "postgres", m_database,
                 AuthentificationSystem.DatabaseLogin, m_company, false, false));
-            // Two push terminals of the company.
-            Sql("INSERT INTO TERMINALES{0} (Codigo, Descripcion, NumeroSerie, EnablePush) VALUES ('001', 'One', 'SN1', 1), ('002', 'Two', 'SN2', 1)");
         }
 
         [Fact]
         public void CompaniesFormMakesTwoCompaniesWithEveryScriptAndTheNextStartRemakesNone()
         {
             var second = "d" + m_company.Substring(1);
-            MakeCompany(m_manager, second);
+            // The companies form, opened from the main window of the new database's first start, as root.
+            Licences.CurrentApp.App = Licences.Apps.Enterprise;
+            global::ZallaTec.UserInfo.Root = true;
+            global::ZallaTec.UserInfo.Id = "1";
+            var main = global::Tests.ZallaTec.MainWindow.Open(m_manager);
+            var form = frmCompanies.GetInstance();
+            try
+            {
+                form.Show();
+                foreach (var company in new[] { m_company, second })
+                {
+                    Answered(() => Field<DrasaNix.LiteButton>(form, "m_cmdNew").PerformClick());
+                    Field<DrasaNix.LiteTextBox>(form, "m_txtCode").Text = company;
+                    Answered(() => Raise(form, "m_txtCode_Leave"));
+                    Field<DrasaNix.LiteTextBox>(form, "m_txtDescription").Text = "Company " + company;
+                    // Once saved, the main window chooses the company (LoadCompanies), which reads the saved database
+                    // password through Utils.Encryption, whose key files are not here (README): that stop goes to the
+                    // program's exception handler, after the company is made.
+                    Answered(() =>
+                    {
+                        try { Field<DrasaNix.LiteButton>(form, "m_cmdSave").PerformClick(); }
+                        catch (IndexOutOfRangeException e) when (e.StackTrace.Contains("Utils.Encryption.Decrypt")) { m_messages.Add(e.Message); }
+                    });
+                    Assert.True(Count("SELECT COUNT(*) FROM " + m_manager.GetCompanyTable().TableName + " WHERE Codigo = '" + company + "'") > 0, string.Join(" / ", m_messages));
+                }
+            }
+            finally
+            {
+                form.Dispose();
+                typeof(frmCompanies).GetField("m_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+                main.Dispose();
+                typeof(frmMain).GetField("m_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            }
 
             var procedures = m_manager.GetStoredProceduresFromFactories(ServerType.PostgreSQL).Cast<DBStoredProcedure>().ToList();
             var scripts = m_manager.GetScriptsFromFactories(ServerType.PostgreSQL).ToList();
@@ -109,6 +138,7 @@ namespace Tests.DatabaseSchemas
         [Fact]
         public void PushedEmployeeIsSavedAndToBeSentToEveryTerminal()
         {
+            CompanyWithTwoPushTerminals();
             var employee = new CommonData.PushSDK.Employee { EmployeeID = "7", Alias = "Ann \"A\"", Card = "123", Passwd = "11", Privileges = "14" };
             using (var dr = TELVORIAProvider.GetTELVORIA(DbId))
                 InsertEmployee.ExecuteProcedure(dr, employee, string.Empty);
@@ -121,6 +151,7 @@ namespace Tests.DatabaseSchemas
         [Fact]
         public void PushedFingerprintIsStoredUnderThePaddedEmployee()
         {
+            CompanyWithTwoPushTerminals();
             using (var dr = TELVORIAProvider.GetTELVORIA(DbId))
             {
                 InsertFingerprint.ExecuteProcedure(dr, "7", "3", "10", "TEMPLATE1");
@@ -133,6 +164,7 @@ namespace Tests.DatabaseSchemas
         [Fact]
         public void PushedBioDataIsStored()
         {
+            CompanyWithTwoPushTerminals();
             using (var dr = TELVORIAProvider.GetTELVORIA(DbId))
                 InsertBioData.ExecuteProcedure(dr, "7", 0, 1, true, 2, "7.0", 0, "FACE");
 
@@ -142,6 +174,7 @@ namespace Tests.DatabaseSchemas
         [Fact]
         public void PushedEmployeePhotoBecomesTheEmployeesPhoto()
         {
+            CompanyWithTwoPushTerminals();
             Sql("INSERT INTO EMPLEADOS{0} (Codigo) VALUES ('000000007')");
             using (var dr = TELVORIAProvider.GetTELVORIA(DbId))
                 InsertEmployeePhoto.ExecuteProcedure(dr, "7", Convert.ToBase64String(new byte[] { 1, 2, 3 }));
@@ -152,6 +185,7 @@ namespace Tests.DatabaseSchemas
         [Fact]
         public void PushedEventIsSavedAndToBeSentToTheOtherTerminals()
         {
+            CompanyWithTwoPushTerminals();
             using (var dr = TELVORIAProvider.GetTELVORIA(DbId))
                 InsertEvent.ExecuteProcedure(dr, "0042", "Doctor", "SN1", null, null, 5);
 
@@ -163,6 +197,7 @@ namespace Tests.DatabaseSchemas
         [Fact]
         public void PropagatedCommandIsQueuedForTheOtherPushTerminals()
         {
+            CompanyWithTwoPushTerminals();
             using (var dr = TELVORIAProvider.GetTELVORIA(DbId))
                 CommandPropagator.ExecuteProcedure(dr, 900, 2, 1234, "SN1", "000000007", false, "{\"EmployeeID\":\"7\"}");
 
@@ -174,6 +209,7 @@ namespace Tests.DatabaseSchemas
         [Fact]
         public void FilledDeviceGetsTheActiveEmployeesEventsAndBiometricsOfItsVersions()
         {
+            CompanyWithTwoPushTerminals();
             Sql("INSERT INTO EMPLEADOS{0} (Codigo, Activo) VALUES ('000000001', 1), ('000000002', 0)");
             Sql("INSERT INTO INCIDENCIAS{0} (Codigo, Descripcion, PermiteFichaje) VALUES ('0001', 'Punch', 1), ('0002', 'No punch', 0)");
             Sql("INSERT INTO EMPLEADOS_BIOMETRIAS{0} (IdEmpleado, Tipo, Numero, Indice, Algoritmo, Cadena) VALUES " +
@@ -194,6 +230,7 @@ namespace Tests.DatabaseSchemas
         [Fact]
         public void FilledDeviceAccessQueuesTheTerminalsTimeSlotsGroupsAndClosedDays()
         {
+            CompanyWithTwoPushTerminals();
             Sql("INSERT INTO TERMINALES_FRANJAS{0} (Codigo, IdTerminal, Descripcion) VALUES ('01', '002', 'Morning'), ('02', '001', 'Other')");
             Sql("INSERT INTO TERMINALES_GRUPOS{0} (Codigo, IdTerminal, Descripcion, IdFranja1) VALUES (1, '002', 'Staff', '01')");
             using (var dr = TELVORIAProvider.GetTELVORIA(DbId))
@@ -223,6 +260,63 @@ namespace Tests.DatabaseSchemas
             assembly.SetEntryPoint(main);
             assembly.Save("TestsEntry.exe");
             AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(folder, "TestsEntry.exe"));
+        }
+
+        private readonly System.Collections.Generic.List<string> m_messages = new System.Collections.Generic.List<string>();
+
+        /// <summary>
+        /// Runs the action, and its queued window messages, while every message box it opens is answered with its
+        /// first button (Yes / OK), the texts kept in m_messages.
+        /// </summary>
+        private void Answered(Action action)
+        {
+            using (var closer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                closer.Tick += (sender, e) =>
+                {
+                    foreach (var box in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())
+                    {
+                        m_messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(box));
+                        // Mono's message box buttons carry no DialogResult: the answer is set on the box.
+                        box.DialogResult = box.Controls.OfType<System.Windows.Forms.Button>().Any(b => b.Text == "Yes") ? System.Windows.Forms.DialogResult.Yes : System.Windows.Forms.DialogResult.OK;
+                        box.Close();
+                    }
+                };
+                closer.Start();
+                action();
+                for (int i = 0; i < 10; i++)
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                    System.Threading.Thread.Sleep(10);
+                }
+            }
+        }
+
+        private static T Field<T>(object form, string name)
+        {
+            for (Type type = form.GetType(); type != null; type = type.BaseType)
+            {
+                var field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (field != null) return (T)field.GetValue(form);
+            }
+            throw new MissingFieldException(form.GetType().Name, name);
+        }
+
+        private static void Raise(object form, string handler)
+        {
+            for (Type type = form.GetType(); type != null; type = type.BaseType)
+            {
+                var method = type.GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (method != null) { method.Invoke(form, new object[] { form, EventArgs.Empty }); return; }
+            }
+            throw new MissingMethodException(form.GetType().Name, handler);
+        }
+
+        /// <summary>The test's company, saved as the companies form saves it, with two push terminals.</summary>
+        private void CompanyWithTwoPushTerminals()
+        {
+            MakeCompany(m_manager, m_company);
+            Sql("INSERT INTO TERMINALES{0} (Codigo, Descripcion, NumeroSerie, EnablePush) VALUES ('001', 'One', 'SN1', 1), ('002', 'Two', 'SN2', 1)");
         }
 
         /// <summary>As the companies form's ExecuteSave saves a new company, in one transaction.</summary>
