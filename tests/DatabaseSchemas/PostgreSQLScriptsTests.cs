@@ -196,11 +196,11 @@ namespace Tests.DatabaseSchemas
         }
 
         [Fact]
-        public void PropagatedCommandIsQueuedForTheOtherPushTerminals()
+        public void PropagatedCommandIsQueuedForItsTerminal()
         {
             CompanyWithTwoPushTerminals();
             using (var dr = TELVORIAProvider.GetTELVORIA(DbId))
-                CommandPropagator.ExecuteProcedure(dr, 900, 2, 1234, "SN1", "000000007", false, "{\"EmployeeID\":\"7\"}");
+                CommandPropagator.ExecuteProcedure(dr, 900, 2, 1234, "SN2", "000000007", false, "{\"EmployeeID\":\"7\"}");
 
             Assert.Equal(1, Count("SELECT COUNT(*) FROM COMANDOS{0} WHERE Id = '900' AND TipoComando = 2 AND StampComando = 1234 AND Valor = '{\"EmployeeID\":\"7\"}'"));
             Assert.Equal(1, Count("SELECT COUNT(*) FROM TERMINALES_COMANDOS{0} WHERE IdComando = '900' AND NumeroSerie = 'SN2' AND Enviado = 0"));

@@ -1,5 +1,5 @@
--- PX_PUSH_COMMAND_PROPAGATOR{0} (CommandPropagator, 035): a command that a push terminal sent is kept in
--- COMANDOS{0} and queued, not yet sent, in TERMINALES_COMANDOS{0} for each other push terminal of the company.
+-- PX_PUSH_COMMAND_PROPAGATOR{0} (CommandPropagator, 035): a command for the push terminal device_sn (its type,
+-- stamp and JSON value) is kept in COMANDOS{0} and queued, not yet sent, for that terminal in TERMINALES_COMANDOS{0}.
 CREATE OR REPLACE PROCEDURE PX_PUSH_COMMAND_PROPAGATOR{0}(command_id bigint, command_type integer, stamp bigint, device_sn text, employee text, isaccess integer, json_value text)
 LANGUAGE plpgsql AS $$
 BEGIN
@@ -8,8 +8,7 @@ BEGIN
     ON CONFLICT (Id) DO UPDATE SET TipoComando = EXCLUDED.TipoComando, StampComando = EXCLUDED.StampComando, Valor = EXCLUDED.Valor;
 
     INSERT INTO TERMINALES_COMANDOS{0} (IdComando, NumeroSerie, Enviado)
-    SELECT command_id, t.NumeroSerie, 0 FROM TERMINALES{0} t
-    WHERE t.EnablePush = 1 AND t.NumeroSerie <> device_sn
-    ON CONFLICT (NumeroSerie, IdComando) DO NOTHING;
+    VALUES (command_id, device_sn, 0)
+    ON CONFLICT (NumeroSerie, IdComando) DO UPDATE SET Enviado = 0;
 END
 $$;
