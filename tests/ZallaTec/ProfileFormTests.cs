@@ -1,33 +1,82 @@
+using System.Windows.Forms;
 using DrasaNix;
 using Xunit;
 using ZallaTec;
 
 namespace Tests.ZallaTec
 {
-    /// <summary>The profiles window (frmProfiles), as the main window's menu opens it.</summary>
+    /// <summary>The profiles window (frmProfiles), as the main window's menu item opens it.</summary>
     [Collection("BD.IDB")]
     public class ProfileFormTests : CompanyWindowTest
     {
-        /// <summary>A new profile, typed in and saved, is written to the company's PERFILES.</summary>
-        [Fact]
-        public void ANewProfileIsSavedToTheCompany()
+        private frmProfiles Open(MenuHost host)
         {
-            var form = frmProfiles.GetInstance();
-            form.Show();
-            try
-            {
-                WithMessagesAnswered(Settle);
-                var code = Field<LiteTextBox>(form, "m_txtCode");
-                code.Text = "3";
-                WithMessagesAnswered(() => Raise(form, "m_txtCode_Leave"));
-                Field<LiteTextBox>(form, "m_txtDescription").Text = "Part time";
-                WithMessagesAnswered(() => Field<LiteButton>(form, "m_cmdSave").PerformClick());
+            WithMessagesAnswered(() => { Field<ToolStripMenuItem>(m_main, "m_mnuProfiles").PerformClick(); Settle(); });
+            frmProfiles form = null;
+            WithMessagesAnswered(() => { form = host.Take(frmProfiles.GetInstance()); Settle(); });
+            return form;
+        }
 
-                Assert.Equal(1L, Count("SELECT COUNT(*) FROM PERFILES" + m_company + " WHERE Codigo = '000000003' AND Descripcion = 'Part time'"));
-            }
-            finally
+        private void Enter(frmProfiles form, string code)
+        {
+            Field<LiteTextBox>(form, "m_txtCode").Text = code;
+            WithMessagesAnswered(() => Raise(form, "m_txtCode_Leave"));
+        }
+
+        /// <summary>Two new profiles, typed in and saved one after the other, are written to the company's PERFILES.</summary>
+        [Fact]
+        public void NewProfilesAreSavedToTheCompany()
+        {
+            using (var host = new MenuHost())
             {
-                form.Dispose();
+                var form = Open(host);
+                try
+                {
+                    foreach (var (code, description) in new[] { ("3", "Part time"), ("4", "Night shift") })
+                    {
+                        Enter(form, code);
+                        Field<LiteTextBox>(form, "m_txtDescription").Text = description;
+                        WithMessagesAnswered(() => Field<LiteButton>(form, "m_cmdSave").PerformClick());
+                    }
+
+                    Assert.Empty(m_messages);
+                    Assert.Equal(1L, Count("SELECT COUNT(*) FROM PERFILES" + m_company + " WHERE Codigo = '000000003' AND Descripcion = 'Part time'"));
+                    Assert.Equal(1L, Count("SELECT COUNT(*) FROM PERFILES" + m_company + " WHERE Codigo = '000000004' AND Descripcion = 'Night shift'"));
+                }
+                finally
+                {
+                    form.Close();
+                }
+            }
+        }
+
+        /// <summary>
+        /// A blank window cannot be saved; a new profile whose code is then emptied gets the code
+        /// box's required-field message and is not saved.
+        /// </summary>
+        [Fact]
+        public void AnEmptyCodeGetsTheFormsMessage()
+        {
+            using (var host = new MenuHost())
+            {
+                var form = Open(host);
+                try
+                {
+                    Assert.False(Field<LiteButton>(form, "m_cmdSave").Enabled);
+                    Enter(form, "5");
+                    Field<LiteTextBox>(form, "m_txtDescription").Text = "No code";
+                    var code = Field<LiteTextBox>(form, "m_txtCode");
+                    code.Text = string.Empty;
+                    WithMessagesAnswered(() => Field<LiteButton>(form, "m_cmdSave").PerformClick());
+
+                    Assert.Empty(m_messages);
+                    Assert.Equal(string.Format(global::LiteControls.Idioma.GeneralTexts.NoBlankField, "Codigo"), Field<ToolTip>(code, "error").GetToolTip(code));
+                    Assert.Equal(0L, Count("SELECT COUNT(*) FROM PERFILES" + m_company + " WHERE Descripcion = 'No code'"));
+                }
+                finally
+                {
+                    form.Close();
+                }
             }
         }
     }
