@@ -21,8 +21,10 @@ namespace Tests.LiteControls
         [Fact]
         public void CaptionsNameTheCompanysLabelsButTypedValuesStayAsTheyAre()
         {
-            string department = Template.departmentLabel;
+            string department = Template.departmentLabel, center = Template.centerLabel;
             Template.departmentLabel = "Section";
+            // No centre label chosen (an earlier test's company may have set one).
+            Template.centerLabel = string.Empty;
             try
             {
                 using (var form = new PlainForm())
@@ -43,6 +45,7 @@ namespace Tests.LiteControls
             finally
             {
                 Template.departmentLabel = department;
+                Template.centerLabel = center;
             }
         }
     }
