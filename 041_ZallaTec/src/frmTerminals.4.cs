@@ -230,7 +230,7 @@ namespace ZallaTec
         /// </summary>
         private static string SlotKey(Cell cell)
         {
-            string key = cell.Data as string ?? string.Empty;
+            string key = cell.SelectedKey ?? string.Empty;
             return key == Idioma.Miscelanea.NoneF ? string.Empty : key;
         }
 

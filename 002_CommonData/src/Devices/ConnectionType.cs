@@ -12,8 +12,10 @@ namespace CommonData.Devices
         Reader = 4,
         // A terminal read through its USB drive (the DST settings are not sent to it).
         Usb = 5,
-        // A terminal on a serial port (the terminals form's other choice beside Ethernet).
-        ConnectionCOM = 6,
+        // The terminals form's choice of connection, stored in the terminal's Ethernet column as a
+        // flag (read back with GetBool): a serial port, or Ethernet.
+        ConnectionCOM = 0,
+        ConnectionETHERNET = 1,
         // The way a device is reached names its protocol: a device that pushes speaks PushSDK, and
         // one that is polled, reached over TCP or by hand speaks the ZK SDK.
         Push = PushSDK,
@@ -21,6 +23,5 @@ namespace CommonData.Devices
         Pull = ZKSDK,
         TCP = ZKSDK,
         Manual = ZKSDK,
-        ConnectionETHERNET = ZKSDK,
     }
 }

@@ -50,11 +50,16 @@ namespace XPTable.Models
 
         public object Data { get; set; }
 
-        /// <summary>Key of the item chosen in a combo box cell: the cell's data as a string.</summary>
+        private string m_selectedKey;
+
+        /// <summary>
+        /// Key of the item chosen in a combo box cell, kept apart from the data: until one is set,
+        /// the cell's data as a string (the key a cell is made with).
+        /// </summary>
         public string SelectedKey
         {
-            get { return Data as string; }
-            set { if (!Equals(Data, value)) { Data = value; Invalidate(); } }
+            get { return m_selectedKey ?? Data as string; }
+            set { if (SelectedKey != value) { m_selectedKey = value; Invalidate(); } }
         }
 
         public bool Checked

@@ -302,19 +302,10 @@ namespace TelneBex.Communication
 
         public bool SetOverwriteFingerprint(EmployeeDeviceInfo employee)
         {
-            string query = string.Format("SELECT SobreescribirHuellas FROM FICHAJES_CONFIGURACION{0}", m_companyId);
-
-            IDB database = IDB.Create(query);
-            // Only the first configuration row is read. With no row, OverwriteTemplates keeps
-            // its earlier value.
-            if (database.Read())
-            {
-                employee.OverwriteTemplates = database.GetBool("SobreescribirHuellas");
-            }
-
-            database.CloseReader();
-
-            return !database.HasErrors;
+            // The punch settings are the key-value rows of the system table FICHAJES_CONFIGURACION
+            // (1.804). With no row, OverwriteTemplates keeps its earlier value.
+            return ParameterizedCommand.Read("SELECT Valor FROM FICHAJES_CONFIGURACION WHERE Codigo = @p0 AND Nombre = @p1",
+                row => employee.OverwriteTemplates = row.GetString("Valor").ToBool(), m_companyId, "SobreescribirHuellas");
         }
 
         /// <summary>
