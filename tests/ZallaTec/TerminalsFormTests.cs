@@ -15,11 +15,8 @@ namespace Tests.ZallaTec
     /// the company's terminal tables, and what loading a terminal reads back.
     /// </summary>
     [Collection("BD.IDB")]
-    public class TerminalsFormTests : EnterpriseCompanyDatabase, IDisposable
+    public class TerminalsFormTests : CompanyWindowTest, IDisposable
     {
-        private static T Field<T>(object form, string name) =>
-            (T)typeof(global::ZallaTec.frmTerminals).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-
         private static object Call(object form, string name, params object[] args) =>
             form.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
                 .First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(form, args);
@@ -76,6 +73,51 @@ namespace Tests.ZallaTec
                 groups[1, 1].Text = "Staff";
                 groups[1, 2].Data = "01";
                 Save(form);
+            }
+        }
+
+        /// <summary>
+        /// A terminal typed in on the terminals window (the Terminals menu's) with Ethernet chosen,
+        /// at this machine's stand-in, is read back as Ethernet by the main window of the next
+        /// start: its device status window reaches it and reads its user count.
+        /// </summary>
+        [Fact]
+        public void ATerminalSavedAsEthernetIsReachedAfterANewStart()
+        {
+            // The company's managers started, as choosing the company starts them.
+            var startManagers = typeof(global::ZallaTec.frmMain).GetMethod("StartManagers", BindingFlags.Instance | BindingFlags.NonPublic);
+            startManagers.Invoke(m_main, null);
+            // As the menu opens it, with the main window's settings; shown on its own.
+            global::ZallaTec.frmTerminals.Open((global::BD.DbSettings)m_main.GetType().GetMethod("GetDbSettings", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m_main, null));
+            using (var form = global::ZallaTec.frmTerminals.GetInstance(null))
+            {
+                WithMessagesAnswered(Settle);
+                Field<LiteTextBox>(form, "m_txtCode").Text = "1";
+                Raise(form, "m_txtCode_Leave");
+                Field<LiteTextBox>(form, "m_txtDescription").Text = "Door";
+                Field<RadioButton>(form, "m_rbEthernet").Checked = true;
+                Field<LiteTextBox>(form, "m_txtAddress").Text = "127.0.0.1";
+                Field<LiteTextBox>(form, "m_txtPort").Text = "14610";
+                Field<LiteComboBox>(form, "m_cmbModel").SelectItem("1");
+                WithMessagesAnswered(() => Field<LiteButton>(form, "m_cmdSave").PerformClick());
+            }
+            Assert.Equal(1, Count($"SELECT COUNT(*) FROM TERMINALES{m_company} WHERE Codigo = '001' AND IP = '127.0.0.1'"));
+
+            // A new start: the program's communication manager ends with it, and the next main
+            // window starts its managers on the company.
+            var program = typeof(global::ZallaTec.frmTerminals).Assembly.GetType("ZallaTec.Program");
+            m_main.Dispose();
+            ((global::ZallaTec.CommunicationManager)program.GetField("commManager").GetValue(null)).Dispose();
+            using (var main = MainWindow.Open(new global::TelneBex.Database.DbManagerSelector().GetDbManager(Shared.Common.SoftwareType.Enterprise, false, null)))
+            using (var status = global::ZallaTec.frmTerminalsStatus.GetInstance())
+            {
+                startManagers.Invoke(main, null);
+                // The device status window, shown as its menu's Open shows it, on its own.
+                status.Show();
+                var rows = Field<LiteTable>(status, "lvDevices").TableModel.Rows;
+                for (var wait = DateTime.Now.AddSeconds(30); rows.Count == 0 && DateTime.Now < wait; Settle()) { }
+                // Users on the terminal: a count when it was reached, "-" when it was not.
+                Assert.Equal("0", Assert.Single(rows.Cast<Row>()).Cells[2].Text);
             }
         }
 
