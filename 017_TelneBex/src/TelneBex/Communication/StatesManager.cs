@@ -274,29 +274,19 @@ namespace TelneBex.Communication
         /// <returns>Verdadero si la obtención ha sido un éxito, de lo contrario falso</returns>
         public bool SetFingerprints(EmployeeDeviceInfo employee)
         {
-            string query = string.Format("SELECT Dedo, Cadena, Algoritmo " +
-                                         "FROM EMPLEADOS_HUELLAS{0} " +
-                                         "WHERE IdEmpleado = '{1}'", m_companyId, EscapeSql(employee.Code));
-
-            IDB database = IDB.Create(query);
-
+            // From 1.81 the fingerprints are the employee's biometric templates of the fingerprint
+            // type (EMPLEADOS_BIOMETRIAS, the finger in Numero, the algorithm as text).
             // Templates are appended to the existing Fingerprints collection, so calling this
             // twice gives duplicate entries.
-            while (database.Read())
+            return ParameterizedCommand.Read("SELECT Numero, Cadena, Algoritmo FROM EMPLEADOS_BIOMETRIAS" + m_companyId + " WHERE IdEmpleado = @p0 AND Tipo = @p1", row =>
             {              
                 FingerprintTemplate finger = new FingerprintTemplate();
                 finger.EmployeeId = employee.Code;
-                finger.FingerId = database.GetInt("Dedo");
-                finger.Template = database.GetString("Cadena");
-                // The numeric algorithm column is stored as text in BiokeyVersion, e.g. 10 becomes
-                // "10".
-                finger.BiokeyVersion = database.GetInt("Algoritmo").ToString();
+                finger.FingerId = row.GetInt("Numero");
+                finger.Template = row.GetString("Cadena");
+                finger.BiokeyVersion = row.GetString("Algoritmo");
                 employee.Fingerprints.Add(finger);
-            }
-
-            database.CloseReader();
-
-            return !database.HasErrors;
+            }, employee.Code, (int)CommonData.PushSDK.BioData.BioDataType.Fingerprint);
         }
 
 
@@ -407,17 +397,14 @@ namespace TelneBex.Communication
         }
 
         /// <summary>
-        /// Reads the employee's face templates (EMPLEADOS_CARAS, one a slot IdCara) into Faces.
+        /// Reads the employee's face templates into Faces: from 1.81 the biometric templates of
+        /// the face type (EMPLEADOS_BIOMETRIAS, one a slot Indice, the template text in Cadena).
         /// </summary>
         public bool SetFaces(EmployeeDeviceInfo employee)
         {
-            return Read("SELECT IdCara, Cara FROM EMPLEADOS_CARAS" + m_companyId + " WHERE IdEmpleado = @p0 ORDER BY IdCara", employee.Code, row =>
-            {
-                // As SetFace reads it: the stored bytes are the template's ASCII text.
-                byte[] data = row["Cara"] as byte[];
-                if (data != null)
-                    employee.Faces.Add(new FaceTemplate { EmployeeId = employee.Code, FaceId = Convert.ToInt32(row["IdCara"]), Template = Encoding.ASCII.GetString(data), Size = data.Length });
-            });
+            return ParameterizedCommand.Read("SELECT Indice, Cadena FROM EMPLEADOS_BIOMETRIAS" + m_companyId + " WHERE IdEmpleado = @p0 AND Tipo = @p1 ORDER BY Indice", row =>
+                employee.Faces.Add(new FaceTemplate { EmployeeId = employee.Code, FaceId = row.GetInt("Indice"), Template = row.GetString("Cadena"), Size = row.GetString("Cadena").Length }),
+                employee.Code, (int)CommonData.PushSDK.BioData.BioDataType.Face);
         }
 
         /// <summary>
