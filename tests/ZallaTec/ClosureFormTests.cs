@@ -32,6 +32,7 @@ namespace Tests.ZallaTec
             Template.companyId = m_company;
             IDB.CompanyId = m_company;
             UserInfo.Root = true;
+            UserInfo.Id = "1";
             Privileges.SetActivePrivileges();
             Sql("INSERT INTO EMPLEADOS" + m_company + " (Codigo, Nombre, Apellidos, IdPerfil, IdCalendario, IdHorario, TurnoNoche) VALUES ('" + Employee + "', 'Ann', 'Smith', '000000000', '000000000', '0001', 0)");
             Sql("INSERT INTO EMPLEADOS_ALTABAJA" + m_company + " (IdEmpleado, Fecha) VALUES ('" + Employee + "', '20250101')");
@@ -136,6 +137,101 @@ namespace Tests.ZallaTec
             {
                 form.Close();
                 }
+        }
+
+        /// <summary>
+        /// In the punch management window a punch downloaded from terminal 001 is edited (double
+        /// click, a new time in the punch editor), the other deleted (Delete key) and one added
+        /// (double click on an empty cell); Accept stores them in FICHAJES, and the closure then
+        /// run for the day stores its result from the new punches.
+        /// </summary>
+        [Fact]
+        public void PunchesEditedDeletedAndAddedInPunchManagementAreStoredAndClosed()
+        {
+            var main = global::Tests.ZallaTec.MainWindow.Open(new DbManagerSelector().GetDbManager(Shared.Common.SoftwareType.Enterprise, true, null));
+            var form = global::ZallaTec.Formularios.frmPunchManagement.GetInstance();
+            try
+            {
+                form.Show();
+                Application.DoEvents();
+                Field<global::TelneBex.Forms.ComboPlusSearchButton>(form, "m_cmbEmployee").SelectItem(Employee);
+                Field<LiteDateTimePicker>(form, "m_cmbDateFrom").Value = new DateTime(2025, 3, 3);
+                Field<LiteDateTimePicker>(form, "m_cmbDateTo").Value = new DateTime(2025, 3, 3);
+                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<LiteButton>(form, "m_cmdRefresh"), new object[] { EventArgs.Empty });
+
+                WithPunchEditor(new TimeSpan(8, 2, 0), () => DoubleClick(form, 2));   // the entry, 08:07
+                Press(form, 3, Keys.Delete);                                            // the exit, 17:05
+                WithPunchEditor(new TimeSpan(16, 30, 0), () => DoubleClick(form, 3));  // a new exit
+                WithPunchEditor(null, () => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<LiteButton>(form, "m_cmdAccept"), new object[] { EventArgs.Empty }));
+            }
+            finally
+            {
+                form.Close();
+            }
+
+            Assert.Equal(new[] { "080200", "163000" }, Punches());
+            RunClosure(true);
+            Assert.Equal(510, Count("SELECT Total FROM CIERRE" + m_company + " WHERE IdEmpleado = '" + Employee + "' AND Fecha = '" + Day + "'"));
+        }
+
+        private List<string> Punches()
+        {
+            var times = new List<string>();
+            using (var db = TELVORIAProvider.GetTELVORIA(DbId))
+            {
+                db.Query("SELECT Hora FROM FICHAJES" + m_company + " WHERE IdEmpleado = '" + Employee + "' ORDER BY Hora");
+                while (db.Read()) times.Add(db.GetString("Hora"));
+                db.CloseReader();
+            }
+            return times;
+        }
+
+        /// <summary>The punch table's cell of the day's row in the given column, selected as a click selects it.</summary>
+        private static XPTable.Models.Cell Select(Form form, int column)
+        {
+            var table = Field<XPTable.Models.Table>(form, "m_lvPunches");
+            table.TableModel.Selections.SelectCell(0, column);
+            return table.TableModel[0, column];
+        }
+
+        private static void DoubleClick(Form form, int column)
+        {
+            var cell = Select(form, column);
+            var table = Field<XPTable.Models.Table>(form, "m_lvPunches");
+            form.GetType().GetMethod("m_lvPunches_CellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { table,
+                new XPTable.Events.CellMouseEventArgs(cell, table, 0, column, System.Drawing.Rectangle.Empty, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
+        }
+
+        private static void Press(Form form, int column, Keys key)
+        {
+            Select(form, column);
+            form.GetType().GetMethod("m_lvPunches_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { Field<XPTable.Models.Table>(form, "m_lvPunches"), new KeyEventArgs(key) });
+        }
+
+        /// <summary>
+        /// Runs the action while the punch editor it opens (frmPunchesEdit, a dialog) is given the
+        /// time and accepted, and every message box is answered yes, its text kept.
+        /// </summary>
+        private void WithPunchEditor(TimeSpan? time, Action action)
+        {
+            using (var driver = new Timer { Interval = 200 })
+            {
+                driver.Tick += (sender, e) =>
+                {
+                    foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())
+                    {
+                        m_messages.Add(string.Join(" / ", box.Controls.Cast<Control>().Select(c => c.Text)));
+                        box.DialogResult = box.Controls.OfType<System.Windows.Forms.Button>().Any(b => b.Text == "Yes") ? DialogResult.Yes : DialogResult.OK;
+                        box.Close();
+                    }
+                    var editor = Application.OpenForms.OfType<frmPunchesEdit>().FirstOrDefault(f => f.Visible);
+                    if (editor == null || time == null) return;
+                    editor.m_pickerTime.Value = time.Value;
+                    typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<LiteButton>(editor, "m_cmdAccept"), new object[] { EventArgs.Empty });
+                };
+                driver.Start();
+                action();
+            }
         }
 
         /// <summary>
