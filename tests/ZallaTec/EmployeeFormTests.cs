@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Windows.Forms;
 using DrasaNix;
 using Xunit;
 using ZallaTec;
@@ -35,6 +37,12 @@ namespace Tests.ZallaTec
                 // loads the lists and starts a new record, is run as activation runs it.
                 WithMessagesAnswered(() => Raise(form, "frmEmployee_Activated"));
                 Field<LiteButton>(form, "cmdNew").PerformClick();
+                // The fields typed into are shown apart on the window, each with its size.
+                var typed = new Control[] { Field<LiteTextBox>(form, "txtCode"), Field<LiteTextBox>(form, "txtName"), Field<LiteTextBox>(form, "txtSurname"), Field<LiteComboBox>(form, "cmbDepartment") };
+                var bounds = typed.Select(c => form.RectangleToClient(c.RectangleToScreen(c.ClientRectangle))).ToList();
+                Assert.All(typed, c => Assert.True(c.Visible && c.Width > 20 && c.Height > 10, c.Name));
+                Assert.All(bounds, a => Assert.Single(bounds, b => b.IntersectsWith(a)));
+                Assert.All(bounds, b => Assert.True(form.ClientRectangle.Contains(b), b.ToString()));
                 string code = Field<LiteTextBox>(form, "txtCode").Text;
                 Field<LiteTextBox>(form, "txtName").Text = "Ana";
                 Field<LiteTextBox>(form, "txtSurname").Text = "Lopez";
