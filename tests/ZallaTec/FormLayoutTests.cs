@@ -21,6 +21,13 @@ namespace Tests.ZallaTec
             Sql("INSERT INTO UBICACIONES" + m_company + " (Codigo, Descripcion) VALUES ('00001', 'Office')");
             Sql("INSERT INTO UBICACIONES" + m_company + " (Codigo, Descripcion) VALUES ('00002', 'Store')");
             Sql("INSERT INTO CENTROS" + m_company + " (Codigo, Descripcion) VALUES ('00001', 'Head office')");
+            // A window an earlier test disposed without closing it is dropped, so the menu item
+            // makes it anew, as a new start does.
+            foreach (Type type in typeof(frmMain).Assembly.GetTypes().Where(t => typeof(Form).IsAssignableFrom(t) && !t.ContainsGenericParameters))
+            {
+                FieldInfo instance = type.GetField("m_instance", BindingFlags.Static | BindingFlags.NonPublic);
+                if ((instance?.GetValue(null) as Form)?.IsDisposed == true) instance.SetValue(null, null);
+            }
         }
 
         /// <summary>Clicks the main window's menu item and gives back the window it opened.</summary>
