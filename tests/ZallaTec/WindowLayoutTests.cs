@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using DrasaNix;
+using Xunit;
+
+namespace Tests.ZallaTec
+{
+    /// <summary>
+    /// Windows laid out by their .resx, opened from the main window's menu items as the menus open
+    /// them: each opens, and each of its fields (on every tab) has a size and is not covered by
+    /// another control in front of it.
+    /// </summary>
+    [Collection("BD.IDB")]
+    public class WindowLayoutTests : CompanyWindowTest
+    {
+        [Theory]
+        [InlineData("m_mnuWorkday")]
+        [InlineData("m_mnuSettingsBreaks")]
+        [InlineData("m_mnuAccrualBalanceTransfer")]
+        [InlineData("m_mnuPayrollManagement")]
+        [InlineData("attendancePhotosToolStripMenuItem")]
+        public void TheWindowOpensWithEveryFieldShown(string menuItem)
+        {
+            var hidden = new List<string>();
+            Form window = OpenFromMenu(menuItem);
+            foreach (TabControl tabs in All(window).OfType<TabControl>().ToList())
+                for (int i = 0; i < tabs.TabCount; i++)
+                {
+                    tabs.SelectedIndex = i;
+                    Settle();
+                    hidden.AddRange(HiddenFields(window));
+                }
+            hidden.AddRange(HiddenFields(window));
+            window.Close();
+
+            Assert.Empty(m_messages);
+            Assert.Empty(hidden.Distinct());
+        }
+
+        /// <summary>
+        /// Last year's unused balance of an accrual is carried into the next year: the employee's
+        /// balance row for that year holds it once the transfer is accepted.
+        /// </summary>
+        [Fact]
+        public void AnAccrualBalanceIsTransferredToTheNextYear()
+        {
+            int year = DateTime.Now.Year;
+            Sql("INSERT INTO EMPLEADOS" + m_company + " (Codigo, Nombre, Apellidos, Activo) VALUES ('000000001', 'Ann', 'Smith', 1)");
+            Sql("INSERT INTO ACUMULADORES" + m_company + " (Codigo, Descripcion) VALUES ('0001', 'Holidays')");
+            Sql("INSERT INTO PERFILES_SALDOS" + m_company + " (IdPerfil, Publico, IdAcumulador, VecesPermitidas, TiempoPermitido, Periodo, Anho) VALUES ('000000001', 0, '0001', 3, 600, "
+                + (int)global::Utils.Period.Year + ", '" + year + "')");
+
+            Form form = OpenFromMenu("m_mnuAccrualBalanceTransfer");
+            try
+            {
+                Field<LiteButton>(form, "m_cmdRefresh").PerformClick();
+                Field<RadioButton>(form, "m_rbUnlimitedTimeTransfer").Checked = true;
+                Field<RadioButton>(form, "m_rbUnlimitedOcurrencesTransfer").Checked = true;
+                Field<LiteButton>(form, "m_cmdTransfer").PerformClick();
+                WithMessagesAnswered(() => Field<LiteButton>(form, "m_cmdAccept").PerformClick());
+
+                Assert.Empty(m_messages);
+                Assert.Equal(1L, Count("SELECT COUNT(*) FROM PERFILES_SALDOS" + m_company + " WHERE IdPerfil = '000000001' AND IdAcumulador = '0001' AND Publico = 0 AND Anho = '"
+                    + (year + 1) + "' AND TiempoPermitido = 600 AND VecesPermitidas = 3"));
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        /// <summary>Clicks the main window's menu item and gives back the window it opened, shown.</summary>
+        private Form OpenFromMenu(string menuItem)
+        {
+            // The menus open their windows in the main window, which shows them once it is shown;
+            // what its own start opens and reports (no company is chosen on it) is not the window's.
+            WithMessagesAnswered(() =>
+            {
+                m_main.Show();
+                Settle();
+            });
+            foreach (Form child in m_main.MdiChildren)
+                child.Dispose();
+            m_messages.Clear();
+
+            WithMessagesAnswered(() =>
+            {
+                Field<ToolStripMenuItem>(m_main, menuItem).PerformClick();
+                Settle();
+            });
+            Form window = m_main.MdiChildren.SingleOrDefault();
+            Assert.True(window != null && window.Visible, menuItem + " opened no window");
+            return window;
+        }
+
+        private static IEnumerable<Control> All(Control parent) =>
+            parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+
+        /// <summary>The shown fields of no size, or covered by a shown control in front of them.</summary>
+        private static IEnumerable<string> HiddenFields(Form form)
+        {
+            foreach (Control control in All(form).Where(c => c.Visible && c.Name != string.Empty))
+            {
+                if (control.Width == 0 || control.Height == 0)
+                    yield return form.Name + "." + control.Name + " has no size";
+                Control parent = control.Parent;
+                for (int i = 0; i < parent.Controls.GetChildIndex(control); i++)
+                {
+                    Control front = parent.Controls[i];
+                    if (front.Visible && front.Name != string.Empty && front.Bounds.IntersectsWith(control.Bounds))
+                        yield return form.Name + "." + control.Name + " " + control.Bounds + " is under " + front.Name + " " + front.Bounds;
+                }
+            }
+        }
+    }
+}
