@@ -388,8 +388,16 @@ namespace DrasaNix
 		{
 			base.OnClosed (e);
 			// The form is disposed as soon as it closes, so a closed Template cannot be shown
-			// again.
-			this.Dispose(true);
+			// again. A dialog is disposed once its ShowDialog has returned: Mono closes it as its
+			// DialogResult is set, and its dialog loop then waits on for a form whose window is gone.
+			if (Modal)
+			{
+				Timer timer = new Timer { Interval = 50 };
+				timer.Tick += (sender, args) => { if (!Modal) { timer.Dispose(); this.Dispose(true); } };
+				timer.Start();
+			}
+			else
+				this.Dispose(true);
 		}
 	}	
 }

@@ -524,8 +524,10 @@ namespace LiteControls.Forms
         /// <param name="e"></param>
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
-            // ClearInstance runs here before any FormClosed subscribers are notified.
-            ClearInstance();
+            // ClearInstance runs in LitePlusTemplate_FormClosed, the FormClosed handler hooked first,
+            // before any other subscriber is notified. The base call also ends the closing as the
+            // framework does it (under Mono it gives the windows a dialog disabled their input back).
+            base.OnFormClosed(e);
         }
 
         /// <summary>
