@@ -51,17 +51,18 @@ namespace Tests.ZallaTec
         public DialogResult Login { get; private set; } = DialogResult.None;
 
         /// <summary>
-        /// A new user's machine: none of the user's files is there yet; otherwise they stay as they
-        /// are (saved settings are read as the next start reads them). They are put back after.
+        /// A new user's machine: none of the user's files is there yet, but for the connection
+        /// settings when settingsSaved (saved before, they are read as a next start reads them).
+        /// The files are put back after.
         /// </summary>
-        public ProgramStart(bool newUser = true)
+        public ProgramStart(bool settingsSaved = false)
         {
             foreach (string file in UserFiles)
             {
                 IniFiles.Dispose(file);
                 if (File.Exists(file))
                     m_savedFiles[file] = File.ReadAllBytes(file);
-                if (File.Exists(file) && newUser)
+                if (File.Exists(file) && !(settingsSaved && file == ConnectionSettings.ConnectionSettingsFilePath))
                 {
                     File.SetAttributes(file, FileAttributes.Normal);
                     File.Delete(file);
