@@ -171,7 +171,8 @@ namespace Tests.ZallaTec
         /// </summary>
         private void Tick(object sender, EventArgs e)
         {
-            Form[] open = Application.OpenForms.Cast<Form>().Where(f => f.Visible && !f.IsMdiChild).ToArray();
+            // The start's own windows: a window another thread left open (an earlier test's) is not its.
+            Form[] open = Application.OpenForms.Cast<Form>().Where(f => f.Visible && !f.IsMdiChild && !f.InvokeRequired).ToArray();
             Form box = open.LastOrDefault(f => f.GetType().Name == "MessageBoxForm");
             if (box != null)
             {
