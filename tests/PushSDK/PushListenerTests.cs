@@ -34,7 +34,9 @@ namespace Tests.PushSDK
         public PushListenerFixture()
         {
             CommonData.ConditionalBehaviours.Software = SoftwareType.PushSDK;
-            TaskSchedulers.AddScheduler<MortalTask>(TaskScheduler.Default);
+            // The listener's tasks run on the default scheduler (a program's start in this process may have registered it).
+            try { TaskSchedulers.AddScheduler<MortalTask>(TaskScheduler.Default); }
+            catch (InvalidOperationException) { }
 
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
