@@ -340,6 +340,7 @@ namespace BD
                     value = "INT";
                     break;
                 case DbType.TinyInt:
+                case DbType.Boolean:
                     value = "TINYINT";
                     break;
                 case DbType.BigInt:
@@ -378,6 +379,7 @@ namespace BD
                     value = "SMALLINT";
                     break;
                 case DbType.TinyInt:
+                case DbType.Boolean:
                     value = "TINYINT";
                     break;
                 case DbType.Int:
@@ -416,6 +418,7 @@ namespace BD
                     value = "TEXT";
                     break;
                 case DbType.TinyInt:
+                case DbType.Boolean:
                 case DbType.SmallInt:
                     value = "SMALLINT";
                     break;
@@ -478,6 +481,7 @@ namespace BD
                     value = "NUMBER(3)";
                     break;
                 case DbType.TinyInt:
+                case DbType.Boolean:
                     value = "NUMBER(2)";
                     break;
                 case DbType.Int:

@@ -15,13 +15,16 @@ namespace BD
         Decimal,
         Binary,
         Autonumeric,
+        // Kept apart from TinyInt, which it is made as: the backups leave the booleans out and the
+        // restore gives them their default, while byte columns (counts, kinds) are carried.
+        Boolean,
 
         // The names the table definitions of the editions give the same types.
         String = Text, TEXT = Text, AnsiString = Text, AnsiStringVariableLength = Text, WideString = Text,
         CHAR = Text, Char = Text, Character = Text, VARCHAR = Text,
         GUID = Text, UniqueIdentifier = Text,
         LONGTEXT = LongText, MemoString = LongText,
-        Byte = TinyInt, Bool = TinyInt, Boolean = TinyInt, BOOLEAN = TinyInt, Bit = TinyInt, BIT = TinyInt,
+        Byte = TinyInt, Bool = Boolean, BOOLEAN = Boolean, Bit = Boolean, BIT = Boolean,
         Int16 = SmallInt, INT16 = SmallInt, UInt16 = SmallInt, Short = SmallInt, SMALLINT = SmallInt,
         INT = Int, INTEGER = Int, Int32 = Int, Numeric = Int, NUMERIC = Int,
         Long = BigInt, BIGINT = BigInt, Int64 = BigInt,

@@ -1155,6 +1155,7 @@ namespace BD
 
                     return OracleDbType.Varchar2;
                 case DbType.TinyInt:
+                case DbType.Boolean:
                 case DbType.SmallInt:
 
                     return OracleDbType.Int16;

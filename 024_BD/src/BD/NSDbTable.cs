@@ -153,6 +153,7 @@ namespace BD
                     result = "INT";
                     break;
                 case DbType.TinyInt:
+                case DbType.Boolean:
                     result = "TINYINT";
                     break;
                 case DbType.BigInt:
@@ -188,6 +189,7 @@ namespace BD
                     result = "SMALLINT";
                     break;
                 case DbType.TinyInt:
+                case DbType.Boolean:
                     result = "TINYINT";
                     break;
                 case DbType.Int:
@@ -227,6 +229,7 @@ namespace BD
                     result = "NUMBER(3)";
                     break;
                 case DbType.TinyInt:
+                case DbType.Boolean:
                     result = "NUMBER(2)";
                     break;
                 case DbType.Int:
@@ -336,6 +339,7 @@ namespace BD
                     result = "SMALLINT";
                     break;
                 case DbType.TinyInt:
+                case DbType.Boolean:
                     result = "TINYINT";
                     break;
                 case DbType.Int:

@@ -1,0 +1,133 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DrasaNix;
+using NorreTra.Form;
+using Xunit;
+
+namespace Tests.Backups
+{
+    /// <summary>
+    /// The backups of a company's window: Settings > Backup > Manual writes the file, whose restore
+    /// brings the company's rows back.
+    /// </summary>
+    [Collection("BD.IDB")]
+    public class BackupMenuTests : global::Tests.ZallaTec.CompanyWindowTest, IDisposable
+    {
+        private readonly string m_file = Path.Combine(Path.GetTempPath(), "menubackup_" + Guid.NewGuid().ToString("N") + ".bak");
+
+        [Fact]
+        public void AManualBackupIsWrittenAndItsRestoreBringsBackADeletedEmployee()
+        {
+            Sql("INSERT INTO EMPLEADOS" + m_company + " (Codigo, Nombre, Apellidos, Tarjeta, Activo) VALUES ('000000001', 'Ann', 'Smith', '11', 1)");
+            Sql("INSERT INTO FICHAJES" + m_company + " (IdEmpleado, Fecha, Hora, FechaOriginal, HoraOriginal, IdIncidencia, IdIncidenciaOriginal, IdTerminal, Cerrado, FechaValor, Estado, `Virtual`) " +
+                "VALUES ('000000001', '20260601', '0800', '20260601', '0800', '0000', '0000', '001', 0, '', 0, 0)");
+            // The connection settings file, as the connection dialog leaves it.
+            global::BD.ConnectionSettings.DatabasePassword = global::Utils.Encryption.Encrypt("root");
+            global::Utils.IniFiles.WriteFile(global::BD.ConnectionSettings.ConnectionSettingsFilePath);
+            // The main window as it comes up: its Load brings the database up to date and lists the
+            // companies, and the user chooses this one.
+            Answering(() => Raise(m_main, "frmPrincipal_Load"));
+            Answering(() => m_main.m_cmbCompanies.SelectedIndex = m_main.m_cmbCompanies.FindItem(m_company));
+
+            Raise(m_main, "m_mnuManualBackup_Click");
+            var backup = (frmManualBackup)typeof(frmManualBackup).GetField("m_instance", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            Field<LiteTextBox>(backup, "m_tbPath").Text = m_file;
+            // The progress window stays until the backup, on its own thread, is done.
+            Answering(() => Raise(backup, "m_cmdGenerate_Click"));
+            Assert.True(File.Exists(m_file), string.Join("\n", m_messages));
+            Assert.Contains(global::Backups.Texts.BackupTexts.BackupFinished, m_messages);
+
+            Sql("DELETE FROM EMPLEADOS" + m_company);
+            // The file restored as the restore window restores it (its Restore runs this backup's
+            // RestoreBackUp on a thread of its own).
+            var restore = global::Backups.BackupManager.GetManualBackup(m_main.DbManager);
+            bool? errors = null;
+            restore.BackupProgressFinished += (s, e) => errors = e.Errors;
+            restore.RestoreBackUp(m_file);
+            Assert.False(errors, global::BD.IDB.Err.Description);
+
+            Assert.Equal(1L, Count("SELECT COUNT(*) FROM EMPLEADOS" + m_company + " WHERE Codigo = '000000001' AND Nombre = 'Ann'"));
+            Assert.Equal(1L, Count("SELECT COUNT(*) FROM FICHAJES" + m_company + " WHERE IdEmpleado = '000000001'"));
+        }
+
+        /// <summary>
+        /// The automatic backups saved to run at the start and at the exit each write their file
+        /// when Program.Main's RunBackups runs them, and the program goes on.
+        /// </summary>
+        [Fact]
+        public void AutomaticBackupsOnStartAndExitWriteTheirFiles()
+        {
+            string settings = (Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\" + Application.ProductName + "\\Backup.mel").Replace('\\', Path.DirectorySeparatorChar);
+            byte[] saved = File.Exists(settings) ? File.ReadAllBytes(settings) : null;
+            string folder = Path.Combine(Path.GetTempPath(), "autobackup_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            Directory.CreateDirectory(Path.GetDirectoryName(settings));
+            try
+            {
+                // The schedules as the automatic backup window saves them.
+                var schedules = new global::Backups.BackupManager(m_main.DbManager);
+                schedules.AutomaticBackups.Clear();
+                var none = new System.Collections.Generic.List<DayOfWeek>();
+                schedules.AddAutomaticBackup(m_main.DbManager, true, m_main.DbManager.LoadAllTables(), folder, "atstart", DB.Enums.BackupFrecuency.Daily, DB.Enums.ApplicationState.StartingApp, none, DB.Enums.MomentOfTheMonth.Begining);
+                schedules.AddAutomaticBackup(m_main.DbManager, true, m_main.DbManager.LoadAllTables(), folder, "atexit", DB.Enums.BackupFrecuency.Daily, DB.Enums.ApplicationState.ClosingApp, none, DB.Enums.MomentOfTheMonth.Begining);
+                schedules.SaveData();
+
+                // The next start's backup manager, as Program.Main makes it.
+                var program = typeof(global::ZallaTec.frmMain).Assembly.GetType("ZallaTec.Program");
+                program.GetField("m_backupManager").SetValue(null, new global::Backups.BackupManager(m_main.DbManager));
+                var runBackups = program.GetMethod("RunBackups", BindingFlags.Static | BindingFlags.NonPublic);
+                Answering(() => runBackups.Invoke(null, new object[] { DB.Enums.ApplicationState.StartingApp }));
+                Assert.Single(Directory.GetFiles(folder, "* - atstart *.bak"));
+                Answering(() => runBackups.Invoke(null, new object[] { DB.Enums.ApplicationState.ClosingApp }));
+                Assert.Single(Directory.GetFiles(folder, "* - atexit *.bak"));
+                Assert.Empty(m_messages.Where(m => m != global::Backups.Texts.BackupTexts.BackupFinished));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+                if (saved != null) File.WriteAllBytes(settings, saved); else if (File.Exists(settings)) File.Delete(settings);
+            }
+        }
+
+        /// <summary>
+        /// Runs the action while message boxes, on any thread, are answered with their first button,
+        /// their texts kept in m_messages; then lets the progress window end.
+        /// </summary>
+        private void Answering(Action action)
+        {
+            using (var timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        Action answer = () =>
+                        {
+                            m_messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(box));
+                            box.DialogResult = box.Controls.OfType<System.Windows.Forms.Button>().Any(b => b.Text == "Yes") ? DialogResult.Yes : DialogResult.OK;
+                            box.Close();
+                        };
+                        if (box.InvokeRequired) box.BeginInvoke(answer); else answer();
+                    }
+                };
+                timer.Start();
+                action();
+                for (int i = 0; i < 50 && Application.OpenForms.OfType<frmBackupProgress>().Any(); i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(100);
+                }
+            }
+        }
+
+        public new void Dispose()
+        {
+            if (File.Exists(m_file))
+                File.Delete(m_file);
+            base.Dispose();
+        }
+    }
+}
