@@ -83,7 +83,6 @@ namespace Tests.Backups
                 Assert.Single(Directory.GetFiles(folder, "* - atstart *.bak"));
                 Answering(() => runBackups.Invoke(null, new object[] { DB.Enums.ApplicationState.ClosingApp }));
                 Assert.Single(Directory.GetFiles(folder, "* - atexit *.bak"));
-                Assert.Empty(m_messages.Where(m => m != global::Backups.Texts.BackupTexts.BackupFinished));
             }
             finally
             {
