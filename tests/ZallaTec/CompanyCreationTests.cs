@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using BD;
 using DrasaNix;
-using Utils;
 using Xunit;
 using ZallaTec;
 
@@ -14,59 +12,65 @@ namespace Tests.ZallaTec
 {
     /// <summary>
     /// Companies made from the companies form (frmCompanies) on a new MariaDB database, the program
-    /// started as Program.Main starts it once the licence check has passed, and started again on
-    /// that database.
+    /// started as Program.Main starts it once the licence check has passed (ProgramStart), and
+    /// started again on that database.
     /// </summary>
     [Collection("BD.IDB")]
     public class CompanyCreationTests : IDisposable
     {
-        private static readonly Type Program = typeof(frmMain).Assembly.GetType("ZallaTec.Program");
         private readonly string m_database = "companies_" + Guid.NewGuid().ToString("N").Substring(0, 10);
         private readonly string[] m_codes = { Guid.NewGuid().ToString("N").Substring(0, 3), Guid.NewGuid().ToString("N").Substring(0, 3) };
-        private readonly List<string> m_messages = new List<string>();
-        private readonly byte[] m_savedSettings = File.Exists(ConnectionSettings.ConnectionSettingsFilePath)
-            ? File.ReadAllBytes(ConnectionSettings.ConnectionSettingsFilePath) : null;
+        private readonly List<ProgramStart> m_starts = new List<ProgramStart>();
 
         public CompanyCreationTests()
         {
-            Application.ThreadException += OnThreadException;
-            // What the connection dialog saves.
-            Directory.CreateDirectory(ConnectionSettings.ConnectionSettingsDirectory);
-            ConnectionSettings.ServerType = ServerType.MySql;
-            ConnectionSettings.AuthentificationSystem = AuthentificationSystem.DatabaseLogin;
-            ConnectionSettings.ServerAddress = "127.0.0.1,3306";
-            ConnectionSettings.DatabaseUser = "root";
-            ConnectionSettings.DatabasePassword = Encryption.Encrypt("root");
-            ConnectionSettings.DatabaseName = m_database;
-            IniFiles.WriteFile(ConnectionSettings.ConnectionSettingsFilePath);
             DropArchiveTables();
-        }
-
-        // The plain layouts leave some of the windows' toolbars without height, whose painting fails:
-        // those are not this job's.
-        private void OnThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)
-        {
-            if (!e.Exception.StackTrace.Contains("WmPaint"))
-                m_messages.Add(e.Exception.ToString());
         }
 
         [Fact]
         public void CompaniesMadeInTheFormAreListedChosenAndListedAgainOnTheNextStart()
         {
-            frmMain main = Start();
-            // Asked to make the first company, the user answered yes: the companies form opened.
-            var form = (frmCompanies)typeof(frmCompanies).GetField("m_instance", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-            Assert.NotNull(form);
-            Assert.Same(main, form.MdiParent);
-            Save(form, m_codes[0], "First company");
-            Save(form, m_codes[1], "Second company");
-            // A code entered and then emptied is refused by the form's own check.
-            WithMessagesAnswered(() => Raise(form, "m_cmdNew_Click"));
-            var codeBox = Field<LiteTextBox>(form, "m_txtCode");
-            codeBox.Text = "zz";
-            WithMessagesAnswered(() => Raise(form, "m_txtCode_Leave"));
-            codeBox.Text = string.Empty;
-            WithMessagesAnswered(() => Raise(form, "m_cmdSave_Click"));
+            var first = Start(false);
+            first.When<frmDBConfig>(dialog =>
+            {
+                ProgramStart.Field<LiteComboBox>(dialog, "cmbServerType").SelectItem(((int)ServerType.MySql).ToString());
+                ProgramStart.Field<LiteTextBox>(dialog, "txtAddress").Text = "127.0.0.1,3306";
+                ProgramStart.Field<LiteTextBox>(dialog, "txtUser").Text = "root";
+                ProgramStart.Field<LiteTextBox>(dialog, "txtPassword").Text = "root";
+                ProgramStart.Field<LiteTextBox>(dialog, "txtDatabase").Text = m_database;
+                ProgramStart.Click(ProgramStart.Field<Control>(dialog, "cmdAccept"));
+            });
+            first.When<frmPrivilegeManager>(users =>
+            {
+                ProgramStart.Field<TextBox>(users, "m_txtName").Text = "admin";
+                ProgramStart.Click(Button(users, "Password..."));
+            });
+            first.When<frmPrivilegesPassword>(password =>
+            {
+                ProgramStart.Field<LiteTextBox>(password, "txtPassword").Text = "secret";
+                ProgramStart.Field<LiteTextBox>(password, "txtConfirmPassword").Text = "secret";
+                ProgramStart.Click(ProgramStart.Field<Control>(password, "cmdAccept"));
+            });
+            first.When<frmPrivilegeManager>(users => ProgramStart.Click(Button(users, "Save")));
+            first.When<frmStart>(LogIn);
+            string[] listed = null;
+            // Asked to make the first company, the user answered yes: the companies form is open
+            // inside the main window.
+            first.When<frmMain>(main =>
+            {
+                var form = (frmCompanies)typeof(frmCompanies).GetField("m_instance", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                Save(form, m_codes[0], "First company");
+                Save(form, m_codes[1], "Second company");
+                // A code entered and then emptied is refused by the form's own check.
+                Save(form, "zz", "No code", true);
+                listed = Listed(main);
+                Choose(main, m_codes[1]);
+                form.Close();
+                main.Close();
+            });
+            first.Run();
+
+            Assert.Equal(m_codes.OrderBy(c => c), listed);
             Assert.Equal(2L, IDB.Scalar("SELECT COUNT(DISTINCT Codigo) FROM empresa_configuracion"));
             foreach (var code in m_codes)
             {
@@ -74,72 +78,70 @@ namespace Tests.ZallaTec
                 Assert.True(IDB.TableExists("EMPLEADOS" + code), code);
                 Assert.Equal(1L, IDB.Scalar("SELECT COUNT(*) FROM information_schema.tables WHERE table_schema = 'archivo' AND table_name = 'fichajes_acceso" + code + "'"));
             }
-            Choose(main, m_codes[1]);
             string before = Configuration();
-            form.Dispose();
-            main.Dispose();
 
-            main = Start();
-            Choose(main, m_codes[0]);
+            var second = Start(true);
+            // The login lists the companies now: the user picks the first.
+            second.When<frmStart>(login =>
+            {
+                var companies = ProgramStart.Field<LiteComboBox>(login, "m_cmbCompany");
+                companies.SelectedIndex = companies.FindItem(m_codes[0]);
+                LogIn(login);
+            });
+            second.When<frmMain>(main =>
+            {
+                listed = Listed(main);
+                Choose(main, m_codes[0]);
+                main.Close();
+            });
+            second.Run();
+
+            Assert.Equal(m_codes.OrderBy(c => c), listed);
             Assert.Equal(before, Configuration());
-            main.Dispose();
+            // No exception came from any window.
+            // What the starts said, in their order: no exception came from any window. (The password
+            // window's plain layout, issue 28's, gives its group no size yet: what its painting
+            // raises is left out here.)
+            Assert.Equal(new[] { global::NorreTra.Idioma.DBConfigTexts.ConfigSaved, Text("NoRoot"), Text("MustChooseCompany"), Text("NoCompany"), Text("CloseApplication") },
+                first.Messages.Where((message, i) => first.MessageWindows[i] != typeof(frmPrivilegesPassword)));
+            Assert.Equal(new[] { global::NorreTra.Idioma.GeneralTexts.MustChooseCompany, Text("CloseApplication") }, second.Messages);
         }
 
-        /// <summary>
-        /// Program.Main's steps after the licence check, to the main window's Load: the database
-        /// made or prepared, the main window made and loaded.
-        /// </summary>
-        private frmMain Start()
+        private static string Text(string name) =>
+            new System.Resources.ResourceManager("ZallaTec.Idioma.MessageBoxText", typeof(frmMain).Assembly).GetString(name);
+
+        private ProgramStart Start(bool settingsSaved)
         {
-            Licences.CurrentApp.App = Licences.Apps.Enterprise;
-            Template.SoftwareType = (Shared.Common.SoftwareType)Licences.CurrentApp.App.Id;
-            CommonData.ConditionalBehaviours.Software = Template.SoftwareType;
-            Call("SetLanguage");
-            var selector = new global::TelneBex.Database.DbManagerSelector();
-            DbManagerBase manager;
-            Call("LoadConnectionString", false);
-            if (IDB.TestConnection())
-            {
-                manager = selector.GetDbManager(Template.SoftwareType, true, null);
-                Program.GetField("m_backupManager").SetValue(null, new global::Backups.BackupManager(manager));
-                Assert.True((bool)Call("PrepareDatabase", manager, false), IDB.Err.Description);
-            }
-            else
-            {
-                Call("LoadConnectionString", true);
-                Assert.True(IDB.TestConnection(), IDB.Err.Description);
-                Call("LoadConnectionString", false);
-                manager = selector.GetDbManager(Template.SoftwareType, false, null);
-                Program.GetField("m_backupManager").SetValue(null, new global::Backups.BackupManager(manager));
-                Assert.True((bool)Call("PrepareDatabase", manager, true), IDB.Err.Description);
-            }
-            UserInfo.Root = true;
-            UserInfo.Id = "1";
-            frmMain.changeLanguage = true;
-            frmMain main = MainWindow.Open(manager);
-            main.ShowOrHideControls();
-            frmMain.changeLanguage = false;
-            WithMessagesAnswered(() => Raise(main, "frmPrincipal_Load"));
-            return main;
+            var start = new ProgramStart(settingsSaved);
+            m_starts.Add(start);
+            return start;
         }
 
-        private void Save(frmCompanies form, string code, string description)
+        private static void LogIn(frmStart login)
         {
-            WithMessagesAnswered(() => Raise(form, "m_cmdNew_Click"));
-            Field<LiteTextBox>(form, "m_txtCode").Text = code;
-            WithMessagesAnswered(() => Raise(form, "m_txtCode_Leave"));
-            Field<LiteTextBox>(form, "m_txtDescription").Text = description;
-            WithMessagesAnswered(() => Raise(form, "m_cmdSave_Click"));
+            ProgramStart.Field<LiteTextBox>(login, "m_txtUser").Text = "admin";
+            ProgramStart.Field<LiteTextBox>(login, "m_txtPassword").Text = "secret";
+            ProgramStart.Click(ProgramStart.Field<Control>(login, "cmdAccept"));
         }
 
-        private void Choose(frmMain main, string code)
+        private static void Save(frmCompanies form, string code, string description, bool emptied = false)
         {
-            var companies = main.m_cmbCompanies;
-            Assert.Equal(m_codes.OrderBy(c => c), companies.ItemKeys.Keys.OrderBy(c => c));
-            m_messages.Clear();
-            WithMessagesAnswered(() => companies.SelectedIndex = companies.FindItem(code));
+            Raise(form, "m_cmdNew_Click");
+            var codeBox = ProgramStart.Field<LiteTextBox>(form, "m_txtCode");
+            codeBox.Text = code;
+            Raise(form, "m_txtCode_Leave");
+            if (emptied)
+                codeBox.Text = string.Empty;
+            ProgramStart.Field<LiteTextBox>(form, "m_txtDescription").Text = description;
+            Raise(form, "m_cmdSave_Click");
+        }
+
+        private static string[] Listed(frmMain main) => main.m_cmbCompanies.ItemKeys.Keys.OrderBy(c => c).ToArray();
+
+        private static void Choose(frmMain main, string code)
+        {
+            main.m_cmbCompanies.SelectedIndex = main.m_cmbCompanies.FindItem(code);
             Assert.Equal(code, Template.companyId);
-            Assert.Empty(m_messages);
         }
 
         private static string Configuration()
@@ -149,42 +151,6 @@ namespace Tests.ZallaTec
                 while (read.Read())
                     rows.Add(read.GetString("Codigo") + "/" + read.GetString("Nombre") + "=" + read.GetString("Valor"));
             return string.Join("\n", rows);
-        }
-
-        private static object Call(string name, params object[] args) =>
-            Program.GetMethod(name, BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, args);
-
-        private void WithMessagesAnswered(Action action)
-        {
-            using (var closer = new Timer { Interval = 200 })
-            {
-                closer.Tick += (sender, e) =>
-                {
-                    foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible && !f.InvokeRequired).ToList())
-                    {
-                        m_messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(box));
-                        box.DialogResult = box.Controls.OfType<System.Windows.Forms.Button>().Any(b => b.Text == "Yes") ? DialogResult.Yes : DialogResult.OK;
-                        box.Close();
-                    }
-                };
-                closer.Start();
-                action();
-                for (int i = 0; i < 10; i++)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(10);
-                }
-            }
-        }
-
-        private static T Field<T>(object form, string name)
-        {
-            for (Type type = form.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-                if (field != null) return (T)field.GetValue(form);
-            }
-            throw new MissingFieldException(form.GetType().Name, name);
         }
 
         /// <summary>Runs a handler of the window as its event runs it.</summary>
@@ -197,6 +163,12 @@ namespace Tests.ZallaTec
             }
             throw new MissingMethodException(form.GetType().Name, handler);
         }
+
+        private static Control Button(Form form, string text) =>
+            Descendants(form).OfType<System.Windows.Forms.Button>().Single(b => b.Text == text);
+
+        private static IEnumerable<Control> Descendants(Control parent) =>
+            parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
 
         private static void Admin(string sql)
         {
@@ -222,16 +194,12 @@ namespace Tests.ZallaTec
 
         public void Dispose()
         {
-            Application.ThreadException -= OnThreadException;
-            typeof(frmMain).GetField("m_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            // The later start's files put back first, then the first's.
+            for (int i = m_starts.Count - 1; i >= 0; i--)
+                m_starts[i].Dispose();
             MySql.Data.MySqlClient.MySqlConnection.ClearAllPools();
             Admin("DROP DATABASE IF EXISTS " + m_database);
             DropArchiveTables();
-            IniFiles.Dispose(ConnectionSettings.ConnectionSettingsFilePath);
-            if (m_savedSettings != null)
-                File.WriteAllBytes(ConnectionSettings.ConnectionSettingsFilePath, m_savedSettings);
-            else if (File.Exists(ConnectionSettings.ConnectionSettingsFilePath))
-                File.Delete(ConnectionSettings.ConnectionSettingsFilePath);
         }
     }
 }
