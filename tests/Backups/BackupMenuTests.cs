@@ -111,6 +111,11 @@ namespace Tests.Backups
                         };
                         if (box.InvokeRequired) box.BeginInvoke(answer); else answer();
                     }
+                    // A backup that ends before its progress window shows leaves it open, its closing
+                    // allowed: the user closes it.
+                    foreach (var progress in Application.OpenForms.OfType<frmBackupProgress>().Where(f => f.Visible && !f.InvokeRequired
+                        && (bool)typeof(frmBackupProgress).GetField("allowClosing", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f)).ToList())
+                        progress.Close();
                 };
                 timer.Start();
                 action();
