@@ -23,5 +23,6 @@ namespace Database
         public const double Version1_778 = 1.778;
         public const double Version1_78 = 1.78;
         public const double Version1_81 = 1.81;
+        public const double Version1_819 = 1.819;
     }
 }

@@ -5,6 +5,8 @@ using NorreTra.Reports;
 using TelneBex;
 using TelneBex.Forms;
 using TelneBex.Reports;
+using ZallaTec.Formularios.Reports;
+using ZallaTec.Formularios.Reports.View.Implementations;
 
 namespace ZallaTec
 {
@@ -101,10 +103,14 @@ namespace ZallaTec
             y += 24;
             m_chkDutyTime = AddCheck(y, 10);
             m_chkEmployeeTotal = AddCheck(y, 210);
-            m_cmdSelectCondition = new LiteButton();
-            m_cmdSelectCondition.Visible = false;
             m_cmdCustomCols = new LiteButton();
-            m_cmdCustomCols.Visible = false;
+            m_cmdCustomCols.Text = "Columns";
+            m_cmdCustomCols.SetBounds(410, y, 90, 22);
+            m_cmdCustomCols.Click += new EventHandler(m_cmdCustomCols_Click);
+            m_cmdSelectCondition = new LiteButton();
+            m_cmdSelectCondition.Text = "Condition";
+            m_cmdSelectCondition.SetBounds(510, y, 90, 22);
+            m_cmdSelectCondition.Click += new EventHandler(m_cmdSelectCondition_Click);
             m_group.Controls.Add(m_cmdSelectCondition);
             m_group.Controls.Add(m_cmdCustomCols);
             Size = new System.Drawing.Size(629, y + 40);
@@ -222,17 +228,17 @@ namespace ZallaTec
         /// </summary>
         public override void AddSettings()
         {
-            AddSettingToReportIgnoreDuplicats("OrientacionPapel", ((int)m_orientation).ToString());
-            AddSettingToReportIgnoreDuplicats("Desde", m_cmbEmpFrom.SelectedKey);
-            AddSettingToReportIgnoreDuplicats("Hasta", m_cmbEmpTo.SelectedKey);
-            AddSettingToReportIgnoreDuplicats("Centro", m_cmbCenter.SelectedKey);
-            AddSettingToReportIgnoreDuplicats("Departamento", m_cmbDepartment.SelectedKey);
-            AddSettingToReportIgnoreDuplicats("FechaDesde", Utils.Conversor.DateToString(m_dtPickerFrom.Value));
-            AddSettingToReportIgnoreDuplicats("FechaHasta", Utils.Conversor.DateToString(m_dtPickerTo.Value));
-            AddSettingToReportIgnoreDuplicats("Desglose", m_cmbBreakdown.SelectedKey);
-            AddSettingToReportIgnoreDuplicats("VerFichajes", m_cmbPunchType.SelectedKey);
+            AddSettingToReport("OrientacionPapel", ((int)m_orientation).ToString());
+            AddSettingToReport("Desde", m_cmbEmpFrom.SelectedKey);
+            AddSettingToReport("Hasta", m_cmbEmpTo.SelectedKey);
+            AddSettingToReport("Centro", m_cmbCenter.SelectedKey);
+            AddSettingToReport("Departamento", m_cmbDepartment.SelectedKey);
+            AddSettingToReport("FechaDesde", Utils.Conversor.DateToString(m_dtPickerFrom.Value));
+            AddSettingToReport("FechaHasta", Utils.Conversor.DateToString(m_dtPickerTo.Value));
+            AddSettingToReport("Desglose", m_cmbBreakdown.SelectedKey);
+            AddSettingToReport("VerFichajes", m_cmbPunchType.SelectedKey);
             // An empty value shows every day; "0" leaves the rest days out.
-            AddSettingToReportIgnoreDuplicats("MostrarTodosLosDias", m_chkShowNonWorkingDays.Checked ? string.Empty : "0");
+            AddSettingToReport("MostrarTodosLosDias", m_chkShowNonWorkingDays.Checked ? string.Empty : "0");
         }
 
         public override void LoadReport(string reportId)
@@ -348,9 +354,40 @@ namespace ZallaTec
             m_cmbCenter.AddRange(items);
         }
 
+        protected override void EnableOrientationBtn(bool enable)
+        {
+            frmPayrollReportViewer.GetInstance().EnableOrientationBtn(enable);
+        }
+
         private void m_cmbEmpFrom_SelectedIndexChanged(object sender, EventArgs e)
         {
             m_cmbEmpTo.Enabled = m_cmbEmpFrom.SelectedIndex != 0;
+        }
+
+        /// <summary>
+        /// Opens the column editor on this report's column model, as the time check screens do.
+        /// </summary>
+        private void m_cmdCustomCols_Click(object sender, EventArgs e)
+        {
+            OrderColView view = frmTimePayrollColumnOrder.GetInstance();
+            IOrderController controller = new OrderController();
+            view.AddController(controller);
+            controller.AddView(view);
+            controller.AddModel(m_currentReport.GetColumnModel());
+            m_currentReport.GetColumnModel().LoadColumns();
+            frmTimePayrollColumnOrder.Open(frmMain.GetInstance());
+        }
+
+        private void m_cmdSelectCondition_Click(object sender, EventArgs e)
+        {
+            IConditionalFormulaView view = frmConditionalFormula.GetInstance();
+            IConditionalFormulaController controller = new ConditionalFormulaController();
+            view.AddController(controller);
+            controller.AddView(view);
+            controller.AddModel(m_currentReport.GetColumnModel());
+            m_currentReport.GetColumnModel().LoadColumnTypes();
+            m_currentReport.GetColumnModel().LoadCondition();
+            view.ShowDialog();
         }
     }
 }

@@ -5,8 +5,8 @@ using Database;
 namespace Database.Enterprise.Company
 {
   /// <summary>
-  /// Pairs a configuration with a user; both keys are variable-length strings of up to eight
-  /// characters.
+  /// Pairs a configuration with a user; both keys are variable-length strings, the configuration
+  /// (a formula's id, LISTADOS_FOR's Id) of up to 32 characters since 1.819, the user of up to eight.
   /// </summary>
   public class FormulaVisibilityTable : DbTable
   {
@@ -15,6 +15,7 @@ namespace Database.Enterprise.Company
       m_columns = new List<DBColumn>();
       m_tableName = "FORMULAS_VISIBILIDAD";
       AddDefaultColumns();
+      AddColumns1_819();
     }
 
     void AddDefaultColumns()
@@ -26,6 +27,8 @@ namespace Database.Enterprise.Company
         Length = 8,
         CurrentVersion = DBVersions.Version1_772,
         IsPrimaryKey = true,
+        IsObsolete = true,
+        ObsoletedInVersion = DBVersions.Version1_819
       });
       AddColumn(new DBColumn()
       {
@@ -36,6 +39,21 @@ namespace Database.Enterprise.Company
         IsPrimaryKey = true
       });
     }
+
+    void AddColumns1_819()
+    {
+      AddColumn(new DBColumn()
+      {
+        Name = "IdConfiguracion",
+        DataType = DbType.AnsiStringVariableLength,
+        Length = 32,
+        CurrentVersion = DBVersions.Version1_819,
+        IsPrimaryKey = true,
+        SubtitutedField = "IdConfiguracion",
+        SubtitutedTable = m_tableName
+      });
+    }
+
     public override DbGroup DatabaseGroup
     {
       get

@@ -1,0 +1,153 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.ZallaTec;
+using Xunit;
+using ZallaTec;
+using ZallaTec.Formularios.Reports;
+
+namespace Tests.Reports
+{
+    /// <summary>
+    /// The reports of the main window's Reports menu, each started from its menu item on a company
+    /// with two hired employees, their punches and closed accruals.
+    /// </summary>
+    [Collection("BD.IDB")]
+    public class ReportsMenuTests : CompanyWindowTest
+    {
+        public ReportsMenuTests()
+        {
+            foreach (var (code, name) in new[] { ("000000001", "Ann"), ("000000002", "Bob") })
+            {
+                Sql("INSERT INTO EMPLEADOS" + m_company + " (Codigo, Nombre, Apellidos, Activo) VALUES ('" + code + "', '" + name + "', 'Smith', 1)");
+                Sql("INSERT INTO EMPLEADOS_ALTABAJA" + m_company + " (IdEmpleado, Fecha) VALUES ('" + code + "', '20250101')");
+            }
+            Sql("INSERT INTO TERMINALES" + m_company + " (Codigo, Descripcion) VALUES ('001', 'Door')");
+            foreach (var punch in new[] { "00000000120251210080000", "00000000120251210160000", "00000000220251211090000" })
+                Sql("INSERT INTO FICHAJES" + m_company + " (IdEmpleado, Fecha, Hora, FechaOriginal, HoraOriginal, IdIncidencia, IdIncidenciaOriginal, IdTerminal, Cerrado, FechaValor, Estado, `Virtual`) VALUES ('"
+                    + punch.Substring(0, 9) + "', '" + punch.Substring(9, 8) + "', '" + punch.Substring(17) + "', '" + punch.Substring(9, 8) + "', '" + punch.Substring(17) + "', '0000', '0000', '001', 0, '', 0, 0)");
+            Sql("INSERT INTO ACUMULADORES" + m_company + " (Codigo, Descripcion) VALUES ('0001', 'Overtime')");
+            Sql("INSERT INTO CIERRE_ACUMULADORES" + m_company + " (IdCierre, IdEmpleado, IdAcumulador, Fecha, TotalTiempo, Semana, Mes, Anho) VALUES "
+                + "('a', '000000001', '0001', '20251210', 60, 50, 12, '2025'), ('b', '000000001', '0001', '20251211', 30, 50, 12, '2025')");
+            Sql("INSERT INTO CIERRE" + m_company + " (IdEmpleado, Fecha, Incidencia, Total, TipoDia, Semana, Mes, Anho, HorasEstandar) VALUES "
+                + "('000000001', '20251210', '', 480, 'L', 50, 12, '2025', 480), ('000000001', '20251211', '', 480, 'L', 50, 12, '2025', 480)");
+        }
+
+        private T OpenFromMenu<T>(string item) where T : Form
+        {
+            var menu = Field<ToolStripMenuItem>(m_main, item);
+            WithMessagesAnswered(() => { m_main.Show(); Settle(); });
+            WithMessagesAnswered(() => { menu.PerformClick(); Settle(); });
+            var form = (T)typeof(T).GetField("m_instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+            Assert.True(form != null, item + ": " + string.Join(" | ", m_messages));
+            Assert.True(form.Visible, "not shown: " + string.Join(" | ", m_messages));
+            return form;
+        }
+
+        private static void Dates(object screen, string from, string to, DateTime start, DateTime end)
+        {
+            Field<DrasaNix.LiteDateTimePicker>(screen, from).Value = start;
+            Field<DrasaNix.LiteDateTimePicker>(screen, to).Value = end;
+        }
+
+        private Exception m_failure;
+
+        /// <summary>Runs the steps on the dialog once its loop runs, then ends its loop.</summary>
+        private void WhenShown(Form dialog, Action steps)
+        {
+            EventHandler shown = null;
+            shown = (s, e) =>
+            {
+                dialog.Shown -= shown;
+                var timer = new Timer { Interval = 300 };
+                timer.Tick += (t, a) =>
+                {
+                    timer.Dispose();
+                    try { steps(); }
+                    catch (Exception ex) { m_failure = m_failure ?? ex; }
+                    finally { if (!dialog.IsDisposed) dialog.DialogResult = DialogResult.Cancel; }
+                };
+                timer.Start();
+            };
+            dialog.Shown += shown;
+        }
+
+        private static void Click(Form form, string button) => ((IButtonControl)form.Controls.Find(button, true).Single()).PerformClick();
+
+        /// <summary>
+        /// The accruals and payroll report, with the accrual chosen as its column in the column
+        /// editor, totals the employee's closed accrual of the dates; a second run in the same
+        /// window takes its own dates.
+        /// </summary>
+        [Fact]
+        public void PayrollReportTotalsTheChosenAccrualOfTheDates()
+        {
+            var form = OpenFromMenu<frmTimePayrollSettings>("m_mnuReportsAccrualsPayroll");
+            try
+            {
+                var screen = (TimePayrollReport)form.CurrentReport;
+                Field<DrasaNix.LiteButton>(screen, "m_cmdCustomCols").PerformClick();
+                var order = (Form)global::ZallaTec.Formularios.Reports.View.Implementations.frmTimePayrollColumnOrder.GetInstance();
+                var choice = (Form)frmColumnChoice.GetInstance();
+                WhenShown(choice, () =>
+                {
+                    choice.Controls.Find("m_cmbColumnType", true).OfType<DrasaNix.LiteComboBox>().Single().SelectItem(global::TelneBex.Reports.ReportColumnType.Accruals.ToString());
+                    var accruals = choice.Controls.Find("m_lvColumnsToSelect", true).OfType<DrasaNix.LiteTable>().Single().TableModel;
+                    accruals.Selections.SelectRow(accruals.Rows.Cast<global::XPTable.Models.Row>().ToList().FindIndex(row => row.Cells[0].Text == "Overtime"));
+                    choice.Controls.Find("m_tbColumnName", true).OfType<DrasaNix.LiteTextBox>().Single().Text = "Overtime";
+                    WithMessagesAnswered(() => Click(choice, "m_cmdAccept"));
+                });
+                Click(order, "m_cmdAdd");
+                Assert.True(m_failure == null, m_failure + " " + string.Join(" | ", m_messages));
+                Click(order, "m_cmdAccept");
+
+                var totals = new System.Collections.Generic.List<string>();
+                foreach (var day in new[] { 31, 10 })
+                {
+                    Dates(screen, "m_dtPickerFrom", "m_dtPickerTo", new DateTime(2025, 12, 1), new DateTime(2025, 12, day));
+                    WithMessagesAnswered(() => Raise(form, "m_cmdShow_Click"));
+                    Assert.True(frmPayrollReportViewer.GetInstance().Visible, string.Join(" | ", m_messages));
+                    // The column's value of each closed day, then the employee's running total.
+                    var rows = screen.DataSet.Tables[0].Rows.Cast<DataRow>().ToList();
+                    totals.Add(string.Join(" ", rows.Select(row => row["4"])) + " / " + rows.Last()["68"]);
+                }
+                Assert.Equal(new[] { "01:00 00:30 / 01:30", "01:00 / 01:00" }, totals);
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// The punches report lists each punch of the dates with its employee and terminal; the
+        /// dates the other way round give the screen's "no data" message and no report.
+        /// </summary>
+        [Fact]
+        public void PunchesReportListsThePunchesOfTheDates()
+        {
+            var form = OpenFromMenu<frmCheckReportSettings>("m_mnuReportsPunches");
+            try
+            {
+                var screen = (global::ZallaTec.AccessBreakdown)form.CurrentReport;
+                Dates(screen, "m_timePickerFrom", "m_timePickerTo", new DateTime(2025, 12, 1), new DateTime(2025, 12, 31));
+                WithMessagesAnswered(() => Raise(form, "m_cmdShow_Click"));
+                Assert.True(screen.HasRows, string.Join(" | ", m_messages));
+                // A row an employee, day and terminal: the granted punches and the total.
+                Assert.Equal(new[] { "000000001 001 - Door 2 2", "000000002 001 - Door 1 1" },
+                    screen.DataSet.Tables[0].Rows.Cast<DataRow>().Select(row => row["Codigo"] + " " + row["3"] + " " + row["4"] + " " + row["6"]));
+
+                m_messages.Clear();
+                Dates(screen, "m_timePickerFrom", "m_timePickerTo", new DateTime(2025, 12, 31), new DateTime(2025, 12, 1));
+                WithMessagesAnswered(() => Raise(form, "m_cmdShow_Click"));
+                Assert.False(screen.HasRows);
+                Assert.Contains(global::NorreTra.Idioma.ReportTexts.NoSelectedData, m_messages);
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+    }
+}
