@@ -375,34 +375,6 @@ namespace Tests.Reports
             return dismiss;
         }
 
-        /// <summary>
-        /// Formula visibility, as the reports menu opens it: the users ticked for a formula are
-        /// stored as the ones who may use it.
-        /// </summary>
-        [Fact]
-        public void UsersTickedForAFormulaAreStoredAsTheOnesWhoUseIt()
-        {
-            Execute("INSERT INTO users (id, name, root, companyId) VALUES (12, 'bob', 0, '{0}')");
-            Execute("INSERT INTO LISTADOS_FOR{0} (Id, Valor, Nombre, Tipo, IdUsuario) VALUES (5, 'a*2', 'Double', 'Arithmetic', 1)");
-            var dismiss = DismissMessageBoxes();
-            var form = frmFormulaVisibility.GetInstance();
-            frmFormulaVisibility.Open(m_main);
-            m_screen = form;
-
-            Rows(form, "m_lvFormulas").Selections.SelectRow(0);
-            Rows(form, "m_lvUsers").Rows.Cast<global::XPTable.Models.Row>().Single(row => row.Cells[0].SelectedKey == "12").Cells[0].Checked = true;
-            Click(form, "m_cmdAccept");
-            dismiss.Dispose();
-
-            using (IDB db = IDB.Create())
-            {
-                db.Query("SELECT IdConfiguracion, IdUsuario FROM FORMULAS_VISIBILIDAD" + m_company);
-                Assert.True(db.Read(), IDB.Err.Description);
-                Assert.Equal(new[] { "5", "12" }, new[] { db.GetString("IdConfiguracion"), db.GetString("IdUsuario") });
-                Assert.False(db.Read());
-            }
-        }
-
         private void Execute(string sql) => Assert.True(IDB.NonQuery(string.Format(sql, m_company)), IDB.Err.Description);
 
         private static void Connect(string database) =>

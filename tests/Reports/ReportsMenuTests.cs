@@ -45,6 +45,16 @@ namespace Tests.Reports
             return form;
         }
 
+        /// <summary>The windows the test opened (the report's, its editors and viewer), closed after it.</summary>
+        private void CloseWindows()
+        {
+            foreach (Form open in Application.OpenForms.Cast<Form>().Where(open => open != m_main).ToList())
+                open.Dispose();
+            // A database reader the windows left to the collector holds its tables until collected.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+        }
+
         private static void Dates(object screen, string from, string to, DateTime start, DateTime end)
         {
             Field<DrasaNix.LiteDateTimePicker>(screen, from).Value = start;
@@ -116,7 +126,104 @@ namespace Tests.Reports
             }
             finally
             {
-                form.Dispose();
+                CloseWindows();
+            }
+        }
+
+        /// <summary>
+        /// The time check report: a slot of its column window given the accrual in the column
+        /// choice is the column the report reads, and viewing it builds the report of the month.
+        /// </summary>
+        [Fact]
+        public void TimeCheckReportReadsTheColumnPickedForASlot()
+        {
+            var form = OpenFromMenu<frmTimeCheckSettings>("m_mnuTimeCheckReport");
+            try
+            {
+                var screen = Assert.IsType<CroatianTimeCheck.TimeCheckReport>(form.CurrentReport);
+                Field<DrasaNix.LiteComboBox>(screen, "m_cmbMonth").SelectItem("12");
+                Field<DrasaNix.LiteComboBox>(screen, "m_cmbYear").SelectItem("2025");
+                Field<DrasaNix.LiteButton>(screen, "m_cmdCustomColumns").PerformClick();
+                var order = (Form)frmCroatianColumnOrder.GetInstance();
+                var slots = order.Controls.Find("m_lvSelectedColumns", true).OfType<DrasaNix.LiteTable>().Single().TableModel;
+                // Its slots are fixed: one is given a column through Edit, none is added.
+                Assert.Equal(18, slots.Rows.Count);
+                Assert.False(order.Controls.Find("m_cmdAdd", true).Single().Enabled);
+                slots.Selections.SelectRow(0);
+                var choice = (Form)frmColumnChoice.GetInstance();
+                WhenShown(choice, () =>
+                {
+                    choice.Controls.Find("m_cmbColumnType", true).OfType<DrasaNix.LiteComboBox>().Single().SelectItem(global::TelneBex.Reports.ReportColumnType.Accruals.ToString());
+                    var accruals = choice.Controls.Find("m_lvColumnsToSelect", true).OfType<DrasaNix.LiteTable>().Single().TableModel;
+                    accruals.Selections.SelectRow(accruals.Rows.Cast<global::XPTable.Models.Row>().ToList().FindIndex(row => row.Cells[0].Text == "Overtime"));
+                    WithMessagesAnswered(() => Click(choice, "m_cmdAccept"));
+                });
+                WithMessagesAnswered(() => Click(order, "m_cmdEdit"));
+                Assert.True(m_failure == null, m_failure + " " + string.Join(" | ", m_messages));
+                Assert.Equal(global::TelneBex.Reports.ReportColumnType.Accruals, slots.Rows[0].Cells[2].Data);
+                Click(order, "m_cmdAccept");
+                // Saved, and picked again in the list of saved setups.
+                WithMessagesAnswered(() => Raise(form, "m_cmdSave_Click"));
+                WithMessagesAnswered(() => Field<DrasaNix.LiteTable>(form, "m_reportList").TableModel.Selections.SelectRow(0));
+
+                WithMessagesAnswered(() =>
+                {
+                    typeof(frmTimeCheckSettings).GetMethod("bw_DoWork", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(form, new object[] { null, new System.ComponentModel.DoWorkEventArgs(null) });
+                });
+                Assert.True(Field<bool>(form, "reportOk"), string.Join(" | ", m_messages) + " " + global::BD.IDB.Err.Description);
+                Assert.True(screen.HasRows, string.Join(" | ", m_messages) + " " + global::BD.IDB.Err.Description);
+            }
+            finally
+            {
+                CloseWindows();
+            }
+        }
+
+        /// <summary>
+        /// Formula visibility: a formula (its id the ticks of its making) is stored as used by the
+        /// two users ticked for it.
+        /// </summary>
+        [Fact]
+        public void FormulaVisibilityIsStoredForTheTwoUsersTicked()
+        {
+            string formula = new DateTime(2025, 12, 10).Ticks.ToString();
+            Sql("INSERT INTO users (id, name, root, companyId) VALUES (11, 'ann', 0, '" + m_company + "'), (12, 'bob', 0, '" + m_company + "')");
+            Sql("INSERT INTO LISTADOS_FOR" + m_company + " (Id, Valor, Nombre, Tipo, IdUsuario) VALUES ('" + formula + "', 'a*2', 'Double', 'Arithmetic', 1)");
+            var form = OpenFromMenu<frmFormulaVisibility>("m_mnuReportFormulasVisibility");
+            try
+            {
+                form.Controls.Find("m_lvFormulas", true).OfType<DrasaNix.LiteTable>().Single().TableModel.Selections.SelectRow(0);
+                foreach (var user in form.Controls.Find("m_lvUsers", true).OfType<DrasaNix.LiteTable>().Single().TableModel.Rows.Cast<global::XPTable.Models.Row>())
+                    user.Cells[0].Checked = user.Cells[0].SelectedKey == "11" || user.Cells[0].SelectedKey == "12";
+                WithMessagesAnswered(() => Click(form, "m_cmdAccept"));
+
+                Assert.Equal(2L, Count("SELECT COUNT(*) FROM FORMULAS_VISIBILIDAD" + m_company + " WHERE IdConfiguracion = '" + formula + "' AND IdUsuario IN ('11', '12')"));
+            }
+            finally
+            {
+                CloseWindows();
+            }
+        }
+
+        /// <summary>
+        /// The MivaNor export window shows its selection boxes and its export options table, each
+        /// laid out apart inside the window.
+        /// </summary>
+        [Fact]
+        public void MivaNorExportWindowShowsItsSelectionAndOptions()
+        {
+            var form = OpenFromMenu<global::MivaNor.frmMegaExport>("m_mnuMivaNor");
+            try
+            {
+                var parts = new[] { "m_cmbEmployeeFrom", "m_cmbEmployeeTo", "m_cmbDepartment", "m_cmbCentre", "m_cmbDateFrom", "m_cmbDateTo", "m_rbExportToExcel", "m_lvExportOptions" }
+                    .Select(name => form.Controls.Find(name, true).Single()).ToList();
+                Assert.All(parts, part => Assert.True(part.Width > 20 && part.Height > 10 && form.ClientRectangle.Contains(form.RectangleToClient(part.RectangleToScreen(part.ClientRectangle))), part.Name + " " + part.Bounds));
+                Assert.Equal(parts.Count, parts.Select(part => form.RectangleToClient(part.RectangleToScreen(part.ClientRectangle)).Location).Distinct().Count());
+            }
+            finally
+            {
+                CloseWindows();
             }
         }
 
@@ -146,7 +253,7 @@ namespace Tests.Reports
             }
             finally
             {
-                form.Dispose();
+                CloseWindows();
             }
         }
     }

@@ -54,6 +54,17 @@ namespace ZallaTec.Formularios.Reports
             }
         }
 
+        /// <summary>
+        /// The report's columns are its fixed slots ("3" to "16", of no type until one is picked
+        /// for a slot through Edit): the base turns adding on again as it lists them, so adding is
+        /// turned off after it, as the constructor has it.
+        /// </summary>
+        public override void UpdateTable(object sender, UpdateReportColumnListEventArgs args)
+        {
+            base.UpdateTable(sender, args);
+            this.m_cmdAdd.Enabled = false;
+        }
+
         protected override string GetColumnTypeName(ReportColumnType type)
         {
             switch (type)
