@@ -390,7 +390,7 @@ namespace TelneBex.Reports
 				}
 
 				m_report.CompiledReport.GetComponentByName("GroupHeader2").Enabled = m_settings.GetSetting("Desglose").Value == "Breakdown";
-				m_report.CompiledReport.GetComponentByName("EmployeeFooter").Enabled = Conversor.StringToBool(m_settings.GetSetting("Totalizar").Value);
+				m_report.CompiledReport.GetComponentByName("EmployeeFooter").Enabled = Conversor.StringToBool(m_settings.GetSetting("VerTotal").Value);
 
 				// Portrait only when the total width falls within the limits. Otherwise the page
 				// is forced to landscape and the orientation is locked.
