@@ -124,8 +124,21 @@ namespace Tests.DatabaseSchemas
             // scripts (Scripts\StoredProcedures\*.sql) that no file holds.
             if (server == ServerType.MySql)
             {
+                // FORMULAS_VISIBILIDAD as 1.808 made it, its formula ids of up to 8 characters.
+                var visibility = manager.Tables.Single(table => table.TableName == "FORMULAS_VISIBILIDAD");
+                Assert.True(IDB.NonQuery("DROP TABLE FORMULAS_VISIBILIDAD" + m_company), IDB.Err.Description);
+                using (IDB transaction = IDB.Create())
+                {
+                    Assert.True(visibility.CreateFromVersionTable(m_company, 1.808, false, transaction, visibility.GetTableSchemas(manager.Software)), IDB.Err.Description);
+                    Assert.True(transaction.CommitTransaction(), IDB.Err.Description);
+                }
+                Assert.True(IDB.NonQuery("INSERT INTO FORMULAS_VISIBILIDAD" + m_company + " (IdConfiguracion, IdUsuario) VALUES ('5', '12')"), IDB.Err.Description);
                 Assert.True(manager.UpdateDatabase(null, false), IDB.Err.Description);
                 Assert.Equal(1, IDB.Scalar("SELECT COUNT(*) FROM EMPRESAS WHERE Descripcion = 'Test company'"));
+                // A formula's visibility is keyed by the formula's id, 32 characters from 1.819 on;
+                // the rows kept.
+                Assert.Equal(1, IDB.Scalar("SELECT COUNT(*) FROM FORMULAS_VISIBILIDAD" + m_company + " WHERE IdConfiguracion = '5' AND IdUsuario = '12'"));
+                Assert.Equal(1, IDB.Scalar("SELECT COUNT(*) FROM information_schema.columns WHERE table_schema = schema() AND LOWER(table_name) = 'formulas_visibilidad" + m_company.ToLower() + "' AND LOWER(column_name) = 'idconfiguracion' AND character_maximum_length = 32"));
             }
         }
 
