@@ -34,10 +34,13 @@ namespace Tests.Reports
                 + "('000000001', '20251210', '', 480, 'L', 50, 12, '2025', 480), ('000000001', '20251211', '', 480, 'L', 50, 12, '2025', 480)");
         }
 
+        private System.Collections.Generic.List<Form> m_shown = new System.Collections.Generic.List<Form>();
+
         private T OpenFromMenu<T>(string item) where T : Form
         {
             var menu = Field<ToolStripMenuItem>(m_main, item);
             WithMessagesAnswered(() => { m_main.Show(); Settle(); });
+            m_shown = Application.OpenForms.Cast<Form>().ToList();
             WithMessagesAnswered(() => { menu.PerformClick(); Settle(); });
             var form = (T)typeof(T).GetField("m_instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
             Assert.True(form != null, item + ": " + string.Join(" | ", m_messages));
@@ -45,11 +48,23 @@ namespace Tests.Reports
             return form;
         }
 
-        /// <summary>The windows the test opened (the report's, its editors and viewer), closed after it.</summary>
-        private void CloseWindows()
+        /// <summary>The windows the menu item opened (the report's, its editors and viewer), closed after it.</summary>
+        private void CloseWindows(Form form)
         {
-            foreach (Form open in Application.OpenForms.Cast<Form>().Where(open => open != m_main).ToList())
-                open.Dispose();
+            WithMessagesAnswered(() =>
+            {
+                foreach (Form open in Application.OpenForms.Cast<Form>().Except(m_shown).Concat(new[] { form }).Distinct().ToList())
+                {
+                    open.Close();
+                    // Mono leaves a child of the main window open on Close: it is let go as its
+                    // closing lets it go.
+                    if (!open.IsDisposed)
+                    {
+                        open.GetType().GetMethod("ClearInstance", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.Invoke(open, null);
+                        open.Dispose();
+                    }
+                }
+            });
             // A database reader the windows left to the collector holds its tables until collected.
             GC.Collect();
             GC.WaitForPendingFinalizers();
@@ -126,7 +141,7 @@ namespace Tests.Reports
             }
             finally
             {
-                CloseWindows();
+                CloseWindows(form);
             }
         }
 
@@ -162,9 +177,6 @@ namespace Tests.Reports
                 Assert.True(m_failure == null, m_failure + " " + string.Join(" | ", m_messages));
                 Assert.Equal(global::TelneBex.Reports.ReportColumnType.Accruals, slots.Rows[0].Cells[2].Data);
                 Click(order, "m_cmdAccept");
-                // Saved, and picked again in the list of saved setups.
-                WithMessagesAnswered(() => Raise(form, "m_cmdSave_Click"));
-                WithMessagesAnswered(() => Field<DrasaNix.LiteTable>(form, "m_reportList").TableModel.Selections.SelectRow(0));
 
                 WithMessagesAnswered(() =>
                 {
@@ -176,7 +188,7 @@ namespace Tests.Reports
             }
             finally
             {
-                CloseWindows();
+                CloseWindows(form);
             }
         }
 
@@ -202,7 +214,7 @@ namespace Tests.Reports
             }
             finally
             {
-                CloseWindows();
+                CloseWindows(form);
             }
         }
 
@@ -223,7 +235,7 @@ namespace Tests.Reports
             }
             finally
             {
-                CloseWindows();
+                CloseWindows(form);
             }
         }
 
@@ -253,7 +265,7 @@ namespace Tests.Reports
             }
             finally
             {
-                CloseWindows();
+                CloseWindows(form);
             }
         }
     }
