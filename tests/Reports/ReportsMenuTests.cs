@@ -34,13 +34,10 @@ namespace Tests.Reports
                 + "('000000001', '20251210', '', 480, 'L', 50, 12, '2025', 480), ('000000001', '20251211', '', 480, 'L', 50, 12, '2025', 480)");
         }
 
-        private System.Collections.Generic.List<Form> m_shown = new System.Collections.Generic.List<Form>();
-
         private T OpenFromMenu<T>(string item) where T : Form
         {
             var menu = Field<ToolStripMenuItem>(m_main, item);
             WithMessagesAnswered(() => { m_main.Show(); Settle(); });
-            m_shown = Application.OpenForms.Cast<Form>().ToList();
             WithMessagesAnswered(() => { menu.PerformClick(); Settle(); });
             var form = (T)typeof(T).GetField("m_instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
             Assert.True(form != null, item + ": " + string.Join(" | ", m_messages));
@@ -48,12 +45,25 @@ namespace Tests.Reports
             return form;
         }
 
-        /// <summary>The windows the menu item opened (the report's, its editors and viewer), closed after it.</summary>
+        /// <summary>
+        /// The windows the test opened (the report's, its editors and viewer) and the ones the main
+        /// window opened as it showed (the companies window, with no company chosen there), closed
+        /// after it with their questions answered No, so the next test's windows are made anew.
+        /// </summary>
         private void CloseWindows(Form form)
         {
-            WithMessagesAnswered(() =>
+            using (var answer = new Timer { Interval = 200 })
             {
-                foreach (Form open in Application.OpenForms.Cast<Form>().Except(m_shown).Concat(new[] { form }).Distinct().ToList())
+                answer.Tick += (sender, e) =>
+                {
+                    foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())
+                    {
+                        box.DialogResult = box.Controls.OfType<Button>().Any(b => b.Text == "No") ? DialogResult.No : DialogResult.OK;
+                        box.Close();
+                    }
+                };
+                answer.Start();
+                foreach (Form open in Application.OpenForms.Cast<Form>().Concat(new[] { form }).Where(open => open != m_main).Distinct().ToList())
                 {
                     open.Close();
                     // Mono leaves a child of the main window open on Close: it is let go as its
@@ -64,7 +74,7 @@ namespace Tests.Reports
                         open.Dispose();
                     }
                 }
-            });
+            }
             // A database reader the windows left to the collector holds its tables until collected.
             GC.Collect();
             GC.WaitForPendingFinalizers();
