@@ -357,14 +357,14 @@ namespace ZallaTec
             {
                 LoadConnectionString(true);
                 result = BD.IDB.NonQuery(@"CREATE DATABASE " + BD.ConnectionSettings.DatabaseName);
-
-                // The archive schemas of the new database, as the database generator makes them:
-                // a company's archivable tables are also made in them.
                 LoadConnectionString(false);
-                if (result)
-                {
-                    result = new EnterpriseRepository.Classes.Database.DbGenerator(null, dbManager).CreateArchivableSchemas();
-                }
+            }
+
+            // The archive schemas, as the database generator makes them with a new database (here the
+            // connection dialog may have made it): a company's archivable tables are also made in them.
+            if (result && BD.IDB.CurrentServer != BD.ServerType.FileIndependent)
+            {
+                result = new EnterpriseRepository.Classes.Database.DbGenerator(null, dbManager).CreateArchivableSchemas();
             }
 
             if (result)
