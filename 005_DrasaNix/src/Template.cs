@@ -388,16 +388,24 @@ namespace DrasaNix
 		{
 			base.OnClosed (e);
 			// The form is disposed as soon as it closes, so a closed Template cannot be shown
-			// again. A dialog is disposed once its ShowDialog has returned: Mono closes it as its
-			// DialogResult is set, and its dialog loop then waits on for a form whose window is gone.
-			if (Modal)
+			// again.
+			this.Dispose(true);
+		}
+
+		/// <summary>
+		/// A dialog is disposed once its ShowDialog has returned: disposed while its dialog loop
+		/// runs (on closing, or by a ClearInstance), Mono's loop waits on for a window that is gone.
+		/// </summary>
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && Modal && !IsDisposed)
 			{
 				Timer timer = new Timer { Interval = 50 };
 				timer.Tick += (sender, args) => { if (!Modal) { timer.Dispose(); this.Dispose(true); } };
 				timer.Start();
+				return;
 			}
-			else
-				this.Dispose(true);
+			base.Dispose(disposing);
 		}
 	}	
 }
