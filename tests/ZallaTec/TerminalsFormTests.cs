@@ -84,6 +84,8 @@ namespace Tests.ZallaTec
         [Fact]
         public void ATerminalSavedAsEthernetIsReachedAfterANewStart()
         {
+            // The saved password, as the connection dialog saves it (the main window's settings decrypt it).
+            global::BD.ConnectionSettings.DatabasePassword = global::Utils.Encryption.Encrypt("root");
             // The company's managers started, as choosing the company starts them.
             var startManagers = typeof(global::ZallaTec.frmMain).GetMethod("StartManagers", BindingFlags.Instance | BindingFlags.NonPublic);
             startManagers.Invoke(m_main, null);
