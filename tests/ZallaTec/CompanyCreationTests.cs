@@ -31,27 +31,7 @@ namespace Tests.ZallaTec
         public void CompaniesMadeInTheFormAreListedChosenAndListedAgainOnTheNextStart()
         {
             var first = Start(false);
-            first.When<frmDBConfig>(dialog =>
-            {
-                ProgramStart.Field<LiteComboBox>(dialog, "cmbServerType").SelectItem(((int)ServerType.MySql).ToString());
-                ProgramStart.Field<LiteTextBox>(dialog, "txtAddress").Text = "127.0.0.1,3306";
-                ProgramStart.Field<LiteTextBox>(dialog, "txtUser").Text = "root";
-                ProgramStart.Field<LiteTextBox>(dialog, "txtPassword").Text = "root";
-                ProgramStart.Field<LiteTextBox>(dialog, "txtDatabase").Text = m_database;
-                ProgramStart.Click(ProgramStart.Field<Control>(dialog, "cmdAccept"));
-            });
-            first.When<frmPrivilegeManager>(users =>
-            {
-                ProgramStart.Field<TextBox>(users, "m_txtName").Text = "admin";
-                ProgramStart.Click(Button(users, "Password..."));
-            });
-            first.When<frmPrivilegesPassword>(password =>
-            {
-                ProgramStart.Field<LiteTextBox>(password, "txtPassword").Text = "secret";
-                ProgramStart.Field<LiteTextBox>(password, "txtConfirmPassword").Text = "secret";
-                ProgramStart.Click(ProgramStart.Field<Control>(password, "cmdAccept"));
-            });
-            first.When<frmPrivilegeManager>(users => ProgramStart.Click(Button(users, "Save")));
+            first.MakeDatabaseAndRootUser(m_database, "admin", "secret");
             first.When<frmStart>(LogIn);
             string[] listed = null;
             // Asked to make the first company, the user answered yes: the companies form is open
@@ -164,11 +144,6 @@ namespace Tests.ZallaTec
             throw new MissingMethodException(form.GetType().Name, handler);
         }
 
-        private static Control Button(Form form, string text) =>
-            Descendants(form).OfType<System.Windows.Forms.Button>().Single(b => b.Text == text);
-
-        private static IEnumerable<Control> Descendants(Control parent) =>
-            parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
 
         private static void Admin(string sql)
         {

@@ -33,27 +33,7 @@ namespace Tests.ZallaTec
             // Closing the companies window, which the main window opens when there is no company
             // yet, asks whether to open it again.
             m_start.Answers[global::NorreTra.Idioma.GeneralTexts.NoCompany] = DialogResult.No;
-            m_start.When<frmDBConfig>(dialog =>
-            {
-                ProgramStart.Field<LiteComboBox>(dialog, "cmbServerType").SelectItem(((int)ServerType.MySql).ToString());
-                ProgramStart.Field<LiteTextBox>(dialog, "txtAddress").Text = "127.0.0.1,3306";
-                ProgramStart.Field<LiteTextBox>(dialog, "txtUser").Text = "root";
-                ProgramStart.Field<LiteTextBox>(dialog, "txtPassword").Text = "root";
-                ProgramStart.Field<LiteTextBox>(dialog, "txtDatabase").Text = m_database;
-                ProgramStart.Click(ProgramStart.Field<Control>(dialog, "cmdAccept"));
-            });
-            m_start.When<frmPrivilegeManager>(users =>
-            {
-                ProgramStart.Field<TextBox>(users, "m_txtName").Text = "admin";
-                ProgramStart.Click(Button(users, "Password..."));
-            });
-            m_start.When<frmPrivilegesPassword>(password =>
-            {
-                ProgramStart.Field<LiteTextBox>(password, "txtPassword").Text = "secret";
-                ProgramStart.Field<LiteTextBox>(password, "txtConfirmPassword").Text = "secret";
-                ProgramStart.Click(ProgramStart.Field<Control>(password, "cmdAccept"));
-            });
-            m_start.When<frmPrivilegeManager>(users => ProgramStart.Click(Button(users, "Save")));
+            m_start.MakeDatabaseAndRootUser(m_database, "admin", "secret");
             m_start.When<frmStart>(login => LogIn(login, "admin", "wrong"));
             m_start.When<frmStart>(login => LogIn(login, "admin", "secret"));
             m_start.When<frmMain>(main =>
@@ -94,11 +74,6 @@ namespace Tests.ZallaTec
             Assert.DoesNotContain(menus, m => m == string.Empty || m.EndsWith(" / "));
         }
 
-        private static Control Button(Form form, string text) =>
-            Descendants(form).OfType<System.Windows.Forms.Button>().Single(b => b.Text == text);
-
-        private static IEnumerable<Control> Descendants(Control parent) =>
-            parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
 
         private static void LogIn(frmStart login, string user, string password)
         {

@@ -216,6 +216,42 @@ namespace Tests.ZallaTec
             throw new MissingFieldException(form.GetType().Name, name);
         }
 
+        /// <summary>
+        /// The first start's steps as a new user takes them: the connection dialog filled for a new
+        /// database on this machine's MariaDB and accepted, then the root user made with its password.
+        /// </summary>
+        public void MakeDatabaseAndRootUser(string database, string user, string password)
+        {
+            When<frmDBConfig>(dialog =>
+            {
+                Field<LiteComboBox>(dialog, "cmbServerType").SelectItem(((int)ServerType.MySql).ToString());
+                Field<LiteTextBox>(dialog, "txtAddress").Text = "127.0.0.1,3306";
+                Field<LiteTextBox>(dialog, "txtUser").Text = "root";
+                Field<LiteTextBox>(dialog, "txtPassword").Text = "root";
+                Field<LiteTextBox>(dialog, "txtDatabase").Text = database;
+                Click(Field<Control>(dialog, "cmdAccept"));
+            });
+            When<frmPrivilegeManager>(users =>
+            {
+                Field<TextBox>(users, "m_txtName").Text = user;
+                Click(Button(users, "Password..."));
+            });
+            When<frmPrivilegesPassword>(dialog =>
+            {
+                Field<LiteTextBox>(dialog, "txtPassword").Text = password;
+                Field<LiteTextBox>(dialog, "txtConfirmPassword").Text = password;
+                Click(Field<Control>(dialog, "cmdAccept"));
+            });
+            When<frmPrivilegeManager>(users => Click(Button(users, "Save")));
+        }
+
+        /// <summary>The button of the window with the text.</summary>
+        public static Control Button(Form form, string text) =>
+            Descendants(form).OfType<System.Windows.Forms.Button>().Single(b => b.Text == text);
+
+        private static IEnumerable<Control> Descendants(Control parent) =>
+            parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+
         /// <summary>A click on a button the user sees and can use.</summary>
         public static void Click(Control button)
         {
