@@ -95,7 +95,7 @@ namespace Tests.Communication
         /// the selected terminal, once each one's settings are read (the company's punch settings
         /// among them); its "delete employees" takes the ticked one off it again.
         /// </summary>
-        [Fact(Skip = "In a whole run from a new settings folder the delete order waits on a question no one answers here (it passes alone); to be made to answer it")]
+        [Fact]
         public void LoadsTwoEmployeesOntoTheTerminalAndDeletesOne()
         {
             foreach (var employee in new[] { "'000000042', 'Ann'", "'000000043', 'Bob'" })

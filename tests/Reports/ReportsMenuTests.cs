@@ -206,7 +206,7 @@ namespace Tests.Reports
         /// Formula visibility: a formula (its id the ticks of its making) is stored as used by the
         /// two users ticked for it.
         /// </summary>
-        [Fact(Skip = "Under Mono, in a whole run from a new settings folder, this window's message box comes after the test has ended (it passes alone); to be made to wait for it")]
+        [Fact]
         public void FormulaVisibilityIsStoredForTheTwoUsersTicked()
         {
             string formula = new DateTime(2025, 12, 10).Ticks.ToString();

@@ -92,7 +92,7 @@ namespace Tests.ZallaTec
             }
         }
 
-        [Fact(Skip = "Under Mono, in a whole run from a new settings folder, this window's message box comes after the test has ended (it passes alone); to be made to wait for it")]
+        [Fact]
         public void TheRangeIsClosedForTheEmployeesAndThenUndone()
         {
             RunClosure(true);
@@ -262,7 +262,7 @@ namespace Tests.ZallaTec
         /// <summary>
         /// Choosing only employees of another centre leaves this employee's days open.
         /// </summary>
-        [Fact(Skip = "Under Mono, in a whole run from a new settings folder, this window's message box comes after the test has ended (it passes alone); to be made to wait for it")]
+        [Fact]
         public void AnEmployeeOutsideTheChosenCentreIsNotClosed()
         {
             Sql("INSERT INTO CENTROS" + m_company + " (Codigo, Descripcion) VALUES ('999', 'Elsewhere')");

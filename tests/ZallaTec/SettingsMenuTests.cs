@@ -64,7 +64,7 @@ namespace Tests.ZallaTec
         }
 
         /// <summary>A user saved with no password is told that required data is missing.</summary>
-        [Fact(Skip = "Under Mono, in a whole run from a new settings folder, this window's message box comes after the test has ended (it passes alone); to be made to wait for it")]
+        [Fact]
         public void AUserWithoutPasswordIsToldRequiredDataIsMissing()
         {
             var users = frmPrivilegeManager.GetInstance();
