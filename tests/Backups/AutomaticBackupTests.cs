@@ -18,8 +18,9 @@ namespace Tests.Backups
     [Collection("BD.IDB")]
     public class AutomaticBackupTests : IDisposable
     {
-        private static readonly string SettingsFile = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData)
-            + "\\" + Application.ProductName + "\\Backup.mel";
+        // The schedules' file, where the backup manager keeps it.
+        private static readonly string SettingsFile = (string)typeof(BackupManager)
+            .GetField("DIRECTORY", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(new BackupManager(null));
         // A settings file already on this machine is put back afterwards.
         private readonly byte[] m_saved = File.Exists(SettingsFile) ? File.ReadAllBytes(SettingsFile) : null;
 

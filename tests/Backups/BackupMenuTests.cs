@@ -60,7 +60,9 @@ namespace Tests.Backups
         [Fact]
         public void AutomaticBackupsOnStartAndExitWriteTheirFiles()
         {
-            string settings = (Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\" + Application.ProductName + "\\Backup.mel").Replace('\\', Path.DirectorySeparatorChar);
+            // The schedules' file, where the backup manager keeps it.
+            string settings = ((string)typeof(global::Backups.BackupManager).GetField("DIRECTORY", BindingFlags.Instance | BindingFlags.NonPublic)
+                .GetValue(new global::Backups.BackupManager(m_main.DbManager))).Replace('\\', Path.DirectorySeparatorChar);
             byte[] saved = File.Exists(settings) ? File.ReadAllBytes(settings) : null;
             string folder = Path.Combine(Path.GetTempPath(), "autobackup_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);

@@ -96,15 +96,15 @@ namespace NorreTra.Form
             if (m_instance != null)
             {
                 // Progress events arrive on the backup thread, so the update is marshalled to the
-                // UI thread. Errors from Invoke are swallowed, for example when the window is
-                // already gone.
+                // UI thread, through the bar whose thread was checked. Errors from Invoke are
+                // swallowed, for example when the window is already gone.
                 if (m_instance.m_pbCompany.InvokeRequired)
                 {
                     SetTextCallback progress = SetCompanyProgress;
 
                     try
                     {
-                        Invoke(progress, new object[] { percentage, message });
+                        m_instance.m_pbCompany.Invoke(progress, new object[] { percentage, message });
                     }
                     catch (Exception)
                     {
@@ -123,12 +123,13 @@ namespace NorreTra.Form
             if (m_instance != null)
             {
                 // Checks the company bar's handle, which lives on the same UI thread as the tables
-                // bar. Unlike the company update, an Invoke failure here is not caught.
+                // bar, and invokes through it. Unlike the company update, an Invoke failure here is
+                // not caught.
                 if (m_instance.m_pbCompany.InvokeRequired)
                 {
                     SetTextCallback progress = SetGroupProgress;
 
-                    Invoke(progress, new object[] { percentage, message });
+                    m_instance.m_pbCompany.Invoke(progress, new object[] { percentage, message });
                 }
                 else
                 {
