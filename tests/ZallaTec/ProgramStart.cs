@@ -81,6 +81,7 @@ namespace Tests.ZallaTec
         {
             var thread = new Thread(() =>
             {
+                MainWindow.RunOnThisThread();
                 using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
                 {
                     timer.Tick += Tick;
