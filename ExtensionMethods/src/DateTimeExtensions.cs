@@ -47,8 +47,9 @@ namespace ExtensionMethods
 
         private static string Pattern(TimeStringFormat format)
         {
-            var field = typeof(TimeStringFormat).GetField(format.ToString());
-            return field?.GetCustomAttributes(typeof(DescriptionAttribute), false).OfType<DescriptionAttribute>().FirstOrDefault()?.Description ?? "HHmmss";
+            // The value's other names carry no description, and which name ToString gives is not fixed.
+            return typeof(TimeStringFormat).GetFields().Where(field => field.IsStatic && (TimeStringFormat)field.GetValue(null) == format)
+                .SelectMany(field => field.GetCustomAttributes(typeof(DescriptionAttribute), false).OfType<DescriptionAttribute>()).FirstOrDefault()?.Description ?? "HHmmss";
         }
     }
 }

@@ -23,6 +23,6 @@ namespace ExtensionMethods
         ShortFormat = HHmmss,
         FORMAT_WITHOUT_SECONDS = WithoutSeconds,
         HourSeparatedWithTwoPoints = Colon,
-        hh_mm_ss = Colon,
+        hh_mm_ss = HHmmss,
     }
 }

@@ -71,6 +71,43 @@ namespace Tests.ZallaTec
             }
         }
 
+        /// <summary>
+        /// Punches > Attendance photos: the selected photo is deleted from FICHAJES_FOTOS, the other
+        /// one stays and is the only one listed on reopening.
+        /// </summary>
+        [Fact]
+        public void ASelectedAttendancePhotoIsDeleted()
+        {
+            string today = DateTime.Today.ToString("yyyyMMdd");
+            string photo;
+            using (var image = new System.Drawing.Bitmap(4, 3))
+            using (var stream = new System.IO.MemoryStream())
+            {
+                image.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+                photo = Convert.ToBase64String(stream.ToArray());
+            }
+            Sql("INSERT INTO EMPLEADOS" + m_company + " (Codigo, Nombre, Apellidos, Activo) VALUES ('000000001', 'Ann', 'Smith', 1)");
+            Sql("INSERT INTO EMPLEADOS_ALTABAJA" + m_company + " (IdEmpleado, Fecha) VALUES ('000000001', '20200101')");
+            Sql("INSERT INTO FICHAJES_FOTOS" + m_company + " (IdFoto, IdEmpleado, FechaOriginal, HoraOriginal, Foto, AuthenticationFailed) VALUES ('1', '000000001', '"
+                + today + "', '080000', '" + photo + "', 0), ('2', '000000001', '" + today + "', '123000', '" + photo + "', 0)");
+
+            Form form = OpenFromMenu("attendancePhotosToolStripMenuItem");
+            var list = Field<ListView>(form, "m_lvPhotos");
+            Field<LiteButton>(form, "m_cmdRefresh").PerformClick();
+            Assert.Equal(2, list.Items.Count);
+            list.Items[0].Selected = true;
+            WithMessagesAnswered(() => Field<LiteButton>(form, "m_cmdDeleteSelected").PerformClick());
+            form.Close();
+
+            Assert.Equal(new[] { "Delete selected photos?" }, m_messages);
+            Assert.Equal(0L, Count("SELECT COUNT(*) FROM FICHAJES_FOTOS" + m_company + " WHERE HoraOriginal = '080000'"));
+            Assert.Equal(1L, Count("SELECT COUNT(*) FROM FICHAJES_FOTOS" + m_company + " WHERE HoraOriginal = '123000'"));
+            form = OpenFromMenu("attendancePhotosToolStripMenuItem");
+            Field<LiteButton>(form, "m_cmdRefresh").PerformClick();
+            Assert.Equal(new[] { "12:30:00" }, Field<ListView>(form, "m_lvPhotos").Items.Cast<ListViewItem>().Select(i => i.Text));
+            form.Close();
+        }
+
         /// <summary>Clicks the main window's menu item and gives back the window it opened, shown.</summary>
         private Form OpenFromMenu(string menuItem)
         {
