@@ -250,6 +250,42 @@ namespace Tests.Reports
         }
 
         /// <summary>
+        /// The change log with its punch dates ticked lists the change of the punch of those dates
+        /// only; the dates the other way round give the screen's "no data" message.
+        /// </summary>
+        [Fact]
+        public void ChangeLogListsTheChangesOfThePunchesOfTheDates()
+        {
+            // Each employee's punch deleted, logged as the punches' window logs a deletion.
+            foreach (var (code, date) in new[] { ("000000001", "20251210"), ("000000002", "20251211") })
+            {
+                var punch = global::Database.Enterprise.Punches.Builder.PunchBuilderManager.CreateSimplePunch(code, "001", null, date, "0800").Build();
+                Assert.True(LogManager.Save(code, m_company, DateTime.Now, global::BrabeTro.LogMsg.UpdatePunch, punch.ToXml(false), punch.ToXml(true), string.Empty));
+            }
+            var form = OpenFromMenu<frmLogReportSettings>("m_mnuReportsChangeLog");
+            try
+            {
+                var screen = (LogNotesReport)form.CurrentReport;
+                Action view = () => WithMessagesAnswered(() => typeof(frmLogReportSettings).GetMethod("bw_DoWork", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(form, new object[] { null, new System.ComponentModel.DoWorkEventArgs(null) }));
+                Field<DrasaNix.LiteCheckBox>(screen, "m_chkPunchDateFrom").Checked = true;
+                Dates(screen, "m_dtpPunchDateFrom", "m_dtpPunchDateTo", new DateTime(2025, 12, 1), new DateTime(2025, 12, 10));
+                view();
+                Assert.True(screen.HasRows, string.Join(" | ", m_messages));
+                Assert.Equal(new[] { "000000001" }, screen.DataSet.Tables[0].Rows.Cast<DataRow>().Select(row => row["Codigo"]));
+
+                Dates(screen, "m_dtpPunchDateFrom", "m_dtpPunchDateTo", new DateTime(2025, 12, 31), new DateTime(2025, 12, 1));
+                view();
+                Assert.False(screen.HasRows);
+                Assert.Contains(global::NorreTra.Idioma.ReportTexts.NoSelectedData, m_messages);
+            }
+            finally
+            {
+                CloseWindows(form);
+            }
+        }
+
+        /// <summary>
         /// The punches report lists each punch of the dates with its employee and terminal; the
         /// dates the other way round give the screen's "no data" message and no report.
         /// </summary>

@@ -2,14 +2,17 @@ namespace TelneBex.Reports
 {
     using System;
     using System.Collections.Generic;
+    using System.Text.RegularExpressions;
     using BD;
+    using TelneBex.ChangeLog;
+    using global::Database.Enterprise.Punches;
     using Utils;
     using ZallaTec;
     using NorreTra;
     using NorreTra.Reports;
 
     /// <summary>
-    /// Change log report: one row per change (HISTORICO_CAMBIOS) of the selected employees, by the chosen user (Quien) and, when asked, by the change date (ModificadoDesde..ModificadoHasta).
+    /// Change log report: one row per change (HISTORICO_CAMBIOS) of the selected employees, by the chosen user (Quien) and, when asked, by the change date (ModificadoDesde..ModificadoHasta) and by the changed punch's date (FichajeDesde..FichajeHasta).
     /// </summary>
     public class ChangeLog : GeneralReport
     {
@@ -47,6 +50,27 @@ namespace TelneBex.Reports
             return filter;
         }
 
+        /// <summary>
+        /// When the punch date range is set (VerFichajePorFecha), whether the change is of a punch of
+        /// FichajeDesde..FichajeHasta: the log keeps the punch, as it was and as it became, in its
+        /// values (a Check with its Date, as the punches write it), and either date counts. Changes
+        /// of no punch are left out then.
+        /// </summary>
+        private bool IsOfPunchDates(params string[] punches)
+        {
+            if (!Conversor.StringToBool(m_settings.GetSetting("VerFichajePorFecha").Value))
+                return true;
+            string from = m_settings.GetSetting("FichajeDesde").Value, to = m_settings.GetSetting("FichajeHasta").Value;
+            string date = LogHeaderManager.GetDatabaseHeader(LogHeaders.Date);
+            foreach (string punch in punches)
+            {
+                Match match = Regex.Match(punch, "^<Check>.*<" + date + ">([0-9]{8})</" + date + ">");
+                if (match.Success && string.CompareOrdinal(match.Groups[1].Value, from) >= 0 && string.CompareOrdinal(match.Groups[1].Value, to) <= 0)
+                    return true;
+            }
+            return false;
+        }
+
         protected override bool PrepareReportData()
         {
             List<object> values = new List<object>();
@@ -54,8 +78,8 @@ namespace TelneBex.Reports
             m_reportDataSet.Start();
             return ParameterizedCommand.Read(query, db =>
             {
-                // Employees hidden by the user's privileges are left out.
-                if (Privileges.CanSeeEmployee(db.GetString("IdEmpleado"), db.GetString("IdUbicacion"), db.GetString("IdCentro")))
+                // Employees hidden by the user's privileges are left out, and so are changes of punches out of the punch dates.
+                if (Privileges.CanSeeEmployee(db.GetString("IdEmpleado"), db.GetString("IdUbicacion"), db.GetString("IdCentro")) && IsOfPunchDates(db.GetString("ValorViejo"), db.GetString("ValorNuevo")))
                 {
                     m_reportDataSet.Write(new string[] { "Codigo", "1", "2", "3", "4", "5", "6", "7", "8" },
                         new string[] { db.GetString("IdEmpleado"), IEmployeeManager.ParseEmployeeName(db.GetString("Nombre"), db.GetString("Apellidos")), Conversor.StringToDate(db.GetString("Fecha"), true).ToShortDateString(), db.GetString("Hora"), db.GetString("TipoMensaje"), db.GetString("ValorViejo"), db.GetString("ValorNuevo"), db.GetString("Observaciones"), db.GetString("IdUsuario") });
