@@ -102,6 +102,9 @@ namespace Tests.ZallaTec
                 ((DrasaNix.LiteDateTimePicker)group.Controls["cmbFromDate"]).Value = from;
                 ((DrasaNix.LiteDateTimePicker)group.Controls["cmbToDate"]).Value = to;
                 var tree = (TreeViewAdv)form.Controls["m_treeViewTables"];
+                // The first node's text, the property of it that the tree's text box shows.
+                var first = tree.Model.Nodes.Cast<Node>().First();
+                Assert.Equal("Calendars", first.GetType().GetProperty(tree.NodeControls.OfType<Aga.Controls.Tree.NodeControls.NodeTextBox>().Single().DataPropertyName).GetValue(first));
                 foreach (Node node in tree.Model.Nodes.Cast<Node>().Where(n => ticked.Contains(n.Text)))
                     node.CheckState = CheckState.Checked;
                 typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form.Controls["cmdAccept"], new object[] { EventArgs.Empty });
