@@ -71,6 +71,8 @@ namespace Tests.ZallaTec
         [InlineData("m_mnuSettingsDayTypes")]
         [InlineData("mnuPayrollItems")]
         [InlineData("m_mnuMailClientSettings")]
+        [InlineData("mnuPayroll")]
+        [InlineData("m_mnuProfiles")]
         public void TheMenuItemsWindowOpensWithEveryShownFieldSized(string menuItem)
         {
             Form form = OpenFromMenu(menuItem);

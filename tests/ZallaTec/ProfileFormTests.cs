@@ -1,3 +1,5 @@
+using System;
+using System.Reflection;
 using System.Windows.Forms;
 using DrasaNix;
 using Xunit;
@@ -49,6 +51,48 @@ namespace Tests.ZallaTec
                 }
             }
         }
+
+        /// <summary>
+        /// A no-access range typed into a new profile's first settings tab, its dates picked in
+        /// the table's cells, is saved to PERFILES_SIN_ACCESO and shown again when the profile is
+        /// read back.
+        /// </summary>
+        [Fact]
+        public void AHolidayRangeIsSavedAndReadBack()
+        {
+            using (var host = new MenuHost())
+            {
+                var form = Open(host);
+                try
+                {
+                    Enter(form, "6");
+                    Field<LiteTextBox>(form, "m_txtDescription").Text = "Holidays";
+                    var table = Field<LiteTable>(Field<object>(Field<object>(form, "m_profileSettingsControl"), "m_holidays"), "m_lvHolidays");
+                    // Each date as the user picks it: a double click on its cell, the date, Enter.
+                    foreach (var (x, date) in new[] { (100, new DateTime(2026, 8, 3)), (450, new DateTime(2026, 8, 14)) })
+                    {
+                        On(table, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, x, 40, 0));
+                        var picker = Field<DateTimePicker>(table.ColumnModel.Columns[x < 300 ? 0 : 1].Editor, "calendar");
+                        picker.Value = date;
+                        On(picker, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                    }
+                    WithMessagesAnswered(() => Field<LiteButton>(form, "m_cmdSave").PerformClick());
+                    Enter(form, "7");
+                    Enter(form, "6");
+
+                    Assert.Empty(m_messages);
+                    Assert.Equal(1L, Count("SELECT COUNT(*) FROM PERFILES_SIN_ACCESO" + m_company + " WHERE IdPerfil = '000000006' AND Publico = 1 AND Desde = '20260803' AND Hasta = '20260814'"));
+                    Assert.Equal(new DateTime(2026, 8, 14), table.TableModel[0, 1].Data);
+                }
+                finally
+                {
+                    form.Close();
+                }
+            }
+        }
+
+        private static void On(Control control, string handler, EventArgs e) =>
+            typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
 
         /// <summary>
         /// A blank window cannot be saved; a new profile whose code is then emptied gets the code

@@ -21,6 +21,8 @@ namespace Tests.ZallaTec
         [InlineData("m_mnuAccrualBalanceTransfer")]
         [InlineData("m_mnuPayrollManagement")]
         [InlineData("attendancePhotosToolStripMenuItem")]
+        [InlineData("mnuPayroll")]
+        [InlineData("m_mnuProfiles")]
         public void TheWindowOpensWithEveryFieldShown(string menuItem)
         {
             var hidden = new List<string>();
