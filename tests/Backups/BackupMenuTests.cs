@@ -17,6 +17,9 @@ namespace Tests.Backups
     public class BackupMenuTests : global::Tests.ZallaTec.CompanyWindowTest, IDisposable
     {
         private readonly string m_file = Path.Combine(Path.GetTempPath(), "menubackup_" + Guid.NewGuid().ToString("N") + ".bak");
+        // The progress windows seen shown: the fields hidden on them, and whether both bars had moved.
+        private readonly System.Collections.Generic.List<string> m_progressHidden = new System.Collections.Generic.List<string>();
+        private bool m_barsMoved;
 
         [Fact]
         public void AManualBackupIsWrittenAndItsRestoreBringsBackADeletedEmployee()
@@ -39,6 +42,9 @@ namespace Tests.Backups
             Answering(() => Raise(backup, "m_cmdGenerate_Click"));
             Assert.True(File.Exists(m_file), string.Join("\n", m_messages));
             Assert.Contains(global::Backups.Texts.BackupTexts.BackupFinished, m_messages);
+            // Its progress window showed each bar, moved, under its label.
+            Assert.True(m_barsMoved);
+            Assert.Empty(m_progressHidden);
 
             Sql("DELETE FROM EMPLEADOS" + m_company);
             // The file restored as the restore window restores it (its Restore runs this backup's
@@ -103,6 +109,11 @@ namespace Tests.Backups
             {
                 timer.Tick += (sender, e) =>
                 {
+                    foreach (var shown in Application.OpenForms.OfType<frmBackupProgress>().Where(f => f.Visible && !f.InvokeRequired).ToList())
+                    {
+                        m_progressHidden.AddRange(global::Tests.ZallaTec.WindowLayoutTests.HiddenFields(shown));
+                        m_barsMoved = new[] { "m_pbCompany", "m_pbTables" }.All(bar => Field<System.Windows.Forms.ProgressBar>(shown, bar).Value > 0);
+                    }
                     foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToList())
                     {
                         Action answer = () =>

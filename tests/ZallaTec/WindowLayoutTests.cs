@@ -138,7 +138,7 @@ namespace Tests.ZallaTec
             parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
 
         /// <summary>The shown fields of no size, or covered by a shown control in front of them.</summary>
-        private static IEnumerable<string> HiddenFields(Form form)
+        internal static IEnumerable<string> HiddenFields(Form form)
         {
             foreach (Control control in All(form).Where(c => c.Visible && c.Name != string.Empty))
             {
