@@ -3,6 +3,8 @@ namespace Shared.Common
     /// <summary>
     /// The editions and builds the code tells apart. Lite to Fundae keep the numbers of
     /// Utils.SoftwareType, since a licence's App.Id is cast to this type; 0 means no edition.
+    /// VelsaFenNet, frmEmployee's name for the Enterprise edition, stands last: there Mono still
+    /// names the value Enterprise (a database manager's ApplicationName, its backups' header).
     /// </summary>
     public enum SoftwareType
     {
@@ -68,11 +70,11 @@ namespace Shared.Common
         Tx1817,
         Tx1818,
         Tx1829,
-        VelsaFenNet,
         Xenta,
         Zk10,
         ZKTecoV2,
         ZKTecoV3,
-        ZKTime5
+        ZKTime5,
+        VelsaFenNet = Enterprise
     }
 }
