@@ -1,5 +1,7 @@
 using System;
+using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DrasaNix;
 using Xunit;
@@ -84,6 +86,83 @@ namespace Tests.ZallaTec
             {
                 form.Dispose();
             }
+        }
+
+        /// <summary>
+        /// In the Enterprise edition Staff > Employees shows the profile, expected time,
+        /// hirings/dismissals and notes tabs and the profile, payroll, employee in charge, user and
+        /// notes fields, each clear of the others; a profile, a payroll cost, a dismissal and a note
+        /// given to a new employee are saved and shown again in the window opened anew.
+        /// </summary>
+        [Fact]
+        public void TheEnterpriseTabsKeepAnEmployeesProfilePayrollDismissalAndNote()
+        {
+            Sql("INSERT INTO PERFILES" + m_company + " (Codigo, Descripcion) VALUES ('000000002', 'Night')");
+            DateTime dismissal = DateTime.Today.AddDays(30);
+            string code;
+            using (var host = new MenuHost())
+            {
+                var form = Open(host);
+                try
+                {
+                    var tabs = Field<TabControl>(form, "tcEmployee").TabPages.Cast<TabPage>().ToList();
+                    Assert.All(new[] { "tpProfile", "tpExpectedTime", "tpHiringsDismissals", "tpNotes" }, tab => Assert.Contains(Field<TabPage>(form, tab), tabs));
+                    foreach (var shown in new[] { "lblProfile", "cmbProfile", "gbPayroll", "gbEmployeeInCharge", "lblEmployee", "cmbEmployeeInCharge", "m_cmdCreateUser", "m_cmdNotes" }.Select(name => Field<Control>(form, name)))
+                    {
+                        Assert.True(shown.Visible && new Rectangle(Point.Empty, shown.Parent.ClientSize).Contains(shown.Bounds), shown.Name);
+                        Assert.DoesNotContain(shown.Parent.Controls.Cast<Control>(), other => other != shown && other.Visible && other.Bounds.IntersectsWith(shown.Bounds));
+                    }
+                    Field<LiteButton>(form, "cmdNew").PerformClick();
+                    code = Field<LiteTextBox>(form, "txtCode").Text;
+                    Field<LiteTextBox>(form, "txtName").Text = "Ana";
+                    Field<LiteComboBox>(form, "cmbProfile").SelectItem("000000002");
+                    Field<LiteTextBox>(form, "txtCost1").Text = "12.5";
+                    Field<LiteTextBox>(form, "txtNotes").Text = "Keys returned";
+                    // The hiring row's add button, then the new row's date typed in its cell editor.
+                    var hirings = Field<XPTable.Models.TableModel>(form, "tmHiringsDismissals");
+                    typeof(frmEmployee).GetMethod("lvHiringsDismissals_CellButtonClicked", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(form, new object[] { form, new XPTable.Events.CellButtonEventArgs(hirings[0, 1], 0, 1) });
+                    var table = Field<LiteTable>(form, "m_lvHiringsDismissals");
+                    typeof(XPTable.Models.Table).GetMethod("EditCell", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(table, new object[] { 1, 0 });
+                    ((XPTable.Editors.DateTimeCellEditor)table.ColumnModel.Columns[0].Editor).calendar.Value = dismissal;
+                    typeof(XPTable.Models.Table).GetMethod("StopEditing", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(table, new object[] { true });
+                    WithMessagesAnswered(() => Field<LiteButton>(form, "cmdSave").PerformClick());
+                }
+                finally
+                {
+                    form.Close();
+                }
+                Assert.Equal(1L, Count("SELECT COUNT(*) FROM EMPLEADOS" + m_company + " WHERE Codigo = '" + code + "' AND IdPerfil = '000000002' AND Coste1 = '12.5' AND Observaciones = 'Keys returned'"));
+
+                form = Open(host);
+                try
+                {
+                    Field<LiteTextBox>(form, "txtCode").Text = code;
+                    WithMessagesAnswered(() => Raise(form, "txtCode_Leave"));
+                    Assert.Equal("000000002", Field<LiteComboBox>(form, "cmbProfile").SelectedKey);
+                    Assert.Equal("12.5", Field<LiteTextBox>(form, "txtCost1").Text);
+                    Assert.Equal("Keys returned", Field<LiteTextBox>(form, "txtNotes").Text);
+                    Assert.Equal(new object[] { DateTime.Today, dismissal }, Field<XPTable.Models.TableModel>(form, "tmHiringsDismissals").Rows.Cast<XPTable.Models.Row>().Select(r => r.Cells[0].Data));
+                }
+                finally
+                {
+                    form.Close();
+                }
+            }
+            // Loading an employee as root leaves its reader's transaction open (LoadData hands the
+            // reader to GetGroupConfiguration, which reads in a transaction) until its connection is
+            // collected, and the company database's drop waits for it.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+        }
+
+        /// <summary>The employees window as the Staff > Employees menu item opens it, its lists loaded.</summary>
+        private frmEmployee Open(MenuHost host)
+        {
+            WithMessagesAnswered(() => { Field<ToolStripMenuItem>(m_main, "m_mnuEmployeeManagement").PerformClick(); Settle(); });
+            frmEmployee form = null;
+            WithMessagesAnswered(() => { form = host.Take(frmEmployee.GetInstance()); Settle(); Raise(form, "frmEmployee_Activated"); });
+            return form;
         }
     }
 }
