@@ -4,7 +4,8 @@ namespace Shared.Common
     /// The editions and builds the code tells apart. Lite to Fundae keep the numbers of
     /// Utils.SoftwareType, since a licence's App.Id is cast to this type; 0 means no edition.
     /// VelsaFenNet, frmEmployee's name for the Enterprise edition, stands last: there Mono still
-    /// names the value Enterprise (a database manager's ApplicationName, its backups' header).
+    /// names the value Enterprise, and its description is the edition's name whichever name a
+    /// runtime gives (a database manager's ApplicationName, its backups' header).
     /// </summary>
     public enum SoftwareType
     {
@@ -75,6 +76,6 @@ namespace Shared.Common
         ZKTecoV2,
         ZKTecoV3,
         ZKTime5,
-        VelsaFenNet = Enterprise
+        [System.ComponentModel.Description("Enterprise")] VelsaFenNet = Enterprise
     }
 }
