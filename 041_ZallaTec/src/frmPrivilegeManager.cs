@@ -171,6 +171,19 @@ namespace ZallaTec
             return CompanyGroupConfiguration.CreateFilter(Template.companyId, GroupConfiguration.CreateQueryFilter(id, null, null));
         }
 
+        /// <summary>A user's privileges in the chosen company, as this window and Privileges.SetActivePrivileges read them.</summary>
+        internal static CompanyGroupConfiguration ReadPrivileges(long id)
+        {
+            return Manager.GetGroupConfiguration<UserPrivilegesCompaniesTable>(Template.companyId, PrivilegesFilter(id));
+        }
+
+        /// <summary>As Privileges.SetActiveUser reads it: a name that does not decrypt is shown as stored.</summary>
+        private static string UserName(string name)
+        {
+            try { return Encryption.Decrypt(name); }
+            catch { return name; }
+        }
+
         private void ShowError(Exception error)
         {
             MessageBox.Show(error.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -180,11 +193,11 @@ namespace ZallaTec
         {
             m_lstUsers.Items.Clear();
             m_userIds.Clear();
-            IDB idb = IDB.Create("SELECT id, root FROM users ORDER BY id");
+            IDB idb = IDB.Create("SELECT id, name, root FROM users ORDER BY id");
             while (idb.Read())
             {
                 m_userIds.Add(idb.GetLong("id"));
-                m_lstUsers.Items.Add(idb.GetLong("id") + (idb.GetBool("root") ? " (root)" : string.Empty));
+                m_lstUsers.Items.Add(UserName(idb.GetString("name")) + (idb.GetBool("root") ? " (root)" : string.Empty));
             }
             idb.CloseReader();
             if (idb.HasErrors)
@@ -219,10 +232,7 @@ namespace ZallaTec
                 {
                     if (reader.Read())
                     {
-                        // As Privileges.SetActiveUser reads it: a name that does not decrypt is shown as stored.
-                        string name = Convert.ToString(reader["name"]);
-                        try { m_txtName.Text = Encryption.Decrypt(name); }
-                        catch { m_txtName.Text = name; }
+                        m_txtName.Text = UserName(Convert.ToString(reader["name"]));
                         m_passwordHash = Convert.ToString(reader["pass"]);
                         m_chkRoot.Checked = IsSet(reader["root"]);
                         m_chkSoftware.Checked = IsSet(reader["privilege_software"]);
@@ -236,7 +246,7 @@ namespace ZallaTec
                 return;
             }
 
-            CompanyGroupConfiguration privileges = Manager.GetGroupConfiguration<UserPrivilegesCompaniesTable>(Template.companyId, PrivilegesFilter(id));
+            CompanyGroupConfiguration privileges = ReadPrivileges(id);
             if (privileges == null)
                 return;
             m_txtEmployee.Text = Convert.ToString(privileges[id, "employee"]);

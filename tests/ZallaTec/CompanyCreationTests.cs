@@ -24,7 +24,7 @@ namespace Tests.ZallaTec
 
         public CompanyCreationTests()
         {
-            DropArchiveTables();
+            DropArchiveTables(m_codes);
         }
 
         [Fact]
@@ -104,7 +104,7 @@ namespace Tests.ZallaTec
             ProgramStart.Click(ProgramStart.Field<Control>(login, "cmdAccept"));
         }
 
-        private static void Save(frmCompanies form, string code, string description, bool emptied = false)
+        internal static void Save(frmCompanies form, string code, string description, bool emptied = false)
         {
             Raise(form, "m_cmdNew_Click");
             var codeBox = ProgramStart.Field<LiteTextBox>(form, "m_txtCode");
@@ -145,14 +145,14 @@ namespace Tests.ZallaTec
         }
 
 
-        private static void Admin(string sql)
+        internal static void Admin(string sql)
         {
             using (var connection = new MySql.Data.MySqlClient.MySqlConnection("Server=127.0.0.1;Port=3306;User ID=root;Password=root;SslMode=none"))
             using (var command = new MySql.Data.MySqlClient.MySqlCommand(sql, connection)) { connection.Open(); command.ExecuteNonQuery(); }
         }
 
         /// <summary>The archive copies of the companies' tables, which MariaDB keeps outside the database.</summary>
-        private void DropArchiveTables()
+        internal static void DropArchiveTables(params string[] codes)
         {
             var tables = new List<string>();
             using (var connection = new MySql.Data.MySqlClient.MySqlConnection("Server=127.0.0.1;Port=3306;User ID=root;Password=root;SslMode=none"))
@@ -163,7 +163,7 @@ namespace Tests.ZallaTec
                     while (reader.Read())
                         tables.Add(reader.GetString(0));
             }
-            foreach (var table in tables.Where(t => m_codes.Any(c => t.EndsWith(c, StringComparison.OrdinalIgnoreCase))))
+            foreach (var table in tables.Where(t => codes.Any(c => t.EndsWith(c, StringComparison.OrdinalIgnoreCase))))
                 Admin("DROP TABLE IF EXISTS archivo." + table);
         }
 
@@ -174,7 +174,7 @@ namespace Tests.ZallaTec
                 m_starts[i].Dispose();
             MySql.Data.MySqlClient.MySqlConnection.ClearAllPools();
             Admin("DROP DATABASE IF EXISTS " + m_database);
-            DropArchiveTables();
+            DropArchiveTables(m_codes);
         }
     }
 }

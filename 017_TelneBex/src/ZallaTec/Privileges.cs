@@ -503,75 +503,13 @@ namespace ZallaTec
       }
       else
       {
-        IDB idb = IDB.Create("SELECT * FROM privileges_companies WHERE id=" + UserInfo.Id);
+        IDB idb = IDB.Create();
+        var config = frmPrivilegeManager.ReadPrivileges(Convert.ToInt64(UserInfo.Id));
         continuar = !idb.HasErrors;
 
-        if (idb.Read())
+        if (config != null)
         {
-          // Miscelaneos
-          ActivePrivileges.Code = Template.companyId;
-          ActivePrivileges.EmployeeCode = idb.GetString("employee");
-
-          // Empleados
-          ActivePrivileges.EmployeesPrivilege = (AccessPrivilege)idb.GetInt("empl_priv");
-          ActivePrivileges.CanSeeEmployeesAll = idb.GetBool("empl_acc_all");
-          ActivePrivileges.CanSeeEmployeesDepartment = idb.GetBool("empl_acc_department");
-          ActivePrivileges.CanSeeEmployeesCenter = idb.GetBool("empl_acc_center");
-          ActivePrivileges.CanSeeEmployeesInCharge = idb.GetBool("empl_acc_supervisor");
-          ActivePrivileges.CanSeeEmployeeData = idb.GetBool("employee_data");
-          ActivePrivileges.CanSeeEmployeeProfile = idb.GetBool("employee_profile");
-          ActivePrivileges.CanSeeEmployeeCalendar = idb.GetBool("employee_calendar");
-          ActivePrivileges.CanSeeEmployeeDutyTime = idb.GetBool("employee_duty_time");
-          ActivePrivileges.CanSeeEmployeeHiringsDismissals = idb.GetBool("employee_hiring_dismissals");
-          ActivePrivileges.CanSeeEmployeeTerminalInfo = idb.GetBool("employee_terminal");
-          ActivePrivileges.CanSeeEmployeeNotes = idb.GetBool("employee_notes");
-          if (!ActivePrivileges.CanSeeEmployeesAll &&
-              !ActivePrivileges.CanSeeEmployeesDepartment &&
-              !ActivePrivileges.CanSeeEmployeesCenter &&
-              !ActivePrivileges.CanSeeEmployeesInCharge)
-          {
-            ActivePrivileges.CanSeeOnlyHimself = true;
-          }
-
-          // Checadas
-          ActivePrivileges.CanSeeChecksMaintenance = idb.GetBool("checks_maintenance");
-          ActivePrivileges.CanSeeChecksProcess = idb.GetBool("checks_process");
-          ActivePrivileges.CanChangePunchEvent = idb.GetBool("checks_event");
-          ActivePrivileges.CanAddNewPunch = idb.GetBool("checks_add");
-          ActivePrivileges.CanChangePunchDateTime = idb.GetBool("checks_date_time");
-
-          // Comunicaciones
-          ActivePrivileges.CanSeeCommunicationsGetChecks = idb.GetBool("comm_get");
-          ActivePrivileges.CanSeeCommunicationsDayChecks = idb.GetBool("comm_day");
-          ActivePrivileges.CanSeeCommunicationsMaintenance = idb.GetBool("comm_maintenance");
-
-          // Terminales
-          ActivePrivileges.TerminalsPrivilege = (AccessPrivilege)idb.GetInt("terminals_priv");
-
-          // Reportes
-          ActivePrivileges.CanSeeReportsMaster = idb.GetBool("reports_master");
-          ActivePrivileges.CanSeeReportsLog = idb.GetBool("reports_accrued");
-          ActivePrivileges.CanSeeReportsChecks = idb.GetBool("reports_checks");
-          ActivePrivileges.CanSeeReportsTimeCost = idb.GetBool("reports_timecost");
-          ActivePrivileges.CanSeeReportFormulas = idb.GetBool("report_formulas");
-
-          // Empresas
-          ActivePrivileges.CompaniesPrivilege = (AccessPrivilege)idb.GetInt("enterprise_priv");
-
-          // Configuracion
-          ActivePrivileges.ConfigurationPrivilege = (AccessPrivilege)idb.GetInt("config_priv");
-          ActivePrivileges.CanSeeBackupMake = idb.GetBool("backup_make");
-          ActivePrivileges.CanSeeBackupRestore = idb.GetBool("backup_restore");
-
-          // Log
-          ActivePrivileges.CanSeeChecksAccessPunches = idb.GetBool("log_access_punches");
-          ActivePrivileges.CanSeeChecksDailyLog = idb.GetBool("log_daily_log");
-          ActivePrivileges.CanSeeChecksMonthlyAccruals = idb.GetBool("log_monthly_accruals");
-          ActivePrivileges.CanSeeChecksPayroll = idb.GetBool("log_payroll");
-          ActivePrivileges.CanSeeChecksPunches = idb.GetBool("log_punches");
-          ActivePrivileges.CanSeeChecksWeeklyAccruals = idb.GetBool("log_weekly_accruals");
-          ActivePrivileges.CanSeeChecksWeeklyPayroll = idb.GetBool("log_weekly_payroll");
-
+          ActivePrivileges.Load(config);
           idb.CloseReader();
 
           if (continuar)
