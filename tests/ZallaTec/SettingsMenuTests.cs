@@ -95,7 +95,8 @@ namespace Tests.ZallaTec
             }
             finally
             {
-                users.Dispose();
+                // Closed as the user closes it, so the next opening makes it anew.
+                users.Close();
             }
         }
 
