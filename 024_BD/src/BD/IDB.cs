@@ -1078,7 +1078,8 @@ namespace BD
             {
                 for (int i = 0, tot = schemas.Length; i < tot; i++)
                 {
-                    var tableNameSchema = schemas[i] + "." + tableName;
+                    // The default schema (null) keeps the table under its own name.
+                    var tableNameSchema = schemas[i] == null ? tableName : schemas[i] + "." + tableName;
 
                     if (TransactionTableExists(tableNameSchema))
                     {
@@ -1402,7 +1403,9 @@ namespace BD
                     exists = (TransactionScalar(query) > 0);
                     break;
                 case ServerType.MySql:
-                    query = "SHOW TABLES LIKE '" + tableLiteral + percentage + "'";
+                    // A table of another schema ("archivo.X") is looked for in that schema.
+                    query = (tableName.Contains(".") ? "SHOW TABLES FROM " + tableName.Substring(0, tableName.IndexOf('.')) : "SHOW TABLES")
+                        + " LIKE '" + EscapeLiteral(tableName.Substring(tableName.IndexOf('.') + 1)) + percentage + "'";
                     Query(query, true);
                     exists = HasRows;
                     CloseReader();
@@ -1421,7 +1424,8 @@ namespace BD
                     exists = (TransactionScalar(query) > 0);
                     break;
                 case ServerType.PostgreSQL:
-                    query = "SELECT COUNT(table_name) FROM INFORMATION_SCHEMA.TABLES WHERE UPPER(table_name) " + relationalOperator + " UPPER('" + tableLiteral + percentage + "')";
+                    query = "SELECT COUNT(table_name) FROM INFORMATION_SCHEMA.TABLES WHERE UPPER(" + (tableName.Contains(".") ? "table_schema || '.' || " : string.Empty)
+                        + "table_name) " + relationalOperator + " UPPER('" + tableLiteral + percentage + "')";
                     exists = (TransactionScalar(query) > 0);
                     break;
             }
