@@ -27,19 +27,7 @@ namespace Tests.Backups
             Sql("INSERT INTO EMPLEADOS" + m_company + " (Codigo, Nombre, Apellidos, Tarjeta, Activo) VALUES ('000000001', 'Ann', 'Smith', '11', 1)");
             Sql("INSERT INTO FICHAJES" + m_company + " (IdEmpleado, Fecha, Hora, FechaOriginal, HoraOriginal, IdIncidencia, IdIncidenciaOriginal, IdTerminal, Cerrado, FechaValor, Estado, `Virtual`) " +
                 "VALUES ('000000001', '20260601', '0800', '20260601', '0800', '0000', '0000', '001', 0, '', 0, 0)");
-            // The connection settings file, as the connection dialog leaves it.
-            global::BD.ConnectionSettings.DatabasePassword = global::Utils.Encryption.Encrypt("root");
-            global::Utils.IniFiles.WriteFile(global::BD.ConnectionSettings.ConnectionSettingsFilePath);
-            // The main window as it comes up: its Load brings the database up to date and lists the
-            // companies, and the user chooses this one.
-            Answering(() => Raise(m_main, "frmPrincipal_Load"));
-            Answering(() => m_main.m_cmbCompanies.SelectedIndex = m_main.m_cmbCompanies.FindItem(m_company));
-
-            Raise(m_main, "m_mnuManualBackup_Click");
-            var backup = (frmManualBackup)typeof(frmManualBackup).GetField("m_instance", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-            Field<LiteTextBox>(backup, "m_tbPath").Text = m_file;
-            // The progress window stays until the backup, on its own thread, is done.
-            Answering(() => Raise(backup, "m_cmdGenerate_Click"));
+            BackUpFromTheMenu();
             Assert.True(File.Exists(m_file), string.Join("\n", m_messages));
             Assert.Contains(global::Backups.Texts.BackupTexts.BackupFinished, m_messages);
             // Its progress window showed each bar, moved, under its label.
@@ -57,6 +45,76 @@ namespace Tests.Backups
 
             Assert.Equal(1L, Count("SELECT COUNT(*) FROM EMPLEADOS" + m_company + " WHERE Codigo = '000000001' AND Nombre = 'Ann'"));
             Assert.Equal(1L, Count("SELECT COUNT(*) FROM FICHAJES" + m_company + " WHERE IdEmpleado = '000000001'"));
+        }
+
+        /// <summary>
+        /// Settings > Restore backup as the user restores a whole manual backup: the file chosen in
+        /// the window's file dialog, Complete, Restore and Yes to the warning bring a deleted
+        /// employee back, and the company stays listed and chosen.
+        /// </summary>
+        [Fact]
+        public void TheRestoreWindowRestoresACompleteBackup()
+        {
+            Sql("INSERT INTO EMPLEADOS" + m_company + " (Codigo, Nombre, Apellidos, Tarjeta, Activo) VALUES ('000000001', 'Ann', 'Smith', '11', 1)");
+            Sql("INSERT INTO EMPLEADOS" + m_company + " (Codigo, Nombre, Apellidos, Tarjeta, Activo) VALUES ('000000002', 'Bob', 'Jones', '12', 1)");
+            BackUpFromTheMenu();
+            Sql("DELETE FROM EMPLEADOS" + m_company + " WHERE Codigo = '000000002'");
+            m_messages.Clear();
+
+            bool restoring = false;
+            using (var user = new Timer { Interval = 300 })
+            {
+                user.Tick += (sender, e) =>
+                {
+                    var window = OpenForms().OfType<frmRestoreBackup>().FirstOrDefault(f => f.Visible);
+                    var files = window == null ? null : Field<OpenFileDialog>(window, "m_ofdFilePath");
+                    if (files != null && Field<Form>(files, "form").Visible)
+                    {
+                        // The user types the file's path in the file dialog and opens it.
+                        Field<System.Windows.Forms.ComboBox>(files, "fileNameComboBox").Text = m_file;
+                        Field<System.Windows.Forms.Button>(files, "openSaveButton").PerformClick();
+                    }
+                    else if (window != null && Field<LiteTextBox>(window, "m_tbFilePath").Text == "")
+                        window.BeginInvoke((Action)(() => Field<LiteButton>(window, "m_cmdFilePath").PerformClick()));
+                    else if (window != null && !restoring)
+                    {
+                        restoring = true;
+                        Field<LiteRadioButton>(window, "m_rbComplete").Checked = true;
+                        window.BeginInvoke((Action)(() => Field<LiteButton>(window, "m_cmdRestore").PerformClick()));
+                    }
+                };
+                user.Start();
+                Answering(() => Raise(m_main, "m_mnuRestoreBackup_Click"));
+            }
+
+            // No error is shown, nor the main window's request to choose a company.
+            Assert.Equal(new[] { global::Backups.Texts.BackupTexts.ReferencialQuestion, global::LiteControls.Idioma.GeneralTexts.RestoreBackupWarning,
+                global::Backups.Texts.BackupTexts.BackupFinished }, m_messages);
+            Assert.Equal(2L, Count("SELECT COUNT(*) FROM EMPLEADOS" + m_company));
+            Assert.Equal(m_company, m_main.m_cmbCompanies.SelectedKey);
+        }
+
+        /// <summary>
+        /// The main window as it comes up (its Load brings the database up to date and lists the
+        /// companies), this company chosen, and Settings > Backup > Manual writing m_file; the
+        /// backup window is shown, so that its closing lets the next one be made anew.
+        /// </summary>
+        private void BackUpFromTheMenu()
+        {
+            // The connection settings file, as the connection dialog leaves it.
+            global::BD.ConnectionSettings.DatabasePassword = global::Utils.Encryption.Encrypt("root");
+            global::Utils.IniFiles.WriteFile(global::BD.ConnectionSettings.ConnectionSettingsFilePath);
+            Answering(() => Raise(m_main, "frmPrincipal_Load"));
+            Answering(() => m_main.m_cmbCompanies.SelectedIndex = m_main.m_cmbCompanies.FindItem(m_company));
+
+            using (var host = new global::Tests.ZallaTec.MenuHost())
+            {
+                Raise(m_main, "m_mnuManualBackup_Click");
+                var backup = host.Take((frmManualBackup)typeof(frmManualBackup).GetField("m_instance", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null));
+                Field<LiteTextBox>(backup, "m_tbPath").Text = m_file;
+                // The progress window stays until the backup, on its own thread, is done.
+                Answering(() => Raise(backup, "m_cmdGenerate_Click"));
+            }
         }
 
         /// <summary>
@@ -109,12 +167,12 @@ namespace Tests.Backups
             {
                 timer.Tick += (sender, e) =>
                 {
-                    foreach (var shown in Application.OpenForms.OfType<frmBackupProgress>().Where(f => f.Visible && !f.InvokeRequired).ToList())
+                    foreach (var shown in OpenForms().OfType<frmBackupProgress>().Where(f => f.Visible && !f.InvokeRequired).ToList())
                     {
                         m_progressHidden.AddRange(global::Tests.ZallaTec.WindowLayoutTests.HiddenFields(shown));
                         m_barsMoved = new[] { "m_pbCompany", "m_pbTables" }.All(bar => Field<System.Windows.Forms.ProgressBar>(shown, bar).Value > 0);
                     }
-                    foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToList())
+                    foreach (var box in OpenForms().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToList())
                     {
                         Action answer = () =>
                         {
@@ -126,7 +184,7 @@ namespace Tests.Backups
                     }
                     // A backup that ends before its progress window shows leaves it open, its closing
                     // allowed: the user closes it.
-                    foreach (var progress in Application.OpenForms.OfType<frmBackupProgress>().Where(f => f.Visible && !f.InvokeRequired
+                    foreach (var progress in OpenForms().OfType<frmBackupProgress>().Where(f => f.Visible && !f.InvokeRequired
                         && (bool)typeof(frmBackupProgress).GetField("allowClosing", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f)).ToList())
                         progress.Close();
                 };
@@ -138,6 +196,13 @@ namespace Tests.Backups
                     System.Threading.Thread.Sleep(100);
                 }
             }
+        }
+
+        /// <summary>The open windows, none while a backup thread's message box is changing the list.</summary>
+        private static System.Collections.Generic.List<Form> OpenForms()
+        {
+            try { return Application.OpenForms.Cast<Form>().ToList(); }
+            catch (InvalidOperationException) { return new System.Collections.Generic.List<Form>(); }
         }
 
         public new void Dispose()

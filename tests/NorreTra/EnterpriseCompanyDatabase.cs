@@ -22,7 +22,8 @@ namespace Tests.NorreTra
         private readonly byte[] m_savedSettings = File.Exists(ConnectionSettings.ConnectionSettingsFilePath)
             ? File.ReadAllBytes(ConnectionSettings.ConnectionSettingsFilePath) : null;
         private readonly SoftwareType m_savedSoftware = CommonData.ConditionalBehaviours.Software;
-        protected readonly string m_company = Guid.NewGuid().ToString("N").Substring(0, 3);
+        // Digits only, as the companies form's code box takes them.
+        protected readonly string m_company = (BitConverter.ToUInt16(Guid.NewGuid().ToByteArray(), 0) % 1000).ToString("000");
         protected readonly DbSettings m_settings;
         private readonly DbManagerBase m_manager;
 
