@@ -55,6 +55,32 @@ namespace Tests.Backups
         [Fact]
         public void TheRestoreWindowRestoresACompleteBackup()
         {
+            RestoreFromTheWindow(window => Field<LiteRadioButton>(window, "m_rbComplete").Checked = true);
+        }
+
+        /// <summary>
+        /// The same restore, partial: this company and its employees' tables chosen in the window's
+        /// lists and added, with the groups they depend on (the window's question answered Yes).
+        /// </summary>
+        [Fact]
+        public void TheRestoreWindowRestoresTheEmployeesOfABackup()
+        {
+            RestoreFromTheWindow(window =>
+            {
+                Field<LiteComboBox>(window, "m_cmbCompany").SelectItem(m_company);
+                var groups = Field<LiteTable>(window, "m_lvSelection").TableModel;
+                groups.Selections.SelectRow(groups.Rows.Cast<global::XPTable.Models.Row>().ToList().FindIndex(row => (global::BD.DbGroup)row.Cells[0].Data == global::BD.DbGroup.EmployeeTables));
+                Field<LiteButton>(window, "m_cmdAdd").PerformClick();
+            });
+        }
+
+        /// <summary>
+        /// Two employees backed up from the menu, one deleted, and the file restored from Settings >
+        /// Restore backup: the file typed in its file dialog, the restore chosen, Restore and Yes to
+        /// the questions; the employee is back, no error shown, the company still chosen.
+        /// </summary>
+        private void RestoreFromTheWindow(Action<frmRestoreBackup> choose)
+        {
             Sql("INSERT INTO EMPLEADOS" + m_company + " (Codigo, Nombre, Apellidos, Tarjeta, Activo) VALUES ('000000001', 'Ann', 'Smith', '11', 1)");
             Sql("INSERT INTO EMPLEADOS" + m_company + " (Codigo, Nombre, Apellidos, Tarjeta, Activo) VALUES ('000000002', 'Bob', 'Jones', '12', 1)");
             BackUpFromTheMenu();
@@ -79,7 +105,7 @@ namespace Tests.Backups
                     else if (window != null && !restoring)
                     {
                         restoring = true;
-                        Field<LiteRadioButton>(window, "m_rbComplete").Checked = true;
+                        choose(window);
                         window.BeginInvoke((Action)(() => Field<LiteButton>(window, "m_cmdRestore").PerformClick()));
                     }
                 };

@@ -3347,6 +3347,7 @@ namespace BD
                 case DbGroup.Profiles:
                     return GetDependenciesByGroup(DbGroup.Employees);
                 case DbGroup.Employees:
+                case DbGroup.EmployeeTables:
                     returnedList.Add(group);
                     returnedList = returnedList.Concat(GetDependenciesByGroup(DbGroup.Department)).ToList();
                     returnedList = returnedList.Concat(GetDependenciesByGroup(DbGroup.Center)).ToList();
