@@ -22,7 +22,7 @@ namespace ExtensionMethods
         // The time of a stored terminal operation (Hora, six characters, read back with seconds).
         ShortFormat = HHmmss,
         FORMAT_WITHOUT_SECONDS = WithoutSeconds,
-        HourSeparatedWithTwoPoints = Colon,
+        HourSeparatedWithTwoPoints = HHmmss,
         hh_mm_ss = HHmmss,
     }
 }

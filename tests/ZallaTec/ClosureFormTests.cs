@@ -132,6 +132,18 @@ namespace Tests.ZallaTec
                 var texts = row.Cells.Cast<XPTable.Models.Cell>().Select(c => c.Text ?? string.Empty).ToList();
                 Assert.Contains(texts, t => t.Contains("08") && t.Contains("07"));
                 Assert.Contains(texts, t => t.Contains("17") && t.Contains("05"));
+
+                // The entry's attendance photo: the punch's context menu offers to view it, the exit's does not.
+                Sql("INSERT INTO FICHAJES_FOTOS" + m_company + " (IdFoto, IdEmpleado, FechaOriginal, HoraOriginal, AuthenticationFailed) VALUES ('1', '" + Employee + "', '" + Day + "', '080700', 0)");
+                var photo = new List<bool>();
+                foreach (int column in new[] { 2, 3 })
+                {
+                    Select(form, column);
+                    typeof(global::ZallaTec.Formularios.frmPunchManagement).GetMethod("m_mnuContextPunch_Opening", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(form, new object[] { form, new System.ComponentModel.CancelEventArgs() });
+                    photo.Add(Field<ToolStripMenuItem>(form, "m_mnuViewPhoto").Enabled);
+                }
+                Assert.Equal(new[] { true, false }, photo);
             }
             finally
             {
