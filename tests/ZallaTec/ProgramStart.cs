@@ -277,6 +277,10 @@ namespace Tests.ZallaTec
                 if (m_savedFiles.ContainsKey(file))
                     File.WriteAllBytes(file, m_savedFiles[file]);
             }
+            // A database reader the program left to the collector holds its tables (and the
+            // database's drop after the test) until collected.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
         }
     }
 }
