@@ -110,6 +110,26 @@ namespace Tests.ZallaTec
             form.Close();
         }
 
+        /// <summary>
+        /// Staff > Calendars shows the legend of the company's day types: each colour and name at a
+        /// place of its own inside the legend.
+        /// </summary>
+        [Fact]
+        public void TheCalendarsWindowShowsItsDayTypesLegend()
+        {
+            Form window = OpenFromMenu("m_mnuCalendars");
+            Control legend = Field<Control>(window, "cdkLegend");
+            var keys = All(legend).OfType<Label>().Where(l => l.Visible).ToList();
+            var bounds = keys.Select(l => legend.RectangleToClient(l.RectangleToScreen(l.ClientRectangle))).ToList();
+            window.Close();
+
+            Assert.Empty(m_messages);
+            Assert.Contains(keys, l => l.Text == "Holiday");
+            Assert.Contains(keys, l => l.Text == "Working day 1");
+            Assert.All(bounds, b => Assert.True(new System.Drawing.Rectangle(System.Drawing.Point.Empty, legend.Size).Contains(b), b.ToString()));
+            Assert.All(bounds, a => Assert.Single(bounds, b => b.IntersectsWith(a)));
+        }
+
         /// <summary>Clicks the main window's menu item and gives back the window it opened, shown.</summary>
         private Form OpenFromMenu(string menuItem)
         {
