@@ -432,6 +432,7 @@ namespace Backups
                 case DbGroup.Department:
                     return DB.Texts.TableNames.Department;
                 case DbGroup.Employees:
+                case DbGroup.EmployeeTables:
                     return DB.Texts.TableNames.Employees;
                 case DbGroup.Events:
                     return DB.Texts.TableNames.Events;
@@ -455,6 +456,8 @@ namespace Backups
                     return DB.Texts.TableNames.Visitors;
                 case DbGroup.AttendancePhotos:
                     return DB.Texts.TableNames.AttendancePhotos;
+                case DbGroup.Company:
+                    return DB.Texts.TableNames.Company;
                 default:
                     return string.Empty;
             }

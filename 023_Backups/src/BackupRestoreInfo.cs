@@ -57,6 +57,14 @@ namespace Backups
             this.DestinationDescription = destinationDescription;
         }
 
+        /// <summary>
+        /// A step is the same step when its source, destination and group are: the restore window
+        /// finds a queued step again by those of its row.
+        /// </summary>
+        public override bool Equals(object obj) => obj is BackupRestoreInfo info && info.Source == Source && info.Destination == Destination && info.Group == Group;
+
+        public override int GetHashCode() => (Source + ";" + Destination + ";" + Group).GetHashCode();
+
     }
 
 

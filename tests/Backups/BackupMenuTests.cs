@@ -65,26 +65,59 @@ namespace Tests.Backups
         [Fact]
         public void TheRestoreWindowRestoresTheEmployeesOfABackup()
         {
-            RestoreFromTheWindow(window =>
-            {
-                Field<LiteComboBox>(window, "m_cmbCompany").SelectItem(m_company);
-                var groups = Field<LiteTable>(window, "m_lvSelection").TableModel;
-                groups.Selections.SelectRow(groups.Rows.Cast<global::XPTable.Models.Row>().ToList().FindIndex(row => (global::BD.DbGroup)row.Cells[0].Data == global::BD.DbGroup.EmployeeTables));
-                Field<LiteButton>(window, "m_cmdAdd").PerformClick();
-            });
+            RestoreFromTheWindow(window => Click(window, "m_lvSelection", global::BD.DbGroup.EmployeeTables, "m_cmdAdd"));
         }
 
         /// <summary>
-        /// Two employees backed up from the menu, one deleted, and the file restored from Settings >
-        /// Restore backup: the file typed in its file dialog, the restore chosen, Restore and Yes to
-        /// the questions; the employee is back, no error shown, the company still chosen.
+        /// The same restore, partial, of this company's Company group (the profiles' settings,
+        /// payroll and terminal keys) added with its dependencies, a queued employees' tables row
+        /// then removed with its dependants: a deleted no-access range of a profile is back. Every
+        /// group the window lists has a name.
         /// </summary>
-        private void RestoreFromTheWindow(Action<frmRestoreBackup> choose)
+        [Fact]
+        public void TheRestoreWindowRestoresTheProfileSettingsOfABackup()
         {
+            Sql("INSERT INTO PERFILES_SIN_ACCESO" + m_company + " (Indice, IdPerfil, Publico, IdTipoDia, Desde, Hasta) VALUES (1, '000000006', 1, 'L', '20260803', '20260814')");
+            string[] names = null;
+            global::BD.DbGroup[] queued = null;
+            RestoreFromTheWindow(window =>
+            {
+                names = Field<LiteTable>(window, "m_lvSelection").TableModel.Rows.Cast<global::XPTable.Models.Row>().Select(row => row.Cells[0].Text).ToArray();
+                Click(window, "m_lvSelection", global::BD.DbGroup.Company, "m_cmdAdd");
+                Click(window, "m_lvSelection", global::BD.DbGroup.EmployeeTables, "m_cmdAdd");
+                Click(window, "m_lvSelected", global::BD.DbGroup.EmployeeTables, "m_cmdRemove");
+                queued = Field<LiteTable>(window, "m_lvSelected").TableModel.Rows.Cast<global::XPTable.Models.Row>().Select(row => (global::BD.DbGroup)row.Cells[0].Data).ToArray();
+            }, "PERFILES_SIN_ACCESO" + m_company + " WHERE IdPerfil = '000000006'");
+
+            Assert.Contains(global::DB.Texts.TableNames.Company, names);
+            Assert.DoesNotContain("", names);
+            Assert.Contains(global::BD.DbGroup.Terminals, queued);
+            Assert.DoesNotContain(global::BD.DbGroup.EmployeeTables, queued);
+            Assert.DoesNotContain(global::BD.DbGroup.Profiles, queued);
+        }
+
+        /// <summary>This company's row of the group chosen in the window's list, and the button clicked.</summary>
+        private void Click(frmRestoreBackup window, string list, global::BD.DbGroup group, string button)
+        {
+            Field<LiteComboBox>(window, "m_cmbCompany").SelectItem(m_company);
+            var rows = Field<LiteTable>(window, list).TableModel;
+            rows.Selections.SelectRow(rows.Rows.Cast<global::XPTable.Models.Row>().ToList().FindIndex(row => (global::BD.DbGroup)row.Cells[0].Data == group));
+            Field<LiteButton>(window, button).PerformClick();
+        }
+
+        /// <summary>
+        /// Two employees backed up from the menu, one deleted (or the rows given), and the file
+        /// restored from Settings > Restore backup: the file typed in its file dialog, the restore
+        /// chosen, Restore and Yes to the questions; the rows are back, no error shown, the company
+        /// still chosen.
+        /// </summary>
+        private void RestoreFromTheWindow(Action<frmRestoreBackup> choose, string deleted = null)
+        {
+            deleted = deleted ?? "EMPLEADOS" + m_company + " WHERE Codigo = '000000002'";
             Sql("INSERT INTO EMPLEADOS" + m_company + " (Codigo, Nombre, Apellidos, Tarjeta, Activo) VALUES ('000000001', 'Ann', 'Smith', '11', 1)");
             Sql("INSERT INTO EMPLEADOS" + m_company + " (Codigo, Nombre, Apellidos, Tarjeta, Activo) VALUES ('000000002', 'Bob', 'Jones', '12', 1)");
             BackUpFromTheMenu();
-            Sql("DELETE FROM EMPLEADOS" + m_company + " WHERE Codigo = '000000002'");
+            Sql("DELETE FROM " + deleted);
             m_messages.Clear();
 
             bool restoring = false;
@@ -116,7 +149,7 @@ namespace Tests.Backups
             // No error is shown, nor the main window's request to choose a company.
             Assert.Equal(new[] { global::Backups.Texts.BackupTexts.ReferencialQuestion, global::LiteControls.Idioma.GeneralTexts.RestoreBackupWarning,
                 global::Backups.Texts.BackupTexts.BackupFinished }, m_messages);
-            Assert.Equal(2L, Count("SELECT COUNT(*) FROM EMPLEADOS" + m_company));
+            Assert.Equal(1L, Count("SELECT COUNT(*) FROM " + deleted));
             Assert.Equal(m_company, m_main.m_cmbCompanies.SelectedKey);
         }
 

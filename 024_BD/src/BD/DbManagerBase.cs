@@ -3381,6 +3381,11 @@ namespace BD
                     returnedList.Add(group);
                     returnedList = returnedList.Concat(GetDependenciesByGroup(DbGroup.AttendancePunches)).ToList();
                     break;
+                case DbGroup.Company:
+                    returnedList.Add(group);
+                    returnedList = returnedList.Concat(GetDependenciesByGroup(DbGroup.Profiles)).ToList();
+                    returnedList.Add(DbGroup.Terminals);
+                    break;
                 default: return null;
             }
 
@@ -3419,6 +3424,7 @@ namespace BD
                     break;
 
                 case DbGroup.Employees:
+                case DbGroup.EmployeeTables:
                     returnedList.Add(group);
                     returnedList.Add(DbGroup.Profiles);
                     returnedList = returnedList.Concat(GetDependenciesByGroupToDel(DbGroup.AttendancePunches)).ToList();
@@ -3433,6 +3439,7 @@ namespace BD
                     returnedList = returnedList.Concat(GetDependenciesByGroupToDel(DbGroup.Workdays)).ToList();
                     break;
                 case DbGroup.Payroll:
+                case DbGroup.Company:
                     returnedList.Add(group);
                     returnedList = returnedList.Concat(GetDependenciesByGroupToDel(DbGroup.Workdays)).ToList();
                     break;

@@ -299,6 +299,7 @@ namespace NorreTra.Form
                 case DbGroup.Department:
                     return DB.Texts.TableNames.Department;
                 case DbGroup.Employees:
+                case DbGroup.EmployeeTables:
                     return DB.Texts.TableNames.Employees;
                 case DbGroup.Events:
                     return DB.Texts.TableNames.Events;
@@ -322,6 +323,8 @@ namespace NorreTra.Form
                     return DB.Texts.TableNames.Workdays;
                 case DbGroup.AttendancePhotos:
                     return DB.Texts.TableNames.AttendancePhotos;
+                case DbGroup.Company:
+                    return DB.Texts.TableNames.Company;
                 default:
                     // Tables with no mapped name show an empty label but still carry their value
                     // in the cell data.

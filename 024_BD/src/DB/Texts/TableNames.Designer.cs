@@ -104,6 +104,15 @@ namespace DB.Texts {
     }
     
     /// <summary>
+    ///   Looks up a localized string similar to Company.
+    /// </summary>
+    public static string Company {
+      get {
+        return ResourceManager.GetString("Company", resourceCulture);
+      }
+    }
+    
+    /// <summary>
     ///   Looks up a localized string similar to Cost_Units.
     /// </summary>
     public static string Department {
