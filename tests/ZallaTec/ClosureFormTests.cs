@@ -116,18 +116,9 @@ namespace Tests.ZallaTec
         [Fact]
         public void PunchManagementShowsTheEmployeesDayWithItsPunches()
         {
-            var main = global::Tests.ZallaTec.MainWindow.Open(new DbManagerSelector().GetDbManager(Shared.Common.SoftwareType.Enterprise, true, null));
-            // Shown on its own: the main window, its MDI parent in the program, stays hidden here.
-            var form = global::ZallaTec.Formularios.frmPunchManagement.GetInstance();
+            var form = OpenPunchManagement();
             try
             {
-                form.Show();
-                Application.DoEvents();
-                Field<global::TelneBex.Forms.ComboPlusSearchButton>(form, "m_cmbEmployee").SelectItem(Employee);
-                Field<LiteDateTimePicker>(form, "m_cmbDateFrom").Value = new DateTime(2025, 3, 3);
-                Field<LiteDateTimePicker>(form, "m_cmbDateTo").Value = new DateTime(2025, 3, 3);
-                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<LiteButton>(form, "m_cmdRefresh"), new object[] { EventArgs.Empty });
-
                 var row = Assert.Single(Field<XPTable.Models.TableModel>(form, "m_tmPunches").Rows.Cast<XPTable.Models.Row>());
                 var texts = row.Cells.Cast<XPTable.Models.Cell>().Select(c => c.Text ?? string.Empty).ToList();
                 Assert.Contains(texts, t => t.Contains("08") && t.Contains("07"));
@@ -160,17 +151,9 @@ namespace Tests.ZallaTec
         [Fact]
         public void PunchesEditedDeletedAndAddedInPunchManagementAreStoredAndClosed()
         {
-            var main = global::Tests.ZallaTec.MainWindow.Open(new DbManagerSelector().GetDbManager(Shared.Common.SoftwareType.Enterprise, true, null));
-            var form = global::ZallaTec.Formularios.frmPunchManagement.GetInstance();
+            var form = OpenPunchManagement();
             try
             {
-                form.Show();
-                Application.DoEvents();
-                Field<global::TelneBex.Forms.ComboPlusSearchButton>(form, "m_cmbEmployee").SelectItem(Employee);
-                Field<LiteDateTimePicker>(form, "m_cmbDateFrom").Value = new DateTime(2025, 3, 3);
-                Field<LiteDateTimePicker>(form, "m_cmbDateTo").Value = new DateTime(2025, 3, 3);
-                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<LiteButton>(form, "m_cmdRefresh"), new object[] { EventArgs.Empty });
-
                 WithPunchEditor(new TimeSpan(8, 2, 0), () => DoubleClick(form, 2));   // the entry, 08:07
                 Press(form, 3, Keys.Delete);                                            // the exit, 17:05
                 WithPunchEditor(new TimeSpan(16, 30, 0), () => DoubleClick(form, 3));  // a new exit
@@ -184,6 +167,58 @@ namespace Tests.ZallaTec
             Assert.Equal(new[] { "080200", "163000" }, Punches());
             RunClosure(true);
             Assert.Equal(510, Count("SELECT Total FROM CIERRE" + m_company + " WHERE IdEmpleado = '" + Employee + "' AND Fecha = '" + Day + "'"));
+        }
+
+        /// <summary>
+        /// In the punch management window the exit right-clicked is offered for deletion by the
+        /// punch's context menu and deleted, and the entry double-clicked opened in the punch
+        /// editor and its new time stored in its place.
+        /// </summary>
+        [Fact]
+        public void APunchClickedWithTheMouseIsTheOneDeletedOrEdited()
+        {
+            var form = OpenPunchManagement();
+            try
+            {
+                Mouse(form, 3, MouseButtons.Right, "OnMouseDown", "OnMouseUp");   // the exit, 17:05
+                typeof(global::ZallaTec.Formularios.frmPunchManagement).GetMethod("m_mnuContextPunch_Opening", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(form, new object[] { form, new System.ComponentModel.CancelEventArgs() });
+                Assert.True(Field<ToolStripMenuItem>(form, "m_mnuDeletePunch").Enabled);
+                Field<ToolStripMenuItem>(form, "m_mnuDeletePunch").PerformClick();
+                WithPunchEditor(new TimeSpan(8, 2, 0), () => Mouse(form, 2, MouseButtons.Left, "OnMouseDown", "OnMouseUp", "OnMouseClick", "OnMouseDoubleClick"));   // the entry, 08:07
+                WithPunchEditor(null, () => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<LiteButton>(form, "m_cmdAccept"), new object[] { EventArgs.Empty }));
+            }
+            finally
+            {
+                form.Close();
+            }
+
+            Assert.Equal(new[] { "080200" }, Punches());
+        }
+
+        /// <summary>The window as the punches menu opens it, showing the employee's day 2025-03-03.</summary>
+        private static Form OpenPunchManagement()
+        {
+            global::Tests.ZallaTec.MainWindow.Open(new DbManagerSelector().GetDbManager(Shared.Common.SoftwareType.Enterprise, true, null));
+            // Shown on its own: the main window, its MDI parent in the program, stays hidden here.
+            var form = global::ZallaTec.Formularios.frmPunchManagement.GetInstance();
+            form.Show();
+            Application.DoEvents();
+            Field<global::TelneBex.Forms.ComboPlusSearchButton>(form, "m_cmbEmployee").SelectItem(Employee);
+            Field<LiteDateTimePicker>(form, "m_cmbDateFrom").Value = new DateTime(2025, 3, 3);
+            Field<LiteDateTimePicker>(form, "m_cmbDateTo").Value = new DateTime(2025, 3, 3);
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<LiteButton>(form, "m_cmdRefresh"), new object[] { EventArgs.Empty });
+            return form;
+        }
+
+        /// <summary>The mouse on the punch table at the day's row's cell in the given column, its handlers run in turn.</summary>
+        private static void Mouse(Form form, int column, MouseButtons button, params string[] handlers)
+        {
+            var table = Field<XPTable.Models.Table>(form, "m_lvPunches");
+            int x = table.HeaderRectangle.X + table.ColumnModel.Columns.Take(column).Where(c => c.Visible).Sum(c => c.Width) + 4;
+            var args = new MouseEventArgs(button, 1, x, table.HeaderRectangle.Bottom + 4, 0);
+            foreach (string handler in handlers)
+                typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(table, new object[] { args });
         }
 
         private List<string> Punches()

@@ -616,8 +616,8 @@ namespace XPTable.Models
                 case Keys.Down: pos.Row = Math.Min(RowCount - 1, pos.Row + 1); break;
                 case Keys.Home: pos.Row = 0; break;
                 case Keys.End: pos.Row = RowCount - 1; break;
-                case Keys.Left when SelectionStyle == SelectionStyle.Grid && !FullRowSelect: pos.Column = NextColumn(pos.Column, -1); break;
-                case Keys.Right when SelectionStyle == SelectionStyle.Grid && !FullRowSelect: pos.Column = NextColumn(pos.Column, 1); break;
+                case Keys.Left when SelectionStyle == SelectionStyle.Grid: pos.Column = NextColumn(pos.Column, -1); break;
+                case Keys.Right when SelectionStyle == SelectionStyle.Grid: pos.Column = NextColumn(pos.Column, 1); break;
                 default: return;
             }
             e.Handled = true;
@@ -642,20 +642,23 @@ namespace XPTable.Models
             return i < 0 ? FirstColumn : columns[Math.Max(0, Math.Min(columns.Count - 1, i + step))];
         }
 
-        /// <summary>Selects the cell's row (or the cell, in a grid); Ctrl and Shift extend the selection.</summary>
+        /// <summary>
+        /// Selects the cell's row (or the cell, in a grid, whose row FullRowSelect shows and reports
+        /// selected); Ctrl and Shift extend the selection.
+        /// </summary>
         private void Select(CellPos pos, Keys modifiers)
         {
             Selection selection = m_tableModel.Selections;
-            bool cells = SelectionStyle == SelectionStyle.Grid && !FullRowSelect;
+            bool cells = SelectionStyle == SelectionStyle.Grid;
             if (MultiSelect && (modifiers & Keys.Control) != 0)
             {
-                if (cells) selection.ToggleCell(pos.Row, pos.Column);
+                if (cells && !(FullRowSelect && selection.SelectedIndicies.Contains(pos.Row))) selection.ToggleCell(pos.Row, pos.Column);
                 else selection.ToggleRow(pos.Row);
             }
             else if (MultiSelect && (modifiers & Keys.Shift) != 0 && m_anchorRow >= 0 && m_anchorRow < RowCount)
             {
                 int lastColumn = Math.Max(0, (m_columnModel?.Columns.Count ?? 1) - 1);
-                if (cells) selection.SelectCells(m_anchorRow, m_focusCell.IsEmpty ? pos.Column : m_focusCell.Column, pos.Row, pos.Column);
+                if (cells) selection.SelectCells(m_anchorRow, m_focusCell.IsEmpty || FullRowSelect ? pos.Column : m_focusCell.Column, pos.Row, pos.Column);
                 else selection.SelectCells(m_anchorRow, 0, pos.Row, lastColumn);
                 return;
             }
