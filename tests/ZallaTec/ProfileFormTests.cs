@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DrasaNix;
@@ -83,6 +84,49 @@ namespace Tests.ZallaTec
                     Assert.Empty(m_messages);
                     Assert.Equal(1L, Count("SELECT COUNT(*) FROM PERFILES_SIN_ACCESO" + m_company + " WHERE IdPerfil = '000000006' AND Publico = 1 AND Desde = '20260803' AND Hasta = '20260814'"));
                     Assert.Equal(new DateTime(2026, 8, 14), table.TableModel[0, 1].Data);
+                }
+                finally
+                {
+                    form.Close();
+                }
+            }
+        }
+
+        /// <summary>
+        /// A rounding typed into a new profile's Roundings tab is saved to PERFILES_E_S and shown
+        /// again when the profile is read back.
+        /// </summary>
+        [Fact]
+        public void ARoundingIsSavedToTheProfileAndReadBack()
+        {
+            using (var host = new MenuHost())
+            {
+                var form = Open(host);
+                try
+                {
+                    Enter(form, "8");
+                    Field<LiteTextBox>(form, "m_txtDescription").Text = "Rounded";
+                    var settings = Field<object>(form, "m_profileSettingsControl");
+                    Field<TabControl>(settings, "m_tabs").SelectedIndex = 2;
+                    var table = Field<LiteTable>(Field<object>(settings, "m_roundings"), "m_lvRoundings");
+                    // Each cell as the user fills it: a double click on it, its value (the first
+                    // day type, Entry), Enter.
+                    foreach (var (column, time) in new[] { (0, ""), (1, "07:50"), (2, "08:10"), (3, "08:00"), (4, "") })
+                    {
+                        int x = table.HeaderRectangle.X + table.ColumnModel.Columns.Take(column).Sum(c => c.Width) + 4;
+                        On(table, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, x, table.HeaderRectangle.Bottom + 4, 0));
+                        var box = (Control)typeof(XPTable.Editors.CellEditor).GetProperty("Control", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(table.ColumnModel.Columns[column].Editor);
+                        if (box is System.Windows.Forms.ComboBox combo) combo.SelectedIndex = 0;
+                        else box.Text = time;
+                        On(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                    }
+                    WithMessagesAnswered(() => Field<LiteButton>(form, "m_cmdSave").PerformClick());
+                    Enter(form, "9");
+                    Enter(form, "8");
+
+                    Assert.Empty(m_messages);
+                    Assert.Equal(1L, Count("SELECT COUNT(*) FROM PERFILES_E_S" + m_company + " WHERE IdPerfil = '000000008' AND Publico = 1 AND Tipo = 0 AND Desde = '0750' AND Hasta = '0810' AND Redondeada = '0800'"));
+                    Assert.Equal(new TimeSpan(7, 50, 0), table.TableModel[0, 1].Data);
                 }
                 finally
                 {

@@ -19,7 +19,7 @@ namespace ZallaTec.Controles.Profiles
         private readonly TabControl m_tabs = new TabControl { Dock = DockStyle.Fill, ImageList = new System.Windows.Forms.ImageList() };
         private readonly ProfileHoliday m_holidays = new ProfileHoliday();
         private readonly ProfileBreaks m_breaks = new ProfileBreaks();
-        private readonly ProfileRounding m_roundings = new ProfileRounding();
+        private readonly ProfileRounding m_roundings = new ProfileRounding { TableName = "PERFILES_E_S" };
         private readonly ProfileAutomaticEvents m_automaticEvents = new ProfileAutomaticEvents();
         private readonly ProfileAccrualBalance m_accruals = new ProfileAccrualBalance();
         private readonly ProfileAccessControl m_access = new ProfileAccessControl();
