@@ -925,7 +925,7 @@ namespace DrasaNix
         public void SetError(string message)
         {
             error = new ToolTip();
-            error.AutoPopDelay = 0;
+            error.AutoPopDelay = 5000;
             error.InitialDelay = 250;
             error.ReshowDelay = 250;
             // ShowAlways lets the message appear even when the owning form is not active.

@@ -1154,7 +1154,7 @@ namespace DrasaNix
         {
             // A new ToolTip is made on every call.
             this.error = new ToolTip();
-            this.error.AutoPopDelay = 0;
+            this.error.AutoPopDelay = 5000;
             this.error.InitialDelay = 250;
             this.error.ReshowDelay = 250;
             this.error.ShowAlways = true;

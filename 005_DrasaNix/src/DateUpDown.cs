@@ -1317,7 +1317,7 @@ namespace DrasaNix
                 this._errorMessage.Dispose();
             }
             this._errorMessage = new ToolTip();
-            this._errorMessage.AutoPopDelay = 0;
+            this._errorMessage.AutoPopDelay = 5000;
             this._errorMessage.InitialDelay = 250;
             this._errorMessage.ReshowDelay = 250;
             // ShowAlways shows the tip even when the form is not active.

@@ -20,6 +20,15 @@ namespace DrasaNix
             Controls.Add(Control);
         }
 
+        /// <summary>
+        /// The list drops down without taking the activation from the combo's form (Windows shows it
+        /// so; Mono's X11 driver activates no window it shows).
+        /// </summary>
+        protected override bool ShowWithoutActivation
+        {
+            get { return true; }
+        }
+
         public void Style(StyleDropDownProperty style)
         {
             BackColor = style.BorderColor;
@@ -36,6 +45,10 @@ namespace DrasaNix
         public void HideDropDown()
         {
             Hide();
+            // The combo's form lets go of the list next (RemoveOwnedForm), and Mono moves a window
+            // let go of into its hidden foster window, where the next drop-down would not be seen:
+            // the list's window is made anew for each drop-down.
+            DestroyHandle();
         }
     }
 }

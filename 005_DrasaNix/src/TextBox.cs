@@ -403,7 +403,7 @@ namespace DrasaNix
 
 		/// <summary>
 		/// Each call replaces the previous tooltip so only the newest message is shown;
-		/// AutoPopDelay 0 uses the default display time.
+		/// AutoPopDelay 5000 is the default display time (Mono takes no 0 for it).
 		/// </summary>
 		public void SetError(string message)
 		{
@@ -412,7 +412,7 @@ namespace DrasaNix
 
 			error = new ToolTip();
 
-			error.AutoPopDelay = 0;
+			error.AutoPopDelay = 5000;
 			error.InitialDelay = 250;
 			error.ReshowDelay = 250;
 			error.ShowAlways = true;

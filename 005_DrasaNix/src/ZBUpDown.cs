@@ -1068,7 +1068,7 @@ namespace DrasaNix
         {
 
             _errorMessage = new ToolTip();
-            _errorMessage.AutoPopDelay = 0;
+            _errorMessage.AutoPopDelay = 5000;
             _errorMessage.InitialDelay = 250;
             _errorMessage.ReshowDelay = 250;
             // ShowAlways lets the message appear even when the owning form is not active. Every

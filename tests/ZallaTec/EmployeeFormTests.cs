@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using DrasaNix;
 using Xunit;
@@ -13,6 +15,13 @@ namespace Tests.ZallaTec
     [Collection("BD.IDB")]
     public class EmployeeFormTests : CompanyWindowTest
     {
+        // The X server's own pointer (XTest), moved and clicked as a user's mouse.
+        [DllImport("libX11.so.6")] private static extern IntPtr XOpenDisplay(IntPtr name);
+        [DllImport("libX11.so.6")] private static extern int XFlush(IntPtr display);
+        [DllImport("libXtst.so.6")] private static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, ulong delay);
+        [DllImport("libXtst.so.6")] private static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool press, ulong delay);
+        private static readonly IntPtr s_display = XOpenDisplay(IntPtr.Zero);
+
         public EmployeeFormTests()
         {
             // What a new employee is given, as their windows save them: a profile, department,
@@ -154,6 +163,110 @@ namespace Tests.ZallaTec
             // collected, and the company database's drop waits for it.
             GC.Collect();
             GC.WaitForPendingFinalizers();
+        }
+
+        /// <summary>
+        /// Two employees typed in one after the other, each given a centre, department, workday and
+        /// calendar picked from its list with the mouse, are saved with all four: the second one's
+        /// lists drop down as the first one's did, and each pick outlives its click's mouse-up with
+        /// the window keeping the focus.
+        /// </summary>
+        [Fact]
+        public void TwoEmployeesKeepTheListItemsPickedWithTheMouse()
+        {
+            Sql("INSERT INTO UBICACIONES" + m_company + " (Codigo, Descripcion) VALUES ('00002', 'Store')");
+            Sql("INSERT INTO CENTROS" + m_company + " (Codigo, Descripcion) VALUES ('00002', 'Branch')");
+            Sql("INSERT INTO HORARIOS" + m_company + " (Codigo, Descripcion) VALUES ('0002', 'Night shift')");
+            Sql("INSERT INTO CALENDARIO_PERFIL" + m_company + " (Codigo, Descripcion) VALUES ('000000001', 'Shop')");
+            var codes = new List<string>();
+            using (var host = new MenuHost { Bounds = Screen.PrimaryScreen.Bounds })
+            {
+                var form = Open(host);
+                try
+                {
+                    foreach (string name in new[] { "Ana", "Luis" })
+                    {
+                        Field<LiteButton>(form, "cmdNew").PerformClick();
+                        codes.Add(Field<LiteTextBox>(form, "txtCode").Text);
+                        Field<LiteTextBox>(form, "txtName").Text = name;
+                        Pick(Field<LiteComboBox>(form, "cmbCenter"), "00002");
+                        Pick(Field<LiteComboBox>(form, "cmbDepartment"), "00002");
+                        Pick(Field<LiteComboBox>(form, "cmbWorkday"), "0002");
+                        Pick(Field<LiteComboBox>(form, "cmbCalendar"), "000000001");
+                        WithMessagesAnswered(() => Field<LiteButton>(form, "cmdSave").PerformClick());
+                    }
+                }
+                finally
+                {
+                    form.Close();
+                }
+            }
+            Assert.Equal(2L, Count("SELECT COUNT(*) FROM EMPLEADOS" + m_company + " WHERE Codigo IN ('" + string.Join("', '", codes) + "') AND IdCentro = '00002' AND IdUbicacion = '00002' AND IdHorario = '0002' AND IdCalendario = '000000001'"));
+        }
+
+        /// <summary>
+        /// An employee saved without a name gets the name box's error mark; the mouse resting on the
+        /// mark shows its message, and the program goes on.
+        /// </summary>
+        [Fact]
+        public void TheMarkOfAnEmployeeSavedWithoutANameShowsItsMessageToTheMouse()
+        {
+            using (var host = new MenuHost { Bounds = Screen.PrimaryScreen.Bounds })
+            {
+                var form = Open(host);
+                try
+                {
+                    Field<LiteButton>(form, "cmdNew").PerformClick();
+                    WithMessagesAnswered(() => Field<LiteButton>(form, "cmdSave").PerformClick());
+                    var name = Field<LiteTextBox>(form, "txtName");
+                    Assert.True(name.HasError);
+                    Control shown = null;
+                    Field<ToolTip>(name, "error").Popup += (sender, e) => shown = e.AssociatedControl;
+                    // The mark is drawn at the box's right end; the message shows 250 ms after.
+                    PointAt(name, new Point(name.Width - 12, name.Height / 2));
+                    for (int i = 0; i < 5; i++)
+                        Settle();
+                    Assert.Same(name, shown);
+                    Assert.True(form.Visible);
+                }
+                finally
+                {
+                    form.Close();
+                }
+            }
+        }
+
+        /// <summary>Drops the combo's list down with the mouse and clicks the key's item in it.</summary>
+        private void Pick(LiteComboBox combo, string key)
+        {
+            WithMessagesAnswered(() =>
+            {
+                ClickAt(combo, new Point(10, combo.Height / 2));
+                var list = Field<DropDownContainer>(combo, "container").Control;
+                ClickAt(list, new Point(10, list.ItemHeight * combo.FindItem(key) + list.ItemHeight / 2));
+            });
+            Assert.Equal(key, combo.SelectedKey);
+            Assert.False(combo.DroppedDown, combo.Name);
+            Assert.True(combo.Focused, combo.Name);
+        }
+
+        private static void PointAt(Control control, Point at)
+        {
+            Point p = control.PointToScreen(at);
+            XTestFakeMotionEvent(s_display, -1, p.X, p.Y, 0);
+            XFlush(s_display);
+            Settle();
+        }
+
+        private static void ClickAt(Control control, Point at)
+        {
+            PointAt(control, at);
+            foreach (bool press in new[] { true, false })
+            {
+                XTestFakeButtonEvent(s_display, 1, press, 0);
+                XFlush(s_display);
+                Settle();
+            }
         }
 
         /// <summary>
