@@ -31,6 +31,9 @@ namespace Tests.ZallaTec
             global::Utils.Functions.CompanyId = m_company;
             global::Utils.ZallaTecFunctions.CompanyId = m_company;
             Template.companyId = m_company;
+            // Its department and centre labels, those the companies window gives a new company.
+            Template.departmentLabel = global::LiteControls.Idioma.GeneralTexts.DepartmentDefault;
+            Template.centerLabel = global::LiteControls.Idioma.GeneralTexts.CenterDefault;
             UserInfo.Root = true;
             UserInfo.Id = "1";
             // The database manager at the database's current version, as the start's

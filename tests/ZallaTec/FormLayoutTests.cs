@@ -10,7 +10,8 @@ namespace Tests.ZallaTec
 {
     /// <summary>
     /// The windows the main window's menu items open, laid out from their .resx: each opens from
-    /// its menu item without an error and shows its fields with a size; and the jobs of the
+    /// its menu item without an error and shows its fields with a size and its tables' column
+    /// headers with a text; and the jobs of the
     /// payroll items, relocation and organisation chart windows.
     /// </summary>
     [Collection("BD.IDB")]
@@ -88,6 +89,7 @@ namespace Tests.ZallaTec
                 Assert.Empty(m_messages);
                 Assert.Empty(fields.Where(c => c.Width <= 1 || c.Height <= 1).Select(c => c.Name));
                 Assert.True(form.ClientSize.Width > 100 && form.ClientSize.Height > 100);
+                Assert.Empty(WindowLayoutTests.BlankHeaders(form));
             }
             finally
             {

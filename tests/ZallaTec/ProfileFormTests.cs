@@ -54,9 +54,9 @@ namespace Tests.ZallaTec
         }
 
         /// <summary>
-        /// A no-access range typed into a new profile's first settings tab, its dates picked in
-        /// the table's cells, is saved to PERFILES_SIN_ACCESO and shown again when the profile is
-        /// read back.
+        /// A no-access range typed into a new profile's first settings tab (its table headed From
+        /// and To), its dates picked in the table's cells, is saved to PERFILES_SIN_ACCESO and
+        /// shown again when the profile is read back.
         /// </summary>
         [Fact]
         public void AHolidayRangeIsSavedAndReadBack()
@@ -69,6 +69,7 @@ namespace Tests.ZallaTec
                     Enter(form, "6");
                     Field<LiteTextBox>(form, "m_txtDescription").Text = "Holidays";
                     var table = Field<LiteTable>(Field<object>(Field<object>(form, "m_profileSettingsControl"), "m_holidays"), "m_lvHolidays");
+                    Assert.Equal(new[] { "From", "To" }, table.ColumnModel.Columns.Take(2).Select(c => c.Text));
                     // Each date as the user picks it: a double click on its cell, the date, Enter.
                     foreach (var (x, date) in new[] { (100, new DateTime(2026, 8, 3)), (450, new DateTime(2026, 8, 14)) })
                     {

@@ -9,8 +9,8 @@ namespace Tests.ZallaTec
 {
     /// <summary>
     /// Windows laid out by their .resx, opened from the main window's menu items as the menus open
-    /// them: each opens, and each of its fields (on every tab) has a size and is not covered by
-    /// another control in front of it.
+    /// them: each opens, each of its fields (on every tab) has a size and is not covered by
+    /// another control in front of it, and each of its tables' columns has a header text.
     /// </summary>
     [Collection("BD.IDB")]
     public class WindowLayoutTests : CompanyWindowTest
@@ -35,10 +35,12 @@ namespace Tests.ZallaTec
                     hidden.AddRange(HiddenFields(window));
                 }
             hidden.AddRange(HiddenFields(window));
+            var blank = BlankHeaders(window).ToList();
             window.Close();
 
             Assert.Empty(m_messages);
             Assert.Empty(hidden.Distinct());
+            Assert.Empty(blank);
         }
 
         /// <summary>
@@ -156,6 +158,16 @@ namespace Tests.ZallaTec
 
         private static IEnumerable<Control> All(Control parent) =>
             parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+
+        /// <summary>
+        /// The shown columns of the window's tables (on every tab) whose header has no text; a
+        /// button or image column's header may stay blank.
+        /// </summary>
+        internal static IEnumerable<string> BlankHeaders(Form form) =>
+            All(form).OfType<XPTable.Models.Table>().Where(t => t.ColumnModel != null)
+                .SelectMany(t => t.ColumnModel.Columns.Select((c, i) => new { Table = t.Name, Column = c, Index = i }))
+                .Where(x => x.Column.Visible && string.IsNullOrEmpty(x.Column.Text) && !(x.Column is XPTable.Models.ButtonColumn) && !(x.Column is XPTable.Models.ImageColumn))
+                .Select(x => form.Name + "." + x.Table + " column " + x.Index + " has no header");
 
         /// <summary>The shown fields of no size, or covered by a shown control in front of them.</summary>
         internal static IEnumerable<string> HiddenFields(Form form)
