@@ -144,7 +144,7 @@ namespace Tests.ZallaTec
 
         /// <summary>
         /// In the punch management window a punch downloaded from terminal 001 is edited (double
-        /// click, a new time in the punch editor), the other deleted (Delete key) and one added
+        /// click, a new time typed into the punch editor), the other deleted (Delete key) and one added
         /// (double click on an empty cell); Accept stores them in FICHAJES, and the closure then
         /// run for the day stores its result from the new punches.
         /// </summary>
@@ -256,8 +256,34 @@ namespace Tests.ZallaTec
         }
 
         /// <summary>
+        /// The time typed into the box key by key, as the message loop hands a user's keys to the
+        /// focused box: from the hours (Left), two digits each for hours, minutes and seconds.
+        /// </summary>
+        private static void Type(Control box, TimeSpan time)
+        {
+            const int KeyDown = 0x100, KeyUp = 0x101, Char = 0x102;
+            var wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+            var keys = new List<Keys> { Keys.Left, Keys.Left };
+            foreach (int part in new[] { time.Hours, time.Minutes, time.Seconds })
+                keys.AddRange(new[] { Keys.D0 + part / 10, Keys.D0 + part % 10, Keys.Right });
+            foreach (Keys key in keys)
+            {
+                var messages = new List<Message> { Message.Create(box.Handle, KeyDown, (IntPtr)key, IntPtr.Zero) };
+                if (key >= Keys.D0 && key <= Keys.D9)
+                    messages.Add(Message.Create(box.Handle, Char, (IntPtr)('0' + (key - Keys.D0)), IntPtr.Zero));
+                messages.Add(Message.Create(box.Handle, KeyUp, (IntPtr)key, IntPtr.Zero));
+                foreach (Message message in messages)
+                {
+                    Message m = message;
+                    if (!box.PreProcessMessage(ref m))
+                        wndProc.Invoke(box, new object[] { m });
+                }
+            }
+        }
+
+        /// <summary>
         /// Runs the action while the punch editor it opens (frmPunchesEdit, a dialog) is given the
-        /// time and accepted, and every message box is answered yes, its text kept.
+        /// time, typed key by key, and accepted, and every message box is answered yes, its text kept.
         /// </summary>
         private void WithPunchEditor(TimeSpan? time, Action action)
         {
@@ -273,7 +299,7 @@ namespace Tests.ZallaTec
                     }
                     var editor = Application.OpenForms.OfType<frmPunchesEdit>().FirstOrDefault(f => f.Visible);
                     if (editor == null || time == null) return;
-                    editor.m_pickerTime.Value = time.Value;
+                    Type(editor.m_pickerTime, time.Value);
                     typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<LiteButton>(editor, "m_cmdAccept"), new object[] { EventArgs.Empty });
                 };
                 driver.Start();
