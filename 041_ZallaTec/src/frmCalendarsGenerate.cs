@@ -18,8 +18,8 @@ namespace ZallaTec
         private CalendarGenerationControl m_cgcGeneration;
         private Label m_lblInitialDate;
         private Label m_lblEndingDate;
-        private DateTimePicker m_dtpInitialDate;
-        private DateTimePicker m_dtpEndingDate;
+        private DrasaNix.LiteDateTimePicker m_dtpInitialDate;
+        private DrasaNix.LiteDateTimePicker m_dtpEndingDate;
         private CalendarGenerationResult m_result;
         private string m_lastCountrySelected;
 
@@ -78,8 +78,8 @@ namespace ZallaTec
             m_cgcGeneration = new CalendarGenerationControl();
             m_lblInitialDate = new Label();
             m_lblEndingDate = new Label();
-            m_dtpInitialDate = new DateTimePicker();
-            m_dtpEndingDate = new DateTimePicker();
+            m_dtpInitialDate = new DrasaNix.LiteDateTimePicker();
+            m_dtpEndingDate = new DrasaNix.LiteDateTimePicker();
             SuspendLayout();
             m_cgcGeneration.Location = new Point(8, 8);
             m_cgcGeneration.Name = "m_cgcGeneration";
@@ -88,14 +88,14 @@ namespace ZallaTec
             m_lblInitialDate.Text = "From:";
             m_dtpInitialDate.Location = new Point(80, 576);
             m_dtpInitialDate.Size = new Size(120, 24);
-            m_dtpInitialDate.Format = DateTimePickerFormat.Short;
+            m_dtpInitialDate.IsNullable = false;
             m_dtpInitialDate.Value = new DateTime(DateTime.Now.Year, 1, 1);
             m_lblEndingDate.Location = new Point(216, 580);
             m_lblEndingDate.Size = new Size(60, 20);
             m_lblEndingDate.Text = "To:";
             m_dtpEndingDate.Location = new Point(280, 576);
             m_dtpEndingDate.Size = new Size(120, 24);
-            m_dtpEndingDate.Format = DateTimePickerFormat.Short;
+            m_dtpEndingDate.IsNullable = false;
             m_dtpEndingDate.Value = new DateTime(DateTime.Now.Year, 12, 31);
             m_cmdAccept.Location = new Point(560, 574);
             m_cmdCancel.Location = new Point(664, 574);

@@ -677,7 +677,7 @@ namespace NorreTra.Calendar
                     }
                 case GenerationList.Holidays:
                     {
-                        row = new Row(new Cell[] {new Cell(Idioma.NoneTexts.DateNone, string.Empty),
+                        row = new Row(new Cell[] {new Cell(Idioma.NoneTexts.DateNone),
                                                       new Cell(Idioma.NoneTexts.DayTypeNone, string.Empty),
                                                       new Cell(string.Empty, Properties.Resources.add_button) });
                         row.Cells[HolidayAddButton].Enabled = false;
