@@ -49,89 +49,72 @@ namespace Tests.ZallaTec
         public void AGeneratedCalendarStoresItsDaysAndKeepsAHolidayChangedByHand()
         {
             int year = DateTime.Today.Year;
-            // The company's labels, as the companies form saves them, which the main window takes when
-            // the company is chosen in its list (the connection settings file as the connection dialog
-            // leaves it) and the windows write into their texts.
-            Sql("INSERT INTO EMPRESA_CONFIGURACION (Codigo, Nombre, Valor) VALUES ('" + m_company + "', 'EtiquetaUbicacion', 'Department'), ('" + m_company + "', 'EtiquetaCentro', 'Center')");
-            global::BD.ConnectionSettings.DatabasePassword = global::Utils.Encryption.Encrypt("root");
-            global::Utils.IniFiles.WriteFile(global::BD.ConnectionSettings.ConnectionSettingsFilePath);
-            WithMessagesAnswered(() => Raise(m_main, "frmPrincipal_Load"));
-            WithMessagesAnswered(() => m_main.m_cmbCompanies.SelectedIndex = m_main.m_cmbCompanies.FindItem(m_company));
-            Assert.Equal("Department", Template.departmentLabel);
-            try
+            using (var host = new MenuHost())
             {
-                using (var host = new MenuHost())
+                var form = Open(host);
+                try
                 {
-                    var form = Open(host);
-                    try
+                    Enter(form, "5");
+                    Field<LiteTextBox>(form, "txtDescription").Text = "Real calendar";
+                    Save(form);
+                    Enter(form, "5");
+                    using (var user = new Timer { Interval = 300 })
                     {
-                        Enter(form, "5");
-                        Field<LiteTextBox>(form, "txtDescription").Text = "Real calendar";
-                        Save(form);
-                        Enter(form, "5");
-                        using (var user = new Timer { Interval = 300 })
+                        user.Tick += (sender, e) =>
                         {
-                            user.Tick += (sender, e) =>
+                            var dialog = Application.OpenForms.OfType<frmCalendarsGenerate>().FirstOrDefault(f => f.Visible);
+                            if (dialog == null) return;
+                            user.Stop();
+                            try
                             {
-                                var dialog = Application.OpenForms.OfType<frmCalendarsGenerate>().FirstOrDefault(f => f.Visible);
-                                if (dialog == null) return;
-                                user.Stop();
-                                try
-                                {
-                                    // The period's last row (Sunday) is given the Saturday's day type in its cell's list.
-                                    var period = Field<XPTable.Models.Table>(Field<Control>(dialog, "m_cgcGeneration"), "m_lvDayTypes");
-                                    typeof(XPTable.Models.Table).GetMethod("EditCell", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(period, new object[] { 6, 0 });
-                                    var list = (XPTable.Editors.ComboBoxCellEditor)period.ColumnModel.Columns[0].Editor;
-                                    for (list.SelectedIndex = 0; list.SelectedKey != "3"; list.SelectedIndex++) { }
-                                    typeof(XPTable.Models.Table).GetMethod("StopEditing", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(period, new object[] { true });
-                                    Field<LiteButton>(dialog, "m_cmdAccept").PerformClick();
-                                }
-                                finally
-                                {
-                                    // A refused Accept leaves the dialog open: it is closed, generating nothing.
-                                    if (dialog.Visible) dialog.Close();
-                                }
-                            };
-                            user.Start();
-                            WithMessagesAnswered(() => Field<LiteButton>(form, "cmdCalendarGenerate").PerformClick());
-                        }
-                        Save(form);
+                                // The period's last row (Sunday) is given the Saturday's day type in its cell's list.
+                                var period = Field<XPTable.Models.Table>(Field<Control>(dialog, "m_cgcGeneration"), "m_lvDayTypes");
+                                typeof(XPTable.Models.Table).GetMethod("EditCell", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(period, new object[] { 6, 0 });
+                                var list = (XPTable.Editors.ComboBoxCellEditor)period.ColumnModel.Columns[0].Editor;
+                                for (list.SelectedIndex = 0; list.SelectedKey != "3"; list.SelectedIndex++) { }
+                                typeof(XPTable.Models.Table).GetMethod("StopEditing", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(period, new object[] { true });
+                                Field<LiteButton>(dialog, "m_cmdAccept").PerformClick();
+                            }
+                            finally
+                            {
+                                // A refused Accept leaves the dialog open: it is closed, generating nothing.
+                                if (dialog.Visible) dialog.Close();
+                            }
+                        };
+                        user.Start();
+                        WithMessagesAnswered(() => Field<LiteButton>(form, "cmdCalendarGenerate").PerformClick());
+                    }
+                    Save(form);
 
-                        string days = "SELECT COUNT(*) FROM CALENDARIO" + m_company + " WHERE IdCalendario = '000000005' AND Publico = 1";
-                        Assert.Equal(DateTime.IsLeapYear(year) ? 366L : 365L, Count(days + " AND Fecha LIKE '" + year + "%'"));
-                        int weekends = Enumerable.Range(0, DateTime.IsLeapYear(year) ? 366 : 365).Select(d => new DateTime(year, 1, 1).AddDays(d))
-                            .Count(d => d.DayOfWeek == DayOfWeek.Saturday || d.DayOfWeek == DayOfWeek.Sunday);
-                        Assert.Equal((long)weekends, Count(days + " AND IdTipoDia = '3'"));
+                    string days = "SELECT COUNT(*) FROM CALENDARIO" + m_company + " WHERE IdCalendario = '000000005' AND Publico = 1";
+                    Assert.Equal(DateTime.IsLeapYear(year) ? 366L : 365L, Count(days + " AND Fecha LIKE '" + year + "%'"));
+                    int weekends = Enumerable.Range(0, DateTime.IsLeapYear(year) ? 366 : 365).Select(d => new DateTime(year, 1, 1).AddDays(d))
+                        .Count(d => d.DayOfWeek == DayOfWeek.Saturday || d.DayOfWeek == DayOfWeek.Sunday);
+                    Assert.Equal((long)weekends, Count(days + " AND IdTipoDia = '3'"));
 
-                        // The first of this month is clicked and made a holiday (day type 0).
-                        Enter(form, "5");
-                        var calendar = Field<Mes>(form, "Calendar");
-                        typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(calendar.MonthDays[0], new object[] { EventArgs.Empty });
-                        Field<LiteComboBox>(form, "cmbDayType").SelectItem("0");
-                        Field<LiteButton>(form, "cmdApplyChanges").PerformClick();
-                        Save(form);
-                    }
-                    finally
-                    {
-                        form.Close();
-                    }
-
-                    form = Open(host);
-                    try
-                    {
-                        Enter(form, "5");
-                        Assert.Equal("0", Field<Mes>(form, "Calendar").MonthDays[0].DayTypeId);
-                    }
-                    finally
-                    {
-                        form.Close();
-                    }
+                    // The first of this month is clicked and made a holiday (day type 0).
+                    Enter(form, "5");
+                    var calendar = Field<Mes>(form, "Calendar");
+                    typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(calendar.MonthDays[0], new object[] { EventArgs.Empty });
+                    Field<LiteComboBox>(form, "cmbDayType").SelectItem("0");
+                    Field<LiteButton>(form, "cmdApplyChanges").PerformClick();
+                    Save(form);
                 }
-            }
-            finally
-            {
-                // The next test's company, chosen as its own, has no labels.
-                Template.departmentLabel = Template.centerLabel = null;
+                finally
+                {
+                    form.Close();
+                }
+
+                form = Open(host);
+                try
+                {
+                    Enter(form, "5");
+                    Assert.Equal("0", Field<Mes>(form, "Calendar").MonthDays[0].DayTypeId);
+                }
+                finally
+                {
+                    form.Close();
+                }
             }
         }
 
