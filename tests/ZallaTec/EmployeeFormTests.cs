@@ -20,6 +20,8 @@ namespace Tests.ZallaTec
         [DllImport("libX11.so.6")] private static extern int XFlush(IntPtr display);
         [DllImport("libXtst.so.6")] private static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, ulong delay);
         [DllImport("libXtst.so.6")] private static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool press, ulong delay);
+        [DllImport("libXtst.so.6")] private static extern int XTestFakeKeyEvent(IntPtr display, uint keycode, bool press, ulong delay);
+        [DllImport("libX11.so.6")] private static extern byte XKeysymToKeycode(IntPtr display, IntPtr keysym);
         private static readonly IntPtr s_display = XOpenDisplay(IntPtr.Zero);
 
         public EmployeeFormTests()
@@ -202,6 +204,43 @@ namespace Tests.ZallaTec
                 }
             }
             Assert.Equal(2L, Count("SELECT COUNT(*) FROM EMPLEADOS" + m_company + " WHERE Codigo IN ('" + string.Join("', '", codes) + "') AND IdCentro = '00002' AND IdUbicacion = '00002' AND IdHorario = '0002' AND IdCalendario = '000000001'"));
+        }
+
+        /// <summary>
+        /// Escape pressed on a list dropped down with the mouse closes the list only: the window
+        /// stays open, its combo keeping its value and the focus.
+        /// </summary>
+        [Fact]
+        public void EscapeClosesAnOpenListAndNotTheWindow()
+        {
+            using (var host = new MenuHost { Bounds = Screen.PrimaryScreen.Bounds })
+            {
+                var form = Open(host);
+                try
+                {
+                    Field<LiteButton>(form, "cmdNew").PerformClick();
+                    var center = Field<LiteComboBox>(form, "cmbCenter");
+                    Pick(center, "00001");
+                    ClickAt(center, new Point(10, center.Height / 2));
+                    Assert.True(center.DroppedDown);
+                    // Escape (keysym 0xff1b), pressed and let go as the user's key.
+                    uint escape = XKeysymToKeycode(s_display, (IntPtr)0xff1b);
+                    foreach (bool press in new[] { true, false })
+                    {
+                        XTestFakeKeyEvent(s_display, escape, press, 0);
+                        XFlush(s_display);
+                        Settle();
+                    }
+                    Assert.False(center.DroppedDown);
+                    Assert.True(form.Visible && !form.IsDisposed);
+                    Assert.True(center.Focused);
+                    Assert.Equal("00001", center.SelectedKey);
+                }
+                finally
+                {
+                    form.Close();
+                }
+            }
         }
 
         /// <summary>
