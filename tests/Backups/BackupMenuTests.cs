@@ -96,6 +96,41 @@ namespace Tests.Backups
             Assert.DoesNotContain(global::BD.DbGroup.Profiles, queued);
         }
 
+        /// <summary>
+        /// Settings > Backup > Manual, Partial and "Tables…": Yes to its question, this company's
+        /// Employees added, Accept and the window closed as the user closes it. The backup window
+        /// takes input again and Generate writes that group; every group listed has a name.
+        /// </summary>
+        [Fact]
+        public void APartialBackupWritesTheGroupsChosenInItsTablesWindow()
+        {
+            string[] names = null;
+            BackUpFromTheMenu(backup =>
+            {
+                Field<LiteRadioButton>(backup, "m_rbPartial").Checked = true;
+                using (var user = new Timer { Interval = 300 })
+                {
+                    user.Tick += (sender, e) =>
+                    {
+                        var window = OpenForms().OfType<frmPartialBackup>().FirstOrDefault(f => f.Visible);
+                        if (window == null || names != null)
+                            return;
+                        var rows = Field<LiteTable>(window, "m_lvCompanyTables").TableModel;
+                        names = rows.Rows.Cast<global::XPTable.Models.Row>().Select(row => row.Cells[0].Text).ToArray();
+                        rows.Selections.SelectRow(rows.Rows.Cast<global::XPTable.Models.Row>().ToList().FindIndex(row => (global::BD.DbGroup)row.Cells[0].Data == global::BD.DbGroup.Employees));
+                        Field<LiteButton>(window, "m_cmdAdd").PerformClick();
+                        window.BeginInvoke((Action)(() => { Field<LiteButton>(window, "m_cmdAccept").PerformClick(); window.Close(); }));
+                    };
+                    user.Start();
+                    Answering(() => Field<LiteButton>(backup, "m_cmdPreferences").PerformClick());
+                }
+                Assert.True(backup.Enabled);
+            });
+
+            Assert.DoesNotContain("", names);
+            Assert.Contains(global::BD.DbGroup.Employees, global::Backups.BackupManager.GetManualBackup(m_main.DbManager).LoadInfoFromBackFile(m_file)[m_company]);
+        }
+
         /// <summary>This company's row of the group chosen in the window's list, and the button clicked.</summary>
         private void Click(frmRestoreBackup window, string list, global::BD.DbGroup group, string button)
         {
@@ -156,9 +191,10 @@ namespace Tests.Backups
         /// <summary>
         /// The main window as it comes up (its Load brings the database up to date and lists the
         /// companies), this company chosen, and Settings > Backup > Manual writing m_file; the
-        /// backup window is shown, so that its closing lets the next one be made anew.
+        /// backup window is shown, so that its closing lets the next one be made anew; choose makes
+        /// the user's choices on it before Generate.
         /// </summary>
-        private void BackUpFromTheMenu()
+        private void BackUpFromTheMenu(Action<frmManualBackup> choose = null)
         {
             // The connection settings file, as the connection dialog leaves it.
             global::BD.ConnectionSettings.DatabasePassword = global::Utils.Encryption.Encrypt("root");
@@ -171,6 +207,7 @@ namespace Tests.Backups
                 Raise(m_main, "m_mnuManualBackup_Click");
                 var backup = host.Take((frmManualBackup)typeof(frmManualBackup).GetField("m_instance", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null));
                 Field<LiteTextBox>(backup, "m_tbPath").Text = m_file;
+                choose?.Invoke(backup);
                 // The progress window stays until the backup, on its own thread, is done.
                 Answering(() => Raise(backup, "m_cmdGenerate_Click"));
             }

@@ -45,7 +45,9 @@ namespace NorreTra.Form
             frmNewCompanyCode.CreateInstance(manager, code);
             m_instance.ShowDialog();
             newCode = m_instance.Code;
-            m_instance.ClearInstance();
+            // The dialog only hid itself: its closing, which gives back the windows ShowDialog
+            // disabled, is raised here; the template's FormClosed handler runs ClearInstance.
+            m_instance.OnFormClosed(new FormClosedEventArgs(CloseReason.None));
             return newCode;
         }
         public static void CreateInstance(bd.DbManagerBase manager, string code)

@@ -110,7 +110,9 @@ namespace NorreTra.Form
             if (m_instance != null)
             {
 				tables = m_instance.FinalSelection;
-                m_instance.ClearInstance();
+                // The dialog only hid itself: its closing, which gives back the windows ShowDialog
+                // disabled, is raised here; the template's FormClosed handler runs ClearInstance.
+                m_instance.OnFormClosed(new FormClosedEventArgs(CloseReason.None));
             }
 
 			return tables;

@@ -38,7 +38,9 @@ namespace ZallaTec.Formularios
             // A cancelled or rejected entry leaves Code null, so the result is null; otherwise it
             // is zero-padded to the employee id length, e.g. "42" with length 6 gives "000042".
             string empId = m_instance.Code?.PadLeft(CommonData.CodeLenghts.CodeLengths.EmployeeId, '0');
-            m_instance.ClearInstance();
+            // The dialog only hid itself: its closing, which gives back the windows ShowDialog
+            // disabled, is raised here; the template's FormClosed handler runs ClearInstance.
+            m_instance.OnFormClosed(new FormClosedEventArgs(CloseReason.None));
             return empId;
         }
 
