@@ -275,6 +275,36 @@ namespace Tests.ZallaTec
             }
         }
 
+        /// <summary>
+        /// Staff > Employees, Hirings/dismissals: a new employee's hiring shows its whole date and
+        /// status, and every column (the delete buttons' too) lies inside the table.
+        /// </summary>
+        [Fact]
+        public void TheHiringsTableShowsAWholeDateAndStatus()
+        {
+            using (var host = new MenuHost())
+            {
+                var form = Open(host);
+                try
+                {
+                    Field<LiteButton>(form, "cmdNew").PerformClick();
+                    var table = Field<LiteTable>(form, "m_lvHiringsDismissals");
+                    var columns = table.ColumnModel.Columns.Cast<XPTable.Models.Column>().ToList();
+                    var hiring = table.TableModel.Rows[0].Cells;
+                    string date = ((DateTime)hiring[0].Data).ToString(((XPTable.Models.DateTimeColumn)columns[0]).CustomDateTimeFormat);
+
+                    Assert.True(columns.Sum(c => c.Width) <= table.ClientSize.Width, columns.Sum(c => c.Width) + " > " + table.ClientSize.Width);
+                    // The date beside its drop-down arrow (16), the status beside its image, each within the cell's margins.
+                    Assert.True(TextRenderer.MeasureText(date, table.Font).Width + 16 + 6 <= columns[0].Width, date);
+                    Assert.True(TextRenderer.MeasureText(hiring[2].Text, table.Font).Width + (hiring[2].Image?.Width + 4 ?? 0) + 6 <= columns[2].Width, hiring[2].Text);
+                }
+                finally
+                {
+                    form.Close();
+                }
+            }
+        }
+
         /// <summary>Drops the combo's list down with the mouse and clicks the key's item in it.</summary>
         private void Pick(LiteComboBox combo, string key)
         {
@@ -305,36 +335,6 @@ namespace Tests.ZallaTec
                 XTestFakeButtonEvent(s_display, 1, press, 0);
                 XFlush(s_display);
                 Settle();
-            }
-        }
-
-        /// <summary>
-        /// Staff > Employees, Hirings/dismissals: a new employee's hiring shows its whole date and
-        /// status, and every column (the delete buttons' too) lies inside the table.
-        /// </summary>
-        [Fact]
-        public void TheHiringsTableShowsAWholeDateAndStatus()
-        {
-            using (var host = new MenuHost())
-            {
-                var form = Open(host);
-                try
-                {
-                    Field<LiteButton>(form, "cmdNew").PerformClick();
-                    var table = Field<LiteTable>(form, "m_lvHiringsDismissals");
-                    var columns = table.ColumnModel.Columns.Cast<XPTable.Models.Column>().ToList();
-                    var hiring = table.TableModel.Rows[0].Cells;
-                    string date = ((DateTime)hiring[0].Data).ToString(((XPTable.Models.DateTimeColumn)columns[0]).CustomDateTimeFormat);
-
-                    Assert.True(columns.Sum(c => c.Width) <= table.ClientSize.Width, columns.Sum(c => c.Width) + " > " + table.ClientSize.Width);
-                    // The date beside its drop-down arrow (16), the status beside its image, each within the cell's margins.
-                    Assert.True(TextRenderer.MeasureText(date, table.Font).Width + 16 + 6 <= columns[0].Width, date);
-                    Assert.True(TextRenderer.MeasureText(hiring[2].Text, table.Font).Width + (hiring[2].Image?.Width + 4 ?? 0) + 6 <= columns[2].Width, hiring[2].Text);
-                }
-                finally
-                {
-                    form.Close();
-                }
             }
         }
 
