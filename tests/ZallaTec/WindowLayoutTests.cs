@@ -132,6 +132,46 @@ namespace Tests.ZallaTec
             Assert.All(bounds, a => Assert.Single(bounds, b => b.IntersectsWith(a)));
         }
 
+        /// <summary>
+        /// Staff > Profiles maximized keeps its Data group's height: the settings tabs stay
+        /// uncovered, and a click on a tab's header reaches them and switches the tab.
+        /// </summary>
+        [Fact]
+        public void TheMaximizedProfilesWindowShowsItsSettingsTabs()
+        {
+            Form window = OpenFromMenu("m_mnuProfiles");
+            window.WindowState = FormWindowState.Maximized;
+            Settle();
+            var tabs = Field<TabControl>(Field<Control>(window, "m_profileSettingsControl"), "m_tabs");
+            var header = tabs.GetTabRect(2);
+            var point = new System.Drawing.Point(header.X + header.Width / 2, header.Y + header.Height / 2);
+            var reached = window.GetChildAtPoint(window.PointToClient(tabs.PointToScreen(point)));
+            typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(tabs, new object[] { new MouseEventArgs(MouseButtons.Left, 1, point.X, point.Y, 0) });
+            var hidden = HiddenFields(window).ToList();
+            int selected = tabs.SelectedIndex;
+            window.Close();
+
+            Assert.Empty(m_messages);
+            Assert.Empty(hidden);
+            Assert.Equal("m_profileSettingsControl", reached?.Name);
+            Assert.Equal(2, selected);
+        }
+
+        /// <summary>Staff > Workdays, Variants tab: every column of the variants table fits inside it.</summary>
+        [Fact]
+        public void TheWorkdaysVariantsColumnsFitTheirTable()
+        {
+            Form window = OpenFromMenu("m_mnuWorkday");
+            var table = Field<LiteTable>(window, "m_lvVariants");
+            int columns = table.ColumnModel.Columns.Where(c => c.Visible).Sum(c => c.Width);
+            int room = table.HeaderRectangle.Width;
+            window.Close();
+
+            Assert.Empty(m_messages);
+            Assert.True(columns <= room, columns + " px of columns in " + room);
+        }
+
         /// <summary>Clicks the main window's menu item and gives back the window it opened, shown.</summary>
         private Form OpenFromMenu(string menuItem)
         {
