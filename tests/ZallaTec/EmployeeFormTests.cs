@@ -305,6 +305,46 @@ namespace Tests.ZallaTec
             }
         }
 
+        /// <summary>
+        /// Staff > Employees, an employee's Calendar tab, "Annual view": the annual calendar stands
+        /// clear of the window's other parts and its table shows the Month and all 31 day columns
+        /// whole on the screen.
+        /// </summary>
+        [Fact]
+        public void TheAnnualViewShowsTheMonthAndEveryDayColumn()
+        {
+            Sql("INSERT INTO CALENDARIO_PERFIL" + m_company + " (Codigo, Descripcion) VALUES ('000000001', 'Shop')");
+            Sql("INSERT INTO EMPLEADOS" + m_company + " (Codigo, Nombre, Apellidos, Activo, IdCalendario) VALUES ('000000001', 'Ann', 'Smith', 1, '000000001')");
+            using (var host = new MenuHost { Bounds = Screen.PrimaryScreen.Bounds })
+            {
+                var form = Open(host);
+                try
+                {
+                    Field<LiteTextBox>(form, "txtCode").Text = "000000001";
+                    WithMessagesAnswered(() => Raise(form, "txtCode_Leave"));
+                    Field<TabControl>(form, "tcEmployee").SelectedTab = Field<TabPage>(form, "tpCalendar");
+                    WithMessagesAnswered(() => { Field<LiteButton>(form, "m_cmdAnnualView").PerformClick(); Settle(); });
+                    var annual = host.MdiChildren.OfType<frmCalendarAnual>().Single();
+                    var calendar = Field<Control>(annual, "m_cexAnualCalendar");
+                    var table = Field<LiteTable>(calendar, "m_lvExtendedCalendar");
+                    Rectangle header = table.HeaderRectangle;
+                    header.Width = table.ColumnModel.Columns.Cast<XPTable.Models.Column>().Sum(c => c.Width);
+                    Rectangle columns = table.RectangleToScreen(header);
+
+                    Assert.Equal(32, table.ColumnModel.Columns.Count);
+                    for (Control c = table; c != null; c = c.Parent)
+                        Assert.True(c.RectangleToScreen(c.ClientRectangle).Contains(columns), c.Name + " " + c.RectangleToScreen(c.ClientRectangle) + " cuts " + columns);
+                    foreach (var other in new[] { "m_gbOptions", "m_gbDayData", "m_cdkCalendarKey", "m_cmdAccept", "m_cmdCancel" }.Select(name => Field<Control>(annual, name)))
+                        Assert.False(other.Bounds.IntersectsWith(calendar.Bounds), other.Name + " " + other.Bounds + " meets the calendar " + calendar.Bounds);
+                    annual.Close();
+                }
+                finally
+                {
+                    form.Close();
+                }
+            }
+        }
+
         /// <summary>Drops the combo's list down with the mouse and clicks the key's item in it.</summary>
         private void Pick(LiteComboBox combo, string key)
         {
