@@ -333,6 +333,56 @@ namespace Tests.ZallaTec
         }
 
         /// <summary>
+        /// The punch creation window, entry and exit for the two ticked employees at 08:00:00 and
+        /// 17:15:00, then a single punch for one, Create and Yes: FICHAJES holds each at its time.
+        /// </summary>
+        [Fact]
+        public void PunchCreationStoresTheTickedEmployeesPunchesAtTheirTimes()
+        {
+            Sql("INSERT INTO INCIDENCIAS" + m_company + " (Codigo, Descripcion, Tipo, PermiteFichaje) VALUES ('0100', 'Arriving', 0, 1), ('0101', 'Leaving', 1, 1)");
+            Sql("INSERT INTO UBICACIONES" + m_company + " (Codigo, Descripcion) VALUES ('00001', 'Office')");
+            Sql("INSERT INTO CENTROS" + m_company + " (Codigo, Descripcion) VALUES ('00001', 'Head office')");
+            Sql("INSERT INTO EMPLEADOS" + m_company + " (Codigo, Nombre, Apellidos, IdPerfil, IdCalendario, IdHorario, TurnoNoche) VALUES ('000000002', 'Bob', 'Jones', '000000000', '000000000', '0001', 0)");
+            Sql("INSERT INTO EMPLEADOS_ALTABAJA" + m_company + " (IdEmpleado, Fecha) VALUES ('000000002', '20250101')");
+            Sql("UPDATE EMPLEADOS" + m_company + " SET IdUbicacion = '00001', IdCentro = '00001'");
+            global::Tests.ZallaTec.MainWindow.Open(new DbManagerSelector().GetDbManager(Shared.Common.SoftwareType.Enterprise, true, null));
+            var form = frmPunchesCreate.GetInstance();
+            Action<string> click = name => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<LiteButton>(form, name), new object[] { EventArgs.Empty });
+            try
+            {
+                form.Show();
+                click("cmdRefresh");
+                var rows = Field<XPTable.Models.TableModel>(form, "tmItems");
+                rows[0, 0].Checked = rows[1, 0].Checked = true;
+                Field<RadioButton>(form, "rbMatchedChecks").Checked = true;
+                Field<LiteDateTimePicker>(form, "cmbEntryDate").Value = Field<LiteDateTimePicker>(form, "cmbExitDate").Value = Field<LiteDateTimePicker>(form, "cmbDate").Value = new DateTime(2025, 3, 3);
+                Field<LiteTimeSpanUpDown>(form, "udEntryTime").Value = new TimeSpan(8, 0, 0);
+                Field<LiteTimeSpanUpDown>(form, "udExitTime").Value = new TimeSpan(17, 15, 0);
+                WithPunchEditor(null, () => click("cmdAccept"));
+                Field<RadioButton>(form, "rbSingleCheck").Checked = true;
+                rows[1, 0].Checked = false;
+                Field<LiteTimeSpanUpDown>(form, "udTime").Value = new TimeSpan(12, 30, 0);
+                WithPunchEditor(null, () => click("cmdAccept"));
+            }
+            finally
+            {
+                form.Close();
+                // The window leaves its punch manager's transaction open, which would keep the
+                // database from being dropped.
+                Field<global::TelneBex.Punches.PunchManager>(form, "checks").Dispose();
+            }
+
+            var punches = new List<string>();
+            using (var db = TELVORIAProvider.GetTELVORIA(DbId))
+            {
+                db.Query("SELECT IdEmpleado, Hora FROM FICHAJES" + m_company + " WHERE IdTerminal = '###' ORDER BY IdEmpleado, Hora");
+                while (db.Read()) punches.Add(db.GetString("IdEmpleado") + " " + db.GetString("Hora"));
+                db.CloseReader();
+            }
+            Assert.Equal(new[] { Employee + " 080000", Employee + " 123000", Employee + " 171500", "000000002 080000", "000000002 171500" }, punches);
+        }
+
+        /// <summary>
         /// Choosing only employees of another centre leaves this employee's days open.
         /// </summary>
         [Fact]

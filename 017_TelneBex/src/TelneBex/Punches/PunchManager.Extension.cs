@@ -169,7 +169,7 @@ namespace TelneBex.Punches
             String masked, String temperature)
 		{
             return PunchBuilderManager.CreateSimplePunch(employeeId, deviceId, utc, punchDate, punchTime,
-                originalDateTime, valueDate, eventId, isVirtual, isProcessed, true, true)
+                originalDateTime, valueDate, eventId, isVirtual, isProcessed, punchTime?.Length == 6, true)
                 .IsMasked(GetMasked(masked))
                 .WithTemperature(CommonData.Temperature.Create(temperature))
                 .Build();
