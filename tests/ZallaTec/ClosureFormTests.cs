@@ -334,7 +334,8 @@ namespace Tests.ZallaTec
 
         /// <summary>
         /// The punch creation window, entry and exit for the two ticked employees at 08:00:00 and
-        /// 17:15:00, then a single punch for one, Create and Yes: FICHAJES holds each at its time.
+        /// 17:15:00, then a single punch for one, Create and Yes: FICHAJES holds each at its time
+        /// with its event.
         /// </summary>
         [Fact]
         public void PunchCreationStoresTheTickedEmployeesPunchesAtTheirTimes()
@@ -375,11 +376,11 @@ namespace Tests.ZallaTec
             var punches = new List<string>();
             using (var db = TELVORIAProvider.GetTELVORIA(DbId))
             {
-                db.Query("SELECT IdEmpleado, Hora FROM FICHAJES" + m_company + " WHERE IdTerminal = '###' ORDER BY IdEmpleado, Hora");
-                while (db.Read()) punches.Add(db.GetString("IdEmpleado") + " " + db.GetString("Hora"));
+                db.Query("SELECT IdEmpleado, Hora, IdIncidencia FROM FICHAJES" + m_company + " WHERE IdTerminal = '###' ORDER BY IdEmpleado, Hora");
+                while (db.Read()) punches.Add(db.GetString("IdEmpleado") + " " + db.GetString("Hora") + " " + db.GetString("IdIncidencia"));
                 db.CloseReader();
             }
-            Assert.Equal(new[] { Employee + " 080000", Employee + " 123000", Employee + " 171500", "000000002 080000", "000000002 171500" }, punches);
+            Assert.Equal(new[] { Employee + " 080000 0100", Employee + " 123000 0100", Employee + " 171500 0101", "000000002 080000 0100", "000000002 171500 0101" }, punches);
         }
 
         /// <summary>

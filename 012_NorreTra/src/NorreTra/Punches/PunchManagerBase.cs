@@ -772,9 +772,10 @@ namespace NorreTra.Punches
                 return m_terminals[code];
             }
 
-            // An unknown terminal yields a placeholder with only the code and description set. All
-            // other fields keep their default values, including UTC 0.
-            return new Terminal { Code = code, Description = GeneralTexts.UnknownTerminal };
+            // An unknown terminal (the manual one among them) yields a placeholder with the code and
+            // description set, which keeps the event it is given, as a push from an unknown terminal
+            // does. All other fields keep their default values, including UTC 0.
+            return new Terminal { Code = code, Description = GeneralTexts.UnknownTerminal, Workcode = EventPunchType.Workcode };
         }
 
         public bool GetWorkday(string code, out NorreTra.Workday.WorkdayData workday)
