@@ -13,8 +13,8 @@ namespace Tests.ZallaTec
 {
     /// <summary>
     /// The punches menu's windows as the main window opens them: the closure (frmClosure.Open(true)
-    /// to close the punches of a range, Open(false) to undo the closure), the punch management and
-    /// the punch creation, on an Enterprise company made on this machine's MariaDB: an employee on
+    /// to close the punches of a range, Open(false) to undo the closure), the punch management, the
+    /// punch creation and the payroll management, on an Enterprise company made on this machine's MariaDB: an employee on
     /// the general calendar, hired, with a workday from 08:00 to 17:00 whose entry is rounded from
     /// 07:50-08:10 to 08:00, and two punches on 2025-03-03.
     /// </summary>
@@ -211,10 +211,12 @@ namespace Tests.ZallaTec
             return form;
         }
 
-        /// <summary>The mouse on the punch table at the day's row's cell in the given column, its handlers run in turn.</summary>
-        private static void Mouse(Form form, int column, MouseButtons button, params string[] handlers)
+        /// <summary>The mouse on the table (the punches') at the first row's cell in the given column, its handlers run in turn.</summary>
+        private static void Mouse(Form form, int column, MouseButtons button, params string[] handlers) => Mouse(form, "m_lvPunches", column, button, handlers);
+
+        private static void Mouse(Form form, string name, int column, MouseButtons button, params string[] handlers)
         {
-            var table = Field<XPTable.Models.Table>(form, "m_lvPunches");
+            var table = Field<XPTable.Models.Table>(form, name);
             int x = table.HeaderRectangle.X + table.ColumnModel.Columns.Take(column).Where(c => c.Visible).Sum(c => c.Width) + 4;
             var args = new MouseEventArgs(button, 1, x, table.HeaderRectangle.Bottom + 4, 0);
             foreach (string handler in handlers)
@@ -381,6 +383,63 @@ namespace Tests.ZallaTec
                 db.CloseReader();
             }
             Assert.Equal(new[] { Employee + " 080000 0100", Employee + " 123000 0100", Employee + " 171500 0101", "000000002 080000 0100", "000000002 171500 0101" }, punches);
+        }
+
+        /// <summary>
+        /// Punches > Payroll management: the day closed with payroll items 01/02/03 and a payroll in
+        /// time bands (01 until 12:00, 02 after), Refresh lists 01 first; its "Mover" offers the other
+        /// payroll items, and 00:30 moved to 03, then the window's Accept, leaves 01 30 minutes less
+        /// and a new 03 row of 30 minutes at price 0 in CIERRE_COSTES.
+        /// </summary>
+        [Fact]
+        public void TimeMovedInPayrollManagementGoesToTheChosenPayrollItem()
+        {
+            foreach (var item in new[] { "01", "02", "03" })
+                Sql("INSERT INTO COSTES_CONCEPTOS" + m_company + " (Codigo, Descripcion, TiempoReal, Tiempo, Accion, TiempoAccion, Minimo, TiempoMinimo, Peso) VALUES ('" + item + "', 'Item " + item + "', 1, 0, 0, 0, 0, 0, 0)");
+            Sql("INSERT INTO COSTES" + m_company + " (Codigo, Descripcion, Redondeo, Metodo) VALUES ('0001', 'Day payroll', 0, 0)");
+            Sql("INSERT INTO COSTES_LINEAS" + m_company + " (IdCoste, Desde, Hasta, IdCosteConcepto, TipoPrecio, Precio) VALUES ('0001', '0000', '1200', '01', 0, '10'), ('0001', '1200', '2359', '02', 0, '10')");
+            Sql("INSERT INTO PERFILES_COSTES" + m_company + " (IdPerfil, Publico, IdCoste, IdTipoDia) VALUES ('" + Employee + "', 0, '0001', '1')");
+            RunClosure(true);
+            string row = "SELECT COUNT(*) FROM CIERRE_COSTES" + m_company + " WHERE IdEmpleado = '" + Employee + "' AND Fecha = '" + Day + "' AND IdCosteConcepto = ";
+            Assert.Equal(1, Count(row + "'01' AND Tiempo = 240"));
+            Assert.Equal(1, Count(row + "'02' AND Tiempo = 305"));
+
+            var main = global::Tests.ZallaTec.MainWindow.Open(new DbManagerSelector().GetDbManager(Shared.Common.SoftwareType.Enterprise, true, null));
+            List<string> offered = null;
+            using (var host = new MenuHost())
+            using (var user = new Timer { Interval = 200 })
+            {
+                Field<ToolStripMenuItem>(main, "m_mnuPayrollManagement").PerformClick();
+                var form = host.Take(global::ZallaTec.Formularios.frmPayrollManagement.GetInstance());
+                Application.DoEvents();
+                Field<global::TelneBex.Forms.ComboPlusSearchButton>(form, "m_cmbEmployee").SelectItem(Employee);
+                Field<LiteDateTimePicker>(form, "m_cmbDateFrom").Value = new DateTime(2025, 3, 3);
+                Field<LiteDateTimePicker>(form, "m_cmbDateTo").Value = new DateTime(2025, 3, 3);
+                Field<LiteButton>(form, "m_cmdRefresh").PerformClick();
+                user.Tick += (sender, e) =>
+                {
+                    var editor = Application.OpenForms.OfType<global::ZallaTec.Formularios.Payroll.frmPayrollEditing>().FirstOrDefault(f => f.Visible);
+                    // Once its lists have loaded (LoadComplete).
+                    if (editor == null || offered != null || Field<LiteComboBox>(editor, "m_cmbAction").ItemCount == 0) return;
+                    Field<LiteComboBox>(editor, "m_cmbAction").SelectedIndex = 1;
+                    Field<LiteTimeSpanUpDown>(editor, "m_udTimeTaken").Value = new TimeSpan(0, 30, 0);
+                    var items = Field<LiteComboBox>(editor, "m_cmbPayrollItem");
+                    offered = items.ItemKeys.Keys.ToList();
+                    items.SelectItem("03");
+                    Field<LiteButton>(editor, "m_cmdAccept").PerformClick();
+                    // A refused Accept leaves the dialog open: it is closed, moving nothing.
+                    if (editor.Visible) editor.Close();
+                };
+                user.Start();
+                Mouse(form, "m_lvPayrolls", 3, MouseButtons.Left, "OnMouseDown", "OnMouseUp", "OnMouseClick");
+                Field<LiteButton>(form, "m_cmdAccept").PerformClick();
+                form.Close();
+            }
+
+            Assert.Equal(new[] { "02", "03" }, offered);
+            Assert.Equal(1, Count(row + "'01' AND Tiempo = 210"));
+            Assert.Equal(1, Count(row + "'02' AND Tiempo = 305"));
+            Assert.Equal(1, Count(row + "'03' AND Tiempo = 30 AND Precio = 0"));
         }
 
         /// <summary>

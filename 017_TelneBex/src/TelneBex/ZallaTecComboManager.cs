@@ -664,8 +664,8 @@ namespace TelneBex
 				case NorreTra.Databases.ComboItems.WorkingDay:
 					return "HORARIOS[c]";
 				case NorreTra.Databases.ComboItems.Cost:
-				case NorreTra.Databases.ComboItems.PayrollItem:
 					return "COSTES[c]";
+				case NorreTra.Databases.ComboItems.PayrollItem:
 				case NorreTra.Databases.ComboItems.CostConcepts:
 					return "COSTES_CONCEPTOS[c]";
 				case NorreTra.Databases.ComboItems.Department:

@@ -92,9 +92,9 @@ namespace NorreTra.Databases
 		CenterCombos = Center,
 		EnterpriseDepartment = Department,
 		EnterpriseCenter = Center,
-		// The master report settings form's names for the calendar and payroll item lists.
+		// The master report settings form's names for the calendar and payroll lists.
 		Calendario = Calendar,
-		Payroll = PayrollItem,
+		Payroll = Cost,
 		// The closure form's department and centre lists (the form adds its own "all" entry first).
 		DepartmentsSources_All = Department,
 		CenterSources_All = Center
