@@ -155,6 +155,32 @@ namespace Tests.Reports
             }
         }
 
+        /// <summary>
+        /// The payroll report screen's From filter lists the payrolls (COSTES) it filters by, not
+        /// the payroll items.
+        /// </summary>
+        [Fact]
+        public void ThePayrollScreenFiltersByThePayrolls()
+        {
+            Execute("INSERT INTO COSTES{0} (Codigo, Descripcion, Redondeo, Metodo) VALUES ('0001', 'Day payroll', 0, 0)");
+            Execute("INSERT INTO COSTES_CONCEPTOS{0} (Codigo, Descripcion, TiempoReal, Tiempo, Accion, TiempoAccion, Minimo, TiempoMinimo, Peso) VALUES ('01', 'Overtime', 1, 0, 0, 0, 0, 0, 0)");
+
+            var form = global::ZallaTec.frmMasterReportSettings.GetInstance();
+            try
+            {
+                form.Show();
+                Func<object, string, object> field = (owner, name) => owner.GetType()
+                    .GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(owner);
+                var from = (DrasaNix.LiteComboBox)field(field(form, "m_payrollReport"), "m_cmbFromPayroll");
+                Assert.Equal(new[] { "All", "0001" }, from.ItemKeys.Keys);
+            }
+            finally
+            {
+                form.Close();
+                System.Windows.Forms.Application.DoEvents();
+            }
+        }
+
         private readonly System.Collections.Generic.List<Exception> m_threadExceptions = new System.Collections.Generic.List<Exception>();
 
         private void KeepThreadException(object sender, System.Threading.ThreadExceptionEventArgs e) => m_threadExceptions.Add(e.Exception);
