@@ -49,6 +49,8 @@ namespace ZallaTec
             ZallaTecFunctions.CompanyId = m_cmbCompanies.Text;
             Template.companyId = m_cmbCompanies.Text;
             m_empMngr = new Utils.EmployeeManager(Template.companyId);
+            // Correct punches makes its punch manager anew, for this company, when next opened.
+            frmPunchesFix.CheckManager = null;
 
             Template.companyDescription = sDescription;
             m_lblDescription.Text = sDescription;

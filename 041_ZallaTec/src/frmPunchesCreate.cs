@@ -563,6 +563,9 @@ namespace ZallaTec
                             }
                         }
                     }
+                    // The punch manager's transaction, in which the collision reads ran, is ended once
+                    // the punches are saved, as the USB import ends its own.
+                    result = checks.CommitTransacion() && result;
 
                     if (result == true)
                     {

@@ -26,6 +26,7 @@ namespace Tests.NorreTra
         protected readonly string m_company = (BitConverter.ToUInt16(Guid.NewGuid().ToByteArray(), 0) % 1000).ToString("000");
         protected readonly DbSettings m_settings;
         private readonly DbManagerBase m_manager;
+        private string m_otherCompany;
 
         protected EnterpriseCompanyDatabase()
         {
@@ -43,19 +44,26 @@ namespace Tests.NorreTra
             IDB.CurrentServer = ServerType.MySql;
             m_manager = new DbManagerSelector().GetDbManager(SoftwareType.Enterprise, false, null);
             // A run that ended early may have left archive tables under this company's code.
-            DropArchiveTables();
             new DbGenerator(m_settings, m_manager).GenerateDatabase(false, (CommonData.Class.CompanyConfiguration)null);
-            // A company as the companies form saves one.
-            var configuration = CommonData.Class.CompanyConfiguration.Create(m_manager.GetCompanyTable().CompanyField, m_company,
+            CreateCompany(m_company);
+            TELVORIAProvider.AddTELVORIAConfig(m_settings);
+        }
+
+        /// <summary>A company as the companies form saves one, its tables made; dropped after.</summary>
+        protected void CreateCompany(string code)
+        {
+            if (code != m_company)
+                m_otherCompany = code;
+            DropArchiveTables(code);
+            var configuration = CommonData.Class.CompanyConfiguration.Create(m_manager.GetCompanyTable().CompanyField, code,
                 CommonData.Class.BaseConfiguration.Create("Descripcion", "Test company"),
                 CommonData.Class.BaseConfiguration.Create("UltimaVersion", m_manager.CurrentVersionString));
             using (IDB transaction = IDB.Create())
             {
                 Assert.True(m_manager.SaveCompanyConfiguration(configuration, transaction), IDB.Err.Description);
-                Assert.True(m_manager.CreateTables(m_company, transaction), IDB.Err.Description);
+                Assert.True(m_manager.CreateTables(code, transaction), IDB.Err.Description);
                 Assert.True(transaction.CommitTransaction(), IDB.Err.Description);
             }
-            TELVORIAProvider.AddTELVORIAConfig(m_settings);
         }
 
         protected long Count(string sql)
@@ -77,13 +85,13 @@ namespace Tests.NorreTra
         }
 
         /// <summary>The archive copies of the company's tables, which MariaDB keeps outside its database.</summary>
-        private void DropArchiveTables()
+        private void DropArchiveTables(string code)
         {
             Admin("CREATE DATABASE IF NOT EXISTS archivo");
             foreach (var table in m_manager.Tables)
                 foreach (var schema in table.GetTableSchemas(m_manager.Software))
                     if (schema != null)
-                        Admin("DROP TABLE IF EXISTS " + schema + "." + table.TableName + m_company);
+                        Admin("DROP TABLE IF EXISTS " + schema + "." + table.TableName + code);
         }
 
         public void Dispose()
@@ -91,7 +99,9 @@ namespace Tests.NorreTra
             TELVORIAProvider.DeleteTELVORIA(DbId);
             MySql.Data.MySqlClient.MySqlConnection.ClearAllPools();
             Admin("DROP DATABASE IF EXISTS " + m_database);
-            DropArchiveTables();
+            DropArchiveTables(m_company);
+            if (m_otherCompany != null)
+                DropArchiveTables(m_otherCompany);
             using (var connection = new MySql.Data.MySqlClient.MySqlConnection("Server=127.0.0.1;Port=3306;User ID=root;Password=root;SslMode=none"))
             using (var command = new MySql.Data.MySqlClient.MySqlCommand("SELECT COUNT(*) FROM information_schema.tables WHERE table_schema = 'archivo'", connection))
             {

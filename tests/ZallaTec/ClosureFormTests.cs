@@ -34,16 +34,22 @@ namespace Tests.ZallaTec
             UserInfo.Root = true;
             UserInfo.Id = "1";
             Privileges.SetActivePrivileges();
-            Sql("INSERT INTO EMPLEADOS" + m_company + " (Codigo, Nombre, Apellidos, IdPerfil, IdCalendario, IdHorario, TurnoNoche) VALUES ('" + Employee + "', 'Ann', 'Smith', '000000000', '000000000', '0001', 0)");
-            Sql("INSERT INTO EMPLEADOS_ALTABAJA" + m_company + " (IdEmpleado, Fecha) VALUES ('" + Employee + "', '20250101')");
-            Sql("DELETE FROM CALENDARIO" + m_company + " WHERE IdCalendario = '000000000' AND Fecha = '" + Day + "'");
-            Sql("INSERT INTO CALENDARIO" + m_company + " (IdCalendario, Fecha, Publico, IdTipoDia) VALUES ('000000000', '" + Day + "', 1, '1')");
-            Sql("INSERT INTO HORARIOS" + m_company + " (Codigo, Descripcion, Desde, Hasta, InicioEntrada1, EntradaTeorica1, FinEntrada1, InicioSalida1, SalidaTeorica1, FinSalida1, TotalPrimera, "
+            AddEmployeesDay(m_company, "080700", "170500");
+        }
+
+        /// <summary>The employee, the workday, the day on the general calendar and its punches at the given times, in the company.</summary>
+        private void AddEmployeesDay(string company, params string[] times)
+        {
+            Sql("INSERT INTO EMPLEADOS" + company + " (Codigo, Nombre, Apellidos, IdPerfil, IdCalendario, IdHorario, TurnoNoche) VALUES ('" + Employee + "', 'Ann', 'Smith', '000000000', '000000000', '0001', 0)");
+            Sql("INSERT INTO EMPLEADOS_ALTABAJA" + company + " (IdEmpleado, Fecha) VALUES ('" + Employee + "', '20250101')");
+            Sql("DELETE FROM CALENDARIO" + company + " WHERE IdCalendario = '000000000' AND Fecha = '" + Day + "'");
+            Sql("INSERT INTO CALENDARIO" + company + " (IdCalendario, Fecha, Publico, IdTipoDia) VALUES ('000000000', '" + Day + "', 1, '1')");
+            Sql("INSERT INTO HORARIOS" + company + " (Codigo, Descripcion, Desde, Hasta, InicioEntrada1, EntradaTeorica1, FinEntrada1, InicioSalida1, SalidaTeorica1, FinSalida1, TotalPrimera, "
                 + "InicioEntrada2, EntradaTeorica2, FinEntrada2, InicioSalida2, SalidaTeorica2, FinSalida2, TotalSegunda, TipoHorario) "
                 + "VALUES ('0001', 'Day', '0000', '2359', '0600', '0800', '1000', '1500', '1700', '2000', 540, '', '', '', '', '', '', 0, 0)");
-            Sql("INSERT INTO HORARIOS_E_S" + m_company + " (IdHorario, Tipo, Desde, Hasta, Redondeada, IdTipoDia) VALUES ('0001', 0, '0750', '0810', '0800', '1')");
-            foreach (var time in new[] { "080700", "170500" })
-                Sql("INSERT INTO FICHAJES" + m_company + " (IdEmpleado, Fecha, Hora, FechaOriginal, HoraOriginal, FechaValor, IdTerminal, IdIncidencia, IdIncidenciaOriginal) VALUES ('"
+            Sql("INSERT INTO HORARIOS_E_S" + company + " (IdHorario, Tipo, Desde, Hasta, Redondeada, IdTipoDia) VALUES ('0001', 0, '0750', '0810', '0800', '1')");
+            foreach (var time in times)
+                Sql("INSERT INTO FICHAJES" + company + " (IdEmpleado, Fecha, Hora, FechaOriginal, HoraOriginal, FechaValor, IdTerminal, IdIncidencia, IdIncidenciaOriginal) VALUES ('"
                     + Employee + "', '" + Day + "', '" + time + "', '" + Day + "', '" + time + "', '" + Day + "', '001', '0000', '0000')");
         }
 
@@ -223,12 +229,12 @@ namespace Tests.ZallaTec
                 typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(table, new object[] { args });
         }
 
-        private List<string> Punches()
+        private List<string> Punches(string company = null)
         {
             var times = new List<string>();
             using (var db = TELVORIAProvider.GetTELVORIA(DbId))
             {
-                db.Query("SELECT Hora FROM FICHAJES" + m_company + " WHERE IdEmpleado = '" + Employee + "' ORDER BY Hora");
+                db.Query("SELECT Hora FROM FICHAJES" + (company ?? m_company) + " WHERE IdEmpleado = '" + Employee + "' ORDER BY Hora");
                 while (db.Read()) times.Add(db.GetString("Hora"));
                 db.CloseReader();
             }
@@ -370,9 +376,6 @@ namespace Tests.ZallaTec
             finally
             {
                 form.Close();
-                // The window leaves its punch manager's transaction open, which would keep the
-                // database from being dropped.
-                Field<global::TelneBex.Punches.PunchManager>(form, "checks").Dispose();
             }
 
             var punches = new List<string>();
@@ -383,6 +386,74 @@ namespace Tests.ZallaTec
                 db.CloseReader();
             }
             Assert.Equal(new[] { Employee + " 080000 0100", Employee + " 123000 0100", Employee + " 171500 0101", "000000002 080000 0100", "000000002 171500 0101" }, punches);
+        }
+
+        /// <summary>
+        /// Punches > Correct punches used after a closure in the company chosen at the start, then in
+        /// another chosen in the main window's company list, whose day closed holds the entry alone:
+        /// Add 16:30:00 and Accept store the exit in that company's FICHAJES and close its day there.
+        /// </summary>
+        [Fact]
+        public void CorrectPunchesStoresThePunchInTheCompanyChosenInTheMainWindow()
+        {
+            string other = ((int.Parse(m_company) + 1) % 1000).ToString("000");
+            CreateCompany(other);
+            AddEmployeesDay(other, "080000");
+            // The connection settings file, as the connection dialog leaves it: choosing a company writes it there.
+            ConnectionSettings.DatabasePassword = global::Utils.Encryption.Encrypt("root");
+            global::Utils.IniFiles.WriteFile(ConnectionSettings.ConnectionSettingsFilePath);
+            var main = global::Tests.ZallaTec.MainWindow.Open(new DbManagerSelector().GetDbManager(Shared.Common.SoftwareType.Enterprise, true, null));
+            Action<string> choose = code => WithPunchEditor(null, () => main.m_cmbCompanies.SelectedIndex = main.m_cmbCompanies.FindItem(code));
+            WithPunchEditor(null, main.LoadCompanies);
+            using (var host = new MenuHost())
+                try
+                {
+                    choose(m_company);
+                    RunClosure(true);
+                    CorrectPunches(main, host, null);
+                    choose(other);
+                    RunClosure(true);
+                    CorrectPunches(main, host, new TimeSpan(16, 30, 0));
+                }
+                finally
+                {
+                    // The next test's main window is made anew, as the next start makes it.
+                    main.Dispose();
+                }
+
+            Assert.Equal(new[] { "080000", "170500" }, Punches());
+            Assert.Equal(new[] { "080000", "163000" }, Punches(other));
+            Assert.Equal(510, Count("SELECT Total FROM CIERRE" + other + " WHERE IdEmpleado = '" + Employee + "' AND Fecha = '" + Day + "'"));
+        }
+
+        /// <summary>
+        /// Punches > Correct punches from its menu item, the days of 2025-03-03 sought; with a time,
+        /// the listed day's Add given a punch at it and Accept; then the windows closed.
+        /// </summary>
+        private void CorrectPunches(frmMain main, MenuHost host, TimeSpan? time)
+        {
+            Field<ToolStripMenuItem>(main, "m_mnuCorrectPunches").PerformClick();
+            var search = host.Take((global::ZallaTec.Formularios.frmBadPunches)typeof(global::ZallaTec.Formularios.frmBadPunches)
+                .GetField("m_instance", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null));
+            Application.DoEvents();
+            Field<LiteDateTimePicker>(search, "m_cmbDateFrom").Value = Field<LiteDateTimePicker>(search, "m_cmbDateTo").Value = new DateTime(2025, 3, 3);
+            WithPunchEditor(null, () => Field<LiteButton>(search, "m_cmdAccept").PerformClick());
+            var fix = frmPunchesFix.GetInstance();
+            if (time != null)
+                using (var user = new Timer { Interval = 200 })
+                {
+                    user.Tick += (sender, e) =>
+                    {
+                        var add = Application.OpenForms.OfType<frmPunchesAdd>().FirstOrDefault(f => f.Visible);
+                        if (add == null) return;
+                        add.m_udTime.Value = time.Value;
+                        Field<LiteButton>(add, "m_cmdAccept").PerformClick();
+                    };
+                    user.Start();
+                    WithPunchEditor(null, () => Field<LiteButton>(fix, "m_cmdAdd").PerformClick());
+                    WithPunchEditor(null, () => Field<LiteButton>(fix, "m_cmdAccept").PerformClick());
+                }
+            WithPunchEditor(null, () => { fix.Close(); search.Close(); });
         }
 
         /// <summary>
