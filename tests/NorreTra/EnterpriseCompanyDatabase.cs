@@ -43,7 +43,6 @@ namespace Tests.NorreTra
             ConnectionSettings.DatabaseName = m_database;
             IDB.CurrentServer = ServerType.MySql;
             m_manager = new DbManagerSelector().GetDbManager(SoftwareType.Enterprise, false, null);
-            // A run that ended early may have left archive tables under this company's code.
             new DbGenerator(m_settings, m_manager).GenerateDatabase(false, (CommonData.Class.CompanyConfiguration)null);
             CreateCompany(m_company);
             TELVORIAProvider.AddTELVORIAConfig(m_settings);
@@ -54,6 +53,7 @@ namespace Tests.NorreTra
         {
             if (code != m_company)
                 m_otherCompany = code;
+            // A run that ended early may have left archive tables under this company's code.
             DropArchiveTables(code);
             var configuration = CommonData.Class.CompanyConfiguration.Create(m_manager.GetCompanyTable().CompanyField, code,
                 CommonData.Class.BaseConfiguration.Create("Descripcion", "Test company"),
