@@ -68,12 +68,12 @@ namespace Client.Core
         }
 
         /// <summary>
-        /// A failed ReadFiles returns null, and the mapping over it then throws instead of storing
-        /// LastError.
+        /// A failed ReadFiles returns null, which is passed on; the cause is in LastError.
         /// </summary>
         public override List<FileDescriptor> DownloadFiles(params string[] extensions)
         {
-            return ReadFiles(extensions).ToFileDescriptors(true);
+            List<FileDescriptor> _files = ReadFiles(extensions);
+            return _files == null ? null : _files.ToFileDescriptors(true);
         }
 
         public override FileDescriptor UploadFile(string filePath)
