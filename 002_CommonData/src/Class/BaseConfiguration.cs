@@ -131,7 +131,7 @@ namespace CommonData.Class
         /// value, e.g. Nombre "Empresa", Valor "A1" gives LOWER(Nombre)='empresa' AND
         /// LOWER(Valor)='a1'.
         /// </summary>
-        public virtual string GetKey() => $"LOWER(Nombre)='{EscapeLiteral(Nombre.ToLower(), true)}'{(IsDbColumn ? $" AND LOWER(Valor)={ParseValue(Valor, true).ToLower()}" : string.Empty)}";
+        public virtual string GetKey() => $"LOWER(Nombre)='{EscapeLiteral(Nombre.ToLower(), true)}'{(IsDbColumn ? (ParseValue(Valor, true) is string v ? $" AND LOWER(Valor)={v.ToLower()}" : " AND (Valor IS NULL OR Valor='')") : string.Empty)}";
 
         protected internal virtual string GetFilterField()
         {
@@ -600,7 +600,7 @@ namespace CommonData.Class
             }
 
             // Doubles embedded quotes in the company id so it stays inside the literal.
-            return $"Codigo='{CompanyId?.Replace("'", "''")}' AND {config.GetKey()}'";
+            return $"Codigo='{CompanyId?.Replace("'", "''")}' AND {config.GetKey()}";
         }
 
         public void Replace(string nombre, object valor)
