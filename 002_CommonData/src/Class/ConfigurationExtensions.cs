@@ -170,11 +170,11 @@ namespace CommonData.Class
             }
             var count = filter?.Count(c => c == '(' || c == ')') ?? 0;
             filter = count == 0 || count % 2 == 0 ? filter : $"{filter}{')'}";
-            // No spaces around "=" here, and the group filter is not wrapped in extra brackets,
-            // unlike the company version.
+            // No spaces around "=" here, unlike the company version; the group filter is wrapped in
+            // brackets after the company condition.
             var companyFilter = !string.IsNullOrEmpty(company) ? $"{whereWord} Codigo='{company.Replace("'", "''")}'" : string.Empty;
             filter = !string.IsNullOrEmpty(companyFilter) ?
-                !string.IsNullOrEmpty(filter) ? $"{companyFilter} AND {filter}" :
+                !string.IsNullOrEmpty(filter) ? $"{companyFilter} AND ({filter})" :
                 $"{companyFilter}" : string.IsNullOrEmpty(filter) ? string.Empty : $"{whereWord} {filter}";
             return filter;
         }
