@@ -80,9 +80,9 @@ namespace CommonData.Class
 
         public bool ContainsGroup(object group)
         {
-            // == on object compares references, so boxed numbers or separately built strings with
-            // equal values do not match.
-            return this.Any(b => b.Grupo == group);
+            // Groups are compared by value, so boxed numbers or separately built strings with
+            // equal values match.
+            return this.Any(b => object.Equals(b.Grupo, group));
         }
 
         public bool ContainsName(string name)
@@ -92,7 +92,7 @@ namespace CommonData.Class
 
         public bool ContainsGroupName(object group, string name)
         {
-            return this.Any(b => b.Grupo == group && b.Nombre == name);
+            return this.Any(b => object.Equals(b.Grupo, group) && b.Nombre == name);
         }
 
         public bool ContainsValue(object value)
@@ -102,13 +102,13 @@ namespace CommonData.Class
 
         public bool ContainsGroupNameValue(object group, string name, object value)
         {
-            return this.Any(b => b.Grupo == group && b.Nombre == name && b.Valor == value);
+            return this.Any(b => object.Equals(b.Grupo, group) && b.Nombre == name && b.Valor == value);
         }
 
         public GroupConfiguration GetConfig(object grupo, string nombre)
         {
-            // Compares Grupo by reference; a null Nombre or argument throws on Trim.
-            return this.SingleOrDefault(g => g.Grupo == grupo && g.Nombre.Trim() == nombre.Trim());
+            // Compares Grupo by value; a null Nombre or argument throws on Trim.
+            return this.SingleOrDefault(g => object.Equals(g.Grupo, grupo) && g.Nombre.Trim() == nombre.Trim());
         }
 
         public virtual IEnumerable<GroupConfiguration> GetConfig(string nombre)
