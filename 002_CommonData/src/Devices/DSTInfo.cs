@@ -21,26 +21,26 @@ namespace CommonData.Devices
             m_connectionType = connectionType;
         }
         /// <summary>
-        /// Builds a rule from two concrete dates, e.g. 9 Mar 02:30 gives month "3", day "9", hour
+        /// Builds a rule from two concrete dates, e.g. Sunday 9 Mar 02:30 gives month "3", day "0", hour
         /// "0230". Week fields stay null, so Validate fails on them until they are set.
         /// </summary>
         public DSTInfo(ConnectionType connectionType, DateTime forward, DateTime backward, Utc utc) : this(connectionType)
         {
             ApplyDST = true;
             ForwardMonth = forward.Month.ToString();
-            ForwardDay = forward.Day.ToString();
+            ForwardDay = ((int)forward.DayOfWeek).ToString();
             ForwardHour = forward.Hour.ToString().PadLeft(2, '0') + forward.Minute.ToString().PadLeft(2, '0');
             BackwardMonth = backward.Month.ToString();
-            BackwardDay = backward.Day.ToString();
+            BackwardDay = ((int)backward.DayOfWeek).ToString();
             BackwardHour = backward.Hour.ToString().PadLeft(2, '0') + backward.Minute.ToString().PadLeft(2, '0');
             // Takes the offset from utc.DeviceUtc, which must have a value, and starts the DST
             // offset at zero.
             this.SetUtcDST(utc.DeviceUtc.Value, 0f, ConnectionType);
         }
         /// <summary>
-        /// The parsed forward string goes in as backward, and the backward string as forward.
+        /// The parsed forward string goes in as forward, and the backward string as backward.
         /// </summary>
-        public DSTInfo(ConnectionType connectionType, string forward, string backward, Func<string, DateTime> parser, Utc utc) : this(connectionType, parser(backward), parser(forward), utc)
+        public DSTInfo(ConnectionType connectionType, string forward, string backward, Func<string, DateTime> parser, Utc utc) : this(connectionType, parser(forward), parser(backward), utc)
         {
         }
 
@@ -201,11 +201,12 @@ namespace CommonData.Devices
                 try
                 {
                     // A final build as a TimeZoneInfo catches rules the system rejects. A failure
-                    // here leaves isValid true and reports only the message.
+                    // here sets isValid to false and reports the message.
                     this.AsTimeZoneInfo();
                 }
                 catch (Exception ex)
                 {
+                    isValid = false;
                     errors = Id + " : " + ex.Message;
                 }
             }
