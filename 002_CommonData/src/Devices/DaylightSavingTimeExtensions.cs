@@ -87,7 +87,7 @@ namespace CommonData.Devices
          // Produces the form "UTC+05:30" for an offset of 5.5 hours.
          string Format(int val) => val.ToString().PadLeft(2, '0');
 
-         return $"UTC{(utcSpan.TotalHours < 0 ? "-" : "+")}{Format(utcSpan.Hours)}:{Format(utcSpan.Minutes)}";
+         return $"UTC{(utcSpan.TotalHours < 0 ? "-" : "+")}{Format(Math.Abs(utcSpan.Hours))}:{Format(Math.Abs(utcSpan.Minutes))}";
       }
 
       public static Utc AsUtcDST(this IDaylightSavingTime dst, ConnectionType connectionType, DSTAction action = DSTAction.None)
@@ -687,7 +687,7 @@ namespace CommonData.Devices
       }
       private static DateTime GetTimeZoneDate(this TimeZoneInfo timeZone, (bool IsDST, DateTimeRange AdjustPeriod, int Index) currentPeriod, DateTime stamp, ConnectionType connectionType)
       {
-         var timeZoneStamp = TimeZoneInfo.ConvertTimeFromUtc(stamp, timeZone);
+         var timeZoneStamp = TimeZoneInfo.ConvertTimeFromUtc(stamp.Kind == DateTimeKind.Local ? stamp.ToUniversalTime() : stamp, timeZone);
          var timeZoneOffset = timeZone.GetUtcOffset(timeZoneStamp);
          // The first three lines convert the stamp, but only the period's DST flag and the
          // original stamp decide the returned value.
