@@ -548,7 +548,7 @@ namespace CommonData.Devices
             NumberOfAttendanceRecords = TransientCounter;
             NumberOfEnroledUsers = TransientCounter;
             NumberOfEnroledFingerprints = TransientCounter;
-            NumberOfEnroledFaces = TransientCounter;
+            m_numberOfEnroledFaces = TransientCounter;
             NumberOfEnroledPalmVeins = TransientCounter;
         }
 
