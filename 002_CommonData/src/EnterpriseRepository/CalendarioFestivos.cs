@@ -14,7 +14,7 @@ namespace CommonData.EnterpriseRepository
 
 		public bool Equals(CalendarioFestivos y)
 		{
-			return Fecha == y.Fecha;
+			return Fecha == y.Fecha && IdCalendario == y.IdCalendario;
 		}
 
 		public override int GetHashCode()
