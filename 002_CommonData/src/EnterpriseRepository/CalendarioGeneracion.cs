@@ -35,8 +35,9 @@ namespace CommonData.EnterpriseRepository
 
 		public int CompareTo(CalendarioGeneracion other)
 		{
-			// Position is compared as text, not as a number.
-			return string.Compare($"{Posicion}{IdCalendario}", $"{other.Posicion}{other.IdCalendario}", StringComparison.Ordinal);
+			// Position is compared as a number, then the calendar id as text.
+			int cmp = Posicion.CompareTo(other.Posicion);
+			return cmp != 0 ? cmp : string.Compare(IdCalendario, other.IdCalendario, StringComparison.Ordinal);
 		}
 	}
 }
