@@ -132,7 +132,7 @@ namespace CommonData.EnterpriseRepository
                 EmployeeID = IdEmpleado.ToIntString(),
                 FID = IdCara,
                 IsValid = !string.IsNullOrEmpty(Cadena),
-                Size = Cadena.Length,
+                Size = Cadena?.Length ?? 0,
                 Template = Cadena
             };
         }
@@ -314,7 +314,7 @@ namespace CommonData.EnterpriseRepository
                 FingerprintSN = Dedo.ToString(),
                 BiokeyVersion = Algoritmo.ToString(),
                 IsValid = !string.IsNullOrEmpty(Cadena),
-                FingerprintSize = Cadena.Length.ToString(),
+                FingerprintSize = (Cadena?.Length ?? 0).ToString(),
                 Template = Cadena,
                 Stamp = HiResDateTime.UnixNowTicks
             };
