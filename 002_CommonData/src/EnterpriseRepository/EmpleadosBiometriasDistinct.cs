@@ -20,7 +20,7 @@ namespace CommonData.EnterpriseRepository
 
 		public int GetHashCode(EmpleadosBiometriasKey obj)
 		{
-			return $"{obj.IdEmpleado}{obj.Tipo}{obj.Numero}".GetHashCode();
+			return StringComparer.InvariantCultureIgnoreCase.GetHashCode($"{obj.IdEmpleado}{obj.Tipo}{obj.Numero}");
 		}
 	}
 }
