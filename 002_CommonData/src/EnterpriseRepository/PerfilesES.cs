@@ -28,11 +28,16 @@ namespace CommonData.EnterpriseRepository
         }
 
         /// <summary>
-        /// This takes an argument that it never uses, and it does not override object.GetHashCode.
+        /// This takes an argument that it never uses; the GetHashCode override below calls it.
         /// </summary>
         public int GetHashCode(PerfilesES obj)
         {
             return $"{Publico}{Tipo}{Desde}{Hasta}{Redondeada}{IdTipoDia}{IdPerfil}".GetHashCode();
+        }
+
+        public override int GetHashCode()
+        {
+            return GetHashCode(this);
         }
 
         /// <summary>
