@@ -26,6 +26,14 @@ namespace CommonData.JSON
             return typeof(T).IsAssignableFrom(objectType);
         }
 
+        /// <summary>
+        /// Writing uses the serializer's default handling.
+        /// </summary>
+        public override bool CanWrite
+        {
+            get { return false; }
+        }
+
         public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
         {
             // A JSON null maps to null without calling Create.
