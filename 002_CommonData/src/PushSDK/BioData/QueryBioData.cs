@@ -125,7 +125,7 @@ namespace CommonData.PushSDK.BioData
             }
             else if (!Equals(transientValue, default(TData)))
             {
-                result = $"{label}{LCommon.Equal}{transientValue}";
+                result = $"{label}{LCommon.Equal}{(adapter != null ? adapter(transientValue) : transientValue.ToString())}";
             }
 
             return result;
