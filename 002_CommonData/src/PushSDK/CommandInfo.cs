@@ -65,10 +65,9 @@ namespace CommonData.PushSDK
             operation = commandInfo.operation;
             subject = commandInfo.subject;
             data = commandInfo.data;
-            // The pairs dictionary is copied so that clones never share it. This throws when the
-            // source pairs are null, which is the state after the private constructor when
-            // initPairs was false.
-            pairs = new Dictionary<String, String>(commandInfo.pairs);
+            // The pairs dictionary is copied so that clones never share it. Null source pairs,
+            // which is the state after the private constructor when initPairs was false, stay null.
+            pairs = commandInfo.pairs != null ? new Dictionary<String, String>(commandInfo.pairs) : null;
             pairsToken = commandInfo.pairsToken;
             pairToken = commandInfo.pairToken;
         }
@@ -102,8 +101,8 @@ namespace CommonData.PushSDK
 
         /// <summary>
         /// Parses a device data line such as "DATA UPDATE USERINFO payload". Non-Data types return
-        /// null. A line with a single word also returns null. A line with two or three words throws
-        /// IndexOutOfRangeException, because index 3 is read unconditionally.
+        /// null. A line with a single word also returns null. A line with two or three words leaves
+        /// the missing subject or payload null.
         /// </summary>
         public static CommandInfo Get(CommandType type, String data)
         {
@@ -119,13 +118,13 @@ namespace CommonData.PushSDK
                 }
 
                 String operationRaw = splitted[OperationPosition];
-                String subjectRaw = splitted[SubjectPosition];
-                // Only the fourth word is kept. Any further space-separated words are dropped.
-                String payload = splitted[PayloadPosition];
+                String subjectRaw = splitted.Length > SubjectPosition ? splitted[SubjectPosition] : null;
+                // The payload is everything from the fourth word on, with its spaces kept.
+                String payload = splitted.Length > PayloadPosition ? String.Join(L.Space.ToString(), splitted.Skip(PayloadPosition)) : null;
 
                 CommandOperation operation = operationRaw.ParseEnum<CommandOperation>();
 
-                Enum subject = GetSubjectType(subjectRaw);
+                Enum subject = subjectRaw != null ? GetSubjectType(subjectRaw) : null;
 
                 result = Get(type, operation, subject, payload, false);
             }
