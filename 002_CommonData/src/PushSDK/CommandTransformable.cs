@@ -151,9 +151,9 @@ namespace CommonData.PushSDK
 
         public override string ToString()
         {
-            if (typeof(TDataType).IsAssignableFrom(typeof(IDeviceShippable)))
+            if (this is IDeviceShippable)
             {
-                string payload = (string)(CommandRecord)((IDeviceShippable)this).GetDevicePayload();
+                string payload = ((IDeviceShippable)this).GetDevicePayload();
                 return payload;
             }
             else
