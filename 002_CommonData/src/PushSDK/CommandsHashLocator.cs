@@ -39,8 +39,8 @@ namespace CommonData.PushSDK
         }
 
         /// <summary>
-        /// Creates the entry on first use and then looks it up. The lookup compares DbId with ==,
-        /// which is case-sensitive, while the set's equality ignores case. When the behaviour is
+        /// Creates the entry on first use and then looks it up. The lookup compares DbId ignoring
+        /// case, matching the set's equality. When the behaviour is
         /// off, this returns null.
         /// </summary>
         public static CommandsHash GetCommandsHash(string dbId)
@@ -49,7 +49,7 @@ namespace CommonData.PushSDK
                 return null;
 
             AddCommandsHash(dbId);
-            return m_commandsHash.SafeSingleOrDefault(c => c.DbId == dbId);
+            return m_commandsHash.SafeSingleOrDefault(c => string.Equals(c.DbId, dbId, System.StringComparison.OrdinalIgnoreCase));
         }
 
         public static bool HasBeenHashed<TCommand>(string dbId, TCommand command, out string outHash)
