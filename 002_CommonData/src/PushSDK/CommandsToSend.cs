@@ -60,7 +60,12 @@ namespace CommonData.PushSDK
             : this(serialNumber)
         {
             // Each record must already carry an id; a record without one makes .Value throw.
-            records.ForEach(r => SafeAddOrUpdate(r.GetIntId().Value, r));
+            records.ForEach(r =>
+            {
+                var id = r.GetIntId().Value;
+                m_currentId = Math.Max(m_currentId, id);
+                SafeAddOrUpdate(id, Shared.Common.Compression.StringCompression.Compress(r));
+            });
         }
 
         public string SerialNumber => m_serialNumber;
@@ -110,8 +115,8 @@ namespace CommonData.PushSDK
             
             projectedIds = pendingCommands.Select(c => c.Key);
 
-            // Max throws if nothing was taken, so calling this with no pending commands throws.
-            var projectedIdsMax = projectedIds.Max();
+            // Yields the default value when nothing was taken.
+            var projectedIdsMax = projectedIds.DefaultIfEmpty().Max();
 
             return base.SafeAggregate(pendingCommands, string.Empty, AddCommando);
         }
