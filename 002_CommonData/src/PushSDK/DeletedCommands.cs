@@ -369,8 +369,8 @@ namespace CommonData.PushSDK
         public String GetDevicePayload()
         {
             // Sends PIN and fingerprint ID separated by a tab and ending in a newline; EmployeeID
-            // must parse as long and FingerprintSN as int, otherwise this throws, which Validate
-            // does not check.
+            // must parse as long and FingerprintSN as int, otherwise this throws; Validate checks
+            // only FingerprintSN.
             return String.Format("{0}{1}{2}{3}",
                 LFingerprint.PINLabel, LCommon.Equal, long.Parse(EmployeeID), LCommon.Tab) +
                 String.Format("{0}{1}{2}{3}",
@@ -401,6 +401,11 @@ namespace CommonData.PushSDK
             if (String.IsNullOrEmpty(EmployeeID))
             {
                 result.AddError(ImportanceLevel.Breaking, "EmployeeID is mandatory.");
+            }
+
+            if (!int.TryParse(FingerprintSN, out _))
+            {
+                result.AddError(ImportanceLevel.Breaking, "FingerprintSN must be a valid number.");
             }
 
             return result;
