@@ -483,6 +483,10 @@ namespace CommonData.PushSDK
             this.ConferIdentity(serial, deviceId, null);
             this.m_timeStamp = timeStamp;
             this.m_pushProtocolVersion = pushProtocolVersion;
+            if (pushProtocolVersion != -1 && !string.IsNullOrEmpty(this.DeviceSN))
+            {
+                this.PushProtocolVersion = pushProtocolVersion;
+            }
             // These zeros are only placeholders; UpdateUTCDST below replaces them with the values
             // carried by the Utc record.
             this.m_utc = 0;
