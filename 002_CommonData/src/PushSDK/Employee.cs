@@ -89,6 +89,7 @@ namespace CommonData.PushSDK
             this.Card = employee.Card;
             this.Grp = employee.Grp;
             this.TZ = employee.TZ;
+            this.Verify = employee.Verify;
             this.Enabled = employee.Enabled;
             this.ExpirationPolicy = employee.ExpirationPolicy;
             this.DismissalDate = employee.DismissalDate;
@@ -396,15 +397,23 @@ namespace CommonData.PushSDK
             unchecked
             {
                 // Hashes only id, alias, privileges, password and card, a subset of what Equals
-                // compares. The id is hashed as text while Equals compares it as a number.
+                // compares. A numeric id is hashed by its number, as Equals compares it.
                 return ((((this.EmployeeID != null
-                                      ? StringComparer.InvariantCultureIgnoreCase.GetHashCode(this.EmployeeID)
+                                      ? HashEmployeeId(this.EmployeeID)
                                       : 0) * 397 ^
                               (Alias.Value != null ? StringComparer.InvariantCultureIgnoreCase.GetHashCode(Alias.Value) : 0)) * 397 ^
                      (Privileges.Value != null ? StringComparer.InvariantCultureIgnoreCase.GetHashCode(Privileges.Value) : 0)) * 397 ^
                      (Passwd.Value != null ? StringComparer.InvariantCultureIgnoreCase.GetHashCode(Passwd.Value) : 0)) * 397 ^
                      (Card.Value != null ? StringComparer.InvariantCultureIgnoreCase.GetHashCode(Card.Value) : 0);
             }
+        }
+
+        private static int HashEmployeeId(string employeeId)
+        {
+            long id;
+            return long.TryParse(employeeId, out id)
+                       ? id.GetHashCode()
+                       : StringComparer.InvariantCultureIgnoreCase.GetHashCode(employeeId);
         }
 
         public int CompareTo(Employee other)
