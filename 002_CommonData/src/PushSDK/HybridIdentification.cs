@@ -98,14 +98,19 @@ namespace CommonData.PushSDK
 
             set
             {
-                // Assigning a list only replaces subtypes when an entry of this type already
-                // exists; each item goes through the pair indexer.
+                // Assigning a list stores each item through the pair indexer, whether or not an
+                // entry of this type already exists.
                 int index = this.SafeIndexOf(mb => mb.Type.Equals(multiBioType));
 
                 if (index < 0)
                 {
                     HybridIdentification bioIdentification =
                         Create(new[] { multiBioType }, null);
+
+                    foreach (MultiBio mb in value)
+                    {
+                        this[multiBioType, mb.SubType] = mb;
+                    }
 
                     this.SafeSort();
                 }
