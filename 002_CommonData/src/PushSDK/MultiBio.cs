@@ -128,10 +128,10 @@ namespace CommonData.PushSDK
         public void AddOrUpdate(BioData.BioDataType bioType, Object value)
         {
             // A new key is first added with the default of the incoming value's runtime type,
-            // which is then overwritten below. A null value throws here on GetType.
+            // which is then overwritten below. A null value is first added as null.
             if (!this.bioValues.ContainsKey(bioType))
             {
-                this.bioValues.Add(bioType, value.GetType().GetDefaultValue());
+                this.bioValues.Add(bioType, value?.GetType().GetDefaultValue());
             }
 
             // The value is round-tripped through its string form, so the stored object is whatever
