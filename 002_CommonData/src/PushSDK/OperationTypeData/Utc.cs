@@ -11,7 +11,7 @@ namespace CommonData.PushSDK.OperationTypeData
 {
     /// <summary>
     /// A UTC setting is either a time zone id (ApplyTimeZone) or explicit UTC and DST hour values.
-    /// Equality and hashing switch on this mode.
+    /// Equality switches on this mode.
     /// </summary>
     public class Utc : CommandTransformable<Utc>
     {
@@ -150,10 +150,8 @@ namespace CommonData.PushSDK.OperationTypeData
         {
             unchecked
             {
-                // In time-zone mode only the id is hashed. A time-zone instance that Equals a
-                // numeric one can still hash differently.
-                if (ApplyTimeZone) return this.IdTimeZone.GetHashCode() * 397;
-                return (this.DeviceUtc.GetHashCode() * 397) ^ (this.DeviceDSTOffset.GetHashCode());
+                // A time-zone instance can Equal a numeric one, so all instances share one hash.
+                return 397;
             }
         }
 
