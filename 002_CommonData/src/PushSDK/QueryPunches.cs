@@ -74,15 +74,14 @@ namespace CommonData.PushSDK
         public SDKValidationResult<QueryPunches> Validate()
         {
             var result = new SDKValidationResult<QueryPunches>(this);
-            // Only one bound is required to pass validation.
-            if (string.IsNullOrEmpty(StartTime) && string.IsNullOrEmpty(EndTime))
+            // Both bounds are required to pass validation.
+            if (string.IsNullOrEmpty(StartTime) || string.IsNullOrEmpty(EndTime))
             {
-                result.AddError(ImportanceLevel.Mandatory, $"Either {LFilter.StartTimeLabel} or {LFilter.EndTimeLabel} is mandatory.");
+                result.AddError(ImportanceLevel.Mandatory, $"Both {LFilter.StartTimeLabel} and {LFilter.EndTimeLabel} are mandatory.");
                 return result;
             }
 
-            // When a start time is given, only the start time is checked and the end time is not
-            // looked at, even if it is also set.
+            // The start time is checked first, then the end time.
             if (!string.IsNullOrEmpty(StartTime))
             {
                 // Length is checked first because the substring split below assumes at least eight
@@ -105,7 +104,7 @@ namespace CommonData.PushSDK
                     result.AddError(ImportanceLevel.Mandatory, $"{time} format must be {{HHmmss}}.");
                 }
             }
-            else
+            if (!string.IsNullOrEmpty(EndTime))
             {
                 if (EndTime.Length != 14)
                 {
