@@ -49,7 +49,7 @@ namespace CommonData
             {
                 return false;
             }
-            result = true;
+            result = false;
 
             /************************************/
             return result;
@@ -60,9 +60,9 @@ namespace CommonData
         /// cannot be parsed makes DateTime.Parse throw.
         /// </summary>
         public bool Validate(string option, object? lowerLimit, object? upperLimit) =>
-            !Validate(option) || Parse(option, null) != null 
+            Validate(option) && Parse(option, null) != null 
                 ? Parse(option, null).Value.IsInRange(Parse(lowerLimit, true).Value, Parse(upperLimit, false).Value, true, true) 
-                : true;
+                : false;
     }
 
     /*--------------------------------------------------------------------------*/
