@@ -53,7 +53,7 @@ namespace CommonData
                                             ? $"{(int)defaultValue}"
                                             : $"{value.ToInt()}",
                         TypeCode.Int64 => IsDefault(value)
-                                            ? $"{(long)defaultValue}"
+                                            ? $"{Convert.ToInt64(defaultValue)}"
                                             : $"{value.ToLong()}",
                         TypeCode.Boolean => (IsDefault(value) 
                                             ? (bool)defaultValue
