@@ -21,13 +21,16 @@ namespace CommonData
 		/// </summary>
 		public bool Validate(string option, object lowerLimit, object upperLimit)
 		{
+			if (!Validate(option))
+				return false;
+
 			// Passing null as isLower makes an empty option parse to null rather than to a
 			// boundary version.
 			var version = Parse(option, null);
 
 			// An option that passes the format check but parses to null is accepted before any
 			// range check.
-			if (Validate(option) && version is null)
+			if (version is null)
 				return true;
 			
 			// An empty lower limit becomes MinVersion and an empty upper limit becomes MaxVersion,
