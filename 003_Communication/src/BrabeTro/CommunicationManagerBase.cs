@@ -347,7 +347,7 @@ namespace BrabeTro
                 {
                     bAbierto = device.OpenDoor();
                 }
-                if (online) device.Disconnect();
+                if (!online) device.Disconnect();
 
                 return bAbierto;
             }
