@@ -42,8 +42,8 @@ namespace Communication.DeviceClasses
 
         #region Defaults
         /// <summary>
-        /// Shared fallback for every instance built without a load, so all of them hold the same
-        /// object and a change to it is seen by each one.
+        /// Default load settings; instances built without a load each get their own fresh load
+        /// rather than this object.
         /// </summary>
         static private readonly EmployeeDeviceLoad Default = new EmployeeDeviceLoad();
         #endregion
@@ -53,11 +53,11 @@ namespace Communication.DeviceClasses
 
         #region Constructors
         /// <summary>
-        /// A null load falls back to the shared default, so Load is never null after construction.
+        /// A null load falls back to a fresh default load, so Load is never null after construction.
         /// </summary>
         public EmployeeDeviceInfo( string companyId, EmployeeDeviceLoad load = null )
         {
-            Load = load ?? Default;
+            Load = load ?? new EmployeeDeviceLoad();
 			m_companyId = companyId;
 
             // Collections start empty rather than null, so HasSplittedFaceTemplates and callers
