@@ -351,13 +351,12 @@ namespace Communication.DeviceHandlers
 
     private void TaskCompleted(Task<TaskExecResultItem> lastTask)
     {
-      // Reading Result on a faulted task throws, so this line does not recover the result.
-      if (lastTask.Exception != null)
-      {
-        lastTask.Result.Ok = false;
-      }
+      // Reading Result on a faulted task throws, so a failed result is built instead.
+      TaskExecResultItem result = lastTask.Exception != null
+                                  ? new TaskExecResultItem { Ok = false }
+                                  : lastTask.Result;
 
-      OnExecuteOrdersAsyncFinished?.Invoke(this, lastTask.Result);
+      OnExecuteOrdersAsyncFinished?.Invoke(this, result);
     }
     #endregion
 
@@ -842,6 +841,10 @@ namespace Communication.DeviceHandlers
       {
         result = ConnectSynchronous();
       }
+      else
+      {
+        result = _online;
+      }
 
       if (!result)
       {
@@ -1311,6 +1314,7 @@ namespace Communication.DeviceHandlers
       int ignoredCount = 0;
       int updatedCount = 0;
       int invalidCount = 0;
+      int dbErrorCount = 0;
       bool writeError = true;
 
       SavePunchResult saveResult = SavePunchResult.Ok;
@@ -1417,11 +1421,14 @@ namespace Communication.DeviceHandlers
               case SavePunchResult.InvalidTime:
                 ++invalidCount;
                 break;
+              case SavePunchResult.DbError:
+                ++dbErrorCount;
+                break;
             }
 
             // The log is cleared only when deletion is enabled, every record the terminal now
-            // holds has been read in this run, and no punch was rejected for an invalid time. This
-            // keeps records that were not stored from being wiped.
+            // holds has been read in this run, and no punch was rejected for an invalid time or
+            // failed with a database error. This keeps records that were not stored from being wiped.
             if (saveResult != SavePunchResult.DbError)
             {
               // This re-reads the count after each punch, so it costs one device round trip per
@@ -1429,7 +1436,8 @@ namespace Communication.DeviceHandlers
               int currentTerminalCount = GetAttendanceRecordsCount();
               if (comm_manager.PunchManager.PunchesSettings.DeleteAfterDownload
                   && reads.Count == currentTerminalCount
-                  && invalidCount == 0)
+                  && invalidCount == 0
+                  && dbErrorCount == 0)
               {
                 ClearGeneralLogData();
               }
@@ -1644,12 +1652,12 @@ namespace Communication.DeviceHandlers
     {
       bool communicationResult = ConnectSynchronous();
 
-      // A failed connect still reports Ok = true.
+      // A failed connect reports Ok = false.
       if (!communicationResult)
       {
         var result = new TaskExecResultItem
         {
-          Ok = true
+          Ok = false
         };
         return result;
       }
@@ -2792,10 +2800,12 @@ namespace Communication.DeviceHandlers
 
     private TaskExecResultItem SetDeviceBaseTimeZone(CommonData.Devices.DSTInfo dstInfo)
     {
-      // Returns null when there is no DST info, and the callers then read .Ok on that null.
+      // With no DST info there is nothing to set, so an ok result is returned.
       if (dstInfo == null)
       {
-        return null;
+        var skipped = TaskExecResult.CreateTaskResultItem(Orders.CofingDeviceTimeZone);
+        skipped.Ok = true;
+        return skipped;
       }
 
       // basic configurations, activating dst complementary settings on the device firmware
