@@ -41,10 +41,6 @@ namespace Communication.DeviceHandlers {
 
 				case DSTBehaviour.DisableDST:
 				case DSTBehaviour.UseTimeZone: {
-					// Cleared before sending; if the command fails the method returns with the
-					// flag already cleared.
-					device.MustSendDSTClientConfig = false;
-
 					object deviceCommandParameters = null;
 
 					if (device.DSTMode == DSTBehaviour.UseTimeZone) {
@@ -65,6 +61,8 @@ namespace Communication.DeviceHandlers {
 					if(device.ExecuteOrders(deviceCommand).Ok == false)
 						return;
 
+					// Cleared only once the command succeeded; on failure the resend stays pending.
+					device.MustSendDSTClientConfig = false;
 					break;
 				}
 				case DSTBehaviour.OperationSystem:
@@ -89,9 +87,10 @@ namespace Communication.DeviceHandlers {
 				return;
 			}
 
-			// For OperationSystem mode, the flag is cleared even if the command fails.
+			// For OperationSystem mode, the flag is cleared only if the command succeeds.
 			deviceCommand = new DeviceCommands(Orders.UserSettings);
-			device.ExecuteOrders(deviceCommand);
+			if (device.ExecuteOrders(deviceCommand).Ok == false)
+				return;
 
 			device.MustSendDSTClientConfig = false;
 
