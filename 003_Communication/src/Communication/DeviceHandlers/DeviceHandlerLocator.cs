@@ -36,7 +36,7 @@ namespace Communication.DeviceHandlers {
     };
 
     private static Func<string, Func<DeviceHandler, string>, DeviceHandler, bool> ByDeviceCriteria =
-	    (id, deviceSelector, device) => deviceSelector(device).Equals(id);
+	    (id, deviceSelector, device) => string.Equals(deviceSelector(device), id);
 
 	private static ThreadSafeDictionaryBase<string, DeviceHandler>.KeySelector DeviceKeySelector => d => {
 		return CompanyDeviceIdSelector(d.DbId, d.DeviceID);
@@ -74,8 +74,9 @@ namespace Communication.DeviceHandlers {
           if(communicationManager != null)
 						existentDevice.comm_manager = communicationManager;
           AddDevice(existentDevice, subscriber, raiser, dstTaskManager);
-          // Assumes DSTConfig is non-null for devices already in memory; a null value throws here.
-          existentDevice.LaunchUTCDST(existentDevice, existentDevice.GetEventArgs(OperationTypeData.Utc.Create(existentDevice.ConnectionType, existentDevice.DSTConfig.Id, OperationTypeData.DSTAction.Set)));
+          // Devices already in memory without DST data skip the relaunch.
+          if (existentDevice.DSTConfig != null)
+            existentDevice.LaunchUTCDST(existentDevice, existentDevice.GetEventArgs(OperationTypeData.Utc.Create(existentDevice.ConnectionType, existentDevice.DSTConfig.Id, OperationTypeData.DSTAction.Set)));
         }
         return true;
       }
@@ -154,11 +155,12 @@ namespace Communication.DeviceHandlers {
 	internal static void AddDevice(DeviceHandler device, Action<DeviceHandler> subscriber, Action<DeviceHandler> raiser,
 	    IDSTTaskManager dstTaskManager = null) {
 
-		// Stored first so the action below finds the entry and can report whether it is new.
+		// Checked before storing, since the entry is already in place when the action below runs.
+		bool existed = Exists(device.DbId, device.DeviceID);
 		AddOrUpdateDevice(device);
 		m_devices.SafeApplyAction(device, (d, isNew, tsDictionary) => {
 			// New entries subscribe; existing disconnected ones reconnect.
-			if(isNew)
+			if(!existed)
 				d.Subscribe();
 			else if(d.IsConnected == false)
 				d.Connect();
@@ -268,14 +270,14 @@ namespace Communication.DeviceHandlers {
       // DST tasks are released before removal so no task keeps a removed device.
       if(dstTaskManager != null)
 			  m_devices.SafeApplyAction(d => {
-			    // A null deviceIds removes all of the company's devices.
-			    return d.DbId == companyId && (deviceIds == null || deviceIds.Contains(d.DeviceID));
+			    // A null or empty deviceIds removes all of the company's devices.
+			    return d.DbId == companyId && (deviceIds == null || deviceIds.Length == 0 || deviceIds.Contains(d.DeviceID));
 			  }, (d, isNew, tsDictionary) => {
 			    d.DisconnectDST(ref dstTaskManager);
 			  });
             
 		  var counter = m_devices.SafeRemove(d => {
-	      return d.DbId == companyId && (deviceIds == null || deviceIds.Contains(d.DeviceID));
+	      return d.DbId == companyId && (deviceIds == null || deviceIds.Length == 0 || deviceIds.Contains(d.DeviceID));
 	    });
 	    // Logs only when something was removed; the count is the return value.
 	    if(counter != 0) {
