@@ -60,7 +60,7 @@ namespace Communication.DeviceHandlers
                 // A missing hiring or dismissal date is sent as an empty string instead of a
                 // formatted date.
                 string startDate = employeeToUpload.HiringDate != null ? GetDateForSDKFromDBFormat(employeeToUpload.HiringDate) : string.Empty;
-                string endDate = employeeToUpload.DismissalDate != null ? GetDateForSDKFromDBFormat(employeeToUpload.DismissalDate) : string.Empty;
+                string endDate = employeeToUpload.DismissalDate != null ? GetDateForSDKFromDBFormat(employeeToUpload.DismissalDate, false) : string.Empty;
 
                 retval = Zk.SetUserValidDate(dwMachineNumber, code.ToString(), (int)employeeToUpload.ExpirationPolicy, 0, startDate, endDate);
             }
