@@ -26,8 +26,8 @@ namespace Communication.NewDeviceHandlers
 
         /// <summary>
         /// Keys whose StateCode is not an integer are skipped silently. On the first SetShortkey
-        /// failure the exception is thrown before StopSDK runs, and keys already written stay on
-        /// the device.
+        /// failure the connection is stopped and the exception is thrown, and keys already written
+        /// stay on the device.
         /// </summary>
         public override void SetFunctionKeys(FunctionKeysConfig config)
         {
@@ -48,7 +48,9 @@ namespace Communication.NewDeviceHandlers
                     // argument. The time string holds seven entries, one for each day of the week.
                     if ( !sdk.SetShortkey( machineId, functionKey, functionKeyName, stateName, purpose, machineState, stateName, stateText, 0, "2400;2400;2400;2400;2400;2400;2400" ) )
                     {
-                        throw new FunctionKeysException(GetLastError( sdk ) , null, this.m_device );
+                        var keyError = GetLastError( sdk );
+                        StopSDK( sdk );
+                        throw new FunctionKeysException(keyError , null, this.m_device );
                     }
                 }
             }
@@ -61,8 +63,8 @@ namespace Communication.NewDeviceHandlers
         }
 
         /// <summary>
-        /// Writes one option and refreshes the device. If the write fails, the exception leaves the
-        /// connection open.
+        /// Writes one option and refreshes the device. If the write fails, the connection is stopped
+        /// before the exception is thrown.
         /// </summary>
         public void SetSystemOption(string parameter , string value)
         {
@@ -70,7 +72,9 @@ namespace Communication.NewDeviceHandlers
             int machineId = int.Parse(m_device.DeviceID);
             if ( !sdk.SetSysOption(  machineId , parameter, value ) )
             {
-                throw new SysOptionException(GetLastError( sdk ), m_device );
+                var optionError = GetLastError( sdk );
+                StopSDK( sdk );
+                throw new SysOptionException(optionError, m_device );
             }
             sdk.RefreshData( machineId );
             StopSDK( sdk );
