@@ -79,6 +79,7 @@ namespace TelneBex.FileBackup
             string sGoalUsr = "";
             string sUsrCod = "";
             List<BrabeTro.FingerprintTemplate> currentFps = null;
+            EmployeeDeviceInfo currentEmp = null;
             if (Utils.Functions.OpenFile(m_filename, out sr))
             {
                 lst = new List<EmployeeDeviceInfo>();
@@ -91,7 +92,7 @@ namespace TelneBex.FileBackup
                     EmployeeDeviceInfo empInfo = new EmployeeDeviceInfo(null, null);
                     Application.DoEvents();
                     line = sr.ReadLine();
-                    // Column layout read back: code 0-4, name 17-24, password 25-29, privileges
+                    // Column layout read back: code 0-4, card 6-15, name 17-24, password 25-29, privileges
                     // 30-31, enabled flag 32, finger id 34-35, template from 36 onward. A line
                     // shorter than 33 characters throws.
                     empInfo.Code = line.Substring(0, 5);
@@ -107,13 +108,15 @@ namespace TelneBex.FileBackup
                         empInfo.Password = line.Substring(25, 5);
                         empInfo.Privileges = Utils.Conversor.StringToInt(line.Substring(30, 2));
                         empInfo.Enabled = Utils.Conversor.StringToBool(line.Substring(32, 1));
+                        empInfo.Card = line.Substring(6, CodeLengths.BadgeNumber);
                         currentFps = fps;
+                        currentEmp = empInfo;
                         lst.Add(empInfo);
                     }
-                    // A line longer than 33 characters carries a fingerprint. For example, if
-                    // character 33 is a marker and 34-35 hold "03", that gives finger 3, and the
-                    // template is the rest of the line.
-                    if (line.Length > 33) //Trae huella??
+                    // A line longer than 33 characters carries a fingerprint when character 33 is
+                    // the F marker. For example, if 34-35 hold "03", that gives finger 3, and the
+                    // template is the rest of the line. A C marker there carries the face template.
+                    if (line.Length > 33 && line[33] == 'F') //Trae huella??
                     {
                         BrabeTro.FingerprintTemplate fp = new BrabeTro.FingerprintTemplate();
                         fp.FingerId = Utils.Conversor.StringToInt(line.Substring(34, 2));
@@ -122,6 +125,8 @@ namespace TelneBex.FileBackup
                         // not to the object built for this line.
                         currentFps.Add(fp);
                     }
+                    else if (line.Length > 33 && line[33] == 'C')
+                        currentEmp.FaceTemplate = line.Substring(34);
                 }
                 sr.Close();
                 return lst;
