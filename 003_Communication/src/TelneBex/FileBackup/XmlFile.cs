@@ -238,6 +238,31 @@ namespace TelneBex.FileBackup
                             empInfo.Fingerprints = fps;
                             break;
 
+                        case "Faces":
+                            List<BrabeTro.FaceTemplate> fcs = new List<BrabeTro.FaceTemplate>();
+                            foreach (XmlNode child2 in child.ChildNodes)
+                            {
+                                BrabeTro.FaceTemplate fc = new BrabeTro.FaceTemplate();
+                                foreach (XmlNode child3 in child2.ChildNodes)
+                                    switch (child3.Name)
+                                    {
+                                        case "EmployeeId":
+                                            fc.EmployeeId = child3.InnerText;
+                                            break;
+
+                                        case "FaceId":
+                                            fc.FaceId = Utils.Conversor.StringToInt(child3.InnerText);
+                                            break;
+
+                                        case "Template":
+                                            fc.Template = child3.InnerText;
+                                            break;
+                                    }
+                                fcs.Add(fc);
+                            }
+                            empInfo.Faces = fcs;
+                            break;
+
                         // The single photo maps to FaceTemplate, the same field the text format
                         // appends after the face marker.
                         case "Photo":
