@@ -123,10 +123,10 @@ namespace BrabeTro
 
         public int GetHashCode(BiometryTemplate obj)
         {
-            // Joins the same three fields that Equals compares. The id keeps its case here while
-            // Equals ignores case, so two ids that differ only in case can fall into different
-            // hash buckets.
-            return string.Format("{0}{1}{2}", obj.EmployeeId, obj.Tipo, obj.Numero).GetHashCode();
+            // Joins the same three fields that Equals compares. The id is hashed ignoring case,
+            // as Equals compares it, so ids that differ only in case share a hash bucket.
+            int idHash = obj.EmployeeId == null ? 0 : StringComparer.InvariantCultureIgnoreCase.GetHashCode(obj.EmployeeId);
+            return string.Format("{0}|{1}|{2}", idHash, obj.Tipo, obj.Numero).GetHashCode();
         }
     }
 
