@@ -252,17 +252,20 @@ namespace Communication
 								break;
 							case DbRowState.Modify:
 							{
-								// The count is checked first so that Single() is called only when
-								// a template exists. A pending Modify whose template is gone since
+								// The count is checked first so that templates are read only when
+								// one exists. A pending Modify whose template is gone since
 								// produces no entry.
-								BiometryTemplate? template = CountBiometries(idEmpleado, numero, null, null, null, BioDataType.FP50) <= 0L
-									? (BiometryTemplate?)null
-									: GetBiometries(idEmpleado, numero, null, null, BioDataType.FP50).Single();
+								List<BiometryTemplate> templates = CountBiometries(idEmpleado, numero, null, null, null, BioDataType.FP50) <= 0L
+									? new List<BiometryTemplate>()
+									: GetBiometries(idEmpleado, numero, null, null, BioDataType.FP50);
 
-								Fingerprint fingerprint = template?.AdaptTo<Fingerprint>();
-								if (fingerprint != null)
+								foreach (BiometryTemplate template in templates)
 								{
-									fingerprints.Add(fingerprint);
+									Fingerprint fingerprint = template.AdaptTo<Fingerprint>();
+									if (fingerprint != null)
+									{
+										fingerprints.Add(fingerprint);
+									}
 								}
 							}
 								break;
@@ -741,7 +744,8 @@ namespace Communication
 					hasErrors = false;
 					break;
 				default:
-					return true;
+					hasErrors = false;
+					break;
 			}
 
 			IDBTransactionManager.ManageCloseTransaction(manager, transaction, ref hasErrors);
@@ -861,7 +865,7 @@ namespace Communication
 				version,
 				format.GetHashCode().ToString(),
 				template,
-				format.GetHashCode().ToString()
+				"0"
 			};
 		}
 
