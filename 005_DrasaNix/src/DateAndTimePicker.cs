@@ -319,7 +319,7 @@ namespace DrasaNix
 
                     //After a value is set for a null control, the control should lose it's null status
                     IsNull = false;
-                    this.calendar.Value = value;
+                    this.calendar.Value = _value;
                     this.Invalidate(this.Region);
                     if (this.ValueChanged != null)
                     {
@@ -586,7 +586,7 @@ namespace DrasaNix
                 {
                     NewYear = NewYear + 1900;
                 }
-                Value = new DateTime(NewYear, Value.Month, Value.Day);
+                Value = new DateTime(NewYear, Value.Month, Math.Min(Value.Day, DateTime.DaysInMonth(NewYear, Value.Month)));
                 // -1 marks no year in progress and returns Text to the plain format.
                 NewYear = -1;
             }
@@ -907,7 +907,7 @@ namespace DrasaNix
                             if (LengthOfNumber == 4)
                             {
                                 DateTime TempValue;
-                                TempValue = new DateTime(NewYear, Value.Month, Value.Day);
+                                TempValue = new DateTime(NewYear, Value.Month, Math.Min(Value.Day, DateTime.DaysInMonth(NewYear, Value.Month)));
                                 // Only a four-digit year reaches Value. A year outside
                                 // MinDate..MaxDate discards the typed digits instead of being
                                 // clamped. Shorter entries stay pending and are committed in
@@ -1057,15 +1057,17 @@ namespace DrasaNix
             // selection and the text after. X1 and X2 come from measured prefix widths.
             if ((SelectionLength > 0) && this.Focused)
             {
-                float X1 = GetTextSize(g, visibleText.Substring(0, SelectionStart), currentStyle.Font, this.Size).Width + textPosition.X + 2;
-                float X2 = GetTextSize(g, visibleText.Substring(0, (SelectionStart + SelectionLength)), currentStyle.Font, this.Size).Width + textPosition.X + 2;
+                int selStart = Math.Min(SelectionStart, visibleText.Length);
+                int selEnd = Math.Min(SelectionStart + SelectionLength, visibleText.Length);
+                float X1 = GetTextSize(g, visibleText.Substring(0, selStart), currentStyle.Font, this.Size).Width + textPosition.X + 2;
+                float X2 = GetTextSize(g, visibleText.Substring(0, selEnd), currentStyle.Font, this.Size).Width + textPosition.X + 2;
 
                 // The highlight starts 1 px left of X1. The later pieces are drawn 2 px left of
                 // their X to undo the +2 added when measuring.
                 g.FillRectangle(SystemBrushes.Highlight, X1 - 1, textPosition.Y, X2 - X1 + 1, currentStyle.Font.Height);
-                g.DrawString(visibleText.Substring(0, SelectionStart), currentStyle.Font, new SolidBrush(currentStyle.TextColor), textPosition.X, textPosition.Y);
-                g.DrawString(visibleText.Substring(SelectionStart, SelectionLength), currentStyle.Font, SystemBrushes.HighlightText, X1 - 2, textPosition.Y);
-                g.DrawString(visibleText.Substring(SelectionStart + SelectionLength, Text.Length - (SelectionStart + SelectionLength)), currentStyle.Font, new SolidBrush(currentStyle.TextColor), X2 - 2, textPosition.Y);
+                g.DrawString(visibleText.Substring(0, selStart), currentStyle.Font, new SolidBrush(currentStyle.TextColor), textPosition.X, textPosition.Y);
+                g.DrawString(visibleText.Substring(selStart, selEnd - selStart), currentStyle.Font, SystemBrushes.HighlightText, X1 - 2, textPosition.Y);
+                g.DrawString(visibleText.Substring(selEnd, visibleText.Length - selEnd), currentStyle.Font, new SolidBrush(currentStyle.TextColor), X2 - 2, textPosition.Y);
             }
             else
             {
