@@ -944,16 +944,18 @@ namespace DrasaNix
             // piece.
             if (this.SelectionLength > 0 && this.Focused)
             {
-                var selectBeginX = GetTextSize(g, visibleText.Substring(0, SelectionStart), currentStyle.Font, Size).Width + textPosition.X + 2;
-                var selectEngX = GetTextSize(g, visibleText.Substring(0, SelectionStart + SelectionLength), currentStyle.Font, Size).Width + textPosition.X + 2;
+                int selStart = Math.Min(SelectionStart, visibleText.Length);
+                int selEnd = Math.Min(SelectionStart + SelectionLength, visibleText.Length);
+                var selectBeginX = GetTextSize(g, visibleText.Substring(0, selStart), currentStyle.Font, Size).Width + textPosition.X + 2;
+                var selectEngX = GetTextSize(g, visibleText.Substring(0, selEnd), currentStyle.Font, Size).Width + textPosition.X + 2;
 
                 g.FillRectangle(SystemBrushes.Highlight, selectBeginX - 1, textPosition.Y, selectEngX - selectBeginX + 1, currentStyle.Font.Height);
 
-                g.DrawString(visibleText.Substring(0, SelectionStart), currentStyle.Font, new SolidBrush(currentStyle.TextColor), textPosition.X, textPosition.Y);
+                g.DrawString(visibleText.Substring(0, selStart), currentStyle.Font, new SolidBrush(currentStyle.TextColor), textPosition.X, textPosition.Y);
 
-                g.DrawString(visibleText.Substring(SelectionStart, SelectionLength), currentStyle.Font, SystemBrushes.HighlightText, selectBeginX - 2, textPosition.Y);
+                g.DrawString(visibleText.Substring(selStart, selEnd - selStart), currentStyle.Font, SystemBrushes.HighlightText, selectBeginX - 2, textPosition.Y);
 
-                g.DrawString(visibleText.Substring(SelectionStart + SelectionLength, Text.Length - (SelectionStart + SelectionLength)), currentStyle.Font, new SolidBrush(currentStyle.TextColor), selectEngX - 2, textPosition.Y);
+                g.DrawString(visibleText.Substring(selEnd), currentStyle.Font, new SolidBrush(currentStyle.TextColor), selectEngX - 2, textPosition.Y);
             }
             else
             {
@@ -994,7 +996,7 @@ namespace DrasaNix
             // Text is drawn.
             if (width > Width - 4)
             {
-                int newLenght = SearchPointedChar(Width * 100 / width, Width);
+                int newLenght = SearchPointedChar(Math.Min(Text.Length, Text.Length * (Width * 100 / width) / 100), Width);
                 return Text.Substring(0, newLenght);
             }
             return Text;
@@ -1615,7 +1617,7 @@ namespace DrasaNix
         private string InputChars = "hms";
         private DataType defaultType = DataType.Hour;
         private int maxGroup = -1;
-        private int maxHours;
+        private int maxHours = 24;
         private int selectedGroup = -1;
         private Button _buttonUp = new Button();
         private Button _buttonDown = new Button();
