@@ -36,12 +36,12 @@ namespace DrasaNix
             BottomRight = BottomRight << 1;
 
             GraphicsPath RoundRect = new GraphicsPath();
-            // Corners that share an edge are clamped in pairs against twice that edge's length, so
+            // Corners that share an edge are clamped in pairs against that edge's length, so
             // adjacent arcs cannot overrun each other.
-            CornerAdjust(ref TopLeft, ref TopRight, width * 2);
-            CornerAdjust(ref BottomLeft, ref BottomRight, width * 2);
-            CornerAdjust(ref TopLeft, ref BottomLeft, height * 2);
-            CornerAdjust(ref TopRight, ref BottomRight, height * 2);
+            CornerAdjust(ref TopLeft, ref TopRight, width);
+            CornerAdjust(ref BottomLeft, ref BottomRight, width);
+            CornerAdjust(ref TopLeft, ref BottomLeft, height);
+            CornerAdjust(ref TopRight, ref BottomRight, height);
 
             // A zero-length line still adds the corner point, so the straight edges meet at a
             // square corner.
@@ -178,8 +178,8 @@ namespace DrasaNix
                     cblend.Colors[2] = image.GetPixel(0, image.Height - 1);
                     cblend.Colors[3] = image.GetPixel(0, image.Height - 1);
                     cblend.Positions[0] = 0f;
-                    cblend.Positions[1] = 0.5f;
-                    cblend.Positions[2] = 0.335f;
+                    cblend.Positions[1] = 0.335f;
+                    cblend.Positions[2] = 0.5f;
                     cblend.Positions[3] = 1f;
                     break;
                 case GradientStyle.Linear:
