@@ -22,6 +22,7 @@ namespace DrasaNix
 				}
 				components.Dispose();
 			}
+			base.Dispose(disposing);
 		}
 
 		#region Component Designer generated code
