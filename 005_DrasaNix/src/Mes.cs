@@ -68,7 +68,6 @@ namespace DrasaNix
 
 		public Mes()
 		{
-			Dispose();
 			InitializeComponent();
 			LoadCalendar();
         }
@@ -397,11 +396,11 @@ namespace DrasaNix
 					Days[d].WorkdayId = string.Empty;
 				}
 			}
-			// The grid is refilled before Month and Year are reset. The Month setter refills again
-			// only when the month actually changes.
-			this.FillDays();
+			// The grid is refilled after Month and Year are reset. The Month setter also refills
+			// when the month actually changes.
 			Month = DateTime.Now.Month;
 			Year = DateTime.Now.Year;
+			this.FillDays();
 			SelectedDays.Clear();
 		}
 		#endregion
