@@ -34,6 +34,11 @@ namespace DrasaNix
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
             base.Dispose(disposing);
         }
 
