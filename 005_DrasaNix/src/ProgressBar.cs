@@ -41,7 +41,11 @@ namespace DrasaNix
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            e.Graphics.DrawString(Text, Font, new SolidBrush(ForeColor), 0, 0);
+            using (SolidBrush brush = new SolidBrush(ForeColor))
+            {
+                e.Graphics.DrawString(Text, Font, brush, 0, 0);
+                e.Graphics.FillRectangle(brush, _move, 0, Width - 14 - 4 > 0 ? 10 : 0, Height);
+            }
         }
 
         protected override void OnVisibleChanged(EventArgs e)
