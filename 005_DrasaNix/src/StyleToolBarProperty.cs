@@ -35,12 +35,12 @@ namespace DrasaNix
         }
 
         /// <summary>
-        /// DefaultValue only tells the designer what counts as a default; the field itself starts
-        /// at 0, so a value of 1 is still serialized.
+        /// DefaultValue only tells the designer what counts as a default; it matches the field's
+        /// initial value of 0, so a value of 1 is serialized.
         /// </summary>
         [NotifyParentProperty(true)]
         [RefreshProperties(RefreshProperties.All)]
-        [DefaultValue(1)]
+        [DefaultValue(0)]
         public int BorderWidth { get; set; }
     }
 }
