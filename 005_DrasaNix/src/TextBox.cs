@@ -55,7 +55,9 @@ namespace DrasaNix
 			// control instead of from the hidden inner box.
 			if (keyData == (Keys.Back | Keys.LButton | Keys.Shift))
 			{
-				GetPreviousControl(m_parent).Select();
+				Control previous = GetPreviousControl(m_parent);
+				if (previous != null)
+					previous.Select();
 				return true;
 			}
 
@@ -70,6 +72,8 @@ namespace DrasaNix
 		private Control GetPreviousControl(Control current)
 		{
 			current = current.Parent.GetNextControl(current, false);
+			if (current == null)
+				return null;
 
 			// no puede seleccionarse... 
 			if (!current.CanSelect)
@@ -496,8 +500,9 @@ namespace DrasaNix
 
 			protected void control_KeyPress(object sender, KeyPressEventArgs e)
 			{
-				// Backspace is always let through so text can be deleted in every data type.
-				if (e.KeyChar != 8)
+				// Backspace and other control characters are always let through so text can be
+				// deleted, copied, cut, pasted and selected in every data type.
+				if (!Char.IsControl(e.KeyChar))
 				{
 					switch (this.DataType)
 					{
