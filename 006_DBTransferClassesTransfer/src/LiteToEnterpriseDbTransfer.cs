@@ -204,14 +204,15 @@ namespace DBTransfer.Classes.Transfer
 
         /// <summary>
         /// Settings for one source company: the shared lite connection with the company code
-        /// swapped in, and encryption and certificate acceptance both off.
+        /// swapped in, keeping its encryption and certificate acceptance settings.
         /// </summary>
         private DbSettings GetLiteDbSettings(string codeFrom)
         {
             DbSettings settings = new DbSettings(this.m_liteDbSettings.Id, this.m_liteDbSettings.DbServerType,
                 this.m_liteDbSettings.ServerAddress, this.m_liteDbSettings.User,
                 this.m_liteDbSettings.Password, this.m_liteDbSettings.Database,
-                this.m_liteDbSettings.DbAuthentificationSystem, codeFrom, false, false);
+                this.m_liteDbSettings.DbAuthentificationSystem, codeFrom,
+                this.m_liteDbSettings.EncryptConnection, this.m_liteDbSettings.AcceptAnyCertificate);
             // The repositories reach the database through the provider, which only connects registered settings.
             TELVORIAProvider.AddTELVORIAConfig(settings);
             return settings;
@@ -219,14 +220,15 @@ namespace DBTransfer.Classes.Transfer
 
         /// <summary>
         /// Same as the lite variant but for the destination company code; encryption flags are also
-        /// forced off.
+        /// kept.
         /// </summary>
         private DbSettings GetEnterpriseDbSettings(string codeTo)
         {
             DbSettings settings = new DbSettings(this.m_enterpriseDbSettings.Id, this.m_enterpriseDbSettings.DbServerType,
                 this.m_enterpriseDbSettings.ServerAddress, this.m_enterpriseDbSettings.User,
                 this.m_enterpriseDbSettings.Password, this.m_enterpriseDbSettings.Database,
-                this.m_enterpriseDbSettings.DbAuthentificationSystem, codeTo, false, false);
+                this.m_enterpriseDbSettings.DbAuthentificationSystem, codeTo,
+                this.m_enterpriseDbSettings.EncryptConnection, this.m_enterpriseDbSettings.AcceptAnyCertificate);
             // The repositories reach the database through the provider, which only connects registered settings.
             TELVORIAProvider.AddTELVORIAConfig(settings);
             return settings;
@@ -269,6 +271,7 @@ namespace DBTransfer.Classes.Transfer
             catch
             {
                 transaction.RollbackTransaction();
+                throw;
             }
         }
 
