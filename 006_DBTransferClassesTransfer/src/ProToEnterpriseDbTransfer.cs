@@ -227,8 +227,7 @@ namespace DBTransfer.Classes.Transfer
                 TransferCalendarios(proSettings, destinationTransaction);
 
                 ReportProgress(percentage + 80 * percentageStep, TransferTexts.TransferringCalendarios);
-                // Reuses the calendar progress text, and builds its transfer with the destination
-                // template settings rather than the per-company ones.
+                // Reuses the calendar progress text.
                 TransferTiposDia(proSettings, destinationTransaction);
 
                 ReportProgress(percentage + 85 * percentageStep, TransferTexts.TransferringConfiguration);
@@ -256,7 +255,7 @@ namespace DBTransfer.Classes.Transfer
 
         private void TransferTiposDia(DbSettings proSettings, TELVORIA transaction)
         {
-            TiposDiaTransfer tiposDiaTransfer = new TiposDiaTransfer(m_dbManager, proSettings, m_enterpriseDbSettings);
+            TiposDiaTransfer tiposDiaTransfer = new TiposDiaTransfer(m_dbManager, proSettings, transaction.DatabaseSettings);
             TransferData(transaction, tiposDiaTransfer);
         }
 
