@@ -67,7 +67,8 @@ namespace ProRepository.Classes
                            IdPerfil = dr.GetString("IdPerfil").PadLeft(CodeLengths.ProfileId, '0'),
                            IdTipoDia = dr.GetString("IdTipoDia").PadLeft(CodeLengths.DayTypeId, '0'),
                            Publico = dr.GetBool("Publico"),
-                           IdIncidencia = dr.GetString("IdIncidencia").PadLeft(CodeLengths.EventId, '0')
+                           IdIncidencia = dr.GetString("IdIncidencia").PadLeft(CodeLengths.EventId, '0'),
+                           Tipo = dr.GetInt("Tipo")
                        };
         }
     }
