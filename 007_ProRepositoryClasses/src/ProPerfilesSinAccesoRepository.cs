@@ -52,8 +52,8 @@ namespace ProRepository.Classes
         protected override string GetCondition(PerfilesSinAcceso entity)
         {
             return string.Format("Desde='{0}' AND Hasta='{1}' AND IdPerfil='{2}' AND IdTipoDia='{3}' AND Publico='{4}'",
-                entity.Desde,
-                entity.Hasta,
+                entity.Desde.ToDatabaseString(),
+                entity.Hasta.ToDatabaseString(),
                 QuoteLiteral(entity.IdPerfil),
                 QuoteLiteral(entity.IdTipoDia),
                 entity.Publico);
