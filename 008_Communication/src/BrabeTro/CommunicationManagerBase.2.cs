@@ -523,9 +523,13 @@ namespace BrabeTro
             // An unknown id is ignored.
             if (_devices.ContainsKey(deviceId))
             {
+                string description = _devices[deviceId].Description;
+
                 DeleteDevice(deviceId);
 
                 AddDevice(deviceId, ethernet, ip, port, deviceModel, deviceType, eventPunchType, serial, utc);
+
+                _devices[deviceId].Description = description;
             }
         }
 
