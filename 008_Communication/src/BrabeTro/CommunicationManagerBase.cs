@@ -309,7 +309,7 @@ namespace BrabeTro
                 {
                     result = _devices[key].OpenDoor();
                 }
-                if (wasOnline)
+                if (!wasOnline)
                     _devices[key].Disconnect();
                 return result;
             }
