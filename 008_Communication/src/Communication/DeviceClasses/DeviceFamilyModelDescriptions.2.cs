@@ -3,7 +3,7 @@ using Communication.Idioma;
 
 namespace Communication.DeviceClasses
 {
-    public static class DeviceFamilyModelDescriptions
+    public static partial class DeviceFamilyModelDescriptions
     {
         public static string GetDeviceModelText(DeviceModel deviceModel)
         {

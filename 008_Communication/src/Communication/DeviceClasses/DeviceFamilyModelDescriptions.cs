@@ -6,7 +6,7 @@ namespace Communication.DeviceClasses
     /// <summary>
     /// Descriptores para las marcas
     /// </summary>
-    public static class DeviceFamilyModelDescriptions
+    public static partial class DeviceFamilyModelDescriptions
     {
         /// <summary>
         /// Obtiene la descripción del modelo del dispositivo
