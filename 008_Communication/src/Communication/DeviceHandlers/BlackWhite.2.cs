@@ -134,7 +134,7 @@ namespace Communication.DeviceHandlers
                 else
                 {
                     tLog.messageId = LogMessage.EventsDeleteIncomplete;
-                    tLog.ignored = _eventsToDelete.Count;
+                    tLog.ignored = 0;
                 }
             }
             else
@@ -300,6 +300,7 @@ namespace Communication.DeviceHandlers
             bool bResult = true;
 
             Utils.SavePunchResult iResult = Utils.SavePunchResult.Ok;
+            bool bDbError = false;
 
             // Status 6 gives the number of stored attendance records; it bounds the read loop and
             // is also reported as PunchesCount.
@@ -348,8 +349,7 @@ namespace Communication.DeviceHandlers
                 }
 
 
-                // Only the last save result is kept in iResult, so a DbError is detected only when
-                // it hits the final punch.
+                // A DbError on any punch is remembered in bDbError.
                 iResult = _manager.PunchManager.SaveSimplePunch(sEmployee, sDate, sTime, sEvent, _deviceId, idwInOutMode);
 
                 switch (iResult)
@@ -365,6 +365,9 @@ namespace Communication.DeviceHandlers
                         break;
                     case Utils.SavePunchResult.Invalid:
                         invalid++;
+                        break;
+                    case Utils.SavePunchResult.DbError:
+                        bDbError = true;
                         break;
                 }
 
@@ -411,7 +414,7 @@ namespace Communication.DeviceHandlers
 
             tLog.Id = Guid.NewGuid();
 
-            if (iResult != Utils.SavePunchResult.DbError)
+            if (!bDbError)
             {
                 // The device log is cleared only when every record was read, none was invalid, and
                 // delete-after-download is on.
@@ -455,7 +458,7 @@ namespace Communication.DeviceHandlers
                 }
             }
 
-            res.Ok = (iResult != Utils.SavePunchResult.DbError);
+            res.Ok = !bDbError;
             return res;
         }
 
