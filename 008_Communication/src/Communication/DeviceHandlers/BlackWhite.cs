@@ -230,6 +230,7 @@ namespace Communication.DeviceHandlers
             int updated = 0;
             int invalid = 0;
             int punchChecked;
+            bool databaseErrorOccurred = false;
 
             int punchesNumber = 0;
             // The count returned here bounds the read loop below. If it is 0, no log data is read.
@@ -280,8 +281,8 @@ namespace Communication.DeviceHandlers
                 {
                         eventCode = eventId.ToString().PadLeft(CodeLengths.EventId, '0');
                 }
-                // savePunchResult is overwritten on every punch, so the DatabaseError check after
-                // the loop sees only the last punch's result.
+                // savePunchResult is overwritten on every punch, so a DatabaseError on any punch is
+                // also remembered separately for the check after the loop.
                 savePunchResult = _manager.PunchManager.SaveSimplePunch(enrollNumber, date, hour, eventCode, _deviceId, dwInOutMode);
 
                 switch (savePunchResult)
@@ -297,6 +298,9 @@ namespace Communication.DeviceHandlers
                         break;
                     case SavePunchResult.NotValid:
                         invalid++;
+                        break;
+                    case SavePunchResult.DatabaseError:
+                        databaseErrorOccurred = true;
                         break;
                 }
 
@@ -315,6 +319,7 @@ namespace Communication.DeviceHandlers
                 RaiseProgressChanged(false, 1);
             }
             copFileWriter.Dispose();
+            if (databaseErrorOccurred) savePunchResult = SavePunchResult.DatabaseError;
             RaiseProgressChanged(true, count);
             TerminalLog terminalLog = new TerminalLog();
             terminalLog.DeviceId = _deviceId; terminalLog.order = Orders.DownloadChecks;
