@@ -460,10 +460,11 @@ namespace Communication.DeviceHandlers
 
             code = (_deviceId).StringToInt();
 
-            // When always connected, online stays false and nothing is read, so the result is an
-            // empty list.
+            // When always connected, the current link state is used and no new connection is made.
             if (!AlwaysConnected)
                 online = ConnectSynchronous();
+            else
+                online = _online;
 
             if (online)
             {
@@ -786,6 +787,8 @@ namespace Communication.DeviceHandlers
 
             TaskExecResultItem result = null;
 
+            try
+            {
             switch (_order)
             {
                 case Orders.GetPunches:
@@ -835,9 +838,12 @@ namespace Communication.DeviceHandlers
                 default:
                     break;
             }
-
-            // If an order throws, this flag stays true and Disconnect waits forever.
-            m_isWorking = false;
+            }
+            finally
+            {
+                // The flag is cleared even when an order throws, so Disconnect does not wait forever.
+                m_isWorking = false;
+            }
 
             return result;
         }
@@ -1401,12 +1407,11 @@ namespace Communication.DeviceHandlers
                     break;
             }
 
-            // Only a null list adds a Codigo filter, and that filter is the literal text "('{1}')"
-            // because it is never passed through string.Format; a non-null list adds no Codigo
+            // A non-null list adds a Codigo filter with its codes; a null list adds no Codigo
             // filter at all.
-            if (employees == null)
+            if (employees != null)
             {
-                data = "AND Codigo IN ('{1}')";
+                data = string.Format("AND Codigo IN ('{0}')", string.Join("' ,'", employees.Select(code => EscapeSqlValue(code)).ToArray()));
             }
 
             if (order.Terminals != null)
