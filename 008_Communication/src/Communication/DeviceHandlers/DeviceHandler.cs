@@ -346,23 +346,27 @@ namespace Communication.DeviceHandlers
 
         private void m_executeOrdersBW_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {            
+            TaskExecResultItem result;
             if (e.Error != null)
             {
-                ((TaskExecResultItem)e.Result).Ok = false;
+                result = TaskExecResult.CreateTaskResultItem(_order);
+                result.Ok = false;
             }
+            else
+                result = (TaskExecResultItem)e.Result;
 
             if (OnExecuteOrdersAsyncFinished != null)
             {
-                OnExecuteOrdersAsyncFinished((DeviceHandlers.DeviceHandler)this, (TaskExecResultItem)e.Result);
+                OnExecuteOrdersAsyncFinished((DeviceHandlers.DeviceHandler)this, result);
             }
         }
 
         [MinimumFingerPrintsVersionNeeded(DelphiMinimumVersion = "6.36.0.0", USMinimumVersion = "0.3.34.0")]
         private void Zk_OnEnrollFingerEx(string enrollNumber, int fingerIndex, int actionResult, int templateLength)
         {
-            // A nonzero result takes the success path and reads the enrolled template back. Zero
-            // raises the failure event.
-            if (actionResult != 0)
+            // A zero result takes the success path and reads the enrolled template back. A nonzero
+            // result raises the failure event.
+            if (actionResult == 0)
             {
                 if (OnEnrollFinger != null)
                 {
@@ -492,6 +496,8 @@ namespace Communication.DeviceHandlers
             {
                 registered = ConnectSynchronous();
             }            
+            else
+                registered = _online;
             //get data
             if (!registered)
                 throw new Exception(IDB.Err.Description);
@@ -699,6 +705,9 @@ namespace Communication.DeviceHandlers
             }
             
             Zk = new CZKEMClass();
+            Zk.OnAttTransactionEx += new zkemkeeper._IZKEMEvents_OnAttTransactionExEventHandler(Zk_OnAttTransactionEx);
+            Zk.OnEnrollFinger += new _IZKEMEvents_OnEnrollFingerEventHandler(Zk_OnEnrollFinger);
+            Zk.OnEnrollFingerEx += new _IZKEMEvents_OnEnrollFingerExEventHandler(Zk_OnEnrollFingerEx);
             lock (Zk)
             {
                 if (Ethernet)
@@ -885,8 +894,10 @@ namespace Communication.DeviceHandlers
             _order = order.Order;
             ProccessCommandArgs(order);
             // While this flag is set, Disconnect waits instead of closing the link.
-            m_isWorking = true;
             TaskExecResultItem toReturn = null;
+            m_isWorking = true;
+            try
+            {
             // Orders without a case here return null.
             switch (_order)
             {
@@ -943,7 +954,11 @@ namespace Communication.DeviceHandlers
                     toReturn = AllowUserValidTimeFun();
                     break;
             }
-            m_isWorking = false;
+            }
+            finally
+            {
+                m_isWorking = false;
+            }
             // A handler that is not always connected closes the link after every order.
             if (!AlwaysConnected)
             {
