@@ -504,9 +504,9 @@ namespace Communication.DeviceHandlers
             if (savePunchResult != SavePunchResult.WithError)
             {
                 // The terminal log is cleared only when every record was read, none was invalid,
-                // and deleting after download is turned on. Duplicate punches and database errors
-                // do not stop the clear.
-                if (j == punchesAvailable && invalidPunches == 0 && _manager.PunchManager.DeleteAfterDownload)
+                // no database error occurred, and deleting after download is turned on. Duplicate
+                // punches do not stop the clear.
+                if (j == punchesAvailable && invalidPunches == 0 && databaseErrors == 0 && _manager.PunchManager.DeleteAfterDownload)
                 {
                     Zk.ClearGLog(_iDeviceId);
                 }
@@ -655,7 +655,7 @@ namespace Communication.DeviceHandlers
                             {
                                 // Face index 15 refers to all faces of the user. The face
                                 // templates are removed only when an overwrite is asked for.
-                                Zk.DelUserFace(_iDeviceId, _employeesToUpload[j].Code, 15);
+                                Zk.DelUserFace(_iDeviceId, i.ToString(), 15);
                             }
 
                             if (_employeesToUpload[j].FaceTemplate != null)
