@@ -320,6 +320,7 @@ namespace Communication.DeviceHandlers
 
             RaiseProgressChanged(true, 1);
             RaiseNewMessage(Miscelanea.IncidentsLoaded, Orders.LoadIncidents);
+            fileOk = num == m_privateMessages.Count;
             result.Ok = fileOk;
 
             return result;
