@@ -36,6 +36,8 @@ namespace Communication.NewDeviceHandlers
         public override void SetFunctionKeys(FunctionKeysConfig config)
         {
             CZKEMClass sdk = StartSDK();
+            try
+            {
             int dwMachineNumber = Int32.Parse(m_device.DeviceID);
             foreach (SimpleFunctionKeyConfig device in config.Configurations)
             {
@@ -54,7 +56,11 @@ namespace Communication.NewDeviceHandlers
                 }
             }
             sdk.RefreshData(dwMachineNumber);
-            StopSDK(sdk);
+            }
+            finally
+            {
+                StopSDK(sdk);
+            }
         }
 
         /// <summary>
@@ -64,13 +70,19 @@ namespace Communication.NewDeviceHandlers
         public void SetSystemOption(string parameter, string value)
         {
             CZKEMClass sdk = StartSDK();
+            try
+            {
             int dwMachineNumber = Int32.Parse(m_device.DeviceID);
             if (!sdk.SetSysOption(dwMachineNumber, parameter, value))
             {
                 throw new SysOptionException(GetLastError(sdk), m_device);
             }
             sdk.RefreshData(dwMachineNumber);
-            StopSDK(sdk);
+            }
+            finally
+            {
+                StopSDK(sdk);
+            }
         }
     }
 }
