@@ -123,8 +123,8 @@ namespace TelneBex.FileBackup
                     // at 34-35 and the template from 36 on. A line shorter than 33 characters
                     // throws ArgumentOutOfRangeException.
                     d.Code = linha.Substring(0, 5);
-                    // The card number is not read back, and neither is any face template after
-                    // "C"; on a finger 0 line that text stays inside Template.
+                    // The card number is not read back. A face template on a line with no
+                    // fingerprint is read back; on a finger 0 line that text stays inside Template.
                     d.Name = linha.Substring(17, 8);
 
                     if ((aux != d.Name) || (aux2 != d.Code))
@@ -140,17 +140,24 @@ namespace TelneBex.FileBackup
                         result.Add(d);
                     }
 
-                    // Only "F" lines are meant to be longer than 33, but a no-fingerprint line
-                    // that carries a face template is also parsed as a fingerprint.
+                    // A line longer than 33 carries either a fingerprint ("F") or, for an
+                    // employee with no fingerprints, a face template ("C").
                     if (linha.Length > 33)
                     {
-                        fingerprint = new FingerprintTemplate()
+                        if (linha[33] == 'C')
                         {
-                            FingerId = Conversor.StringToInt(linha.Substring(34, 2)),
-                            Template = linha.Substring(36)
-                        };
+                            result[result.Count - 1].FaceTemplate = linha.Substring(34);
+                        }
+                        else
+                        {
+                            fingerprint = new FingerprintTemplate()
+                            {
+                                FingerId = Conversor.StringToInt(linha.Substring(34, 2)),
+                                Template = linha.Substring(36)
+                            };
 
-                        fList.Add(fingerprint);
+                            fList.Add(fingerprint);
+                        }
                     }
                 }
 
