@@ -78,11 +78,12 @@ namespace TelneBex.FileBackup
                     // Keeps the form responsive while a large file is read.
                     System.Windows.Forms.Application.DoEvents();
                     actualLine = sr.ReadLine();
-                    // Fields sit at fixed offsets: code 0-4, name 17-24, password 25-29,
+                    // Fields sit at fixed offsets: code 0-4, card 6-15, name 17-24, password 25-29,
                     // privileges 30-31, enabled 32, the "F" marker 33, finger id 34-35 and the
                     // template from 36.
                     persona.Code = actualLine.Substring(0, 5);
-                    persona.Name = actualLine.Substring(17, 8);
+                    persona.Card = actualLine.Substring(6, 10);
+                    persona.Name = actualLine.Substring(17, 8).TrimStart();
                     List<BrabeTro.FingerprintTemplate> listaFingers = new List<BrabeTro.FingerprintTemplate>();
                     persona.Fingerprints = listaFingers;
                     // A change of code or name starts a new employee. All lines of one employee
@@ -91,21 +92,24 @@ namespace TelneBex.FileBackup
                     {
                         szUserCode = persona.Code;
                         szPreviousEmpName = persona.Name;
-                        persona.Password = actualLine.Substring(25, 5);
+                        persona.Password = actualLine.Substring(25, 5).TrimStart();
                         persona.Privileges = Utils.Conversor.StringToInt(actualLine.Substring(30, 2));
                         persona.Enabled = Utils.Conversor.StringToBool(actualLine.Substring(32, 1));
                         lista.Add(persona);
                         currentFingers = listaFingers;
                     }
-                    // A longer line carries a fingerprint, which is added to the employee of the
-                    // latest starting line.
-                    if (actualLine.Length > 33) //Datos de huellas
+                    // A longer line carries a fingerprint ("F"), which is added to the employee of
+                    // the latest starting line, or the face template ("C") of an employee with no
+                    // fingerprints.
+                    if (actualLine.Length > 33 && actualLine[33] == 'F') //Datos de huellas
                     {
                         FingerprintTemplate huella = new FingerprintTemplate();
                         huella.FingerId = Utils.Conversor.StringToInt(actualLine.Substring(34, 2));
                         huella.Template = actualLine.Substring(36);
                         currentFingers.Add(huella);
                     }
+                    else if (actualLine.Length > 33 && actualLine[33] == 'C')
+                        lista[lista.Count - 1].FaceTemplate = actualLine.Substring(34);
                 }
                 sr.Close();
 
