@@ -129,7 +129,7 @@ namespace Communication
         
         /// <summary>
         /// Model is always left at its default and AlwaysConnected at false. Offset is never set.
-        /// Single.Parse throws when Utc is null or not a number in the current culture.
+        /// Single.Parse throws when Utc is null or not a number in the invariant culture.
         /// </summary>
         public static Terminal FromTerminales(CommonData.EnterpriseRepository.Terminales terminales)
         {
@@ -147,7 +147,7 @@ namespace Communication
                 Port = terminales.Puerto,
                 PushSDKEnabled = terminales.EnablePush,
                 Workcode = terminales.Workcode.ParseEnum<EventPunchType>(),
-                UTC = Single.Parse(terminales.Utc)
+                UTC = Single.Parse(terminales.Utc, System.Globalization.CultureInfo.InvariantCulture)
             };
         }
     }
