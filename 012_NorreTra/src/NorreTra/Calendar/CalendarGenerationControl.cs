@@ -165,7 +165,10 @@ namespace NorreTra.Calendar
             }
 
             // Habilito la ultima fila
-            m_tmDayTypes[m_tmDayTypes.Rows.Count - 1, PeriodAddButton].Enabled = true;
+            if (m_tmDayTypes.Rows.Count == 0)
+                m_tmDayTypes.Rows.Add(CreateBlankRow(GenerationList.Period));
+            else
+                m_tmDayTypes[m_tmDayTypes.Rows.Count - 1, PeriodAddButton].Enabled = true;
         }
 
         private void LoadHolidays()
@@ -182,7 +185,7 @@ namespace NorreTra.Calendar
                 }
             }
 
-            if (m_result.Holidays.Count == 0)
+            if (m_tmPublicHolidays.Rows.Count == 0)
             {
                 NewHolidays();
             }
@@ -206,8 +209,8 @@ namespace NorreTra.Calendar
                 string eventId = (m_result.Events[index].EventId ?? string.Empty).Replace("'", "''");
                 db.Query($"SELECT Descripcion FROM INCIDENCIAS{m_companyId} WHERE Codigo = '{eventId}'");
 
-                // Events whose code is not found are not added. If none are found but some were
-                // stored, the table stays empty and the index on the last row is -1.
+                // Events whose code is not found are not added. If none are found, a blank row
+                // is added instead.
                 if (db.Read())
                 {
                     string item = m_result.Events[index].EventId + "-" + db.GetString("Descripcion");
@@ -223,7 +226,7 @@ namespace NorreTra.Calendar
                 db.CloseReader();
             }
 
-            if (m_result.Events.Count == 0)
+            if (m_tmDateEvents.Rows.Count == 0)
             {
                 NewEvents();
             }
@@ -1169,6 +1172,10 @@ namespace NorreTra.Calendar
                     start = m_tmDateEvents[e.Row, EventDateFrom].Data;
                     ending = m_tmDateEvents[e.Row, EventDateTo].Data;
                     eventId = ((ComboBoxCellEditor)e.Editor).SelectedKey;
+                    break;
+                case EventDateApplyTo:
+                    start = m_tmDateEvents[e.Row, EventDateFrom].Data;
+                    ending = m_tmDateEvents[e.Row, EventDateTo].Data;
                     break;
             }
 
