@@ -72,6 +72,8 @@ namespace NorreTra
         public static (string company, DateTimeRange? range)? Open(string text, DbManagerBase dbManager)
         {
             CreateInstance(dbManager, text);
+            m_range = null;
+            m_company = null;
             m_instance.ShowDialog();
 
             // This returns null only when no company is chosen and no range was accepted, which
@@ -96,10 +98,11 @@ namespace NorreTra
         private static void CreateInstance(DbManagerBase dbManager, string text = null)
         {
             if (null == m_instance) {
-                // The manager is used only when the shared instance is first built; later calls
-                // reuse the first instance and ignore the dbManager argument.
+                // The shared instance is built once; later calls reuse it with their own
+                // dbManager argument.
                 m_instance = new DateTimeRangePicker(dbManager);
             }
+            m_instance.m_dbManager = dbManager;
             if (!string.IsNullOrEmpty(text)) {
                 m_instance.Text = text;
             }
@@ -138,6 +141,8 @@ namespace NorreTra
                 m_cmbCompanies.Visible = false;
                 return;
             }
+            m_lblCompany.Visible = true;
+            m_cmbCompanies.Visible = true;
             m_cmbCompanies.Clear();
 
             CompanyConfiguration[] companyArray = GetCompanyArray();
