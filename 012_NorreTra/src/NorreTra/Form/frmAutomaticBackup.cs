@@ -225,14 +225,22 @@ namespace NorreTra.Form
             {
                 case BackupFrecuency.Daily:
                     m_rbDaily.Checked = true;
+                    DisableDays();
 
                     break;
                 case BackupFrecuency.Weekly:
                     m_rbWeekly.Checked = true;
 
-                    // Monday is cleared first because the cleared window leaves it checked. The
+                    // Every day is cleared first because the cleared window leaves Monday checked
+                    // and a previously shown schedule may leave other days checked. The
                     // saved days then check their own boxes again.
                     m_chkMonday.Checked = false;
+                    m_chkTuesday.Checked = false;
+                    m_chkWednesday.Checked = false;
+                    m_chkThursday.Checked = false;
+                    m_chkFriday.Checked = false;
+                    m_chkSaturday.Checked = false;
+                    m_chkSunday.Checked = false;
                     foreach (DayOfWeek day in backup.DaysOfWeek)
                     {
                         switch (day)
@@ -263,6 +271,7 @@ namespace NorreTra.Form
                     break;
                 case BackupFrecuency.Monthly:
                     m_rbMonthly.Checked = true;
+                    DisableDays();
 
                     switch (backup.MomentOfMonth)
                     {
@@ -365,7 +374,7 @@ namespace NorreTra.Form
             SetName(null);
             SetPath(null);
 
-            m_tableList.Clear();
+            m_tableList = new Dictionary<string, List<DbGroup>>();
             m_rbComplete.Checked = true;
             m_rbDaily.Checked = true;
             m_rbOnStart.Checked = true;
@@ -541,8 +550,8 @@ namespace NorreTra.Form
 
             // Path.GetDirectoryName gives the parent of the chosen folder, for example
             // C:\Backups\Daily gives C:\Backups. If that parent does not exist, nothing is saved
-            // and no message is shown.
-            if (!Directory.Exists(Path.GetDirectoryName(GetPath())))
+            // and no message is shown. A drive root has no parent, so the root itself is checked.
+            if (!Directory.Exists(Path.GetDirectoryName(GetPath()) ?? GetPath()))
                 return;
 
             // A complete backup always stores every table, so any partial selection made earlier
@@ -562,13 +571,20 @@ namespace NorreTra.Form
             // row is renamed in place, so it keeps its position.
             if (!m_new)
             {
+                if (GetName() != GetSelectedName() && m_bManager.CheckIfExistsName(GetName()))
+                {
+                    MessageBox.Show(BackupTexts.NameExists, Application.ProductName, MessageBoxButtons.OK,
+                        MessageBoxIcon.Exclamation);
+                    return;
+                }
+
                 AutomaticBackup backup = m_bManager.GetAutomaticBackup(GetSelectedName());
                 m_bManager.DelAutomaticBackup(backup);
                 ChangeSelectedName(GetName(), CompleteBackup());
             }
             else
             {
-                // The duplicate-name check only runs for new schedules.
+                // New schedules must not reuse any existing name.
                 if (m_bManager.CheckIfExistsName(GetName()))
                 {
                     MessageBox.Show(BackupTexts.NameExists, Application.ProductName, MessageBoxButtons.OK,
