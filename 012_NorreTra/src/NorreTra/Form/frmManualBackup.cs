@@ -18,6 +18,8 @@ namespace NorreTra.Form
 		private Backup m_backup;
 		private DbManagerBase m_manager;
 		private Dictionary<string, List<DbGroup>> m_tableList;
+		private string m_backupPath;
+		private bool m_backupComplete;
 
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Label m_lblPath;
@@ -78,7 +80,7 @@ namespace NorreTra.Form
             // A new thread does not take on the UI culture of the thread that created it, so the
             // culture is set here before any localized text is made.
             Thread.CurrentThread.CurrentUICulture = UserSettings.CurrentCulture;
-            m_backup.GenerateBackup(this.m_tbPath.Text, this.m_tableList, this.m_rbComplete.Checked);
+            m_backup.GenerateBackup(this.m_backupPath, this.m_tableList, this.m_backupComplete);
         }
 
 		private void m_cmdPreferences_Click(object sender, System.EventArgs e)
@@ -140,6 +142,8 @@ namespace NorreTra.Form
                         {
                             // The backup runs off the UI thread so the progress window can open
                             // right away; this form closes without waiting for it.
+                            this.m_backupPath = this.m_tbPath.Text;
+                            this.m_backupComplete = this.m_rbComplete.Checked;
                             Thread generateBackup = new Thread(new ThreadStart(this.GenerateBackup));
                             generateBackup.Start();
 
