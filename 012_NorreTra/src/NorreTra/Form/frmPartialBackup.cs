@@ -206,14 +206,14 @@ namespace NorreTra.Form
 				m_cmbCompany.AddItem(element.Key + " - " + this.LoadCompanyName(element.Key), element.Key);
 
             string[] companies = m_tables.Keys.ToArray();
-            // The combo selects Template.companyId, but the list first shown is the first company
-            // in m_tables; SelectedIndexChanged refreshes it if the selection event fires.
+            // The combo selects Template.companyId and the list first shown is the company selected
+            // in the combo, or the first company in m_tables when none of them is selected.
             m_cmbCompany.SelectItem(Template.companyId);
 
             List<DbGroup> tables;
             // LoadAllTables returns null when there are no companies, and companies[0] then fails;
             // this method requires at least one company.
-            m_tables.TryGetValue(companies[0], out tables);
+            m_tables.TryGetValue(companies.Contains(m_cmbCompany.SelectedKey) ? m_cmbCompany.SelectedKey : companies[0], out tables);
 
             AddSelectionView(tables);
         }
@@ -433,7 +433,7 @@ namespace NorreTra.Form
                     // The recursion stops when the pending list is empty, because an empty list is
                     // returned unchanged. The result is this step's tables followed by those of
                     // the remaining pending tables.
-                    resolvedGroups = resolvedGroups.Concat(ResolveDependenciesToAdd(groups, companyId)).ToList();
+                    resolvedGroups = resolvedGroups.Concat(ResolveDependenciesToAdd(groups, companyId)).Distinct().ToList();
                 }
             }
             return resolvedGroups;
@@ -472,7 +472,7 @@ namespace NorreTra.Form
 							{
 								if (m_tablesToBackup.TryGetValue(element.Key, out groupList))
 								{
-									if (groupList.Contains(resolvedGroups[i]))
+									if (groupList.Contains(resolvedGroups[i]) && !resolved.Contains(resolvedGroups[i]))
 										resolved.Add(resolvedGroups[i]);
 								}
 							}
