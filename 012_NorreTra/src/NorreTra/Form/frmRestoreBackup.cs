@@ -615,8 +615,8 @@ namespace NorreTra.Form
 		private DialogResult DeleteDataFromDatabase()
 		{
 			// For a ScriptBackup no warning is shown and nothing is dropped here. Otherwise, if
-			// the user confirms, tables are dropped only in complete mode; the result is Yes even
-			// when a drop or the commit failed and the transaction was rolled back.
+			// the user confirms, tables are dropped only in complete mode; when a drop or the
+			// commit fails, the transaction is rolled back, the user is told and the result is No.
 			if (m_backup is ScriptBackup)
 				return DialogResult.Yes;
 			else
@@ -646,7 +646,12 @@ namespace NorreTra.Form
 				if (dropSucceded)
 					dropSucceded = db.CommitTransaction();
 				if (!dropSucceded)
+				{
 					db.RollbackTransaction();
+					MessageBox.Show(BackupTexts.BackupRestoreFinisshedWithErrors, Text, MessageBoxButtons.OK,
+						MessageBoxIcon.Error);
+					return DialogResult.No;
+				}
 
 				return DialogResult.Yes;
 			}
@@ -788,9 +793,10 @@ namespace NorreTra.Form
 		{
 			bool error = false;
 
-			m_companyDestinationCode = GetSelectionCompany();
-			// The code to restore into starts as the source company. If that company already
-			// exists and the user declines overwriting, frmNewCompanyCode supplies another code.
+			m_companyDestinationCode = m_rbOriginalCompany.Checked ? GetSelectionCompany() : GetCompanyOfDestination();
+			// With the original-company option, the code to restore into starts as the source
+			// company. If that company already exists and the user declines overwriting,
+			// frmNewCompanyCode supplies another code.
 			m_cmbDestinyCompany.Enabled = m_rbDestinyCompany.Checked;
 
 			if (m_rbOriginalCompany.Checked)
@@ -947,10 +953,10 @@ namespace NorreTra.Form
 
 					if (m_tableSelection != null)
 					{
-						// ToDictionary copies the dictionary but shares the group lists.
-						// m_cmdAddAll_Click clears a list in place, which also empties the
-						// matching list in m_initial; Undo and Remove all rebuild from m_initial.
-						m_initial = m_tableSelection.ToDictionary(kvp => kvp.Key, kvp => kvp.Value);
+						// ToDictionary copies the dictionary and each group list, so later edits
+						// to the selection do not reach m_initial; Undo and Remove all rebuild
+						// from m_initial.
+						m_initial = m_tableSelection.ToDictionary(kvp => kvp.Key, kvp => new List<DbGroup>(kvp.Value));
 
 						if (m_tableSelection.Count != 0)
 						{
@@ -1029,21 +1035,26 @@ namespace NorreTra.Form
 					if (m_rbComplete.Checked)
 					{
 						// A complete restore ignores what the lists hold and queues every group of
-						// every company from the file as first loaded (m_initial). m_tableSelected
-						// keeps any earlier entries.
+						// every company from the file as first loaded (m_initial), after dropping
+						// any earlier entries from m_tableSelected.
 						m_backup.IsComplete = true;
+						m_tableSelected.Clear();
 						int noSyste = 0;
 
 						foreach (var kvp in m_initial)
 						{
 							string companyId;
-							// Keys that are not integers get consecutive ids 1, 2, 3... as
+							// Keys that are not integers get ids counting up from 1 as
 							// destination, in the dictionary's enumeration order. Numeric keys
-							// keep their own id, so a generated id can equal an existing numeric
-							// key.
+							// keep their own id, and generated ids skip any key already in the
+							// file.
 							if (!int.TryParse(kvp.Key, out int _))
 							{
-								companyId = (++noSyste).ToString();
+								do
+								{
+									companyId = (++noSyste).ToString();
+								}
+								while (m_initial.ContainsKey(companyId));
 							}
 							else
 							{
@@ -1144,8 +1155,8 @@ namespace NorreTra.Form
 					SetSelectedtables(info);
 					m_tableSelected.Add(info);
 				}
-				// Clearing the list in place empties the company's pool entry; because of the
-				// shared lists noted at m_initial, the initial snapshot loses it too.
+				// Clearing the list in place empties the company's pool entry; m_initial keeps
+				// its own copy.
 				list.Clear();
 				ClearDataFromSelection();
 			}
