@@ -313,9 +313,9 @@ namespace NorreTra.Punches
             out Employee employee)
         {
             employee = null;
-            // The indexer throws KeyNotFoundException for a device id missing from TERMINALES.
-            // Push punches therefore require a terminal that has been loaded.
-            Terminal terminal = m_terminals[deviceId];
+            // A device id missing from TERMINALES is treated as Both, so the event type decides.
+            // Push punches therefore do not require a terminal that has been loaded.
+            Terminal terminal = m_terminals.ContainsKey(deviceId) ? m_terminals[deviceId] : new Terminal { Code = deviceId, Type = DeviceType.AttendanceAccess };
             // Attendance terminals return before the employee lookup, so the employee stays null
             // on that path.
             if (terminal.Type == DeviceType.AttendanceOnly) return DeviceType.AttendanceOnly;
