@@ -80,15 +80,16 @@ namespace NorreTra.Workday
 		}
 
 		/// <summary>
-		/// If LateEntry is earlier in the day than EntryTime, the comparison is true and one day is
-		/// subtracted from the result.
+		/// If LateEntry is earlier in the day than EntryTime, the comparison is true and the limit is
+		/// placed on the day after the session start's date.
 		/// </summary>
 		public DateTime SessionLatestStart
 		{
 			get
 			{
 				Func<TimeSpan, TimeSpan, bool> compare = (ts1, ts2) => ts1 < ts2;
-				Func<DateTime, DateTime> trueOperation = date => date.AddDays(-1);
+				DateTime startDate = SessionStart.Date;
+				Func<DateTime, DateTime> trueOperation = date => startDate.AddDays(1).Add(date.TimeOfDay);
 				return GetWithOffSet(LateEntrySpan, EntryTimeSpan, compare, new[] { trueOperation },
 				    null);
 			}
@@ -106,7 +107,7 @@ namespace NorreTra.Workday
 		}
 
 		/// <summary>
-		/// Unlike the other three limits, this one moves forward a day: a late exit earlier in the
+		/// Like SessionLatestStart, this one moves forward a day: a late exit earlier in the
 		/// day than ExitTime wraps past midnight, e.g. ExitTime 23:45 and LateExit 00:30 gives the
 		/// next day at 00:30.
 		/// </summary>
