@@ -320,7 +320,7 @@ namespace NorreTra.Workday
         /// <summary>
         /// Shallow copy: sessions, the event list and settings are shared with src, so SetLimits on
         /// the copy changes the source's sessions too. PunchesSettings and JustifyIncidentsValue
-        /// are not copied.
+        /// are copied as well.
         /// </summary>
         public WorkdayData(WorkdayData src)
         {
@@ -336,8 +336,10 @@ namespace NorreTra.Workday
             m_variantControl = src.VariantControl;
             m_hasTwoSessions = src.HasTwoSessions;
             m_justifyIncidents = src.JustifyIncidents;
+            m_justifyIncidentsValue = src.JustifyIncidentsValue;
             m_justifyLateEntryCalendar = src.JustifyLateEntryCalendar;
             m_justifyEntryEventIfNoExit = src.JustifyEntryEventIfNoExit;
+            m_justifyEntryEventIfNoExitValue = src.JustifyEntryEventIfNoExitValue;
             // These assignments write to the session objects now shared with src, so they copy
             // each value onto itself.
             m_session1.ObligatoryFrom = src.Session1.ObligatoryFrom;
@@ -353,6 +355,7 @@ namespace NorreTra.Workday
             m_justifyOnlyInsideSessionTime = src.JustifyOnlyInsideSessionTime;
             m_extendWorkday = src.ExtendWorkday;
             m_justifySessionTime = src.JustifySessionTime;
+            m_punchesSettings = src.PunchesSettings;
         }
 
         public WorkdayData()
@@ -400,16 +403,16 @@ namespace NorreTra.Workday
                     // If Session 1 exit happens before session 2 entry
                     if (Session1.ExitTimeSpan < Session2.EntryTimeSpan)
                     {
-                        m_session2.SessionStart = Conversor.MergeDateTime(date.Date, Session2.EntryTimeSpan);
+                        m_session2.SessionStart = Conversor.MergeDateTime(m_session1.SessionStart.Date, Session2.EntryTimeSpan);
 
                         // If Session 2 entry is before Session2 exit
                         if (Session2.EntryTimeSpan < Session2.ExitTimeSpan)
                         {
-                            m_session2.SessionEnding = Conversor.MergeDateTime(date.Date, Session2.ExitTimeSpan);
+                            m_session2.SessionEnding = Conversor.MergeDateTime(m_session1.SessionStart.Date, Session2.ExitTimeSpan);
                         }
                         else
                         {
-                            m_session2.SessionEnding = Conversor.MergeDateTime(date.AddDays(1), Session2.ExitTimeSpan);
+                            m_session2.SessionEnding = Conversor.MergeDateTime(m_session1.SessionStart.Date.AddDays(1), Session2.ExitTimeSpan);
                         }
                     }
                     // If Sesion 1 exit happens after Session 2 entry
