@@ -43,9 +43,10 @@ namespace NorreTra
         public static DateEvent Open()
         {
             // The result comes from the static incident field, which holds whatever the last
-            // Accept or Cancel stored; if the dialog closes by another path, the value from an
-            // earlier use is returned.
+            // Accept or Cancel stored; it is reset first, so closing the dialog by another path
+            // returns an empty DateEvent.
             CreateInstance();
+            incident = new DateEvent();
             m_instance.ShowDialog();
             return incident;
         }
