@@ -73,7 +73,7 @@ namespace Utils
             // custom format or TabChar will not parse correctly.
             string[] splitter = line.Split(new char[]{'\t'});
 
-            if (CalendarFunctions.IsValidDate(splitter[1]) && CalendarFunctions.IsValidTime(splitter[2]))
+            if (splitter.Length >= 5 && CalendarFunctions.IsValidDate(splitter[1]) && CalendarFunctions.IsValidTime(splitter[2]))
             {
                 var employee = m_punches.GetEmployee(splitter[0].PadLeft(CodeLengths.EmployeeId, '0'));
                 // When the employee is unknown, an empty Punch is still returned and added to the
@@ -132,11 +132,11 @@ namespace Utils
 
                 for (int i = 0; i < list.Length; i++)
                 {
-                    if (list[i].Length != 12)
+                    if (list[i].Length >= 25)
                     {
                         // Only the first 25 characters are kept, laid out as employee(5), date(8),
                         // time(6), terminal(2) and event(4). A line shorter than 25 characters
-                        // throws here, and the whole load fails.
+                        // that is not a header is skipped.
                         list[i] = list[i].Substring(0, 25);
                         var employee = m_punches.GetEmployee(list[i].Substring(0, 5));
                         if (employee != null)
@@ -144,7 +144,7 @@ namespace Utils
                             m_data.Add(NewCheck(list[i], m_headers.Count));
                         }
                     }
-                    else
+                    else if (list[i].Length == 12)
                     {
                         m_headers.Add(HeaderFormat(list[i]));
                     }
