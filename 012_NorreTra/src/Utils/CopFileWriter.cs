@@ -287,7 +287,7 @@ namespace Utils
                 if (!File.Exists(m_fileName))
                 {
                     File.CreateText(m_fileName).Dispose();
-                    if (!string.IsNullOrEmpty(m_duplicatedFile))
+                    if (!string.IsNullOrEmpty(m_duplicatedFile) && !File.Exists(m_duplicatedFile + m_fileNameWithoutPath))
                     {
                         File.CreateText(m_duplicatedFile + m_fileNameWithoutPath).Dispose();
                     }
@@ -316,7 +316,7 @@ namespace Utils
                 {
                     File.WriteAllLines(m_fileName, new string[] { ICopFile.versionHeader });
 
-                    if (!string.IsNullOrEmpty(m_duplicatedFile))
+                    if (!string.IsNullOrEmpty(m_duplicatedFile) && (!File.Exists(m_duplicatedFile + m_fileNameWithoutPath) || new FileInfo(m_duplicatedFile + m_fileNameWithoutPath).Length == 0))
                     {
                         File.WriteAllLines(m_duplicatedFile + m_fileNameWithoutPath, new string[] { ICopFile.versionHeader });
                     }
