@@ -748,7 +748,13 @@ namespace ZallaTec.Formularios
                 noError = transaction.CommitTransaction();
 
                 // Si no hay fallo muestro el mensaje de todo correcto y salgo
-                result = new ImportEmployeeResult(NorreTra.Idioma.ImportEmployeeTexts.FinishOK, true);
+                if (noError)
+                    result = new ImportEmployeeResult(NorreTra.Idioma.ImportEmployeeTexts.FinishOK, true);
+                else
+                    result =
+                        new ImportEmployeeResult(string.Format(NorreTra.Idioma.ImportEmployeeTexts.ErrorGettingIdFromDb,
+                                BD.IDB.Err.Description),
+                            false);
             }
             else
             {
