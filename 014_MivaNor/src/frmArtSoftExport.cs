@@ -198,7 +198,7 @@ namespace MivaNor
             // Accrual codes from the table are quote-doubled and inlined as an IN list; the count
             // check above guarantees the list is never empty, so the SQL never gets "IN ('')" from
             // this path.
-            string query = "SELECT IdEmpleado, Fecha, IdAcumulador, TotalTiempo " +
+            string query = "SELECT IdEmpleado, Fecha, IdAcumulador, SUM(TotalTiempo) AS TotalTiempo " +
                 "FROM EMPLEADOS" + Template.companyId + " e INNER JOIN CIERRE_ACUMULADORES" + Template.companyId +
                     " c ON c.IdEmpleado = e.Codigo WHERE " + this.GetEmployeeSelection() +
                 " AND c.IdAcumulador IN ('" + string.Join("', '", accrualNames.ToArray()) + "') " +
@@ -244,7 +244,7 @@ namespace MivaNor
             // Same shape as the accrual query but reads CIERRE_COSTES and its Tiempo column; both
             // lists append to one exportInfo, so the file holds all accrual rows first and then
             // all payroll rows.
-            string query = "SELECT IdEmpleado, Fecha, IdCosteConcepto, Tiempo " +
+            string query = "SELECT IdEmpleado, Fecha, IdCosteConcepto, SUM(Tiempo) AS Tiempo " +
                            "FROM EMPLEADOS" + Template.companyId + " e INNER JOIN CIERRE_COSTES" + Template.companyId +
                                " c ON c.IdEmpleado = e.Codigo WHERE " + this.GetEmployeeSelection() +
                                " AND IdCosteConcepto IN ('" + string.Join("', '", payrollNames.ToArray()) +
