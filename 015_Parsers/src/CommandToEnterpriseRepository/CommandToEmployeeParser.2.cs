@@ -5,7 +5,7 @@ using System;
 
 namespace Parsers.CommandToEnterpriseRepository
 {
-    public class CommandToEmployeeParser :
+    public partial class CommandToEmployeeParser :
         IParser<Comandos, Empleados>
     {
         public Empleados ParseEntity(Comandos command)
