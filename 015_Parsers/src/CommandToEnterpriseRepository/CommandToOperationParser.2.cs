@@ -7,7 +7,7 @@ using System;
 
 namespace Parsers.CommandToEnterpriseRepository
 {
-    public class CommandToOperationParser : IParser<TerminalesOperaciones, Comandos>
+    public partial class CommandToOperationParser : IParser<TerminalesOperaciones, Comandos>
     {
         public TerminalesOperaciones ParseEntity(Comandos entityToParse)
         {
