@@ -25,7 +25,7 @@ namespace TelneBex.Atalaya
         public static void OpenURL(string companyId, string user, string password)
         {
             string url = string.Format("{0}/?loginhash&c={1}&u={2}&p={3}&s=petitions", URL, companyId, Encryption.Hash(user), password);
-            if (!url.StartsWith("http://")) url = "http://" + url;
+            if (!url.StartsWith("http://") && !url.StartsWith("https://")) url = "http://" + url;
 
             Process.Start(url);
         }
