@@ -81,6 +81,7 @@ namespace TelneBex.ChangeLog
                 case LogHeaders.Calendar: return CalendarId;
                 case LogHeaders.Center: return CenterHeader;
                 case LogHeaders.Department: return DepartmentHeader;
+                case LogHeaders.AbsenceState: return AbsenceStateHeader;
                 default: return string.Empty;
             }
         }
