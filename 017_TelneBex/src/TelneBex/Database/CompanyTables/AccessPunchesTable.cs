@@ -89,9 +89,9 @@ namespace TelneBex.Database.CompanyTables
 		
 		private bool UpdateCentre1_784(string companyId, BD.IDB transaction)
 		{
-			// Pads IdCentro using the department code length (CodeLengths.DepartmentId), while the
-			// column itself is declared with CodeLengths.CenterId.
-			return LPADColumn("IdCentro", NorreTra.CodeLengths.DepartmentId, companyId, transaction);
+			// Pads IdCentro using the centre code length (CodeLengths.CenterId), matching the
+			// length the column itself is declared with.
+			return LPADColumn("IdCentro", NorreTra.CodeLengths.CenterId, companyId, transaction);
 		}
 		#endregion
 		
