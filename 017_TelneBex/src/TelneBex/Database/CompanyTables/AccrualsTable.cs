@@ -116,7 +116,11 @@ namespace TelneBex.Database.CompanyTables
 				success = transaction.TransactionalNonQuery("UPDATE " + name + " SET " + accrualIdColumn + " = 'S009' WHERE " + accrualIdColumn + " = 'S9'" + furtherCondtion);
 			}
 
-			// The result of the padding step overwrites any earlier failure in success.
+			// The padding step runs only when every rename above succeeded.
+			if(!success)
+			{
+				return false;
+			}
 			switch(IDB.CurrentServer)
 			{
 				case ServerType.MSAccessServer:
