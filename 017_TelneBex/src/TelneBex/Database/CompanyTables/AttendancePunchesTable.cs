@@ -130,14 +130,14 @@ namespace TelneBex.Database.CompanyTables
 			// value date.
 			transaction.Query("SELECT IdEmpleado, Fecha, Hora, FechaOriginal, HoraOriginal, "
 			                  + "IdIncidencia, IdTerminal, Cerrado, FechaValor FROM " + m_tableName
-			                  + companyId + " WHERE Cerrado = 1 ORDER BY Fecha, Hora", true);
+			                  + companyId + " WHERE Cerrado = 1 ORDER BY IdEmpleado, Fecha, Hora", true);
 			
 			success = !transaction.HasErrors;
 
 			while(transaction.Read())
 			{
 				// This only groups punches if rows of one employee and value date come one after
-				// another. The ORDER BY on date and time does not ensure this.
+				// another. The ORDER BY on employee, date and time keeps each employee's rows together.
 				if(lastEmployeeId == transaction.GetString("IdEmpleado") && lastDateValue == transaction.GetString("FechaValor", transaction.GetString("Fecha")))
 				{
 					inOutState = SwitchState(inOutState);
