@@ -161,8 +161,9 @@ namespace TelneBex.Database.CompanyTables
                 sent = transaction.TransactionalNonQuery("UPDATE " + this.TableName + companyId + " SET IdAcumulador = 'S008' WHERE IdAcumulador = 'S8'");
             if (sent)
                 sent = transaction.TransactionalNonQuery("UPDATE " + this.TableName + companyId + " SET IdAcumulador = 'S009' WHERE IdAcumulador = 'S9'");
-            // This step runs even when one of the S-code updates failed, and its result replaces
-            // the earlier one.
+            // This step runs only when all the S-code updates succeeded.
+            if (!sent)
+                return false;
             switch (IDB.CurrentServer)
             {
                 case ServerType.SqlServer:
