@@ -63,9 +63,8 @@ namespace TelneBex.Database.CompanyTables
 
         private void AddColumns1_641()
         {
-            // This replacement of IdEmpleado sets no AfterUpdateMethod. So UpdateEmployeeCode
-            // below is never attached here, and existing codes in this table are not padded during
-            // the upgrade.
+            // This replacement of IdEmpleado attaches UpdateEmployeeCode as its AfterUpdateMethod,
+            // so existing codes in this table are padded during the upgrade.
             base.AddColumn(new DBColumn
             {
                 Name = "IdEmpleado",
@@ -75,7 +74,8 @@ namespace TelneBex.Database.CompanyTables
                 IsPrimaryKey = true,
                 IsNotNull = true,
                 SubtitutedField = "IdEmpleado",
-                SubtitutedTable = m_tableName
+                SubtitutedTable = m_tableName,
+                AfterUpdateMethod = UpdateEmployeeCode
             });
         }
 
