@@ -144,9 +144,8 @@ namespace TelneBex.Database.CompanyTables
 
         private bool UpdateCentre1_784(string companyId, IDB transaction)
         {
-            // The center code is padded to DepartmentId's length, not CenterId's, even though the
-            // column is declared with CenterId's length.
-            return LPADColumn("IdCentro", NorreTra.CodeLengths.DepartmentId, companyId, transaction);
+            // The center code is padded to CenterId's length, the length the column is declared with.
+            return LPADColumn("IdCentro", NorreTra.CodeLengths.CenterId, companyId, transaction);
         }
 
         /// <summary>
