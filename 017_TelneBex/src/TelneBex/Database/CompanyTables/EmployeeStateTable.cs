@@ -29,7 +29,7 @@ namespace TelneBex.Database.CompanyTables {
 		private void AddColumns1_641() {
             // Replaces the 1.45 Codigo column with the EmployeeId length and runs
             // UpdateEmployeeCode after the data is copied over.
-            this.AddColumn(new DBColumn() { Name = "Codigo", DataType = DbType.Integer, Length = CodeLengths.EmployeeId, Version = 1.641, IsNotNull = true, IsPrimaryKey = true, 
+            this.AddColumn(new DBColumn() { Name = "Codigo", DataType = DbType.String, Length = CodeLengths.EmployeeId, Version = 1.641, IsNotNull = true, IsPrimaryKey = true, 
                 SubtitutedField = "Codigo", SubtitutedTable = this.m_tableName, AfterUpdateMethod = UpdateEmployeeCode});
 		}
 
