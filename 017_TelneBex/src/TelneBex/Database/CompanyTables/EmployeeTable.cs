@@ -373,9 +373,8 @@ namespace TelneBex.Database.CompanyTables
 
         private bool UpdateCentre1_784(string companyId, IDB transaction)
         {
-            // The center is padded to DepartmentId's length, the same as in ClosureTable, even
-            // though the column is declared with CenterId's length.
-            return LPADColumn("IdCentro", NorreTra.CodeLengths.DepartmentId, companyId, transaction);
+            // The center is padded to CenterId's length, the length the column is declared with.
+            return LPADColumn("IdCentro", NorreTra.CodeLengths.CenterId, companyId, transaction);
         }
 
         /// <summary>
