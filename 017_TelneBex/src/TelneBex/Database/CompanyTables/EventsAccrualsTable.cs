@@ -108,8 +108,9 @@ namespace TelneBex.Database.CompanyTables
             if (res) res = transaction.TransactionalNonQuery(string.Format("UPDATE {0}{1} SET IdAcumulador = 'S008' WHERE IdAcumulador = 'S8'", TableName, companyId));
             if (res) res = transaction.TransactionalNonQuery(string.Format("UPDATE {0}{1} SET IdAcumulador = 'S009' WHERE IdAcumulador = 'S9'", TableName, companyId));
 
-            // This switch assigns res directly, so a failure in any of the mappings above is lost.
-            // Only the result of the padding query reaches the caller.
+            // This switch runs only when all the mappings above succeeded, so a failure is kept.
+            // Otherwise the result of the padding query reaches the caller.
+            if (res)
             switch (IDB.CurrentServer)
             {
                 case ServerType.MSSQL:
