@@ -65,8 +65,8 @@ namespace TelneBex.Database.CompanyTables
 
         private void AddColumns1_776()
         {
-            // Icono is declared as DATE with a default of 0.
-            AddColumn(new DBColumn { Name = "Icono", DataType = BD.DbType.DATE, Length = 4, DefaultValue = 0, Version = Version.Version_1_7_7_6 });            
+            // Icono is declared as an integer with a default of 0.
+            AddColumn(new DBColumn { Name = "Icono", DataType = BD.DbType.CUSTOM_INT, Length = 4, DefaultValue = 0, Version = Version.Version_1_7_7_6 });            
         }
 
         /// <summary>
