@@ -23,7 +23,7 @@ namespace TelneBex.Database.CompanyTables {
 		}
 
         private void AddDefaultColumns() {
-            this.AddColumn(new DBColumn() { Name = "IdPerfil", DataType = DbType.Integer, Length = 5, Version = 1.29, IsPrimaryKey = true, SubtitutedTable = m_tableName, AfterUpdateMethod = UpdateEmployeeCode, IsObsolete = true, ObsoletedInVersion = 1.512 });
+            this.AddColumn(new DBColumn() { Name = "IdPerfil", DataType = DbType.Integer, Length = 5, Version = 1.29, IsPrimaryKey = true, IsObsolete = true, ObsoletedInVersion = 1.512 });
             this.AddColumn(new DBColumn() { Name = "Publico", DataType = DbType.Boolean, Length = 1, Version = 1.29, IsPrimaryKey = true });
             this.AddColumn(new DBColumn() { Name = "IdCosteConcepto", DataType = DbType.Integer, Length = 2, Version = 1.29, IsPrimaryKey = true });
         }
