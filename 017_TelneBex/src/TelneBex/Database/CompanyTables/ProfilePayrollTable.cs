@@ -106,7 +106,7 @@ namespace TelneBex.Database.CompanyTables
             bool result;
 
             idCostes = new List<System.String>();
-            transaction.Query("SELECT IdCoste FROM " + m_tableName + companyId, true);
+            transaction.Query("SELECT IdCoste FROM " + m_tableName + companyId + " WHERE IdCoste IS NOT NULL", true);
             while (transaction.Read())
             {
                 idCostes.Add(transaction.GetString("IdCoste"));
