@@ -55,7 +55,7 @@ namespace TelneBex.Database.CompanyTables
                 {
                     Name = "IdAcumulador", DataType = DbType.STRING, Length = CodeLengths.AccrualId, Version = 1.681,
                     SubtitutedField = "IdAcumulador", SubtitutedTable = this.m_tableName,
-                    AfterUpdateMethod = new UpdateMethod(this.UpdateEmployeeCode)
+                    AfterUpdateMethod = new UpdateMethod(this.UpdateAccrualCodes)
                 });
         }
         /// <summary>
@@ -102,11 +102,11 @@ namespace TelneBex.Database.CompanyTables
             {
                 case ServerType.MSSQL:
                     success = transaction.TransactionalNonQuery("UPDATE " + this.TableName + companyId +
-                        " SET IdAcumulador = REPLACE(STR(IdAcumulador, 9), SPACE(1), '0')");
+                        " SET IdAcumulador = REPLACE(STR(IdAcumulador, 4), SPACE(1), '0') WHERE IdAcumulador NOT LIKE 'S%'");
                     break;
                 case ServerType.ORACLE:
                     success = transaction.TransactionalNonQuery("UPDATE " + this.TableName + companyId +
-                        " SET IdAcumulador = LPAD(IdAcumulador, 9, '0')");
+                        " SET IdAcumulador = LPAD(IdAcumulador, 4, '0')");
                     break;
                 default:
                     success = true;
