@@ -42,6 +42,8 @@ namespace TelneBex.Database.CompanyTables
       Never = 4
     };
 
+    private long m_formulaCount;
+
     public override DbGroup DatabaseGroup
     {
       get { return DbGroup.CompanyData; }
@@ -348,6 +350,8 @@ namespace TelneBex.Database.CompanyTables
       switch (column[0])
       {
         case "ACUM":
+          if (column.Length < 2)
+            break;
           // Quotes are doubled because the code is placed inside a SQL string literal.
           sql = String.Format("SELECT Codigo,Descripcion FROM ACUMULADORES{0} WHERE Codigo = '{1}'", companyId, column[1].Replace("'", "''"));
           transaction.Query(sql);
@@ -356,6 +360,8 @@ namespace TelneBex.Database.CompanyTables
                    transaction.GetString("Descripcion");
           break;
         case "BALA":
+          if (column.Length < 2)
+            break;
           sql = String.Format("SELECT p.IdAcumulador, a.Descripcion, p.Periodo FROM PERFILES_SALDOS{0} p INNER JOIN ACUMULADORES{0} a on a.Codigo = p.IdAcumulador WHERE a.Codigo = '{1}'", companyId, column[1].Replace("'", "''"));
           transaction.Query(sql);
           if (transaction.Read())
@@ -365,6 +371,8 @@ namespace TelneBex.Database.CompanyTables
                                    transaction.GetString("Descripcion"));
           break;
         case "CONC":
+          if (column.Length < 2)
+            break;
           sql = String.Format("SELECT Codigo,Descripcion FROM COSTES_CONCEPTOS{0} WHERE Codigo = '{1}'", companyId, column[1].Replace("'", "''"));
           transaction.Query(sql);
           if (transaction.Read())
@@ -422,9 +430,9 @@ namespace TelneBex.Database.CompanyTables
       String[] fieldsFormulaColumns = new String[] { "IdFormula", "Nombre", "Alias", "Tipo", "Valor" };
       String[] fieldsListado = new String[] { "IdListado", "Orden", "Nombre", "Tipo", "Valor" };
       bool result;
-      // The id comes from today's date ticks, so every formula saved on the same day gets the same
-      // id.
-      String Id = DateTime.Today.Ticks.ToString();
+      // The id comes from today's date ticks plus a running count, so each formula saved gets its
+      // own id.
+      String Id = (DateTime.Today.Ticks + m_formulaCount++).ToString();
       result = dr.TransactionSave(String.Format("LISTADOS_FOR{0}", companyId), fieldsFormula, new String[] { Id, column.Value, "Arithmetic" });
       // Stops writing the operand rows at the first failed save.
       for (int k = 0; k < column.FormulaColumns.Count && result != false; k++)
