@@ -53,13 +53,13 @@ namespace TelneBex.Database.CompanyTables
                         + " WHERE c.Tipo = 'Formula'", companyId));
                     break;
 
-                // The Oracle form updates through an inline view instead of a join.
+                // The Oracle form updates through a correlated subquery instead of a join.
                 case ServerType.Oracle:
-                    result = transaction.TransactionalNonQuery(string.Format("UPDATE (SELECT LISTADOS_FOR{0}.value as OLD,"
-                        + " LISTADOS_COLUMNAS{0}.CODE as NEW"
-                        + " FROM LISTADOS_FOR{0}"
-                        + " INNER JOIN LISTADOS_COLUMNAS{0} ON LISTADOS_FOR{0}.value = LISTADOS_COLUMNAS{0}.DESC"
-                        + " WHERE LISTADOS_FOR{0}.Tipo='Formula') t SET t.OLD = t.NEW", companyId));
+                    result = transaction.TransactionalNonQuery(string.Format("UPDATE LISTADOS_FOR{0} f SET f.Nombre ="
+                        + " (SELECT MAX(c.Nombre) FROM LISTADOS_COLUMNAS{0} c"
+                        + " WHERE c.Valor = f.Id AND c.Tipo = 'Formula')"
+                        + " WHERE EXISTS (SELECT 1 FROM LISTADOS_COLUMNAS{0} c"
+                        + " WHERE c.Valor = f.Id AND c.Tipo = 'Formula')", companyId));
                     break;
 
                 default:
