@@ -64,6 +64,7 @@ namespace TelneBex.Database.SystemTables
 			List<Triplet<string, string[], string[]>> transactions =
 				new[]{new Triplet<string, string[], string[]>(m_tableName, new string[]{}, new string[]{})}.ToList();
 			transactions.Clear();
+			List<Triplet<string, string[], string[]>> companyBackups = new List<Triplet<string, string[], string[]>>();
 				
 			t = transaction;
 				
@@ -98,7 +99,7 @@ namespace TelneBex.Database.SystemTables
 				{
 					// Kept so the company value can be written again after privileges_companies is
 					// rebuilt.
-					transactions.Add(
+					companyBackups.Add(
 							new Triplet<string, string[], string[]>(m_tableName,
 							               new string[]{"companyId"},
 							               new string[]{u.GetString("company")})
