@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 using MTPARSERCOMLib;
 using BD;
 
@@ -12,7 +13,7 @@ namespace TelneBex
             MTParser parser = new MTParser();
             double lMResult = 0.0;
 
-            szExp = szExp.Replace("/0", "*0");
+            szExp = Regex.Replace(szExp, @"/0(?![.\d])", "*0");
 
             lMResult = parser.evaluate(szExp);
             return lMResult;
