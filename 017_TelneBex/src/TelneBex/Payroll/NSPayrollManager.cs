@@ -872,6 +872,7 @@ WHERE Publico = 0",
                     }
                 }
             }
+            transaction.Dispose();
             return res;
         }
 
@@ -906,8 +907,9 @@ WHERE Publico = 0",
             for (int i = 0; res && i < addedEntries.Count; i++)
             {
                 // New rows are priced from the current day's cost list, or 0 when the item is not
-                // in it. This is the item's unit price, not price times time.
+                // in it. The stored amount is that unit price times the row's time.
                 double prize = m_employeeCosts.Where(item => item.ItemId == addedEntries[i].ItemId).Select(item => item.Prize).FirstOrDefault();
+                prize = (addedEntries[i].TotalTime / 60) * prize + (addedEntries[i].TotalTime % 60) / 60.0 * prize;
                 string query;
                 using (TELVORIA transaction = TELVORIAProvider.GetTELVORIA(m_dbId))
                 {
@@ -1028,12 +1030,13 @@ ORDER BY Fecha"
                         int timeDifference = Conversor.TimeToMinutes(compensation.MinimumTime) - totalWeekTime;
                         res = ApplyWeekCompensation(week, compensation, weekEntries, timeDifference);
                     }
-                    // The save result is ignored, so a failed save still returns true when the
-                    // rest succeeded.
-                    SaveCompensation(compensation, weekEntries);
+                    // The rows are saved even after an earlier step failed, and a failed save
+                    // makes the result false.
+                    res &= SaveCompensation(compensation, weekEntries);
                 }
             }
 
+            transaction.Dispose();
             return res;
         }
 
@@ -1225,7 +1228,7 @@ ORDER BY Fecha"
                                 int timeDifference = Conversor.TimeToMinutes(compensation.MinimumTime) - totalMonthTime;
                                 res = ApplyMonthCompensation(month, compensation, monthEntries, timeDifference);
                             }
-                            SaveCompensation(compensation, monthEntries);
+                            res &= SaveCompensation(compensation, monthEntries);
                         }
                     }
                     startMonth = 1;
@@ -1439,8 +1442,9 @@ ORDER BY Fecha"
                 }
                 if (m_employeeCosts[maxIndex].Time < Math.Abs(time) && m_employeeCosts[maxIndex].Time > 0)
                 {
-                    UpdateCosts(time + m_employeeCosts[maxIndex].Time);
+                    long itemTime = m_employeeCosts[maxIndex].Time;
                     m_employeeCosts[maxIndex].Time = 0;
+                    UpdateCosts(time + itemTime);
                 }
                 else
                 {
