@@ -210,14 +210,17 @@ namespace TelneBex.Payroll
 
             string payrollId = null;
             m_payrolls.Clear();
+            m_payrollLines.Clear();
+            m_costAssigned.Clear();
+            m_payrollCompensation.Clear();
 
             while (db.Read())
             {
                 Payroll payroll = new Payroll();
                 payrollId = db.GetString("Codigo");
                 // Every cost code gets an empty list here; lines whose IdCoste is not among them
-                // are skipped in LoadPayrollLineDictionary. Because this is Add rather than an
-                // overwrite, a retry after a partial failure throws on duplicate keys.
+                // are skipped in LoadPayrollLineDictionary. The dictionaries are cleared first, so
+                // a retry after a partial failure starts empty.
                 m_payrollLines.Add(db.GetString("Codigo"), new List<CostItem>());
 
                 payroll.PayrollMethod = (PayrollMode)db.GetInt("Metodo");
@@ -716,13 +719,17 @@ namespace TelneBex.Payroll
                     }
 
                     double prizeValue = item.Prize;
+                    if (m_employeeCosts != null && m_employeeCosts.Any(x => x.ItemId == entry.ItemId))
+                    {
+                        prizeValue = m_employeeCosts.First(x => x.ItemId == entry.ItemId).Prize;
+                    }
                     bool applyRounding = item.ApplyRounding;
                     if (applyRounding)
                     {
                         entry.TotalTime = (int)ApplyRoundings(item);
                     }
-                    // The price comes from the loaded cost item, whose Prize is only set by the
-                    // line-loading path, so the stored cost can be zero.
+                    // The price comes from the employee's cost line for the item when there is
+                    // one; otherwise it falls back to the loaded cost item, whose Prize can be zero.
                     double timecost = (((entry.TotalTime / 60) * prizeValue)
                         + (((entry.TotalTime % 60) / 60.0)) * prizeValue);
 
@@ -1013,9 +1020,11 @@ namespace TelneBex.Payroll
                         res = ApplyWeekCompensation(week, compensation, currentEntries, timeDifference);
                     }
 
-                    // The result of this save is ignored, so a failed save does not stop the
-                    // remaining weeks.
-                    SaveCompensation(compensation, currentEntries);
+                    // A failed save stops the remaining weeks.
+                    if (res)
+                    {
+                        res = SaveCompensation(compensation, currentEntries);
+                    }
                 }
             }
 
@@ -1188,8 +1197,8 @@ namespace TelneBex.Payroll
 
         /// <summary>
         /// Months are taken from the first and last entries returned, so months with no rows at
-        /// either end are never visited. The results of SaveCompensation are ignored here as in the
-        /// weekly path.
+        /// either end are never visited. A failed SaveCompensation stops the remaining months, as in
+        /// the weekly path.
         /// </summary>
         private bool ApplyMonthlyCompensation(string employeeId, DateTime startDate, DateTime endDate,
             PayrollCompensation compensation)
@@ -1245,7 +1254,10 @@ namespace TelneBex.Payroll
                             res = ApplyMonthCompensation(month, compensation, currentEntries, timeDifference);
                         }
 
-                        SaveCompensation(compensation, currentEntries);
+                        if (res)
+                        {
+                            res = SaveCompensation(compensation, currentEntries);
+                        }
                     }
                 }
                 startMonth = 1;
@@ -1457,12 +1469,13 @@ namespace TelneBex.Payroll
                         position = i;
                     }
                 }
-                // If the correction is larger than the biggest item, that item is zeroed and the
-                // remainder is applied recursively to the next biggest item.
-                if (m_employeeCosts[position].Time < Math.Abs(time) && m_employeeCosts[position].Time > 0)
+                // If a negative correction is larger than the biggest item, that item is zeroed and
+                // the remainder is applied recursively to the next biggest item.
+                if (time < 0 && m_employeeCosts[position].Time < Math.Abs(time) && m_employeeCosts[position].Time > 0)
                 {
-                    UpdateCosts(time + m_employeeCosts[position].Time);
+                    long remaining = time + m_employeeCosts[position].Time;
                     m_employeeCosts[position].Time = 0;
+                    UpdateCosts(remaining);
                 }
                 else
                 {
