@@ -390,37 +390,37 @@ namespace TelneBex.Petitions
                 success = m_transaction.TransactionDelete("CIERRE_ACUMULADORES{c}", "IdEmpleado='" + employeeId + "'");
 
             if (success)
-                m_transaction.TransactionDelete("CIERRE_COSTES_DIAS{c}", "IdEmpleado='" + employeeId + "'");
+                success = m_transaction.TransactionDelete("CIERRE_COSTES_DIAS{c}", "IdEmpleado='" + employeeId + "'");
 
             if (success)
-                m_transaction.TransactionDelete("CIERRE_COSTES{c}", "IdEmpleado='" + employeeId + "'");
+                success = m_transaction.TransactionDelete("CIERRE_COSTES{c}", "IdEmpleado='" + employeeId + "'");
 
             if (success)
-                m_transaction.TransactionDelete("CIERRE_DESGLOSE_DIAS{c}", "IdEmpleado='" + employeeId + "'");
+                success = m_transaction.TransactionDelete("CIERRE_DESGLOSE_DIAS{c}", "IdEmpleado='" + employeeId + "'");
 
             if (success)
-                m_transaction.TransactionDelete("CIERRE{c}", "IdEmpleado='" + employeeId + "'");
+                success = m_transaction.TransactionDelete("CIERRE{c}", "IdEmpleado='" + employeeId + "'");
 
             if (success)
-                m_transaction.TransactionDelete("FICHAJES{c}", "IdEmpleado='" + employeeId + "'");
+                success = m_transaction.TransactionDelete("FICHAJES{c}", "IdEmpleado='" + employeeId + "'");
 
             if (success)
-                m_transaction.TransactionDelete("FICHAJES_ACCESO{c}", "IdEmpleado='" + employeeId + "'");
+                success = m_transaction.TransactionDelete("FICHAJES_ACCESO{c}", "IdEmpleado='" + employeeId + "'");
 
             if (success)
-                m_transaction.TransactionDelete("EMPLEADOS_ALTABAJA{c}", "IdEmpleado='" + employeeId + "'");
+                success = m_transaction.TransactionDelete("EMPLEADOS_ALTABAJA{c}", "IdEmpleado='" + employeeId + "'");
 
             if (success)
-                m_transaction.TransactionDelete("EMPLEADOS_HORAS_ESTANDAR{c}", "IdEmpleado='" + employeeId + "'");
+                success = m_transaction.TransactionDelete("EMPLEADOS_HORAS_ESTANDAR{c}", "IdEmpleado='" + employeeId + "'");
 
             if (success)
-                m_transaction.TransactionDelete("EMPLEADOS_HUELLAS{c}", "IdEmpleado='" + employeeId + "'");
+                success = m_transaction.TransactionDelete("EMPLEADOS_HUELLAS{c}", "IdEmpleado='" + employeeId + "'");
 
             if (success)
-                m_transaction.TransactionDelete("OBSERVACIONES{c}", "IdEmpleado='" + employeeId + "'");
+                success = m_transaction.TransactionDelete("OBSERVACIONES{c}", "IdEmpleado='" + employeeId + "'");
 
             if (success)
-                m_transaction.TransactionDelete("EMPLEADOS{c}", "Codigo='" + employeeId + "'");
+                success = m_transaction.TransactionDelete("EMPLEADOS{c}", "Codigo='" + employeeId + "'");
 
             return success;
         }
