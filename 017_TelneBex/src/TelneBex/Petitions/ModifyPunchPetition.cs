@@ -495,7 +495,7 @@ namespace TelneBex.Petitions
 		}
 
 		/// <summary>
-		/// Writes the deleted punch back from the new values, with the original fields equal to the
+		/// Writes the deleted punch back from the old values, with the original fields equal to the
 		/// current ones, Cerrado 1 and Virtual 0, and the value date taken from the key date.
 		/// </summary>
 		public bool RejectedAcceptPunch()
@@ -517,13 +517,13 @@ namespace TelneBex.Petitions
 			string[] fieldsValue = new string[]
 				{
 					m_keyEmployeeId,
-					Conversor.DateToString(m_newDate),
-					Conversor.TimeToString(m_newTime, true),
+					Conversor.DateToString(m_oldDate),
+					Conversor.TimeToString(m_oldTime, true),
 					"###",
-					m_newEventId,
-					Conversor.DateToString(m_newDate),
-					Conversor.TimeToString(m_newTime, true),
-					m_newEventId,
+					m_oldEventId,
+					Conversor.DateToString(m_oldDate),
+					Conversor.TimeToString(m_oldTime, true),
+					m_oldEventId,
 					"1",
 					"0",
 					Conversor.DateToString(m_keyDate)
@@ -566,9 +566,9 @@ namespace TelneBex.Petitions
 				else
 					fieldsValue.Add(m_oldEventId.ToString());
 			}
-			// The filter uses the new time, since approving wrote m_newTime into Hora, while Fecha
-			// still uses the key date.
-			string filter = String.Format("IdEmpleado = '{0}' AND Fecha = '{1}' AND Hora = '{2}'", EscapeSql(m_keyEmployeeId), Conversor.DateToString(m_keyDate), Conversor.TimeToString(m_newTime, true)) ;
+			// The filter uses the new time, since approving wrote m_newTime into Hora, and the new
+			// date when approving changed Fecha, else the key date.
+			string filter = String.Format("IdEmpleado = '{0}' AND Fecha = '{1}' AND Hora = '{2}'", EscapeSql(m_keyEmployeeId), Conversor.DateToString(m_newDate != m_oldDate ? m_newDate : m_keyDate), Conversor.TimeToString(m_newTime, true)) ;
 			bool ret = m_transaction.TransactionSave("FICHAJES[c]", fields.ToArray(), fieldsValue.ToArray(), filter);
 			return ret;
 		}
@@ -820,7 +820,7 @@ namespace TelneBex.Petitions
 					sb.AppendLine(String.Format(NorreTra.Idioma.GeneralTexts.Employee + ": {0} - {1}", m_keyEmployeeId, employee));
 					string oldEvent, newEvent;
 					// Events must not be null here, because Modify only checks it for keys.
-					if(Events.ContainsKey(m_oldEventId))
+					if(m_oldEventId != null && Events.ContainsKey(m_oldEventId))
 						oldEvent = String.Format("{0} - {1}", m_oldEventId, Events[m_oldEventId]);
 					else
 						oldEvent = String.Format("{0} - {1}", m_oldEventId, NorreTra.Idioma.GeneralTexts.UnknownEvent);
