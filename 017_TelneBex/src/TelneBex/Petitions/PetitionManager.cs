@@ -201,7 +201,11 @@ namespace TelneBex.Petitions{
 						allowedEmployees = allowedEmployees + ", " + "'" + EscapeSqlText(ActivePrivileges.Employees[i].Code) + "'";
 				   }
 				}
-				conditions.Add(string.Format("e.Codigo IN ({0})", allowedEmployees));
+				if (allowedEmployees == string.Empty){
+					conditions.Add("1=0");
+				} else {
+					conditions.Add(string.Format("e.Codigo IN ({0})", allowedEmployees));
+				}
 
 			}
 		}
