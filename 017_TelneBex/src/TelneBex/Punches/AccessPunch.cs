@@ -13,6 +13,7 @@ namespace TelneBex.Punches
     public class AccessPunch : ISimplePunch
     {
         private bool m_accessDenied;
+        private DateTime? m_storedDateTime;
 
         /// <summary>
         /// The base constructor is used for a new punch; the device id is set again here.
@@ -31,6 +32,7 @@ namespace TelneBex.Punches
         {
             m_employeeId = employeeId;
             m_dateTime = dateTime;
+            m_storedDateTime = dateTime;
             m_deviceId = deviceId;
             m_isNewPunch = false;
             m_table = "FICHAJES_ACCESO";
@@ -104,11 +106,12 @@ namespace TelneBex.Punches
 
         /// <summary>
         /// Employee, date and time identify the row. After a date or time change, the key is built
-        /// from the new value, not the stored one.
+        /// from the stored value, not the new one.
         /// </summary>
         protected override string GetKey()
         {
-            return string.Format("IdEmpleado = '{0}' AND Fecha = '{1}' AND Hora = '{2}'", EscapeSql(m_employeeId), Conversor.DateToString(m_dateTime), Conversor.TimeToString(m_dateTime.TimeOfDay, true));
+            DateTime keyDateTime = (m_isNewPunch || !m_storedDateTime.HasValue) ? m_dateTime : m_storedDateTime.Value;
+            return string.Format("IdEmpleado = '{0}' AND Fecha = '{1}' AND Hora = '{2}'", EscapeSql(m_employeeId), Conversor.DateToString(keyDateTime), Conversor.TimeToString(keyDateTime.TimeOfDay, true));
         }
 
         private static string EscapeSql(string value)
