@@ -102,6 +102,13 @@ namespace TelneBex.Punches.AutomaticEvents
 
             begin = Conversor.MergeDateTime(punch.Date, Conversor.StringToTime(automaticEvent.AutomaticEventStart));
 
+            // A punch before the end time on its own day belongs to the window that began the previous evening.
+            if (String.Compare(automaticEvent.AutomaticEventStart, automaticEvent.AutomaticEventEnding) > 0 && punch.DateTime < end.AddDays(-1))
+            {
+                begin = begin.AddDays(-1);
+                end = end.AddDays(-1);
+            }
+
             // Both bounds are exclusive: a punch exactly at the start or end time keeps "0000".
             if (punch.DateTime < end && punch.DateTime > begin)
                 punch.EventId = automaticEvent.EventId;
