@@ -117,6 +117,9 @@ namespace TelneBex.Punches
             if (ok == true)
                 ok = LoadEmployeeBreaks();
 
+            if (ok == true)
+                ok = LoadShiftBreaks();
+
             // Runs even when loading failed, so the workday break can still be added; breakId must
             // not be null, since TryGetValue throws on a null key.
             GetWorkdayBreak(workday.BreakId);
@@ -272,9 +275,8 @@ namespace TelneBex.Punches
                         break;
                     case BreakType.CalendarBreak:
                     default:
-                        // A prefix match on dayTypeId also matches any day type whose id starts
-                        // with the same text.
-                        breaks = m_breaks.Where(item => item.Key.StartsWith(dayTypeId)).Select(item => item.Value);
+                        // Keys are matched by the day type id followed by the "-" separator.
+                        breaks = m_breaks.Where(item => item.Key.StartsWith(dayTypeId + "-")).Select(item => item.Value);
                         break;
                 }
 
