@@ -61,8 +61,8 @@ namespace TelneBex.Punches
 
         /// <summary>
         /// The workday break is looked up even when loading fails, so on a failed load the
-        /// dictionary may hold only that entry. LoadShiftBreaks is never called here, so no "Shift"
-        /// keys are added.
+        /// dictionary may hold only that entry. "Shift" keys are added by LoadShiftBreaks only when
+        /// the earlier loads succeed.
         /// </summary>
         public bool StartBreakList(string employeeId, NorreTra.Workday.WorkdayData workday, DateTime valueDate, string dbId)
         {
@@ -76,6 +76,10 @@ namespace TelneBex.Punches
             if (succeed)
             {
                 succeed = LoadEmployeeBreaks();
+            }
+            if (succeed)
+            {
+                succeed = LoadShiftBreaks();
             }
             // A null BreakId makes TryGetValue throw ArgumentNullException.
             GetWorkdayBreak(workday.BreakId);
