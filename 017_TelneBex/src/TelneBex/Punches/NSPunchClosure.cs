@@ -142,9 +142,9 @@ namespace TelneBex.Punches
 				{
 					result = base.Delete("CIERRE" + dbSettings.CompanyId, string.Format("IdEmpleado = '{0}' AND Fecha >= '{1}' AND Fecha <= '{2}'", EscapeSql(employeeId), Conversor.DateToString(startDate), Conversor.DateToString(endDate)));
 				}
-				// The virtual punch delete overwrites result, so a failure before it can be masked
-				// by a success here.
-				if (keepPunches == VirtualPunches.ForceRemoval)
+				// The virtual punch delete runs only if all the closure tables above were
+				// removed.
+				if (result && keepPunches == VirtualPunches.ForceRemoval)
 				{
 					result = base.Delete("FICHAJES" + dbSettings.CompanyId, string.Format("IdEmpleado = '{0}' AND FechaValor >= '{1}' AND FechaValor <= '{2}' AND [Virtual] = 1", EscapeSql(employeeId), Conversor.DateToString(startDate), Conversor.DateToString(endDate)));
 				}
@@ -175,9 +175,9 @@ namespace TelneBex.Punches
 				((NSEmployeeManager)this.m_employeeManager).GetExtendedEmployee(employeeId, out extendedEmployee);
 				this.m_curEmployee = extendedEmployee;
 			}
-			// With no loaded punches there is nothing to match against, so the base workday is
-			// returned without looking at any variant.
-			if (this.m_punches == null || this.m_punches.Count == 0)
+			// With no loaded or supplied punches there is nothing to match against, so the base
+			// workday is returned without looking at any variant.
+			if ((this.m_punches == null || this.m_punches.Count == 0) && punches == null)
 			{
 				variant = this.m_curEmployee.WorkdayId;
 				return true;
@@ -1411,7 +1411,7 @@ namespace TelneBex.Punches
 				else if (result.TotalTime > num3)
 				{
 					Event @event3 = this.m_punchManager.GetEvent("S005");
-					num2 = this.CalculateEventTime(@event3, workday.Session1.SessionStart, sessionEnding, num - num3);
+					num2 = this.CalculateEventTime(@event3, workday.Session1.SessionStart, sessionEnding, result.TotalTime - num3);
 					num += num2;
 				}
 				flag = (num2 != -1111111);
@@ -1923,7 +1923,7 @@ namespace TelneBex.Punches
 				this.m_curEmployee.DepartmentId,
 				this.m_curEmployee.CenterId
 			};
-			flag = this.m_transaction.TransactionSave("CIERRE" + companyId, array, value2);
+			flag = flag && this.m_transaction.TransactionSave("CIERRE" + companyId, array, value2);
 			array = new string[]
 			{
 				"IdCierre",
@@ -1990,7 +1990,7 @@ namespace TelneBex.Punches
 			// start, or when the event is not "S002" and the entry falls after the session start.
 			if (session.SessionLatestStart < entry || (justifyEventFromStart && session.SessionEarliestStart < entry) || (latenessEvent.Code != "S002" && session.SessionStart < entry))
 			{
-				if (session.SessionLatestStart < entry || (latenessEvent.Code != "S002" && entry.Date > session.SessionStart))
+				if (session.SessionLatestStart < entry || (latenessEvent.Code != "S002" && entry > session.SessionStart))
 				{
 					DateTime dateTime = session.SessionStart;
 					if (latenessEvent.Code != "S002" && justifyEventFromStart)
