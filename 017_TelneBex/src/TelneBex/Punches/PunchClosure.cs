@@ -222,8 +222,8 @@ namespace TelneBex.Punches
                         Conversor.DateToString(startDate),
                         Conversor.DateToString(endDate)));
                 }
-                // Virtual punch deletion ignores earlier failures, and its result replaces bRes.
-                if (keepPunches == VirtualPunches.Delete)
+                // Virtual punch deletion also runs only if the previous steps succeeded.
+                if (bRes && keepPunches == VirtualPunches.Delete)
                 {
                     bRes = Delete("FICHAJES" + m_companyId,
                         string.Format("IdEmpleado = '{0}' AND FechaValor >= '{1}' AND FechaValor <= '{2}' AND [Virtual] = 1",
@@ -267,16 +267,16 @@ namespace TelneBex.Punches
         /// o <see langword="true"/> si no.</returns>
         public bool DecideVariant(string employeeId, DateTime date, List<SimplePunch> punches, out string variant)
         {
-            if (m_curEmployee == null)
+            if (m_curEmployee == null || m_curEmployee.Code != employeeId)
             {
                 ExtendedEmployee employee;
                 ((Utils.EmployeeManager)m_employeeManager).GetExtendedEmployee(employeeId, out employee);
                 m_curEmployee = employee;
             }
 
-            // With no loaded punches at all, the employee's base schedule is used without scoring
-            // any variant.
-            if ((m_punches == null) || (m_punches.Count == 0))
+            // With no punches passed and none loaded, the employee's base schedule is used without
+            // scoring any variant.
+            if (punches == null && ((m_punches == null) || (m_punches.Count == 0)))
             {
                 variant = m_curEmployee.WorkdayId;
                 return true;
@@ -1049,7 +1049,7 @@ namespace TelneBex.Punches
             {
                 // Virtual punches are kept. The punches read above are closed again with their
                 // stored date and time.
-                bRes = DeleteClosure(ClosureOverwrite.ForceOverwrite, curEmployee.Code, VirtualPunches.KeepPunches);
+                bRes = DeleteClosure(ClosureOverwrite.ForceOverwrite, curEmployee.Code, Shared.Common.DateTimeRange.Create(date, date), VirtualPunches.KeepPunches);
             }
 
             if (bRes)
@@ -1080,7 +1080,7 @@ namespace TelneBex.Punches
             } 
             else
             {
-                bRes = !db.HasErrors;
+                bRes = bRes && !db.HasErrors;
                 if (bRes)
                 {
                     bRes = DecideVariant(employeeId, date, punches, out strWorkId);
@@ -1786,7 +1786,7 @@ namespace TelneBex.Punches
                 else if (result.TotalTime > minimumTime)
                 {
                     Event minimumEvent = m_punchManager.GetEvent("S005");
-                    eventTime = CalculateEventTime(minimumEvent, workday.Session1.SessionStart, endingTime, totalTime - minimumTime);
+                    eventTime = CalculateEventTime(minimumEvent, workday.Session1.SessionStart, endingTime, result.TotalTime - minimumTime);
                     totalTime += eventTime;
                 }
                 bRes = eventTime != ERROR;
@@ -2220,7 +2220,7 @@ namespace TelneBex.Punches
                             {
                                 timeToUpdate = eventTimes[i].Total - eventTimes[i].Time;
                             }
-                            m_payrollManager.UpdateCosts(timeToUpdate);
+                            m_payrollManager.UpdateCosts(eventTimes[i].UseRealTime ? 0 : timeToUpdate);
                             eventTime = CalculateEventTime(controlledEvent, start, ending, 1, eventTimes[i].Time - eventTimes[i].Total);
                             bError = eventTime == ERROR;
                             if (!bError && eventTimes[i].Total == 0 && eventTimes[i].ForceMinimum && !eventTimes[i].UseRealTime)
@@ -2384,7 +2384,7 @@ namespace TelneBex.Punches
             };
 
             // Metemos el cierre en su tabla.
-            bRes = m_transaction.TransactionSave("CIERRE" + m_companyId, fieldsName, fieldsValue);
+            bRes = bRes && m_transaction.TransactionSave("CIERRE" + m_companyId, fieldsName, fieldsValue);
 
 
             string[] fieldsNameAcc;
@@ -2464,7 +2464,7 @@ namespace TelneBex.Punches
                 (justifyEventFromStart && session.SessionEarliestStart < entry) ||
                 (latenessEvent.Code != "S002" && session.SessionStart < entry))
             {
-                if (session.SessionLatestStart < entry || (latenessEvent.Code != "S002" && entry.Date > session.SessionStart))
+                if (session.SessionLatestStart < entry || (latenessEvent.Code != "S002" && entry > session.SessionStart))
                 {
                     DateTime lateEarlyStart = session.SessionStart;
                     if (latenessEvent.Code != "S002")
@@ -2570,7 +2570,7 @@ namespace TelneBex.Punches
 
             int accruedTimeThisSession = 0;
             IEnumerable<ClosureBreakdown> eventsThisSession = paidEvents.Where(
-                eventPiece => eventPiece.StartTime < session.SessionLatestEnding);
+                eventPiece => eventPiece.EndTime > session.SessionEarliestStart && eventPiece.StartTime < session.SessionLatestEnding);
             foreach (ClosureBreakdown event_piece in eventsThisSession)
             {
                 accruedTimeThisSession = accruedTimeThisSession + event_piece.EventTime;
@@ -2581,6 +2581,8 @@ namespace TelneBex.Punches
             // outside the allowed window snaps to the session start or end.
             if (accruedTimeThisSession > session.SessionTotal)
             {
+                first = eventsThisSession.First();
+                last = eventsThisSession.Last();
                 if (first.Incident.Code != "0000")
                 {
                     DateTime newDate = first.StartTime.AddMinutes(accruedTimeThisSession - session.SessionTotal);
