@@ -185,7 +185,7 @@ namespace TelneBex.Punches
 
             // The matching value is added in GetModifiedValues only when the event changed or the
             // punch is new.
-            if ((this.m_overwriteOriginalEvent && this.m_deviceId == Constants.ManualCheck) || m_isNewPunch)
+            if ((this.m_eventModified || this.m_isNewPunch) && ((this.m_overwriteOriginalEvent && this.m_deviceId == Constants.ManualCheck) || m_isNewPunch))
             {
                 fields.Add("IdIncidenciaOriginal");
             }
