@@ -143,10 +143,11 @@ namespace TelneBex.Punches.Terminals
                     }
                     else
                     {
-                        fromTime = Utils.Conversor.MergeDateTime(punch.DateTime, loopEvent.FromTime);
-                        // The window is anchored to the punch date, so a 02:00 punch compares
-                        // against 22:00 of the same day and does not match.
-                        toTime = Utils.Conversor.MergeDateTime(punch.DateTime, loopEvent.ToTime).AddDays(1);
+                        // A punch at or before the window end belongs to the window that started
+                        // the previous evening, so a 02:00 punch compares against 22:00 of the day before.
+                        DateTime windowDate = punch.DateTime.TimeOfDay <= loopEvent.ToTime ? punch.DateTime.AddDays(-1) : punch.DateTime;
+                        fromTime = Utils.Conversor.MergeDateTime(windowDate, loopEvent.FromTime);
+                        toTime = Utils.Conversor.MergeDateTime(windowDate, loopEvent.ToTime).AddDays(1);
                     }
 
                     // Both bounds are inclusive.
