@@ -279,14 +279,20 @@ namespace TelneBex.Reports
 
 					prevId = dbConnection.GetString("IdTerminal");
 
-					AddTotal(ref groups, dbConnection.GetString("IdEmpleado"), NorreTra.IEmployeeManager.ParseEmployeeName(dbConnection.GetString("Nombre"), dbConnection.GetString("Apellidos")), dbConnection.GetBool("Denegado"));
+					if (ZallaTec.Privileges.IsInEmployees(dbConnection.GetString("IdEmpleado")))
+					{
+						AddTotal(ref groups, dbConnection.GetString("IdEmpleado"), NorreTra.IEmployeeManager.ParseEmployeeName(dbConnection.GetString("Nombre"), dbConnection.GetString("Apellidos")), dbConnection.GetBool("Denegado"));
+					}
 
 					continueProcessing = !dbConnection.Read();
 
 					while (!continueProcessing && prevId == dbConnection.GetString("IdTerminal") && dbConnection.GetString("Fecha") == values[8])
 					{
 						prevId = dbConnection.GetString("IdTerminal");
-						AddTotal(ref groups, dbConnection.GetString("IdEmpleado"),NorreTra.IEmployeeManager.ParseEmployeeName(dbConnection.GetString("Nombre"), dbConnection.GetString("Apellidos")), dbConnection.GetBool("Denegado"));
+						if (ZallaTec.Privileges.IsInEmployees(dbConnection.GetString("IdEmpleado")))
+						{
+							AddTotal(ref groups, dbConnection.GetString("IdEmpleado"),NorreTra.IEmployeeManager.ParseEmployeeName(dbConnection.GetString("Nombre"), dbConnection.GetString("Apellidos")), dbConnection.GetBool("Denegado"));
+						}
 						continueProcessing = !dbConnection.Read();
 					}
 
