@@ -141,15 +141,9 @@ namespace TelneBex.Reports
 
                             if (correct && !string.IsNullOrEmpty(lastEmployeeId))
                             {
-                                // totalEmployees is incremented whenever the write succeeds, even
-                                // if WriteReportData dropped the employee through the department
-                                // or centre filter. Because of this the total can exceed the
-                                // number of listed rows.
+                                // totalEmployees is incremented by WriteReportData only for the
+                                // employees that pass the department and centre filters.
                                 correct = WriteReportData(lastEmployeeId, Conversor.StringToDate(dateTerminal).ToShortDateString(), Conversor.StringToTime(timeTerminal).ToString(), lastTerminalId);
-                                if (correct)
-                                {
-                                    totalEmployees++;
-                                }
                             }
 
                         }
@@ -243,10 +237,11 @@ namespace TelneBex.Reports
                 }
                 IDB db2 = IDB.Create(query);
 
-                // The access-log row replaces the clock-in row only when its Hora is numerically
-                // greater. Only the time of day is compared, not Fecha. When the access table has
-                // no row, the clock-in row from FICHAJES is used.
-                if (db2.Read() && Convert.ToInt32(db2.GetString("Hora")) > db.GetInt("Hora"))
+                // The access-log row replaces the clock-in row only when it is newer: a later
+                // Fecha, or the same Fecha with a numerically greater Hora. When the access table
+                // has no row, the clock-in row from FICHAJES is used.
+                if (db2.Read() && (string.CompareOrdinal(db2.GetString("Fecha"), db.GetString("Fecha")) > 0 ||
+                    (db2.GetString("Fecha") == db.GetString("Fecha") && Convert.ToInt32(db2.GetString("Hora")) > db.GetInt("Hora"))))
                 {
                     date = db2.GetString("Fecha");
                     time = db2.GetString("Hora");
@@ -372,6 +367,7 @@ namespace TelneBex.Reports
                     // name, and then 1, 2 and 3 hold the date, the time and the terminal.
                     items = new string[] { "0", employeeName, date, time, idTerminal };
                     m_reportDataSet.Write(fields, items);
+                    totalEmployees++;
                 }
 
             }
