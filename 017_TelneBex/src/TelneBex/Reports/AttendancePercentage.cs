@@ -77,7 +77,7 @@ namespace TelneBex.Reports
             // The user DSN is created or updated before the engine connects, because the
             // connection string names it only by DSN.
             if (AddUserDSN(ODBCName, "odbcConnection1", ConnectionSettings.ServerAddress,
-                           ConnectionSettings.DatabaseUser, Encryption.Decrypt(ConnectionSettings.DatabasePassword), ConnectionSettings.DatabaseName))
+                           ConnectionSettings.DatabaseUser, String.Empty, ConnectionSettings.DatabaseName))
             {
                 m_report.Dictionary.Databases.Clear();
                 m_report.Dictionary.Databases.Add(new StiOdbcDatabase("odbcConnection1", connString));
