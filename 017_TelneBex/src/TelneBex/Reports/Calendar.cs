@@ -163,10 +163,10 @@ namespace TelneBex.Reports
 
             if (!string.IsNullOrEmpty(from) && from != "All")
             {
-                // This branch runs when "HastaCalendario" holds a real code: the filter is on
-                // equality with "DesdeCalendario" only, and the upper bound is ignored. When it is
-                // empty or "All", the range below is used with that value as its upper bound.
-                if (!string.IsNullOrEmpty(to) && to != "All")
+                // This branch runs when "HastaCalendario" is empty, "All" or "None": the filter is
+                // on equality with "DesdeCalendario" only. When it holds a real code, the range
+                // below is used with that value as its upper bound.
+                if (string.IsNullOrEmpty(to) || to == "All" || to == "None")
                 {
                     conditions.Add("c.Codigo = '" + EscapeSqlValue(from) + "'");
                 }
