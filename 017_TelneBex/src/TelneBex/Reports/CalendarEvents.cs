@@ -227,8 +227,8 @@ ORDER BY Fecha", m_companyId, EscapeSqlValue(dateFrom), EscapeSqlValue(dateTo), 
                 {
                     val = connection.GetString("IdIncidencia");
                     // A new absence code closes the previous run using the schedule of its last
-                    // row. The schedule is not read on the first row of a new run, so a run of a
-                    // single day keeps the schedule from the previous run.
+                    // row. The schedule is then read from the first row of the new run, so a run
+                    // of a single day keeps its own schedule.
                     if (val != lastIncident)
                     {
                         if (lastIncident != string.Empty)
@@ -241,6 +241,7 @@ ORDER BY Fecha", m_companyId, EscapeSqlValue(dateFrom), EscapeSqlValue(dateTo), 
                         lastFixDate = Conversor.StringToDate(connection.GetString("Fecha"));
                         currentDate = Conversor.StringToDate(connection.GetString("Fecha"));
                         days = 1;
+                        workdayId = connection.GetString("IdHorario");
                     }
                     else
                     {
