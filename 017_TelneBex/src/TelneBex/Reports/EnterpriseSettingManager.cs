@@ -221,8 +221,8 @@ namespace TelneBex.Reports
 
 			for (int i = 0; i < setting.Emails.Count && haveRows != false; i++)
 			{
-				// Results of these inserts are not checked, so they do not affect commit.
-				SaveFilter(dataBase, true, setting.Code, "EmailTo", setting.Emails[i]);
+				// A failed insert stops the loop and rolls back the whole save.
+				haveRows = SaveFilter(dataBase, true, setting.Code, "EmailTo", setting.Emails[i]);
 			}
 
 			// Informes
@@ -434,9 +434,9 @@ namespace TelneBex.Reports
 						days = days + 7;
 					}
 
-					// Example: chosen Monday (1), today Wednesday (3): days = 4, so the range runs
-					// from last Friday to Thursday.
-					days = days + ((int)System.DateTime.Today.DayOfWeek);
+					// Example: chosen Monday (1), today Wednesday (3): days = 2, so the range runs
+					// from this Monday to Sunday.
+					days = ((int)System.DateTime.Today.DayOfWeek - days % 7 + 7) % 7 + days - days % 7;
 
 					init = System.DateTime.Today.AddDays(-days);
 					end = init.AddDays(6);
