@@ -37,7 +37,20 @@ namespace TelneBex.Reports
         public override void AddColumn(ReportColumn column)
             {
             base.AddColumn(column);
-            this.SaveColumn(column, true);
+            try
+                {
+                this.SaveColumn(column, true);
+                }
+            catch
+                {
+                // base.AddColumn appended its own copy of the column, with its Order, last.
+                if (this.m_columnList != null)
+                    {
+                    this.m_columnList.RemoveAt(this.m_columnList.Count - 1);
+                    OnSortedColumns(this.m_columnList);
+                    }
+                throw;
+                }
             }
         
         private void SaveColumn(ReportColumn column, bool newRecord)
