@@ -529,7 +529,7 @@ namespace TelneBex.Reports
                         else
                             result = false;
                     }
-                    result = SaveSingleColumn(dr, reportId, column, companyId, newRecord);
+                    result &= SaveSingleColumn(dr, reportId, column, companyId, newRecord);
                 }
             }
 
@@ -565,7 +565,7 @@ namespace TelneBex.Reports
                 string[] columnsFormulaColumns = { "IdFormula", "Nombre", "Alias", "Tipo", "Valor" };
                 string[] dataFormula;
 
-                if (newRecord == false || formula.FormulaId != 0)
+                if (formula.FormulaId != 0)
                 {
                     formulaId = formula.FormulaId.ToString();
                     // An existing formula keeps its id and is updated in place. Only a formula
@@ -591,7 +591,7 @@ namespace TelneBex.Reports
                     // On an update the old formula columns for this id are deleted first, so the
                     // saved set holds exactly the columns in FormulaColumns and none left over
                     // from before.
-                    if (!newRecord)
+                    if (formula.FormulaId != 0)
                         transaction.TransactionDelete(to_file, string.Format("IdFormula = '{0}'", formulaId));
 
                     // The loop stops at the first failed row. The formula id is then cleared
