@@ -82,9 +82,9 @@ namespace TelneBex.Reports
             if (!string.IsNullOrEmpty(desde) && desde != "All")
                 m_report["From"] = GetEmployeeNameFromDatabase(desde);
             else m_report["From"] = NorreTra.Idioma.GeneralTexts.All;
-            // The "To" label is looked up only when the bound is "None"; otherwise it shows the
+            // The "To" label is looked up unless the bound is "None"; in that case it shows the
             // "No" text.
-            if (!string.IsNullOrEmpty(hasta) && hasta == "None")
+            if (!string.IsNullOrEmpty(hasta) && hasta != "None")
                 m_report["To"] = GetEmployeeNameFromDatabase(hasta);
             else m_report["To"] = NorreTra.Idioma.GeneralTexts.No;
             m_report["lblIncident"] = Reporte.Event;
