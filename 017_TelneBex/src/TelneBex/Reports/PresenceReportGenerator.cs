@@ -132,7 +132,7 @@ namespace TelneBex.Reports
                 // Preparar los datos para saber para que empleados debo de coger la información del cierre
                 string employees = GetWhereClauseEmployeeId(selection);
                 string sqlQuery = string.Format("SELECT IdEmpleado, Fecha, Semana, Mes, Anho FROM CIERRE{0} WHERE TipoDia = 'D' AND Fecha >= '{1}' AND Fecha <= '{2}' AND IdEmpleado IN ({3})",
-                    m_companyId, EscapeSqlValue(m_settings.GetSetting("FechaDesde").Value), EscapeSqlValue(m_settings.GetSetting("FechaDesde").Value), employees);
+                    m_companyId, EscapeSqlValue(m_settings.GetSetting("FechaDesde").Value), EscapeSqlValue(m_settings.GetSetting("FechaHasta").Value), employees);
 
                 IDB dr = IDB.Create(sqlQuery);
                 ReportEmployee emp;
