@@ -49,6 +49,10 @@ namespace TelneBex.Reports{
         DB.CommitTransaction();
       } else{
         DB.RollbackTransaction();
+
+        if(create){
+          m_reportId = null;
+        }
       }
 
       return ret;
