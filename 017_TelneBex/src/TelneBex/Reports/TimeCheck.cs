@@ -489,12 +489,18 @@ namespace TelneBex.Reports
             ReportEmployee employee;
             int i;
             IDB instance = IDB.Create();
-            instance.Query(string.Format("SELECT IdPerfil, Anho FROM PERFILES_SALDOS{0} AND Publico = 0", m_companyId));
+            instance.Query(string.Format("SELECT DISTINCT IdPerfil, Anho FROM PERFILES_SALDOS{0} WHERE Publico = 0", m_companyId));
 
-            employee = selection.Find(x => x.EmployeeId == instance.GetString("IdEmpleado"));
-            for (i = 0; i < list.Count; i++)
+            while (instance.Read())
             {
-                employee.Add("ALL", "ALL", "ALL", instance.GetString("Anho"), ReportColumnType.InitialBalance, list[i].AccrualId, list[i].AllowedTime.ToString());
+                employee = selection.Find(x => x.EmployeeId == instance.GetString("IdPerfil"));
+                if (employee.EmployeeId == null)
+                    continue;
+                for (i = 0; i < list.Count; i++)
+                {
+                    if (list[i].EmployeeId == employee.EmployeeId)
+                        employee.Add("ALL", "ALL", "ALL", instance.GetString("Anho"), ReportColumnType.InitialBalance, list[i].AccrualId, list[i].AllowedTime.ToString());
+                }
             }
             instance.CloseReader();
 
@@ -514,6 +520,7 @@ namespace TelneBex.Reports
 
             ReportEmployee auxEmployee;
             auxWeek = 0;
+            Dictionary<string, int> weekMarkers = new Dictionary<string, int>();
             IDB instance = IDB.Create();
             query = GetQueryAccrualSelection(columns.FindAll(x => x.Type == ReportColumnType.Balance), selection);
             instance.Query(query);
@@ -555,6 +562,9 @@ namespace TelneBex.Reports
                     }
 
                     //si la semana es diferente habría que recoger la suma 
+                    string markerKey = auxEmployee.EmployeeId + ";" + instance.GetString("IdAcumulador");
+                    if (!weekMarkers.TryGetValue(markerKey, out auxWeek))
+                        auxWeek = 0;
                     if (week != auxWeek)
                     {
                         //si existe como saldo individual ponemos el saldo por defecto
@@ -567,6 +577,7 @@ namespace TelneBex.Reports
                             aux = allowedTimes.Find(x => x.AccrualId == instance.GetString("IdAcumulador") && x.EmployeeId == auxEmployee.EmployeeId && x.Year == "None");
                         }
                         auxWeek = week;
+                        weekMarkers[markerKey] = week;
                     }
 
                     // Each record reduces the remaining balance. For example, 480 allowed minus
@@ -686,9 +697,9 @@ namespace TelneBex.Reports
             mes = m_settings.GetSetting("Mes").Value;
             anho = m_settings.GetSetting("Anho").Value;
 
-            // valor is the first day after the report month. For example, Mes 3 and Anho 2024 give
-            // 1 April 2024, so Fecha < valor covers everything up to the end of March.
-            valor = new DateTime(anho.ToInt(), 1, 1).AddMonths(mes.ToInt());
+            // valor is the first day of the report month. For example, Mes 3 and Anho 2024 give
+            // 1 March 2024, so Fecha < valor covers everything up to the end of February.
+            valor = new DateTime(anho.ToInt(), mes.ToInt(), 1);
 
             switch (period)
             {
@@ -696,7 +707,7 @@ namespace TelneBex.Reports
                     auxQuery = "Anho = '" + EscapeSql(anho) + "'";
                     break;
                 case Period.Monthly:
-                    auxQuery = "Mes = '" + EscapeSql(mes) + "'";
+                    auxQuery = "Mes = '" + EscapeSql(mes) + "' AND Anho = '" + EscapeSql(anho) + "'";
                     break;
                 case Period.Weekly:
                     auxQuery = "Semana = " + CalendarFunctions.GetYearWeek(valor);
@@ -1256,6 +1267,7 @@ namespace TelneBex.Reports
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
