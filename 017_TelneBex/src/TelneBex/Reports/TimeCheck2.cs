@@ -491,6 +491,8 @@ namespace TelneBex.Reports
                 {
                     //Locate for the current employee
                     auxEmployee = selection.Find(x => x.EmployeeId == db.GetString("IdEmpleado"));
+                    if (auxEmployee.EmployeeId == null)
+                        continue;
 
                     //Adds accrual to the employee break down list
                     auxEmployee.Add(
@@ -537,6 +539,8 @@ namespace TelneBex.Reports
                     try
                     {
                         auxEmployee = selection.Find(x => x.EmployeeId == db.GetString("IdEmpleado"));
+                        if (auxEmployee.EmployeeId == null)
+                            continue;
 
                         //find the respective employee/accrual and asign it to a variable
                         auxAccrual = auxAllowedTimes.Find(x => x.AccrualId == db.GetString("IdAcumulador") && x.EmployeeId == auxEmployee.EmployeeId);
@@ -676,7 +680,7 @@ namespace TelneBex.Reports
 
             month = m_settings.GetSetting("Mes").Value;
             year = m_settings.GetSetting("Anho").Value;
-            dateFrom = new DateTime(Conversor.StringToInt(year), 1, 1).AddMonths(Conversor.StringToInt(month));
+            dateFrom = new DateTime(Conversor.StringToInt(year), 1, 1).AddMonths(Conversor.StringToInt(month) - 1);
 
             switch (period)
             {
@@ -830,6 +834,8 @@ namespace TelneBex.Reports
                 try
                 {
                     auxEmployee = selection.Find(x => x.EmployeeId == db.GetString("IdEmpleado"));
+                    if (auxEmployee.EmployeeId == null)
+                        continue;
                     //Agrega el concepto salarial al breakdown del trabajador
                     auxEmployee.Add(
                         db.GetString("Fecha"), db.GetInt("Semana").ToString(), db.GetInt("Mes").ToString().PadLeft(2, '0'),
@@ -863,6 +869,8 @@ namespace TelneBex.Reports
 
                     //Localiza si el empleado de la línea actual forma parte del dataset del reporte
                     auxEmployee = selection.Find(x => x.EmployeeId == db.GetString("IdEmpleado"));
+                    if (auxEmployee.EmployeeId == null)
+                        continue;
 
                     if (!includeStandardHours && !includeAttendance)
                         //Adds the record summary to the detail
@@ -1024,7 +1032,7 @@ namespace TelneBex.Reports
 
             employeeSelection = GetInitialEmployeeSelection();
 
-            if (employeeSelection != null || employeeSelection.Count != 0)
+            if (employeeSelection != null && employeeSelection.Count != 0)
             {
                 customColumns = GetBasicColumns();
 
@@ -1330,7 +1338,7 @@ namespace TelneBex.Reports
             }
             catch (Exception ex)
             {
-
+                throw;
             }
 
 
