@@ -978,9 +978,9 @@ namespace TelneBex.Reports
             startDate = m_settings.GetSetting("Mes").Value;
             startDate2 = m_settings.GetSetting("Anho").Value;
             
-            // The date is January 1 of the year plus Mes months. For example, Mes 3 gives April 1.
+            // The date is the first day of the selected month. For example, Mes 3 gives March 1.
             // Rows with Fecha before this date are summed.
-            date = new DateTime(Conversor.StringToInt(startDate2), 1, 1).AddMonths(Conversor.StringToInt(startDate));
+            date = new DateTime(Conversor.StringToInt(startDate2), 1, 1).AddMonths(Conversor.StringToInt(startDate) - 1);
 
             switch (period)
             {
@@ -1145,9 +1145,9 @@ namespace TelneBex.Reports
                         monthStatusData.GetInt("Anho").ToString());
                     }
 
-                    // The array has two slots, so GetDayPunches fills at most the first punch. An
-                    // odd count then blanks the next slot.
-                    string[] punches = new string[2];
+                    // The array has three slots, so GetDayPunches fills at most the first two
+                    // punches. An odd count then blanks the next slot.
+                    string[] punches = new string[3];
                     int nPunches = 0;
                     // This day's first punches are loaded. A "TOTAL" value of 480 is added only
                     // when at least one punch exists.
@@ -1317,7 +1317,7 @@ namespace TelneBex.Reports
 
             selection = GetInitialEmployeeSelection();
 
-            if (selection != null || selection.Count != 0)
+            if (selection != null && selection.Count != 0)
             {
                 columns = GetBasicColumns();
                 if (columns.Count >= 0)
@@ -1770,8 +1770,8 @@ namespace TelneBex.Reports
                 values9.Add(totals[8]);
                 values10.Add(totals[9]);
 
-                // One dataset row is written per configured basic column, from row A up to row J.
-                int cantColumns = GetBasicColumns().Count;
+                // One dataset row is written per configured column, from row A up to row J.
+                int cantColumns = m_columns.GetColumns().Count;
                 // Write
                 if (cantColumns >= 1)
                 {
@@ -1954,7 +1954,7 @@ namespace TelneBex.Reports
             int columnQuantity;
 
             columns = m_columns.GetColumns();
-            columnQuantity = this.GetBasicColumns().Count;
+            columnQuantity = columns != null ? columns.Count : 0;
 
             if (columnQuantity >= 1)
             {
