@@ -430,11 +430,11 @@ namespace TelneBex
 				}
 			}// if no privilegios
 			
-			// The caller's filter is added verbatim, without escaping. It is ANDed with the
+			// The caller's filter is added in parentheses, without escaping. It is ANDed with the
 			// privilege conditions, so it can only narrow the result.
 			if(userFilter != string.Empty)
 			{
-				list.Add(userFilter);
+				list.Add("(" + userFilter + ")");
 			}
 			
 			if(list.Count > 0)
