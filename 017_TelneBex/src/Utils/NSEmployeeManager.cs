@@ -201,11 +201,15 @@ namespace Utils
                     result = !dr.HasErrors;
                 }
 
-                // Only set when the row existed; an unknown code leaves employee null and, with no
-                // errors, result true.
+                // Only set when the row existed; an unknown code leaves employee null and result
+                // false.
                 if (m_employees.ContainsKey(employeeId))
                 {
                     employee = (ExtendedEmployee)m_employees[employeeId];
+                }
+                else
+                {
+                    result = false;
                 }
 
                 // The profile is fetched only after a successful employee query.
