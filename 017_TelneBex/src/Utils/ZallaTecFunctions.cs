@@ -241,10 +241,10 @@ namespace Utils
 
 			punches = new List<SimplePunch> ();
 			while (dr.Read ()) {
-				// Here the constructor gets Fecha/Hora rather than the original values, so both
-				// timestamps hold the same value.
+				// The constructor takes the original date and time, and DateTime then holds the
+				// possibly edited Fecha/Hora, so both values are kept.
 				SimplePunch item = new SimplePunch (dr.GetString ("IdEmpleado"), dr.GetString ("IdTerminal"),
-				                                    Conversor.StringToDateTime (dr.GetString ("Fecha"), dr.GetString ("Hora")));
+				                                    Conversor.StringToDateTime (dr.GetString ("FechaOriginal"), dr.GetString ("HoraOriginal")));
 				item.DateTime = Conversor.StringToDateTime (dr.GetString ("Fecha"), dr.GetString ("Hora"));
 				item.EventId = dr.GetString ("IdIncidencia");
 				punches.Add (item);
