@@ -23,13 +23,11 @@ namespace ZallaTec
 
         public static DialogResult Open(Form parent, string user)
         {
-            CreateInstance();
-            Instance.WindowState = FormWindowState.Normal;
-            Instance.MdiParent = parent;
-            Instance.Show();
-            Instance.Activate();
             userToFix = user;
-            return Instance.ShowDialog();
+            CreateInstance();
+            Instance.txtUser.Text = userToFix;
+            Instance.WindowState = FormWindowState.Normal;
+            return Instance.ShowDialog(parent);
         }
 
         static void CreateInstance()
@@ -57,8 +55,8 @@ namespace ZallaTec
         public frmUserCorrupt()
         {
             InitializeComponent();
-            // The box is filled from userToFix only when the instance is built, so later changes
-            // to it do not show.
+            // The box is filled from userToFix when the instance is built; Open with a user name
+            // refreshes it.
             txtUser.Text = userToFix;
         }
         #endregion
@@ -74,10 +72,11 @@ namespace ZallaTec
         private void cmdAccept_Click(object sender, EventArgs e)
         {
             // Only non-blank, trimmed text is encrypted and replaces the pending value.
-            if (!String.IsNullOrEmpty(txtUser.Text.Trim()))
-                userToFix = Utils.Encryption.Encrypt(txtUser.Text.Trim());
+            if (String.IsNullOrEmpty(txtUser.Text.Trim()))
+                return;
+            userToFix = Utils.Encryption.Encrypt(txtUser.Text.Trim());
             // Both values are embedded in the SQL text with single quotes doubled. If the box was
-            // blank, userToFix keeps whatever it already held and is written anyway.
+            // blank, nothing is written.
             if (BD.IDB.NonQuery("UPDATE users SET Name = '" + EscapeSql(userToFix) + "' WHERE Id = '" + EscapeSql(idUserToFix) + "'"))
             {
                 DialogResult = DialogResult.OK;
