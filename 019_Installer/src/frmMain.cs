@@ -313,10 +313,10 @@ namespace Installer
             if (!hasError) {
                 page5.ProgressText("Installing customization.");
                 if (File.Exists(path + "data.ini"))
-                    File.Copy(path + "data.ini", endPath + "data.ini");
+                    File.Copy(path + "data.ini", endPath + "data.ini", true);
 
                 if (File.Exists(path + "fondo.jpg"))
-                    File.Copy(path + "fondo.jpg", endPath + "fondo.jpg");
+                    File.Copy(path + "fondo.jpg", endPath + "fondo.jpg", true);
             }
 
             if (!hasError) {
