@@ -283,6 +283,11 @@ namespace NorreTra.Custom_controls
         {
             // The finger id is the key of the selected finger, 0 to 9, and the ActiveX reader
             // control on the form is handed to the enroller.
+            if (m_cmbFingerprints.SelectedIndex == -1)
+            {
+                m_cmbFingerprints.SetError(Idioma.GeneralTexts.NoBlankField);
+                return;
+            }
             IFingerprintEnroller fpEnroller = new FingerprintEnroller2(m_cmbBiokey.SelectedKey.ToString(), int.Parse(m_cmbFingerprints.SelectedKey), m_biokey);
             fpEnroller.FingerprintCaptured += OnFingerprintCaptured;
             this.Invoke(new Action(() => { m_txtFingerprint.Text = Idioma.GeneralTexts.BiokeySuccesful; }));
@@ -296,9 +301,8 @@ namespace NorreTra.Custom_controls
             if (picture != null)
             {
                 this.Invoke(new Action(() => { m_txtFingerprint.Text = string.Format(Idioma.GeneralTexts.EnrollIndex, iteration); } ));
-                // This assignment runs on whichever thread raises FingerprintCaptured, unlike the
-                // text update above it.
-                m_picFingerprint.Image = picture;
+                // Like the text update above it, this assignment is marshalled to the UI thread.
+                this.Invoke(new Action(() => { m_picFingerprint.Image = picture; }));
             }
         }
 
