@@ -47,10 +47,17 @@ namespace NorreTra.Fingerprint
             }
             // Set before the task starts, so a second call during enrolment throws.
             m_isRunning = true;
+            m_cancellationTokenSource = new CancellationTokenSource();
 
-            string result = await Task.Run(() => StartEnrolling(), m_cancellationTokenSource.Token);
-            m_isRunning = false;
-            return result;
+            try
+            {
+                string result = await Task.Run(() => StartEnrolling(), m_cancellationTokenSource.Token);
+                return result;
+            }
+            finally
+            {
+                m_isRunning = false;
+            }
         }
 
         public string StartEnrolling()
