@@ -37,7 +37,7 @@ namespace ProRepository.Classes
 
         protected override string GetCondition(PerfilesSinAcceso entity)
         {
-            return $"Desde='{entity.Desde}' AND Hasta='{entity.Hasta}' AND IdPerfil='{entity.IdPerfil}' AND IdTipoDia='{entity.IdTipoDia}' AND Publico='{entity.Publico}'";
+            return $"Desde='{entity.Desde.ToDatabaseString()}' AND Hasta='{entity.Hasta.ToDatabaseString()}' AND IdPerfil='{entity.IdPerfil}' AND IdTipoDia='{entity.IdTipoDia}' AND Publico='{entity.Publico}'";
         }
 
         protected override PerfilesSinAcceso GetEntityFromDb(TELVORIA dr)
