@@ -889,7 +889,7 @@ namespace DrasaNix
             // fit are returned.
             if ((GetTextSize(g, Text, Font, Size).Width + 4 + textPosition.X) > Width - 4)
             {
-                int maxChars = SearchPointedChar((Width * 100) / (GetTextSize(g, Text, Font, Size).Width + 4 + textPosition.X), Width);
+                int maxChars = SearchPointedChar(Math.Min(Text.Length, Text.Length * ((Width * 100) / (GetTextSize(g, Text, Font, Size).Width + 4 + textPosition.X)) / 100), Width);
                 return Text.Substring(0, maxChars);
             }
             else
