@@ -55,6 +55,26 @@ namespace Tests.LiteControls
         }
 
         [Fact]
+        public void ANonLeapYearTypedOnThe29thOfFebruaryGivesThe28th()
+        {
+            using (var box = new DateBox { Value = new DateTime(2024, 2, 29) })
+            {
+                box.Key(Keys.Right);
+                box.Key(Keys.Right);
+                box.Type("2025");
+                Assert.Equal(new DateTime(2025, 2, 28), box.Value);
+            }
+            using (var box = new DateBox { Value = new DateTime(2024, 2, 29) })
+            {
+                box.Key(Keys.Right);
+                box.Key(Keys.Right);
+                box.Type("23");
+                box.Leave();
+                Assert.Equal(new DateTime(2023, 2, 28), box.Value);
+            }
+        }
+
+        [Fact]
         public void DatePickerKeepsItsValueBetweenMinAndMaxDate()
         {
             using (var box = new DateBox { MinDate = new DateTime(2020, 1, 1), MaxDate = new DateTime(2026, 12, 31) })
