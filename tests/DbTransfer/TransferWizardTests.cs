@@ -112,6 +112,27 @@ namespace Tests.DbTransfer
         }
 
         /// <summary>
+        /// A Pro profile's incident window of type 1 reaches the Enterprise database with its type.
+        /// </summary>
+        [Fact]
+        public void TheWizardKeepsTheTypeOfAProProfilesIncidentWindow()
+        {
+            var manager = CreateEnterpriseDatabase();
+            CreateProDatabase();
+            Origin("ALTER TABLE PERFILES_INCIDENCIAS001 MODIFY Publico SMALLINT, MODIFY Tipo SMALLINT");
+            Origin("INSERT INTO PERFILES_INCIDENCIAS001 (Desde, Hasta, IdPerfil, IdTipoDia, Publico, IdIncidencia, Tipo) VALUES ('0800', '0900', '1', '1', 1, '7', 1)");
+
+            var end = RunWizard(manager, Software.ZKTimePro);
+            Assert.True(end is WizardPage8, (end as WizardPage9)?.DataSource?.ToString());
+
+            var windows = new PerfilesIncidenciasRepository(Enterprise(m_company));
+            windows.GetContext();
+            var window = Assert.Single(windows.Select());
+            Assert.Equal("0007", window.IdIncidencia);
+            Assert.Equal(1, window.Tipo);
+        }
+
+        /// <summary>
         /// A Pro database with one company: each table that 007's repositories read, with the
         /// columns they name, all as text.
         /// </summary>
