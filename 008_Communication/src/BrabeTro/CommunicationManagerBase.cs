@@ -330,12 +330,14 @@ namespace BrabeTro
         public void SetCommSettings(string deviceId, bool ethernet, string ip, int port, DeviceModel deviceModel, DeviceType deviceType, EventPunchType eventPunchType, string serial, string utc)
         {
             // Only known devices are replaced. The new handler starts with AlwaysConnected false
-            // and no Description. The lock is released between the delete and the add, so the
-            // device is briefly absent.
+            // and gets the old Description back. The lock is released between the delete and the
+            // add, so the device is briefly absent.
             if (_devices.ContainsKey(deviceId))
             {
+                string description = _devices[deviceId].Description;
                 DeleteDevice(deviceId);
                 AddDevice(deviceId, ethernet, ip, port, deviceModel, deviceType, eventPunchType, serial, utc);
+                _devices[deviceId].Description = description;
             }
         }
 
