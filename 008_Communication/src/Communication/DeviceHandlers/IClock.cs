@@ -609,7 +609,7 @@ namespace Communication.DeviceHandlers
                         {
                             // OverwriteFingerprint also decides whether the stored face template
                             // is deleted before the new one is sent.
-                            if (_employeesToUpload[empl].OverwriteFingerprint) Zk.DelUserFace(_iDeviceId, _employeesToUpload[empl].Code, 15);
+                            if (_employeesToUpload[empl].OverwriteFingerprint) Zk.DelUserFace(_iDeviceId, code.ToString(), 15);
                             if (_employeesToUpload[empl].FaceTemplate != null) Zk.SetUserFaceStr(_iDeviceId, code.ToString(), 15, _employeesToUpload[empl].FaceTemplate, _employeesToUpload[empl].FaceTemplate.Length);
                         }
                     }
