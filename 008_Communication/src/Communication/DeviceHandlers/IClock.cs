@@ -351,6 +351,7 @@ namespace Communication.DeviceHandlers
             Zk.GetDeviceStatus(_iDeviceId, 6, ref ret);
 
             CommonData.Enterprise.SavePunchResult savePunchErrorResult = CommonData.Enterprise.SavePunchResult.Ok;
+            bool uploadError = false;
             DownloadCheckResultItem result = new DownloadCheckResultItem();
             result.PunchesCount = ret;
             if (ret > 0)
@@ -405,6 +406,9 @@ namespace Communication.DeviceHandlers
                     case CommonData.Enterprise.SavePunchResult.TimeIsBeforeLastProcessed:
                         ignored++;
                         break;
+                    case CommonData.Enterprise.SavePunchResult.PunchUploadError:
+                        uploadError = true;
+                        break;
                     default:
                         break;
                 }
@@ -423,6 +427,7 @@ namespace Communication.DeviceHandlers
             // The export file is closed before the log is saved and before the device log may be
             // cleared.
             copWriter.Dispose();
+            if (uploadError) savePunchErrorResult = CommonData.Enterprise.SavePunchResult.PunchUploadError;
 
             RaiseProgressChanged(true, 1);
             TerminalLog log = new TerminalLog();
@@ -451,8 +456,8 @@ namespace Communication.DeviceHandlers
 
             log.Id = Guid.NewGuid();
 
-            // Only the save result of the last punch read decides between the normal log and the
-            // DbError log, and it also decides result.Ok.
+            // An upload error on any punch read decides for the DbError log, and it also decides
+            // result.Ok.
             if (savePunchErrorResult != CommonData.Enterprise.SavePunchResult.PunchUploadError)
             {
                 // The device punch log is cleared only when all ret records were read, none was
