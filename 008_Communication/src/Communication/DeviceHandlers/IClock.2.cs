@@ -352,8 +352,9 @@ namespace Communication.DeviceHandlers
 
             RaiseProgressChanged(true, num_dels);
             RaiseNewMessage(Miscelanea.IncidentsLoaded, Orders.LoadIncidents);
-            // No terminal log is written for messages, and the result is always Ok regardless of
-            // how many messages were sent.
+            // No terminal log is written for messages; the result is Ok only when every message
+            // was sent.
+            logSaved = num_dels == m_privateMessages.Count;
             taskResult.Ok = logSaved;
 
             return taskResult;
