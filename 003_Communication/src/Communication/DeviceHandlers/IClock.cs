@@ -298,8 +298,8 @@ namespace Communication.DeviceHandlers
         }
 
         /// <summary>
-        /// Replaces each employee's private message. The result is always Ok and no terminal log is
-        /// written.
+        /// Replaces each employee's private message. The result is Ok only when every message was
+        /// sent, and no terminal log is written.
         /// </summary>
         protected override TaskExecResultItem UploadMessage()
         {
@@ -341,6 +341,7 @@ namespace Communication.DeviceHandlers
             this.RaiseProgressChanged(true, 1);
             this.RaiseNewMessage(Miscelanea.IncidentsLoaded, Orders.LoadIncidents);
 
+            bIsOK = idx == this.m_privateMessages.Count;
             r.Ok = bIsOK;
 
             return r;
