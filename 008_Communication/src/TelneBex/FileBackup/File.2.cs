@@ -49,8 +49,7 @@ namespace TelneBex.FileBackup
                     linha = d.Code.PadLeft(CodeLengths.EmployeeId, '0');
                     linha += "C" + d.Card.PadLeft(CodeLengths.BadgeNumber, '0');
                     // The name is right-aligned in 8 characters, for example "Ana" becomes "
-                    // Ana". RestoreBackup compares names without trimming, so it gets the padded
-                    // form back.
+                    // Ana". RestoreBackup trims the padding off again.
                     linha += "P" + d.Name.PadLeft(8) + d.Password.PadLeft(5) + d.Privileges.ToString().PadLeft(2, '0') + Conversor.BoolToString(d.Enabled);
 
                     if (d.Fingerprints.Count != 0)
@@ -123,9 +122,10 @@ namespace TelneBex.FileBackup
                     // at 34-35 and the template from 36 on. A line shorter than 33 characters
                     // throws ArgumentOutOfRangeException.
                     d.Code = linha.Substring(0, 5);
-                    // The card number is not read back. A face template on a line with no
+                    // The card number is read back from 6-15. A face template on a line with no
                     // fingerprint is read back; on a finger 0 line that text stays inside Template.
-                    d.Name = linha.Substring(17, 8);
+                    d.Card = linha.Substring(6, 10);
+                    d.Name = linha.Substring(17, 8).TrimStart();
 
                     if ((aux != d.Name) || (aux2 != d.Code))
                     {
@@ -134,7 +134,7 @@ namespace TelneBex.FileBackup
 
                         aux2 = d.Code;
                         aux = d.Name;
-                        d.Password = linha.Substring(25, 5);
+                        d.Password = linha.Substring(25, 5).TrimStart();
                         d.Privileges = Conversor.StringToInt(linha.Substring(30, 2));
                         d.Enabled = Conversor.StringToBool(linha.Substring(32, 1));
                         result.Add(d);
