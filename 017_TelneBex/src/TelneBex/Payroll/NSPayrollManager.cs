@@ -158,8 +158,7 @@ namespace TelneBex.Payroll
         /// <summary>
         /// Loads once per instance. The order matters: LoadPayrolls creates the line lists that
         /// LoadPayrollLineDictionary fills, and lines of unknown payrolls are skipped. If a step
-        /// fails the manager stays uninitialized, and a later call reloads into dictionaries that
-        /// are already partly filled.
+        /// fails the manager stays uninitialized, and a later call reloads from the start.
         /// </summary>
         public bool StartManager()
         {
@@ -208,12 +207,15 @@ ORDER BY Codigo ASC"
 
                 string payrollId = null;
                 m_payrolls.Clear();
+                m_payrollLines.Clear();
+                m_costAssigned.Clear();
+                m_payrollCompensation.Clear();
                 while (transaction.Read())
                 {
                     Payroll curPayroll = new Payroll();
                     payrollId = transaction.GetString("Codigo");
-                    // Dictionary.Add throws on a duplicate Codigo, or when StartManager runs again
-                    // after a failed load, because m_payrollLines is never cleared.
+                    // Dictionary.Add throws on a duplicate Codigo. The dictionaries are cleared
+                    // first, so StartManager running again after a failed load starts empty.
                     m_payrollLines.Add(transaction.GetString("Codigo"), new List<CostItem>());
                     curPayroll.PayrollMethod = (NorreTra.Payroll.PayrollMode)transaction.GetInt("Metodo");
                     curPayroll.ApplyRoundings = transaction.GetBool("Redondeo");
