@@ -767,9 +767,13 @@ WHERE Publico = 0",
                 {
                     costItem.Time = entry.TotalTime;
                 }
-                // m_costItems entries are never given a Prize during loading, so the recalculated
-                // total depends on what was set on them before.
+                // The price comes from the employee's cost line for the item when there is one;
+                // otherwise from the cost item, whose Prize is never loaded.
                 double prize = costItem.Prize;
+                if (m_employeeCosts != null && m_employeeCosts.Any(item => item.ItemId == entry.ItemId))
+                {
+                    prize = m_employeeCosts.First(item => item.ItemId == entry.ItemId).Prize;
+                }
                 bool applyRounding = costItem.ApplyRounding;
                 if (applyRounding)
                 {
