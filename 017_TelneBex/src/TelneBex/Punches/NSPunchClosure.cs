@@ -170,7 +170,7 @@ namespace TelneBex.Punches
 		public bool DecideVariant(string employeeId, DateTime date, List<NSSimplePunch> punches, out string variant)
 		{
 			ExtendedEmployee extendedEmployee;
-			if (this.m_curEmployee == null)
+			if (this.m_curEmployee == null || this.m_curEmployee.Code != employeeId)
 			{
 				((NSEmployeeManager)this.m_employeeManager).GetExtendedEmployee(employeeId, out extendedEmployee);
 				this.m_curEmployee = extendedEmployee;
@@ -763,7 +763,7 @@ namespace TelneBex.Punches
 			}
 			if (flag)
 			{
-				flag = base.DeleteClosure(ClosureOverwrite.Force, extendedEmployee.Code, VirtualPunches.DontRemove);
+				flag = this.DeleteClosure(ClosureOverwrite.Force, extendedEmployee.Code, Shared.Common.DateTimeRange.Create(date, date), VirtualPunches.DontRemove);
 			}
 			if (flag)
 			{
@@ -787,7 +787,7 @@ namespace TelneBex.Punches
 			}
 			else
 			{
-				flag = !transaction.HasErrors;
+				flag = flag && !transaction.HasErrors;
 				if (flag)
 				{
 					flag = this.DecideVariant(employeeId, date, punches, out variant);
@@ -1777,7 +1777,7 @@ namespace TelneBex.Punches
 					{
 						num = this.eventTimes[i].Total - this.eventTimes[i].Time;
 					}
-					this.m_payrollManager.UpdateCosts(num);
+					this.m_payrollManager.UpdateCosts(this.eventTimes[i].UseRealTime ? 0 : num);
 					int num3 = this.CalculateEventTime(@event, start, ending, 1, this.eventTimes[i].Time - this.eventTimes[i].Total);
 					flag = (num3 == -1111111);
 					// A forced minimum with no occurrence also logs the controlled event itself,
@@ -2078,11 +2078,9 @@ namespace TelneBex.Punches
 			{
 				return;
 			}
-			NSClosureBreakdown nSClosureBreakdown = paidEvents.First<NSClosureBreakdown>();
-			NSClosureBreakdown nSClosureBreakdown2 = paidEvents.Last<NSClosureBreakdown>();
 			int num = 0;
 			IEnumerable<NSClosureBreakdown> enumerable = from eventPiece in paidEvents
-			where eventPiece.StartTime < session.SessionLatestEnding
+			where eventPiece.EndTime > session.SessionEarliestStart && eventPiece.StartTime < session.SessionLatestEnding
 			select eventPiece;
 			foreach (NSClosureBreakdown current in enumerable)
 			{
@@ -2093,6 +2091,8 @@ namespace TelneBex.Punches
 			// session start. The last piece is trimmed only when the first is "0000".
 			if (num > session.SessionTotal)
 			{
+				NSClosureBreakdown nSClosureBreakdown = enumerable.First<NSClosureBreakdown>();
+				NSClosureBreakdown nSClosureBreakdown2 = enumerable.Last<NSClosureBreakdown>();
 				if (nSClosureBreakdown.Incident.Code != "0000")
 				{
 					DateTime dateTime = nSClosureBreakdown.StartTime.AddMinutes((double)(num - session.SessionTotal));
