@@ -118,7 +118,7 @@ namespace TelneBex.Punches.Terminals
 
 
                     // Reversed or equal bounds wrap past midnight onto the next day, starting from
-                    // the punch date.
+                    // the punch date, or from the day before for a punch at or before the end.
                     if (loopEvent.FromTime < loopEvent.ToTime)
                     {
                         fromTime = Utils.Conversor.MergeDateTime(punch.DateTime, loopEvent.FromTime);
@@ -126,8 +126,9 @@ namespace TelneBex.Punches.Terminals
                     }
                     else
                     {
-                        fromTime = Utils.Conversor.MergeDateTime(punch.DateTime, loopEvent.FromTime);
-                        toTime = Utils.Conversor.MergeDateTime(punch.DateTime, loopEvent.ToTime).AddDays(1);
+                        DateTime windowDate = punch.DateTime.TimeOfDay <= loopEvent.ToTime ? punch.DateTime.AddDays(-1) : punch.DateTime;
+                        fromTime = Utils.Conversor.MergeDateTime(windowDate, loopEvent.FromTime);
+                        toTime = Utils.Conversor.MergeDateTime(windowDate, loopEvent.ToTime).AddDays(1);
                     }
 
                     // Inclusive at both ends.
