@@ -101,6 +101,14 @@ namespace TelneBex.Punches.AutomaticEvents
 
             begin = Conversor.MergeDateTime(punch.Date, Conversor.StringToTime(automaticEvent.AutomaticEventStart));
 
+            // A punch before the end time on its own day belongs to the window that began the
+            // previous evening.
+            if (String.Compare(automaticEvent.AutomaticEventStart, automaticEvent.AutomaticEventEnding) > 0 && punch.DateTime < end.AddDays(-1))
+            {
+                begin = begin.AddDays(-1);
+                end = end.AddDays(-1);
+            }
+
             // Exclusive bounds: punches exactly on either limit are left unchanged.
             if (punch.DateTime < end && punch.DateTime > begin)
                 punch.EventId = automaticEvent.EventId;
