@@ -89,6 +89,37 @@ namespace Tests.TelneBex
             Assert.Equal("|0|0|D", Closure("20260509"));
         }
 
+        /// <summary>
+        /// A day the calendar gives a paid event, on a workday that justifies late entries by the
+        /// calendar: an entry at 08:15, after the 08:00 start but within its margin, has the 15
+        /// minutes from the start charged to that event, and they count as work.
+        /// </summary>
+        [Fact]
+        public void ALateEntryOnACalendarEventDayIsChargedToTheEventFromTheStart()
+        {
+            const string columns = " (Codigo, Descripcion, InicioEntrada1, EntradaTeorica1, FinEntrada1, InicioSalida1, SalidaTeorica1, FinSalida1, TotalPrimera, " +
+                "InicioEntrada2, EntradaTeorica2, FinEntrada2, InicioSalida2, SalidaTeorica2, FinSalida2, TotalSegunda, Desde, Hasta, TipoHorario, ControlVariante, JustificarRetrasoCalendario) VALUES ";
+            Sql("INSERT INTO HORARIOS" + m_company + columns +
+                "('1', 'Split', '0700', '0800', '0900', '1200', '1300', '1400', 300, '1330', '1400', '1430', '1600', '1700', '1800', 180, '0000', '2359', 0, 0, 1)");
+            Sql("INSERT INTO INCIDENCIAS" + m_company + " (Codigo, Descripcion, Tipo, Valorada) VALUES ('0300', 'Training', 2, 1)");
+            Sql("INSERT INTO EMPLEADOS" + m_company + " (Codigo, Nombre, IdCalendario, IdHorario, IdPerfil, Privilegios, Activo) VALUES ('42', 'Ana', '" + Calendar + "', '1', '000000000', 0, 1)");
+            Sql("INSERT INTO EMPLEADOS_ALTABAJA" + m_company + " (IdEmpleado, Fecha) VALUES ('42', '20260101')");
+            Assert.True(new NSCalendarManager(DbId).GenerateCalendar(Calendar, 2026));
+            Sql("UPDATE CALENDARIO" + m_company + " SET IdIncidencia = '0300' WHERE Fecha = '20260505'");
+            foreach (var punch in new[] { "20260505081500", "20260505163000" })
+                Sql("INSERT INTO FICHAJES" + m_company + " (IdEmpleado, Fecha, Hora, FechaOriginal, HoraOriginal, IdIncidencia, IdIncidenciaOriginal, IdTerminal, Cerrado, FechaValor, Estado, `Virtual`) " +
+                    "VALUES ('42', '" + punch.Substring(0, 8) + "', '" + punch.Substring(8) + "', '" + punch.Substring(0, 8) + "', '" + punch.Substring(8) + "', '0000', '0000', '001', 0, '', 0, 0)");
+
+            using (var closure = new NSPunchClosure(DbId))
+            {
+                Assert.True(closure.StartManagers());
+                closure.SetClosureLimits(new DateTime(2026, 5, 5), new DateTime(2026, 5, 5), false);
+                Assert.True(closure.ProcessPunches("42"), closure.Transaction.Err.Description);
+            }
+
+            Assert.Equal("1|510|480|H1", Closure("20260505"));
+        }
+
         private string Closure(string date)
         {
             using (var db = TELVORIAProvider.GetTELVORIA(DbId))
