@@ -688,7 +688,7 @@ namespace TelneBex.Reports
                     periodClause = "Anho = '" + EscapeSql(year) + "'";
                     break;
                 case Period.Monthly:
-                    periodClause = "Mes = '" + EscapeSql(month) + "'";
+                    periodClause = "Mes = '" + EscapeSql(month) + "' AND Anho = '" + EscapeSql(year) + "'";
                     break;
                 case Period.Weekly:
                     periodClause = "Semana = " + CalendarFunctions.GetYearWeek(dateFrom);
