@@ -1008,7 +1008,7 @@ namespace TelneBex.Reports
                     aux = "Anho = '" + EscapeSql(szYear) + "'";
                     break;
                 case Period.Month:
-                    aux = "Mes = '" + EscapeSql(szMonth) + "'";
+                    aux = "Mes = '" + EscapeSql(szMonth) + "' AND Anho = '" + EscapeSql(szYear) + "'";
                     break;
                 case Period.Week:
                     // Week periods use the year week of that cut-off date, not of the report
