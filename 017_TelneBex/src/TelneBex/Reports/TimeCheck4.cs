@@ -988,7 +988,7 @@ namespace TelneBex.Reports
                     periodClause = "Anho = '" + EscapeSqlValue(startDate2) + "'";
                     break;
                 case Period.Month:
-                    periodClause = "Mes = '" + EscapeSqlValue(startDate) + "'";
+                    periodClause = "Mes = '" + EscapeSqlValue(startDate) + "' AND Anho = '" + EscapeSqlValue(startDate2) + "'";
                     break;
                 case Period.PayrollWeek:
                     periodClause = "Semana = " + CalendarFunctions.GetYearWeek(date);
