@@ -998,9 +998,9 @@ namespace TelneBex.Reports
             szYear = m_settings.GetSetting("Anho").Value;
             int nYear = Utils.Conversor.StringToInt(szYear);
             int nMonth = Utils.Conversor.StringToInt(szMonth);
-            // The cut-off is the first day of the month after the report month. Month 12 rolls
-            // over to January 1 of the next year. Only rows dated before it count.
-            date = nMonth >= 12 ? new DateTime(nYear + 1, 1, 1) : new DateTime(nYear, nMonth + 1, 1);
+            // The cut-off is the first day of the report month, whose own rows are subtracted
+            // when they are read. Only rows dated before it count.
+            date = new DateTime(nYear, nMonth, 1);
 
             switch (period)
             {
@@ -1011,8 +1011,7 @@ namespace TelneBex.Reports
                     aux = "Mes = '" + EscapeSql(szMonth) + "' AND Anho = '" + EscapeSql(szYear) + "'";
                     break;
                 case Period.Week:
-                    // Week periods use the year week of that cut-off date, not of the report
-                    // month.
+                    // Week periods use the year week of that cut-off date.
                     aux = "Semana = " + CalendarFunctions.GetYearWeek(date);
                     break;
             }
