@@ -1177,9 +1177,9 @@ namespace TelneBex.Reports
                     }
 
 
-                    // With two slots GetDayPunches reads at most one punch, because it keeps the
-                    // last slot free. The odd count then fills punches[1] with an empty string.
-                    punches = new string[2];
+                    // With three slots GetDayPunches reads at most the first two punches, because
+                    // it keeps the last slot free. An odd count then blanks the next slot.
+                    punches = new string[3];
                     totalAttendance = 0;
                     GetDayPunches(m_database.GetString("IdEmpleado"), m_database.GetString("Fecha"), ref punches, ref totalAttendance);
 
