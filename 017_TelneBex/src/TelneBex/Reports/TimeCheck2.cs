@@ -528,6 +528,7 @@ namespace TelneBex.Reports
 
                 //copies all representatives from the allowed time list
                 auxAllowedTimes = new List<AccrualBalance>(allowedTimes);
+                Dictionary<string, int> periodMarkers = new Dictionary<string, int>();
 
                 //Here we are going to add to query a filter for accruals defined in columns 
                 query = GetQueryAccrualSelection(columns, selection);
@@ -567,10 +568,13 @@ namespace TelneBex.Reports
                         }
 
                         //acumple con lo de arriba
+                        string markerKey = auxEmployee.EmployeeId + ";" + db.GetString("IdAcumulador");
+                        periodMarkers.TryGetValue(markerKey, out auxAllowedTime);
                         if (auxPeriod != auxAllowedTime)
                         {
                             auxAccrual = allowedTimes.Find(x => x.AccrualId == db.GetString("IdAcumulador") && x.EmployeeId == auxEmployee.EmployeeId);
                             auxAllowedTime = auxPeriod;
+                            periodMarkers[markerKey] = auxPeriod;
                         }
 
                         auxAccrual.AllowedTime -= db.GetInt("Tiempo");
