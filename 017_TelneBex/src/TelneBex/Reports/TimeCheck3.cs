@@ -840,9 +840,9 @@ namespace TelneBex.Reports
 
             if (GetAllAllowedAccrualBalance(out allowedBalance, columns))
             {
-                // auxVal is shared by every employee and accrual in this query, so a restart
-                // happens only when the period number differs from the previous row.
-                auxVal = 0;
+                // The period number is kept per employee and accrual, so a restart happens when
+                // it differs from that pair's previous row.
+                Dictionary<string, int> periodMarkers = new Dictionary<string, int>();
 
                 allowedCopy = new List<AccrualBalance>(allowedBalance);
 
@@ -877,10 +877,13 @@ namespace TelneBex.Reports
                         // (week, month or year number) changes. Otherwise it keeps subtracting
                         // from the running copy. With 600 allowed and rows of 120 and 60 in one
                         // period, the shown balances are 480 then 420.
+                        string markerKey = auxEmployee.EmployeeId + ";" + m_database.GetString("IdAcumulador");
+                        periodMarkers.TryGetValue(markerKey, out auxVal);
                         if (auxIndex != auxVal)
                         {
                             auxBalance = allowedBalance.Find(x => x.AccrualId == m_database.GetString("IdAcumulador") && x.EmployeeId == auxEmployee.EmployeeId);
                             auxVal = auxIndex;
+                            periodMarkers[markerKey] = auxIndex;
                         }
 
                         auxBalance.AllowedTime -= m_database.GetInt("Tiempo");
