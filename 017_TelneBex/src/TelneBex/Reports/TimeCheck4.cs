@@ -831,6 +831,7 @@ namespace TelneBex.Reports
                 int year = 0;
 
                 allAllowedTimesModified = new List<AccrualBalance>(allAllowedTimes);
+                Dictionary<string, int> periodMarkers = new Dictionary<string, int>();
 
                 IDB accrualData = IDB.Create();
                 queryAccruals = GetQueryAccrualSelection(columns, selection);
@@ -865,10 +866,13 @@ namespace TelneBex.Reports
                         // When the period value changes, the balance is taken again from the
                         // original allowed-time list, so the running subtraction restarts for the
                         // new period.
+                        string markerKey = auxEmployee.EmployeeId + ";" + accrualData.GetString("IdAcumulador");
+                        periodMarkers.TryGetValue(markerKey, out year);
                         if (auxInt != year)
                         {
                             auxBalance = allAllowedTimes.Find(x => x.AccrualId == accrualData.GetString("IdAcumulador") && x.EmployeeId == auxEmployee.EmployeeId);
                             year = auxInt;
+                            periodMarkers[markerKey] = auxInt;
                         }
 
                         // Each accrual row reduces the remaining allowed time. The remaining value
