@@ -181,6 +181,42 @@ namespace Tests.Reports
             }
         }
 
+        /// <summary>
+        /// The calendar report screen, public listing: a setup from one calendar to another lists
+        /// both, and one whose 'To' is left at "None" lists only the 'From' calendar.
+        /// </summary>
+        [Fact]
+        public void CalendarSetupListsTheCalendarsOfItsRange()
+        {
+            Execute("INSERT INTO CALENDARIO_PERFIL{0} (Codigo, Descripcion) VALUES ('000000001', 'Office'), ('000000002', 'Plant'), ('000000003', 'Store')");
+            // Each calendar's days of the year, all working days on no workday.
+            Execute("INSERT INTO CALENDARIO{0} (IdCalendario, Fecha, Publico, IdTipoDia, IdVariante, IdIncidencia, IdHorario) " +
+                "WITH RECURSIVE d (n) AS (SELECT 0 UNION ALL SELECT n + 1 FROM d WHERE n < 364) " +
+                "SELECT c.Codigo, DATE_FORMAT(DATE_ADD('2025-01-01', INTERVAL n DAY), '%Y%m%d'), 1, '1', '', '', '' FROM d, CALENDARIO_PERFIL{0} c");
+            var form = global::ZallaTec.frmMasterReportSettings.GetInstance();
+            try
+            {
+                form.Show();
+                var screen = (global::ZallaTec.CalendarReport)form.GetType()
+                    .GetField("m_calendarReport", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+                foreach (var (to, listed) in new[] { ("000000002", new[] { "000000001", "000000002" }), ("None", new[] { "000000001" }) })
+                {
+                    string id = SaveSetup(new Calendar(m_company, string.Empty, "1"), "Calendars to " + to,
+                        ("TipoListado", "Public"), ("Anho", "2025"), ("VistaAnual", "0"), ("DesdeCalendario", "000000001"),
+                        ("HastaCalendario", to), ("Desde", "All"), ("Hasta", "None"));
+                    screen.LoadReport(id);
+
+                    Assert.True(screen.ShowReport(), IDB.Err.Description);
+                    Assert.Equal(listed, Codes(screen.DataSet).Distinct());
+                }
+            }
+            finally
+            {
+                form.Close();
+                System.Windows.Forms.Application.DoEvents();
+            }
+        }
+
         private readonly System.Collections.Generic.List<Exception> m_threadExceptions = new System.Collections.Generic.List<Exception>();
 
         private void KeepThreadException(object sender, System.Threading.ThreadExceptionEventArgs e) => m_threadExceptions.Add(e.Exception);
