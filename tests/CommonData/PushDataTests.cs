@@ -56,6 +56,17 @@ namespace Tests.CommonDataPart
         }
 
         [Fact]
+        public void QueuedEmployeeLineKeepsANameWithSpacesWhenReadAgain()
+        {
+            var record = new Employee { EmployeeID = "7", Alias = "Bo Li Ma", Card = "0042", IsAccess = false }.As(CommandType.Data, CommandOperation.Update).Single();
+            record.SetIntId(42);
+
+            string again = CommandRecords.ToDevice(record.ToDevice()).Single();
+
+            Assert.StartsWith("DATA UPDATE USERINFO PIN=7\tName=Bo Li Ma\tCard=42\tGrp=1\t", again);
+        }
+
+        [Fact]
         public void UtcSettingTravelsAsJsonWithOnlyItsPresentFields()
         {
             var offsets = Utc.Create(ConnectionType.PushSDK, 1f, 1f);
