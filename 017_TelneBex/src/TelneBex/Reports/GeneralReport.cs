@@ -174,6 +174,10 @@ namespace TelneBex.Reports
             else
             {
                 dBIDBManager.RollbackTransaction();
+                if (newRecord)
+                {
+                    m_reportId = null;
+                }
             }
 
             return boolResult;
