@@ -95,6 +95,10 @@ namespace TelneBex.Reports
             else
             {
                 connection.RollbackTransaction();
+                if (isNew)
+                {
+                    m_reportId = null;
+                }
             }
 
             return success;
