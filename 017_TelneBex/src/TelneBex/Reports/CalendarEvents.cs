@@ -68,6 +68,10 @@ namespace TelneBex.Reports
             else
             {
                 connection.RollbackTransaction();
+                if (isNew)
+                {
+                    m_reportId = null;
+                }
             }
 
             return success;
