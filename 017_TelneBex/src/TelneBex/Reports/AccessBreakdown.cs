@@ -61,6 +61,10 @@ namespace TelneBex.Reports
 				else
 				{
 					dbConnection.RollbackTransaction();
+					if (isNewReport)
+					{
+						m_reportId = null;
+					}
 				}
 
 				return retVal;
