@@ -71,6 +71,10 @@ namespace TelneBex.Reports
             else
             {
                 drSaving.RollbackTransaction();
+                if (newReport)
+                {
+                    m_reportId = null;
+                }
             }
 
             return bSucceed;
