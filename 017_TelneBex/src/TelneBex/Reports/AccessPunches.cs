@@ -51,6 +51,7 @@ namespace TelneBex.Reports
 
             if (error) idb.CommitTransaction();
             else idb.RollbackTransaction();
+            if (!error && inserting) m_reportId = null;
 
             return error;
         }
