@@ -65,6 +65,10 @@ namespace TelneBex.Reports
 			else
 			{
 				dbFilters.RollbackTransaction();
+				if (isNewReport)
+				{
+					m_reportId = null;
+				}
 			}
 
 			return result;
