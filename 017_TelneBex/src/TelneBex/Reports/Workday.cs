@@ -82,6 +82,10 @@ namespace TelneBex.Reports
 			else
 			{
 				database.RollbackTransaction();
+				if (isNew)
+				{
+					this.m_reportId = null;
+				}
 			}
 			return result;
 		}
