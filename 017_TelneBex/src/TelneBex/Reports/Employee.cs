@@ -84,6 +84,10 @@ namespace TelneBex.Reports
             else
             {
                 drSaving.RollbackTransaction();
+                if (newReport)
+                {
+                    m_reportId = null;
+                }
             }
 
             return bSucceed;
