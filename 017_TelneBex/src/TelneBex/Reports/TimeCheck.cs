@@ -83,6 +83,8 @@ namespace TelneBex.Reports
                 instance.CommitTransaction();
             else
                 instance.RollbackTransaction();
+            if (!success && isNew)
+                m_reportId = null;
 
             return success;
         }
