@@ -86,6 +86,8 @@ namespace TelneBex.Reports
                 db.CommitTransaction();
             else
                 db.RollbackTransaction();
+            if (!saveSuccessful && isNew)
+                m_reportId = null;
 
             return saveSuccessful;
         }
