@@ -99,6 +99,10 @@ namespace TelneBex.Reports
             else
             {
                 m_database.RollbackTransaction();
+                if (bAdd)
+                {
+                    m_reportId = null;
+                }
             }
 
             return bSuccess;
