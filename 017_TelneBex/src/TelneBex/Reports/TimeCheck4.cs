@@ -101,6 +101,10 @@ namespace TelneBex.Reports
             else
             {
                 bd.RollbackTransaction();
+                if (isNewReport)
+                {
+                    m_reportId = null;
+                }
             }
             
             return result;
