@@ -110,6 +110,10 @@ namespace TelneBex.Reports
 				else
 				{
 					dbConnection.RollbackTransaction();
+					if(isNewReport)
+					{
+						m_reportId = null;
+					}
 				}
 
 				return retVal;
