@@ -1252,6 +1252,10 @@ namespace TelneBex.Reports
             else
             {
                 dr.RollbackTransaction();
+                if (bSave)
+                {
+                    m_reportId = null;
+                }
             }
 
             return bSuccess;
