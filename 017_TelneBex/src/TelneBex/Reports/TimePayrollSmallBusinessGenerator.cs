@@ -1185,6 +1185,10 @@ namespace TelneBex.Reports
             else
             {
                 dr.RollbackTransaction();
+                if (isNew)
+                {
+                    m_reportId = null;
+                }
             }
             return result;
         }
