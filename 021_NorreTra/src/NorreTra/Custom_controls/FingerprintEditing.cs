@@ -256,6 +256,11 @@ namespace NorreTra.Custom_controls
 
         private void m_cmdAddFingerprint_Click(object sender, EventArgs e)
         {
+            if (m_cmbFingerprints.SelectedIndex == -1)
+            {
+                m_cmbFingerprints.SetError(GeneralTexts.NoBlankField);
+                return;
+            }
             IFingerprintEnroller enroller = new FingerprintEnroller2(m_cmbBiokey.SelectedKey, int.Parse(m_cmbFingerprints.SelectedKey), m_biokey);
             enroller.FingerprintCaptured += OnFingerprintCaptured;
             Invoke(new Action(() => { m_txtFingerprint.Text = GeneralTexts.BiokeySuccesful; }));
@@ -269,7 +274,7 @@ namespace NorreTra.Custom_controls
             if (picture!=null)
             {
                 Invoke(new Action(() => { m_txtFingerprint.Text = string.Format(GeneralTexts.EnrollIndex, iteration); }));
-                m_picFingerprint.Image = picture;
+                Invoke(new Action(() => { m_picFingerprint.Image = picture; }));
             }
         }
 
