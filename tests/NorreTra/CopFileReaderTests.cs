@@ -103,6 +103,28 @@ namespace Tests.NorreTra
             old.Manager.Dispose();
         }
 
+        /// <summary>
+        /// A blank line in a file, of either format, is passed over: the file's punches are still
+        /// read.
+        /// </summary>
+        [Fact]
+        public void ABlankLineLosesNoneOfTheFilesPunches()
+        {
+            File.WriteAllLines(m_file, new[] { "<PSD Copy File v.2.0>", "030320250800", "", "1\t20250303\t080000\t1\t0" });
+            var reader = CopFileReader.CreateReader(m_file, m_company, new PunchManager(m_company, m_manager));
+            Assert.True(reader.StartManager(false), IDB.Err.Description);
+            Assert.True(reader.LoadCopFile(m_file), IDB.Err.Description);
+            Assert.Single(reader.GetAll(), punch => punch.Code == "000000001");
+
+            File.WriteAllLines(m_file, new[] { "030320250800", "", "0000120250303080000010000" });
+            reader.Manager.Dispose();
+            var old = CopFileReader.CreateReader(m_file, m_company, new PunchManager(m_company, m_manager));
+            Assert.True(old.StartManager(false), IDB.Err.Description);
+            Assert.True(old.LoadCopFile(m_file), IDB.Err.Description);
+            Assert.Equal("000000001", old.GetAll().Single().Code);
+            old.Manager.Dispose();
+        }
+
         private static void Connect(string database) =>
             IDB.ObtainConnectionString("root", "root", database, (int)AuthentificationSystem.DatabaseLogin, "127.0.0.1,3306", false, false);
 
