@@ -76,6 +76,27 @@ namespace Tests.NorreTra
             Assert.Equal("000042\t20240302\t081530\t002\t0003\t255\t255", lines[2]);
         }
 
+        /// <summary>
+        /// The mirror folder's file keeps the punches it already holds when this machine's file is
+        /// missing (deleted, or a new machine): the new lines are added after them.
+        /// </summary>
+        [Fact]
+        public void TheMirrorsEarlierPunchesStayWhenTheLocalFileIsMissing()
+        {
+            string mirror = Path.Combine(m_folder, "mirror");
+            Directory.CreateDirectory(mirror);
+            string earlier = "<PSD Copy File v.2.0>\r\n010320240800\r\n000042\t20240301\t080000\t002\t0003\t255\t255\r\n";
+            File.WriteAllText(Path.Combine(mirror, "7_202403.cop"), earlier);
+
+            var writer = new CopFileWriter(true, CopFileWriter.DefaultHeader, CopFileWriter.DefaultBody, "[tn]_yyyyMM.cop", "001", "7",
+                6, 3, 4, mirror, new DateTime(2024, 3, 2, 10, 0, 0), null, m_folder);
+            writer.WriteLine("2", "42", "20240302", "081530", "3");
+
+            string[] lines = File.ReadAllLines(Path.Combine(mirror, "7_202403.cop"));
+            Assert.Equal(earlier.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries), lines.Take(3));
+            Assert.Equal("000042\t20240302\t081530\t002\t0003\t255\t255", lines.Last());
+        }
+
         [Fact]
         public void TheFileNameOfACopFormatQuotesTheTerminalAndCompany()
         {
