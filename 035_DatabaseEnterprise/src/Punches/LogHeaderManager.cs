@@ -55,15 +55,11 @@ namespace Database.Enterprise.Punches
 		private const string OriginalDateHeader = "OriginalDate";
 		private const string ProcessedHeader = "Processed";
 		private const string ValueDateHeader = "ValueDate";
-		/// <summary>
-		/// AbsenceState has a title mapping but no case in GetDatabaseHeader, so its database
-		/// header comes back empty.
-		/// </summary>
 		private const string AbsenceStateHeader = "AssignAbsence";
 
 		/// <summary>
-		/// Returns the raw column key for a header. AbsenceState, EmployeeIdHeader and any unlisted
-		/// value return string.Empty, so callers must treat an empty result as "no column".
+		/// Returns the raw column key for a header. Any unlisted value returns string.Empty, so
+		/// callers must treat an empty result as "no column".
 		/// </summary>
 		public static string GetDatabaseHeader(LogHeaders logHeaders)
 		{
@@ -104,6 +100,7 @@ namespace Database.Enterprise.Punches
                 case LogHeaders.Calendar: { return CalendarId; }
                 case LogHeaders.Center: { return CenterHeader; }
                 case LogHeaders.Department: { return DepartmentHeader; }
+                case LogHeaders.AbsenceState: { return AbsenceStateHeader; }
 				default: { return string.Empty; }
 			}
 		}
