@@ -113,9 +113,13 @@ namespace Database.Enterprise.Company
 				executed = transaction.TransactionalNonQuery("UPDATE " + name + " SET " + accrualIdColumn + " = 'S009' WHERE " + accrualIdColumn + " = 'S9'" + furtherCondtion);
 			}
 
-			// Runs after the renames. It zero-pads only codes that do not start with 'S', to 4
-			// characters, for example '12' becomes '0012'. Servers other than SQL Server and MySQL
-			// skip this step.
+			// Runs only when the renames succeeded. It zero-pads only codes that do not start with
+			// 'S', to 4 characters, for example '12' becomes '0012'. Servers other than SQL Server
+			// and MySQL skip this step.
+			if (!executed)
+			{
+				return false;
+			}
 			switch (IDB.CurrentServer)
 			{
 				case ServerType.SqlServer:
