@@ -180,8 +180,9 @@ namespace Database.Enterprise.Company
             if (res) res = transaction.TransactionalNonQuery($@"UPDATE {base.TableName}{companyId} SET IdAcumulador = 'S007' WHERE IdAcumulador = 'S7'");
             if (res) res = transaction.TransactionalNonQuery($@"UPDATE {base.TableName}{companyId} SET IdAcumulador = 'S008' WHERE IdAcumulador = 'S8'");
             if (res) res = transaction.TransactionalNonQuery($@"UPDATE {base.TableName}{companyId} SET IdAcumulador = 'S009' WHERE IdAcumulador = 'S9'");
-            // The server-specific padding below overwrites res, so a failure in the S-code renames
-            // is not carried past this point.
+            // The server-specific padding below runs only when all the S-code renames succeeded.
+            if (!res)
+                return false;
             switch (BD.IDB.CurrentServer)
             {
                 case BD.ServerType.SqlServer:
