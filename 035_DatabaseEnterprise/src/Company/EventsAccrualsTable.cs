@@ -170,8 +170,10 @@ public class EventsAccrualsTable : DbTable
         result = transaction.TransactionalNonQuery(updateQuery);
       }
 
-      // The server switch replaces result, so a failure in the S-code updates above is not
-      // reported when either padding branch runs.
+      // The server switch runs only when the S-code updates above succeeded, so a failure is
+      // reported.
+      if (!result)
+        return false;
       switch (IDB.CurrentServer)
       {
         case ServerType.SqlServer:
