@@ -125,8 +125,8 @@ namespace Database.Enterprise.Company {
         }
 
         /// <summary>
-        /// The widened IdAcumulador is zero-padded after the copy by the same IdPerfil routine;
-        /// UpdateAccrualCodes is never wired to a column here.
+        /// The widened IdAcumulador gets its codes converted and zero-padded after the copy by
+        /// UpdateAccrualCodes.
         /// </summary>
         private void AddColumns1_681() {
             // We can't insert the default values as the table may not be empty
@@ -137,7 +137,7 @@ namespace Database.Enterprise.Company {
                 CurrentVersion = 1.681,
                 SubtitutedField = "IdAcumulador",
                 SubtitutedTable = m_tableName,
-                AfterUpdateMethod = this.UpdateEmployeeCode
+                AfterUpdateMethod = this.UpdateAccrualCodes
             });
         }
 
@@ -218,10 +218,10 @@ namespace Database.Enterprise.Company {
         }
 
         /// <summary>
-        /// Maps the short codes S1 to S9 to S001 to S009, then left-pads the whole column to 9
+        /// Maps the short codes S1 to S9 to S001 to S009, then left-pads the other codes to 4
         /// characters with zeros.
         /// </summary>
-        private bool UpdateAccrualCodes(string companyId, IDB transaction) {
+        private bool UpdateAccrualCodes(double version, string companyId, IDB transaction) {
 
             // Each step runs only if the one before succeeded, so the first failure skips the
             // remaining renames.
@@ -264,11 +264,11 @@ namespace Database.Enterprise.Company {
             switch (IDB.CurrentServer) {
             case ServerType.SqlServer:
                 ok = transaction.TransactionalNonQuery("UPDATE " + this.TableName + companyId
-                                                       + " SET IdAcumulador = REPLACE(STR(IdAcumulador, 9), SPACE(1), '0')");
+                                                       + " SET IdAcumulador = REPLACE(STR(IdAcumulador, 4), SPACE(1), '0') WHERE IdAcumulador NOT LIKE 'S%'");
                 break;
             case ServerType.MySql:
                 ok = transaction.TransactionalNonQuery("UPDATE " + this.TableName + companyId
-                                                       + " SET IdAcumulador = LPAD(IdAcumulador, 9, '0')");
+                                                       + " SET IdAcumulador = LPAD(IdAcumulador, 4, '0')");
                 break;
             default:
                 ok = true;
