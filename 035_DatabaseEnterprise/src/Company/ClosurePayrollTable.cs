@@ -41,16 +41,16 @@ namespace Database.Enterprise.Company
 
         private void AddColumns1_641()
         {
-            // Redeclares the employee key at the configured length from 1.641 on; unlike the
-            // sibling tables, no after-update step is attached here.
-            base.AddColumn(new DBColumn { Name = "IdEmpleado", DataType = DbType.TEXT, Length = CommonData.CodeLenghts.CodeLengths.EmployeeId, CurrentVersion = 1.641, IsPrimaryKey = true, IsNotNull = true, SubtitutedField = "IdEmpleado", SubtitutedTable = this.m_tableName });
+            // Redeclares the employee key at the configured length from 1.641 on; like the sibling
+            // tables, the existing codes are then padded by UpdateEmployeeCode.
+            base.AddColumn(new DBColumn { Name = "IdEmpleado", DataType = DbType.TEXT, Length = CommonData.CodeLenghts.CodeLengths.EmployeeId, CurrentVersion = 1.641, IsPrimaryKey = true, IsNotNull = true, SubtitutedField = "IdEmpleado", SubtitutedTable = this.m_tableName, AfterUpdateMethod = UpdateEmployeeCode });
         }
 
         /// <summary>
         /// Pads a code to 9 characters with leading zeros, for example 42 becomes 000000042; other
         /// servers return true unchanged.
         /// </summary>
-        private bool UpdateEmployeeCode(string companyId, BD.IDB transaction)
+        private bool UpdateEmployeeCode(double version, string companyId, BD.IDB transaction)
         {
             bool res;
             switch (BD.IDB.CurrentServer)
