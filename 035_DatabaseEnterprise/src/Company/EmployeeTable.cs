@@ -368,8 +368,8 @@ namespace Database.Enterprise.Company
 
         private bool UpdateCenter1_784(double version, string companyId, IDB transaction)
         {
-            // IdCentro is padded to the DepartmentId length, not CenterId.
-            return base.LPADColumn("IdCentro", CommonData.CodeLenghts.CodeLengths.DepartmentId, companyId, transaction);
+            // Pads IdCentro to the center code length.
+            return base.LPADColumn("IdCentro", CommonData.CodeLenghts.CodeLengths.CenterId, companyId, transaction);
         }
 
         private void AddColumns_1804()
