@@ -254,15 +254,15 @@ namespace Database.Enterprise.Company
 		}
 
 		/// <summary>
-		/// Walks the closed punches in date and time order. Consecutive punches with the same
-		/// employee and value date alternate between states: Undefined, then OpeningTime, then
+		/// Walks the closed punches in employee, date and time order. Consecutive punches with the
+		/// same employee and value date alternate between states: Undefined, then OpeningTime, then
 		/// Undefined again. A change of employee or day resets the state to Undefined.
 		/// </summary>
 		private bool UpdateEstadoColumn(double version, string companyId, IDB transaction)
 		{
 			string curEmployee = string.Empty;
 			DateTime curDate = DateTime.MinValue;
-			const string lookup = "SELECT IdEmpleado, Fecha, Hora, FechaOriginal, HoraOriginal, IdIncidencia, IdTerminal, Cerrado, FechaValor FROM FICHAJES{0} WHERE Cerrado = 1 ORDER BY Fecha, Hora";
+			const string lookup = "SELECT IdEmpleado, Fecha, Hora, FechaOriginal, HoraOriginal, IdIncidencia, IdTerminal, Cerrado, FechaValor FROM FICHAJES{0} WHERE Cerrado = 1 ORDER BY IdEmpleado, Fecha, Hora";
 			InOutState curState = InOutState.Undefined;
 
 			transaction.Query(
