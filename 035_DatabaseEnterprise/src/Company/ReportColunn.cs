@@ -43,6 +43,8 @@ namespace Database.Enterprise.Company
             Never = 4,
         }
 
+        private long m_formulaCount;
+
         public override DbGroup DatabaseGroup
         {
             get
@@ -435,9 +437,9 @@ namespace Database.Enterprise.Company
             switch (column[0])
             {
                 case "ACUM":
-                    // column[1] exists here only because operands with these prefixes contain a
-                    // dot. A bare "ACUM" would throw IndexOutOfRangeException, which is not
-                    // caught.
+                    // A bare prefix without a dot-separated code gives no name.
+                    if (column.Length < 2)
+                        break;
                     query = string.Format("SELECT Codigo,Descripcion FROM ACUMULADORES{0} WHERE Codigo = '{1}'", companyId, column[1].Replace("'", "''"));
                     idb.Query(query);
                     if (idb.Read())
@@ -446,6 +448,8 @@ namespace Database.Enterprise.Company
                     }
                     break;
                 case "BALA":
+                    if (column.Length < 2)
+                        break;
                     query = string.Format("SELECT p.IdAcumulador, a.Descripcion, p.Periodo FROM PERFILES_SALDOS{0} p INNER JOIN ACUMULADORES{0} a on a.Codigo = p.IdAcumulador WHERE a.Codigo = '{1}'", companyId, column[1].Replace("'", "''"));
                     idb.Query(query);
                     if (idb.Read())
@@ -456,6 +460,8 @@ namespace Database.Enterprise.Company
                     }
                     break;
                 case "CONC":
+                    if (column.Length < 2)
+                        break;
                     query = string.Format("SELECT Codigo,Descripcion FROM COSTES_CONCEPTOS{0} WHERE Codigo = '{1}'", companyId, column[1].Replace("'", "''"));
                     idb.Query(query);
                     if (idb.Read())
@@ -547,9 +553,9 @@ namespace Database.Enterprise.Company
                 "Valor"
             };
             bool result;
-            // The id comes from today's date, so every formula saved on the same day gets the same
-            // Id.
-            string formulaId = DateTime.Today.Ticks.ToString();
+            // The id comes from today's date ticks plus a running count, so each formula saved gets
+            // its own Id.
+            string formulaId = (DateTime.Today.Ticks + m_formulaCount++).ToString();
             result = dr.TransactionSave(string.Format("LISTADOS_FOR{0}", companyId), formulaFields, new string[]
             {
                 formulaId,
