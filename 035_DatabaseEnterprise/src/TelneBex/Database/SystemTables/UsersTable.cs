@@ -117,7 +117,6 @@ namespace TelneBex.Database.SystemTables {
 
                 if (trans.Read()) {
                     ok = transaction.TransactionSave(m_tableName, new[] { "companyId" }, new[] { trans.GetString("company") }, "id = " + current.GetString("id"), false);
-                    tempTableIdentities.Add(new Tuple<string, string[], string[]>(m_tableName, new[] { "companyId" }, new[] { trans.GetString("company") }));
                 }
 
                 while (ok && trans.Read()) {
@@ -131,8 +130,7 @@ namespace TelneBex.Database.SystemTables {
 
             transaction.CloseReader();
 
-            // Saves run only after both readers are closed and stop at the first failure. The
-            // first entry per user repeats the companyId update that was already made.
+            // Saves run only after both readers are closed and stop at the first failure.
             for (int i = 0; ok && i < tempTableIdentities.Count; ok = transaction.TransactionSave(tempTableIdentities[i].Item1, tempTableIdentities[i].Item2, tempTableIdentities[i].Item3, false), i++) {
             }
 
