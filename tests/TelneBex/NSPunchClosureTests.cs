@@ -120,6 +120,21 @@ namespace Tests.TelneBex
             Assert.Equal("1|510|480|H1", Closure("20260505"));
         }
 
+        /// <summary>
+        /// Closing an employee code that has no row (e.g. one removed since its punches came in)
+        /// is refused, rather than run with no employee.
+        /// </summary>
+        [Fact]
+        public void ClosingAnUnknownEmployeeIsRefused()
+        {
+            using (var closure = new NSPunchClosure(DbId))
+            {
+                Assert.True(closure.StartManagers());
+                closure.SetClosureLimits(new DateTime(2026, 5, 4), new DateTime(2026, 5, 10), false);
+                Assert.False(closure.ProcessPunches("99"));
+            }
+        }
+
         private string Closure(string date)
         {
             using (var db = TELVORIAProvider.GetTELVORIA(DbId))
