@@ -56,7 +56,7 @@ namespace Communication.DeviceHandlers
             if (res)
                 Zk.SetUserValidDate(_iDeviceId, code.ToString(), (int)_employeesToUpload[i].ExpirationPolicy, 0,
                     GetDateForSDKFromDBFormat(_employeesToUpload[i].HiringDate),
-                    GetDateForSDKFromDBFormat(_employeesToUpload[i].DismissalDate));
+                    GetDateForSDKFromDBFormat(_employeesToUpload[i].DismissalDate, false));
 
 
             return res;
@@ -64,11 +64,11 @@ namespace Communication.DeviceHandlers
 
         /// <summary>
         /// Converts a yyyyMMdd database date to the SDK text form, so yyyyMMdd becomes yyyy-MM-dd
-        /// 00:00:00. Input shorter than eight characters throws.
+        /// 00:00:00, or 23:59:00 when inOut is false. Input shorter than eight characters throws.
         /// </summary>
-        private string GetDateForSDKFromDBFormat(string p)
+        private string GetDateForSDKFromDBFormat(string p, bool inOut = true)
         {
-            return $"{p.Substring(0,4)}-{p.Substring(4,2)}-{p.Substring(6,2)} 00:00:00";
+            return $"{p.Substring(0,4)}-{p.Substring(4,2)}-{p.Substring(6,2)} {(inOut ? "00:00:00" : "23:59:00")}";
         }
 
         /// <summary>
