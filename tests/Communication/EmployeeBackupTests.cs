@@ -50,6 +50,21 @@ namespace Tests.Communication
         }
 
         /// <summary>
+        /// An employee's faces come back from the backup each with its employee, id and template.
+        /// </summary>
+        [Fact]
+        public void TheFacesOfABackupComeBackWithTheirEmployee()
+        {
+            var ana = new EmployeeDeviceInfo("1") { Code = "000000012", Card = "", Alias = "Ana", Password = "", Privileges = 0, Enabled = true };
+            ana.Faces.Add(new FaceTemplate("000000012", 3, "FACE3", 5));
+
+            Assert.True(FileBackupManager.SaveBackup(m_file).GenerateBackup(new List<EmployeeDeviceInfo> { ana }));
+            var face = Assert.Single(Assert.Single(FileBackupManager.OpenBackup(m_file).RestoreBackup()).Faces);
+
+            Assert.Equal(("000000012", 3, "FACE3"), (face.EmployeeId, face.FaceId, face.Template));
+        }
+
+        /// <summary>
         /// A backup that is not XML is the older fixed-width text: one line a fingerprint, the employee's columns
         /// repeated; consecutive lines of one employee make one employee.
         /// </summary>
@@ -71,6 +86,21 @@ namespace Tests.Communication
                 restored[0].Fingerprints.ConvertAll(f => (f.FingerId, f.Template)).ToArray());
             Assert.Equal(("00013", false), (restored[1].Code, restored[1].Enabled));
             Assert.Empty(restored[1].Fingerprints);
+        }
+
+        /// <summary>
+        /// In the older text backup the card follows the code, and an employee without fingerprints
+        /// carries the face after the "C" marker where a fingerprint line has its "F".
+        /// </summary>
+        [Fact]
+        public void AnOlderTextBackupGivesBackTheCardAndTheFaceOfAnEmployeeWithoutFingerprints()
+        {
+            File.WriteAllLines(m_file, new[] { "00013C0000000077P    Luis     00" + "0" + "CFACE13" });
+
+            var luis = Assert.Single(FileBackupManager.OpenBackup(m_file).RestoreBackup());
+
+            Assert.Equal(("0000000077", "FACE13"), (luis.Card, luis.FaceTemplate));
+            Assert.Empty(luis.Fingerprints);
         }
     }
 }
