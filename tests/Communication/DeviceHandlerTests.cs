@@ -74,6 +74,19 @@ namespace Tests.Communication
         }
 
         /// <summary>
+        /// An order for a terminal that cannot be reached (one on a serial port, which this machine
+        /// has none of) does nothing and reports that it failed.
+        /// </summary>
+        [Fact]
+        public void AnOrderForATerminalThatCannotBeReachedFails()
+        {
+            var device = Terminal(1);
+            device.Ethernet = false;
+
+            Assert.False(device.ExecuteOrders(new DeviceCommands(Orders.UploadAccessGroupsAndSlots, null)).Ok);
+        }
+
+        /// <summary>
         /// The employees the main program's "load employees" menu sends (Orders.EmployeesLoad, through
         /// the communication manager that knows the terminal as the terminals form adds it, and runs the
         /// order as CommunicationManager.Start does) come back from the terminal with their alias (sent
