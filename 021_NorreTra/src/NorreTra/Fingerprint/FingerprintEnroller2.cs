@@ -133,7 +133,7 @@ namespace NorreTra.Fingerprint
 
         private void Initialize()
         {
-            m_iteration = 1;
+            m_iteration = 0;
             axZKFPEngX1.SensorIndex = 0;
 
             int init = axZKFPEngX1.InitEngine();
@@ -141,6 +141,12 @@ namespace NorreTra.Fingerprint
             if (init == 0)
             {
                 m_dbPointer = axZKFPEngX1.CreateFPCacheDB();
+            }
+            else
+            {
+                Close();
+                m_isRunning = false;
+                throw new Exception();
             }
         }
     }
