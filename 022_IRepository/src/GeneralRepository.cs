@@ -33,6 +33,7 @@ namespace IRepository
         protected ReaderWriterLockSlim m_lockUpdateList;
         protected ReaderWriterLockSlim m_lockDeleteList;
         protected ReaderWriterLockSlim m_lockSaveChanges;
+        private readonly object m_lockExistingList = new object();
 
         protected DbSettings m_databaseSettings;
         protected readonly Int32 m_lockTimeOut = IRepositoryConstants.LockTimeOut;
@@ -316,6 +317,7 @@ namespace IRepository
                     throw new RepositoryException("[" + this.GetType().Name + "] Error executing query. " + e.Message, dr.DBException);
                 }
 
+                m_selectFields = null;
                 while (dr.Read())
                 {
                     T item = GetEntityFromDb(dr);
@@ -359,7 +361,7 @@ namespace IRepository
                 {
                     throw new RepositoryException("[" + this.GetType().Name + "] Error executing query. " + e.Message, dr.DBException);
                 }
-                m_selectFields = fields;
+                m_selectFields = (fields == null || fields.Length == 0) ? null : fields;
                 while (dr.Read())
                 {
                     var item = GetEntityFromDb(dr);
@@ -527,6 +529,7 @@ namespace IRepository
             using (new ReadLockSlim(m_lockUpdateList, m_lockTimeOut))
             {
                 /* Agregar todas las modificaciones hechas a elementos */
+                m_existingEntitiesList.ExceptWith(m_updateList);
                 m_existingEntitiesList.UnionWith(m_updateList);
             }
         }
@@ -539,7 +542,10 @@ namespace IRepository
             using (new WriteLockSlim(m_lockAddList, m_lockTimeOut))
             {
                 m_addList.Add(entity);
-                m_existingEntitiesList.Add(entity);
+                lock (m_lockExistingList)
+                {
+                    m_existingEntitiesList.Add(entity);
+                }
             }
         }
 
@@ -566,8 +572,11 @@ namespace IRepository
                 m_addList.ExceptWith(list);
                 m_addList.UnionWith(list);
 
-                m_existingEntitiesList.ExceptWith(list);
-                m_existingEntitiesList.UnionWith(list);
+                lock (m_lockExistingList)
+                {
+                    m_existingEntitiesList.ExceptWith(list);
+                    m_existingEntitiesList.UnionWith(list);
+                }
             }
         }
 
@@ -586,12 +595,15 @@ namespace IRepository
 
                 m_updateList.Add(entity);
 
-                if (m_existingEntitiesList.Contains(entity))
+                lock (m_lockExistingList)
                 {
-                    m_existingEntitiesList.Remove(entity);
-                }
+                    if (m_existingEntitiesList.Contains(entity))
+                    {
+                        m_existingEntitiesList.Remove(entity);
+                    }
 
-                m_existingEntitiesList.Add(entity);
+                    m_existingEntitiesList.Add(entity);
+                }
             }
         }
 
@@ -619,8 +631,11 @@ namespace IRepository
                 m_updateList.ExceptWith(list);
                 m_updateList.UnionWith(list);
 
-                m_existingEntitiesList.ExceptWith(list);
-                m_existingEntitiesList.UnionWith(list);
+                lock (m_lockExistingList)
+                {
+                    m_existingEntitiesList.ExceptWith(list);
+                    m_existingEntitiesList.UnionWith(list);
+                }
             }
         }
 
@@ -633,7 +648,10 @@ namespace IRepository
             using (new WriteLockSlim(m_lockDeleteList, m_lockTimeOut))
             {
                 m_deleteList.Add(entity);
-                m_existingEntitiesList.Remove(entity);
+                lock (m_lockExistingList)
+                {
+                    m_existingEntitiesList.Remove(entity);
+                }
             }
         }
 
@@ -658,7 +676,10 @@ namespace IRepository
             using (new WriteLockSlim(m_lockDeleteList, m_lockTimeOut))
             {
                 m_deleteList.UnionWith(list);
-                m_existingEntitiesList.ExceptWith(list);
+                lock (m_lockExistingList)
+                {
+                    m_existingEntitiesList.ExceptWith(list);
+                }
             }
         }
 
@@ -668,13 +689,16 @@ namespace IRepository
             // lambda compiladas
             using (new WriteLockSlim(m_lockDeleteList, m_lockTimeOut))
             {
-                var list = new List<T>(m_existingEntitiesList.Where(predicate));
-
-                m_deleteList.UnionWith(list);
-
-                foreach (var item in list)
+                lock (m_lockExistingList)
                 {
-                    m_existingEntitiesList.Remove(item);
+                    var list = new List<T>(m_existingEntitiesList.Where(predicate));
+
+                    m_deleteList.UnionWith(list);
+
+                    foreach (var item in list)
+                    {
+                        m_existingEntitiesList.Remove(item);
+                    }
                 }
             }
 
@@ -697,6 +721,10 @@ namespace IRepository
                     {
                         transaction.RollbackTransaction();
                         throw new RepositoryException(transaction);
+                    }
+                    finally
+                    {
+                        transaction.Dispose();
                     }
                     return;
                 }
@@ -744,11 +772,12 @@ namespace IRepository
 
                         Boolean result = transaction.TransactionalNonQuery(query);
 
-                        /* Se hace el curd de datos relacionados de las reglas de negocio de los objetos en la base de datos */
-                        if (result) ExecuteExtraActionsForDeleteData(m_deleteList, transaction);
-
                         if (!result) throw new RepositoryException(transaction);
                     }
+
+                    /* Se hace el curd de datos relacionados de las reglas de negocio de los objetos en la base de datos */
+                    ExecuteExtraActionsForDeleteData(m_deleteList, transaction);
+
                     /* Ejecutar comandos para operaciones relacionadas despues */
                     if (relatedOperationOrder == RelatedOperationOrder.AfterPrincipal) DeleteRelatedData(transaction);
 
@@ -810,9 +839,10 @@ namespace IRepository
                         {
                             throw new RepositoryException(transaction);
                         }
-                        /* Se hace el curd de datos relacionados de las reglas de negocio de los objetos en la base de datos */
-                        if (result) ExecuteExtraActionsForUpdateData(this.m_updateList, transaction);
                     }
+
+                    /* Se hace el curd de datos relacionados de las reglas de negocio de los objetos en la base de datos */
+                    ExecuteExtraActionsForUpdateData(this.m_updateList, transaction);
 
                     /* Ejecutar comandos para operaciones relacionadas despues */
                     if (relatedOperationOrder == RelatedOperationOrder.AfterPrincipal) UpdateRelatedData(transaction);
