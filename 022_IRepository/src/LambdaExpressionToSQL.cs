@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq.Expressions;
 
 using ExtensionMethods;
@@ -37,7 +38,11 @@ namespace IRepository
                 // always quoted, so x.Id == 5 becomes Id='5'.
                 condition = string.Format("{0}{1}'{2}'", member.Member.Name, equalty, "{0}");
             }
-            if (rightNode is ConstantExpression)
+            if (rightNode is ConstantExpression && leftNode is MemberExpression && (rightNode as ConstantExpression).Value == null)
+            {
+                condition = string.Format("{0} IS {1}NULL", (leftNode as MemberExpression).Member.Name, equalty == "<>" ? "NOT " : "");
+            }
+            else if (rightNode is ConstantExpression)
             {
                 object value = GetAdaptedValueToDatabase((rightNode as ConstantExpression).Value);
                 condition = string.Format(condition, value);
@@ -55,12 +60,12 @@ namespace IRepository
             }
             // The condition is still empty when the left side is not a member, as with && and ||.
             // Both sides are then translated recursively and joined, e.g. x.A == 1 && x.B != "z"
-            // gives A='1' AND B<>'z'.
+            // gives (A='1') AND (B<>'z').
             if (condition == "")
             {
                 string leftStr = GetValueAsString(leftNode);
                 string rightStr = GetValueAsString(rightNode);
-                condition = string.Format("{0} {1} {2}", leftStr, equalty, rightStr);
+                condition = string.Format("({0}) {1} ({2})", leftStr, equalty, rightStr);
             }
 
             return condition;
@@ -86,8 +91,12 @@ namespace IRepository
             {
                 return ((DateTime)val).ToDatabaseString();
             }
-            // Other types, numbers included, are formatted by string.Format with the current
+            // Other formattable types, numbers included, are formatted with the invariant
             // culture.
+            if (val is IFormattable)
+            {
+                return ((IFormattable)val).ToString(null, CultureInfo.InvariantCulture);
+            }
             return val;
         }
 
@@ -172,8 +181,13 @@ namespace IRepository
                 case ExpressionType.LessThanOrEqual:
                     eq = "<=";
                     break;
-                // Node types not listed here, such as GreaterThan or LessThan, yield an empty
-                // operator.
+                case ExpressionType.GreaterThan:
+                    eq = ">";
+                    break;
+                case ExpressionType.LessThan:
+                    eq = "<";
+                    break;
+                // Node types not listed here yield an empty operator.
                 default:
                     eq = string.Empty;
                     break;
