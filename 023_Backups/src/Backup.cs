@@ -495,10 +495,12 @@ namespace Backups
 
                 string tmpFile = DIRECTORYTMP + entry.Key + TMP_EXTENSION;
                 filePath = new[] { tmpFile };
-                // minVersion is overwritten by each company, so the header gets the last company's
-                // lowest version, not the minimum over all companies.
+                // Each company's lowest version is folded into minVersion, so the header gets the
+                // minimum over all companies.
                 bool companyBackedUp = BackupCompany(tmpFile, entry.Key, ref groups, out Dictionary<DbGroup, List<string>> companyBackupSuccess,
-                                                                       out Dictionary<DbGroup, List<string>> companyBackupFailed, out minVersion);
+                                                                       out Dictionary<DbGroup, List<string>> companyBackupFailed, out double companyMinVersion);
+                if (companyMinVersion < minVersion)
+                    minVersion = companyMinVersion;
 
                 // BackupCompany never sets groups to null, so every company is listed as
                 // successful even if all groups failed.
@@ -1199,6 +1201,7 @@ namespace Backups
                 CommitOrRollback(transaction, doCommit: true, res: ref res);
             }
 
+            sr.Close();
             return res;
         }
 
@@ -1541,6 +1544,11 @@ namespace Backups
                                     "IdEmpleado is null",
                                     transaction,
                                     ref res);
+
+                                if (res)
+                                {
+                                    numOperations += 1;
+                                }
                             break;
                         case EmployeeTable employeeTable:
 
@@ -2139,8 +2147,8 @@ namespace Backups
 
                 if (rowClause == null) continue;
 
-                // When the buffer reaches 30000 rows it is flushed, but the row that triggered the
-                // flush is not added to the new buffer; it is dropped.
+                // When the buffer reaches 30000 rows it is flushed, and the row that triggered the
+                // flush then starts the new buffer.
                 if (counter == 30000) //Number of statements by bulk: 30000
                 {
                     res = RestoreData(backupVersion, table, ref tableClauses, companyId, out int numOps);
@@ -2150,7 +2158,7 @@ namespace Backups
                     tableClauses = null;
                     counter = 0;
                 }
-                else
+                if (res)
                 {
                     if (rowClause.Item1 != null && rowClause.Item1.Any())
                     {
@@ -2516,9 +2524,8 @@ namespace Backups
 
                     if (cv[0].ToUpper() == "TIPOMENSAJE")
                     {
-                        // This condition is true for every value, since no number equals both 13
-                        // and 14, so every row with a TIPOMENSAJE field is ignored.
-                        if (int.Parse(cv[1]) != 13 || int.Parse(cv[1]) != 14)
+                        // Rows whose TIPOMENSAJE is neither 13 nor 14 are ignored.
+                        if (int.Parse(cv[1]) != 13 && int.Parse(cv[1]) != 14)
                         {
                             ignoreRow = true;
                             continue;
