@@ -210,6 +210,7 @@ namespace Backups
                 }
 
                 dom.AppendChild(autoBackups);
+                Directory.CreateDirectory(Path.GetDirectoryName(DIRECTORY));
                 // Overwrites the whole file; schedules absent from the list are dropped from disk.
                 dom.Save(DIRECTORY);
             }
@@ -231,6 +232,8 @@ namespace Backups
             dom.Load(DIRECTORY);
             foreach (XmlNode automaticNode in dom.DocumentElement.ChildNodes)
             {
+                try
+                {
                 Dictionary<string, List<DbGroup>> c = new Dictionary<string, List<DbGroup>>();
                 // Days are reset per schedule, unlike the scalar fields above.
                 days = new List<DayOfWeek>();
@@ -289,8 +292,8 @@ namespace Backups
                                 List<DbGroup> tables = new List<DbGroup>();
                                 foreach (XmlNode tableCompany in companyCodes.ChildNodes)
                                 {
-                                    // An unknown group name throws and stops loading the remaining
-                                    // schedules, though those already read stay in the list.
+                                    // An unknown group name throws and skips this schedule; the
+                                    // remaining schedules still load.
                                     tables.Add((DbGroup)Enum.Parse(typeof(DbGroup), tableCompany.Name));
                                 }
 
@@ -305,6 +308,11 @@ namespace Backups
 
                 AutomaticBackup automatic = new AutomaticBackup(this.m_manager, complete, c, bPath, bName, bFrecuency, aState, days, bMoment);
                 this.m_automaticBackups.Add(automatic);
+                }
+                catch (Exception)
+                {
+                    // A schedule that cannot be read is skipped so the others still load.
+                }
             }
         }
 
