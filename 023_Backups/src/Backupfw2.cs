@@ -276,7 +276,7 @@ namespace Backups
 			{
 				r = idb.CommitTransaction();
 			}
-			if (!r && foto != null)
+			if (!r)
 				idb.RollbackTransaction();
 			return r;
 		}
