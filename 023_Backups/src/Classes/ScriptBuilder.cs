@@ -101,9 +101,11 @@ namespace Backups.Classes {
         }
 
         /// <summary>
-        /// Throws if no script was ever added, since m_writer and m_buffer are still null.
+        /// Does nothing if no script was ever added, since m_writer and m_buffer are still null.
         /// </summary>
         public void Finish() {
+            if (!HasTableLoaded) return;
+
             // Escribe el contenido del buffer antes de salir
             this.FlushBuffer(true);
 
