@@ -33,9 +33,9 @@ namespace Backups
                 var config =
                     CompanyConfiguration.Create((m_manager.GetCompanyTable()).CompanyField, destCompanyId,
                         BaseConfiguration.Create("Descripcion", companyName));
-                // The result of the save replaces the version update result, so a failed version
-                // update followed by a successful save returns true.
-                res = m_manager.SaveCompanyConfiguration(config);
+                // The result of the save is combined with the version update result, so a failed
+                // version update is still reported after a successful save.
+                res &= m_manager.SaveCompanyConfiguration(config);
             }
             return res;
         }
