@@ -163,9 +163,8 @@ namespace Backups.Model {
                             }
 
                             file.Companies.Add(c);
-                            // The same file is added once per company, so a file with N companies
-                            // appears N times in Files.
-                            m_files.Add(file);
+                            // The file is added with its first company, so it appears once in Files.
+                            if (file.Companies.Count == 1) m_files.Add(file);
                         }
                         // Skips the System branch for company files.
                         continue; //this is a company file, go to next one
@@ -186,8 +185,7 @@ namespace Backups.Model {
         }
 
         public Dictionary<string, List<DbGroup>> GetCompanyGroups() {
-            // Throws if one company code appears in two files. Because a multi-company file is
-            // listed repeatedly, its companies are also repeated.
+            // Throws if one company code appears in two files.
             return Files.SelectMany(f => f.Companies).ToDictionary(c => c.Code, c => c.Groups.Select(g => g.Group).ToList());
         }
 
@@ -198,8 +196,7 @@ namespace Backups.Model {
         }
 
         public BackupFile GetCompanyFileInfo(string code) {
-            // Throws when more than one entry matches, which includes a file repeated for several
-            // companies.
+            // Throws when more than one entry matches.
             return m_files.SingleOrDefault(f => f.Companies.Any(c => c.Code == code));
         }
 
