@@ -591,14 +591,15 @@ namespace BD
             query = query.Replace("[c]", m_companyId);
 
             CloseReader();
+            OleDbConnection readerCnn = null;
 
             try
             {
                 if (!useTransaction) // preserves a single opened connection per reader instance
                 {
-                    cnn = new OleDbConnection(ConnectionString);
-                    command = new OleDbCommand(query, cnn);
-                    cnn.Open();
+                    readerCnn = new OleDbConnection(ConnectionString);
+                    command = new OleDbCommand(query, readerCnn);
+                    readerCnn.Open();
                     m_dr = command.ExecuteReader(CommandBehavior.CloseConnection);
                 }
                 else
@@ -616,16 +617,22 @@ namespace BD
             }
             catch (OleDbException sqlErr)
             {
-                cnn.Close();
-                cnn.Dispose();
+                if (readerCnn != null)
+                {
+                    readerCnn.Close();
+                    readerCnn.Dispose();
+                }
                 Err.Code = sqlErr.Errors[0].SQLState;
                 Err.Description = string.Format("Query: {2}{0}\r\nAccess Error: {2}{1}", query, sqlErr.Message, '\r');
                 HasErrors = true;
             }
             catch (System.InvalidOperationException ex)
             {
-                cnn.Close();
-                cnn.Dispose();
+                if (readerCnn != null)
+                {
+                    readerCnn.Close();
+                    readerCnn.Dispose();
+                }
                 Err.Code = "-1";
                 Err.Description = string.Format("Query: {2}{0}\r\nAccess Error: {2}{1}", query, ex.Message, '\r');
                 HasErrors = true;
@@ -663,7 +670,8 @@ namespace BD
                 transactionCnn.Close();
                 transactionCnn.Dispose();
                 transactionCnn = null;
-                command.Dispose();
+                if (command != null)
+                    command.Dispose();
                 command = null;
             }
         }
@@ -821,8 +829,8 @@ namespace BD
                     transactionCnn = new OleDbConnection(ConnectionString);
                     transactionCnn.Open();
                     transaction = transactionCnn.BeginTransaction();
-                    command = new OleDbCommand(query, transactionCnn, transaction);
                 }
+                command = new OleDbCommand(query, transactionCnn, transaction);
                 command.CommandText = query;
                 command.ExecuteNonQuery();
                 object id = command.ExecuteScalar();
@@ -898,6 +906,7 @@ namespace BD
             stream.Position = 0;
             stream.Read(data, 0, (int)stream.Length);
 
+            command.Parameters.Clear();
             command.Parameters.Add("@Imagen", OleDbType.Binary, (int)stream.Length);
             command.Parameters["@Imagen"].Value = data;
             try
