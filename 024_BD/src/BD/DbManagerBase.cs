@@ -842,9 +842,9 @@ namespace BD
                                 for (int id = 0; id < codes.Count; id++)
                                 {
                                     string code = codes[id];
-                                    // ClientVersion is passed so that DropTable uses the table
+                                    // The version read before the upgrade is passed so that DropTable uses the table
                                     // name from that version, not the current one.
-                                    res = DropTable(code, transaction, table, ClientVersion, true, table.GetTableSchemas(Software));
+                                    res = DropTable(code, transaction, table, version.Value, true, table.GetTableSchemas(Software));
                                 }
                             }
                         }
@@ -1043,7 +1043,7 @@ namespace BD
             // Versions stored with fewer than five characters, such as "2.5", are rewritten in the
             // three-decimal format ("2.500"). Commas are read as decimal points first, so "2,5"
             // also becomes "2.500".
-            var companyToFix = configs.Where(c => c["UltimaVersion", "Valor"].ToString().Length < 5);
+            var companyToFix = configs.Where(c => c["UltimaVersion", "Valor"].ToString().Length < 5).ToList();
             for (int i = 0; res && i < companyToFix.Count(); i++)
             {
                 var config = companyToFix.ElementAt(i);
@@ -1454,7 +1454,8 @@ namespace BD
                 string[] pks = columns.Where(c => c.IsPrimaryKey).Select(c => c.Name).ToArray();
                 string[] fields = columns.Select(c => c.Name).ToArray();
 
-                string q = $"SELECT COUNT(*) FROM {table.TableName}";
+                string adaptedTableName = table.TableName + (table.IsSystemTable ? string.Empty : companyId);
+                string q = $"SELECT COUNT(*) FROM {adaptedTableName}";
                 for (int j = 0; res && j < values.Count; j++)
                 {
                     // The filter is built only from primary-key columns that have a value. For
@@ -1484,9 +1485,9 @@ namespace BD
                     bool update = result != -1 && result == 1;
 
                     if (insert)
-                        res = transaction.TransactionSave(table.TableName, fields, vals, false);
+                        res = transaction.TransactionSave(adaptedTableName, fields, vals, false);
                     else if (update)
-                        res = transaction.TransactionSave(table.TableName, fields, vals, filter, false);
+                        res = transaction.TransactionSave(adaptedTableName, fields, vals, filter, false);
                     else
                         res = false;
                 }
@@ -1933,7 +1934,7 @@ namespace BD
             // table's fields.
             bool res = transaction.TransactionDelete(tableName, filter) && !transaction.HasErrors;
 
-            if (!cancel)
+            if (res && !cancel)
                 res = transaction.CommitTransaction();
 
             if (!res)
@@ -2833,11 +2834,11 @@ namespace BD
             bool cancel = transaction != null;
             transaction = cancel ? transaction : TELVORIAProvider.GetTELVORIA(settings, IsolationLevel.Snapshot, false, true, "SaveConfiguration");
 
-            var config = GetGroupConfiguration(table, companyConfig.CompanyId, null, cancel ? transaction : null);
+            var config = GetGroupConfiguration(table, companyConfig.CompanyId, null, transaction);
             string[] fields = companyConfig.GetFields();
             bool res = true;
-            // The connection is disposed at the end even when the caller passed it in.
-            using (transaction)
+            // The connection is disposed at the end only when it was opened here.
+            using (cancel ? null : transaction)
             {
                 if (!this.TryGetTableName(companyConfig.CompanyId, (DbTable)table, out string tableName, true))
                 {
