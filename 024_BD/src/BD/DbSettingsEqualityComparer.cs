@@ -5,8 +5,8 @@ using System.Linq;
 namespace BD
 {
     /// <summary>
-    /// Decides when two DbSettings describe the same connection setup. Text fields compare ignoring
-    /// case, and customizations compare as a multiset ordered by Type.
+    /// Decides when two DbSettings describe the same connection setup. Text fields other than the password
+    /// compare ignoring case, and customizations compare as a multiset ordered by Type.
     /// </summary>
     public class DbSettingsEqualityComparer : IEqualityComparer<DbSettings>
     {
@@ -26,7 +26,7 @@ namespace BD
             var sameDbServerType = settings1.DbServerType.Equals(settings2.DbServerType);
             var sameServerAddress = string.Equals(settings1.ServerAddress, settings2.ServerAddress, StringComparison.InvariantCultureIgnoreCase);
             var sameUser = string.Equals(settings1.User, settings2.User, StringComparison.InvariantCultureIgnoreCase);
-            var samePassword = string.Equals(settings1.Password, settings2.Password, StringComparison.InvariantCultureIgnoreCase);
+            var samePassword = string.Equals(settings1.Password, settings2.Password, StringComparison.Ordinal);
             var sameDatabase = string.Equals(settings1.Database, settings2.Database, StringComparison.InvariantCultureIgnoreCase);
             var sameCompanyId = string.Equals(settings1.CompanyId, settings2.CompanyId, StringComparison.InvariantCultureIgnoreCase);
             var sameTimeout = settings1.Timeout.Equals(settings2.Timeout);
@@ -45,8 +45,8 @@ namespace BD
         }
 
         /// <summary>
-        /// This must agree with Equals. Every string is hashed with the same case-insensitive
-        /// comparer that Equals uses, so values differing only in case hash alike.
+        /// This must agree with Equals. Every string is hashed with the same
+        /// comparer that Equals uses, so values that Equals treats as equal hash alike.
         /// </summary>
         public int GetHashCode(DbSettings obj)
         {
@@ -54,11 +54,11 @@ namespace BD
             unchecked
             {
                 var hashCode = (int)obj.DbServerType;
-                hashCode = (hashCode * 397) ^ StringComparer.InvariantCultureIgnoreCase.GetHashCode(obj.ServerAddress);
-                hashCode = (hashCode * 397) ^ StringComparer.InvariantCultureIgnoreCase.GetHashCode(obj.User);
-                hashCode = (hashCode * 397) ^ StringComparer.InvariantCultureIgnoreCase.GetHashCode(obj.Password);
-                hashCode = (hashCode * 397) ^ StringComparer.InvariantCultureIgnoreCase.GetHashCode(obj.Database);
-                hashCode = (hashCode * 397) ^ StringComparer.InvariantCultureIgnoreCase.GetHashCode(obj.CompanyId);
+                hashCode = (hashCode * 397) ^ (obj.ServerAddress == null ? 0 : StringComparer.InvariantCultureIgnoreCase.GetHashCode(obj.ServerAddress));
+                hashCode = (hashCode * 397) ^ (obj.User == null ? 0 : StringComparer.InvariantCultureIgnoreCase.GetHashCode(obj.User));
+                hashCode = (hashCode * 397) ^ (obj.Password == null ? 0 : StringComparer.Ordinal.GetHashCode(obj.Password));
+                hashCode = (hashCode * 397) ^ (obj.Database == null ? 0 : StringComparer.InvariantCultureIgnoreCase.GetHashCode(obj.Database));
+                hashCode = (hashCode * 397) ^ (obj.CompanyId == null ? 0 : StringComparer.InvariantCultureIgnoreCase.GetHashCode(obj.CompanyId));
                 // Inside unchecked, the multiply by 397 wraps on overflow instead of throwing.
                 hashCode = (hashCode * 397) ^ obj.Timeout;
                 hashCode = (hashCode * 397) ^ obj.CommandTimeout;
