@@ -159,7 +159,7 @@ namespace BD
 
         public string GetOldTableName(double version)
         {
-            double higher = version;
+            double higher = double.MinValue;
             var name = string.Empty;
             if (m_tableNames != null)
             {
@@ -1409,17 +1409,20 @@ namespace BD
         private bool CreateColumn(double version, string companyId, IDB transaction, DBColumn column)
         {
 
-            bool result;
+            bool result = true;
             var query = string.Format("ALTER TABLE {0}{1} ADD {2} {3}", m_tableName, companyId, column.Name, GetDataTypeDescription(column, false, true));
             
             // The hook runs before the ALTER.
             if (column.BeforeUpdateMethod != null)
                 result = column.BeforeUpdateMethod(version, companyId, transaction);
 
-            if (transaction == null)
-                result = IDB.NonQuery(query);
-            else
-                result = transaction.TransactionalNonQuery(query);
+            if (result)
+            {
+                if (transaction == null)
+                    result = IDB.NonQuery(query);
+                else
+                    result = transaction.TransactionalNonQuery(query);
+            }
 
             if (column.AfterUpdateMethod != null && result)
                 result = column.AfterUpdateMethod(version, companyId, transaction);
