@@ -135,6 +135,7 @@ namespace BD
             long ret = -1;
             try
             {
+                ParseQuery(ref Query);
                 if (!IsOpen())
                 {
                     m_cnn = new OracleConnection(connectionString);
