@@ -240,7 +240,7 @@ namespace BD
             //Escapar caracteres CRÍTICOS.
             for (int i = 0; i < values.Length; i++)
             {
-                values[i] = values[i].Replace("'", "''");
+                values[i] = values[i]?.Replace("'", "''");
             }
 
             return NonQuery("INSERT INTO " + table + " (" + String.Join(",", columns) + ") VALUES ('" + String.Join("', '", values) + "')");
@@ -747,6 +747,10 @@ namespace BD
             transaction.Dispose();
             transaction = null;
         }
+        if (transactionCnn != null)
+        {
+            transactionCnn.Close();
+        }
     }
 
     /// <summary>
@@ -757,11 +761,11 @@ namespace BD
         bool result = true;
         try
         {
-            if (IsTransactionOpen())
+            if (IsTransactionOpen() && transaction != null)
             {
                 transaction.Rollback();
             }
-            CloseConnection();
+            CloseTransaction();
 
         }
         catch (System.InvalidOperationException IOEx)
