@@ -534,6 +534,7 @@ namespace BD
                 case ServerType.Oracle: return Oracle.Scalar(query);
                 case ServerType.Access: return Access.Scalar(query);
                 case ServerType.PostgreSQL: return PostgreSQL.Scalar(query);
+                case ServerType.SQLite: return SQLite.Scalar(query);
 
                 default: return 0;
             }
@@ -1142,8 +1143,8 @@ namespace BD
                     break;
                 case ServerType.Oracle:
                     query = string.IsNullOrEmpty(condition)
-                        ? string.Format("SELECT {0} FROM {1} WHERE ROWNUM <= {2}{3}", columns, table, top, sortKey)
-                        : string.Format("SELECT {0} FROM {1}{2} AND ROWNUM <= {3}{4}", columns, table, where, top, sortKey);
+                        ? string.Format("SELECT * FROM (SELECT {0} FROM {1}{3}) WHERE ROWNUM <= {2}", columns, table, top, sortKey)
+                        : string.Format("SELECT * FROM (SELECT {0} FROM {1}{2}{4}) WHERE ROWNUM <= {3}", columns, table, where, top, sortKey);
                     Query(query);
                     break;
                 case ServerType.Xml:
