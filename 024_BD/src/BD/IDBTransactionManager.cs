@@ -17,8 +17,13 @@ namespace BD
     {
       // A transaction passed in by the caller is left for the caller to commit or dispose.
       if (!useLocalTransaction) return;
-      // On an earlier failure the local transaction is neither committed nor disposed here.
-      if (!res) return;
+      // On an earlier failure the local transaction is rolled back and disposed here.
+      if (!res)
+      {
+        using (transaction)
+          transaction.RollbackTransaction();
+        return;
+      }
       CommitOrRollbackTransaction(transaction, out res);
     }
 
