@@ -218,7 +218,10 @@ namespace BD
 				if (retries == 0)
 				{
 					ApplyPoolSolution();
-					return NonQuery(query);
+					retries = 1;
+					bool retried = NonQuery(query);
+					retries = -1;
+					return retried;
 				}
 
 				return false;
@@ -266,7 +269,10 @@ namespace BD
 				if (retries == 0)
 				{
 					ApplyPoolSolution();
-					return Scalar(Query);
+					retries = 1;
+					long retried = Scalar(Query);
+					retries = -1;
+					return retried;
 				}
 				return result;
 			}
@@ -577,7 +583,10 @@ namespace BD
 				if (retries == 0)
 				{
 					ApplyPoolSolution();
-					return SaveNewFaceToBD(table, fields, data, photo);
+					retries = 1;
+					bool retried = SaveNewFaceToBD(table, fields, data, photo);
+					retries = -1;
+					return retried;
 				}
 				return result;
 			}
@@ -625,7 +634,10 @@ namespace BD
 				if (retries == 0)
 				{
 					ApplyPoolSolution();
-					return ModifyFaceInDB(table, field, condition, image);
+					retries = 1;
+					bool retried = ModifyFaceInDB(table, field, condition, image);
+					retries = -1;
+					return retried;
 				}
 				return result;
 			}
@@ -677,7 +689,10 @@ namespace BD
 				if (retries == 0)
 				{
 					ApplyPoolSolution();
-					return PictureBoxToBD(image, table, field, condition);
+					retries = 1;
+					bool retried = PictureBoxToBD(image, table, field, condition);
+					retries = -1;
+					return retried;
 				}
 				return result;
 			}
@@ -1218,6 +1233,9 @@ namespace BD
 					transactionCmd = new MySqlCommand(query, transactionCnn, transaction);
 				}
 
+				if (transactionCmd == null || transactionCmd.Transaction != transaction)
+					transactionCmd = new MySqlCommand(query, transactionCnn, transaction);
+
 				transactionCmd.CommandText = query;
 				transactionCmd.ExecuteNonQuery();
 				return true;
@@ -1288,7 +1306,10 @@ namespace BD
 			if (retries == 0)
 			{
 				ApplyPoolSolution();
-				return TransactionScalar(query);
+				retries = 1;
+				long retried = TransactionScalar(query);
+				retries = -1;
+				return retried;
 			}
 			return (result);
 		}
@@ -1339,7 +1360,10 @@ namespace BD
 			if (retries == 0)
 			{
 				ApplyPoolSolution();
-				return TransactionalPictureBoxToBD(image, table, field, condition);
+				retries = 1;
+				bool retried = TransactionalPictureBoxToBD(image, table, field, condition);
+				retries = -1;
+				return retried;
 			}
 			CloseConnection();
 			return result;
