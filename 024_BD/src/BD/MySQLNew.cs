@@ -441,8 +441,14 @@ namespace BD {
                     var cnn = new MySqlConnection(connectionString);
                     var cmd = new MySqlCommand(query, cnn);
                     m_query = query;
-                    cnn.Open();
-                    m_dr = cmd.ExecuteReader(System.Data.CommandBehavior.CloseConnection);
+                    try {
+                        cnn.Open();
+                        m_dr = cmd.ExecuteReader(System.Data.CommandBehavior.CloseConnection);
+                    } catch {
+                        cmd.Dispose();
+                        cnn.Dispose();
+                        throw;
+                    }
                 } else {
                     if (!IsTransactionOpen()) {
                         transactionCnn = new MySqlConnection(connectionString);
