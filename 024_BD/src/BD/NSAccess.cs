@@ -14,7 +14,7 @@ using Utils;
 namespace BD {
     public class NSAccess : TELVORIA {
         private OleDbCommand command;
-        private static string ConnectionString = string.Empty;
+        private string ConnectionString = string.Empty;
 
         #region | – – –  C o n n e c t i o n    E s t a b l i s h m e n t  – – – |
         public NSAccess(DbSettings databaseSettings) {
@@ -471,15 +471,15 @@ namespace BD {
             }
             catch (OleDbException err) {
                 DBException = err;
-                m_cnn.Close();
-                m_cnn.Dispose();
+                m_cnn?.Close();
+                m_cnn?.Dispose();
                 Err.Code = err.Errors[0].SQLState;
                 Err.Description = String.Format("Query: {2}{0}\r\nAccess Error: {2}{1}", query, err.Message, '\r');
                 HasErrors = true;
             }
             catch (InvalidOperationException err) {
-                m_cnn.Close();
-                m_cnn.Dispose();
+                m_cnn?.Close();
+                m_cnn?.Dispose();
                 Err.Code = "-1";
                 Err.Description = String.Format("Query: {2}{0}\r\nAccess Error: {2}{1}", query, err.Message, '\r');
                 HasErrors = true;
@@ -504,7 +504,7 @@ namespace BD {
                 m_transactionCnn.Close();
                 m_transactionCnn.Dispose();
                 m_transactionCnn = null;
-                command.Dispose();
+                command?.Dispose();
                 command = null;
             }
         }
@@ -584,10 +584,9 @@ namespace BD {
                     m_transactionCnn = new OleDbConnection(ConnectionString);
                     m_transactionCnn.Open();
                     m_transaction = m_transactionCnn.BeginTransaction();
-                    command = new OleDbCommand(query, (OleDbConnection)m_transactionCnn, (OleDbTransaction)m_transaction);
                 }
+                command = new OleDbCommand(query, (OleDbConnection)m_transactionCnn, (OleDbTransaction)m_transaction);
                 command.CommandText = query;
-                command.ExecuteNonQuery();
 
                 #region Test && Debug
 #if (TESTCONNECTION || DEBUG)
@@ -627,6 +626,7 @@ namespace BD {
             byte[] MyData = new byte[MyStream.Length];
             MyStream.Position = 0;
             MyStream.Read(MyData, 0, (int)MyStream.Length);
+            command.Parameters.Clear();
             command.Parameters.Add("@Imagen", OleDbType.Binary, ((int)MyStream.Length));
             command.Parameters["@Imagen"].Value = MyData;
             try {
