@@ -92,7 +92,7 @@ namespace BD
                             config.Add(c);
                         }
 
-                        var a = new CompanyConfiguration(null, code, config);
+                        var a = new CompanyConfiguration(null, transaction.GetString("Codigo"), config);
                         companies.Add(a);
                     }
                 }
@@ -309,13 +309,13 @@ namespace BD
         {
             TELVORIA transaction = TELVORIAProvider.GetTELVORIA(m_dbId, IsolationLevel.Snapshot, false, true, "CreateSystemTables");
             bool ok = true;
-            // Every missing table is created even after one failure, but only the last result
-            // decides between commit and rollback.
+            // Every missing table is created even after one failure, and any failure leads to
+            // rollback.
             for (int i = 0; i < m_systemTables.Count; i++)
             {
                 NSDbTable table = m_systemTables[i];
                 if (!transaction.TransactionTableExists(table.TableName))
-                    ok = table.CreateTable(string.Empty, transaction);
+                    ok = table.CreateTable(string.Empty, transaction) && ok;
             }
 
             if (ok)
@@ -599,7 +599,7 @@ namespace BD
             }
             // The stored version text is padded with zeros on the right to at least five
             // characters, so 1.2 is written as "1.200" and 1.25 as "1.250".
-            string tempLastVersionString = LastVersionString.PadRight(5, '0');
+            string tempLastVersionString = (LastVersionString.Contains(".") ? LastVersionString : LastVersionString + ".").PadRight(5, '0');
             string safeCompanyId = companyId?.Replace("'", "''");
             if (ok)
             {
