@@ -961,16 +961,10 @@ namespace BD
 
             if (result)
             {
-                // BeforeUpdateMethod can run a second time here, after the one at the top of the
-                // method. Its result is then replaced by the result of the query.
-                if (column.BeforeUpdateMethod != null)
-                {
-                    result = column.BeforeUpdateMethod(companyId, transaction);
-                }
-
+                // BeforeUpdateMethod has already run at the top of the method.
                 result = transaction.TransactionalNonQuery(query);
 
-                if (column.AfterUpdateMethod != null)
+                if (column.AfterUpdateMethod != null && result)
                 {
                     result = column.AfterUpdateMethod(companyId, transaction);
                 }
@@ -1070,9 +1064,9 @@ namespace BD
 
             for (int i = 0; res && i < indices.Count; i++)
             {
-                // Index members are taken from all non-obsolete columns, not only the active set,
-                // so one composite index gets every column that lists it.
-                string[] columnsName = m_columns.Where(column =>
+                // Index members are taken from the non-obsolete columns of the active set,
+                // so one composite index gets every active column that lists it.
+                string[] columnsName = activeColumns.Where(column =>
                 {
                     return column.IsIndex && !column.IsObsolete && column.Indexes.Contains(indices[i]);
                 })
