@@ -182,7 +182,7 @@ namespace BD
         public override bool Save(string table, string[] columns, string[] values)
         {
             for (int i = 0; i < values.Length; ++i) values[i] = values[i].Replace("'", "''");
-            string SQL = string.Format("INSERT INTO {0} ([{1}]) VALUES ('{2}')", table, string.Join("],[", columns), string.Join("', '", values));
+            string SQL = string.Format("INSERT INTO {0} (`{1}`) VALUES ('{2}')", table, string.Join("`,`", columns), string.Join("', '", values));
 
             return NonQuery(SQL);
         }
@@ -193,7 +193,7 @@ namespace BD
             string[] insertValues = new string[columns.Length];
             for (int j = 0; j < columns.Length; ++j)
             {
-                insertValues[j] = string.Format("[{0}] = '{1}'", columns[j], values[j].Replace("'", "''"));
+                insertValues[j] = string.Format("`{0}` = '{1}'", columns[j], values[j].Replace("'", "''"));
             }
             if (key == string.Empty)
             {
@@ -233,12 +233,12 @@ namespace BD
         public override TELVORIA Previous(string table, string idField, string idValue)
         {
 
-            string SQL = string.Format("SELECT TOP 1 * FROM {0} WHERE {1} < '{2}' ORDER BY {1} DESC", table, idField, EscapeLiteral(idValue));
-            NSSQLite result = new NSSQLite(m_dbSettings);
+            string SQL = string.Format("SELECT * FROM {0} WHERE {1} < '{2}' ORDER BY {1} DESC LIMIT 1", table, idField, EscapeLiteral(idValue));
+            NSMySQL result = new NSMySQL(m_dbSettings);
             result.Query(SQL);
             if (!result.HasRows && !result.HasErrors)
             {
-                SQL = string.Format("SELECT TOP 1 * FROM {0} ORDER BY {1} DESC", table, idField);
+                SQL = string.Format("SELECT * FROM {0} ORDER BY {1} DESC LIMIT 1", table, idField);
                 result.Query(SQL);
             }
             return result;
@@ -247,13 +247,13 @@ namespace BD
         //compara sobre dos campos
         public override TELVORIA Previous(string table, string idField, string idValue, string constantKey, string constantValue)
         {
-            string SQL = string.Format("SELECT TOP 1 * FROM {0} WHERE {1} < '{2}' AND {3} = '{4}' ORDER BY {1} DESC", table, idField, EscapeLiteral(idValue), constantKey, EscapeLiteral(constantValue));
-            NSSQLite result = new NSSQLite(m_dbSettings);
+            string SQL = string.Format("SELECT * FROM {0} WHERE {1} < '{2}' AND {3} = '{4}' ORDER BY {1} DESC LIMIT 1", table, idField, EscapeLiteral(idValue), constantKey, EscapeLiteral(constantValue));
+            NSMySQL result = new NSMySQL(m_dbSettings);
 
             result.Query(SQL);
             if (!result.HasRows && !result.HasErrors)
             {
-                SQL = string.Format("SELECT TOP 1 * FROM {0} WHERE {1} = '{2}' ORDER BY {3} DESC", table, constantKey, EscapeLiteral(constantValue), idField);
+                SQL = string.Format("SELECT * FROM {0} WHERE {1} = '{2}' ORDER BY {3} DESC LIMIT 1", table, constantKey, EscapeLiteral(constantValue), idField);
                 result.Query(SQL);
             }
             return result;
@@ -261,13 +261,13 @@ namespace BD
 
         public override TELVORIA PreviousReport(string table, string idField, string idValue, string idType)
         {
-            string SQL = string.Format("SELECT TOP 1 * FROM {0} WHERE {1} < '{2}' AND Tipo = '{3}' ORDER BY {1} DESC", table, idField, EscapeLiteral(idValue), EscapeLiteral(idType));
+            string SQL = string.Format("SELECT * FROM {0} WHERE {1} < '{2}' AND Tipo = '{3}' ORDER BY {1} DESC LIMIT 1", table, idField, EscapeLiteral(idValue), EscapeLiteral(idType));
 
-            NSSQLite result = new NSSQLite(m_dbSettings);
+            NSMySQL result = new NSMySQL(m_dbSettings);
             result.Query(SQL);
             if (!result.HasRows && !result.HasErrors)
             {
-                SQL = string.Format("SELECT TOP 1 * FROM {0} WHERE Tipo = '{1}' ORDER BY {2} DESC", table, EscapeLiteral(idType), idField);
+                SQL = string.Format("SELECT * FROM {0} WHERE Tipo = '{1}' ORDER BY {2} DESC LIMIT 1", table, EscapeLiteral(idType), idField);
                 result.Query(SQL);
             }
             return result;
@@ -280,13 +280,13 @@ namespace BD
 
         public override TELVORIA Next(string table, string idField, string idValue)
         {
-            string SQL = string.Format("SELECT TOP 1 * FROM {0} WHERE {1} >'{2}' ORDER BY {1} ASC", table, idField, EscapeLiteral(idValue));
+            string SQL = string.Format("SELECT * FROM {0} WHERE {1} >'{2}' ORDER BY {1} ASC LIMIT 1", table, idField, EscapeLiteral(idValue));
             
-            NSSQLite result = new NSSQLite(m_dbSettings);
+            NSMySQL result = new NSMySQL(m_dbSettings);
             result.Query(SQL);
             if (!result.HasRows && !result.HasErrors)
             {
-                SQL = string.Format("SELECT TOP 1 * FROM {0} ORDER BY {1} ASC", table, idField);
+                SQL = string.Format("SELECT * FROM {0} ORDER BY {1} ASC LIMIT 1", table, idField);
                 result.Query(SQL);
             }
             return result;
@@ -294,13 +294,13 @@ namespace BD
 
         public override TELVORIA Next(string table, string idField, string idValue, string constantKey, string constantValue)
         {
-            string SQL = string.Format("SELECT TOP 1 * FROM {0} WHERE {1} > '{2}' AND {3} = '{4}' ORDER BY {1} ASC", table, idField, EscapeLiteral(idValue), constantKey, EscapeLiteral(constantValue));
-            NSSQLite result = new NSSQLite(m_dbSettings);
+            string SQL = string.Format("SELECT * FROM {0} WHERE {1} > '{2}' AND {3} = '{4}' ORDER BY {1} ASC LIMIT 1", table, idField, EscapeLiteral(idValue), constantKey, EscapeLiteral(constantValue));
+            NSMySQL result = new NSMySQL(m_dbSettings);
 
             result.Query(SQL);
             if (!result.HasRows && !result.HasErrors)
             {
-                SQL = string.Format("SELECT TOP 1 * FROM {0} WHERE {1} = '{2}' ORDER BY {3} ASC", table, constantKey, EscapeLiteral(constantValue), idField);
+                SQL = string.Format("SELECT * FROM {0} WHERE {1} = '{2}' ORDER BY {3} ASC LIMIT 1", table, constantKey, EscapeLiteral(constantValue), idField);
                 result.Query(SQL);
             }
             return result;
@@ -308,13 +308,13 @@ namespace BD
 
         public override TELVORIA NextReport(string table, string idField, string idValue, string idType)
         {
-            string SQL = string.Format("SELECT TOP 1 * FROM {0} WHERE {1} > '{2}' AND Tipo = '{3}' ORDER BY {1} ASC", table, idField, EscapeLiteral(idValue), EscapeLiteral(idType));
+            string SQL = string.Format("SELECT * FROM {0} WHERE {1} > '{2}' AND Tipo = '{3}' ORDER BY {1} ASC LIMIT 1", table, idField, EscapeLiteral(idValue), EscapeLiteral(idType));
 
-            NSSQLite result = new NSSQLite(m_dbSettings);
+            NSMySQL result = new NSMySQL(m_dbSettings);
             result.Query(SQL);
             if (!result.HasRows && !result.HasErrors)
             {
-                SQL = string.Format("SELECT TOP 1 * FROM {0} WHERE Tipo = '{1}' ORDER BY {2} ASC", table, EscapeLiteral(idType), idField);
+                SQL = string.Format("SELECT * FROM {0} WHERE Tipo = '{1}' ORDER BY {2} ASC LIMIT 1", table, EscapeLiteral(idType), idField);
                 result.Query(SQL);
             }
             return result;
@@ -477,6 +477,10 @@ namespace BD
                     m_transaction = m_transactionCnn.BeginTransaction();
                     transactionCmd = new MySqlCommand(query, (MySqlConnection)m_transactionCnn, (MySqlTransaction)m_transaction);
                 }
+                if (transactionCmd == null || transactionCmd.Transaction != m_transaction)
+                {
+                    transactionCmd = new MySqlCommand(query, (MySqlConnection)m_transactionCnn, (MySqlTransaction)m_transaction);
+                }
                 transactionCmd.CommandText = query;
                 transactionCmd.ExecuteNonQuery();
                 this.HasErrors = false;
@@ -577,7 +581,7 @@ namespace BD
 
         protected override string GetFieldExistQuery(string table, string field)
         {
-            return "SHOW COLUMNS FROM UPPER('" + table + "') LIKE UPPER('" + field + "')";
+            return "SHOW COLUMNS FROM " + table + " LIKE '" + field + "'";
         }
 
         public override string GetFieldName(int i)
@@ -632,12 +636,12 @@ namespace BD
 
         public override bool TransactionTableExists(string tableName)
         {
-            return this.TransactionScalar("SELECT count(name) FROM sysobjects WHERE xtype = 'U' AND name='" + tableName + "'") > 0;
+            return this.TransactionScalar("SELECT count(*) FROM information_schema.tables WHERE table_schema = DATABASE() AND table_name='" + tableName + "'") > 0;
         }
 
         public override bool DatabaseExists(string name)
         {
-            return this.Scalar("SELECT COUNT(*) FROM sysdatabases WHERE (name = '" + name + "')") > 0;
+            return this.Scalar("SELECT COUNT(*) FROM information_schema.schemata WHERE (schema_name = '" + name + "')") > 0;
         }
 
         public override bool GetNumericSeparators(out string decimalSeparator, out string thousandSeparator)
