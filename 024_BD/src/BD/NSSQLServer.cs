@@ -411,8 +411,16 @@ namespace BD
                 {
                     m_cnn = new SqlConnection( connectionString );
                     SqlCommand cmd = new SqlCommand( query, (SqlConnection) m_cnn );
-                    m_cnn.Open();
-                    m_dr = cmd.ExecuteReader( CommandBehavior.CloseConnection );
+                    try
+                    {
+                        m_cnn.Open();
+                        m_dr = cmd.ExecuteReader( CommandBehavior.CloseConnection );
+                    }
+                    catch
+                    {
+                        m_cnn.Dispose();
+                        throw;
+                    }
                     cmd.Dispose();
                 }
                 else
@@ -522,6 +530,7 @@ namespace BD
 
         public override bool TransactionalPictureBoxToBD( Image image, string table, string field, string condition )
         {
+            table = table.Replace( "[c]", m_companyId );
             if( !IsTransactionOpen() )
             {
                 this.m_transactionCnn = new SqlConnection( connectionString );
