@@ -255,14 +255,14 @@ namespace BD
     public override TELVORIA Previous(string table, string idField, string idValue)
     {
 
-      string Signature = string.Format("SELECT TOP 1 * FROM {0} WHERE {1} < '{2}' ORDER BY {1} DESC", table, idField, QuoteLiteral(idValue));
+      string Signature = string.Format("SELECT * FROM {0} WHERE {1} < '{2}' ORDER BY {1} DESC LIMIT 1", table, idField, QuoteLiteral(idValue));
 
-      NSSQLServer prev = new NSSQLServer(m_dbSettings);
+      NSSQLite prev = new NSSQLite(m_dbSettings);
 
       prev.Query( Signature );
       if (!prev.HasRows && !prev.HasErrors)
       {
-        Signature = string.Format("SELECT TOP 1 * FROM {0} ORDER BY {1} DESC", table, idField);
+        Signature = string.Format("SELECT * FROM {0} ORDER BY {1} DESC LIMIT 1", table, idField);
         prev.Query(Signature);
       }
 
@@ -281,12 +281,12 @@ namespace BD
     /// <returns>Registro obtenido</returns>
     public override TELVORIA Previous(string table, string idField, string idValue, string constantKey, string constantValue)
     {
-      string Signature = string.Format("SELECT TOP 1 * FROM {0} WHERE {1} < '{2}' AND {3} = '{4}' ORDER BY {1} DESC", table, idField, QuoteLiteral(idValue), constantKey, QuoteLiteral(constantValue));
-      NSSQLServer prev = new NSSQLServer(m_dbSettings);
+      string Signature = string.Format("SELECT * FROM {0} WHERE {1} < '{2}' AND {3} = '{4}' ORDER BY {1} DESC LIMIT 1", table, idField, QuoteLiteral(idValue), constantKey, QuoteLiteral(constantValue));
+      NSSQLite prev = new NSSQLite(m_dbSettings);
       prev.Query( Signature );
       if (!prev.HasRows && !prev.HasErrors)
       {
-        Signature = string.Format("SELECT TOP 1 * FROM {0} WHERE {1} = '{2}' ORDER BY {3} DESC", table, constantKey, QuoteLiteral(constantValue), idField);
+        Signature = string.Format("SELECT * FROM {0} WHERE {1} = '{2}' ORDER BY {3} DESC LIMIT 1", table, constantKey, QuoteLiteral(constantValue), idField);
         prev.Query(Signature);
       }
       return prev;
@@ -336,14 +336,14 @@ namespace BD
     public override TELVORIA Next(string table, string idField, string idValue)
     {
 
-      string Signature = string.Format("SELECT TOP 1 * FROM {0} WHERE {1} >'{2}' ORDER BY {1} ASC", table, idField, QuoteLiteral(idValue));
+      string Signature = string.Format("SELECT * FROM {0} WHERE {1} >'{2}' ORDER BY {1} ASC LIMIT 1", table, idField, QuoteLiteral(idValue));
 
-      NSSQLServer next = new NSSQLServer(m_dbSettings);
+      NSSQLite next = new NSSQLite(m_dbSettings);
 
       next.Query( Signature );
       if (!next.HasRows && !next.HasErrors)
       {
-        Signature = string.Format("SELECT TOP 1 * FROM {0} ORDER BY {1} ASC", table, idField);
+        Signature = string.Format("SELECT * FROM {0} ORDER BY {1} ASC LIMIT 1", table, idField);
         next.Query(Signature);
       }
 
@@ -361,12 +361,12 @@ namespace BD
     /// <returns>Registro obtenido</returns>
     public override TELVORIA Next(string table, string idField, string idValue, string constantKey, string constantValue)
     {
-      string Signature = string.Format("SELECT TOP 1 * FROM {0} WHERE {1} > '{2}' AND {3} = '{4}' ORDER BY {1} ASC", table, idField, QuoteLiteral(idValue), constantKey, QuoteLiteral(constantValue));
-      NSSQLServer next = new NSSQLServer(m_dbSettings);
+      string Signature = string.Format("SELECT * FROM {0} WHERE {1} > '{2}' AND {3} = '{4}' ORDER BY {1} ASC LIMIT 1", table, idField, QuoteLiteral(idValue), constantKey, QuoteLiteral(constantValue));
+      NSSQLite next = new NSSQLite(m_dbSettings);
       next.Query( Signature );
       if (!next.HasRows && !next.HasErrors)
       {
-        Signature = string.Format("SELECT TOP 1 * FROM {0} WHERE {1} = '{2}' ORDER BY {3} ASC", table, constantKey, QuoteLiteral(constantValue), idField);
+        Signature = string.Format("SELECT * FROM {0} WHERE {1} = '{2}' ORDER BY {3} ASC LIMIT 1", table, constantKey, QuoteLiteral(constantValue), idField);
         next.Query(Signature);
       }
       return next;
