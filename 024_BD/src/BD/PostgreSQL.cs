@@ -33,7 +33,12 @@ namespace BD
             var port = serverAddressArray.Length == 2 ? serverAddressArray[1] : "5432";
 
             connectionString =
-                $"Server={serverAddress}; Port={port}; Database={database}; User Id={user}; Password={password}; Pooling=true;";
+                $"Server={serverAddress}; Port={port}; Database={database}; User Id={user}; Password={password}; Pooling=true;" + SslOptions(encryptConnection, AcceptAnyCertificate);
+        }
+
+        private static string SslOptions(bool encryptConnection, bool acceptAnyCertificate)
+        {
+            return encryptConnection ? " SSL Mode=Require;" + (acceptAnyCertificate ? " Trust Server Certificate=true;" : "") : "";
         }
 
         public static void ObtainConnectionString(string user, string password, string database, int AuthentificationType, string ServerAddress, bool encryptConnection, bool AcceptAnyCertificate)
@@ -43,7 +48,7 @@ namespace BD
             var port = sa.Length == 2 ? sa[1] : "5432";
 
             connectionString
-                = $"Server={ServerAddress}; Port={port}; Database={database}; User Id={user}; Password={password}; Pooling=true;";
+                = $"Server={ServerAddress}; Port={port}; Database={database}; User Id={user}; Password={password}; Pooling=true;" + SslOptions(encryptConnection, AcceptAnyCertificate);
         }
 
         public static string ReturnConnectionString(string user, string password, string database, int authentificationType, string serverAddress, bool encryptConnection, bool AcceptAnyCertificate)
@@ -53,7 +58,7 @@ namespace BD
             var port = sa.Length == 2 ? sa[1] : "5432";
 
             var GeneratedconnectionString
-                = $"Server={serverAddress}; Port={port}; Database={database}; User Id={user}; Password={password}; Pooling=true;";
+                = $"Server={serverAddress}; Port={port}; Database={database}; User Id={user}; Password={password}; Pooling=true;" + SslOptions(encryptConnection, AcceptAnyCertificate);
 
             return GeneratedconnectionString;
         }
@@ -215,12 +220,12 @@ namespace BD
 
         public static IDB Previous(string table, string idField, string idValue)
         {
-            var query = $"SELECT TOP 1 * FROM {table} WHERE {idField} < '{idValue?.Replace("'", "''")}' ORDER BY {idField} DESC";
-            var records = new SQLServer(query);
+            var query = $"SELECT * FROM {table} WHERE {idField} < '{idValue?.Replace("'", "''")}' ORDER BY {idField} DESC LIMIT 1";
+            var records = new PostgreSQL(query);
             if (!records.HasRows && !records.HasErrors)
             {
                 records.CloseReader();
-                query = $"SELECT TOP 1 * FROM {table} ORDER BY {idField} DESC";
+                query = $"SELECT * FROM {table} ORDER BY {idField} DESC LIMIT 1";
                 records.Query(query);
             }
             return records;
@@ -228,12 +233,12 @@ namespace BD
 
         public static IDB Previous(string table, string idField, string idValue, string constantKey, string constantValue)
         {
-            var query = $"SELECT TOP 1 * FROM {table} WHERE {idField} < '{idValue?.Replace("'", "''")}' AND {constantKey} = '{constantValue?.Replace("'", "''")}' ORDER BY {idField} DESC";
+            var query = $"SELECT * FROM {table} WHERE {idField} < '{idValue?.Replace("'", "''")}' AND {constantKey} = '{constantValue?.Replace("'", "''")}' ORDER BY {idField} DESC LIMIT 1";
             IDB records = new PostgreSQL(query);
             if (!records.HasRows && !records.HasErrors)
             {
                 records.CloseReader();
-                query = $"SELECT TOP 1 * FROM {table} WHERE {constantKey} = '{constantValue?.Replace("'", "''")}' ORDER BY {idField} DESC";
+                query = $"SELECT * FROM {table} WHERE {constantKey} = '{constantValue?.Replace("'", "''")}' ORDER BY {idField} DESC LIMIT 1";
                 records.Query(query);
             }
             return records;
@@ -241,12 +246,12 @@ namespace BD
 
         public static IDB PreviousReport(string table, string idField, string idValue, string idType)
         {
-            var query = $"SELECT TOP 1 * FROM {table} WHERE {idField} < '{idValue?.Replace("'", "''")}' AND Tipo = '{idType?.Replace("'", "''")}' ORDER BY {idField} DESC";
-            var records = new SQLServer(query);
+            var query = $"SELECT * FROM {table} WHERE {idField} < '{idValue?.Replace("'", "''")}' AND Tipo = '{idType?.Replace("'", "''")}' ORDER BY {idField} DESC LIMIT 1";
+            var records = new PostgreSQL(query);
             if (!records.HasRows && !records.HasErrors)
             {
                 records.CloseReader();
-                query = $"SELECT TOP 1 * FROM {table} WHERE Tipo = '{idType?.Replace("'", "''")}' ORDER BY {idField} DESC";
+                query = $"SELECT * FROM {table} WHERE Tipo = '{idType?.Replace("'", "''")}' ORDER BY {idField} DESC LIMIT 1";
                 records.Query(query);
             }
             return records;
@@ -259,12 +264,12 @@ namespace BD
 
         public static IDB Next(string table, string idField, string idValue)
         {
-            var query = $"SELECT TOP 1 * FROM {table} WHERE {idField} >'{idValue?.Replace("'", "''")}' ORDER BY {idField} ASC";
-            var records = new SQLServer(query);
+            var query = $"SELECT * FROM {table} WHERE {idField} >'{idValue?.Replace("'", "''")}' ORDER BY {idField} ASC LIMIT 1";
+            var records = new PostgreSQL(query);
             if (!records.HasRows && !records.HasErrors)
             {
                 records.CloseReader();
-                query = $"SELECT TOP 1 * FROM {table} ORDER BY {idField} ASC";
+                query = $"SELECT * FROM {table} ORDER BY {idField} ASC LIMIT 1";
                 records.Query(query);
             }
             return records;
@@ -272,12 +277,12 @@ namespace BD
 
         public static IDB Next(string table, string idField, string idValue, string constantKey, string constantValue)
         {
-            var query = $"SELECT TOP 1 * FROM {table} WHERE {idField} > '{idValue?.Replace("'", "''")}' AND {constantKey} = '{constantValue?.Replace("'", "''")}' ORDER BY {idField} ASC";
-            var records = new SQLServer(query);
+            var query = $"SELECT * FROM {table} WHERE {idField} > '{idValue?.Replace("'", "''")}' AND {constantKey} = '{constantValue?.Replace("'", "''")}' ORDER BY {idField} ASC LIMIT 1";
+            var records = new PostgreSQL(query);
             if (!records.HasRows && !records.HasErrors)
             {
                 records.CloseReader();
-                query = $"SELECT TOP 1 * FROM {table} WHERE {constantKey} = '{constantValue?.Replace("'", "''")}' ORDER BY {idField} ASC";
+                query = $"SELECT * FROM {table} WHERE {constantKey} = '{constantValue?.Replace("'", "''")}' ORDER BY {idField} ASC LIMIT 1";
                 records.Query(query);
             }
             return records;
@@ -285,12 +290,12 @@ namespace BD
 
         public static IDB NextReport(string table, string idField, string idValue, string idType)
         {
-            var query = $"SELECT TOP 1 * FROM {table} WHERE {idField} > '{idValue?.Replace("'", "''")}' AND Tipo = '{idType?.Replace("'", "''")}' ORDER BY {idField} ASC";
-            var records = new SQLServer(query);
+            var query = $"SELECT * FROM {table} WHERE {idField} > '{idValue?.Replace("'", "''")}' AND Tipo = '{idType?.Replace("'", "''")}' ORDER BY {idField} ASC LIMIT 1";
+            var records = new PostgreSQL(query);
             if (!records.HasRows && !records.HasErrors)
             {
                 records.CloseReader();
-                query = $"SELECT TOP 1 * FROM {table} WHERE Tipo = '{idType?.Replace("'", "''")}' ORDER BY {idField} ASC";
+                query = $"SELECT * FROM {table} WHERE Tipo = '{idType?.Replace("'", "''")}' ORDER BY {idField} ASC LIMIT 1";
                 records.Query(query);
             }
             return records;
@@ -304,7 +309,7 @@ namespace BD
             try
             {
                 cnn.Open();
-                var sql_insert = $"INSERT INTO {table} ([{string.Join("],[", fields)}]) VALUES ('{string.Join("','", data.Select(d => d?.Replace("'", "''")))}',@image)";
+                var sql_insert = $"INSERT INTO {table} ({string.Join(",", fields)}) VALUES ('{string.Join("','", data.Select(d => d?.Replace("'", "''")))}',@image)";
                 LogQuery(sql_insert);
                 Npgsql.NpgsqlCommand cm;
                 cm = new Npgsql.NpgsqlCommand(sql_insert, cnn);
@@ -339,7 +344,7 @@ namespace BD
             try
             {
                 cnn.Open();
-                var sql_update = "UPDATE " + table + " SET [" + field + "] = @image " + condition;
+                var sql_update = "UPDATE " + table + " SET " + field + " = @image " + condition;
                 LogQuery(sql_update);
                 Npgsql.NpgsqlCommand cm_2 = new Npgsql.NpgsqlCommand(sql_update, cnn);
                 cm_2.Parameters.Add("@image", NpgsqlTypes.NpgsqlDbType.Bytea, image.Length).Value = image;
@@ -412,10 +417,23 @@ namespace BD
             else
             {
                 IDB.ParseQuery(ref query, false);
-                query = query.Replace("[", "");
-                query = query.Replace("]", "");
+                query = RemoveBracketsOutsideLiterals(query);
                 return query;
             }
+        }
+
+        internal static string RemoveBracketsOutsideLiterals(string query)
+        {
+            var sb = new System.Text.StringBuilder(query.Length);
+            var inLiteral = false;
+            foreach (var c in query)
+            {
+                if (c == '\'')
+                    inLiteral = !inLiteral;
+                if (inLiteral || (c != '[' && c != ']'))
+                    sb.Append(c);
+            }
+            return sb.ToString();
         }
 
         // Get Data ----
