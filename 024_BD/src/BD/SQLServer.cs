@@ -792,7 +792,16 @@ namespace BD
 
                     cnn.Open();
 
-                    m_dr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    try
+                    {
+                        m_dr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    }
+                    catch
+                    {
+                        cmd.Dispose();
+                        cnn.Dispose();
+                        throw;
+                    }
                     cmd.Dispose();
                 }
                 else
