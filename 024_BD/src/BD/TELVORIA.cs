@@ -1128,12 +1128,13 @@ namespace BD
         public virtual string GetFotoNew(string table, string column, string conditions)
         {
             string result = null;
-            string query = "SELECT CONVERT_FROM(DECODE(" + column + ", 'BASE64'), 'UTF-8') FROM " + table + " WHERE " + conditions;
-            if (!IsDBNull(column))
+            string query = "SELECT CONVERT_FROM(DECODE(" + column + ", 'BASE64'), 'UTF-8') AS " + column + " FROM " + table + " WHERE " + conditions;
+            Query(query);
+            if (Read() && !IsDBNull(column))
             {
-                var strImgB64Code = GetBytes(column);
                 try
                 {
+                    var strImgB64Code = GetBytes(column);
                     result = Convert.ToBase64String(strImgB64Code);
                 }
                 catch (Exception)
@@ -1141,6 +1142,7 @@ namespace BD
                     //no hago nada
                 }
             }
+            CloseReader();
             return result;
         }
 
