@@ -82,7 +82,7 @@ namespace Utils
             if (seconds)
             {
                 time = string.Join(separator, new string[]{
-                    Math.Abs(value.Duration().Hours).ToString().PadLeft(2, '0'),
+                    (value.Duration().Days * 24 + value.Duration().Hours).ToString().PadLeft(2, '0'),
                     Math.Abs(value.Duration().Minutes).ToString().PadLeft(2, '0'),
                     Math.Abs(value.Duration().Seconds).ToString().PadLeft(2, '0') });
             }
@@ -312,7 +312,7 @@ namespace Utils
             }
             else
             {
-                date = new DateTime(Conversor.StringToInt(value.Substring(0, 2)), Conversor.StringToInt(value.Substring(2, 2)), Conversor.StringToInt(value.Substring(4, 4)));
+                date = new DateTime(Conversor.StringToInt(value.Substring(4, 4)), Conversor.StringToInt(value.Substring(2, 2)), Conversor.StringToInt(value.Substring(0, 2)));
             }
 
             return string.Format("{0} <{1}>", DateToString(date, Utility.Idioma.Miscelanea.DateFormat), CalendarFunctions.GetDayInitial(date));
@@ -399,7 +399,8 @@ namespace Utils
                 string[] array = value.Split(new char[] { '.' });
                 if (array.Length == 2)
                 {
-                    return (double)(decimal.Parse(array[0]) + (decimal)Math.Pow(10, -(array[1].Length)) * (decimal)Conversor.StringToInt(array[1]));
+                    decimal fraction = (decimal)Math.Pow(10, -(array[1].Length)) * (decimal)Conversor.StringToInt(array[1]);
+                    return (double)(array[0].TrimStart().StartsWith("-") ? decimal.Parse(array[0]) - fraction : decimal.Parse(array[0]) + fraction);
                 }
 
                 return double.Parse(value);
