@@ -63,7 +63,8 @@ namespace Utils
         public static bool OpenEmail(string Address, string Subject, string Body)
         {
             bool RV = true;
-            string mailto = "mailto:" + Address + "?subject=" + Subject;
+            string mailto = "mailto:" + Address + "?subject=" + Uri.EscapeDataString(Subject ?? string.Empty) +
+                "&body=" + Uri.EscapeDataString(Body ?? string.Empty);
             try
             {
                 System.Diagnostics.Process.Start(mailto);
@@ -309,7 +310,9 @@ namespace Utils
 
         private static string EscapeSqlLiteral(string value)
         {
-            return value == null ? null : value.Replace("'", "''");
+            if (value == null) return null;
+            if (BD.IDB.CurrentServer == ServerType.MySql) value = value.Replace("\\", "\\\\");
+            return value.Replace("'", "''");
         }
         #endregion
     }
