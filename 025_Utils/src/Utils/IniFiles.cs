@@ -169,12 +169,12 @@ namespace Utils
 		private static string ReadKeyNew(string file, string section, string key, string sDefault)
 		{
 			//Comprobamos si existe el fichero
-			if (!File.Exists(file)) return sDefault;
+			if (!File.Exists(file) && !files.ContainsKey(file)) return sDefault;
 
 			var curData = RetrieveIniData(file);
 			// The parser yields null for a missing key, which is what lets the default apply
 			// below.
-			string value = curData[section][key];
+			string value = curData[section]?[key];
 
 			return value ?? sDefault;
 		}
