@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using CommonData.LiteRepository;
 using LiteRepository;
 using BD;
@@ -57,11 +58,13 @@ namespace LiteRepository.Classes.Repository
 
         #region Métodos de la Interface
         /// <summary>
-        /// Returns every row of the company's table, read fresh from the database on each call.
+        /// Returns the rows of the company's table that match the predicate, or every row when it is
+        /// null, read fresh from the database on each call.
         /// </summary>
         public IEnumerable<LiteAccesosFranjas> Select(Func<LiteAccesosFranjas, bool> predicate = null)
         {
-            return RetrieveAllAccessTimeSlotsFromDb();
+            IEnumerable<LiteAccesosFranjas> accessTimeSlots = RetrieveAllAccessTimeSlotsFromDb();
+            return (predicate == null) ? accessTimeSlots : accessTimeSlots.Where(predicate).ToList();
         }
 
         /// <summary>
