@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using CommonData.LiteRepository;
 using LiteRepository;
 using BD;
@@ -23,8 +24,8 @@ namespace LiteRepository.Classes.Repository
         #region Repository methods
         public IEnumerable<LiteAccesosGrupos> Select(Func<LiteAccesosGrupos, bool> predicate = null)
         {
-            // Returns all groups of the company on every call.
-            return RetrieveAllAccessGroupsFromDatabase();
+            // Returns the groups of the company that match the predicate, or all of them when none is given.
+            return RetrieveAllAccessGroupsFromDatabase().Where(predicate ?? (_ => true));
         }
         #endregion
 
