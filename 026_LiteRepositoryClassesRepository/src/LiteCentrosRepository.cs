@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using CommonData.LiteRepository;
 using LiteRepository;
 using BD;
@@ -24,9 +25,10 @@ namespace LiteRepository.Classes.Repository
         #region Métodos de interface
         public IEnumerable<LiteCentros> Select(Func<LiteCentros, bool> predicate = null)
         {
-            // Returns all work centres on every call. An empty table gives an empty list, not
-            // null.
-            return RetrieveLiteCentrosFromDatabase();
+            // Returns the work centres matching the predicate, or all of them when none is given.
+            // An empty table gives an empty list, not null.
+            IEnumerable<LiteCentros> centros = RetrieveLiteCentrosFromDatabase();
+            return predicate == null ? centros : centros.Where(predicate).ToList();
         }
         #endregion
 
