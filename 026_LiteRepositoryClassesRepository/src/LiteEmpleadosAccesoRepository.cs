@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using CommonData.LiteRepository;
 using LiteRepository;
 using BD;
@@ -23,8 +24,9 @@ namespace LiteRepository.Classes.Repository
         #region Métodos de la Interface
         public IEnumerable<LiteEmpleadosAcceso> Select(Func<LiteEmpleadosAcceso, bool> predicate = null)
         {
-            // Returns every access row on every call.
-            return RetrieveAllLiteEmpleadosAccesoFromDatabase();
+            // Returns every access row, filtered by the predicate when one is given.
+            IEnumerable<LiteEmpleadosAcceso> accesos = RetrieveAllLiteEmpleadosAccesoFromDatabase();
+            return predicate == null ? accesos : accesos.Where(predicate).ToList();
         }
         #endregion
 
