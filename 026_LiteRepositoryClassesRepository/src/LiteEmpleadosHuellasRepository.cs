@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using CommonData.LiteRepository;
 using LiteRepository;
 using BD;
@@ -24,8 +25,9 @@ namespace LiteRepository.Classes.Repository
         #region Métodos de la Interface
         public IEnumerable<LiteEmpleadosHuellas> Select(Func<LiteEmpleadosHuellas, bool> predicate = null)
         {
-            // Returns all fingerprint rows on every call.
-            return RetrieveAllLiteEmpleadosHuellasFromDatabase();
+            // Returns the fingerprint rows that match the predicate, or all of them when none is given.
+            IEnumerable<LiteEmpleadosHuellas> huellas = RetrieveAllLiteEmpleadosHuellasFromDatabase();
+            return predicate == null ? huellas : huellas.Where(predicate);
         }
         #endregion
         
