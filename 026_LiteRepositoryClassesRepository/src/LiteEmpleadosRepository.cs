@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using CommonData.LiteRepository;
 using LiteRepository;
 using BD;
@@ -25,8 +26,9 @@ namespace LiteRepository.Classes.Repository
         #region Métodos de la Interface
         public IEnumerable<LiteEmpleados> Select(Func<LiteEmpleados, bool> predicate = null)
         {
-            // Returns every employee on every call.
-            return RetrieveLiteEmpleadosFromDatabase();
+            // Returns the employees matching the predicate, or all of them when none is given.
+            IEnumerable<LiteEmpleados> empleados = RetrieveLiteEmpleadosFromDatabase();
+            return predicate == null ? empleados : empleados.Where(predicate);
         }
         #endregion
 
