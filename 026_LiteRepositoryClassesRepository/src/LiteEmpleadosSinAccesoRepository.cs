@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using CommonData.LiteRepository;
 using LiteRepository;
 using BD;
@@ -24,8 +25,9 @@ namespace LiteRepository.Classes.Repository
         #region Métodos del Repositorio
         public IEnumerable<LiteEmpleadosSinAcceso> Select(Func<LiteEmpleadosSinAcceso, bool> predicate = null)
         {
-            // Returns every no-access period on every call.
-            return RetrieveAllLiteEmpleadosSinAccesoFromDatabase();
+            // Returns the no-access periods that match the predicate, or all of them when none is given.
+            IEnumerable<LiteEmpleadosSinAcceso> noAcceso = RetrieveAllLiteEmpleadosSinAccesoFromDatabase();
+            return predicate == null ? noAcceso : noAcceso.Where(predicate);
         }
         #endregion
 
