@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using CommonData.LiteRepository;
 using LiteRepository;
 using BD;
@@ -22,8 +23,9 @@ namespace LiteRepository.Classes.Repository
         #region Métodos de la Interface
         public IEnumerable<LiteEmpresas> Select(Func<LiteEmpresas, bool> predicate = null)
         {            
-            // Returns all companies on every call.
-            return RetrieveAllCompaniesFromDatabase();
+            // Returns all companies, filtered by the predicate when one is given.
+            IEnumerable<LiteEmpresas> empresas = RetrieveAllCompaniesFromDatabase();
+            return predicate == null ? empresas : empresas.Where(predicate).ToList();
         }
         #endregion
         
