@@ -2,6 +2,7 @@ using CommonData.LiteRepository;
 using ExtensionMethods;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Linq.Expressions;
 
 
@@ -15,7 +16,7 @@ namespace LiteRepository.Classes.Repository
     {
         public LiteFichajesAccesoRepository(BD.DbSettings databaseSettings) : base(databaseSettings) { }
 
-        public IEnumerable<LiteFichajesAcceso> Select(Func<LiteFichajesAcceso, bool> predicate = null) => RetrieveAllLiteEmpleadosSinAccesoFromDatabase();
+        public IEnumerable<LiteFichajesAcceso> Select(Func<LiteFichajesAcceso, bool> predicate = null) => predicate == null ? RetrieveAllLiteEmpleadosSinAccesoFromDatabase() : RetrieveAllLiteEmpleadosSinAccesoFromDatabase().Where(predicate);
         /// <summary>
         /// Loads the whole table into a list before returning, so the connection is closed before
         /// callers enumerate.
