@@ -2,6 +2,7 @@ using CommonData.LiteRepository;
 using ExtensionMethods;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Linq.Expressions;
 
 
@@ -15,7 +16,7 @@ namespace LiteRepository.Classes.Repository
     {
         public LiteFichajesRepository(BD.DbSettings databaseSettings) : base(databaseSettings) { }
 
-        public IEnumerable<LiteFichajes> Select(Func<LiteFichajes, bool> predicate = null) => RetrieveAllLiteEmpleadosSinAccesoFromDatabase();
+        public IEnumerable<LiteFichajes> Select(Func<LiteFichajes, bool> predicate = null) => predicate == null ? RetrieveAllLiteEmpleadosSinAccesoFromDatabase() : RetrieveAllLiteEmpleadosSinAccesoFromDatabase().Where(predicate);
         /// <summary>
         /// Materialises every row into a list inside the using block, so nothing is read after the
         /// connection is disposed.
