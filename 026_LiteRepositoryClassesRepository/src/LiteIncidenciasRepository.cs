@@ -2,6 +2,7 @@ using CommonData.LiteRepository;
 using ExtensionMethods;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Linq.Expressions;
 
 
@@ -14,7 +15,7 @@ namespace LiteRepository.Classes.Repository
     {
         public LiteIncidenciasRepository(BD.DbSettings databaseSettings) : base(databaseSettings) { }
 
-        public IEnumerable<LiteIncidencias> Select(Func<LiteIncidencias, bool> predicate = null) => RetrieveLiteIncidenciasFromDatabase();
+        public IEnumerable<LiteIncidencias> Select(Func<LiteIncidencias, bool> predicate = null) => predicate == null ? RetrieveLiteIncidenciasFromDatabase() : RetrieveLiteIncidenciasFromDatabase().Where(predicate);
         /// <summary>
         /// Reads every incident type into a list before the connection closes; an empty table gives
         /// an empty list.
