@@ -2,6 +2,7 @@ using CommonData.LiteRepository;
 using ExtensionMethods;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Linq.Expressions;
 
 namespace LiteRepository.Classes.Repository
@@ -14,7 +15,7 @@ namespace LiteRepository.Classes.Repository
     {
         public LiteTerminalesRepository(BD.DbSettings databaseSettings) : base(databaseSettings) { }
 
-        public IEnumerable<LiteTerminales> Select(Func<LiteTerminales, bool> predicate = null) => RetrieveLiteTerminalesFromDatabase();
+        public IEnumerable<LiteTerminales> Select(Func<LiteTerminales, bool> predicate = null) => predicate == null ? RetrieveLiteTerminalesFromDatabase() : RetrieveLiteTerminalesFromDatabase().Where(predicate);
         /// <summary>
         /// Reads every terminal into a list while the connection is open; callers get a fully
         /// loaded result or an exception.
