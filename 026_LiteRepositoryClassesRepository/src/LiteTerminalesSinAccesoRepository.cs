@@ -2,6 +2,7 @@ using CommonData.LiteRepository;
 using ExtensionMethods;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Linq.Expressions;
 
 namespace LiteRepository.Classes.Repository
@@ -13,7 +14,7 @@ namespace LiteRepository.Classes.Repository
     {
         public LiteTerminalesSinAccesoRepository(BD.DbSettings databaseSettings) : base(databaseSettings) { }
 
-        public IEnumerable<LiteTerminalesSinAcceso> Select(Func<LiteTerminalesSinAcceso, bool> predicate = null) => RetrieveLiteTerminalesSinAccesoFromDatabase();
+        public IEnumerable<LiteTerminalesSinAcceso> Select(Func<LiteTerminalesSinAcceso, bool> predicate = null) => predicate == null ? RetrieveLiteTerminalesSinAccesoFromDatabase() : RetrieveLiteTerminalesSinAccesoFromDatabase().Where(predicate);
         /// <summary>
         /// Loads every period for the company into a list before the connection is disposed.
         /// </summary>
