@@ -2,6 +2,7 @@ using CommonData.LiteRepository;
 using ExtensionMethods;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Linq.Expressions;
 
 namespace LiteRepository.Classes.Repository
@@ -13,7 +14,7 @@ namespace LiteRepository.Classes.Repository
     {
         public LiteUbicacionesRepository(BD.DbSettings databaseSettings) : base(databaseSettings) { }
 
-        public IEnumerable<LiteUbicaciones> Select(Func<LiteUbicaciones, bool> predicate = null) => RetrieveLiteUbicacionesFromDatabase();
+        public IEnumerable<LiteUbicaciones> Select(Func<LiteUbicaciones, bool> predicate = null) => predicate == null ? RetrieveLiteUbicacionesFromDatabase() : RetrieveLiteUbicacionesFromDatabase().Where(predicate);
         /// <summary>
         /// Reads every location into a list; an empty table gives an empty list, not null.
         /// </summary>
