@@ -184,7 +184,7 @@ namespace Client.SFTP
                     {
                         var ext = Path.GetExtension(fileDescriptor.RemotePath).Replace(".", string.Empty);
 
-                        if (!extensions.Contains(ext))
+                        if (extensions is {Length: > 0} && !extensions.Contains(ext))
                         {
                             fileDescriptor.IsSkippedByRule = true;
                             continue;
@@ -346,7 +346,7 @@ namespace Client.SFTP
 
         private void ClientOnErrorOccurred(object sender, ExceptionEventArgs e)
         {
-            throw e.Exception;
+            LastError = e.Exception;
         }
 
         private void ClientOnHostKeyReceived(object sender, HostKeyEventArgs e)
