@@ -29,9 +29,10 @@ namespace StandaloneSDK.Classes.Downloaders
 
         public Task<IEnumerable<T>> DownloadDataAsync<T>(IDevice device, IDownloadMethods<T> SpecificMethodsForDevice)
         {
-            // The token is read when the task starts, so a task started after cancellation begins
-            // already cancelled.
-            return Task.Factory.StartNew<IEnumerable<T>>(() => this.DownloadDataSync<T>(m_cancellationTokenSource.Token, device, SpecificMethodsForDevice));
+            // The token is read when the download is asked for, so a cancel after that reaches it
+            // even before the task starts; a later download gets the fresh token.
+            CancellationToken token = m_cancellationTokenSource.Token;
+            return Task.Factory.StartNew<IEnumerable<T>>(() => this.DownloadDataSync<T>(token, device, SpecificMethodsForDevice));
         }
 
         private IEnumerable<T> DownloadDataSync<T>(CancellationToken cancellationToken, IDevice device, IDownloadMethods<T> methods)
@@ -42,8 +43,10 @@ namespace StandaloneSDK.Classes.Downloaders
             }
             // If cancelled before connecting, the later steps still run and the finally block
             // skips disconnecting.
+            bool connected = false;
             if (!cancellationToken.IsCancellationRequested) { 
                 methods.ConnectToDevice(device);
+                connected = true;
             }
             IEnumerable<T> retVal;
             try
@@ -62,9 +65,9 @@ namespace StandaloneSDK.Classes.Downloaders
             }
             finally
             {
-                // Disconnect is skipped once cancelled, so a cancelled download leaves the device
-                // connected.
-                if (!cancellationToken.IsCancellationRequested)
+                // Disconnect runs whenever the device was connected, even if the download was
+                // cancelled.
+                if (connected)
                 {
                     methods.DisconnectFromDevice(device);
                 }
