@@ -5,8 +5,8 @@ namespace StandaloneSDK.Classes.Downloaders
     internal abstract class GeneralStandaloneSDKHandler
     {
         /// <summary>
-        /// Never replaced, so after one cancel every later task on this handler starts already
-        /// cancelled.
+        /// Replaced after each cancel, so later tasks on this handler start with a fresh,
+        /// uncancelled token.
         /// </summary>
         protected CancellationTokenSource m_cancellationTokenSource;
 
@@ -17,9 +17,10 @@ namespace StandaloneSDK.Classes.Downloaders
 
         public void CancelAllTasks()
         {
-            // Cancel is not reversible; new tasks on this singleton are skipped until the process
-            // restarts.
+            // Cancel is not reversible; a fresh source is created so new tasks on this singleton
+            // can still run.
             this.m_cancellationTokenSource.Cancel();
+            this.m_cancellationTokenSource = new CancellationTokenSource();
         }
     }
 }
