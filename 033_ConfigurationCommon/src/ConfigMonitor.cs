@@ -65,7 +65,16 @@ namespace Configuration.Common
                 // watcher only reports that the file changed.
                 if (m_sectionsToRefresh.Any() == true)
                     foreach (string section in m_sectionsToRefresh)
-                        m_refreshAction.Invoke(section);
+                    {
+                        try
+                        {
+                            m_refreshAction.Invoke(section);
+                        }
+                        catch (ConfigurationErrorsException)
+                        {
+                            // A malformed section keeps its previous values until the file is saved again.
+                        }
+                    }
                 // The timestamp is taken after the refresh, so the 5-second window counts from
                 // when the reload finished.
                 m_lastChange = DateTime.Now;
