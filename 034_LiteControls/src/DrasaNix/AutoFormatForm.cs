@@ -59,8 +59,7 @@ namespace DrasaNix
             GradientStart = ApplicationGradientStart;
         }
         /// <summary>
-        /// Called when the form closes, from OnFormClosed and again from the FormClosed handler, so
-        /// an override may run twice for one close.
+        /// Called once when the form closes, from the FormClosed handler.
         /// </summary>
         protected virtual void ClearInstance()
         {
@@ -166,11 +165,12 @@ namespace DrasaNix
             base.OnControlAdded(e);
         }
         /// <summary>
-        /// base.OnFormClosed is not called, so FormClosed subscribers are not raised from here.
+        /// base.OnFormClosed raises FormClosed; ClearInstance runs in LitePlusTemplate_FormClosed, the
+        /// handler hooked first, before any other subscriber.
         /// </summary>
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
-            ClearInstance();
+            base.OnFormClosed(e);
         }
         /// <summary>
         /// Replacing the text sets Text again and re-enters this method. The second pass finds no
