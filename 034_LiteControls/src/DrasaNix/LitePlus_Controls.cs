@@ -596,9 +596,9 @@ namespace DrasaNix
         {
             get
             {
-                // First throws when no registered button is checked. When several are checked, the
+                // Returns the default int when no registered button is checked. When several are checked, the
                 // order in the dictionary decides which key comes back.
-                return this.radioButtons.Where(item => item.Value.Checked == true).Select(item => item.Key).First();
+                return this.radioButtons.Where(item => item.Value.Checked == true).Select(item => item.Key).FirstOrDefault();
             }
             set
             {
