@@ -40,11 +40,11 @@ namespace Database.Enterprise.Company
 
         private void AddColumns1_641()
         {
-            // Sized by CodeLengths.ProfileId; the old value is copied in and then padded by
+            // Sized by CodeLengths.CalendarId; the old value is copied in and then padded by
             // UpdateCalendarId.
             AddColumn(new DBColumn
             {
-                Name = "IdCalendario", DataType = DbType.CHAR, Length = CodeLengths.ProfileId, CurrentVersion = 1.641,
+                Name = "IdCalendario", DataType = DbType.CHAR, Length = CodeLengths.CalendarId, CurrentVersion = 1.641,
                 IsPrimaryKey = true,
                 IsNotNull = true,
                 SubtitutedField = "IdCalendario",
