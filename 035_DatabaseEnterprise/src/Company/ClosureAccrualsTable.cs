@@ -75,7 +75,7 @@ namespace Database.Enterprise.Company
 
             // The old key columns stay as NOT NULL data columns under the OldPrimary index, so the
             // former composite key can still be looked up after IdCierre becomes the key.
-            base.AddColumn(new DBColumn() { Name = "IdEmpleado", DataType = DbType.TEXT, Length = CommonData.CodeLenghts.CodeLengths.EmployeeId, IsNotNull = true, CurrentVersion = 1.11, SubtitutedField = "IdEmpleado", SubtitutedTable = Name, ObsoletedInVersion = 1.641, IsObsolete = true, Indexes = new List<string>() { "OldPrimary" } });
+            base.AddColumn(new DBColumn() { Name = "IdEmpleado", DataType = DbType.TEXT, Length = CommonData.CodeLenghts.CodeLengths.EmployeeId, IsNotNull = true, CurrentVersion = 1.11, SubtitutedField = "IdEmpleado", SubtitutedTable = Name, ObsoletedInVersion = 1.661, IsObsolete = true, Indexes = new List<string>() { "OldPrimary" } });
             base.AddColumn(new DBColumn() { Name = "IdAcumulador", DataType = DbType.TEXT, Length = 2, IsNotNull = true, CurrentVersion = 1.11, SubtitutedField = "IdAcumulador", SubtitutedTable = Name, Indexes = new List<string>() { "OldPrimary" }, ObsoletedInVersion = 1.681, IsObsolete = true });
             base.AddColumn(new DBColumn() { Name = "Fecha", DataType = DbType.TEXT, Length = 8, IsNotNull = true, CurrentVersion = 1.11, SubtitutedField = "Fecha", SubtitutedTable = Name, Indexes = new List<string>() { "OldPrimary" } });
         }
