@@ -97,7 +97,7 @@ namespace Database.Enterprise.Company
 			{
 				Name = "IdPerfil",
 				DataType = DbType.String,
-				Length = CodeLengths.EmployeeId,
+				Length = CodeLengths.ProfileId,
 				CurrentVersion = 1.661,
 				IsPrimaryKey = true,
 				IsNotNull = true,
