@@ -62,14 +62,14 @@ namespace Database.Enterprise.Company
 				Length = 2,
 				CurrentVersion = 1.59
 			});
-			// Text user id retired in 1.6 and replaced by the numeric column of the same name.
+			// Text user id retired in 1.61 and replaced by the numeric column of the same name.
 			AddColumn(new BD.DBColumn()
 			{
 				Name = "IdUsuario",
 				DataType = BD.DbType.Text,
 				Length = 90,
 				CurrentVersion = 1.59,
-				ObsoletedInVersion = 1.6,
+				ObsoletedInVersion = 1.61,
 				IsObsolete = true
 			});
 			AddColumn(new BD.DBColumn()
