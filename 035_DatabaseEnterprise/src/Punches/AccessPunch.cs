@@ -144,9 +144,9 @@ namespace Database.Enterprise.Punches
             }
             
             values.Add(Conversor.BoolToString(m_accessDenied));
-            // Formatted with the current culture, so under a comma-decimal culture an offset such
-            // as 1.5 may be written as "1,5"; the NS variant replaces the comma.
-            values.Add(m_utc.ToString("#0.##"));
+            // A comma decimal separator becomes a dot, so an offset such as 1.5 is always stored
+            // as "1.5" whatever the culture, as in the NS variant.
+            values.Add(m_utc.ToString("#0.##").ReplaceOcurrences(",", "."));
 
             return values.ToArray();
         }
