@@ -49,7 +49,7 @@ namespace Database.Enterprise.Punches.Builder {
             // With no explicit offset, it comes from the punch time, or from now when the punch
             // has no full date and time. An offset of +01:00 gives 1.0.
             utc ??= (float)(punchDateTime ?? DateTime.Now).GetUtcOffSet().TotalHours;
-            return CreateSimplePunch(employeeId, deviceId, utc, punchDateTime, valueDate, originalDateTime, eventId,
+            return CreateSimplePunch(employeeId, deviceId, utc, punchDateTime, originalDateTime, valueDate, eventId,
                 isVirtual, isProcessed, newPunch: newPunch);
         }
 
