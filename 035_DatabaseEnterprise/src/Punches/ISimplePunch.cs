@@ -411,7 +411,7 @@ namespace Database.Enterprise.Punches
 
         protected virtual string GetUtc()
         {
-            return m_utc.ToString("#0.##");
+            return m_utc.ToString("#0.##", System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>
