@@ -431,12 +431,13 @@ namespace Database.Enterprise.Punches
         /// <returns>Resultado de la operación</returns>
         public override CommonData.Enterprise.SavePunchResult SavePunch(BD.DbManagerBase dbManager, BD.TELVORIA transaction, string dbId, bool checkRepeated)
         {
-            // After a successful save of a manual punch the original is aligned with the current
-            // moment, as the database now holds both the same.
+            // After a successful save of a manual punch that was new or not rounded the original
+            // is aligned with the current moment, as the database now holds both the same.
+            var originalSaved = m_isNewPunch || !m_isRounded;
             var result = base.SavePunch(dbManager, transaction, dbId, checkRepeated);
 
             if (result == CommonData.Enterprise.SavePunchResult.OK &&
-                IsManualCheck())
+                IsManualCheck() && originalSaved)
                 m_originalDateTime = m_dateTime;
 
             return result;
