@@ -34,6 +34,7 @@ namespace DbTransferUserInterface.Classes.View.Pages
         {
             InitializeComponent();
             m_treeModel = new Aga.Controls.Tree.TreeModel();
+            m_tvCompanies.Model = m_treeModel;
         }
 
         #endregion
