@@ -17,7 +17,7 @@ namespace DbTransferUserInterface
         private WizardPage6 m_page6;
         private DBTransferModelProvider m_model;
         /// <summary>
-        /// Set only by the user's answer to the create-database question.
+        /// Set by the user's answer to the create-database question; cleared on each DoNext.
         /// </summary>
         private bool m_databaseMustBeCreated;
 
@@ -37,6 +37,7 @@ namespace DbTransferUserInterface
 
         public bool DoNext()
         {
+            m_databaseMustBeCreated = false;
             bool state = m_page.ValidateDataInView();
             if (state)
             {
