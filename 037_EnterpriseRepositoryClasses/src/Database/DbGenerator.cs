@@ -194,10 +194,11 @@ namespace EnterpriseRepository.Classes.Database
           {
             bRes = ieTransaction.CommitTransaction();
           }
-          // Failure rolls back without throwing, so callers see no error from this path.
+          // Failure rolls back and throws.
           if (!bRes)
           {
             ieTransaction.RollbackTransaction();
+            throw new DatabaseConnectionErrorException(IDB.Err.Description);
           }
           break;
         default:
