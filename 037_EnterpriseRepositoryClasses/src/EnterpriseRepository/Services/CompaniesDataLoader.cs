@@ -367,7 +367,7 @@ namespace EnterpriseRepository.Services
             }
 
             // A terminal with no employees gives an empty list, and GetNumberOfBiometriesFromDB
-            // then counts company-wide rather than returning 0.
+            // then returns 0.
             int numberOfEmployees = terminal.Empleados.Count;
             int numberOfFingerprints = GetNumberOfBiometriesFromDB(database, terminal.Empleados, BioDataType.Fingerprint);
             int numberOfPalms = GetNumberOfBiometriesFromDB(database, terminal.Empleados, BioDataType.Palm);
@@ -455,9 +455,9 @@ namespace EnterpriseRepository.Services
         long numberOfBio = 0;
         var employeeIds = employees?.ToList( ) ;
 
-        // A null or empty employee list means no employee filter, so every employee's records of
+        // A null employee list means no employee filter, so every employee's records of
         // that type are counted.
-        var filtro = (employeeIds?.Any() != true) ? (System.Linq.Expressions.Expression<Func<CommonData.EnterpriseRepository.EmpleadosBiometrias, bool>>)(eb => eb.Tipo == idTipo) :
+        var filtro = (employeeIds == null) ? (System.Linq.Expressions.Expression<Func<CommonData.EnterpriseRepository.EmpleadosBiometrias, bool>>)(eb => eb.Tipo == idTipo) :
                                                     (System.Linq.Expressions.Expression<Func<CommonData.EnterpriseRepository.EmpleadosBiometrias, bool>>)(eb => employeeIds.Contains(eb.IdEmpleado) && eb.Tipo == idTipo);
 
         IEnumerable<CommonData.EnterpriseRepository.EmpleadosBiometrias> empBios;
