@@ -106,8 +106,8 @@ namespace EnterpriseRepository.Classes.Repository
                 {
                     string tableName = GetTableName(transaction.CompanyId);
                     
-                    // This loop walks m_addList, and is guarded by the update-list lock.
-                    foreach (EmpleadosCaras entity in m_addList)
+                    // This loop walks m_updateList, and is guarded by the update-list lock.
+                    foreach (EmpleadosCaras entity in m_updateList)
                     {
                         string[] values = GetValuesFromEntity(entity);
                         // Only the Cara column is rewritten; other columns keep their stored
@@ -118,7 +118,7 @@ namespace EnterpriseRepository.Classes.Repository
                         }
                     }
 
-                    m_addList.Clear();
+                    m_updateList.Clear();
                 }
                 catch
                 {
