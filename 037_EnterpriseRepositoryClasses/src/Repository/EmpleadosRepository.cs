@@ -369,8 +369,8 @@ namespace EnterpriseRepository.Classes.Repository
         }
 
         /// <summary>
-        /// Builds access rows for each terminal. The inner joins keep only terminals where both the
-        /// employee's own row and the shared-profile row exist, and COALESCE takes the employee's
+        /// Builds access rows for each terminal. The outer joins keep terminals where the
+        /// employee's own row or the shared-profile row exists, and COALESCE takes the employee's
         /// own values first.
         /// </summary>
         private IEnumerable<PerfilesAcceso> GetPerfilesAcceso(IEnumerable<string> idsEmpleados)
@@ -381,8 +381,8 @@ namespace EnterpriseRepository.Classes.Repository
             using (var telvoRia = GetTELVORIA(nameof(GetPerfilesAcceso)))
             {
                 query = "SELECT t.Codigo IdTerminal,COALESCE(pav.IdPerfil, pab.IdPerfil) IdPerfilAcceso,COALESCE(pav.Publico, pab.Publico) Publico,COALESCE(pav.Opcion1, pab.Opcion1) Opcion1,COALESCE(pav.Opcion2, pab.Opcion2) Opcion2,COALESCE(pav.Opcion3, pab.Opcion3) Opcion3,COALESCE(pav.Tipo, pab.Tipo) TipoAcceso,COALESCE(pav.Indice, pab.Indice) Indice " +
-                  $"FROM EMPLEADOS{telvoRia.CompanyId} e INNER JOIN TERMINALES{telvoRia.CompanyId} t ON 1=1 INNER JOIN PERFILES_ACCESOS{telvoRia.CompanyId} pab ON e.IdPerfil = pab.IdPerfil AND pab.Publico=1 AND t.Codigo=pab.IdTerminal INNER JOIN PERFILES_ACCESOS{telvoRia.CompanyId} pav ON e.Codigo = pav.IdPerfil AND pav.Publico=0 AND t.Codigo=pav.IdTerminal " +
-                  $"WHERE e.Codigo IN ({"'" + string.Join("','", idsEmpleados.Select(id => id?.Replace("'", "''"))) + "'" })";
+                  $"FROM EMPLEADOS{telvoRia.CompanyId} e INNER JOIN TERMINALES{telvoRia.CompanyId} t ON 1=1 LEFT JOIN PERFILES_ACCESOS{telvoRia.CompanyId} pab ON e.IdPerfil = pab.IdPerfil AND pab.Publico=1 AND t.Codigo=pab.IdTerminal LEFT JOIN PERFILES_ACCESOS{telvoRia.CompanyId} pav ON e.Codigo = pav.IdPerfil AND pav.Publico=0 AND t.Codigo=pav.IdTerminal " +
+                  $"WHERE (pav.IdPerfil IS NOT NULL OR pab.IdPerfil IS NOT NULL) AND e.Codigo IN ({"'" + string.Join("','", idsEmpleados.Select(id => id?.Replace("'", "''"))) + "'" })";
 
                 telvoRia.Query(query);
 
