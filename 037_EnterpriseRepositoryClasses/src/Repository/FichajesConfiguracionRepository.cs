@@ -51,6 +51,10 @@ namespace EnterpriseRepository.Classes.Repository
                 BaseConfiguration.Create(nameof(entity.RedondearIncidencia), entity.RedondearIncidencia),
                 BaseConfiguration.Create(nameof(entity.BorrarFichajes), entity.BorrarFichajes),
                 BaseConfiguration.Create(nameof(entity.RedondearManual), entity.RedondearManual),
+                BaseConfiguration.Create(nameof(entity.AplicarCalendario), entity.AplicarCalendario),
+                BaseConfiguration.Create(nameof(entity.AplicarPerfil), entity.AplicarPerfil),
+                BaseConfiguration.Create(nameof(entity.HoraCierre), entity.HoraCierre),
+                BaseConfiguration.Create(nameof(entity.LongitudPasswords), entity.LongitudPasswords),
                 BaseConfiguration.Create(nameof(entity.Indice), entity.Indice)
             );
 
