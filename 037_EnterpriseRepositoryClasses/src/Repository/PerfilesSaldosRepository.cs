@@ -26,9 +26,8 @@ namespace EnterpriseRepository.Classes.Repository
 
         protected override string[] GetColumnNames()
         {
-            // Numero is listed as an eighth column, but GetValuesFromEntity gives only seven
-            // values and GetEntityFromDb never reads it.
-            return new string[] { "Anho", "IdAcumulador", "IdPerfil", "Periodo", "Publico", "TiempoPermitido", "VecesPermitidas", "Numero" };
+            // The column order matches the seven values given by GetValuesFromEntity.
+            return new string[] { "Anho", "IdAcumulador", "IdPerfil", "Periodo", "Publico", "TiempoPermitido", "VecesPermitidas" };
         }
 
         protected override string GetCondition(PerfilesSaldos entity)
