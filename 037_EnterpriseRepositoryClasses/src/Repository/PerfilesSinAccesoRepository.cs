@@ -35,10 +35,9 @@ namespace EnterpriseRepository.Classes.Repository
 
         protected override string GetCondition(PerfilesSinAcceso entity)
         {
-            // The condition interpolates Desde and Hasta with their default ToString, not
-            // ToDatabaseString, so the matched text depends on culture formatting rather than the
-            // stored form.
-            return $@"Desde='{entity.Desde}' AND Hasta='{entity.Hasta}' AND IdPerfil='{entity.IdPerfil?.Replace("'", "''")}' AND IdTipoDia='{entity.IdTipoDia?.Replace("'", "''")}' AND Publico='{entity.Publico}'";
+            // The condition interpolates Desde and Hasta with ToDatabaseString, so the matched
+            // text is the stored form.
+            return $@"Desde='{entity.Desde.ToDatabaseString()}' AND Hasta='{entity.Hasta.ToDatabaseString()}' AND IdPerfil='{entity.IdPerfil?.Replace("'", "''")}' AND IdTipoDia='{entity.IdTipoDia?.Replace("'", "''")}' AND Publico='{entity.Publico}'";
         }
 
         protected override PerfilesSinAcceso GetEntityFromDb(TELVORIA dr)
