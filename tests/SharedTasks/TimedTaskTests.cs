@@ -40,7 +40,7 @@ namespace Tests.SharedTasks
             }
 
             /// <summary>
-            /// A faulted loop is not stopped by StopContinuousTask; the test ends it this way.
+            /// Ends the loop from the test.
             /// </summary>
             public void EndLoop() => m_isWorking = false;
 

@@ -92,8 +92,8 @@ namespace Shared.Tasks.Core
 
         private bool MustStartTask()
         {
-            // Starting twice while Running does nothing; a disabled task never starts.
-            return !WithStatus(TaskStatus.Running) && IsTaskEnabled;
+            // Starting twice while Running or Failed does nothing; a disabled task never starts.
+            return !WithStatus(TaskStatus.Running, TaskStatus.Failed) && IsTaskEnabled;
         }
 
         public void StartContinuousTask()
@@ -250,10 +250,10 @@ namespace Shared.Tasks.Core
 
         private void Shutdown()
         {
-            // From Running the order is: mark Stopping, stop the loops, clean up, run the
-            // strategy, wake the collector, then mark Stopped. Stopping or Failed does nothing
+            // From Running or Failed the order is: mark Stopping, stop the loops, clean up, run the
+            // strategy, wake the collector, then mark Stopped. Stopping does nothing
             // here.
-            if (WithStatus(TaskStatus.Running))
+            if (WithStatus(TaskStatus.Running, TaskStatus.Failed))
             {
                 m_status    = TaskStatus.Stopping;
                 m_isWorking = false;
