@@ -150,7 +150,7 @@ namespace Shared.Tasks.Core
             return Equals((ContinuousTaskHolder) obj);
         }
 
-        public override int GetHashCode() => m_holdedTasks.GetHashCode();
+        public override int GetHashCode() => EqualityComparer<System.Enum>.Default.GetHashCode(TaskType);
 
         public virtual int CompareTo(ContinuousTaskHolder? other)
         {
