@@ -82,7 +82,9 @@ namespace Shared.Tasks.Core
 
         public bool ChangeTimeOfExecutionInterval(GetTimeInterval interval)
         {
-            if (TimeOfExecutionInterval().Equals(interval()))
+            if (TimeOfExecutionInterval == null
+                    ? interval == null
+                    : interval != null && TimeOfExecutionInterval().Equals(interval()))
             {
                 return false;
             }
@@ -95,7 +97,9 @@ namespace Shared.Tasks.Core
         {
             // Same as Change: compares the current values and reports false when nothing was
             // swapped.
-            if (TimeOfExecutionInterval().Equals(initialTimeOfExecutionInterval()))
+            if (TimeOfExecutionInterval == null
+                    ? initialTimeOfExecutionInterval == null
+                    : initialTimeOfExecutionInterval != null && TimeOfExecutionInterval().Equals(initialTimeOfExecutionInterval()))
             {
                 return false;
             }
