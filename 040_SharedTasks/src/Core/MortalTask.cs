@@ -173,10 +173,10 @@ namespace Shared.Tasks.Core
           TaskCreationOptions.None,
           m_taskScheduler);
 
-        // The continuation shares the token, so if cancellation comes before the work finishes,
-        // TaskCompleted may not run.
+        // The continuation does not take the token, so TaskCompleted still runs after a
+        // cancellation.
         m_completedMainTask = m_mainTask.ContinueWith( TaskCompleted,
-          Token,
+          CancellationToken.None,
           TaskContinuationOptions.AttachedToParent,
           m_taskScheduler);
       }
@@ -213,17 +213,18 @@ namespace Shared.Tasks.Core
       {
         m_cancellationTokenSource = new CancellationTokenSource();
 
-        m_mainTask = Task.Run(async () =>
-        {
-          TaskDoWork();
-        }, Token);
+        m_mainTask = Task.Factory.StartNew(
+          TaskDoWork,
+          Token,
+          TaskCreationOptions.None,
+          m_taskScheduler);
 
         m_completedMainTask = m_mainTask.ContinueWith( async task =>
         {
           TaskCompleted(task);
         }, Token);
 
-        await m_mainTask;
+        await Task.WhenAny(m_mainTask);
         await m_completedMainTask;
 
       }
