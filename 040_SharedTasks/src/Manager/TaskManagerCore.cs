@@ -96,8 +96,8 @@ namespace Shared.Tasks.Manager
         protected internal IEnumerable<TResult> SafeSelectWhere<TResult>(Func<MortalTask, bool> criteria, Func<MortalTask, TResult> projection, bool distinct = false)
         {
             if (criteria is null) return null;
-            // The distinct argument is ignored; true is always passed on.
-            return Tasks.SafeSelectWhere(criteria, projection, true);
+            // The distinct argument is passed on as given.
+            return Tasks.SafeSelectWhere(criteria, projection, distinct);
         }
 
         protected internal bool ArePendingTasks()
