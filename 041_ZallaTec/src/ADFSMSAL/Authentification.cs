@@ -214,7 +214,7 @@ namespace ZallaTec.ADFSMSAL
                     return uniqueNameMatch.Success ? uniqueNameMatch.Groups[1].Value : unique_name;
 
                 default:
-                    return result == null ? "" : result.ClaimsPrincipal.Claims.Where(a => a.Type == type).First().Value;
+                    return result == null ? "" : result.ClaimsPrincipal.Claims.Where(a => a.Type == type).Select(a => a.Value).FirstOrDefault() ?? "";
             }
         }
 
