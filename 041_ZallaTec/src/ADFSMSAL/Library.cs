@@ -120,6 +120,6 @@ namespace ZallaTec.ADFSMSAL
             }
         }
 
-        public static bool IsLogged => auth.IsLogged;
+        public static bool IsLogged => auth != null && auth.IsLogged;
     }
 }
