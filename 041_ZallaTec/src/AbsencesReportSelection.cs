@@ -208,12 +208,16 @@ namespace ZallaTec
 
 				case "Hasta":
 				{
+					if (this.ComboManager.CanOnlySeeMyself)
+						break;
 					this.m_cmbEmpTo.SelectItem(setting.Value);
 					break;
 				}
 
 				case "Desde":
 				{
+					if (this.ComboManager.CanOnlySeeMyself)
+						break;
 					this.m_cmbEmpFrom.SelectItem(setting.Value);
 					break;
 				}
