@@ -130,9 +130,14 @@ namespace ZallaTec
             switch(setting.Field)
             {
                 case "Desde":
+                    // Self-only users keep the employee range that ClearScreen locked in.
+                    if(base.ComboManager.CanOnlySeeMyself)
+                        break;
                     this.m_cmbEmpFrom.SelectItem(setting.Value);
                     break;
                 case "Hasta":
+                    if(base.ComboManager.CanOnlySeeMyself)
+                        break;
                     this.m_cmbEmpTo.SelectItem(setting.Value);
                     break;
                 case "Centro":
