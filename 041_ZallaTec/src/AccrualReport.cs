@@ -530,8 +530,8 @@ namespace ZallaTec
                     }
                 case EmployeeGroupKey:
                     {
-                        m_cmbEmpFrom.Enabled = true;
-                        m_cmbEmpTo.Enabled = m_cmbEmpFrom.SelectedIndex != 0;
+                        m_cmbEmpFrom.Enabled = !ComboManager.CanOnlySeeMyself;
+                        m_cmbEmpTo.Enabled = !ComboManager.CanOnlySeeMyself && m_cmbEmpFrom.SelectedIndex != 0;
                         break;
                     }
             }
@@ -562,8 +562,8 @@ namespace ZallaTec
             System.IO.FileStream fileStream;
             XLSExportDemo.ExcelDocument excel = new XLSExportDemo.ExcelDocument();
             int rowIndex = 1;
-            // This throws when the first table is empty, before anything is written.
-            DataRow dataRow = DataSet.Tables[0].Rows[0];
+            // This is null when the first table is empty.
+            DataRow dataRow = DataSet.Tables[0].Rows.Count > 0 ? DataSet.Tables[0].Rows[0] : null;
             string currentCode = string.Empty;
 
             SetHeader(excel);
