@@ -845,10 +845,8 @@ namespace ZallaTec
             // The year defaults to the current year. If the year list lacks it, the selection
             // stays as it was.
             this.m_cmbYear.SelectItem(DateTime.Now.Year.ToString());
-            if (this.m_cmbMonthTo.SelectedIndex > 0)
-                this.m_cmbMonthTo.SelectedIndex = this.m_cmbMonthTo.Items.Count - 1;
-            else
-                this.m_cmbWeekTo.SelectedIndex = 0;
+            this.m_cmbMonthTo.SelectedIndex = this.m_cmbMonthTo.Items.Count - 1;
+            this.m_cmbWeekTo.SelectedIndex = this.m_cmbWeekTo.ItemCount - 1;
 
             // A user who may only see themselves gets their own employee code, and the employee
             // range, period and date range are locked. Only the centre, department and excess flag
