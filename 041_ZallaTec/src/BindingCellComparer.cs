@@ -72,8 +72,7 @@ namespace ZallaTec
     public class XpTableFunctions
     {
         /// <summary>
-        /// The index list l is built but never passed on. The overload below receives an empty
-        /// dictionary, so no cells are moved.
+        /// The index list l holds every cell of the row and is passed to the overload below.
         /// </summary>
         public static void SortCellsInRow(Table tbl, int nRow, IComparer<Cell> cmp)
         {
@@ -83,6 +82,7 @@ namespace ZallaTec
             {
                 l.Add(n);
             }
+            nIndices.Add(nRow, l);
             SortCellsInRow(tbl, nIndices, cmp);
         }
 
@@ -177,21 +177,19 @@ namespace ZallaTec
             int nAdd = 0;
             for (int i = 0; i < nRowsToSort.Length; i++)
             {
-                int nRow = FindRow(tblSorted, (int)tblTmp.TableModel[i, 0].Tag);
-                // nAdd moves later target positions by the size of the block just placed. It holds
-                // the last continuation offset n, not a running total.
+                int nStart = (int)tblTmp.TableModel[i, 0].Tag;
+                int nRow = FindRow(tblSorted, nStart);
+                // nAdd moves later target positions by the size difference between each placed
+                // block and the block it replaced. It holds a running total.
                 int index = nRowsToSort[i] + nAdd;
-                int nLast = dicRows[nRow];
-                for (int n = 0; n <= nLast - nRow; n++)
+                int nLast = dicRows[nStart];
+                for (int n = 0; n <= nLast - nStart; n++)
                 {
                     tbl.TableModel.Rows.RemoveAt(index);
                     tbl.TableModel.Rows.Insert(index, tblSorted[nRow + n]);
-                    if (n > 0)
-                    {
-                        nAdd = n;
-                    }
                     index++;
                 }
+                nAdd += (nLast - nStart) - (dicRows[nRowsToSort[i]] - nRowsToSort[i]);
             }
             // Rows are replaced directly in the model, so layout and a repaint are forced.
             tbl.PerformLayout();
