@@ -65,7 +65,7 @@ namespace ZallaTec
 
         public void ExportToExcel(string path)
         {
-            DataRow row = base.DataSet.Tables[0].Rows[0];
+            DataRow row = (base.DataSet.Tables[0].Rows.Count > 0) ? base.DataSet.Tables[0].Rows[0] : null;
             ExcelDocument excel = new ExcelDocument();
             int rowIndex = 1;
             // The header occupies row 0, so data rows start at rowIndex 1.
