@@ -458,6 +458,7 @@ namespace ZallaTec {
             this.m_cmbCalendarType.StyleNormal.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.m_cmbCalendarType.StyleNormal.GradientStyle = DrasaNix.GradientStyle.GlassHorizontalReverse;
             this.m_cmbCalendarType.StyleNormal.TextColor = System.Drawing.Color.Black;
+            this.m_cmbCalendarType.SelectedIndexChanged += new System.EventHandler(this.m_cmbCalendarType_SelectedIndexChanged);
             // 
             // m_cmbYear
             // 
