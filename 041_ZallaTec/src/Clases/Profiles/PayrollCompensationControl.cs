@@ -139,8 +139,7 @@ namespace ZallaTec.Clases.Profiles
         /// <summary>
         /// Rebuilds the panel from a stored setup and returns false only when the payroll item
         /// catalogue could not be read. A setup whose period is Period.No resets the panel to a
-        /// blank record and never queries the catalogue. Rows are appended to whatever the tables
-        /// already hold.
+        /// blank record and never queries the catalogue. Rows already in the tables are replaced.
         /// </summary>
         public Boolean LoadPayrollCompensation(TelneBex.Payroll.PayrollCompensation payrollCompensation)
         {
@@ -161,6 +160,8 @@ namespace ZallaTec.Clases.Profiles
                 // Under EmployeeDutyTime the time box is forced to zero, so the stored MinimumTime
                 // only comes back under the MinimumTime type.
                 this.SetCompensationType(payrollCompensation.CompensationType, payrollCompensation.MinimumTime);
+                this.m_tmCompensationTable.Rows.Clear();
+                this.m_tmDutyTime.Rows.Clear();
                 this.SetCompensationMatch(payrollCompensation.PayrollCompensationMatch);
                 this.SetDutyTime(payrollCompensation.DutyTimeItems);
             }
@@ -629,6 +630,14 @@ namespace ZallaTec.Clases.Profiles
             if(this.m_tmCompensationTable.Rows.Count == 0)
             {
                 this.m_tmCompensationTable.Rows.Add(this.NewCompensationRow());
+            }
+            else
+            {
+                Int32 lastRow = this.m_tmCompensationTable.Rows.Count - 1;
+
+                this.m_tmCompensationTable[lastRow, CompensationAddColumn].Enabled = this.CanAddCompensationNewRow(lastRow,
+                    this.m_tmCompensationTable[lastRow, CompensationSourcePayrollColumn].SelectedKey,
+                    this.m_tmCompensationTable[lastRow, CompensationDestinationPayrollColumn].SelectedKey);
             }
         }
 
