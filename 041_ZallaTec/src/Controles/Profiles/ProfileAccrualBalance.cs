@@ -168,7 +168,7 @@ namespace ZallaTec.Controles.Profiles
             // all.
             for (int i = 1; i < m_tmAccruals.Rows.Count; i++)
                 if (m_tmAccruals[i, AccrualIdColumn].ForeColor != SystemColors.GrayText)
-                    if (m_tmAccruals[i, AccrualIdColumn].SelectedKey == string.Empty || (m_tmAccruals[i, TermColumn].SelectedKey == string.Empty && m_tmAccruals.Rows.Count == 1 && m_tmAccruals[0, AddColumn].Enabled == false))
+                    if (m_tmAccruals[i, AccrualIdColumn].SelectedKey == string.Empty || m_tmAccruals[i, TermColumn].SelectedKey == string.Empty)
                     {
                         errorMessage.AppendLine(ZallaTec.Idioma.MessageBoxText.InvalidAccrual);
                         return false;
