@@ -573,7 +573,8 @@ namespace ZallaTec.Controles.Profiles
                         tEvent = ((ComboBoxCellEditor) e.Editor).SelectedKey;
                         eType = m_tmAutomaticEvents[e.Row, EntryExitColumn].SelectedKey;
 
-                        e.Cancel = (m_tmAutomaticEvents[e.Row, EntryExitColumn].SelectedKey != string.Empty);
+                        e.Cancel = (m_tmAutomaticEvents[e.Row, EntryExitColumn].SelectedKey != string.Empty) &&
+                                   AutomaticEventOverlaps(rFrom, rTo, eType, dType, e.Row);
                     }
                     break;
                 case EntryExitColumn:
