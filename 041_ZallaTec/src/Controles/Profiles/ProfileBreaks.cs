@@ -211,7 +211,7 @@ namespace ZallaTec.Controles.Profiles {
 					|| IsEqualRow(row, m_cmBreaks, m_tmBreaks) == false
 				) {
 					//Special track to relationate row with Employee, when this row is public and not this is a new record.
-					if (mydb.GetBool("Publico") && publicProfile == false && IsNewRecord == false) {
+					if (mydb.GetBool("Publico") && publicProfile == false && m_isPublic == false && IsNewRecord == false) {
 						row.ForeColor = SystemColors.GrayText;
 						row.Editable = false;
 					}
