@@ -132,8 +132,8 @@ namespace ZallaTec.Controles.Profiles
 
         /// <summary>
         /// Row 0 is checked on its own. If it is partly filled while it is still the only row and
-        /// its add button is off, the list is rejected. Rows from index 1 on must have a day type
-        /// and a start time unless they are greyed.
+        /// its add button is off, the list is rejected. Rows from index 1 on must have a day type,
+        /// a start time and an end time unless they are greyed.
         /// </summary>
         public bool ValidOnlyAccess(StringBuilder errorMessage)
         {
@@ -154,8 +154,7 @@ namespace ZallaTec.Controles.Profiles
                 {
                     if (m_tmOnlyAccess[i, DayTypeIdColumn].SelectedKey == string.Empty ||
                         m_tmOnlyAccess[i, TimeSlotFromColumn].Data == null ||
-                        (m_tmOnlyAccess[i, TimeSlotToColumn].Data == null &&
-                         m_tmOnlyAccess.Rows.Count == 1 && !m_tmOnlyAccess[0, AddColumn].Enabled))
+                        m_tmOnlyAccess[i, TimeSlotToColumn].Data == null)
                     {
                         errorMessage.AppendLine(MessageBoxText.InvalidOnlyAccess);
                         return false;
