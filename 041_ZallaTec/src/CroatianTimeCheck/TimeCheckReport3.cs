@@ -235,10 +235,12 @@ namespace CroatianTimeCheck
             switch (setting.Field)
             {
                 case "Desde":
-                    m_cmbEmployeeFrom.SelectItem(setting.Value);
+                    if (!base.ComboManager.CanOnlySeeMyself)
+                        m_cmbEmployeeFrom.SelectItem(setting.Value);
                     break;
                 case "Hasta":
-                    m_cmbEmployeeTo.SelectItem(setting.Value);
+                    if (!base.ComboManager.CanOnlySeeMyself)
+                        m_cmbEmployeeTo.SelectItem(setting.Value);
                     break;
                 case "Centro":
                     // A saved center is applied only when the user is not limited to their own
@@ -306,7 +308,7 @@ namespace CroatianTimeCheck
         {
             // Index 0 in the "from" combo is the "All" entry added by SetFromEmployeeItems, so the
             // "to" combo is usable only when a specific starting employee is picked.
-            m_cmbEmployeeTo.Enabled = (m_cmbEmployeeFrom.SelectedIndex != 0);
+            m_cmbEmployeeTo.Enabled = !base.ComboManager.CanOnlySeeMyself && (m_cmbEmployeeFrom.SelectedIndex != 0);
         }
 
         private void m_cmdCustomColumns_Click(object sender, EventArgs e)
