@@ -280,10 +280,12 @@ namespace CroatianTimeCheck
                     break;
 
                 case "Desde":
+                    if (ComboManager.CanOnlySeeMyself) return;
                     m_cmbEmployeeFrom.SelectItem(setting.Value);
                     break;
                 
                 case "Hasta":
+                    if (ComboManager.CanOnlySeeMyself) return;
                     m_cmbEmployeeTo.SelectItem(setting.Value);
                     break;
 
