@@ -444,10 +444,10 @@ namespace DrasaNix
 							this.m_lvEmployeesCalendar.TableModel.Selections.SelectCell(i, num);
 							this.ChangeDataCell(dayInfo);
 							break;
-						// Only days that IsWorkingDay reports as Working are selected and changed
-						// under this option.
-						case EventDays.NotWorkDays:
-							if (dayType == DayType.Working)
+						// The incident form's "ignore holidays" option: every day that IsWorkingDay does
+						// not report as a Holiday is selected and changed, as the calendar managers do.
+						case EventDays.IgnoreHolidays:
+							if (dayType != DayType.Holiday)
 							{
 								this.m_lvEmployeesCalendar.TableModel.Selections.SelectCell(i, num);
 								this.ChangeDataCell(dayInfo);
