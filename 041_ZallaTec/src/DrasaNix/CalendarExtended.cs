@@ -667,8 +667,8 @@ namespace DrasaNix
             }
             CalendarManager calendarManager = new CalendarManager(CompanyId);
             DayInfo dayInfo = (DayInfo)m_tmExtendedCalendar[row - 1, column].Tag;
-            // dayType 0 is compared as the enum's zero value while the NonWorkingDays branch
-            // compares against DayType.WorkingDay; the two filters rely on that enum's values.
+            // As the calendar managers do: the incident form's "ignore holidays" option changes
+            // every day but a holiday (dayType 0), "only working days" only working days.
             DayType dayType = ((ICalendarManager)calendarManager).IsWorkingDay(dayInfo.DayTypeId);
             dayInfo.EventId = incidence;
             switch (applyTo)
@@ -679,14 +679,14 @@ namespace DrasaNix
                     m_tmExtendedCalendar.Selections.SelectCell(row - 1, column);
                     ChangeDataCell(dayInfo);
                     break;
-                case EventDays.WorkingDays:
+                case EventDays.IgnoreHolidays:
                     if (dayType != 0)
                     {
                         m_tmExtendedCalendar.Selections.SelectCell(row - 1, column);
                         ChangeDataCell(dayInfo);
                     }
                     break;
-                case EventDays.NonWorkingDays:
+                case EventDays.OnlyWorkingDays:
                     if (dayType == DayType.WorkingDay)
                     {
                         m_tmExtendedCalendar.Selections.SelectCell(row - 1, column);
