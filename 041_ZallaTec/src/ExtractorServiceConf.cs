@@ -362,11 +362,11 @@ namespace ZallaTec
         {
             bool bSuccess = true;
             string[] fieldNames = { "Codigo", "Activo" };
-            string[] fieldValues = { task.ToString(), bChecked.ToStringExt() };
+            string[] fieldValues = { ((int)task).ToString("d"), bChecked.ToStringExt() };
             // bInDb chooses between updating the row keyed by Codigo and inserting a new one.
             if (bInDb)
             {
-                bSuccess = IDB.Save("EXTRACTOR_TAREAS", fieldNames, fieldValues, string.Format("Codigo = '{0}'", task.ToString()), false);
+                bSuccess = IDB.Save("EXTRACTOR_TAREAS", fieldNames, fieldValues, string.Format("Codigo = '{0}'", ((int)task).ToString("d")), false);
             }
             else
             {
