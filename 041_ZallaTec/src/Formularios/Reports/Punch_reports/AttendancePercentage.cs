@@ -161,9 +161,14 @@ namespace ZallaTec.Formularios.Reports.Punch_reports
                     this.m_timePickerTo.Value = Utils.Conversor.StringToDate(setting.Value);
                     break;
                 case "Hasta":
+                    // Self-only users keep the employee range that ClearScreen locked in.
+                    if (ComboManager.CanOnlySeeMyself)
+                        break;
                     this.m_cmbEmpTo.SelectItem(setting.Value);
                     break;
                 case "Desde":
+                    if (ComboManager.CanOnlySeeMyself)
+                        break;
                     this.m_cmbEmpFrom.SelectItem(setting.Value);
                     break;
             }
