@@ -280,7 +280,10 @@ namespace ZallaTec.Formularios.Reports
                 {
                     case ColumnOperation.Edit:
                         if (onEditFormula != null)
-                            onEditFormula(this, new EditFormulaEventArgs(GetSelectedColumn()));
+                            if (ZallaTec.UserInfo.Root || GetSelectedColumn().Formula.UserId == ZallaTec.UserInfo.Id)
+                                onEditFormula(this, new EditFormulaEventArgs(GetSelectedColumn()));
+                            else
+                                MessageBox.Show(ZallaTec.Idioma.MessageBoxText.EditFormulaOnlyOwner, ZallaTec.Idioma.Miscelanea.Information, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         break;
                     case ColumnOperation.New:
                         if (onNewFormula != null)
@@ -368,9 +371,9 @@ namespace ZallaTec.Formularios.Reports
         {
             XPTable.Models.Row[] rows = m_lvColumnsToSelect.SelectedItems;
             // Automatic naming stays on only while the name box still matches the selected row's
-            // displayed text; once the user types something else, selection changes stop
-            // overwriting it.
-            if (rows.Length != 0 && ColumnName != rows[0].Cells[0].Text)
+            // plain name held in its cell tag; once the user types something else, selection
+            // changes stop overwriting it.
+            if (rows.Length != 0 && ColumnName != (string)rows[0].Cells[0].Tag)
                 m_editName = false;
             else
                 m_editName = true;
