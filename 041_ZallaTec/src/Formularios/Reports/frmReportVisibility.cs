@@ -242,9 +242,10 @@ namespace ZallaTec.Formularios.Reports
             }
             else
             {
-                // Reached when the delete, any insert, or the commit fails. Nothing is reported to
-                // the user on this path.
+                // Reached when the delete, any insert, or the commit fails. The error is shown to
+                // the user after the rollback.
                 dr.RollbackTransaction();
+                MessageBox.Show(BD.IDB.Err.Description, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -578,6 +579,14 @@ namespace ZallaTec.Formularios.Reports
                 }
             }
             dr.CloseReader();
+
+            foreach (XPTable.Models.Row tableRow in m_tmUsers.Rows)
+            {
+                if (!tableRow.Cells[0].Checked)
+                {
+                    allSelected = false;
+                }
+            }
 
             // This assignment can raise CheckedChanged while m_notClick is true. That handler then
             // clears the flag and returns without touching the rows.
