@@ -229,7 +229,7 @@ namespace ZallaTec.Formularios {
                 // The transferred columns start with the target year's current allowance, so
                 // saving without pressing transfer writes those values back unchanged.
                 row.Cells.Insert(TRANSFERRED_TIME, new Cell(accrualInfo.Value.CurrentYearTime));
-                row.Cells.Insert(TRANSFERRED_OCURRENCES, new Cell(accrualInfo.Value.CurrentYearOcurrences));
+                row.Cells.Insert(TRANSFERRED_OCURRENCES, new Cell(accrualInfo.Value.CurrentYearOcurrences.ToString()));
                 // The Tag keeps the AccrualBalance so TransferAccrualBalance can recompute the row
                 // without querying again.
                 row.Tag = accrualInfo.Value;
@@ -320,18 +320,18 @@ namespace ZallaTec.Formularios {
         /// Builds one AccrualBalance per employee from PERFILES_SALDOS rows for lastYear, curYear
         /// or 'None'. A row for either exact year sets that year's allowance. Any other row, such
         /// as 'None', fills a year only while no exact row for that year has been read yet. The
-        /// hasLastYear and hasCurrentYear flags are shared by all employees, not reset per
-        /// employee.
+        /// hasLastYear and hasCurrentYear lists record, per employee, which exact years were
+        /// read.
         /// </summary>
         private bool FetchAccrualBalance(string lastYear, string curYear, string accrualId, Dictionary<string, AccrualBalance> accrualBalance) {
             IDB idb;
             string sQuery;
             string filter;
-            bool hasLastYear;
-            bool hasCurrentYear;
+            List<string> hasLastYear;
+            List<string> hasCurrentYear;
 
-            hasLastYear = false;
-            hasCurrentYear = false;
+            hasLastYear = new List<string>();
+            hasCurrentYear = new List<string>();
 
             filter = SetUserFilters(lastYear, curYear);
             idb = IDB.Create();
@@ -346,16 +346,16 @@ namespace ZallaTec.Formularios {
                 }
                 
                 if(idb.GetString("Anho") == curYear) {
-                    hasCurrentYear = true;
+                    hasCurrentYear.Add(idb.GetString("IdEmpleado"));
                     accrualBalance[idb.GetString("IdEmpleado")].SetCurrentYear(idb.GetInt("VecesPermitidas"), idb.GetInt("TiempoPermitido").MinutesToTime());
                 } else if(idb.GetString("Anho") == lastYear) {
-                    hasLastYear = true;
+                    hasLastYear.Add(idb.GetString("IdEmpleado"));
                     accrualBalance[idb.GetString("IdEmpleado")].SetLastYear(idb.GetInt("VecesPermitidas"), idb.GetInt("TiempoPermitido").MinutesToTime());                    
                 }else {
-                    if (!hasCurrentYear) {
+                    if (!hasCurrentYear.Contains(idb.GetString("IdEmpleado"))) {
                         accrualBalance[idb.GetString("IdEmpleado")].SetCurrentYear(idb.GetInt("VecesPermitidas"), idb.GetInt("TiempoPermitido").MinutesToTime());
                     }
-                    if (!hasLastYear) {
+                    if (!hasLastYear.Contains(idb.GetString("IdEmpleado"))) {
                         accrualBalance[idb.GetString("IdEmpleado")].SetLastYear(idb.GetInt("VecesPermitidas"), idb.GetInt("TiempoPermitido").MinutesToTime());
                     }
                 }
@@ -469,7 +469,7 @@ namespace ZallaTec.Formularios {
                 ApplyTimeBalanceSettings(accrualBalance);
                 ApplyOcurrencesBalanceSettings(accrualBalance);
 
-                m_tmTransferView[i, TRANSFERRED_TIME].Data = accrualBalance.TransferredTime;
+                m_tmTransferView[i, TRANSFERRED_TIME].Data = ApplyRounding(accrualBalance.TransferredTime);
                 m_tmTransferView[i, TRANSFERRED_OCURRENCES].Text = accrualBalance.TransferredOcurrences.ToString();
 
                 m_tmTransferView[i, TRANSFERRED_TIME].ForeColor = Color.Blue;
@@ -481,9 +481,10 @@ namespace ZallaTec.Formularios {
         /// Sets TransferredTime from the target year's time plus last year's leftover balance.
         /// Example: current 5:00, balance 10:00 and limit 8:00 give 13:00; with no limit, the
         /// result is 15:00. If a negative balance is excluded, or the ignore option is chosen,
-        /// TransferredTime is left as it was: zero, or the value from an earlier transfer.
+        /// TransferredTime is the target year's current time.
         /// </summary>
         private void ApplyTimeBalanceSettings(AccrualBalance accrualBalance) {
+            accrualBalance.TransferredTime = accrualBalance.CurrentYearTime;
             if(!m_chkTransferNegativeBalance.Checked && accrualBalance.LastYearTimeBalance < TimeSpan.Zero)
                 return;
 
@@ -537,6 +538,7 @@ namespace ZallaTec.Formularios {
         /// give 8.
         /// </summary>
         private void ApplyOcurrencesBalanceSettings(AccrualBalance accrualBalance) {
+            accrualBalance.TransferredOcurrences = accrualBalance.CurrentYearOcurrences;
             if (!m_chkTransferNegativeBalance.Checked && accrualBalance.LastYearOcurrencesBalance < 0)
                 return;
             
@@ -578,7 +580,9 @@ namespace ZallaTec.Formularios {
         }
 
         private void m_cmdTransfer_Click(object sender, EventArgs e) {
-            TransferAccrualBalance();
+            if (IsValid()) {
+                TransferAccrualBalance();
+            }
         }
         #endregion
 
