@@ -462,8 +462,10 @@ namespace ZallaTec.Formularios
         {
             // Cancel reloads the last selected setting over the current edits; with nothing
             // selected it leaves the form unchanged.
-            if (m_selectedSetting != null)
+            if (m_selectedSetting != null && !m_newRecord)
             {
+                DeselectAllReports();
+                m_rbReportDaily.Checked = true;
                 LoadSelectedSetting(m_selectedSetting);
             }
         }
