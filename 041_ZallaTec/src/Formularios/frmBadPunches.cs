@@ -166,7 +166,11 @@ namespace ZallaTec.Formularios
                 missingExit.Date = Conversor.StringToDate(db.GetString("Fecha"));
                 missingExit.EmployeeId = db.GetString("IdEmpleado");
 
-                punches.Add(missingExit);
+                // Only employees the combo manager offered are kept, as with PunchManager results.
+                if (m_cmbEmployeeFrom.ItemKeys.ContainsKey(missingExit.EmployeeId))
+                {
+                    punches.Add(missingExit);
+                }
             }
 
             // The reader must be closed before HasErrors is read and before PunchManager touches
