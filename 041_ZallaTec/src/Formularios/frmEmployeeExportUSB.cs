@@ -346,7 +346,7 @@ namespace ZallaTec.Formularios
 
             if (exportationSucceeded)
             {
-                exportationSucceeded = export.ExportEmployees(
+                exportationSucceeded = export != null && export.ExportEmployees(
                     path,
                     m_cmbTerminal.SelectedKey,
                     exportationType,
