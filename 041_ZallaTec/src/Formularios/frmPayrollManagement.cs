@@ -30,6 +30,9 @@ namespace ZallaTec.Formularios
         private const int PAYROLL_ID_COLUMN = 1;
         private const int PAYROLL_TIME = 2;
 
+        // Employee whose rows are currently shown in the list.
+        private string m_loadedEmployeeId;
+
         /// <summary>
         /// Only one instance of the form is kept. ClearInstance resets it, so the next Open builds
         /// a fresh form.
@@ -70,7 +73,7 @@ namespace ZallaTec.Formularios
             bool doCommit;
             IDB idb = IDB.Create();
             string table = "CIERRE_COSTES" + DrasaNix.Template.companyId;
-            string employeeId = m_cmbEmployee.SelectedKey;
+            string employeeId = m_loadedEmployeeId;
 
             doCommit = true;
             // The loop stops at the first failed save, and everything is then rolled back.
@@ -118,10 +121,21 @@ namespace ZallaTec.Formularios
                 doCommit = idb.CommitTransaction();
             }
 
+            if (doCommit)
+            {
+                for (int i = 0; i < m_tmPayroll.Rows.Count; i++)
+                {
+                    m_tmPayroll.Rows[i].Tag = PayrollAction.None;
+                }
+            }
+
             // Covers both a failed save and a failed commit.
             if (!doCommit)
             {
+                string error = IDB.Err.Description;
                 idb.RollbackTransaction();
+                MessageBox.Show(error, Text, MessageBoxButtons.OK,
+                    MessageBoxIcon.Error);
             }
         }
 
@@ -235,6 +249,7 @@ namespace ZallaTec.Formularios
             idb.Query(cmd);
 
             m_tmPayroll.Rows.Clear();
+            m_loadedEmployeeId = m_cmbEmployee.SelectedKey;
 
             while (idb.Read())
             {
