@@ -1533,7 +1533,7 @@ namespace ZallaTec.Formularios
 
         private void m_lvPunches_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Delete)
+            if (e.KeyCode == Keys.Delete && (Privileges.ActivePrivileges.CanAddNewPunch || UserInfo.Root))
             {
                 DeletePunch();
             }
