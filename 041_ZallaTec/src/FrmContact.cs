@@ -121,7 +121,7 @@ namespace ZallaTec
 
         private void lblMail1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Functions.OpenWebBrowser(lblMail1.Text);
+            Functions.OpenEmail(lblMail1.Text);
         }
 
         private void lblMail2_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
