@@ -86,19 +86,21 @@ namespace ZallaTec {
 			m_checkBoxAll.Checked = bCheckAll;
 			while ( oDb.Read() ) {
 				Row row = new Row(new Cell[] {
-					new Cell( oDb.GetString("Codigo") + "-" + oDb.GetString("Descripcion"), false )
+					new Cell( oDb.GetString("Codigo") + "-" + oDb.GetString("Descripcion"), m_selectedIds.Contains( oDb.GetString("Codigo") ) )
 				});
-				// Cells are built unticked, so a single row is enough to turn the "all" box off.
+				// A single unticked row is enough to turn the "all" box off.
 				if ( row.Cells[0].Checked==false ) {
 					bCheckAll = false;
 				}
 				m_table.TableModel.Rows.Add( row );
 			}
 			oDb.CloseReader();
-			// Clearing the box unticks every row through its handler; with no rows it stays
-			// ticked.
+			// Clearing the box would untick every row through its handler, so the handler is
+			// detached meanwhile; with no rows it stays ticked.
 			if ( bCheckAll==false ) {
+				m_checkBoxAll.CheckedChanged -= new EventHandler( m_checkBoxAll_CheckedChanged );
 				m_checkBoxAll.Checked = bCheckAll;
+				m_checkBoxAll.CheckedChanged += new EventHandler( m_checkBoxAll_CheckedChanged );
 			}
 			if ( oDb.HasErrors ) {
 				MessageBox.Show(
@@ -112,6 +114,11 @@ namespace ZallaTec {
 
 		private void
 		m_cmdAccept_Click(object sender, System.EventArgs e) {
+			Close();
+		}
+
+		private void
+		m_cmdClose_Click(object sender, System.EventArgs e) {
 			Close();
 		}
 
@@ -214,6 +221,7 @@ namespace ZallaTec {
 			m_cmdClose.InvalidateStyles = false;
 			m_cmdClose.Name = "m_cmdClose";
 			m_cmdClose.TextAlign = ContentAlignment.MiddleCenter;
+			m_cmdClose.Click += new EventHandler( m_cmdClose_Click );
 			//
 			// m_cmdAccept
 			//
