@@ -165,10 +165,13 @@ namespace ZallaTec
                switch (setting.Field)
                {
                     case "Desde":
-                         this.m_cmbEmpFrom.SelectItem(setting.Value);
+                         // A user who can only see themselves keeps the bounds set by ClearScreen.
+                         if (!this.ComboManager.CanOnlySeeMyself)
+                              this.m_cmbEmpFrom.SelectItem(setting.Value);
                          break;
                     case "Hasta":
-                         this.m_cmbEmpTo.SelectItem(setting.Value);
+                         if (!this.ComboManager.CanOnlySeeMyself)
+                              this.m_cmbEmpTo.SelectItem(setting.Value);
                          break;
                     case "Centro":
                          // Restricted users keep the center that ClearScreen locked to their own;
