@@ -67,8 +67,8 @@ namespace ZallaTec
             string dateF = Utils.Conversor.FromDateFormat(dateFrom.ToString(), true);
             string dateT = Utils.Conversor.FromDateFormat(dateTo.ToString(), true);
 
-            // The table name here is fixed and does not use szCompanyId.
-            return IDB.Delete("HISTORICO_CAMBIOS[c]", "Fecha BETWEEN " + dateF + " AND " + dateT);
+            // The table name is built from szCompanyId.
+            return IDB.Delete(string.Concat("HISTORICO_CAMBIOS", szCompanyId), "Fecha BETWEEN " + dateF + " AND " + dateT);
         }
     }
 }
