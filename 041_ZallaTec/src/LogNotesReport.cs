@@ -124,9 +124,20 @@ namespace ZallaTec
 		protected void FillDataInView(SingleReportSetting setting)
 		{
 			// Keys match the names written by AddSettings. Keys with no case here, such as
-			// "Desde", "Hasta" and "OrientacionPapel", are ignored.
+			// "OrientacionPapel", are ignored.
 			switch (setting.Field)
 			{
+				case "Desde":
+					// A user who may only see themself keeps the fixed range set by ClearScreen.
+					if (this.ComboManager.CanOnlySeeMyself)
+						break;
+					this.m_cmbEmpFrom.SelectItem(setting.Value);
+					break;
+				case "Hasta":
+					if (this.ComboManager.CanOnlySeeMyself)
+						break;
+					this.m_cmbEmpTo.SelectItem(setting.Value);
+					break;
 				case "Quien":
 					this.m_cmbWhoModifiedIt.SelectItem(setting.Value);
 					break;
