@@ -124,11 +124,13 @@ namespace ZallaTec
         {
             string settingField = setting.Field;
 
-            // Only the two payroll keys are put back into the view. Any other stored field, such
-            // as the paper orientation, is ignored here, and the title comes from the report
-            // itself.
+            // The paper orientation and the two payroll keys are put back into the view. Any
+            // other stored field is ignored here, and the title comes from the report itself.
             switch (settingField)
             {
+                case "OrientacionPapel":
+                    base.m_orientation = (Stimulsoft.Report.Components.StiPageOrientation)int.Parse(setting.Value);
+                    break;
                 case "DesdeCostes":
                     this.m_cmbFromPayroll.SelectItem(setting.Value);
                     break;
