@@ -82,7 +82,9 @@ namespace ZallaTec
 
                 string[] values = new string[] {
                     reportId, m_txtTitle.Text, UserInfo.Id, m_cmbEmpFrom.SelectedKey, m_cmbEmpTo.SelectedKey, m_cmbDepartment.SelectedKey,
-                    m_cmbCenter.SelectedKey, cols, ((int)m_orientation).ToString()
+                    m_cmbCenter.SelectedKey, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
+                    string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
+                    cols, ((int)m_orientation).ToString()
                 };
 
                 success = IDB.Save("LISTADOS_CONFIGURACION" + companyId, fields, values, false);
@@ -97,7 +99,9 @@ namespace ZallaTec
 
                 string[] values = new string[] {
                     m_txtTitle.Text, UserInfo.Id, m_cmbEmpFrom.SelectedKey, m_cmbEmpTo.SelectedKey, m_cmbDepartment.SelectedKey,
-                    m_cmbCenter.SelectedKey, cols, ((int)m_orientation).ToString()
+                    m_cmbCenter.SelectedKey, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
+                    string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
+                    cols, ((int)m_orientation).ToString()
                 };
 
                 // The update is keyed by the id of the configuration currently loaded.
@@ -117,15 +121,15 @@ namespace ZallaTec
                 m_cmbEmpFrom.SelectItem(dr.GetString("Desde"));
                 m_cmbEmpTo.SelectItem(dr.GetString("Hasta"));
                 //Departamento y centro
-                if (!Privileges.ActivePrivileges.CanSeeEmployeesCenter || (dr.GetString("Parametro1") == Privileges.ActivePrivileges.EmployeeCenter))
+                if (!Privileges.ActivePrivileges.CanSeeEmployeesCenter || (dr.GetString("Parametro2") == Privileges.ActivePrivileges.EmployeeCenter))
                 {
-                    m_cmbCenter.SelectItem(dr.GetString("Parametro1"));
+                    m_cmbCenter.SelectItem(dr.GetString("Parametro2"));
                 }
 
                 // The same rule applies to the department.
-                if (!Privileges.ActivePrivileges.CanSeeEmployeesDepartment || (dr.GetString("Parametro2") == Privileges.ActivePrivileges.EmployeeDepartment))
+                if (!Privileges.ActivePrivileges.CanSeeEmployeesDepartment || (dr.GetString("Parametro1") == Privileges.ActivePrivileges.EmployeeDepartment))
                 {
-                    m_cmbDepartment.SelectItem(dr.GetString("Parametro2"));
+                    m_cmbDepartment.SelectItem(dr.GetString("Parametro1"));
                 }
 
                 //cargar columnas en memoria
@@ -330,8 +334,8 @@ namespace ZallaTec
             // Index 0 of the From combo is the "All" item added in SetFromEmployeeItems. With no
             // starting employee an end of range means nothing, so the To combo and its search
             // button are disabled.
-            m_cmbEmpTo.Enabled = !(m_cmbEmpFrom.SelectedIndex == 0);
-            m_searchEmpTo.Enabled = !(m_cmbEmpFrom.SelectedIndex == 0);
+            m_cmbEmpTo.Enabled = m_cmbEmpFrom.Enabled && !(m_cmbEmpFrom.SelectedIndex == 0);
+            m_searchEmpTo.Enabled = m_cmbEmpFrom.Enabled && !(m_cmbEmpFrom.SelectedIndex == 0);
         }
 
         private void InitializeComponent()
