@@ -173,6 +173,8 @@ namespace ZallaTec
       {
         if (db.GetInt("VecesPermitidas") != 0)
           nOccurs = db.GetInt("VecesPermitidas");
+        else
+          nOccurs = 0;
         if (db.GetInt("TiempoPermitido") != 0)
           nTime = db.GetInt("TiempoPermitido");
         else
@@ -212,7 +214,7 @@ namespace ZallaTec
         TimeSpan tod2 = Conversor.StringToTime(db.GetString("Hasta"));
         string szId = db.GetString("IdIncidencia") + "-" + db.GetString("Incidencia");
         string szType = db.GetInt("Tipo") == 1 ? TelneBex.Idioma.Reporte.Exit : TelneBex.Idioma.Reporte.Entry;
-        if (db.GetBool("Publico") == true)
+        if (db.GetBool("Publico") == false)
           list.Add(new AutoEventItem(szIdType, tod1, tod2, szId, szType));
       }
       db.CloseReader();
