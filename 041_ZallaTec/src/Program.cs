@@ -456,7 +456,7 @@ namespace ZallaTec
                     }
                     else //can be a clean company schema or a schema without multicompany (oldest version)
                     {
-                        result = dbManager.UpdateSystemTables(null, dbVersion);
+                        result = result && dbManager.UpdateSystemTables(null, dbVersion);
                     }
 
                 }
