@@ -127,9 +127,12 @@ namespace ZallaTec
                 switch (setting.Field)
                 {
                     case "Desde":
+                        // Own-data users keep the employee range ClearScreen forced.
+                        if (ComboManager.CanOnlySeeMyself) { break; }
                         m_cmbEmpFrom.SelectItem(setting.Value);
                         break;
                     case "Hasta":
+                        if (ComboManager.CanOnlySeeMyself) { break; }
                         m_cmbEmpTo.SelectItem(setting.Value);
                         break;
                     case "Centro":
