@@ -56,6 +56,11 @@ namespace ZallaTec
 		{
 			CreateInstance();
 			m_instance.LoadData();
+			if (m_instance == null || m_instance.IsDisposed)
+			{
+				m_instance = null;
+				return;
+			}
 			m_instance.ShowDialog();
 		}
 
@@ -71,6 +76,12 @@ namespace ZallaTec
 			m_instance.MdiParent = parent;
 
 			m_instance.LoadData();
+
+			if (m_instance == null || m_instance.IsDisposed)
+			{
+				m_instance = null;
+				return;
+			}
 
 			m_instance.Show();
 			m_instance.Activate();
@@ -587,6 +598,7 @@ namespace ZallaTec
 			// m_cmdGenerateCalendarEvents
 			// 
 			resources.ApplyResources(this.m_cmdGenerateCalendarEvents, "m_cmdGenerateCalendarEvents");
+			this.m_cmdGenerateCalendarEvents.Click += new System.EventHandler(this.m_cmdGenerateVariants_Click);
 			// 
 			// m_cmdApplyChanges
 			// 
