@@ -28,6 +28,7 @@ namespace ZallaTec
         private Size m_small;
         private Size m_big;
         private StringCollection m_szIds;
+        private Row m_shownUser = null;
         private static string m_szMsg = String.Empty;
         private static string m_szField = String.Empty;
         #endregion
@@ -180,6 +181,7 @@ namespace ZallaTec
             if (e.NewSelectedIndicies.Length != 0)
             {
                 string userCode = e.TableModel[e.NewSelectedIndicies[0], 0].Text;
+                m_shownUser = e.TableModel.Rows[e.NewSelectedIndicies[0]];
                 InitDaysTable(userCode);
             }
         }
@@ -192,12 +194,12 @@ namespace ZallaTec
         {
             if (e.Column == 1)
             {
-                DayState dayState = m_privConfs[m_tableUsers.SelectedItems[0].Cells[0].Text][e.Row];
+                DayState dayState = m_privConfs[m_shownUser.Cells[0].Text][e.Row];
                 // When the date is missing from the shared calendar, the index is -1 and the array
                 // access throws.
                 int index = IndexOf(dayState.Date);
-                frmDayConfComparison.GetInstance().Text = String.Format("{0} - {1} {2}", m_tableUsers.SelectedItems[0].Cells[0].Text,
-                    m_tableUsers.SelectedItems[0].Cells[1].Text, Utils.Conversor.DateToString(dayState.Date));
+                frmDayConfComparison.GetInstance().Text = String.Format("{0} - {1} {2}", m_shownUser.Cells[0].Text,
+                    m_shownUser.Cells[1].Text, Utils.Conversor.DateToString(dayState.Date));
 
                 frmDayConfComparison.Open(dayState, m_pubConfs[index]);
             }
