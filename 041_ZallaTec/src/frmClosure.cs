@@ -174,11 +174,11 @@ namespace ZallaTec
 		{
 			var punchClosure = new PunchClosure(Template.companyId, frmMain.GetInstance().DbManager);
 			var done = punchClosure.StartManagers(true);
-			DateTimeRange dateTimeRange = DateTimeRange.Create(cmbFromDate.Value,cmbToDate.Value);
-			string sDepartmentId = cmbDepartment.SelectedIndex == 0 ? null : cmbDepartment.SelectedKey;
-			string sCenterId = cmbCenter.SelectedIndex == 0 ? null : cmbCenter.SelectedKey;
-			string sEmployeeIdFrom = cmbFromEmployee.SelectedIndex == 0 ? null : cmbFromEmployee.SelectedKey;
-			string sEmployeeIdTo = cmbToEmployee.SelectedIndex == 0 ? null : cmbToEmployee.SelectedKey;
+			DateTimeRange dateTimeRange = (DateTimeRange)this.Invoke((Func<DateTimeRange>)(() => DateTimeRange.Create(cmbFromDate.Value,cmbToDate.Value)));
+			string sDepartmentId = (string)this.Invoke((Func<string>)(() => cmbDepartment.SelectedIndex == 0 ? null : cmbDepartment.SelectedKey));
+			string sCenterId = (string)this.Invoke((Func<string>)(() => cmbCenter.SelectedIndex == 0 ? null : cmbCenter.SelectedKey));
+			string sEmployeeIdFrom = (string)this.Invoke((Func<string>)(() => cmbFromEmployee.SelectedIndex == 0 ? null : cmbFromEmployee.SelectedKey));
+			string sEmployeeIdTo = (string)this.Invoke((Func<string>)(() => cmbToEmployee.SelectedIndex == 0 ? null : cmbToEmployee.SelectedKey));
 			
 			var employees = punchClosure.EmployeeManager.GetEmployeesBy(sDepartmentId,sCenterId,sEmployeeIdFrom,sEmployeeIdTo);
 
@@ -197,7 +197,7 @@ namespace ZallaTec
 				{
 					if( MustProceed(employee) )
 					{
-						done = punchClosure.ProcessPunches(ClosureOverwrite.TotalOverwrite, employee.Code, dateTimeRange, (string)null, true, null);
+						done = punchClosure.ProcessPunches(ClosureOverwrite.TotalOverwrite, employee.Code, dateTimeRange, (string)null, bRespectValueDate, null);
 					}
 				}
 				catch (Exception ex)
@@ -294,14 +294,24 @@ namespace ZallaTec
 			punchClosure.StartTransaction(drAux);
 			// Reads the conditions string built in cmdAccept_Click on the UI thread, not the
 			// current combo values, so a change made after Accept is pressed has no effect.
-			bAns = EmployeesForClosure(conditions,false);
-			// Only the result of the last employee survives in bAns, because every iteration
-			// overwrites it; an earlier failure followed by a success still commits.
-			while (dr.Read())
+			try
 			{
-                bAns = punchClosure.DeleteClosure(ClosureOverwrite.Overwrite, dr.GetString("Codigo"), DateTimeRange.Create(cmbFromDate.Value,cmbToDate.Value), VirtualPunches.DeleteVirtual);
+				bAns = EmployeesForClosure(conditions,false);
+				// Any failed delete leaves bAns false, so a later success cannot cause a commit.
+				while (dr.Read())
+				{
+	                bAns &= punchClosure.DeleteClosure(ClosureOverwrite.Overwrite, dr.GetString("Codigo"), DateTimeRange.Create(cmbFromDate.Value,cmbToDate.Value), VirtualPunches.DeleteVirtual);
+				}
 			}
-			dr.CloseReader();
+			catch (Exception ex)
+			{
+				bAns = false;
+				IDB.Err.Description = string.Format("{0}\r\n{1}", ex.Message, ex.StackTrace);
+			}
+			finally
+			{
+				dr.CloseReader();
+			}
 			
 			// Commit only when everything reported success; any false result rolls back the whole
 			// transaction opened on drAux.
@@ -546,6 +556,7 @@ namespace ZallaTec
 			this.UseWaitCursor = true;
 			this.cmdAccept.Enabled = false;
 			this.cmdClose.Enabled = false;
+			this.gbMain.Enabled = false;
 		}
 		#endregion
 		#region BackGroundWorker Events
@@ -576,6 +587,7 @@ namespace ZallaTec
 			// while Accept is disabled.
 			cmdClose.Enabled = true;
 			cmdAccept.Enabled = true;
+			gbMain.Enabled = true;
 
 			this.UseWaitCursor = false;
 
