@@ -237,12 +237,12 @@ namespace ZallaTec
             // PERIODOS_PRESENCIA + code only exists once CreateTables has succeeded.
             if (ret) { ret = SaveAttendancePeriods(code, transaction); }
 
-            if (ret == false)
+            if (ret == false && newRecord)
             {
                 // Dropping after a failure uses a separate IDB, not the failed transaction, so its
-                // cleanup work does not depend on that transaction's state. The drop also runs for
-                // an existing company whose periods fail to save, not only for a new one. The
-                // failure's error is kept for the message, whatever the cleanup reports.
+                // cleanup work does not depend on that transaction's state. The drop runs only for
+                // a new company, never for an existing one. The failure's error is kept for the
+                // message, whatever the cleanup reports.
                 Shared.Exceptions.ExtendedError error = IDB.Err;
                 IDB aux = IDB.Create();
                 bool auxret = m_dbManager.DropTables(code, aux, true, true, true);
