@@ -144,7 +144,7 @@ namespace ZallaTec
 
 
             // Incidents
-            if (this.InformationSelected(InfoToTransfer.Incidents))
+            if (bRes && this.InformationSelected(InfoToTransfer.Incidents))
             {
                 bRes = TransferEventsTables(transaction);
                 this.pgbTrespass.Value += 1;
@@ -428,6 +428,7 @@ namespace ZallaTec
 
             bool bPrivate = false;
             string szExtraConditions = string.Empty;
+            string szDeleteFilter = string.Empty;
 
             if (this.m_szInfoDict.TryGetValue(InfoToTransfer.Profiles.ToString(), out aszInfo))
             {
@@ -443,10 +444,12 @@ namespace ZallaTec
                 else if (aiOptions[0] != -1) // Only private
                 {
                     szExtraConditions = " WHERE Publico = 0";
+                    szDeleteFilter = "Publico = 0";
                 }
                 else // Only public
                 {
                     szExtraConditions = " WHERE Publico = 1";
+                    szDeleteFilter = "Publico = 1";
                     bPrivate = true;
                 }
 
@@ -463,7 +466,14 @@ namespace ZallaTec
                 // nothing.
                 if (!bPrivate && aTables[i] is ProfilesTable) { continue; }
 
-                bRes = transaction.TransactionDelete(aTables[i].TableName + this.cmbDestinationCompany.SelectedKey);
+                if (aTables[i] is BreaksTable || szDeleteFilter.Length == 0)
+                {
+                    bRes = transaction.TransactionDelete(aTables[i].TableName + this.cmbDestinationCompany.SelectedKey);
+                }
+                else
+                {
+                    bRes = transaction.TransactionDelete(aTables[i].TableName + this.cmbDestinationCompany.SelectedKey, szDeleteFilter);
+                }
 
                 var aCardValues = aTables[i].Columns.Where(column => !column.IsObsolete && column.DataType != DbType.Image).Select(column => column.Name).ToArray();
                 string szSqlQuery;
@@ -512,7 +522,7 @@ namespace ZallaTec
                 bRes = transaction.TransactionDelete(aTables[i].TableName + cmbDestinationCompany.SelectedKey);
                 var aCardValues = aTables[i].Columns.Where(column => !column.IsObsolete && column.DataType != DbType.Image).Select(column => column.Name).ToArray();
                 string szSqlQuery = string.Format("INSERT INTO {0}{2} ({1}) SELECT {1} FROM {0}{3}", aTables[i].TableName, string.Join(",", aCardValues), this.cmbDestinationCompany.SelectedKey, this.cmbSourceCompany.SelectedKey);
-                bRes = transaction.TransactionalNonQuery(szSqlQuery);
+                if (bRes) { bRes = transaction.TransactionalNonQuery(szSqlQuery); }
             }
             return bRes;
         }
@@ -694,7 +704,7 @@ namespace ZallaTec
                     szSqlQuery = szSqlQuery + $@" WHERE Fecha >= '{cmbFromDate.Value.ToDatabaseString()}' AND Fecha <= '{cmbToDate.Value.ToDatabaseString()}'";
                 }
 
-                bRes = transaction.TransactionalNonQuery(szSqlQuery);
+                if (bRes) { bRes = transaction.TransactionalNonQuery(szSqlQuery); }
             }
 
             return bRes;
