@@ -231,16 +231,19 @@ namespace ZallaTec
             // Both day-type descriptions come from one query sorted by code, so rows arrive in
             // code order, not in private/pending order. When both codes are equal, only one row
             // comes back.
-            IDB bdd = IDB.Create(string.Format("SELECT Descripcion FROM TIPO_DIA{0} WHERE Codigo IN ('{1}', '{2}') ORDER BY Codigo ASC",
+            IDB bdd = IDB.Create(string.Format("SELECT Codigo, Descripcion FROM TIPO_DIA{0} WHERE Codigo IN ('{1}', '{2}') ORDER BY Codigo ASC",
                         Template.companyId, SqlText(privConf.DayType), SqlText(pubConf.DayType)));           
 
             szDescs = new string[2] { "", "" };
 
             int nCounter = 0;
+            // Each row goes to slot 0 when it is the lower code and to slot 1 otherwise, so a code
+            // with no row leaves its own slot empty.
+            string szFirstCode = privConf.DayType.CompareTo(pubConf.DayType) <= 0 ? privConf.DayType : pubConf.DayType;
             while (bdd.Read())
             {
+                nCounter = bdd.GetString("Codigo").Trim() == szFirstCode.Trim() ? 0 : 1;
                 szDescs[nCounter] = bdd.GetString("Descripcion");
-                nCounter++;
             }
 
             bdd.CloseReader();
