@@ -96,24 +96,26 @@ namespace ZallaTec
 			}
 			if ( saved )
 			{
-				saved = transaction.TransactionDelete("privileges_terminals", "id = " + m_userInfo.Value.TemplateCode.ToString() );
+				saved = transaction.TransactionDelete("privileges_terminals", "id = " + szUserId );
 			}
 			if ( saved )
 			{
                 data = null;
                 values = null;
 
+                List<string[]> rows = new List<string[]>();
                 trans.Query("SELECT code, cancommunicate FROM privileges_terminals WHERE id = " + m_userInfo.Value.TemplateCode.ToString(), true);
 				saved = !trans.HasErrors ;
-				if (trans.Read())
+				while (trans.Read())
 				{
                     data = new string[] { "id", "code", "cancommunicate" };
                     values = new string[] { szUserId, trans.GetString("code"), Conversor.BoolToString(trans.GetBool("cancommunicate")) };
+                    rows.Add(values);
 				}
                 trans.CloseReader();
 
-                if (data != null) 
-				    saved = transaction.TransactionSave("privileges_terminals", data, values, false);
+                for (int i = 0; saved && data != null && i < rows.Count; i++)
+				    saved = transaction.TransactionSave("privileges_terminals", data, rows[i], false);
 			}
 			if ( m_userInfo.Value.MustGeneratePassword)
 			{
@@ -293,7 +295,7 @@ namespace ZallaTec
 			{
 				values = new string[]{ code, kDay.Value.NewValue.Date, "0","" + kDay.Value.NewValue.DayTypeId, kDay.Value.NewValue.VariantId, ((int)kDay.Value.NewValue.VariantType).ToString(), kDay.Value.NewValue.EventId, kDay.Value.NewValue.WorkdayId, kDay.Value.NewValue.Comments };						
 
-				ok = transaction.TransactionDelete("CALENDARIO" + Template.companyId,"IdCalendario = '" + code + "' AND Fecha = '" + kDay.Value.NewValue.Date + "' AND Publico = 0" );
+				ok = ok && transaction.TransactionDelete("CALENDARIO" + Template.companyId,"IdCalendario = '" + code + "' AND Fecha = '" + kDay.Value.NewValue.Date + "' AND Publico = 0" );
 
                 if (ok)
                 {
@@ -418,7 +420,7 @@ namespace ZallaTec
             if (szInClause != string.Empty)
             {
                 // obtener los días que están procesados
-                IDB transaction = BD.IDB.Create(string.Format("SELECT Fecha FROM CIERRE{0} WHERE Fecha IN ({1}) AND IdEmpleado = {2}",
+                IDB transaction = BD.IDB.Create(string.Format("SELECT Fecha FROM CIERRE{0} WHERE Fecha IN ({1}) AND IdEmpleado = '{2}'",
                     Template.companyId, szInClause, szEmpId));
                 
                 days.Clear();
