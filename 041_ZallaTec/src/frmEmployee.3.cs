@@ -52,6 +52,8 @@ namespace ZallaTec
           {
             dr.CloseReader();
             MessageBox.Show(MessageBoxText.NotYourEmployee);
+            UseWaitCursor = false;
+            loading = false;
             return;
           }
 
@@ -354,6 +356,8 @@ namespace ZallaTec
       });
       CompanyGroupConfiguration groupConfiguration = frmMain.GetInstance().DbManager.GetGroupConfiguration<UserPrivilegesCompaniesTable>(Template.companyId, companyGroupConfiguration, (BD.IDB) null);
       long[] groups = ((IEnumerable<GroupConfiguration>) groupConfiguration).Where<GroupConfiguration>(g => g.Nombre == "employee" && (string) g.Valor != code).Select<GroupConfiguration, long>(g => g.Grupo.ToString().ToLong()).Distinct<long>().ToArray<long>();
+      if (groups.Length == 0)
+        return false;
       long num = BD.IDB.Scalar("SELECT COUNT(*) FROM users u WHERE u.namehash = '" + Encryption.Hash(m_userInfo.Value.UserName) + "' AND u.companyId = '" + Template.companyId + "' AND u.id IN(" + string.Join<long>(",", groups) + ")");
       if (num == -1L)
         MessageBox.Show(BD.IDB.Err.Description, Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
