@@ -114,12 +114,12 @@ namespace ZallaTec
         private void m_cmdImport_Click(object sender, EventArgs e) { GetEmployees(); }
         private void m_cmdClose_Click(object sender, EventArgs e) { Close(); }
         /// <summary>
-        /// The path controls are enabled only while the templates checkbox is checked.
+        /// The path controls stay enabled, because every import reads user.dat from the chosen folder.
         /// </summary>
         private void m_chkImportFingerprint_CheckedChanged(object sender, EventArgs e)
         {
-            m_txtPath.Enabled = m_chkImportTemplates.Checked;
-            m_cmdPath.Enabled = m_chkImportTemplates.Checked;
+            m_txtPath.Enabled = true;
+            m_cmdPath.Enabled = true;
         }
         private void m_cmdPath_Click(object sender, EventArgs e)
         {
