@@ -941,7 +941,7 @@ namespace ZallaTec {
 		private bool GetMonthlyTimeAmendment(string szEmpId, int nMonth, string szCostId, out int nAmendment) {
 			IDB data = IDB.Create("SELECT SUM(Correccion) AS Corr FROM CIERRE_COSTES" + companyId +
 				" WHERE IdEmpleado = '" + szEmpId + "' AND " +
-				string.Format("Mes = {0} AND IdCosteConcepto = '{1}' AND TipoCorreccion = 'M'", nMonth, szCostId));
+				string.Format("Mes = {0} AND Anho = '{2}' AND IdCosteConcepto = '{1}' AND TipoCorreccion = 'M'", nMonth, szCostId, cmbYear.Text));
 			nAmendment = 0;
 			if(data.Read()) {
 				nAmendment = data.GetInt("Corr");
@@ -1047,7 +1047,7 @@ namespace ZallaTec {
 						szCost = (nCost + nCostAmendment).ToString("###0.00");
 					}
 
-					if (nCost != 0.0M) {
+					if (nTime != 0) {
 						data.Cells.Add(new Cell(szCost));
 						m_costWeek.Add(nCost);
 					}
