@@ -2570,9 +2570,7 @@ namespace Backups
             if (res)
                 res = transaction.CommitTransaction();
 
-            // A failure is rolled back only when the last row had an image; otherwise the
-            // transaction is left open.
-            if (!res && image != null)
+            if (!res)
                 transaction.RollbackTransaction();
 
             return res;
