@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using BD;
 using Backups;
 using CommonData.Class;
@@ -69,6 +70,26 @@ namespace Tests.Backups
             Assert.Equal(new List<DbGroup> { DbGroup.Center }, restore.Header.GetCompanyGroups()[Company]);
 
             Assert.Equal(new[] { "C1=North's yard", "C2=South" }, ReadCenters());
+        }
+
+        [Theory]
+        [MemberData(nameof(Servers))]
+        public void ATableOfMoreThan30000RowsIsRestoredWhole(ServerType server, string address, string user, string password)
+        {
+            var source = NewDatabase(server, address, user, password, "a");
+            string rows = string.Join(",", Enumerable.Range(0, 30001).Select(i => $"('{i:00000}','C')"));
+            Assert.True(IDB.NonQuery("INSERT INTO CENTROS" + Company + " (Codigo, Descripcion) VALUES " + rows), IDB.Err.Description);
+            var groups = new Dictionary<string, List<DbGroup>> { { Company, new List<DbGroup> { DbGroup.Center } } };
+            Assert.True(BackupManager.GetManualBackup(source).GenerateBackup(m_file, groups, false));
+            DeleteWorkingFiles();
+
+            var restore = BackupManager.GetManualBackup(NewDatabase(server, address, user, password, "b"));
+            bool? errors = null;
+            restore.BackupProgressFinished += (s, e) => errors = e.Errors;
+            restore.RestoreBackUp(m_file);
+            Assert.False(errors, IDB.Err.Description);
+            // The 30000th row fills the first batch; the row read after it starts the next one.
+            Assert.Equal(30001L, IDB.Scalar("SELECT COUNT(*) FROM CENTROS" + Company));
         }
 
         [Theory]
