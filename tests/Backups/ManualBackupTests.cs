@@ -121,6 +121,28 @@ namespace Tests.Backups
             Assert.Equal(global::Backups.Texts.BackupTexts.InvalidBackupFileFormat, failure);
         }
 
+        [Theory]
+        [MemberData(nameof(Servers))]
+        public void AnOldFormatBackupRestoresItsChangeLog(ServerType server, string address, string user, string password)
+        {
+            var manager = NewDatabase(server, address, user, password, "o");
+            char end = (char)1, set = (char)2;
+            File.WriteAllText(m_file, "<" + manager.ApplicationName + " backup file>\r\n<Database version=" + manager.CurrentVersionString + ">\r\n<Backup date=01/06/2026>\r\n"
+                + "Tabla:HISTORICO_CAMBIOS\r\n"
+                + "Codigo" + set + "H1" + end + "TipoMensaje" + set + "13" + end + "ValorNuevo" + set + "New" + end + "\r\n"
+                + "Codigo" + set + "H2" + end + "TipoMensaje" + set + "14" + end + "ValorNuevo" + set + "Other" + end + "\r\n" + end + "\r\n");
+
+            Assert.True(BackupManager.GetManualBackup(manager).RestoreOldBackup(m_file, Company), IDB.Err.Description);
+
+            var rows = new List<string>();
+            using (var read = IDB.Create("SELECT Codigo, TipoMensaje, ValorNuevo FROM HISTORICO_CAMBIOS" + Company + " ORDER BY Codigo"))
+            {
+                while (read.Read())
+                    rows.Add(read.GetString("Codigo") + "=" + read.GetInt("TipoMensaje") + "=" + read.GetString("ValorNuevo", ""));
+            }
+            Assert.Equal(new[] { "H1=13=New", "H2=14=Other" }, rows);
+        }
+
         private static List<string> ReadCenters()
         {
             var rows = new List<string>();
