@@ -832,7 +832,6 @@ namespace BD
                 }
                 command = new OleDbCommand(query, transactionCnn, transaction);
                 command.CommandText = query;
-                command.ExecuteNonQuery();
                 object id = command.ExecuteScalar();
 
                 if (id == System.DBNull.Value)
