@@ -1903,9 +1903,9 @@ namespace BD
                 res = DeleteConfiguration(table, companyConfig, transaction);
             }
 
-            // Here the commit runs even after a failed delete. A failed commit then leads to a
+            // The commit runs only after every delete succeeded. A failed commit then leads to a
             // rollback.
-            if (!cancel)
+            if (res && !cancel)
                 res = transaction.CommitTransaction();
 
             if (!res)
