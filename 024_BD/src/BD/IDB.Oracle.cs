@@ -261,7 +261,7 @@ namespace BD
             // Meter todo explicito para que no quede UPDATE TABLE SET () WHERE ()
             for (int i = 0; i < columns.Length; ++i)
             {
-                sets[i] = columns[i] + " = '" + values[i].Replace("'", "''") + "'";
+                sets[i] = columns[i] + " = '" + values[i]?.Replace("'", "''") + "'";
             }
 
             if (key == String.Empty)
