@@ -171,7 +171,7 @@ namespace BD
         }
         public override bool Save(string table, string[] columns, string[] values)
         {
-            for (int n = 0; n < values.Length; n++) { values[n] = values[n].Replace("'", "''"); }
+            for (int n = 0; n < values.Length; n++) { values[n] = values[n]?.Replace("'", "''"); }
             string query = string.Format("INSERT INTO {0} ({1}) VALUES ('{2}')", table, string.Join(",", columns), string.Join("', '", values));
             return NonQuery(query);
         }
@@ -181,7 +181,7 @@ namespace BD
             string[] set = new string[columns.Length];
             for (int n=0; n<columns.Length; n++)
             {
-                set[n] = string.Format("{0} = '{1}'", columns[n], (values[n].Replace("'", "''")));
+                set[n] = string.Format("{0} = '{1}'", columns[n], (values[n]?.Replace("'", "''")));
             }
             if (key == string.Empty)
             {
@@ -458,13 +458,17 @@ namespace BD
                 m_transaction.Dispose();
                 m_transaction = null;
             }
+            if ( m_transactionCnn != null )
+            {
+                m_transactionCnn.Close();
+            }
         }
         public override bool RollbackTransaction()
         {
             try
             {
-                if (IsTransactionOpen() ) { m_transaction.Rollback(); }
-                CloseConnection(true);
+                if (IsTransactionOpen() && m_transaction != null ) { m_transaction.Rollback(); }
+                CloseTransaction();
                 return true;
             }
             catch (InvalidOperationException ex)
