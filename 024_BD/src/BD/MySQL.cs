@@ -534,7 +534,10 @@ namespace BD
 				if (retries == 0)
 				{
 					ApplyPoolSolution();
-					return TestConnection();
+					retries = 1;
+					bool retried = TestConnection();
+					retries = -1;
+					return retried;
 				}
 			}
 
@@ -961,7 +964,9 @@ namespace BD
 			if (retries == 0)
 			{
 				ApplyPoolSolution();
+				retries = 1;
 				Query(query, useTransaction);
+				retries = -1;
 				return;
 			}
 
@@ -1254,7 +1259,10 @@ namespace BD
 			if (retries == 0)
 			{
 				ApplyPoolSolution();
-				return TransactionalNonQuery(query);
+				retries = 1;
+				bool retried = TransactionalNonQuery(query);
+				retries = -1;
+				return retried;
 			}
 			return false;
 		}
@@ -1280,6 +1288,9 @@ namespace BD
 
 					transactionCmd = new MySqlCommand(query, transactionCnn, transaction);
 				}
+
+				if (transactionCmd == null || transactionCmd.Transaction != transaction)
+					transactionCmd = new MySqlCommand(query, transactionCnn, transaction);
 
 				transactionCmd.CommandText = query;
 				object r = transactionCmd.ExecuteScalar();
@@ -1396,7 +1407,10 @@ namespace BD
 				if (retries == 0)
 				{
 					ApplyPoolSolution();
-					return TransactionalBase64ToBD(base64Image, table, field, condition);
+					retries = 1;
+					bool retried = TransactionalBase64ToBD(base64Image, table, field, condition);
+					retries = -1;
+					return retried;
 				}
 			}
 
