@@ -444,8 +444,17 @@ namespace BD
                     SQLiteConnection cnn = new SQLiteConnection(connectionString);
                     SQLiteCommand cmd = new SQLiteCommand(query, cnn);
 
-                    cnn.Open();
-                    m_dr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    try
+                    {
+                        cnn.Open();
+                        m_dr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    }
+                    catch
+                    {
+                        cmd.Dispose();
+                        cnn.Dispose();
+                        throw;
+                    }
                     cmd.Dispose();
                 }
                 else
