@@ -143,6 +143,22 @@ namespace Tests.Backups
             Assert.Equal(new[] { "H1=13=New", "H2=14=Other" }, rows);
         }
 
+        [Theory]
+        [MemberData(nameof(Servers))]
+        public void AnOldFormatBackupRestoresATableUnderTheNameItHadAtTheBackupsVersion(ServerType server, string address, string user, string password)
+        {
+            var manager = NewDatabase(server, address, user, password, "r");
+            // The profiles' event limits are named PERF_INC_LIM from 1.5 on, a version older than the backup's.
+            char end = (char)1, set = (char)2;
+            File.WriteAllText(m_file, "<" + manager.ApplicationName + " backup file>\r\n<Database version=" + manager.CurrentVersionString + ">\r\n<Backup date=01/06/2026>\r\n"
+                + "Tabla:PERF_INC_LIM\r\n"
+                + "Indice" + set + "1" + end + "IdIncidencia" + set + "E1" + end + "IdHorario" + set + "H1" + end + "\r\n" + end + "\r\n");
+
+            Assert.True(BackupManager.GetManualBackup(manager).RestoreOldBackup(m_file, Company), IDB.Err.Description);
+
+            Assert.Equal(1, IDB.Scalar("SELECT COUNT(*) FROM PERF_INC_LIM" + Company + " WHERE IdIncidencia = 'E1' AND IdHorario = 'H1'"));
+        }
+
         private static List<string> ReadCenters()
         {
             var rows = new List<string>();
