@@ -144,6 +144,25 @@ namespace Tests.DatabaseSchemas
             }
         }
 
+        [Theory]
+        [MemberData(nameof(Servers))]
+        public void StartRewritesTheShortVersionOfEveryCompany(ServerType server, string address, string user, string password)
+        {
+            CreateDatabase(server, address, user, password, SoftwareType.Enterprise);
+            var manager = new DbManagerSelector().GetDbManager(SoftwareType.Enterprise, false, null);
+            Assert.True(manager.CreateSystemTables(), IDB.Err.Description);
+            // Two companies whose last version was stored in the older, shorter format.
+            foreach (var code in new[] { "A" + m_company.Substring(1), "B" + m_company.Substring(1) })
+                Assert.True(manager.SaveCompanyConfiguration(CompanyConfiguration.Create(manager.GetCompanyTable().CompanyField, code,
+                    BaseConfiguration.Create("Descripcion", "Company " + code), BaseConfiguration.Create("UltimaVersion", "1.81"))), IDB.Err.Description);
+
+            // The step of ZallaTec.Program.CreateOrUpdateSystemTables on an existing database.
+            manager = new DbManagerSelector().GetDbManager(SoftwareType.Enterprise, true, null);
+            Assert.True(manager.FixDatabaseVersionIfNeeded(), IDB.Err.Description);
+
+            Assert.Equal(new[] { "1.810", "1.810" }, manager.GetCompaniesConfiguration(null, null).Select(c => c["UltimaVersion", "Valor"].ToString()));
+        }
+
         /// <summary>
         /// What ZallaTec.Program.Main sets up once the licence is found (the edition), then
         /// PrepareDatabase with a database that does not exist yet.
