@@ -553,7 +553,16 @@ namespace BD
                     m_connectionTimeOut = cnn.ConnectionTimeout * 1000;
                     m_query = query;
                     cnn.Open();
-                    m_dr = cm.ExecuteReader(CommandBehavior.CloseConnection);
+                    try
+                    {
+                        m_dr = cm.ExecuteReader(CommandBehavior.CloseConnection);
+                    }
+                    catch
+                    {
+                        cm.Dispose();
+                        cnn.Dispose();
+                        throw;
+                    }
                     cm.Dispose();
                 }
                 else
