@@ -433,8 +433,16 @@ namespace BD
                 {
                     m_cnn = new MySqlConnection(connectionString);
                     MySqlCommand cmd = new MySqlCommand(query, (MySqlConnection)m_cnn);
-                    m_cnn.Open();
-                    m_dr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    try
+                    {
+                        m_cnn.Open();
+                        m_dr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    }
+                    catch
+                    {
+                        m_cnn.Dispose();
+                        throw;
+                    }
                 }
                 else
                 {
