@@ -303,12 +303,12 @@ namespace BD
     /// <returns>Registro obtenido</returns>
     public override TELVORIA PreviousReport(string table, string idField, string idValue, string idType)
     {
-      string Signature = string.Format("SELECT TOP 1 * FROM {0} WHERE {1} < '{2}' AND Tipo = '{3}' ORDER BY {1} DESC", table, idField, QuoteLiteral(idValue), QuoteLiteral(idType));
-      NSSQLServer prev = new NSSQLServer(m_dbSettings);
+      string Signature = string.Format("SELECT * FROM {0} WHERE {1} < '{2}' AND Tipo = '{3}' ORDER BY {1} DESC LIMIT 1", table, idField, QuoteLiteral(idValue), QuoteLiteral(idType));
+      NSSQLite prev = new NSSQLite(m_dbSettings);
       prev.Query( Signature );
       if (!prev.HasRows && !prev.HasErrors)
       {
-        Signature = string.Format("SELECT TOP 1 * FROM {0} WHERE Tipo = '{1}' ORDER BY {2} DESC", table, QuoteLiteral(idType), idField);
+        Signature = string.Format("SELECT * FROM {0} WHERE Tipo = '{1}' ORDER BY {2} DESC LIMIT 1", table, QuoteLiteral(idType), idField);
         prev.Query(Signature);
       }
       return prev;
@@ -384,12 +384,12 @@ namespace BD
     /// <returns>Registro obtenido</returns>
     public override TELVORIA NextReport(string table, string idField, string idValue, string idType)
     {
-      string Signature = string.Format("SELECT TOP 1 * FROM {0} WHERE {1} > '{2}' AND Tipo = '{3}' ORDER BY {1} ASC", table, idField, QuoteLiteral(idValue), QuoteLiteral(idType));
-      NSSQLServer next = new NSSQLServer(m_dbSettings);
+      string Signature = string.Format("SELECT * FROM {0} WHERE {1} > '{2}' AND Tipo = '{3}' ORDER BY {1} ASC LIMIT 1", table, idField, QuoteLiteral(idValue), QuoteLiteral(idType));
+      NSSQLite next = new NSSQLite(m_dbSettings);
       next.Query( Signature );
       if (!next.HasRows && !next.HasErrors)
       {
-        Signature = string.Format("SELECT TOP 1 * FROM {0} WHERE Tipo = '{1}' ORDER BY {2} ASC", table, QuoteLiteral(idType), idField);
+        Signature = string.Format("SELECT * FROM {0} WHERE Tipo = '{1}' ORDER BY {2} ASC LIMIT 1", table, QuoteLiteral(idType), idField);
         next.Query(Signature);
       }
       return next;
@@ -449,8 +449,16 @@ namespace BD
           {
             m_cnn = new SQLiteConnection(connectionString);
             var cmd = new SQLiteCommand(query, (SQLiteConnection)m_cnn);
-            m_cnn.Open();
-            m_dr = cmd.ExecuteReader(System.Data.CommandBehavior.CloseConnection);
+            try
+            {
+              m_cnn.Open();
+              m_dr = cmd.ExecuteReader(System.Data.CommandBehavior.CloseConnection);
+            }
+            catch
+            {
+              m_cnn.Dispose();
+              throw;
+            }
             cmd.Dispose();
           }
           else
