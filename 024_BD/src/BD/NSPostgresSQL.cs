@@ -287,14 +287,14 @@ namespace BD
 
         public override TELVORIA Previous(string table, string idField, string idValue)
         {
-            string query = string.Format("SELECT TOP 1 * FROM {0} WHERE {1} < '{2}' ORDER BY {1} DESC", table, idField, EscapeLiteral(idValue));
+            string query = string.Format("SELECT * FROM {0} WHERE {1} < '{2}' ORDER BY {1} DESC LIMIT 1", table, idField, EscapeLiteral(idValue));
 
             var temp_bd = new NSPostgresSQL(this.m_dbSettings, "Previous");
 
             temp_bd.Query(query);
             if (!temp_bd.HasRows && !temp_bd.HasErrors)
             {
-                query = string.Format("SELECT TOP 1 * FROM {0} ORDER BY {1} DESC", table, idField);
+                query = string.Format("SELECT * FROM {0} ORDER BY {1} DESC LIMIT 1", table, idField);
                 temp_bd.Query(query);
             }
 
@@ -303,14 +303,14 @@ namespace BD
 
         public override TELVORIA Previous(string table, string idField, string idValue, string constantKey, string constantValue)
         {
-            string query = string.Format("SELECT TOP 1 * FROM {0} WHERE {1} < '{2}' AND {3} = '{4}' ORDER BY {1} DESC", table, idField, EscapeLiteral(idValue), constantKey, EscapeLiteral(constantValue));
+            string query = string.Format("SELECT * FROM {0} WHERE {1} < '{2}' AND {3} = '{4}' ORDER BY {1} DESC LIMIT 1", table, idField, EscapeLiteral(idValue), constantKey, EscapeLiteral(constantValue));
 
             var temp_bd = new NSPostgresSQL(this.m_dbSettings, "Previous");
 
             temp_bd.Query(query);
             if (!temp_bd.HasRows && !temp_bd.HasErrors)
             {
-                query = string.Format("SELECT TOP 1 * FROM {0} WHERE {1} = '{2}' ORDER BY {3} DESC", table, constantKey, EscapeLiteral(constantValue), idField);
+                query = string.Format("SELECT * FROM {0} WHERE {1} = '{2}' ORDER BY {3} DESC LIMIT 1", table, constantKey, EscapeLiteral(constantValue), idField);
                 temp_bd.Query(query);
             }
 
@@ -319,14 +319,14 @@ namespace BD
 
         public override TELVORIA PreviousReport(string table, string idField, string idValue, string idType)
         {
-            string query = string.Format("SELECT TOP 1 * FROM {0} WHERE {1} < '{2}' AND Tipo = '{3}' ORDER BY {1} DESC", table, idField, EscapeLiteral(idValue), EscapeLiteral(idType));
+            string query = string.Format("SELECT * FROM {0} WHERE {1} < '{2}' AND Tipo = '{3}' ORDER BY {1} DESC LIMIT 1", table, idField, EscapeLiteral(idValue), EscapeLiteral(idType));
 
             var temp_bd = new NSPostgresSQL(this.m_dbSettings, "PreviousReport");
 
             temp_bd.Query(query);
             if (!temp_bd.HasRows && !temp_bd.HasErrors)
             {
-                query = string.Format("SELECT TOP 1 * FROM {0} WHERE Tipo = '{1}' ORDER BY {2} DESC", table, EscapeLiteral(idType), idField);
+                query = string.Format("SELECT * FROM {0} WHERE Tipo = '{1}' ORDER BY {2} DESC LIMIT 1", table, EscapeLiteral(idType), idField);
                 temp_bd.Query(query);
             }
 
@@ -340,14 +340,14 @@ namespace BD
 
         public override TELVORIA Next(string table, string idField, string idValue)
         {
-            string query = string.Format("SELECT TOP 1 * FROM {0} WHERE {1} >'{2}' ORDER BY {1} ASC", table, idField, EscapeLiteral(idValue));
+            string query = string.Format("SELECT * FROM {0} WHERE {1} >'{2}' ORDER BY {1} ASC LIMIT 1", table, idField, EscapeLiteral(idValue));
 
             var temp_bd = new NSPostgresSQL(this.m_dbSettings, "Next");
 
             temp_bd.Query(query);
             if (!temp_bd.HasRows && !temp_bd.HasErrors)
             {
-                query = string.Format("SELECT TOP 1 * FROM {0} ORDER BY {1} ASC", table, idField);
+                query = string.Format("SELECT * FROM {0} ORDER BY {1} ASC LIMIT 1", table, idField);
                 temp_bd.Query(query);
             }
 
@@ -356,14 +356,14 @@ namespace BD
 
         public override TELVORIA Next(string table, string idField, string idValue, string constantKey, string constantValue)
         {
-            string query = string.Format("SELECT TOP 1 * FROM {0} WHERE {1} > '{2}' AND {3} = '{4}' ORDER BY {1} ASC", table, idField, EscapeLiteral(idValue), constantKey, EscapeLiteral(constantValue));
+            string query = string.Format("SELECT * FROM {0} WHERE {1} > '{2}' AND {3} = '{4}' ORDER BY {1} ASC LIMIT 1", table, idField, EscapeLiteral(idValue), constantKey, EscapeLiteral(constantValue));
 
             var temp_bd = new NSPostgresSQL(this.m_dbSettings, "Next");
 
             temp_bd.Query(query);
             if (!temp_bd.HasRows && !temp_bd.HasErrors)
             {
-                query = string.Format("SELECT TOP 1 * FROM {0} WHERE {1} = '{2}' ORDER BY {3} ASC", table, constantKey, EscapeLiteral(constantValue), idField);
+                query = string.Format("SELECT * FROM {0} WHERE {1} = '{2}' ORDER BY {3} ASC LIMIT 1", table, constantKey, EscapeLiteral(constantValue), idField);
                 temp_bd.Query(query);
             }
             return temp_bd;
@@ -371,14 +371,14 @@ namespace BD
 
         public override TELVORIA NextReport(string table, string idField, string idValue, string idType)
         {
-            string query = string.Format("SELECT TOP 1 * FROM {0} WHERE {1} > '{2}' AND Tipo = '{3}' ORDER BY {1} ASC", table, idField, EscapeLiteral(idValue), EscapeLiteral(idType));
+            string query = string.Format("SELECT * FROM {0} WHERE {1} > '{2}' AND Tipo = '{3}' ORDER BY {1} ASC LIMIT 1", table, idField, EscapeLiteral(idValue), EscapeLiteral(idType));
 
             var temp_bd = new NSPostgresSQL(this.m_dbSettings, "NextReport");
 
             temp_bd.Query(query);
             if (!temp_bd.HasRows && !temp_bd.HasErrors)
             {
-                query = string.Format("SELECT TOP 1 * FROM {0} WHERE Tipo = '{1}' ORDER BY {2} ASC", table, EscapeLiteral(idType), idField);
+                query = string.Format("SELECT * FROM {0} WHERE Tipo = '{1}' ORDER BY {2} ASC LIMIT 1", table, EscapeLiteral(idType), idField);
                 temp_bd.Query(query);
             }
 
@@ -569,6 +569,8 @@ namespace BD
             }
             catch (System.Exception ex)
             {
+                if (!useTransaction)
+                    this.m_cnn?.Dispose();
                 SetDatabaseException(ex, query);
                 HasErrors = true;
             }
@@ -807,8 +809,7 @@ namespace BD
             }
 
             query = query.Replace("[c]", m_companyId);
-            query = query.Replace("[", "");
-            query = query.Replace("]", "");
+            query = PostgreSQL.RemoveBracketsOutsideLiterals(query);
             this.LogQuery(query);
             return query;
         }
