@@ -72,6 +72,32 @@ namespace Tests.BD
         }
 
         /// <summary>
+        /// The employees window's previous and next buttons (frmEmployee.cmdPrevious_Click,
+        /// cmdNext_Click) on PostgreSQL: IDB.Previous and IDB.Next give the neighbouring code.
+        /// </summary>
+        [Fact]
+        public void PreviousAndNextGiveTheNeighbouringCodeOnPostgreSQL()
+        {
+            SaveSettings(ServerType.PostgreSQL, "127.0.0.1,5432", "postgres", "postgres", m_database);
+            LoadConnectionString(true);
+            Assert.True(IDB.NonQuery("CREATE DATABASE " + m_database), IDB.Err.Description);
+            m_created = true;
+            LoadConnectionString(false);
+            IDB.CompanyId = "007";
+            Assert.True(IDB.NonQuery("CREATE TABLE EMPLEADOS[c] (Codigo VARCHAR(10) NOT NULL)"), IDB.Err.Description);
+            Assert.True(IDB.NonQuery("INSERT INTO EMPLEADOS[c] (Codigo) VALUES ('0001'), ('0002'), ('0003')"), IDB.Err.Description);
+
+            IDB previous = IDB.Previous("EMPLEADOS[c]", "0002");
+            Assert.True(previous.Read(), IDB.Err.Description);
+            Assert.Equal("0001", previous.GetString("Codigo"));
+            previous.CloseReader();
+            IDB next = IDB.Next("EMPLEADOS[c]", "0002");
+            Assert.True(next.Read(), IDB.Err.Description);
+            Assert.Equal("0003", next.GetString("Codigo"));
+            next.CloseReader();
+        }
+
+        /// <summary>
         /// Stores the settings as the connection dialog does, writes the file and drops the cached
         /// copy, so the next read comes from the file.
         /// </summary>
