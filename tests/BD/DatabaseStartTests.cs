@@ -98,6 +98,26 @@ namespace Tests.BD
         }
 
         /// <summary>
+        /// With "encrypt connection" set in the connection dialog, both the server's and the
+        /// database's connections to PostgreSQL are made over SSL.
+        /// </summary>
+        [Fact]
+        public void AnEncryptedConnectionToPostgreSQLUsesSSL()
+        {
+            SaveSettings(ServerType.PostgreSQL, "127.0.0.1,5432", "postgres", "postgres", m_database);
+            ConnectionSettings.EncryptConnection = true;
+            ConnectionSettings.AcceptAnyCertificate = true;
+            string ssl = "SELECT COUNT(*) FROM pg_stat_ssl WHERE pid = pg_backend_pid() AND ssl";
+
+            LoadConnectionString(true);
+            Assert.Equal(1, IDB.Scalar(ssl));
+            Assert.True(IDB.NonQuery("CREATE DATABASE " + m_database), IDB.Err.Description);
+            m_created = true;
+            LoadConnectionString(false);
+            Assert.Equal(1, IDB.Scalar(ssl));
+        }
+
+        /// <summary>
         /// Stores the settings as the connection dialog does, writes the file and drops the cached
         /// copy, so the next read comes from the file.
         /// </summary>
