@@ -27,8 +27,9 @@ namespace StandaloneSDK.Classes.Downloaders
 
         public Task LoadDataAsync<T>(IDevice device, IEnumerable<T> data, IUploadMethods<T> methods)
         {
-            // Starts on a pool thread; the token is read when the task starts.
-            return Task.Factory.StartNew(() => this.LoadDataSync<T>(m_cancellationTokenSource.Token, device, data, methods));
+            // Starts on a pool thread; the token is read when the upload is asked for.
+            CancellationToken token = m_cancellationTokenSource.Token;
+            return Task.Factory.StartNew(() => this.LoadDataSync<T>(token, device, data, methods));
         }
 
         private void LoadDataSync<T>(CancellationToken cancellationToken, IDevice device, IEnumerable<T> data, IUploadMethods<T> methods)
