@@ -381,10 +381,8 @@ namespace Database.Enterprise.Punches
             if (m_valueDateModified || m_isNewPunch)
                 values.Add((m_processed || ViolatesRule()) ? Conversor.DateToString(m_valueDate) : string.Empty);
 
-            // Unlike NSSimplePunch, no comma is replaced here, so the decimal separator follows
-            // the current culture.
             if (m_utcChanged)
-                values.Add(m_utc.ToString("#0.##"));
+                values.Add(m_utc.ToString("#0.##", System.Globalization.CultureInfo.InvariantCulture));
 
             return values.ToArray();
         }
@@ -426,7 +424,7 @@ namespace Database.Enterprise.Punches
         protected override string GetUtc()
         {
             // Once the UTC has changed, the original UTC is returned instead of the current one.
-            return m_utcChanged ? m_originalUTC.ToString("#0.##") : m_utc.ToString("#0.##");
+            return (m_utcChanged ? m_originalUTC : m_utc).ToString("#0.##", System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -533,12 +531,13 @@ namespace Database.Enterprise.Punches
         /// <returns>Resultado de la operación</returns>
         public override CommonData.Enterprise.SavePunchResult SavePunch(BD.DbManagerBase dbManager, BD.IDB transaction, string companyId, bool checkRepeated, bool savePunchesExport = false)
         {
+            var originalSaved = m_isNewPunch || !m_isRounded;
             var result = base.SavePunch(dbManager, transaction, companyId, checkRepeated, savePunchesExport);
 
-            // After a successful save of a manual punch the original is aligned with the current
-            // moment.
+            // After a successful save of a manual punch that was new or not rounded the original
+            // is aligned with the current moment, as the database now holds both the same.
             if (result == CommonData.Enterprise.SavePunchResult.OK &&
-                IsManualCheck())
+                IsManualCheck() && originalSaved)
                 m_originalDateTime = m_dateTime;
 
             return result;
