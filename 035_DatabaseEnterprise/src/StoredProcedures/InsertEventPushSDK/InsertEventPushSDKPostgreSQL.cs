@@ -12,7 +12,7 @@ namespace Database.Enterprise.StoredProcedures.InsertEventPushSDK
         /// </summary>
         public override bool DropStoredProcedure(IDB transaction, string companyID)
         {
-            return transaction.TransactionalNonQuery(string.Format(@"DROP PROCEDURE IF EXISTS {0}();", GetProcedureName(companyID)));
+            return transaction.TransactionalNonQuery(string.Format(@"DROP PROCEDURE IF EXISTS {0};", GetProcedureName(companyID)));
         }
 
         /// <summary>
