@@ -343,8 +343,8 @@ namespace Database.Enterprise.Company
         }
 
         /// <summary>
-        /// Counts the pieces left after splitting on operators and dots. "ACUM.05" splits into 2
-        /// pieces, so it is not a formula, while "ACUM.05+BALA.01" splits into 3, so it is. A lone
+        /// Counts the pieces left after splitting on operators. "ACUM.05" stays 1 piece, so it is
+        /// not a formula, while "ACUM.05+BALA.01" and "TATT-STDH" split into 2, so they are. A lone
         /// dotted reference therefore never counts as a formula.
         /// </summary>
         private bool IsFormula(string value)
@@ -357,9 +357,8 @@ namespace Database.Enterprise.Company
                 '-',
                 '/',
                 '^',
-                '*',
-                '.'
-            }).Length > 2;
+                '*'
+            }).Length > 1;
         }
 
         /// <summary>
@@ -384,21 +383,18 @@ namespace Database.Enterprise.Company
                 '-',
                 '^'
             });
-            // Duplicate operands are kept only once, so a repeated operand shares one alias.
+            // Duplicate operands are kept only once, so a repeated operand shares one alias; the
+            // empty pieces around parentheses and adjacent operators are no operands.
             for (int i = 0; i < array.Length; i++)
             {
                 string item = array[i];
-                if (!list.Contains(item))
+                if (item.Length > 0 && !list.Contains(item))
                 {
                     list.Add(item);
                 }
             }
             foreach (string text in list)
             {
-                // Replace works on plain text, so an operand that is a substring of a later one,
-                // or of a letter already inserted, is also rewritten inside it. Operand order
-                // therefore affects the result.
-                value = value.Replace(text, c.ToString());
                 ReportColunn.Col col = default(ReportColunn.Col);
                 col.Alias = c.ToString();
                 string[] array2 = text.Split(new char[]
@@ -419,7 +415,9 @@ namespace Database.Enterprise.Company
                 // Aliases move on alphabetically, one per distinct operand.
                 c = (char)(Convert.ToInt16(c) + 1);
             }
-            return value;
+            // Each whole operand is rewritten to its alias, so one that is part of another one
+            // (ACUM.1 in ACUM.12, 2 in BALA.02) is not rewritten inside it.
+            return System.Text.RegularExpressions.Regex.Replace(value, @"[^()*/+\-^]+", m => ((char)('a' + list.IndexOf(m.Value))).ToString());
         }
 
         /// <summary>
