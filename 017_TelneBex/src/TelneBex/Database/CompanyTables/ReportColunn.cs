@@ -290,13 +290,13 @@ namespace TelneBex.Database.CompanyTables
     }
 
     /// <summary>
-    /// Splitting on operators and the dot gives more than two parts only when there is an operator
-    /// as well as a prefix. "ACUM.05" gives two parts, but "ACUM.05+BALA.02" gives three.
+    /// Splitting on operators gives more than one part only when there is an operator. "ACUM.05"
+    /// gives one part, but "ACUM.05+BALA.02" and "TATT-STDH" give two.
     /// </summary>
     private Boolean IsFormula(String value)
     {
-      string[] results = value.Split('(', ')', '+', '-', '/', '^', '*', '.');
-      return results.Length > 2;
+      string[] results = value.Split('(', ')', '+', '-', '/', '^', '*');
+      return results.Length > 1;
     }
 
     /// <summary>
@@ -312,16 +312,13 @@ namespace TelneBex.Database.CompanyTables
       String[] splitCharacters = value.Split('(', ')', '*', '/', '+', '-', '^');
       foreach (String Split in splitCharacters)
       {
-        if (!toReplace.Contains(Split))
+        if (Split.Length > 0 && !toReplace.Contains(Split))
           toReplace.Add(Split);
       }
       Col column;
       String[] type;
       foreach (String Replace in toReplace)
       {
-        // String.Replace works on substrings, so an operand that is contained in a later one also
-        // changes that later text.
-        value = value.Replace(Replace, replacementValue.ToString());
         column = new Col();
         column.Alias = replacementValue.ToString();
         type = Replace.Split('.');
@@ -336,7 +333,8 @@ namespace TelneBex.Database.CompanyTables
         replacementValue = Convert.ToChar(Convert.ToInt16(replacementValue) + 1);
       }
 
-      return value;
+      // Each whole operand becomes its alias, so one contained in another is not rewritten in it.
+      return System.Text.RegularExpressions.Regex.Replace(value, @"[^()*/+\-^]+", m => ((char)('a' + toReplace.IndexOf(m.Value))).ToString());
     }
     /// <summary>
     /// Looks up a display name on a separate connection, not the migration transaction; an empty
