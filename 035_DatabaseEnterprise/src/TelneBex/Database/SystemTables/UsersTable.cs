@@ -102,6 +102,7 @@ namespace TelneBex.Database.SystemTables {
             List<Tuple<string, string[], string[]>> tempTableIdentities = new List<Tuple<string, string[], string[]>>(new[] { created });
             // The list starts empty; the tuple only shows the shape of each queued save.
             tempTableIdentities.Clear();
+            List<Tuple<string, string>> pendingCompanies = new List<Tuple<string, string>>();
 
             // current points at the outer reader, so current.Get* reads the user row while trans
             // walks that user's companies.
@@ -116,7 +117,7 @@ namespace TelneBex.Database.SystemTables {
                 ok = !trans.HasErrors;
 
                 if (trans.Read()) {
-                    ok = transaction.TransactionSave(m_tableName, new[] { "companyId" }, new[] { trans.GetString("company") }, "id = " + current.GetString("id"), false);
+                    pendingCompanies.Add(new Tuple<string, string>(trans.GetString("company"), current.GetString("id")));
                 }
 
                 while (ok && trans.Read()) {
@@ -130,7 +131,11 @@ namespace TelneBex.Database.SystemTables {
 
             transaction.CloseReader();
 
-            // Saves run only after both readers are closed and stop at the first failure.
+            // Saves run only after both readers are closed and stop at the first failure. Each
+            // user's companyId update runs before the copied users are added.
+            for (int i = 0; ok && i < pendingCompanies.Count; i++) {
+                ok = transaction.TransactionSave(m_tableName, new[] { "companyId" }, new[] { pendingCompanies[i].Item1 }, "id = " + pendingCompanies[i].Item2, false);
+            }
             for (int i = 0; ok && i < tempTableIdentities.Count; ok = transaction.TransactionSave(tempTableIdentities[i].Item1, tempTableIdentities[i].Item2, tempTableIdentities[i].Item3, false), i++) {
             }
 
