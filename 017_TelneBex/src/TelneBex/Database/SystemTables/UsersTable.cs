@@ -65,6 +65,7 @@ namespace TelneBex.Database.SystemTables
 				new[]{new Triplet<string, string[], string[]>(m_tableName, new string[]{}, new string[]{})}.ToList();
 			transactions.Clear();
 			List<Triplet<string, string[], string[]>> companyBackups = new List<Triplet<string, string[], string[]>>();
+			List<System.Tuple<string, string>> pendingCompanies = new List<System.Tuple<string, string>>();
 				
 			t = transaction;
 				
@@ -86,11 +87,8 @@ namespace TelneBex.Database.SystemTables
 					continue;
 				}
 				
-				// We only need modify the current one, so just do it
-				success = transaction.TransactionSave(m_tableName,
-						new string[]{"companyId"},
-						new string[]{u.GetString("company")},
-						"id = " + t.GetString("id"));
+				// We only need modify the current one, once the users reader is closed
+				pendingCompanies.Add(new System.Tuple<string, string>(u.GetString("company"), t.GetString("id")));
 
 				// if success, we perform a backup of the value because we need
 				// to write the company value in for the privileges_companies table
@@ -120,8 +118,12 @@ namespace TelneBex.Database.SystemTables
 			}
 			transaction.CloseReader();
 			
-			// Inserts run only after the user reader is closed, and they stop at the first
-			// failure.
+			// Updates and inserts run only after the user reader is closed, and they stop at the
+			// first failure.
+			for(int i = 0; success && i < pendingCompanies.Count; i++)
+			{
+				success = transaction.TransactionSave(m_tableName, new string[]{"companyId"}, new string[]{pendingCompanies[i].Item1}, "id = " + pendingCompanies[i].Item2);
+			}
 			for(int i = 0; success && i < transactions.Count; success = transaction.TransactionSave(transactions[i].Table, transactions[i].Fields, transactions[i].Values), i++)
 			{
 			}
