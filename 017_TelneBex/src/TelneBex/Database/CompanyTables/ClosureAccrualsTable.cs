@@ -75,7 +75,7 @@ namespace TelneBex.Database.CompanyTables
             AddColumn(new DBColumn() { Name = "IdCierre", DataType = DbType.Text, Length = 32, IsPrimaryKey = true, Version = 1.11, AfterUpdateMethod = new UpdateMethod(TransferActionToPetitionLine), DefaultValue = string.Empty, IsNotNull = true });
             // The old key columns become ordinary NOT NULL fields. They are grouped into the
             // "OldPrimary" index so that lookups by employee, accrual and date stay indexed.
-            AddColumn(new DBColumn() { Name = "IdEmpleado", DataType = DbType.Text, Length = CodeLengths.EmployeeId, IsNotNull = true, Version = 1.11, SubtitutedField = "IdEmpleado", SubtitutedTable = ClosureAccrualsTable.Name, ObsoletedInVersion = 1.641, IsObsolete = true, Indexes = new List<string> { "OldPrimary" } });
+            AddColumn(new DBColumn() { Name = "IdEmpleado", DataType = DbType.Text, Length = CodeLengths.EmployeeId, IsNotNull = true, Version = 1.11, SubtitutedField = "IdEmpleado", SubtitutedTable = ClosureAccrualsTable.Name, ObsoletedInVersion = 1.661, IsObsolete = true, Indexes = new List<string> { "OldPrimary" } });
             AddColumn(new DBColumn() { Name = "IdAcumulador", DataType = DbType.Text, Length = 2, IsNotNull = true, Version = 1.11, SubtitutedField = "IdAcumulador", SubtitutedTable = ClosureAccrualsTable.Name, Indexes = new List<string> { "OldPrimary" }, ObsoletedInVersion = 1.681, IsObsolete = true });
             AddColumn(new DBColumn() { Name = "Fecha", DataType = DbType.Text, Length = 8, IsNotNull = true, Version = 1.11, SubtitutedField = "Fecha", SubtitutedTable = ClosureAccrualsTable.Name, Indexes = new List<string> { "OldPrimary" } });
         }
