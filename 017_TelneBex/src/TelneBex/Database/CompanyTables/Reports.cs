@@ -40,14 +40,14 @@ namespace TelneBex.Database.CompanyTables
       AddColumn(new DBColumn { Name = "OrientacionPapel", DataType = DbType.VarChar, Length = 1, Version = 1.59f});
       AddColumn(new DBColumn { Name = "Fuente", DataType = DbType.VarChar, Length = 50, Version = 1.59f});
       AddColumn(new DBColumn { Name = "Tipo", DataType = DbType.VarChar, Length = 2, Version = 1.59f});
-      AddColumn(new DBColumn { Name = "IdUsuario", DataType = DbType.VarChar, Length = 90, Version = 1.59f, ObsoletedInVersion = 1.6f, IsObsolete = true});
+      AddColumn(new DBColumn { Name = "IdUsuario", DataType = DbType.VarChar, Length = 90, Version = 1.59f, ObsoletedInVersion = 1.61f, IsObsolete = true});
       AddColumn(new DBColumn { Name = "Desde", DataType = DbType.VarChar, Length = 8, Version = 1.59f, ObsoletedInVersion = 1.661f, IsObsolete = true});
       AddColumn(new DBColumn { Name = "Hasta", DataType = DbType.VarChar, Length = 8, Version = 1.59f, ObsoletedInVersion = 1.661f, IsObsolete = true});
     }
 
     private void AddColumns1_60()
     {
-      // Replaces the VarChar IdUsuario, which is obsolete from 1.6, with an NGID column.
+      // Replaces the VarChar IdUsuario, which is obsolete from 1.61, with an NGID column.
       AddColumn(new DBColumn
         {
           Name = "IdUsuario",
