@@ -32,9 +32,8 @@ namespace TelneBex.Database.CompanyTables {
 		}
 
 		private void AddColumns1_661() {
-			// Takes the EmployeeId length instead of ProfileId and pads existing values again
-			// after the copy.
-			this.AddColumn(new DBColumn() { Name = "IdPerfil", DataType = DbType.Integer, Length = CodeLengths.EmployeeId, Version = 1.661, IsPrimaryKey = true, IsNotNull = true, SubtitutedField="IdPerfil", SubtitutedTable=this.m_tableName, AfterUpdateMethod=UpdateEmployeeCode});
+			// Pads existing values again after the copy.
+			this.AddColumn(new DBColumn() { Name = "IdPerfil", DataType = DbType.Integer, Length = CodeLengths.ProfileId, Version = 1.661, IsPrimaryKey = true, IsNotNull = true, SubtitutedField="IdPerfil", SubtitutedTable=this.m_tableName, AfterUpdateMethod=UpdateEmployeeCode});
 		}
         
 		private bool UpdateProfileId(string companyId, IDB transaction) {
