@@ -38,8 +38,7 @@ namespace TelneBex.Database.CompanyTables {
 		}
 
 		private void AddColumns1_661() {
-			// Length here is CodeLengths.EmployeeId, while the 1.512 column used ProfileId.
-			this.AddColumn(new DBColumn() { Name = "IdPerfil", DataType = DbType.Integer, Length = CodeLengths.EmployeeId, Version = 1.661, IsPrimaryKey = true, IsNotNull = true, SubtitutedField = "IdPerfil", SubtitutedTable = m_tableName, 
+			this.AddColumn(new DBColumn() { Name = "IdPerfil", DataType = DbType.Integer, Length = CodeLengths.ProfileId, Version = 1.661, IsPrimaryKey = true, IsNotNull = true, SubtitutedField = "IdPerfil", SubtitutedTable = m_tableName, 
 				AfterUpdateMethod=UpdateEmployeeCode });
 		}
 
