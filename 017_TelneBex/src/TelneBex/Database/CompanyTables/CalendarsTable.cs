@@ -27,10 +27,10 @@ namespace TelneBex.Database.CompanyTables
 		private void AddColumns1_641()
 		{
 			// Substituting a column with itself keeps its name and data while its length changes
-			// to CodeLengths.ProfileId; UpdateCalendarId then pads the existing codes.
+			// to CodeLengths.CalendarId; UpdateCalendarId then pads the existing codes.
 			this.AddColumn(new BD.DBColumn(){Name = "IdCalendario", 
 				                DataType=BD.DbType.Text, 
-				                Length=NorreTra.CodeLengths.ProfileId, 
+				                Length=NorreTra.CodeLengths.CalendarId, 
 				                Version=1.641, 
                                 IsPrimaryKey=true, 
                                 IsNotNull=true, 
