@@ -378,11 +378,12 @@ namespace TelneBex.Punches
 
         public override SavePunchResult SavePunch(IDB transaction, string companyId)
         {
+            bool originalSaved = m_isNewPunch || !this.m_isRounded;
             SavePunchResult result = base.SavePunch(transaction, companyId);
 
-            // After saving a punch with device "###", the original is moved to the current time so
-            // later saves find the row by the key it now has.
-            if (result == SavePunchResult.Ok && this.m_deviceId == "###")//A los marcajes virtuales no se les hace el redondeo aquí
+            // After saving a punch with device "###" that was new or not rounded, the original is
+            // moved to the current time so later saves find the row by the key it now has.
+            if (result == SavePunchResult.Ok && this.m_deviceId == "###" && originalSaved)//A los marcajes virtuales no se les hace el redondeo aquí
             {
                 this.m_originalDateTime = this.m_dateTime;
             }
