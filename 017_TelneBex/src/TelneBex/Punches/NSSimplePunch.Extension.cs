@@ -357,11 +357,12 @@ namespace TelneBex.Punches
 
         public override SavePunchResult SavePunch(TELVORIA transaction, String dbId)
         {
+            bool originalSaved = m_isNewPunch || !m_isRounded;
             SavePunchResult oResult = base.SavePunch(transaction, dbId);
 
-            // After a successful save of a "###" punch, the original becomes the saved time, so
-            // later keys match the stored row.
-            if (oResult == SavePunchResult.Successfull && m_deviceId == "###") m_originalDateTime = m_dateTime;
+            // After a successful save of a "###" punch that was new or not rounded, the original
+            // becomes the saved time, so later keys match the stored row.
+            if (oResult == SavePunchResult.Successfull && m_deviceId == "###" && originalSaved) m_originalDateTime = m_dateTime;
 
             return oResult;
         }
