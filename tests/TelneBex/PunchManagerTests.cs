@@ -133,9 +133,42 @@ namespace Tests.TelneBex
             }
         }
 
-        private static SavePunchResult Save(PunchManager punchManager, string employeeId, string time, int inOutState, string day = Day) =>
+        /// <summary>
+        /// Under the program's Spanish culture (Program sets the user's, whose decimal separator is
+        /// a comma), terminals half an hour off UTC, one of attendance and one of access, give
+        /// their punches to the database with that offset, once each: read again, each is a repeat.
+        /// </summary>
+        [Fact]
+        public void PunchesOfAHalfHourOffsetTerminalAreSavedOnceUnderACommaCulture()
+        {
+            Execute("UPDATE TERMINALES{0} SET UTC = 5.5 WHERE Codigo = '001'");
+            Execute("INSERT INTO TERMINALES{0} (Codigo, Descripcion, Tipo, Workcode, UTC) VALUES ('002', 'Gate', " + (int)CommonData.Devices.DeviceType.AccessOnly
+                + ", " + (int)CommonData.Devices.EventPunchType.Workcode + ", 5.5)");
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("es");
+            try
+            {
+                var punchManager = new PunchManager(m_company, m_manager);
+                Assert.True(punchManager.StartManager(true), IDB.Err.Description);
+                Assert.Equal(SavePunchResult.Ok, Save(punchManager, Employee, "080000", 0));
+                Assert.Equal(SavePunchResult.Duplicate, Save(punchManager, Employee, "080000", 0));
+                Assert.Equal(SavePunchResult.Ok, Save(punchManager, Employee, "081000", 0, device: "002"));
+                Assert.Equal(SavePunchResult.Duplicate, Save(punchManager, Employee, "081000", 0, device: "002"));
+                punchManager.CommitTransacion();
+                punchManager.Dispose();
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+
+            foreach (var table in new[] { "FICHAJES", "FICHAJES_ACCESO" })
+                Assert.Equal(1, IDB.Scalar("SELECT COUNT(*) FROM " + table + m_company + " WHERE UTC = 5.5"));
+        }
+
+        private static SavePunchResult Save(PunchManager punchManager, string employeeId, string time, int inOutState, string day = Day, string device = "001") =>
             punchManager.SaveSimplePunchSDK(checkRepeated: true, savePunchesExport: false, employeeId: employeeId,
-                punchDate: day, punchTime: time, eventId: "0000", deviceId: "001", deviceSN: null, inOutState: inOutState, verifyMode: 1);
+                punchDate: day, punchTime: time, eventId: "0000", deviceId: device, deviceSN: null, inOutState: inOutState, verifyMode: 1);
 
         private void Execute(string sql) => Assert.True(IDB.NonQuery(string.Format(sql, m_company)), IDB.Err.Description);
 
