@@ -222,7 +222,7 @@ namespace Shared.Tasks.Core
         m_completedMainTask = m_mainTask.ContinueWith( async task =>
         {
           TaskCompleted(task);
-        }, Token);
+        }, CancellationToken.None);
 
         await Task.WhenAny(m_mainTask);
         await m_completedMainTask;
