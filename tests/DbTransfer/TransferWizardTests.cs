@@ -133,6 +133,28 @@ namespace Tests.DbTransfer
         }
 
         /// <summary>
+        /// A Pro profile's balance limit reaches the Enterprise database with its limits.
+        /// </summary>
+        [Fact]
+        public void TheWizardMovesAProProfilesBalanceLimit()
+        {
+            var manager = CreateEnterpriseDatabase();
+            CreateProDatabase();
+            Origin("ALTER TABLE PERFILES_SALDOS001 MODIFY Publico SMALLINT");
+            Origin("INSERT INTO PERFILES_SALDOS001 (Anho, IdAcumulador, IdPerfil, Periodo, Publico, TiempoPermitido, VecesPermitidas) VALUES ('', '0001', '1', '1', 1, '150', '2')");
+
+            var end = RunWizard(manager, Software.ZKTimePro);
+            Assert.True(end is WizardPage8, (end as WizardPage9)?.DataSource?.ToString());
+
+            var limits = new PerfilesSaldosRepository(Enterprise(m_company));
+            limits.GetContext();
+            var limit = Assert.Single(limits.Select());
+            Assert.Equal("S001", limit.IdAcumulador);
+            Assert.Equal(150, limit.TiempoPermitido);
+            Assert.Equal(2, limit.VecesPermitidas);
+        }
+
+        /// <summary>
         /// A Pro database with one company: each table that 007's repositories read, with the
         /// columns they name, all as text.
         /// </summary>
