@@ -62,5 +62,18 @@ namespace Tests.SharedTasks
             Assert.Equal("The Process should have the status Start to complete.", refusal.Message);
             Assert.Equal("WatchDogID", refusal.ProcessId);
         }
+
+        [Fact]
+        public void HeldTaskWhoseStartFailedIsStoppedWhenHoldingStops()
+        {
+            var failed = new FailingHost();
+            var holder = new Holder(failed);
+            holder.StartHoldingTasks();
+            Assert.True(failed.WithStatus(TaskStatus.Failed));
+
+            holder.StopHoldingTasks();
+
+            Assert.True(failed.WithStatus(TaskStatus.Stopped));
+        }
     }
 }
