@@ -48,6 +48,22 @@ namespace Tests.SharedTasks
         }
 
         [Fact]
+        public void TaskCancelledWhileRunningStillEndsAndLeavesTheManager()
+        {
+            var started = new ManualResetEventSlim();
+            var release = new ManualResetEventSlim();
+            var task = new ActionTask(t => { started.Set(); release.Wait(10000); });
+
+            m_host.AddSubthread(task);
+            Assert.True(started.Wait(10000));
+            task.Cancel();
+            release.Set();
+
+            Intervals.WaitUntil(() => task.CompletionDateTime.HasValue && m_host.ConcreteTaskManager().Tasks.Count == 0);
+            Assert.Equal(TaskStatus.Completed, task.TaskStatus);
+        }
+
+        [Fact]
         public void FailingTaskIsReportedAsWatchdogExceptionOfItsProcess()
         {
             WatchdogException reported = null;
