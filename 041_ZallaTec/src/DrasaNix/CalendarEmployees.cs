@@ -436,8 +436,9 @@ namespace DrasaNix
 							this.m_lvEmployeesCalendar.TableModel.Selections.SelectCell(i, num);
 							this.ChangeDataCell(dayInfo);
 							break;
-						case EventDays.WorkDays:
-							if (dayType == DayType.NonWorking)
+						// The incident form's "only working days" option.
+						case EventDays.OnlyWorkingDays:
+							if (dayType != DayType.Working)
 							{
 								break;
 							}
