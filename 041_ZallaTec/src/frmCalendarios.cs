@@ -1049,11 +1049,11 @@ namespace ZallaTec
 					{
 						case EventDays.Both_days:
 							return incidents[i].EventId;
-						case EventDays.Only_workday:
+						case EventDays.IgnoreHolidays:
 							if (dayType != Utils.DayType.NoWork)
 								return incidents[i].EventId;
 							break;
-						case EventDays.Only_nonworkday:
+						case EventDays.OnlyWorkingDays:
 							if (dayType == Utils.DayType.Workday)
 								return incidents[i].EventId;
 							break;
