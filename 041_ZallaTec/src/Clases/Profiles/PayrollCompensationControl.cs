@@ -555,6 +555,13 @@ namespace ZallaTec.Clases.Profiles
             {
                 this.m_tmDutyTime.Rows.Add(this.NewStandardHoursRow());
             }
+            else
+            {
+                Int32 lastRow = this.m_tmDutyTime.Rows.Count - 1;
+
+                this.m_tmDutyTime[lastRow, StandarHoursAddColumn].Enabled = this.CanAddStandarHoursNewRow(lastRow,
+                    this.m_tmDutyTime[lastRow, StandarHoursPayrollColumn].SelectedKey);
+            }
         }
 
         private void m_lvCompensationTable_BeginEditing(object sender, CellEditEventArgs e)
