@@ -126,7 +126,7 @@ namespace ZallaTec.Controles.Profiles
                     // Public rows inherited while an employee's own profile is shown are greyed
                     // and made read-only. ValidAccruals skips grey rows and the double-click
                     // handler turns them editable again.
-                    if (transaction.GetBool("Publico") && !publicProfile && !m_isNewRecord)
+                    if (transaction.GetBool("Publico") && !publicProfile && !m_isPublic && !m_isNewRecord)
                     {
                         newRow.ForeColor = SystemColors.GrayText;
                         newRow.Editable = false;
