@@ -99,7 +99,7 @@ namespace ZallaTec.Controles.Profiles
                     // When a personal profile that is not new is loaded, shared slots are shown
                     // greyed and read-only. The grey fore colour is what later validation, overlap
                     // checks and saving use to tell inherited rows from the profile's own rows.
-                    if (db.GetBool("Publico") && !publicProfile && !m_isNewRecord)
+                    if (db.GetBool("Publico") && !publicProfile && !m_isPublic && !m_isNewRecord)
                     {
                         newRow.ForeColor = SystemColors.GrayText;
                         newRow.Editable = false;
