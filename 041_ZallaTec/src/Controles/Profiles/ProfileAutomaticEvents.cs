@@ -169,7 +169,7 @@ namespace ZallaTec.Controles.Profiles
                     // Company rows shown inside an employee's profile are greyed and locked. The
                     // grey foreground is the marker that saving, validation and the overlap check
                     // all use to leave these rows out.
-                    if (idb.GetBool("Publico") && !publicProfile && !m_isNewRecord)
+                    if (idb.GetBool("Publico") && !publicProfile && !m_isPublic && !m_isNewRecord)
                     {
                         tmpRow.ForeColor = SystemColors.GrayText;
                         tmpRow.Editable = false;
