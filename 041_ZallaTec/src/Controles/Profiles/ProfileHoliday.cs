@@ -101,7 +101,7 @@ namespace ZallaTec.Controles.Profiles
                 {
                     // Grey text is the marker that ValidHolidays and HolidaysOverlapping use to
                     // ignore shared rows. Keep the colour and the Editable flag in step.
-                    if (db.GetBool("Publico") && !publicProfile && !m_isNewRecord)
+                    if (db.GetBool("Publico") && !publicProfile && !m_isPublic && !m_isNewRecord)
                     {
                         row.ForeColor = SystemColors.GrayText;
                         row.Editable = false;
