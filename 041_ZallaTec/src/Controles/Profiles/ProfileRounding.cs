@@ -158,7 +158,7 @@ namespace ZallaTec.Controles.Profiles
                         // Inherited public rows stay visible but greyed and read-only. The grey
                         // fore colour is the marker that saving, validation and overlap checks use
                         // to ignore them.
-                        if (database.GetBool("Publico") && !publicProfile && !m_isNewRecord)
+                        if (database.GetBool("Publico") && !publicProfile && !m_isPublic && !m_isNewRecord)
                         {
                             newRow.ForeColor = SystemColors.GrayText;
                             newRow.Editable = false;
