@@ -100,9 +100,11 @@ namespace ZallaTec {
                     m_chkYearlyView.Checked = Utils.Conversor.StringToBool(setting.Value);
                     break;
                 case "Desde":
+                    if (ComboManager.CanOnlySeeMyself) break;
                     m_cmbEmpFrom.SelectItem(setting.Value);
                     break;
                 case "Hasta":
+                    if (ComboManager.CanOnlySeeMyself) break;
                     this.m_cmbEmpTo.SelectItem(setting.Value);
                     break;
                 case "DesdeCalendario":
