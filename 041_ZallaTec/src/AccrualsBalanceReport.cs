@@ -793,10 +793,12 @@ namespace ZallaTec
                     break;
 
                 case "Desde":
+                    if (ComboManager.CanOnlySeeMyself) break;
                     this.m_cmbEmpFrom.SelectItem(setting.Value);
                     break;
 
                 case "Hasta":
+                    if (ComboManager.CanOnlySeeMyself) break;
                     this.m_cmbEmpTo.SelectItem(setting.Value);
                     break;
 
