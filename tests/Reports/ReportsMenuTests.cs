@@ -314,5 +314,49 @@ namespace Tests.Reports
                 CloseWindows(form);
             }
         }
+
+        /// <summary>
+        /// A user who may see only their own records (no employees' access granted) loads a
+        /// punches report setup saved for all employees: the report lists only their own punches.
+        /// </summary>
+        [Fact]
+        public void ASetupForAllEmployeesListsOnlyTheirOwnPunchesToAUserWhoSeesOnlyThemselves()
+        {
+            var setup = new global::TelneBex.Reports.AccessBreakdown(m_company, string.Empty, "1") { Title = "Everyone" };
+            foreach (var (field, value) in new[] { ("Desde", "All"), ("Hasta", "None"), ("Centro", "All"), ("Departamento", "All"),
+                ("FechaDesde", "20251201"), ("FechaHasta", "20251231"), ("Desglose", "Breakdown"), ("VerTotal", "1"), ("AgruparPor", "Employee") })
+                setup.Settings.AddSetting(new global::TelneBex.Reports.SingleReportSetting(field, value));
+            Assert.True(setup.SaveReport(), global::BD.IDB.Err.Description);
+            // Employee 000000001's user with the punches report and no employees' access, as the
+            // users window keeps them.
+            Assert.True(new global::TelneBex.Database.DbManagerSelector().GetDbManager(Shared.Common.SoftwareType.Enterprise, false, null)
+                .SaveConfiguration<global::TelneBex.Database.SystemTables.UserPrivilegesCompaniesTable>(global::CommonData.Class.CompanyGroupConfiguration.Create(null, m_company,
+                    global::CommonData.Class.GroupConfiguration.Create(2L, "employee", "000000001"), global::CommonData.Class.GroupConfiguration.Create(2L, "reports_checks", true))));
+            UserInfo.Root = false;
+            UserInfo.Id = "2";
+            try
+            {
+                Assert.True(Privileges.SetActivePrivileges(), global::BD.IDB.Err.Description);
+                var form = OpenFromMenu<frmCheckReportSettings>("m_mnuReportsPunches");
+                try
+                {
+                    var screen = (global::ZallaTec.AccessBreakdown)form.CurrentReport;
+                    screen.LoadReport(setup.ReportId);
+                    WithMessagesAnswered(() => Raise(form, "m_cmdShow_Click"));
+                    Assert.True(screen.HasRows, string.Join(" | ", m_messages));
+                    Assert.Equal(new[] { "000000001" }, screen.DataSet.Tables[0].Rows.Cast<DataRow>().Select(row => row["Codigo"].ToString()).Distinct());
+                }
+                finally
+                {
+                    CloseWindows(form);
+                }
+            }
+            finally
+            {
+                UserInfo.Root = true;
+                UserInfo.Id = "1";
+                Privileges.SetActivePrivileges();
+            }
+        }
     }
 }
