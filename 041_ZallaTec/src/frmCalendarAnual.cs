@@ -45,6 +45,10 @@ namespace ZallaTec {
             m_instance.EmployeeId = employee;
             m_instance.Calendar = calendar;
             m_instance.LoadData();
+            if (m_instance == null || m_instance.IsDisposed) {
+                m_instance = null;
+                return;
+            }
             m_instance.ShowDialog();
 
         }
@@ -56,6 +60,10 @@ namespace ZallaTec {
             m_instance.WindowState = FormWindowState.Normal;
             m_instance.MdiParent = parent;
             m_instance.LoadData();
+            if (m_instance == null || m_instance.IsDisposed) {
+                m_instance = null;
+                return;
+            }
             m_instance.Show();
             m_instance.Activate();
         }
