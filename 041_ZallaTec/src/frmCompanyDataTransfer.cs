@@ -487,7 +487,7 @@ namespace ZallaTec
                 {
                     szSqlQuery = string.Format("INSERT INTO {0}{2} ({1}) SELECT {1} FROM {0}{3}{4}", aTables[i].TableName, string.Join(",", aCardValues), cmbDestinationCompany.SelectedKey, cmbSourceCompany.SelectedKey, szExtraConditions);
                 }
-                bRes = transaction.TransactionalNonQuery(szSqlQuery);
+                if (bRes) { bRes = transaction.TransactionalNonQuery(szSqlQuery); }
             }
             return bRes;
         }
@@ -503,7 +503,7 @@ namespace ZallaTec
                 bRes = transaction.TransactionDelete(aTables[i].TableName + cmbDestinationCompany.SelectedKey);
                 var aCardValues = aTables[i].Columns.Where(column => !column.IsObsolete && column.DataType != DbType.Image).Select(column => column.Name).ToArray();
                 string szSqlQuery = string.Format("INSERT INTO {0}{2} ({1}) SELECT {1} FROM {0}{3}", aTables[i].TableName, string.Join(",", aCardValues), this.cmbDestinationCompany.SelectedKey, this.cmbSourceCompany.SelectedKey);
-                bRes = transaction.TransactionalNonQuery(szSqlQuery);
+                if (bRes) { bRes = transaction.TransactionalNonQuery(szSqlQuery); }
             }
 
             return bRes;
@@ -539,7 +539,7 @@ namespace ZallaTec
                 bRes = transaction.TransactionDelete(aTables[i].TableName + cmbDestinationCompany.SelectedKey);
                 var aCardValues = aTables[i].Columns.Where(column => !column.IsObsolete && column.DataType != DbType.Image).Select(column => column.Name).ToArray();
                 string szSqlQuery = string.Format("INSERT INTO {0}{2} ({1}) SELECT {1} FROM {0}{3}", aTables[i].TableName, string.Join(",", aCardValues), this.cmbDestinationCompany.SelectedKey, this.cmbSourceCompany.SelectedKey);
-                bRes = transaction.TransactionalNonQuery(szSqlQuery);
+                if (bRes) { bRes = transaction.TransactionalNonQuery(szSqlQuery); }
             }
 
             return bRes;
@@ -561,7 +561,7 @@ namespace ZallaTec
                 bRes = transaction.TransactionDelete(aTables[i].TableName + cmbDestinationCompany.SelectedKey);
                 var aCardValues = aTables[i].Columns.Where(column => !column.IsObsolete && column.DataType != DbType.Image).Select(column => column.Name).ToArray();
                 string szSqlQuery = string.Format("INSERT INTO {0}{2} ({1}) SELECT {1} FROM {0}{3}", aTables[i].TableName, string.Join(",", aCardValues), this.cmbDestinationCompany.SelectedKey, this.cmbSourceCompany.SelectedKey);
-                bRes = transaction.TransactionalNonQuery(szSqlQuery);
+                if (bRes) { bRes = transaction.TransactionalNonQuery(szSqlQuery); }
             }
 
             return bRes;
@@ -579,7 +579,7 @@ namespace ZallaTec
                 bRes = transaction.TransactionDelete(aTables[i].TableName + cmbDestinationCompany.SelectedKey);
                 var aCardValues = aTables[i].Columns.Where(column => !column.IsObsolete && column.DataType != DbType.Image).Select(column => column.Name).ToArray();
                 string szSqlQuery = string.Format("INSERT INTO {0}{2} ({1}) SELECT {1} FROM {0}{3}", aTables[i].TableName, string.Join(",", aCardValues), this.cmbDestinationCompany.SelectedKey, this.cmbSourceCompany.SelectedKey);
-                bRes = transaction.TransactionalNonQuery(szSqlQuery);
+                if (bRes) { bRes = transaction.TransactionalNonQuery(szSqlQuery); }
             }
 
             return bRes;
@@ -613,7 +613,7 @@ namespace ZallaTec
                 bRes = transaction.TransactionDelete(aTables[i].TableName + cmbDestinationCompany.SelectedKey);
                 var aCardValues = aTables[i].Columns.Where(column => !column.IsObsolete && column.DataType != DbType.Image).Select(column => column.Name).ToArray();
                 string szSqlQuery = string.Format("INSERT INTO {0}{2} ({1}) SELECT {1} FROM {0}{3}", aTables[i].TableName, string.Join(",", aCardValues), this.cmbDestinationCompany.SelectedKey, this.cmbSourceCompany.SelectedKey);
-                bRes = transaction.TransactionalNonQuery(szSqlQuery);
+                if (bRes) { bRes = transaction.TransactionalNonQuery(szSqlQuery); }
             }
 
             return bRes;
@@ -648,7 +648,7 @@ namespace ZallaTec
                     // as they are in the destination.
                     szSqlQuery += $@" WHERE Fecha >= '{Utils.Conversor.DateToString(this.cmbFromDate.Value)}' AND Fecha <= '{Utils.Conversor.DateToString(this.cmbToDate.Value)}'";
                 }
-                bRes = transaction.TransactionalNonQuery(szSqlQuery);
+                if (bRes) { bRes = transaction.TransactionalNonQuery(szSqlQuery); }
             }
 
             // Payrolls
@@ -723,7 +723,7 @@ namespace ZallaTec
                 bRes = transaction.TransactionDelete(aTables[i].TableName + cmbDestinationCompany.SelectedKey);
                 var aCardValues = aTables[i].Columns.Where(column => !column.IsObsolete && column.DataType != DbType.Image).Select(column => column.Name).ToArray();
                 string szSqlQuery = string.Format("INSERT INTO {0}{2} ({1}) SELECT {1} FROM {0}{3}", aTables[i].TableName, string.Join(",", aCardValues), this.cmbDestinationCompany.SelectedKey, this.cmbSourceCompany.SelectedKey);
-                bRes = transaction.TransactionalNonQuery(szSqlQuery);
+                if (bRes) { bRes = transaction.TransactionalNonQuery(szSqlQuery); }
             }
 
             return bRes;
