@@ -292,6 +292,7 @@ namespace ZallaTec
 			drAux = IDB.Create();
 			var punchClosure = new PunchClosure(Template.companyId, frmMain.GetInstance().DbManager);
 			punchClosure.StartTransaction(drAux);
+			DateTimeRange dateTimeRange = (DateTimeRange)this.Invoke((Func<DateTimeRange>)(() => DateTimeRange.Create(cmbFromDate.Value,cmbToDate.Value)));
 			// Reads the conditions string built in cmdAccept_Click on the UI thread, not the
 			// current combo values, so a change made after Accept is pressed has no effect.
 			try
@@ -300,7 +301,7 @@ namespace ZallaTec
 				// Any failed delete leaves bAns false, so a later success cannot cause a commit.
 				while (dr.Read())
 				{
-	                bAns &= punchClosure.DeleteClosure(ClosureOverwrite.Overwrite, dr.GetString("Codigo"), DateTimeRange.Create(cmbFromDate.Value,cmbToDate.Value), VirtualPunches.DeleteVirtual);
+	                bAns &= punchClosure.DeleteClosure(ClosureOverwrite.Overwrite, dr.GetString("Codigo"), dateTimeRange, VirtualPunches.DeleteVirtual);
 				}
 			}
 			catch (Exception ex)
