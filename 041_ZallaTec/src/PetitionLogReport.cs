@@ -118,8 +118,12 @@ namespace ZallaTec
                 // rewrites that row instead of inserting a new one.
                 newRecord = false;
                 m_txtTitle.Text = dr.GetString("Titulo");
-                m_cmbEmpFrom.SelectItem(dr.GetString("Desde"));
-                m_cmbEmpTo.SelectItem(dr.GetString("Hasta"));
+                // A user who may only see themself keeps the range set by ClearScreen.
+                if (!ComboManager.CanOnlySeeMyself)
+                {
+                    m_cmbEmpFrom.SelectItem(dr.GetString("Desde"));
+                    m_cmbEmpTo.SelectItem(dr.GetString("Hasta"));
+                }
                 //Departamento y centro
                 if (!Privileges.ActivePrivileges.CanSeeEmployeesCenter || (dr.GetString("Parametro2") == Privileges.ActivePrivileges.EmployeeCenter))
                 {
