@@ -150,9 +150,11 @@ namespace ZallaTec
             switch (setting.Field)
             {
                 case "Desde":
+                    if (ComboManager.CanOnlySeeMyself) { break; }
                     m_cmbEmpFrom.SelectItem(setting.Value);
                     break;
                 case "Hasta":
+                    if (ComboManager.CanOnlySeeMyself) { break; }
                     m_cmbEmpTo.SelectItem(setting.Value);
                     break;
                 case "Departamento":
