@@ -129,9 +129,11 @@ namespace ZallaTec {
             // an error.
             switch (field) {
                 case "Desde":
+                    if (ComboManager.CanOnlySeeMyself) { break; }
                     m_cmbEmpFrom.SelectItem(setting.Value);
                     break;
                 case "Hasta":
+                    if (ComboManager.CanOnlySeeMyself) { break; }
                     m_cmbEmpTo.SelectItem(setting.Value);
                     break;
                 case "Centro":
