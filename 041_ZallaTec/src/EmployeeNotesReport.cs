@@ -131,9 +131,11 @@ namespace ZallaTec
                     }
                     break;
                 case "Desde":
+                    if (ComboManager.CanOnlySeeMyself) { break; }
                     m_cmbEmpFrom.SelectItem(setting.Value);
                     break;
                 case "Hasta":
+                    if (ComboManager.CanOnlySeeMyself) { break; }
                     m_cmbEmpTo.SelectItem(setting.Value);
                     break;
                 case "FechaDesde":
