@@ -210,9 +210,11 @@ namespace CroatianTimeCheck
             switch (setting.Field)
             {
                 case "Desde":
+                    if (ComboManager.CanOnlySeeMyself) { break; }
                     m_cmbEmployeeFrom.SelectItem(setting.Value);
                     break;
                 case "Hasta":
+                    if (ComboManager.CanOnlySeeMyself) { break; }
                     m_cmbEmployeeTo.SelectItem(setting.Value);
                     break;
                 case "Centro":
