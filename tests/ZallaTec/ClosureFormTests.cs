@@ -514,6 +514,57 @@ namespace Tests.ZallaTec
         }
 
         /// <summary>
+        /// Punches > Payroll management: 00:30 moved from 01 to 03 on the listed employee's day, then
+        /// another employee picked in the combo before Accept, is stored for the listed employee: 01
+        /// 30 minutes less and a new 03 row of 30 minutes, and nothing for the other employee.
+        /// </summary>
+        [Fact]
+        public void TimeMovedInPayrollManagementStaysWithTheListedEmployee()
+        {
+            const string other = "000000002";
+            foreach (var item in new[] { "01", "03" })
+                Sql("INSERT INTO COSTES_CONCEPTOS" + m_company + " (Codigo, Descripcion, TiempoReal, Tiempo, Accion, TiempoAccion, Minimo, TiempoMinimo, Peso) VALUES ('" + item + "', 'Item " + item + "', 1, 0, 0, 0, 0, 0, 0)");
+            Sql("INSERT INTO EMPLEADOS" + m_company + " (Codigo, Nombre, Apellidos, IdPerfil, IdCalendario, IdHorario, TurnoNoche) VALUES ('" + other + "', 'Bob', 'Jones', '000000000', '000000000', '0001', 0)");
+            Sql("INSERT INTO EMPLEADOS_ALTABAJA" + m_company + " (IdEmpleado, Fecha) VALUES ('" + other + "', '20250101')");
+            Sql("INSERT INTO CIERRE_COSTES" + m_company + " (IdEmpleado, Fecha, IdCosteConcepto, Tiempo, Precio, Semana, Mes, Anho) VALUES ('" + Employee + "', '" + Day + "', '01', 240, 10, 10, 3, '2025')");
+
+            var main = global::Tests.ZallaTec.MainWindow.Open(new DbManagerSelector().GetDbManager(Shared.Common.SoftwareType.Enterprise, true, null));
+            using (var host = new MenuHost())
+            using (var user = new Timer { Interval = 200 })
+            {
+                Field<ToolStripMenuItem>(main, "m_mnuPayrollManagement").PerformClick();
+                var form = host.Take(global::ZallaTec.Formularios.frmPayrollManagement.GetInstance());
+                Application.DoEvents();
+                var employees = Field<global::TelneBex.Forms.ComboPlusSearchButton>(form, "m_cmbEmployee");
+                employees.SelectItem(Employee);
+                Field<LiteDateTimePicker>(form, "m_cmbDateFrom").Value = new DateTime(2025, 3, 3);
+                Field<LiteDateTimePicker>(form, "m_cmbDateTo").Value = new DateTime(2025, 3, 3);
+                Field<LiteButton>(form, "m_cmdRefresh").PerformClick();
+                user.Tick += (sender, e) =>
+                {
+                    var editor = Application.OpenForms.OfType<global::ZallaTec.Formularios.Payroll.frmPayrollEditing>().FirstOrDefault(f => f.Visible);
+                    if (editor == null || Field<LiteComboBox>(editor, "m_cmbAction").ItemCount == 0) return;
+                    Field<LiteComboBox>(editor, "m_cmbAction").SelectedIndex = 1;
+                    Field<LiteTimeSpanUpDown>(editor, "m_udTimeTaken").Value = new TimeSpan(0, 30, 0);
+                    Field<LiteComboBox>(editor, "m_cmbPayrollItem").SelectItem("03");
+                    Field<LiteButton>(editor, "m_cmdAccept").PerformClick();
+                    if (editor.Visible) editor.Close();
+                };
+                user.Start();
+                Mouse(form, "m_lvPayrolls", 3, MouseButtons.Left, "OnMouseDown", "OnMouseUp", "OnMouseClick");
+                employees.SelectItem(other);
+                Assert.Equal(other, employees.SelectedKey);
+                Field<LiteButton>(form, "m_cmdAccept").PerformClick();
+                form.Close();
+            }
+
+            string row = "SELECT COUNT(*) FROM CIERRE_COSTES" + m_company + " WHERE Fecha = '" + Day + "' AND IdEmpleado = ";
+            Assert.Equal(1, Count(row + "'" + Employee + "' AND IdCosteConcepto = '01' AND Tiempo = 210"));
+            Assert.Equal(1, Count(row + "'" + Employee + "' AND IdCosteConcepto = '03' AND Tiempo = 30"));
+            Assert.Equal(0, Count(row + "'" + other + "'"));
+        }
+
+        /// <summary>
         /// Choosing only employees of another centre leaves this employee's days open.
         /// </summary>
         [Fact]
