@@ -1822,10 +1822,9 @@ namespace BD
                 // Index names may carry a "schema." prefix. Column lookup uses the name without
                 // it.
                 string indiceNotSchema = !string.IsNullOrEmpty(schema) ? indexName.Replace(schema + ".", string.Empty) : indexName;
-                // Columns come from the whole definition, not only activeColumns, minus obsolete
-                // ones.
-                var columns = this.m_columns.Where(column => column.IsIndex && !column.IsObsolete && column.Indexes.Contains(indiceNotSchema)).Select(column => column.Name).ToArray();
-                string[] indColumns = this.m_columns.Where(column => column.HasIndexIncludes && !column.IsObsolete && column.IndexesIncludes.Contains(indiceNotSchema)).Select(column => column.Name).ToArray();
+                // Columns come from activeColumns, minus obsolete ones.
+                var columns = activeColumns.Where(column => column.IsIndex && !column.IsObsolete && column.Indexes.Contains(indiceNotSchema)).Select(column => column.Name).ToArray();
+                string[] indColumns = activeColumns.Where(column => column.HasIndexIncludes && !column.IsObsolete && column.IndexesIncludes.Contains(indiceNotSchema)).Select(column => column.Name).ToArray();
                 result = CreateIndex(companyId, indexName, columns, indColumns, transaction, schema);
             }
 
@@ -1853,8 +1852,8 @@ namespace BD
                 string indexName = indexesFinal[index];
                 string indiceNotSchema = !string.IsNullOrEmpty(schema) ? indexName.Replace(schema + ".", string.Empty) : indexName;
 
-                var columns = this.m_columns.Where(column => column.IsIndex && !column.IsObsolete && column.Indexes.Contains(indiceNotSchema)).Select(column => column.Name).ToArray();
-                string[] indColumns = this.m_columns.Where(column => column.HasIndexIncludes && !column.IsObsolete && column.IndexesIncludes.Contains(indiceNotSchema)).Select(column => column.Name).ToArray();
+                var columns = activeColumns.Where(column => column.IsIndex && !column.IsObsolete && column.Indexes.Contains(indiceNotSchema)).Select(column => column.Name).ToArray();
+                string[] indColumns = activeColumns.Where(column => column.HasIndexIncludes && !column.IsObsolete && column.IndexesIncludes.Contains(indiceNotSchema)).Select(column => column.Name).ToArray();
                 result = CreateIndex(companyId, indexName, columns, indColumns, transaction,settings, schema);
             }
 
