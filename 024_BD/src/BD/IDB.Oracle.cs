@@ -667,8 +667,17 @@ namespace BD
             {
                 OracleConnection cnn = new OracleConnection(connectionString);  // Usar una nueva conexion
                 OracleCommand cmd = new OracleCommand(query, cnn);
-                cnn.Open();
-                m_dr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                try
+                {
+                    cnn.Open();
+                    m_dr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                }
+                catch
+                {
+                    cmd.Dispose();
+                    cnn.Dispose();
+                    throw;
+                }
                 cmd.Dispose();
             }
             else
