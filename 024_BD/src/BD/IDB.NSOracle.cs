@@ -411,8 +411,17 @@ namespace BD
                     m_cnn = new OracleConnection(connectionString);
                     OracleCommand cmd;
                     cmd = new OracleCommand(query, (OracleConnection)m_cnn);
-                    m_cnn.Open();
-                    m_dr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    try
+                    {
+                        m_cnn.Open();
+                        m_dr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    }
+                    catch
+                    {
+                        cmd.Dispose();
+                        m_cnn.Dispose();
+                        throw;
+                    }
                     cmd.Dispose();
                 }
                 else
