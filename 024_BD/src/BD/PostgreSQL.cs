@@ -174,7 +174,7 @@ namespace BD
         {
             for (int i = 0; i < values.Length; i++)
             {
-                values[i] = values[i].Replace("'", "''");
+                values[i] = values[i]?.Replace("'", "''");
 
             }
 
@@ -191,7 +191,7 @@ namespace BD
 
             for (var i = 0; i < columns.Length; i++)
             {
-                columnValueTuple[i] = $"[{columns[i]}] = '{values[i].Replace("'", "''")}'";
+                columnValueTuple[i] = $"[{columns[i]}] = '{values[i]?.Replace("'", "''")}'";
             }
 
             if (key == string.Empty)
