@@ -742,18 +742,17 @@ namespace BD
 
         private bool CreateColumn(string companyId, TELVORIA transaction, NSDBColumn column)
         {
-            bool result;
+            bool result = true;
             string query = String.Format("ALTER TABLE {0}{1} ADD {2} {3}"
                             , m_tableName, companyId, column.Name, GetDataTypeDescription(transaction, column));
 
-            // The result of BeforeUpdateMethod is overwritten by the ALTER, so a failure in it
-            // does not stop the column from being added.
             if (column.BeforeUpdateMethod != null)
             {
                 result = column.BeforeUpdateMethod(companyId, transaction);
             }
 
-            result = transaction.TransactionalNonQuery(query);
+            if (result)
+                result = transaction.TransactionalNonQuery(query);
 
             if (column.AfterUpdateMethod != null && result)
             {
