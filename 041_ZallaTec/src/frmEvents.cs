@@ -30,6 +30,12 @@ namespace ZallaTec
         private string curDescription;
 
         /// <summary>
+        /// Los valores cargados de apertura y permite fichaje de la incidencia actual.
+        /// </summary>
+        private bool curOpensDoor;
+        private bool curAllowsPunching;
+
+        /// <summary>
         /// Hace referenica a la instancia en curso. Solo una instancia
         /// debe estar abierta en cada momento.
         /// </summary>
@@ -330,11 +336,16 @@ namespace ZallaTec
             // Marcamos el estado para que se lancen órdenes en la cola al cerrar el formulario.
             if (query == true)
             {
-                // Terminals are only re-flagged for a new code or a changed description, because
-                // the load order sent to them carries just the code, the description and the door
-                // flag. Changes to the other settings stay local and queue nothing.
-                if (this.newRecord == true || this.m_txtDescription.Text != this.curDescription)
-                    query = this.SetEventState(transaction, DbRowState.Synchronize);
+                // Terminals are only re-flagged for a new code or a changed description, door flag
+                // or punching flag, because the load order sent to them carries just the code, the
+                // description and the door flag, and only punching events are loaded. Changes to
+                // the other settings stay local and queue nothing.
+                if (this.newRecord == true || this.m_txtDescription.Text != this.curDescription
+                    || this.m_chkOpensDoor.Checked != this.curOpensDoor
+                    || this.m_chkAllowsPunching.Checked != this.curAllowsPunching)
+                    query = this.SetEventState(transaction,
+                        (this.newRecord == false && this.curAllowsPunching && !this.m_chkAllowsPunching.Checked)
+                            ? DbRowState.SynchronizeToDelete : DbRowState.Synchronize);
             }
 
             // Configuraciones que solo aparecen en la version professional de el software velsafen.
@@ -586,9 +597,11 @@ namespace ZallaTec
                     }
                 }
 
-                // The loaded description is kept so that ExecuteSave can tell whether the
-                // terminals need to be re-flagged.
+                // The loaded description and flags are kept so that ExecuteSave can tell whether
+                // the terminals need to be re-flagged.
                 this.curDescription = this.m_txtDescription.Text;
+                this.curOpensDoor = this.m_chkOpensDoor.Checked;
+                this.curAllowsPunching = this.m_chkAllowsPunching.Checked;
             }
             return result;
         }
@@ -782,7 +795,7 @@ namespace ZallaTec
                         // Mandamos lanzar las órdenes si hay algo que sincronizar.
                         if (success && orders.Count > 0)
                         {
-                            ((frmMain)this.MdiParent).LaunchCommunications(orders);
+                            frmMain.GetInstance().LaunchCommunications(orders);
                         }
                     }
                 }
