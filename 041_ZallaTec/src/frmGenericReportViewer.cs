@@ -240,6 +240,8 @@ namespace ZallaTec
                     nReports = 5; break;
                 case "PayrollReport":
                     nReports = 6; break;
+                case "EventPayrollReport":
+                    nReports = 12; break;
             }
             // dXPos starts at the left edge of the first title and grows by the width of each
             // visible column, so after the loop it is the right edge of the last visible column.
@@ -659,7 +661,7 @@ namespace ZallaTec
         private void m_cmdHtmlExp_Click(object sender, EventArgs e)
         {
             char[] tocheck = { ' ' };
-            ExportReport(StiExportFormat.ImageEmf, TelneBex.Idioma.Reporte.HtmlExport, m_szTitle.Trim(tocheck));
+            ExportReport(StiExportFormat.Html, TelneBex.Idioma.Reporte.HtmlExport, m_szTitle.Trim(tocheck));
         }
 
         private void m_cmdWordExp_Click(object sender, EventArgs e)
