@@ -258,19 +258,19 @@ namespace ZallaTec
         }
 
         /// <summary>
-        /// Builds the single instance if needed, then sets the edition and shows it modally. The
-        /// edition is set only after creation, so the database manager chosen in the constructor
-        /// uses whatever edition was current when the instance was first built.
+        /// Sets the edition, builds the single instance if needed and shows it modally. The
+        /// edition is set before creation, so the database manager chosen in the constructor
+        /// uses the requested edition.
         /// </summary>
         public new static void Open(SoftwareType softwareType)
         {
-            CreateInstance();
             Template.m_softwareType = softwareType;
+            CreateInstance();
             m_instance.ShowDialog();
         }
 
         /// <summary>
-        /// Shows the form non-modally inside the given parent, at normal size rather than
+        /// Shows the form non-modally, owned by the given parent, at normal size rather than
         /// maximized.
         /// </summary>
         public static void Open(System.Windows.Forms.Form parent, SoftwareType softwareType)
@@ -278,7 +278,7 @@ namespace ZallaTec
             CreateInstance();
             Template.m_softwareType = softwareType;
             m_instance.WindowState = FormWindowState.Normal;
-            m_instance.Parent = parent;
+            m_instance.Owner = parent;
             m_instance.Show();
             m_instance.Activate();
         }
@@ -594,6 +594,7 @@ namespace ZallaTec
                         else
                         {
                             Close();
+                            e.Cancel = false;
                         }
                     }
                 }
