@@ -115,7 +115,7 @@ namespace ZallaTec
                 // The error is only flagged on the control here; whether saving is blocked depends
                 // on base.IsValid() picking up the error state.
                 if (udTime.Value == 0) udTime.SetError(ToolTips.RoundingNotZero);
-				if (udValue.Value == 0) udValue.SetError(ToolTips.RoundingNotZero);
+				if (cmbAction.SelectedIndex == 2 && udValue.Value == 0) udValue.SetError(ToolTips.RoundingNotZero);
 			}
             return base.IsValid();
         }
