@@ -26,7 +26,7 @@ namespace ZallaTec
             // GetInstance creates the form, so m_instance is non-null from here on.
             GetInstance().WindowState = System.Windows.Forms.FormWindowState.Normal;
 
-            m_instance.Parent = parent;
+            m_instance.Owner = parent;
 
             m_instance.Show();
             m_instance.Activate();
