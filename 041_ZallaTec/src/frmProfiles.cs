@@ -108,7 +108,7 @@ namespace ZallaTec
 			if (UserInfo.Root || Privileges.ActivePrivileges.EmployeesPrivilege == AccessPrivilege.Maintenance)
 				base.EnableControlsAfterRead();
 			// Profile "00000" can never be deleted; CanDelete enforces the same rule.
-			m_cmdDelete.Enabled = code != "00000";
+			m_cmdDelete.Enabled = code != "00000" && (UserInfo.Root || Privileges.ActivePrivileges.EmployeesPrivilege == AccessPrivilege.Maintenance);
 		}
 
 		/// <summary>
@@ -235,7 +235,7 @@ namespace ZallaTec
 				"PERFILES_COMPENSACION{0}",
 				"IdPerfil, Publico, Periodo, TipoCompensacion, MinimoHoras",
 				"SELECT e.Codigo, 0, Periodo, TipoCompensacion, MinimoHoras FROM PERFILES_COMPENSACION" +
-					"{0} o INNER JOIN EMPLEADOS{0} e ON o.IdPerfil = e.Codigo WHERE o.IdPerfil = '{1}' AND e.IdPerfil = o.IdPerfil AND o.Publico = 1",
+					"{0} o INNER JOIN EMPLEADOS{0} e ON e.IdPerfil = o.IdPerfil WHERE o.IdPerfil = '{1}' AND o.Publico = 1",
 				new[] { companyId, EscapeSql(code) })
 			);
 
@@ -243,7 +243,7 @@ namespace ZallaTec
 				"PERFILES_COMP_H_NORM{0}",
 				"IdPerfil, Publico, IdCosteConcepto",
 				"SELECT e.Codigo, 0, IdCosteConcepto FROM PERFILES_COMP_H_NORM" +
-					"{0} o INNER JOIN EMPLEADOS{0} e ON o.IdPerfil = e.Codigo WHERE o.IdPerfil = '{1}' AND e.IdPerfil = o.IdPerfil AND o.Publico = 1",
+					"{0} o INNER JOIN EMPLEADOS{0} e ON e.IdPerfil = o.IdPerfil WHERE o.IdPerfil = '{1}' AND o.Publico = 1",
 				new[] { companyId, EscapeSql(code) })
 			);
 
@@ -251,7 +251,7 @@ namespace ZallaTec
 				"PERFILES_COMP_EQ{0}",
 				"IdPerfil, Publico, IdCosteConceptoOrigen, IdCosteConceptoDestino, TiempoMinimo",
 				"SELECT e.Codigo, 0, IdCosteConceptoOrigen, IdCosteConceptoDestino, TiempoMinimo FROM PERFILES_COMP_EQ" +
-					"{0} o INNER JOIN EMPLEADOS{0} e ON o.IdPerfil = e.Codigo WHERE o.IdPerfil = '{1}' AND e.IdPerfil = o.IdPerfil AND o.Publico = 1",
+					"{0} o INNER JOIN EMPLEADOS{0} e ON e.IdPerfil = o.IdPerfil WHERE o.IdPerfil = '{1}' AND o.Publico = 1",
 				new[] { companyId, EscapeSql(code) })
 			);
 
@@ -267,7 +267,7 @@ namespace ZallaTec
 				"PERFILES_FORZAR_ACCESO{0}",
 				"IdPerfil, Publico, Desde, Hasta, IdTipoDia",
 				"SELECT e.Codigo, 0, o.Desde, o.Hasta, o.IdTipoDia FROM PERFILES_FORZAR_ACCESO" +
-					"{0} o INNER JOIN EMPLEADOS{0} e ON o.IdPerfil = e.Codigo WHERE Codigo = '{1}' AND e.IdPerfil = o.IdPerfil AND o.Publico = 1",
+					"{0} o INNER JOIN EMPLEADOS{0} e ON e.IdPerfil = o.IdPerfil WHERE o.IdPerfil = '{1}' AND o.Publico = 1",
 				new[] { companyId, EscapeSql(code) })
 			);
 
@@ -275,7 +275,7 @@ namespace ZallaTec
 				"PERFILES_INCIDENCIAS{0}",
 				"IdPerfil, Publico, IdIncidencia, Desde, Hasta, IdTipoDia, Tipo",
 				"SELECT e.Codigo, 0, o.IdIncidencia, o.Desde, Hasta, IdTipoDia, Tipo FROM PERFILES_INCIDENCIAS" +
-					"{0} o INNER JOIN EMPLEADOS{0} e ON o.IdPerfil = e.Codigo WHERE o.IdPerfil = '{1}' AND o.Publico = 1",
+					"{0} o INNER JOIN EMPLEADOS{0} e ON e.IdPerfil = o.IdPerfil WHERE o.IdPerfil = '{1}' AND o.Publico = 1",
 				new[] { companyId, EscapeSql(code) })
 			);
 
@@ -283,7 +283,7 @@ namespace ZallaTec
 				"PERFILES_INTERRUPCIONES{0}",
 				"IdPerfil, Publico, IdInterrupcion, IdTipoDia",
 				"SELECT e.Codigo, 0, IdInterrupcion, IdTipoDia FROM PERFILES_INTERRUPCIONES" +
-					"{0} o INNER JOIN EMPLEADOS{0} e ON o.IdPerfil = e.Codigo WHERE o.IdPerfil = '{1}' AND o.Publico = 1",
+					"{0} o INNER JOIN EMPLEADOS{0} e ON e.IdPerfil = o.IdPerfil WHERE o.IdPerfil = '{1}' AND o.Publico = 1",
 				new[] { companyId, EscapeSql(code) })
 			);
 
@@ -291,7 +291,7 @@ namespace ZallaTec
 				"PERFILES_SIN_ACCESO{0}",
 				"IdPerfil, Publico, Desde, Hasta",
 				"SELECT e.Codigo, 0, o.Desde, o.Hasta FROM PERFILES_SIN_ACCESO{0} o INNER JOIN EMPLEADOS" +
-					"{0} e ON o.IdPerfil = e.Codigo WHERE o.IdPerfil = '{1}' AND e.IdPerfil=o.IdPerfil",
+					"{0} e ON e.IdPerfil = o.IdPerfil WHERE o.IdPerfil = '{1}'",
 				new[] { companyId, EscapeSql(code) })
 			);
 
@@ -299,7 +299,7 @@ namespace ZallaTec
 				"PERFILES_SALDOS{0}",
 				"IdPerfil, Publico, IdAcumulador, VecesPermitidas, TiempoPermitido, Periodo, Anho",
 				"SELECT e.Codigo, 0, o.IdAcumulador, VecesPermitidas, TiempoPermitido, Periodo, Anho FROM " +
-					"PERFILES_SALDOS{0} o INNER JOIN EMPLEADOS{0} e ON o.IdPerfil = e.Codigo WHERE o.IdPerfil='{1}' AND e.IdPerfil=o.IdPerfil",
+					"PERFILES_SALDOS{0} o INNER JOIN EMPLEADOS{0} e ON e.IdPerfil = o.IdPerfil WHERE o.IdPerfil='{1}'",
 				new[] { companyId, EscapeSql(code) })
 			);
 
@@ -339,11 +339,12 @@ namespace ZallaTec
 
 		protected override bool ExecuteDelete(IDB transaction)
 		{
-			// The result of the base delete is not checked; only the settings delete decides the
-			// returned value.
-			base.ExecuteDelete(transaction);
+			// The settings delete runs only if the base delete succeeded.
+			bool correct = base.ExecuteDelete(transaction);
 
-			return m_profileSettingsControl.DeleteProfileData(transaction);
+			if (correct)
+				correct = m_profileSettingsControl.DeleteProfileData(transaction);
+			return correct;
 		}
 
 		protected override bool ReadData(IDB dr)
