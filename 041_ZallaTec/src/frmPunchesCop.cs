@@ -219,11 +219,11 @@ namespace ZallaTec
             }
             iDB.CloseReader();
             // A user limited to their own records has From fixed to their code and both combos
-            // disabled. To keeps whatever index it had, normally "None", which narrows the range
-            // to that one employee.
+            // disabled. To is set to "None", which narrows the range to that one employee.
             if (FormattedFormTemplate.ComboManager.CanOnlySeeMyself)
             {
                 this.cmbEmployeeFrom.SelectItem(ActivePrivileges.EmployeeCode);
+                this.cmbEmployeeTo.SelectedIndex = 0;
                 this.cmbEmployeeFrom.Enabled = false;
                 this.cmbEmployeeTo.Enabled = false;
             }
@@ -346,17 +346,17 @@ namespace ZallaTec
                 }
                 this.RaiseProgressChanged(false, i + 1);
             }
+            // If the commit fails, the transaction is rolled back and the failure is reported
+            // at the end instead of the saved and ignored counts.
+            if (returnVal != CommonData.Enterprise.SavePunchResult.UnknownError && !this.copFile.Manager.CommitTransacion())
+            {
+                this.copFile.Manager.RollbackTransacion();
+                returnVal = CommonData.Enterprise.SavePunchResult.UnknownError;
+            }
             // On UnknownError nothing is committed, no employees are reprocessed, and the rows
             // stay in the grid. The error is reported at the end instead.
             if (returnVal != CommonData.Enterprise.SavePunchResult.UnknownError)
             {
-
-                // If the commit fails, the transaction is rolled back, but the saved and ignored
-                // counts below are still reported.
-                if (!this.copFile.Manager.CommitTransacion())
-                {
-                    this.copFile.Manager.RollbackTransacion();
-                }
 
                 string message = string.Format(Idioma.MessageBoxText.ChecksSaved, count.ToString());
 
