@@ -188,7 +188,7 @@ namespace ZallaTec
     ///   Modifica los pases seleccionados con la información recogida en la ventana.
     /// </summary>
     /// <param name="punches">Lista de pases a modificar.</param>
-    private void ModifyPunches(List<SimplePunch> punches)
+    private bool ModifyPunches(List<SimplePunch> punches)
     {
       TimeSpan correction;
 
@@ -270,6 +270,8 @@ namespace ZallaTec
           db.RollbackTransaction();
         }
       }
+
+      return result;
     }
 
     private bool ProcessPunches(List<SimplePunch> punches)
@@ -289,10 +291,12 @@ namespace ZallaTec
 
         if (involvedDates.Length > 0)
         {
-          // One deletion per employee covers the whole span from the earliest to the latest
-          // involved day, including days in between with no shifted punch. The deletion runs
-          // before the per-day processing so those days are rebuilt from scratch.
-          result = punchClosure.DeleteClosure(ClosureOverwrite.DoNotUpdate, employeeId, DateTimeRange.Create(involvedDates.Min(), involvedDates.Max()), VirtualPunches.Delete);
+          // Each involved day is deleted for the employee before the per-day processing, so
+          // those days are rebuilt from scratch.
+          for (int k = 0; k < involvedDates.Length && result; k++)
+          {
+            result = punchClosure.DeleteClosure(ClosureOverwrite.DoNotUpdate, employeeId, DateTimeRange.FromDay(involvedDates[k]), VirtualPunches.Delete);
+          }
         }
 
         for (int j = 0; j < involvedDates.Length && result; j++)
@@ -315,7 +319,7 @@ namespace ZallaTec
 
         if (result)
         {
-          this.ApplyPayrollCompensation(employeeId, punchClosure);
+          result = this.ApplyPayrollCompensation(employeeId, punchClosure);
         }
       }
 
@@ -396,8 +400,7 @@ namespace ZallaTec
       var getIsSuccess = GetPunchesToModify(out var punchesToModify);
       if (getIsSuccess)
       {
-        this.ModifyPunches(punchesToModify);
-        getIsSuccess = ProcessPunches(punchesToModify);
+        getIsSuccess = this.ModifyPunches(punchesToModify) && ProcessPunches(punchesToModify);
       }
 
       if (getIsSuccess)
