@@ -72,13 +72,14 @@ namespace ZallaTec
         #region Constructores
         /// <summary>
         /// Runs while the Designer defaults are still set, so settings read from the database
-        /// overwrite them. Because LoadData runs before m_start and m_dialog are set, any
-        /// CheckedChanged raised by loading m_chkPassLength fires with both flags at their default
-        /// false and can show the password prompts during construction.
+        /// overwrite them. m_start is set before LoadData so that a CheckedChanged raised by
+        /// loading m_chkPassLength is swallowed instead of showing the password prompts during
+        /// construction.
         /// </summary>
         public frmPunchesSettings()
         {
             InitializeComponent();
+            m_start = true;
             LoadData();
             SetUserPrivileges();
             m_start = false;
