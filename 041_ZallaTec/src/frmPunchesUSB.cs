@@ -99,7 +99,11 @@ namespace ZallaTec
         {
             // m_dbUp is set to OK in Import before the worker starts, so Failure here comes from a
             // save or from closure processing.
-            if (m_dbUp == SavePunchResult.Failure)
+            if (e.Error != null)
+            {
+                RaiseNewMessage(e.Error.Message, Orders.Error, true);
+            }
+            else if (m_dbUp == SavePunchResult.Failure)
             {
                 RaiseNewMessage(BD.IDB.Err.Description, Orders.Error, true);
             }
@@ -244,11 +248,11 @@ namespace ZallaTec
                 Application.DoEvents();
                 a = fs.ReadLine();
 
-                // A line shorter than the expected fields leaves the previous line's employee,
-                // device or event values in place, because these variables are only reset once
-                // before the loop.
+                // A line shorter than the expected fields is skipped, so the previous line's
+                // employee, device or event values are never reused.
                 if (!a.StartsWith("CHECKSUM=") &&
-                    !a.StartsWith("SN="))
+                    !a.StartsWith("SN=") &&
+                    a.Split('\t').Length > 5)
                 {
                     string[] words = a.Split('\t');
                     for (int i = 0; i < words.Length; i++)
@@ -342,8 +346,7 @@ namespace ZallaTec
                 dbUp = SavePunchResult.Failure;
 
             // Recalculation runs even after a failed import; in that case bProcRes keeps its value
-            // from an earlier run, and the result then overwrites dbUp, so a previous success can
-            // turn a failed import into OK.
+            // from an earlier run, but a failed import is never turned into OK by the result.
             if (m_punchManager.PunchesSettings.AutomaticClosure)
             {
                 if (dbUp != SavePunchResult.Failure)
@@ -375,7 +378,7 @@ namespace ZallaTec
                 }
                 // With automatic closure, the returned import result reflects processing, not just
                 // saving.
-                dbUp = (bProcRes) ? SavePunchResult.OK : SavePunchResult.Failure;
+                dbUp = (bProcRes && dbUp != SavePunchResult.Failure) ? SavePunchResult.OK : SavePunchResult.Failure;
             }
             return (nRecords);
         }
