@@ -101,7 +101,9 @@ namespace ZallaTec
 						lvColumnas.Items[i].Checked = value[i].Checked;
 						allChecked &= lvColumnas.Items[i].Checked;
 					}
+					chkSelTodos.CheckedChanged -= new System.EventHandler(this.chkSelTodos_CheckedChanged);
 					chkSelTodos.Checked = allChecked;
+					chkSelTodos.CheckedChanged += new System.EventHandler(this.chkSelTodos_CheckedChanged);
 				}
 			}
 		}
