@@ -45,7 +45,7 @@ namespace ZallaTec
         {
             CreateInstance(softwareType);
             Instance.WindowState = FormWindowState.Normal;
-            Instance.Parent = parent;
+            Instance.Owner = parent;
             Instance.Show();
             Instance.Activate();
         }
@@ -166,7 +166,7 @@ namespace ZallaTec
                     {
                         frmCompanies.Open();
                         // The reload passes false, so it cannot prompt again.
-                        result = LoadCompanies(false);
+                        return LoadCompanies(false);
                     }
                     else
                     {
