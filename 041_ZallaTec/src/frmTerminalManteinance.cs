@@ -166,7 +166,7 @@ namespace ZallaTec
             // looked up, so only one row is ever locked out at a time.
             if (terminalId != -1)
             {
-                tmAvailable[terminalId, 0].Checked = true;
+                tmAvailable[terminalId, 0].Checked = false;
                 tmAvailable[terminalId, 0].Editable = true;
             }
 
@@ -249,10 +249,11 @@ namespace ZallaTec
             for (int i = 0; i < devices.Count; i++)
             {
                 Application.DoEvents();
-                // Every device gets the same list object. The per-device result of LoadEmployees
-                // is ignored, so this method always returns true.
+                // Every device gets the same list object. A failure on any device makes this
+                // method return false.
                 devices[i].EmployeesToUpdate = backupDataList;
-                devices[i].LoadEmployees();
+                if (!devices[i].LoadEmployees().Ok)
+                    result = false;
             }
 
 			return result;
@@ -483,7 +484,7 @@ namespace ZallaTec
             for (int j = 0; j < curEmployee.Faces.Count && res; j++)
             {
                 FaceTemplate face = curEmployee.Faces[j];
-                res = m_biometryDbManager.DeleteInsert(curEmployee.Code, face);
+                res = m_biometryDbManager.DeleteInsert(curEmployee.Code.PadLeft(CodeLengths.EmployeeId, '0'), face);
             }
             return res;
         }
@@ -752,6 +753,8 @@ namespace ZallaTec
             if (devices != null && devices.Count != 0)
             {
                 ok = RestoreBackup(devices, employees);
+                if (!ok)
+                    message = MessageBoxTexts.RestorationCommError;
             }
             else
                 message = MessageBoxTexts.NoDevicesSelected;
