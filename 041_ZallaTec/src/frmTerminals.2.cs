@@ -195,10 +195,10 @@ namespace ZallaTec {
         /// </summary>
         private void PerformDeviceAutoDetectionWithWaitWindow() {
             int port = GetDevicePort();
-            string ip = GetDeviceIP();
             int id = m_txtCode.Text.ToInt();
             bool useEthernet = m_rbEthernet.Checked;
             try {
+                string ip = GetDeviceIP();
                 DrasaNix.WaitWindow.Show(DetectDeviceModel, Idioma.MessageBoxText.DetectingDevices,
                     new object[] { new Communication.AutoDetectDevices.DeviceToDetect { DeviceID = id, DeviceIP = ip, DevicePort = port, UseEthernet = useEthernet } });
             }
@@ -482,7 +482,7 @@ namespace ZallaTec {
                         m_tmBells[e.Row, 6].Enabled = ((m_tmBells[e.Row, 5].Text) != string.Empty);
                         for (int j = 1; j < 6; j++) {
                             m_tmBells[e.Row + 1, j].Data = m_tmBells[e.Row + 1, j + 1].Data;
-                            m_tmBells[e.Row + 1, j].Enabled = (m_tmBells[e.Row + 1, e.Column - 1].Text != string.Empty);
+                            m_tmBells[e.Row + 1, j].Enabled = (m_tmBells[e.Row + 1, j - 1].Text != string.Empty);
                         }
                         m_tmBells[e.Row + 1, 1].Enabled = (m_tmBells[e.Row, 6].Data != null);
                         m_tmBells[e.Row + 1, 6].Data = null;
@@ -497,7 +497,7 @@ namespace ZallaTec {
         /// leave the day's bells in the same packed layout.
         /// </summary>
         private void m_lvBells_CellKeyDown(object sender, XPTable.Events.CellKeyEventArgs e) {
-            if (e.KeyData == Keys.Delete) {
+            if (e.KeyData == Keys.Delete && e.Column > 0) {
                 bool row1 = e.Row % 2 == 0;
                 for (int j=e.Column;j<6;j++) {
                     m_tmBells[e.Row, j].Data = m_tmBells[e.Row, j + 1].Data;
@@ -511,7 +511,7 @@ namespace ZallaTec {
                     m_tmBells[e.Row, 6].Enabled = (m_tmBells[e.Row, 5].Text != string.Empty);
                     for (int j = 1; j < 6; j++) {
                         m_tmBells[e.Row + 1, j].Data = m_tmBells[e.Row + 1, j + 1].Data;
-                        m_tmBells[e.Row + 1, j].Enabled = (m_tmBells[e.Row + 1, e.Column - 1].Text != string.Empty);
+                        m_tmBells[e.Row + 1, j].Enabled = (m_tmBells[e.Row + 1, j - 1].Text != string.Empty);
                     }
                     m_tmBells[e.Row + 1, 1].Enabled = (m_tmBells[e.Row, 6].Data != null);
                     m_tmBells[e.Row + 1, 6].Data = null;
