@@ -361,7 +361,10 @@ namespace ZallaTec
                 form.terminalDescription = m_txtDescription.Text;
                 form.LoadData();
                 frmTerminalsCopy.Open();
-                MdiParent.Activate();
+                if (MdiParent != null)
+                {
+                    MdiParent.Activate();
+                }
             }
         }
 
@@ -598,7 +601,7 @@ namespace ZallaTec
                 DrasaNix.Template.newTerminal = true;
             }
 
-            if (m_chkPushEnabled.Checked && !string.IsNullOrEmpty(m_txtSerial.Text))
+            if (m_rbEthernet.Checked && m_chkPushEnabled.Checked && !string.IsNullOrEmpty(m_txtSerial.Text))
             {
                 AddOrUpdateDeviceLocator();
             }
