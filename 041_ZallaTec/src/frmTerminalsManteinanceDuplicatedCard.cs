@@ -133,6 +133,7 @@ namespace ZallaTec
 				if (idb.Read())
 				{
 					this.m_txtOldEmployeeCard.SetError(string.Format(Idioma.Miscelanea.CardAlreadyInUse, this.m_txtOldEmployeeCard.Text, idb.GetString("Codigo")));
+					result = false;
 				}
 				idb.CloseReader();
 				// Both employees of the conflict are excluded, since either may hold the new card
@@ -148,6 +149,7 @@ namespace ZallaTec
 				{
 					string value = global::NorreTra.IEmployeeManager.ParseEmployeeName(idb.GetString("Nombre"), idb.GetString("Apellidos"));
 					this.m_txtNewEmployeeCard.SetError(string.Format(Idioma.Miscelanea.CardAlreadyInUse, this.m_txtNewEmployeeCard.Text, idb.GetString("Codigo"), value));
+					result = false;
 				}
 				idb.CloseReader();
 			}
