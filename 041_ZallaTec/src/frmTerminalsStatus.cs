@@ -170,7 +170,8 @@ namespace ZallaTec
                 m_devRows.Add(row);
 
                 //Añadir una a una en el control
-                lvDevices.TableModel.Rows.AddRange(m_devRows.ToArray());
+                Row[] rows = m_devRows.ToArray();
+                this.Invoke(new AddRowsHandler(delegate { lvDevices.TableModel.Rows.AddRange(rows); }));
                 m_devRows.Clear();
             }
         }
