@@ -422,8 +422,8 @@ namespace ZallaTec
 					string.Format("Codigo = '{0}' AND IdTerminal = '{1}'", EscapeSql(code), EscapeSql(terminalId)));
 			}
 
-            // The value returned comes from the base class, not from the steps above.
-            return base.ExecuteDelete(transaction);
+            // False is returned when any step above failed; otherwise the base class result.
+            return error && base.ExecuteDelete(transaction);
 		}
         //--------------------------------
 
