@@ -398,7 +398,7 @@ namespace ZallaTec
 				item2 = codigo + "-" + descripcion;
 
 				// A schedule already shown in column 0 of any row is not offered again.
-				if (e.Column == 0 && m_tmRotatives.Rows.IndexOf(item2, 0) == -1)
+				if (e.Column != 0 || m_tmRotatives.Rows.IndexOf(item2, 0) == -1)
 				{
 					editor.AddItem(codigo, item2);
 				}
