@@ -725,7 +725,7 @@ namespace ZallaTec
             // A day shift must fit inside the day limits: lower limit no later than the early
             // entry, and late exit no later than the upper limit. The exit must lie between the
             // early and late exit limits.
-            if (m_udLateExit1.Value >= m_udExit1.Value && m_udExit1.Value <= m_udLateExit1.Value && m_udLateExit1.Value >= m_udEarlyExit1.Value
+            if (m_udLateExit1.Value >= m_udExit1.Value && m_udExit1.Value >= m_udEarlyExit1.Value && m_udLateExit1.Value >= m_udEarlyExit1.Value
                 && m_udUpperLimit.Value >= m_udLateExit1.Value && m_udLowerLimit.Value <= m_udEarlyEntry1.Value && m_udEntry1.Value <= m_udLateEntry1.Value)
             {
                 valid = true;
@@ -738,13 +738,13 @@ namespace ZallaTec
                     valid = false;
 
                     // The second session must start after the first exit and end after its own
-                    // entry. Each limit test joins its two bounds with ||, so one satisfied bound
-                    // is enough.
+                    // entry. Each limit test joins its two bounds with &&, so both bounds must
+                    // be satisfied.
                     if (m_udExit2.Value > m_udEntry2.Value && m_udExit1.Value < m_udEntry2.Value)
                     {
-                        if (m_udEntry2.Value >= m_udEarlyEntry2.Value || m_udEntry2.Value <= m_udLateEntry2.Value)
+                        if (m_udEntry2.Value >= m_udEarlyEntry2.Value && m_udEntry2.Value <= m_udLateEntry2.Value)
                         {
-                            if (m_udExit2.Value >= m_udEarlyExit2.Value || m_udExit2.Value <= m_udLateExit2.Value)
+                            if (m_udExit2.Value >= m_udEarlyExit2.Value && m_udExit2.Value <= m_udLateExit2.Value)
                             {
                                 valid = true;
                             }
