@@ -401,7 +401,7 @@ namespace ZallaTec
 			string szProfileId = EscapeSql(code);
 			IDB db = IDB.Create();
 			bool bResult = true;
-			bResult = IDB.Delete("PERFILES_ACCESOS[c]", "Publico=0 AND IdPerfil = '" + szEmployeeId + "'");
+			bResult = db.TransactionDelete("PERFILES_ACCESOS[c]", "Publico=0 AND IdPerfil = '" + szEmployeeId + "'");
 
 			if (bResult)
 				bResult = db.TransactionDelete("PERFILES_COSTES[c]", "Publico=0 AND IdPerfil = '" + szEmployeeId + "'");
@@ -535,7 +535,8 @@ namespace ZallaTec
 							szMsg = MessageBoxText.CalendarApplied;
 							// Applying a calendar discards the employee's private days. Those are
 							// the rows with Publico=0 whose IdCalendario is the employee code.
-							bResult = IDB.Delete("CALENDARIO[c]", "IdCalendario = '" + EscapeSql(m_tmItems[i, 0].Text) + "' AND Publico = 0");
+							if (bResult)
+								bResult = IDB.Delete("CALENDARIO[c]", "IdCalendario = '" + EscapeSql(m_tmItems[i, 0].Text) + "' AND Publico = 0");
 							continue;
 						case AssignItem.Workday:
 							szMsg = MessageBoxText.WorkdayAssigned;
@@ -562,7 +563,8 @@ namespace ZallaTec
 							}
 							else
 							{
-                                bResult = ApplyProfile(m_tmItems[i, 0].Text);
+                                if (bResult)
+                                    bResult = ApplyProfile(m_tmItems[i, 0].Text);
 
 								// Se aplican la configuracion del perfil al empleado
 								szMsg = MessageBoxText.ProfileApplied;
