@@ -206,7 +206,7 @@ namespace PushSDK
 
         internal Device(SoftwareType softwareType, string serial, string deviceId, IPushSDKHandler handler,
             bool enablePush, bool isUnknown)
-            : base(handler.Software)
+            : base(softwareType)
         {
             this.ConferIdentity(serial, deviceId, (string)null);
             // Falls back to 0 when no push protocol version is registered for this serial.
