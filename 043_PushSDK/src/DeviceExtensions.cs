@@ -244,9 +244,9 @@ namespace PushSDK
         private static bool IsUfaceDevice(this Options options)
         {
             Option platform = options[OptionType.Platform], faceFunction = options[OptionType.FaceFunction], faceVersion = options[OptionType.FaceVersion];
-            // This reads faceVersion.Value without a null check, so a ZMM220_TFT with face
-            // function on and no FaceVersion option would throw.
-            return platform.Value == "ZMM220_TFT" && faceFunction != null && faceFunction.Value.ToBool() && faceVersion.Value == "7";
+            // A ZMM220_TFT with face function on and no FaceVersion option is not treated as a
+            // UFACE device.
+            return platform.Value == "ZMM220_TFT" && faceFunction != null && faceFunction.Value.ToBool() && faceVersion?.Value == "7";
         }
         private static bool IsZLMPlatform(Option platform) => ((IEnumerable<string>)CloudDeviceFamily.ZLM.Labeled().Label.Split(LCommon.Comma)).Contains(platform.Value);
 
