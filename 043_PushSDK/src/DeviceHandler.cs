@@ -68,7 +68,7 @@ namespace PushSDK
         {
             var serial = petition.DeviceSN;
             var pushVersion = DeviceVersionLocator.GetDeviceVersions(serial)?[VersionType.PushProtocol];
-            return GetDevice(serial, pushVersion?.Number ?? 0 );
+            return GetDevice(serial, pushVersion?.Number ?? -1 );
         }
 
         /// <summary>
