@@ -480,7 +480,7 @@ namespace PushSDK {
                 var firmwareVersionOption = options[OptionType.FirmwareVersion];
 
                 if (firmwareVersionOption == null) {
-                    firmwareVersionOption = $"FWVersion{Labels.LCommon.Equal}{status.FingerprintAlgorithm}";
+                    firmwareVersionOption = $"FWVersion{Labels.LCommon.Equal}{status.FirmwareVersion}";
                     OptionsLocator.UpdateOptions(status.SerialNumber,
                         o => o.Update(true, firmwareVersionOption)); // Save option as header firmware version
                 }
