@@ -44,7 +44,7 @@ namespace PushSDK
         /// <see cref="Time"/>
         /// </summary>
         [OptionValidation(typeof(TimeStampValidator), ErrorCodes.BadTimeFormat)]
-        TimeStamp = 6,
+        TimeStamp = 11,
         /// <summary>
         /// An IP address.
         /// </summary>
