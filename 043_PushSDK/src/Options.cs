@@ -78,6 +78,8 @@ namespace PushSDK
 
             Options parsedOptions = Create(deviceSN, new Option[] { });
 
+            bool lastUnknown = false;
+
             for (int i = 0; i < options.Length; i++)
             {
                 string op = options.ElementAt(i);
@@ -92,9 +94,12 @@ namespace PushSDK
                     // The comma split breaks values that contain commas, so the piece is glued
                     // back onto the option before it. This throws if the very first piece is not a
                     // recognised option, because nothing has been added yet.
-                    addedOptions.Last().Value += $"{LCommon.Comma}{op}";
+                    if (!lastUnknown)
+                        addedOptions.Last().Value += $"{LCommon.Comma}{op}";
                     continue;
                 }
+
+                lastUnknown = parsedOption.Unknown;
 
                 // Unknown labels are dropped here, before AddOptions, so they never reach the
                 // collection from a device command.
@@ -267,7 +272,7 @@ namespace PushSDK
                     }
 
                     if (bioFunction)
-                        bioValues[BioDataType.VisibleLightFace] = counters.Faces;
+                        bioValues[BioDataType.VisibleLightFace] = counters.VisibleLightFaces;
                 }
                 else if (supports.Face)
                 {
@@ -518,7 +523,7 @@ namespace PushSDK
         /// <summary>
         /// Categories made up only of None count as no category filter. Inside the filter, a
         /// matching data type or a null criteria admits an option on its own; criteria is applied
-        /// only when data types are given and do not match.
+        /// when data types are absent or do not match.
         /// </summary>
         public IEnumerable<Option> GetOptions(OptionCategory[] categories, OptionDataType[] dataTypes = null, Func<Option, bool> criteria = null)
         {
@@ -540,11 +545,9 @@ namespace PushSDK
                 if (!categoryEnums.Contains(e.Type))
                     return false;
 
-                return dataTypes is null ||
-                       !dataTypes.Any() ||
-                       dataTypes.Contains(e.DataType) ||
-                       criteria is null ||
-                       criteria.Invoke(e);
+                return dataTypes is null || !dataTypes.Any()
+                    ? criteria is null || criteria.Invoke(e)
+                    : dataTypes.Contains(e.DataType) || criteria is null || criteria.Invoke(e);
             });
 
             return resultOptions;
@@ -607,7 +610,7 @@ namespace PushSDK
 
             using (HybridIdentification hybrid = options.GetHybridIdentification())
             {
-                sDKSupports = hybrid[MultiBioType.Identification, MultiBioSubType.Summary, false].AsSupports();
+                sDKSupports = hybrid?[MultiBioType.Identification, MultiBioSubType.Summary, false]?.AsSupports();
 
                 if (sDKSupports is not null)
                     sDKSupports = new SDKSupports(
@@ -635,7 +638,7 @@ namespace PushSDK
 
             using (HybridIdentification hybrid = options.GetHybridIdentification())
             {
-                sDKCounters = hybrid[MultiBioType.Identification, MultiBioSubType.UserBio, false].AsCounters();
+                sDKCounters = hybrid?[MultiBioType.Identification, MultiBioSubType.UserBio, false]?.AsCounters();
 
                 if (sDKCounters != null)
                     sDKCounters = new SDKCounters
