@@ -446,6 +446,7 @@ namespace PushSDK
 
                     var baseFilePath = logFile.NewConnection.GetFullBaseFilePath("yyyyMMdd");
                     var actualFilePath = logFile.NewConnection.GetFullFilePath(UsePlatformModelFolder(logFile), "yyyyMMdd");
+                    string baseFileToDelete = null;
                     // When the company or platform folder layout gives a different path than the
                     // base one, today's base file is moved into the actual location so a day's
                     // trace stays in a single file.
@@ -454,13 +455,13 @@ namespace PushSDK
                         if (File.Exists(baseFilePath))
                         {
                             // Both files exist, so the base contents are put in front of the new
-                            // message and the base file is deleted. The combined text is then
-                            // appended to the actual file, keeping older entries ahead of newer
-                            // ones.
+                            // message and the base file is deleted once the append succeeds. The
+                            // combined text is then appended to the actual file, keeping older
+                            // entries ahead of newer ones.
                             if (File.Exists(actualFilePath))
                             {
                                 message = File.ReadAllText(baseFilePath) + message;
-                                File.Delete(baseFilePath);
+                                baseFileToDelete = baseFilePath;
                             }
                             else
                             {
@@ -501,6 +502,11 @@ namespace PushSDK
                             // caller's thread when no scheduler exists.
                             Task.Delay(100).Wait();
                         }
+                    }
+
+                    if (success && baseFileToDelete != null)
+                    {
+                        File.Delete(baseFileToDelete);
                     }
                 }
             }
