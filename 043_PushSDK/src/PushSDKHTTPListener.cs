@@ -226,6 +226,7 @@ namespace PushSDK
             // A new token source is created on every start and replaces the previous one.
             // ServerIsUp, the tasks and IsListening all read this field.
             m_cancellationTokenSource = new CancellationTokenSource();
+            m_stopEvent.Reset();
 
             switch (Software)
             {
@@ -283,8 +284,8 @@ namespace PushSDK
             // The token is cancelled before the stop event is signalled, so ServerIsUp already
             // returns false when the loop wakes.
             m_cancellationTokenSource?.Cancel();
-            // m_stopEvent is a manual-reset event and nothing here resets it. Once it is set, any
-            // later Listen loop leaves on its first wait.
+            // m_stopEvent is a manual-reset event; StartListening resets it before a new Listen
+            // loop runs.
             m_stopEvent.Set();
         }
 
@@ -662,7 +663,7 @@ namespace PushSDK
             IPushSDKHandler pusher = null;
             HTTPPetitionResult reply = null;
 
-            bool wasResponseDelivered = false;
+            bool wasResponseDelivered = true;
 
             try
             {
