@@ -175,9 +175,9 @@ namespace PushSDK
             {
                 if (task.Exception != null)
                 {
-                    // On a faulted task, reading task.Result throws again; the error report relies
-                    // on the exception already captured before Result is touched.
-                    ProcessAnalizeError(task.Exception, task.Result, null);
+                    // On a faulted task, reading task.Result throws again; the error report uses
+                    // only the captured exception and no request data.
+                    ProcessAnalizeError(task.Exception, null, null);
                 }
                 CloseResponse(context);
             }
