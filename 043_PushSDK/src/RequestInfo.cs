@@ -324,7 +324,7 @@ namespace PushSDK
             // headers.
             string headersString = ToStringExtensions.IfNullAndQuoted(headers?.AllKeys.Any() == true,
                                                                       string.Join(Environment.NewLine,
-                                                                                  headers?.AllKeys.Select(k => k + "=" + headers.Get(k))),
+                                                                                  headers?.AllKeys.Select(k => k + "=" + headers.Get(k)) ?? Enumerable.Empty<string>()),
                                                                       string.Empty,
                                                                       padding("HEADERS") + ": ",
                                                                       null, null, true);
@@ -336,7 +336,7 @@ namespace PushSDK
 
             string queryString = ToStringExtensions.IfNullAndQuoted(queries?.AllKeys.Any() == true,
                                                                     string.Join(Environment.NewLine,
-                                                                                queries?.AllKeys.Select(k => k + "=" + queries.Get(k))),
+                                                                                queries?.AllKeys.Select(k => k + "=" + queries.Get(k)) ?? Enumerable.Empty<string>()),
                                                                     string.Empty,
                                                                     padding("QUERIES") + ": ",
                                                                     null, null, true);
