@@ -275,8 +275,8 @@ namespace ZallaTec
         /// </summary>
         public static void Open(System.Windows.Forms.Form parent, SoftwareType softwareType)
         {
-            CreateInstance();
             Template.m_softwareType = softwareType;
+            CreateInstance();
             m_instance.WindowState = FormWindowState.Normal;
             m_instance.Owner = parent;
             m_instance.Show();
