@@ -30,7 +30,7 @@ namespace ZallaTec
 
             m_instance.WindowState = System.Windows.Forms.FormWindowState.Normal;
 
-            m_instance.Parent = parent;
+            m_instance.Owner = parent;
 
             m_instance.Show();
             m_instance.Activate();
