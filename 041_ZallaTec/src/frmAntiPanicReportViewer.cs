@@ -360,9 +360,7 @@ namespace ZallaTec
 
         private void m_cmdHtmlExp_Click(object sender, EventArgs e)
         {
-            // The HTML button exports in the ImageEmf format, so its output does not match the
-            // button or its filter.
-            ExportReport(StiExportFormat.ImageEmf, TelneBex.Idioma.Reporte.HtmlExport, this.Text);
+            ExportReport(StiExportFormat.Html, TelneBex.Idioma.Reporte.HtmlExport, this.Text);
         }
 
         private void m_cmdClose_Click(object sender, EventArgs e)

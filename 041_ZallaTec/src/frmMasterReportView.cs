@@ -266,7 +266,7 @@ namespace ZallaTec
 
         private void m_cmdHtmlExp_Click(object sender, EventArgs e)
         {
-            ExportReport(Stimulsoft.Report.StiExportFormat.ImageEmf, TelneBex.Idioma.Reporte.HtmlExport, this.Text);
+            ExportReport(Stimulsoft.Report.StiExportFormat.Html, TelneBex.Idioma.Reporte.HtmlExport, this.Text);
         }
 
         private void m_cmdRtf_Click(object sender, EventArgs e)
