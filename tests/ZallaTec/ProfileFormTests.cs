@@ -136,6 +136,33 @@ namespace Tests.ZallaTec
             }
         }
 
+        /// <summary>
+        /// A profile an employee has, saved and its changes applied to its employees (Yes), gives
+        /// the employee its own copy of the profile's no-access range.
+        /// </summary>
+        [Fact]
+        public void AnAppliedProfileIsCopiedToItsEmployee()
+        {
+            Sql("INSERT INTO PERFILES" + m_company + " (Codigo, Descripcion) VALUES ('000000006', 'Holidays')");
+            Sql("INSERT INTO PERFILES_SIN_ACCESO" + m_company + " (IdPerfil, Publico, Desde, Hasta) VALUES ('000000006', 1, '20260803', '20260814')");
+            Sql("INSERT INTO EMPLEADOS" + m_company + " (Codigo, Nombre, Apellidos, IdPerfil) VALUES ('000000001', 'Ann', 'Smith', '000000006')");
+            using (var host = new MenuHost())
+            {
+                var form = Open(host);
+                try
+                {
+                    Enter(form, "6");
+                    WithMessagesAnswered(() => Field<LiteButton>(form, "m_cmdSave").PerformClick());
+
+                    Assert.Equal(1L, Count("SELECT COUNT(*) FROM PERFILES_SIN_ACCESO" + m_company + " WHERE IdPerfil = '000000001' AND Publico = 0 AND Desde = '20260803' AND Hasta = '20260814'"));
+                }
+                finally
+                {
+                    form.Close();
+                }
+            }
+        }
+
         private static void On(Control control, string handler, EventArgs e) =>
             typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
 
