@@ -427,6 +427,36 @@ namespace Tests.ZallaTec
         }
 
         /// <summary>
+        /// Punches > Modify punches from its menu item, the closure overwritten: 5 minutes added to
+        /// the punches of 2025-03-03 to 2025-03-05 leave the closed day between, which has no punch
+        /// of its own, closed.
+        /// </summary>
+        [Fact]
+        public void ModifyingPunchesKeepsTheClosureOfTheDayBetween()
+        {
+            Sql("INSERT INTO FICHAJES" + m_company + " (IdEmpleado, Fecha, Hora, FechaOriginal, HoraOriginal, FechaValor, IdTerminal, IdIncidencia, IdIncidenciaOriginal) VALUES ('"
+                + Employee + "', '20250305', '080700', '20250305', '080700', '20250305', '001', '0000', '0000')");
+            Sql("INSERT INTO CIERRE" + m_company + " (IdEmpleado, Fecha, Incidencia, Total, TipoDia, Semana, Mes, Anho, HorasEstandar) VALUES ('" + Employee + "', '20250304', '', 0, 'L', 10, 3, '2025', 540)");
+            var main = global::Tests.ZallaTec.MainWindow.Open(new DbManagerSelector().GetDbManager(Shared.Common.SoftwareType.Enterprise, true, null));
+            Assert.True(main.DbManager.SaveConfiguration<Database.Enterprise.Company.PunchesSettings>(CommonData.Class.CompanyConfiguration.Create(
+                main.DbManager.GetTable<Database.Enterprise.Company.PunchesSettings>().CompanyField, m_company, CommonData.Class.BaseConfiguration.Create("SobreescribirCierre", "1"))), IDB.Err.Description);
+            using (var host = new MenuHost())
+            {
+                Field<ToolStripMenuItem>(main, "m_mnuPunchCorrection").PerformClick();
+                var form = host.Take(frmPunchesModify.GetInstance());
+                Application.DoEvents();
+                Field<LiteDateTimePicker>(form, "m_cmbDateFrom").Value = new DateTime(2025, 3, 3);
+                Field<LiteDateTimePicker>(form, "m_cmbDateTo").Value = new DateTime(2025, 3, 5);
+                Field<LiteTimeSpanUpDown>(form, "m_udCorrection").Value = new TimeSpan(0, 5, 0);
+                WithPunchEditor(null, () => Field<LiteButton>(form, "m_cmdAccept").PerformClick());
+                form.Close();
+            }
+
+            Assert.Equal(new[] { "081200", "081200", "171000" }, Punches());
+            Assert.Equal(1L, Count("SELECT COUNT(*) FROM CIERRE" + m_company + " WHERE IdEmpleado = '" + Employee + "' AND Fecha = '20250304'"));
+        }
+
+        /// <summary>
         /// Punches > Correct punches from its menu item, the days of 2025-03-03 sought; with a time,
         /// the listed day's Add given a punch at it and Accept; then the windows closed.
         /// </summary>
