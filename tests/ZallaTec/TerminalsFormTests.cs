@@ -200,5 +200,26 @@ namespace Tests.ZallaTec
             Assert.Equal(1, Count($"SELECT COUNT(*) FROM EMPLEADOS_ESTADO{m_company} WHERE IdTerminal = '001' AND Codigo = '000000009' AND Estado = 0"));
             Assert.Equal(1, Count($"SELECT COUNT(*) FROM TERMINALES{m_company}"));
         }
+
+        /// <summary>
+        /// A terminal on a serial port, with push on and its serial number, is saved.
+        /// </summary>
+        [Fact]
+        public void ASerialTerminalWithPushOnIsSaved()
+        {
+            using (var form = OpenForm())
+            {
+                Field<LiteTextBox>(form, "m_txtCode").Text = "1";
+                Raise(form, "m_txtCode_Leave");
+                Field<LiteTextBox>(form, "m_txtDescription").Text = "Door";
+                Field<RadioButton>(form, "m_rbSerial").Checked = true;
+                Field<LiteComboBox>(form, "m_cmbModel").SelectItem("1");
+                Field<LiteCheckBox>(form, "m_chkPushEnabled").Checked = true;
+                Field<LiteTextBox>(form, "m_txtSerial").Text = "SN1";
+                Field<LiteComboBox>(form, "m_cmbUtc").SelectItem("2");
+                Save(form);
+            }
+            Assert.Equal(1, Count($"SELECT COUNT(*) FROM TERMINALES{m_company} WHERE Codigo = '001' AND NumeroSerie = 'SN1'"));
+        }
     }
 }
