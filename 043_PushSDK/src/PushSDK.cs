@@ -555,6 +555,7 @@ namespace PushSDK
 
                             var baseFilePath = logFile.NewConnection.GetFullBaseFilePath("yyyyMMdd");
                             var actualFilePath = logFile.NewConnection.GetFullFilePath(UsePlatformModelFolder(logFile), "yyyyMMdd");
+                            string baseFileToDelete = null;
                             if (baseFilePath != actualFilePath)
                             {
                                 if (File.Exists(baseFilePath))
@@ -562,7 +563,7 @@ namespace PushSDK
                                     if (File.Exists(actualFilePath))
                                     {
                                         message = File.ReadAllText(baseFilePath) + message;
-                                        File.Delete(baseFilePath);
+                                        baseFileToDelete = baseFilePath;
                                     }
                                     else
                                     {
@@ -576,6 +577,11 @@ namespace PushSDK
                             using (StreamWriter sw = System.IO.File.AppendText(actualFilePath))
                             {
                                 sw.WriteLine(message);
+                            }
+
+                            if (baseFileToDelete != null)
+                            {
+                                File.Delete(baseFileToDelete);
                             }
                         }
                     }
