@@ -192,6 +192,29 @@ namespace Tests.PushSDK
         }
 
         [Fact]
+        public void Listener_StoppedAndStartedAgain_AnswersTheTerminal()
+        {
+            var states = new ConcurrentQueue<bool>();
+            void OnState(object sender, bool listening) => states.Enqueue(listening);
+            m_listener.Listener.InitializationSuccessEvent += OnState;
+            try
+            {
+                m_listener.Listener.StopListening();
+                // The listening loop closes the port on its own thread.
+                Thread.Sleep(500);
+                m_listener.Listener.StartListening();
+                Assert.True(PushListenerFixture.Next(states));
+
+                Assert.Equal("OK", m_listener.Send("GET", "iclock/getrequest?SN=" + PushListenerFixture.Serial).Body);
+                Assert.True(m_listener.Listener.IsListening);
+            }
+            finally
+            {
+                m_listener.Listener.InitializationSuccessEvent -= OnState;
+            }
+        }
+
+        [Fact]
         public void UnknownPath_IsRefusedAsNotImplemented()
         {
             var (status, _) = m_listener.Send("POST", "iclock/nosuchpath?SN=" + PushListenerFixture.Serial, "garbage\n");
