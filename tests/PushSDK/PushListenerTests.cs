@@ -183,6 +183,16 @@ namespace Tests.PushSDK
         }
 
         [Fact]
+        public void CommandRequest_WithTheTerminalsInfo_IsAnsweredOKAndKeepsItsFirmware()
+        {
+            var (status, body) = m_listener.Send("GET", "iclock/getrequest?SN=" + PushListenerFixture.Serial + "&INFO=Ver%206.60%20Apr%2028%202017,2,1,4,192.168.1.201,10,7,0,0,111");
+
+            Assert.Equal(HttpStatusCode.OK, status);
+            Assert.Equal("OK", body);
+            Assert.Equal("Ver 6.60 Apr 28 2017", DeviceStatusLocator.GetDeviceStatus(PushListenerFixture.Serial).FirmwareVersion);
+        }
+
+        [Fact]
         public void CommandResults_AreAcknowledged()
         {
             var (status, body) = m_listener.Send("POST", "iclock/devicecmd?SN=" + PushListenerFixture.Serial, "ID=1&Return=0&CMD=DATA\n");
