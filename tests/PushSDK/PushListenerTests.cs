@@ -185,7 +185,7 @@ namespace Tests.PushSDK
         [Fact]
         public void CommandRequest_WithTheTerminalsInfo_IsAnsweredOKAndKeepsItsFirmware()
         {
-            var (status, body) = m_listener.Send("GET", "iclock/getrequest?SN=" + PushListenerFixture.Serial + "&INFO=Ver%206.60%20Apr%2028%202017,2,1,4,192.168.1.201,10,7,0,0,111");
+            var (status, body) = m_listener.Send("GET", "iclock/getrequest?SN=" + PushListenerFixture.Serial + "&INFO=Ver%206.60%20Apr%2028%202017,2,1,4,127.0.0.1,10,7,0,0,111");
 
             Assert.Equal(HttpStatusCode.OK, status);
             Assert.Equal("OK", body);
