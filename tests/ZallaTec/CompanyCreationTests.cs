@@ -80,7 +80,7 @@ namespace Tests.ZallaTec
             Assert.Equal(before, Configuration());
             // No exception came from any window.
             // What the starts said, in their order: no exception came from any window. (The password
-            // window's plain layout, issue 28's, gives its group no size yet: what its painting
+            // window's plain layout gives its group no size yet: what its painting
             // raises is left out here.)
             Assert.Equal(new[] { global::NorreTra.Idioma.DBConfigTexts.ConfigSaved, Text("NoRoot"), Text("MustChooseCompany"), Text("NoCompany"), Text("CloseApplication") },
                 first.Messages.Where((message, i) => first.MessageWindows[i] != typeof(frmPrivilegesPassword)));

@@ -61,7 +61,7 @@ namespace Tests.ZallaTec
             Assert.Equal(DialogResult.OK, m_start.Login);
             Assert.Equal("admin", UserInfo.User);
             // What the start said, in its order: no exception came from any window. (The password
-            // window's plain layout, issue 28's, gives its group no size yet: what its painting
+            // window's plain layout gives its group no size yet: what its painting
             // raises is left out here.)
             Assert.Equal(new[] { global::NorreTra.Idioma.DBConfigTexts.ConfigSaved, Text("NoRoot"), global::NorreTra.Idioma.GeneralTexts.InvalidIdPwd,
                 Text("MustChooseCompany"), Text("NoCompany"), Text("CloseApplication"), global::NorreTra.Idioma.GeneralTexts.NoCompany },
