@@ -39,11 +39,11 @@ namespace ZallaTec
     private void LoadData(BD.IDB dr, bool clearScreen)
     {
       loading = true;
-      bool flag = !dr.HasErrors;
+      bool loaded = !dr.HasErrors;
       UseWaitCursor = true;
       m_currentHiringDismissals = DateTime.Today;
       m_lastHiringDismissals = DateTime.Today;
-      if (flag)
+      if (loaded)
       {
         tmEmployees.Selections.Clear();
         if (dr.Read())
@@ -98,11 +98,11 @@ namespace ZallaTec
             Photo.Image = BlankImage;
           code = txtCode.Text;
           newRecord = false;
-          int num = tmEmployees.Rows.IndexOf(dr.GetString("Codigo"), 0);
-          if (num != -1)
+          int rowIndex = tmEmployees.Rows.IndexOf(dr.GetString("Codigo"), 0);
+          if (rowIndex != -1)
           {
-            tmEmployees.Selections.SelectRow(num);
-            tmEmployees.Table.EnsureVisible(num, 0);
+            tmEmployees.Selections.SelectRow(rowIndex);
+            tmEmployees.Table.EnsureVisible(rowIndex, 0);
           }
           m_terminalInfo.Alias = dr.GetString("Alias");
           m_terminalInfo.Password = dr.GetString("Password");
@@ -112,24 +112,24 @@ namespace ZallaTec
           curPrivileges = m_terminalInfo.Privileges;
           curCard = txtCard.Text;
           m_cmdAnnualView.Enabled = true;
-          flag = m_profileSettingsControl.LoadProfileData(code, cmbProfile.SelectedKey, false);
-          if (flag)
-            flag = LoadCalendarData(false);
-          if (flag)
-            flag = LoadExpectedTime();
-          if (flag)
-            flag = LoadHiringDismissal();
-          if (flag)
-            flag = m_fingerprintModel.LoadEmployeesFingerprints(code);
-          if (flag)
-            flag = m_fingerprintModel.SetFingerprintsToDelete(Template.companyId);
-          if (flag)
+          loaded = m_profileSettingsControl.LoadProfileData(code, cmbProfile.SelectedKey, false);
+          if (loaded)
+            loaded = LoadCalendarData(false);
+          if (loaded)
+            loaded = LoadExpectedTime();
+          if (loaded)
+            loaded = LoadHiringDismissal();
+          if (loaded)
+            loaded = m_fingerprintModel.LoadEmployeesFingerprints(code);
+          if (loaded)
+            loaded = m_fingerprintModel.SetFingerprintsToDelete(Template.companyId);
+          if (loaded)
           {
             m_terminalInfo.LoadBiometriesInfo(code);
-            flag = m_fingerprintModel.LoadEmployeesBiometries(code);
+            loaded = m_fingerprintModel.LoadEmployeesBiometries(code);
           }
-          if (flag)
-            flag = m_fingerprintModel.SetBiometriesToDelete(Template.companyId);
+          if (loaded)
+            loaded = m_fingerprintModel.SetBiometriesToDelete(Template.companyId);
           m_terminalInfo.PaintFingerprints();
           if (lvItems.SelectedItems.Length > 0 && code != lvItems.SelectedItems[0].Cells[0].Text)
             lvItems.TableModel.Selections.Clear();
@@ -160,7 +160,7 @@ namespace ZallaTec
             break;
         }
       }
-      if (!flag)
+      if (!loaded)
         MessageBox.Show(BD.IDB.Err.Description, Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
       dr.CloseReader();
       UseWaitCursor = false;
@@ -169,19 +169,19 @@ namespace ZallaTec
 
     private bool LoadHiringDismissal()
     {
-      int num = 0;
+      int rowIndex = 0;
       BD.IDB idb = BD.IDB.Create();
       tmHiringsDismissals.Rows.Clear();
-      idb.Query(string.Format("SELECT Fecha FROM EMPLEADOS_ALTABAJA{0} WHERE IdEmpleado = '{1}' ORDER BY Fecha ASC", (object) Template.companyId, (object) EscapeSqlValue(code)));
+      idb.Query(string.Format("SELECT Fecha FROM EMPLEADOS_ALTABAJA{0} WHERE IdEmpleado = '{1}' ORDER BY Fecha ASC", Template.companyId, EscapeSqlValue(code)));
       while (idb.Read())
       {
         DateTime dateTime = Conversor.StringToDate(idb.GetString("Fecha"));
-        Row row = new Row(new Cell[] { new Cell((object) dateTime), new Cell(string.Empty, (Image) Resources.add_button), new Cell(num % 2 == 0 ? Miscelanea.Hired : Miscelanea.Dismissed, (Image) (num % 2 == 0 ? Resources.cliente_alta : Resources.cliente_baja)), new Cell(string.Empty, (Image) Resources.del_button) });
+        Row row = new Row(new Cell[] { new Cell((object) dateTime), new Cell(string.Empty, Resources.add_button), new Cell(rowIndex % 2 == 0 ? Miscelanea.Hired : Miscelanea.Dismissed, rowIndex % 2 == 0 ? Resources.cliente_alta : Resources.cliente_baja), new Cell(string.Empty, Resources.del_button) });
         row.Cells[1].Enabled = false;
         row.Cells[3].Enabled = false;
         row.Cells.Add(new Cell(string.Empty));
         tmHiringsDismissals.Rows.Add(row);
-        ++num;
+        ++rowIndex;
         if (dateTime <= DateTime.Today)
           m_lastHiringDismissals = Conversor.StringToDate(idb.GetString("Fecha"));
       }
@@ -202,9 +202,9 @@ namespace ZallaTec
       BD.IDB idb = BD.IDB.Create();
       string dbQuery;
       if (!isPublic)
-        dbQuery = string.Format("SELECT Fecha, IdTipoDia, IdVariante, IdIncidencia, IdHorario, TipoVariante, Observaciones FROM CALENDARIO{0} WHERE Fecha LIKE '{2}%' AND ((IdCalendario='{1}' AND Publico = 0) OR (IdCalendario = '{3}' AND Publico = 1 AND (Fecha NOT IN (SELECT Fecha FROM CALENDARIO{0} WHERE IdCalendario = '{1}' AND Publico = 0)))) ORDER BY Fecha", (object) Template.companyId, (object) EscapeSqlValue(code), (object) EscapeSqlValue(year), (object) EscapeSqlValue(cmbCalendar.SelectedKey));
+        dbQuery = string.Format("SELECT Fecha, IdTipoDia, IdVariante, IdIncidencia, IdHorario, TipoVariante, Observaciones FROM CALENDARIO{0} WHERE Fecha LIKE '{2}%' AND ((IdCalendario='{1}' AND Publico = 0) OR (IdCalendario = '{3}' AND Publico = 1 AND (Fecha NOT IN (SELECT Fecha FROM CALENDARIO{0} WHERE IdCalendario = '{1}' AND Publico = 0)))) ORDER BY Fecha", Template.companyId, EscapeSqlValue(code), EscapeSqlValue(year), EscapeSqlValue(cmbCalendar.SelectedKey));
       else
-        dbQuery = string.Format("SELECT Fecha, IdTipoDia, IdVariante, IdIncidencia, IdHorario, TipoVariante, Observaciones FROM CALENDARIO{0} WHERE IdCalendario='{1}' AND Fecha LIKE '{2}%' AND Publico = 1 ORDER BY Fecha", (object) Template.companyId, (object) EscapeSqlValue(cmbCalendar.SelectedKey), (object) EscapeSqlValue(year));
+        dbQuery = string.Format("SELECT Fecha, IdTipoDia, IdVariante, IdIncidencia, IdHorario, TipoVariante, Observaciones FROM CALENDARIO{0} WHERE IdCalendario='{1}' AND Fecha LIKE '{2}%' AND Publico = 1 ORDER BY Fecha", Template.companyId, EscapeSqlValue(cmbCalendar.SelectedKey), EscapeSqlValue(year));
       idb.Query(dbQuery);
       m_calendarState.m_days.Clear();
       Calendar.AllDaysInfo.Clear();
@@ -244,7 +244,7 @@ namespace ZallaTec
       idb.Query("SELECT Mes, Total FROM EMPLEADOS_HORAS_ESTANDAR" + Template.companyId + " WHERE IdEmpleado = '" + EscapeSqlValue(code) + "' AND Anho = '" + EscapeSqlValue(m_cmbPlannedHoursYear.Text) + "'");
       NewExpectedTime(false);
       while (idb.Read())
-        tmExpectedTime[idb.GetInt("Mes") - 1, 1].Data = (object) Conversor.MinutesToTime((long) idb.GetInt("Total"));
+        tmExpectedTime[idb.GetInt("Mes") - 1, 1].Data = Conversor.MinutesToTime(idb.GetInt("Total"));
       idb.CloseReader();
       return !idb.HasErrors;
     }
@@ -337,9 +337,9 @@ namespace ZallaTec
       tmHiringsDismissals.Rows.Clear();
       if (cleanAll)
         return;
-      Row row = new Row(new Cell[] { new Cell((string) null), new Cell(string.Empty, (Image) Resources.add_button), new Cell(Miscelanea.Hired, (Image) Resources.cliente_alta), new Cell(string.Empty, (Image) Resources.del_button) });
+      Row row = new Row(new Cell[] { new Cell((string) null), new Cell(string.Empty, Resources.add_button), new Cell(Miscelanea.Hired, Resources.cliente_alta), new Cell(string.Empty, Resources.del_button) });
       if (newRecord)
-        row.Cells[0].Data = (object) DateTime.Now;
+        row.Cells[0].Data = DateTime.Now;
       row.Cells[1].Enabled = true;
       row.Cells[3].Enabled = false;
       tmHiringsDismissals.Rows.Add(row);
@@ -349,7 +349,7 @@ namespace ZallaTec
     {
       if (!m_userInfo.HasValue)
         return false;
-      bool flag = true;
+      bool duplicated = true;
       CompanyGroupConfiguration companyGroupConfiguration = CompanyGroupConfiguration.CreateFilter(Template.companyId, new GroupConfiguration[1]
       {
         GroupConfiguration.CreateQueryFilter((object) m_userInfo.Value.TemplateCode, (string) null, (string) null)
@@ -358,12 +358,12 @@ namespace ZallaTec
       long[] groups = ((IEnumerable<GroupConfiguration>) groupConfiguration).Where<GroupConfiguration>(g => g.Nombre == "employee" && (string) g.Valor != code).Select<GroupConfiguration, long>(g => g.Grupo.ToString().ToLong()).Distinct<long>().ToArray<long>();
       if (groups.Length == 0)
         return false;
-      long num = BD.IDB.Scalar("SELECT COUNT(*) FROM users u WHERE u.namehash = '" + Encryption.Hash(m_userInfo.Value.UserName) + "' AND u.companyId = '" + Template.companyId + "' AND u.id IN(" + string.Join<long>(",", groups) + ")");
-      if (num == -1L)
+      long userCount = BD.IDB.Scalar("SELECT COUNT(*) FROM users u WHERE u.namehash = '" + Encryption.Hash(m_userInfo.Value.UserName) + "' AND u.companyId = '" + Template.companyId + "' AND u.id IN(" + string.Join<long>(",", groups) + ")");
+      if (userCount == -1L)
         MessageBox.Show(BD.IDB.Err.Description, Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
-      else if (num == 0L)
-        flag = false;
-      return flag;
+      else if (userCount == 0L)
+        duplicated = false;
+      return duplicated;
     }
 
     private bool IsValidEmployee()
@@ -454,8 +454,8 @@ namespace ZallaTec
       cmbEmployeeInCharge.AddItem(Miscelanea.None, "None");
       while (employeeReader.Read())
       {
-        string str = IEmployeeManager.ParseEmployeeName(employeeReader.GetString("Nombre"), employeeReader.GetString("Apellidos"));
-        this.cmbEmployeeInCharge.AddItem(employeeReader.GetString("Codigo") + " - " + str, employeeReader.GetString("Codigo"));
+        string employeeName = IEmployeeManager.ParseEmployeeName(employeeReader.GetString("Nombre"), employeeReader.GetString("Apellidos"));
+        this.cmbEmployeeInCharge.AddItem(employeeReader.GetString("Codigo") + " - " + employeeName, employeeReader.GetString("Codigo"));
       }
       employeeReader.CloseReader();
       return !employeeReader.HasErrors;
@@ -494,16 +494,16 @@ namespace ZallaTec
 
     private bool LoadDepartments()
     {
-      bool flag = FormattedFormTemplate.ComboManager.FillCombo(cmbDepartment, true, ComboItems.Departments);
-      cmbDepartment.AddItem(string.Format("<" + Miscelanea.Create + ">", (object) Template.departmentLabel.ToLower()), "Create");
-      return flag;
+      bool filled = FormattedFormTemplate.ComboManager.FillCombo(cmbDepartment, true, ComboItems.Departments);
+      cmbDepartment.AddItem(string.Format("<" + Miscelanea.Create + ">", Template.departmentLabel.ToLower()), "Create");
+      return filled;
     }
 
     private bool LoadCenters()
     {
-      bool flag = FormattedFormTemplate.ComboManager.FillCombo(cmbCenter, true, ComboItems.Centers);
-      cmbCenter.AddItem(string.Format("<" + Miscelanea.Create + ">", (object) Template.centerLabel.ToLower()), "Create");
-      return flag;
+      bool filled = FormattedFormTemplate.ComboManager.FillCombo(cmbCenter, true, ComboItems.Centers);
+      cmbCenter.AddItem(string.Format("<" + Miscelanea.Create + ">", Template.centerLabel.ToLower()), "Create");
+      return filled;
     }
   }
 }
