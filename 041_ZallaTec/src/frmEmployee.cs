@@ -316,18 +316,18 @@ namespace ZallaTec
 
         bool ContainsKey(string sz, Queue<KeyValuePair<string, List<DateTime>>> items)
         {
-            bool b = false;
+            bool found = false;
 
             foreach (KeyValuePair<string, List<DateTime>> kvp in items)
             {
                 if (kvp.Key.Equals(sz))
                 {
-                    b = true;
+                    found = true;
                     break;
                 }
             }
 
-            return b;
+            return found;
         }
         #endregion
 
@@ -652,19 +652,19 @@ namespace ZallaTec
         /// </summary>
         private bool SetEmployeeState(IDB transaction, DbRowState state)
         {
-            bool b;
+            bool succeeded;
 
-            b = transaction.TransactionDelete("EMPLEADOS_ESTADO" + Template.companyId,
+            succeeded = transaction.TransactionDelete("EMPLEADOS_ESTADO" + Template.companyId,
                 "Codigo = '" + SqlEscape(code) + "'");
 
             // The terminal's Codigo becomes the IdTerminal column, so the insert copies the
             // current terminal list.
-            if (b)
-                b = transaction.TransactionalNonQuery(
+            if (succeeded)
+                succeeded = transaction.TransactionalNonQuery(
                     "INSERT INTO EMPLEADOS_ESTADO" + Template.companyId + " (Codigo, IdTerminal, Estado) " +
                     string.Format("SELECT '{0}', Codigo, '{1}' FROM TERMINALES{2}", SqlEscape(code), (int)state, Template.companyId));
 
-            return b;
+            return succeeded;
         }
 
         private void GetEmployeeActive(out bool active)
@@ -721,8 +721,8 @@ namespace ZallaTec
         {
             // Pending unprocessed days for the employee are removed first. The background worker
             // is started only if that succeeded and there is at least one day.
-            bool b = RemoveUnprocessedDays(employeeId, days);
-            if (days.Count > 0 && b)
+            bool removed = RemoveUnprocessedDays(employeeId, days);
+            if (days.Count > 0 && removed)
             {
                 lock (m_bIsBusy)
                 {
@@ -733,30 +733,30 @@ namespace ZallaTec
                 }
             }
 
-            return b;
+            return removed;
         }
 
         private bool SaveChangeLog(IDB transaction)
         {
-            bool b = true;
+            bool saved = true;
 
             // When neither a calendar nor a profile state id is stored, the whole employee is
             // logged as old and new XML. Otherwise only calendar or profile changes are logged.
             if (string.IsNullOrEmpty(m_calendarState.Id) &&
                 string.IsNullOrEmpty(m_profileState.Id))
             {
-                b = LogManager.Save(code, Template.companyId, DateTime.Now, BrabeTro.LogMsg.CHANGE_EMPLOYEE_INFORMATION,
+                saved = LogManager.Save(code, Template.companyId, DateTime.Now, BrabeTro.LogMsg.CHANGE_EMPLOYEE_INFORMATION,
                     GenerateEmpXml(true), GenerateEmpXml(false), "", transaction);
             }
             else
             {
                 if (m_calendarState.Id != cmbCalendar.SelectedKey)
-                    b = LogManager.Save(code, Template.companyId, DateTime.Now, BrabeTro.LogMsg.CHANGE_EMPLOYEE_CALENDAR,
+                    saved = LogManager.Save(code, Template.companyId, DateTime.Now, BrabeTro.LogMsg.CHANGE_EMPLOYEE_CALENDAR,
                         "<CalendarId>" + m_calendarState.Id + "</CalendarId>",
                         "<CalendarId>" + cmbCalendar.SelectedKey + "</CalendarId>", "", transaction);
 
                 if (m_profileState.Id != cmbProfile.SelectedKey)
-                    b = LogManager.Save(code, Template.companyId, DateTime.Now, BrabeTro.LogMsg.CHANGE_EMPLOYEE_PROFILES,
+                    saved = LogManager.Save(code, Template.companyId, DateTime.Now, BrabeTro.LogMsg.CHANGE_EMPLOYEE_PROFILES,
                         "<ProfileId>" + m_profileState.Id + "</ProfileId>",
                         "<ProfileId>" + cmbProfile.SelectedKey + "</ProfileId>", "", transaction);
             }
@@ -766,7 +766,7 @@ namespace ZallaTec
             m_calendarState.Id = cmbCalendar.SelectedKey;
             m_profileState.Id = cmbProfile.SelectedKey;
 
-            return b;
+            return saved;
         }
     }
 }
