@@ -616,9 +616,9 @@ namespace ZallaTec
             {
                 // System events and the code 0000 keep the delete button disabled, even for root
                 // users.
-                bool flag = (this.code.StartsWith("S"));
+                bool isSystemEvent = (this.code.StartsWith("S"));
                 base.EnableControlsAfterRead();
-                this.m_cmdDelete.Enabled = !flag && this.code != "0000";
+                this.m_cmdDelete.Enabled = !isSystemEvent && this.code != "0000";
             }
             EnableChecksForUserOrSystemEvent();
         }
