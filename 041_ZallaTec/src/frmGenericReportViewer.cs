@@ -578,10 +578,10 @@ namespace ZallaTec
             // Cancelling the dialog skips the export, and no file is opened.
             if (m_saveFileDial.ShowDialog() != DialogResult.Cancel)
             {
-                Stream str = m_saveFileDial.OpenFile();
-                m_stiViewerCtrl.Report.ExportDocument(expFormat, str, expSettings);
-                str.Close();
-                str.Dispose();
+                Stream stream = m_saveFileDial.OpenFile();
+                m_stiViewerCtrl.Report.ExportDocument(expFormat, stream, expSettings);
+                stream.Close();
+                stream.Dispose();
             }
         }
 
