@@ -147,13 +147,13 @@ namespace ZallaTec
 		{
 			// Each loader returns true on success, so the chain stops at the first failure and
 			// only that error is shown, once.
-			bool bErr = LoadEmployeeCombos(false);
-			if (bErr)
-				bErr = LoadCenters();
-			if (bErr)
-				bErr = LoadDepartments();
+			bool loaded = LoadEmployeeCombos(false);
+			if (loaded)
+				loaded = LoadCenters();
+			if (loaded)
+				loaded = LoadDepartments();
 
-			if (!bErr)
+			if (!loaded)
 				MessageBox.Show(IDB.Err.Description, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 
