@@ -130,13 +130,13 @@ namespace ZallaTec
                 MessageBox.Show(TelneBex.Idioma.Reporte.RedundantTitle, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             else
             {
-                bool loaded = this.currentReport.Save();
-                if (loaded)
+                bool succeeded = this.currentReport.Save();
+                if (succeeded)
                 {
                     ClearScreen();
-                    loaded = LoadSavedReports();
+                    succeeded = LoadSavedReports();
                 }
-                if (!loaded)
+                if (!succeeded)
                     MessageBox.Show(IDB.Err.Description, this.Text);
             }
         }
@@ -205,13 +205,13 @@ namespace ZallaTec
             {
                 if (MessageBox.Show(Idioma.MessageBoxText.DeleteCurrentRecord, this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
-                    bool loaded = this.currentReport.Delete();
-                    if (loaded)
+                    bool succeeded = this.currentReport.Delete();
+                    if (succeeded)
                     {
                         ClearScreen();
-                        loaded = LoadSavedReports();
+                        succeeded = LoadSavedReports();
                     }
-                    if (!loaded)
+                    if (!succeeded)
                         MessageBox.Show(IDB.Err.Description);
                 }
             }
