@@ -143,10 +143,10 @@ namespace ZallaTec
       {
         CompanyGroupConfiguration filter = CompanyGroupConfiguration.CreateFilter(Template.companyId, new GroupConfiguration[1]
         {
-          GroupConfiguration.CreateQueryFilter((object) string.Empty, "employee", code)
+          GroupConfiguration.CreateQueryFilter(string.Empty, "employee", code)
         });
         CompanyGroupConfiguration groupConfiguration = frmMain.GetInstance().DbManager.GetGroupConfiguration<UserPrivilegesCompaniesTable>(Template.companyId, filter, dr);
-        long group = groupConfiguration == null ? 0L : groupConfiguration.First<GroupConfiguration>().Grupo.ToString().ToLong();
+        long group = groupConfiguration == null ? 0L : groupConfiguration.First().Grupo.ToString().ToLong();
         switch (group)
         {
           case -1:
@@ -176,7 +176,7 @@ namespace ZallaTec
       while (idb.Read())
       {
         DateTime dateTime = Conversor.StringToDate(idb.GetString("Fecha"));
-        Row row = new Row(new Cell[] { new Cell((object) dateTime), new Cell(string.Empty, Resources.add_button), new Cell(rowIndex % 2 == 0 ? Miscelanea.Hired : Miscelanea.Dismissed, rowIndex % 2 == 0 ? Resources.cliente_alta : Resources.cliente_baja), new Cell(string.Empty, Resources.del_button) });
+        Row row = new Row(new Cell[] { new Cell(dateTime), new Cell(string.Empty, Resources.add_button), new Cell(rowIndex % 2 == 0 ? Miscelanea.Hired : Miscelanea.Dismissed, rowIndex % 2 == 0 ? Resources.cliente_alta : Resources.cliente_baja), new Cell(string.Empty, Resources.del_button) });
         row.Cells[1].Enabled = false;
         row.Cells[3].Enabled = false;
         row.Cells.Add(new Cell(string.Empty));
@@ -352,13 +352,13 @@ namespace ZallaTec
       bool duplicated = true;
       CompanyGroupConfiguration companyGroupConfiguration = CompanyGroupConfiguration.CreateFilter(Template.companyId, new GroupConfiguration[1]
       {
-        GroupConfiguration.CreateQueryFilter((object) m_userInfo.Value.TemplateCode, (string) null, (string) null)
+        GroupConfiguration.CreateQueryFilter(m_userInfo.Value.TemplateCode, null, null)
       });
-      CompanyGroupConfiguration groupConfiguration = frmMain.GetInstance().DbManager.GetGroupConfiguration<UserPrivilegesCompaniesTable>(Template.companyId, companyGroupConfiguration, (BD.IDB) null);
-      long[] groups = ((IEnumerable<GroupConfiguration>) groupConfiguration).Where<GroupConfiguration>(g => g.Nombre == "employee" && (string) g.Valor != code).Select<GroupConfiguration, long>(g => g.Grupo.ToString().ToLong()).Distinct<long>().ToArray<long>();
+      CompanyGroupConfiguration groupConfiguration = frmMain.GetInstance().DbManager.GetGroupConfiguration<UserPrivilegesCompaniesTable>(Template.companyId, companyGroupConfiguration, null);
+      long[] groups = groupConfiguration.Where(g => g.Nombre == "employee" && (string) g.Valor != code).Select(g => g.Grupo.ToString().ToLong()).Distinct().ToArray();
       if (groups.Length == 0)
         return false;
-      long userCount = BD.IDB.Scalar("SELECT COUNT(*) FROM users u WHERE u.namehash = '" + Encryption.Hash(m_userInfo.Value.UserName) + "' AND u.companyId = '" + Template.companyId + "' AND u.id IN(" + string.Join<long>(",", groups) + ")");
+      long userCount = BD.IDB.Scalar("SELECT COUNT(*) FROM users u WHERE u.namehash = '" + Encryption.Hash(m_userInfo.Value.UserName) + "' AND u.companyId = '" + Template.companyId + "' AND u.id IN(" + string.Join(",", groups) + ")");
       if (userCount == -1L)
         MessageBox.Show(BD.IDB.Err.Description, Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
       else if (userCount == 0L)
