@@ -627,12 +627,12 @@ namespace ZallaTec
         {
             // Non-root users get their buttons from the configuration privilege. Delete also needs
             // the code not to be a system code or 0000.
-            bool lFlag = (this.code.StartsWith("S") || this.code == "0000");
+            bool undeletable = (this.code.StartsWith("S") || this.code == "0000");
 
             //si esta habilitada la consulta la habilito
             m_cmdNew.Enabled = Privileges.ActivePrivileges.ConfigurationPrivilege == AccessPrivilege.Edition;
             m_cmdSave.Enabled = Privileges.ActivePrivileges.ConfigurationPrivilege == AccessPrivilege.Edition;
-            m_cmdDelete.Enabled = !lFlag && Privileges.ActivePrivileges.ConfigurationPrivilege == AccessPrivilege.Edition;
+            m_cmdDelete.Enabled = !undeletable && Privileges.ActivePrivileges.ConfigurationPrivilege == AccessPrivilege.Edition;
             this.m_cmdAccept.Enabled = Privileges.ActivePrivileges.ConfigurationPrivilege == AccessPrivilege.Edition;
         }
         /// <summary>
@@ -646,17 +646,17 @@ namespace ZallaTec
             // unknown value is shown as SumTime.
             switch (action)
             {
-                case 0:
+                case (int)EventAccrualsOperations.SumTime:
                     return Idioma.Miscelanea.SumTime;
-                case 1:
+                case (int)EventAccrualsOperations.DeductTime:
                     return Idioma.Miscelanea.DeductTime;
-                case 2:
+                case (int)EventAccrualsOperations.SumOccurences:
                     return Idioma.Miscelanea.SumOccurences;
-                case 3:
+                case (int)EventAccrualsOperations.DeductOccurences:
                     return Idioma.Miscelanea.DeductOccurences;
-                case 4:
+                case (int)EventAccrualsOperations.SumTimeAndOccurrences:
                     return Idioma.Miscelanea.SumTimeOccurrences;
-                case 5:
+                case (int)EventAccrualsOperations.DeductTimeAndOccurrences:
                     return Idioma.Miscelanea.DeductTimeOccurrences;
                 default:
                     return Idioma.Miscelanea.SumTime;
