@@ -157,21 +157,21 @@ namespace ZallaTec {
         /// </summary>
         public bool GetWorkday(string employeeId, string date, out string workdayId) {
 
-            BD.IDB a = IDB.Create();
+            BD.IDB db = IDB.Create();
 
             workdayId = string.Empty;
 
             // The date and employee are embedded in the SQL text, so both go through EscapeSql to
             // double any quote.
-            a.Query(string.Format("SELECT Incidencia FROM CIERRE{0} WHERE Fecha = '{1}' AND IdEmpleado = '{2}' AND TipoDia <> 'I' AND TipoDia <> 'D'", Template.companyId, EscapeSql(date), EscapeSql(employeeId)));
+            db.Query(string.Format("SELECT Incidencia FROM CIERRE{0} WHERE Fecha = '{1}' AND IdEmpleado = '{2}' AND TipoDia <> 'I' AND TipoDia <> 'D'", Template.companyId, EscapeSql(date), EscapeSql(employeeId)));
 
-            if (a.Read()) {
-                workdayId = a.GetString("Incidencia");
+            if (db.Read()) {
+                workdayId = db.GetString("Incidencia");
             }
 
-            a.CloseReader();
+            db.CloseReader();
 
-            return !a.HasErrors;
+            return !db.HasErrors;
 
         }
 
