@@ -51,13 +51,13 @@ namespace ZallaTec
                     // Apostrophes are doubled so each terminal id stays inside its quoted SQL
                     // literal. Ids joined with "' ,'" and wrapped in the outer quotes give 'A'
                     // ,'B'.
-                    string text = string.Join("' ,'",
+                    string terminalIds = string.Join("' ,'",
                         terminalsToCommunicate.Select(t => t?.Replace("'", "''")).ToArray());
                     // Any grouped row means at least one of these terminals has an employee state
                     // recorded. Only then is the user asked to upload.
-                    string sq1 = "SELECT COUNT(*), Estado FROM EMPLEADOS_ESTADO" + companyId + " WHERE IdTerminal IN ('" + text + "') GROUP BY Estado";
+                    string stateQuery = "SELECT COUNT(*), Estado FROM EMPLEADOS_ESTADO" + companyId + " WHERE IdTerminal IN ('" + terminalIds + "') GROUP BY Estado";
 
-                    db.Query(sq1);
+                    db.Query(stateQuery);
                     if (db.HasRows && MessageBox.Show(MessageBoxText.UploadChanges, Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
                         List<DeviceCommands> commandsToDownload = new List<DeviceCommands>();
