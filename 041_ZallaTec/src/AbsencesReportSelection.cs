@@ -73,7 +73,7 @@ namespace ZallaTec
 				colNames[2] = Utils.CalendarFunctions.GetDayName(DayOfWeek.Tuesday);
 				// Wednesday's name is cut to at most seven characters and a period is always
 				// appended.
-				colNames[3] = (string)Utils.Functions.Substring(Utils.CalendarFunctions.GetDayName(DayOfWeek.Wednesday),0,7)+ ".";
+				colNames[3] = Utils.Functions.Substring(Utils.CalendarFunctions.GetDayName(DayOfWeek.Wednesday),0,7)+ ".";
 				colNames[4] = Utils.CalendarFunctions.GetDayName(DayOfWeek.Thursday);
 				colNames[5] = Utils.CalendarFunctions.GetDayName(DayOfWeek.Friday);
 				colNames[6] = Utils.CalendarFunctions.GetDayName(DayOfWeek.Saturday);
