@@ -122,49 +122,49 @@ namespace ZallaTec
         /// </summary>
         private SortedList<string, string> ResolveFormula(string szFormula)
         {
-            int num = 0;
-            List<int> list = new List<int>();
+            int tokenPosition = 0;
+            List<int> tokenPositions = new List<int>();
             // Each search resumes after the end of the previous match, so overlapping hits are
             // never counted twice.
             for (int i = szFormula.IndexOf("TATTENDANCETOTAL"); i != -1; i = szFormula.IndexOf("TATTENDANCETOTAL", i + "TATTENDANCETOTAL".Length))
             {
-                list.Add(i);
+                tokenPositions.Add(i);
             }
-            num = 0;
-            for (num = szFormula.IndexOf("BALA."); num != -1; num = szFormula.IndexOf("BALA.", num + "BALA.".Length))
+            tokenPosition = 0;
+            for (tokenPosition = szFormula.IndexOf("BALA."); tokenPosition != -1; tokenPosition = szFormula.IndexOf("BALA.", tokenPosition + "BALA.".Length))
             {
-                list.Add(num);
+                tokenPositions.Add(tokenPosition);
             }
             // ACUM and CONC tokens are taken as the prefix plus two characters, 7 in all, and the
             // search skips all 7.
-            for (num = szFormula.IndexOf("ACUM."); num != -1; num = szFormula.IndexOf("ACUM.", num + (("ACUM.".Length + 2))))
+            for (tokenPosition = szFormula.IndexOf("ACUM."); tokenPosition != -1; tokenPosition = szFormula.IndexOf("ACUM.", tokenPosition + (("ACUM.".Length + 2))))
             {
-                list.Add(num);
+                tokenPositions.Add(tokenPosition);
             }
-            for (num = szFormula.IndexOf("CONC."); num != -1; num = szFormula.IndexOf("CONC.", num + (("CONC.".Length + 2))))
+            for (tokenPosition = szFormula.IndexOf("CONC."); tokenPosition != -1; tokenPosition = szFormula.IndexOf("CONC.", tokenPosition + (("CONC.".Length + 2))))
             {
-                list.Add(num);
+                tokenPositions.Add(tokenPosition);
             }
-            list.Sort();
+            tokenPositions.Sort();
             char ch = 'a';
-            SortedList<string, string> list2 = new SortedList<string, string>();
-            int num2 = 0;
-            for (int j = 0; j < list.Count; j++)
+            SortedList<string, string> operandsByLetter = new SortedList<string, string>();
+            int letterOffset = 0;
+            for (int j = 0; j < tokenPositions.Count; j++)
             {
                 // The duplicate check always uses a 7-character slice, whatever the token type. A
                 // token shorter than that near the end of the string would make Substring throw.
-                if (list2.IndexOfValue(szFormula.Substring(list[j], "CONC.".Length + 2)) == -1)
+                if (operandsByLetter.IndexOfValue(szFormula.Substring(tokenPositions[j], "CONC.".Length + 2)) == -1)
                 {
-                    switch (szFormula.Substring(list[j], "CONC.".Length))
+                    switch (szFormula.Substring(tokenPositions[j], "CONC.".Length))
                     {
                         case "CONC.":
                         case "ACUM.":
-                            list2.Add(new string(new char[] { (char)(ch + num2) }), szFormula.Substring(list[j], "CONC.".Length + 2));
+                            operandsByLetter.Add(new string(new char[] { (char)(ch + letterOffset) }), szFormula.Substring(tokenPositions[j], "CONC.".Length + 2));
                             break;
 
                         case "BALA.":
                             // BALA tokens take the prefix plus four characters, 9 in all.
-                            list2.Add(new string(new char[] { (char)(ch + num2) }), szFormula.Substring(list[j], "BALA.".Length + 4));
+                            operandsByLetter.Add(new string(new char[] { (char)(ch + letterOffset) }), szFormula.Substring(tokenPositions[j], "BALA.".Length + 4));
                             break;
 
                         case "STDHO":
@@ -173,15 +173,15 @@ namespace ZallaTec
                         default:
                             // Here this can only be TATTENDANCETOTAL, and the whole 16-character
                             // word is the value.
-                            list2.Add(new string(new char[] { (char)(ch + num2) }), szFormula.Substring(list[j], "TATTENDANCETOTAL".Length));
+                            operandsByLetter.Add(new string(new char[] { (char)(ch + letterOffset) }), szFormula.Substring(tokenPositions[j], "TATTENDANCETOTAL".Length));
                             break;
                     }
                     // The letter advances only for a new value, so the letters follow the order of
                     // first appearance.
-                    num2++;
+                    letterOffset++;
                 }
             }
-            return list2;
+            return operandsByLetter;
         }
 
         private void ShowWarning()
@@ -205,15 +205,15 @@ namespace ZallaTec
         private string SwitchLetters()
         {
             string text = this.m_txtFormula.Text;
-            int num = 97;
-            int num2 = 0;
+            int letterCode = 97;
+            int row = 0;
             // Compares the char code with the last row's letter. Three rows means 97 to 99, so
             // rows 0 to 2 are used.
-            while (num <= this.m_tableOperands.TableModel[this.m_tableOperands.RowCount - 1, 0].Text[0])
+            while (letterCode <= this.m_tableOperands.TableModel[this.m_tableOperands.RowCount - 1, 0].Text[0])
             {
-                text = text.Replace(Encoding.ASCII.GetString(new byte[] { (byte)num }), this.m_tableOperands.TableModel[num2, 1].SelectedKey);
-                num2++;
-                num++;
+                text = text.Replace(Encoding.ASCII.GetString(new byte[] { (byte)letterCode }), this.m_tableOperands.TableModel[row, 1].SelectedKey);
+                row++;
+                letterCode++;
             }
             return text;
         }
@@ -223,16 +223,16 @@ namespace ZallaTec
         /// </summary>
         private bool InputIsValid()
         {
-            bool flag = true;
+            bool allSelected = true;
             for (int i = 0; i < this.m_tableOperands.RowCount; i++)
             {
                 if (this.m_tableOperands.TableModel[i, 1].Text.Equals(string.Empty))
                 {
-                    flag = false;
+                    allSelected = false;
                     break;
                 }
             }
-            return flag;
+            return allSelected;
         }
 
         private bool ValidateFormula()
@@ -240,11 +240,11 @@ namespace ZallaTec
             string input = this.m_txtFormula.Text;
             string[] strArray = new string[] { this.m_tableOperands.TableModel[0, 0].Text, this.m_tableOperands.TableModel[this.m_tableOperands.RowCount - 1, 0].Text };
             Regex regex = new Regex(string.Format("[^{0}-{1}0-9\\*/\\+\\-.\\(\\) ]", strArray[0], strArray[1]));
-            bool flag = !regex.IsMatch(input) && FormulaParser.ValidateExpression(input);
+            bool charactersValid = !regex.IsMatch(input) && FormulaParser.ValidateExpression(input);
             // Rejects two or more letters or dots in a row, so each operand stays a single letter
             // such as "a", never "ab".
             regex = new Regex("([a-z.]){2,}?");
-            return (flag & !regex.IsMatch(input));
+            return (charactersValid & !regex.IsMatch(input));
         }
 
         /// <summary>
@@ -272,25 +272,25 @@ namespace ZallaTec
         private void frmReportColumnFunction_Load(object sender, EventArgs e)
         {
             this.LoadEventPayrollCombos();
-            SortedList<string, string> list = this.ResolveFormula(m_szFormula);
-            for (int i = 0; i < list.Count; i++)
+            SortedList<string, string> operandsByLetter = this.ResolveFormula(m_szFormula);
+            for (int i = 0; i < operandsByLetter.Count; i++)
             {
-                Cell cell = new Cell(this.FindItem(list.Values[i]), list.Values[i]);
-                Row item = new Row(new Cell[] { new Cell(list.Keys[i]), cell, new Cell(string.Empty, Resources.add_button) });
+                Cell cell = new Cell(this.FindItem(operandsByLetter.Values[i]), operandsByLetter.Values[i]);
+                Row item = new Row(new Cell[] { new Cell(operandsByLetter.Keys[i]), cell, new Cell(string.Empty, Resources.add_button) });
                 item.Cells[2].Enabled = false;
                 this.m_tableOperands.TableModel.Rows.Add(item);
                 // Overwrites the static formula field itself, so the letter form stays in
                 // m_szFormula after Load.
-                m_szFormula = m_szFormula.Replace(list.Values[i], list.Keys[i]);
+                m_szFormula = m_szFormula.Replace(operandsByLetter.Values[i], operandsByLetter.Keys[i]);
             }
             // An empty or operand-free formula still gets one blank row 'a', so the table is never
             // left empty.
-            if (list.Count == 0)
+            if (operandsByLetter.Count == 0)
             {
-                Cell cell2 = new Cell();
-                Row row2 = new Row(new Cell[] { new Cell("a"), cell2, new Cell(string.Empty, Resources.add_button) });
-                row2.Cells[2].Enabled = false;
-                this.m_tableOperands.TableModel.Rows.Add(row2);
+                Cell emptyCell = new Cell();
+                Row blankRow = new Row(new Cell[] { new Cell("a"), emptyCell, new Cell(string.Empty, Resources.add_button) });
+                blankRow.Cells[2].Enabled = false;
+                this.m_tableOperands.TableModel.Rows.Add(blankRow);
             }
             else
             {
