@@ -158,24 +158,24 @@ namespace ZallaTec
 
 		private void Save()
 		{
-			string[] array = new string[]
+			string[] fields = new string[]
 			{
 				"Tarjeta"
 			};
-			string[] array2 = new string[]
+			string[] values = new string[]
 			{
 				this.m_txtOldEmployeeCard.Text
 			};
 			StringBuilder stringBuilder = new StringBuilder();
 			// The old employee is updated first, and the new employee only if that save succeeded.
-			bool flag = IDB.Save("EMPLEADOS[c]", array, array2, "Codigo = '" + EscapeSql(this.m_txtOldUser.Text) + "'", false);
-			if (flag)
+			bool saved = IDB.Save("EMPLEADOS[c]", fields, values, "Codigo = '" + EscapeSql(this.m_txtOldUser.Text) + "'", false);
+			if (saved)
 			{
-				array2 = new string[]
+				values = new string[]
 				{
 					this.m_txtNewEmployeeCard.Text
 				};
-				flag = IDB.Save("EMPLEADOS[c]", array, array2, "Codigo = '" + EscapeSql(this.m_txtNewUser.Text) + "'", false);
+				saved = IDB.Save("EMPLEADOS[c]", fields, values, "Codigo = '" + EscapeSql(this.m_txtNewUser.Text) + "'", false);
 			}
 			// The message lists only the employees whose card now differs from the shared card of
 			// the conflict.
@@ -187,7 +187,7 @@ namespace ZallaTec
 			{
 				stringBuilder.AppendLine(string.Format(Idioma.MessageBoxText.EmployeeNowHasCard, this.m_txtOldUser.Text, this.m_txtOldEmployeeCard.Text));
 			}
-			if (flag)
+			if (saved)
 			{
 				for (int i = 0; i < this.lvDuplicatedCards.Nodes.Count; i++)
 				{
