@@ -19,8 +19,7 @@ namespace ZallaTec.Controles.Profiles {
 
 		/// <summary>
 		/// Column indexes into each row's cells; the cell arrays built in LoadData, NewBreak and
-		/// the add-button handler use this order. The button handler and EditingStopped also index
-		/// column 2 as a literal, so keep BreakAddColumn at 2.
+		/// the add-button handler use this order.
 		/// </summary>
 		public const int DayTypeIdColumn	= 0;
 		public const int BreakIdColumn		= 1;
@@ -203,7 +202,7 @@ namespace ZallaTec.Controles.Profiles {
 				);
 				// Only the last row keeps an enabled add button; it is enabled after the read
 				// loop.
-				row.Cells[2].Enabled = false;
+				row.Cells[BreakAddColumn].Enabled = false;
 				// A shared row is skipped when an identical day type and break pair was already
 				// added from the employee's own rows, so each pair shows once.
 				if (
@@ -349,7 +348,7 @@ namespace ZallaTec.Controles.Profiles {
 						new Cell(string.Empty, Resources.add_button)
 					}
 				);
-				row.Cells[2].Enabled = false;
+				row.Cells[BreakAddColumn].Enabled = false;
 				m_tmBreaks.Rows.Add(row);
 			}
 		}																												//NewBreak
@@ -383,8 +382,8 @@ namespace ZallaTec.Controles.Profiles {
 					new Cell(string.Empty, Resources.add_button)
 				}
 			);
-			row.Cells[2].Enabled = false;
-			m_tmBreaks[ev.Cell.Row.Index, 2].Enabled = false;
+			row.Cells[BreakAddColumn].Enabled = false;
+			m_tmBreaks[ev.Cell.Row.Index, BreakAddColumn].Enabled = false;
 			m_tmBreaks.Rows.Add(row);
 		}																												//m_lvBreaks_CellButtonClicked
 		/// <summary>
@@ -434,13 +433,13 @@ namespace ZallaTec.Controles.Profiles {
 				// The add button's state is worked out for the last row only, and read from the
 				// editor text because the edited cell has not been committed yet.
 				int x = m_tmBreaks.Rows.Count - 1;
-				bool flag = false;
+				bool rowComplete = false;
 				if (editor_dt != null) {
-					flag = editor_dt.Text != Miscelanea.None && m_tmBreaks[x, BreakIdColumn].SelectedKey != "";
+					rowComplete = editor_dt.Text != Miscelanea.None && m_tmBreaks[x, BreakIdColumn].SelectedKey != "";
 				} else if (editor_br != null) {
-					flag = editor_br.Text != Miscelanea.None && m_tmBreaks[x, DayTypeIdColumn].SelectedKey != "";
+					rowComplete = editor_br.Text != Miscelanea.None && m_tmBreaks[x, DayTypeIdColumn].SelectedKey != "";
 				}
-				m_tmBreaks[x, 2].Enabled = flag;
+				m_tmBreaks[x, BreakAddColumn].Enabled = rowComplete;
 			}
 			if (ev.Cancel == false) {
 				m_isNewRecord = true;

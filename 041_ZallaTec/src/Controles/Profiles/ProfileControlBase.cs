@@ -149,34 +149,34 @@ namespace ZallaTec.Controles.Profiles {
 		/// <param name="tm">Table model.</param>
 		/// <returns>At true, specify that dos row are equal, or at false specify don't is equal.</returns>
 		protected bool IsEqualRow( Row row, ColumnModel cm, TableModel tm ) {
-			bool flag = true;
+			bool cellsMatch = true;
 			// The result is true as soon as any row in tm matches row in every column. Columns of
 			// other types, such as the button column, are not compared. With an empty table the
 			// result is false.
 			foreach (Row r in tm.Rows) {
-				flag = true;
-				for (int x = 0; x < cm.Columns.Count && flag; x += 1) {
+				cellsMatch = true;
+				for (int x = 0; x < cm.Columns.Count && cellsMatch; x += 1) {
 					if (cm.Columns[x] is ComboBoxColumn) {
-						flag = r.Cells[x].SelectedKey == row.Cells[x].SelectedKey;
+						cellsMatch = r.Cells[x].SelectedKey == row.Cells[x].SelectedKey;
 					} else if (cm.Columns[x] is TextColumn) {
-						flag = r.Cells[x].Text == row.Cells[x].Text;
+						cellsMatch = r.Cells[x].Text == row.Cells[x].Text;
 					} else if (cm.Columns[x] is DateTimeColumn) {
 						// The null checks avoid calling Equals on a null object. Two null values
 						// count as equal.
 						if (r.Cells[x].Data != null && row.Cells[x].Data != null) {
-							flag = r.Cells[x].Data.Equals(row.Cells[x].Data);
+							cellsMatch = r.Cells[x].Data.Equals(row.Cells[x].Data);
 						} else {
-							flag = r.Cells[x].Data == row.Cells[x].Data;
+							cellsMatch = r.Cells[x].Data == row.Cells[x].Data;
 						}
 					} else if (cm.Columns[x] is TimeColumn) {
 						if (r.Cells[x].Data != null && row.Cells[x].Data != null) {
-							flag = r.Cells[x].Data.Equals(row.Cells[x].Data);
+							cellsMatch = r.Cells[x].Data.Equals(row.Cells[x].Data);
 						} else {
-							flag = r.Cells[x].Data == row.Cells[x].Data;
+							cellsMatch = r.Cells[x].Data == row.Cells[x].Data;
 						}
 					}
 				}
-				if (flag) {
+				if (cellsMatch) {
 					return true;
 				}
 			}
