@@ -147,10 +147,10 @@ namespace DrasaNix
 				string text = string.Empty;
 				DateTime dateTime = dayInfo.Date.StringToDate();
 				text = string.Format("{0}: {1} <{2}>", TelneBex.Idioma.Reporte.Date, dateTime.ToShortDateString(), dateTime.GetDayInitial());
-				Point location2 = this.m_cellMouseEnter.CellRect.Location;
-				location2.Y += this.m_cellMouseEnter.CellRect.Height;
+				Point tooltipLocation = this.m_cellMouseEnter.CellRect.Location;
+				tooltipLocation.Y += this.m_cellMouseEnter.CellRect.Height;
 				// The tooltip is placed just below the cell and hides after 2800 ms.
-				this.m_cellInfo.Show(text, this.m_lvEmployeesCalendar, location2, 2800);
+				this.m_cellInfo.Show(text, this.m_lvEmployeesCalendar, tooltipLocation, 2800);
 				this.curRow = this.m_cellMouseEnter.CellPos;
 				this.m_cellInfo.Tag = this.m_cellMouseEnter.CellRect;
 			}
@@ -280,34 +280,34 @@ namespace DrasaNix
 		private bool LoadEmployeesNames()
 		{
 			IDB idb = IDB.Create();
-			List<string> list = new List<string>();
-			string arg = string.Empty;
+			List<string> conditions = new List<string>();
+			string whereClause = string.Empty;
 			// Users without root or all/in-charge rights see only their own center and/or
 			// department; if neither applies, they see only their own employee code.
 			if (!UserInfo.Root && !Privileges.ActivePrivileges.CanSeeEmployeesAll && !Privileges.ActivePrivileges.CanSeeEmployeesInCharge)
 			{
 				if (Privileges.ActivePrivileges.CanSeeEmployeesCenter)
 				{
-					list.Add("IdCentro = '" + SqlValue(Privileges.ActivePrivileges.EmployeeCenter) + "'");
+					conditions.Add("IdCentro = '" + SqlValue(Privileges.ActivePrivileges.EmployeeCenter) + "'");
 				}
 				if (Privileges.ActivePrivileges.CanSeeEmployeesDepartment)
 				{
-					list.Add("IdUbicacion = '" + SqlValue(Privileges.ActivePrivileges.EmployeeDepartment) + "'");
+					conditions.Add("IdUbicacion = '" + SqlValue(Privileges.ActivePrivileges.EmployeeDepartment) + "'");
 				}
-				if (list.Count == 0)
+				if (conditions.Count == 0)
 				{
-					list.Add("Codigo = '" + SqlValue(Privileges.ActivePrivileges.EmployeeCode) + "'");
+					conditions.Add("Codigo = '" + SqlValue(Privileges.ActivePrivileges.EmployeeCode) + "'");
 				}
 			}
 			if (this.FromEmployee != "All")
 			{
 				if (this.ToEmployee == "None")
 				{
-					list.Add("Codigo = '" + SqlValue(this.FromEmployee) + "'");
+					conditions.Add("Codigo = '" + SqlValue(this.FromEmployee) + "'");
 				}
 				else
 				{
-					list.Add(string.Concat(new string[]
+					conditions.Add(string.Concat(new string[]
 					{
 						"Codigo >= '",
 						SqlValue(this.FromEmployee),
@@ -319,17 +319,17 @@ namespace DrasaNix
 			}
 			if (this.Center != "All")
 			{
-				list.Add("IdCentro = '" + SqlValue(this.Center) + "'");
+				conditions.Add("IdCentro = '" + SqlValue(this.Center) + "'");
 			}
 			if (this.Department != "All")
 			{
-				list.Add("IdUbicacion = '" + SqlValue(this.Department) + "'");
+				conditions.Add("IdUbicacion = '" + SqlValue(this.Department) + "'");
 			}
-			if (list.Count != 0)
+			if (conditions.Count != 0)
 			{
-				arg = "WHERE " + string.Join(" AND ", list.ToArray());
+				whereClause = "WHERE " + string.Join(" AND ", conditions.ToArray());
 			}
-			string sql = string.Format("SELECT Codigo, Nombre, Apellidos, IdCalendario FROM EMPLEADOS{0} {1} ORDER BY Codigo", this.CompanyId, arg);
+			string sql = string.Format("SELECT Codigo, Nombre, Apellidos, IdCalendario FROM EMPLEADOS{0} {1} ORDER BY Codigo", this.CompanyId, whereClause);
 			idb.Query(sql);
 			while (idb.Read())
 			{
@@ -393,17 +393,17 @@ namespace DrasaNix
 		{
 			if (this.m_listDayInfoModified.ContainsKey(code))
 			{
-				List<DayInfo> list = this.m_listDayInfoModified[code];
+				List<DayInfo> pendingDays = this.m_listDayInfoModified[code];
 				// At most one pending change is kept per employee and date; a later edit of the
 				// same day replaces the earlier one.
-				list.RemoveAll((DayInfo x) => x.Date == dayInfo.Date);
-				list.Add(dayInfo);
+				pendingDays.RemoveAll((DayInfo x) => x.Date == dayInfo.Date);
+				pendingDays.Add(dayInfo);
 			}
 			else
 			{
-				List<DayInfo> list2 = new List<DayInfo>();
-				list2.Add(dayInfo);
-				this.m_listDayInfoModified.Add(code, list2);
+				List<DayInfo> pendingDays = new List<DayInfo>();
+				pendingDays.Add(dayInfo);
+				this.m_listDayInfoModified.Add(code, pendingDays);
 			}
 			if (this.ListEmployeesDaysWithoutData != null)
 			{
@@ -421,19 +421,19 @@ namespace DrasaNix
 			{
 				// Day of month equals column index, because column 0 holds the employee name and
 				// columns 1..31 hold days.
-				int num = date.Substring(6, 2).StringToInt();
+				int dayColumn = date.Substring(6, 2).StringToInt();
 				for (int i = 0; i < this.m_lvEmployeesCalendar.RowCount; i++)
 				{
-					if (this.m_lvEmployeesCalendar.TableModel[i, num].Tag != null)
+					if (this.m_lvEmployeesCalendar.TableModel[i, dayColumn].Tag != null)
 					{
 						CalendarManager calendarManager = new CalendarManager(this.CompanyId);
-						DayInfo dayInfo = (DayInfo)this.m_lvEmployeesCalendar.TableModel[i, num].Tag;
+						DayInfo dayInfo = (DayInfo)this.m_lvEmployeesCalendar.TableModel[i, dayColumn].Tag;
 						DayType dayType = calendarManager.IsWorkingDay(dayInfo.DayTypeId);
 						dayInfo.EventId = incidence;
 						switch (applyTo)
 						{
 						case EventDays.All:
-							this.m_lvEmployeesCalendar.TableModel.Selections.SelectCell(i, num);
+							this.m_lvEmployeesCalendar.TableModel.Selections.SelectCell(i, dayColumn);
 							this.ChangeDataCell(dayInfo);
 							break;
 						// The incident form's "only working days" option.
@@ -442,7 +442,7 @@ namespace DrasaNix
 							{
 								break;
 							}
-							this.m_lvEmployeesCalendar.TableModel.Selections.SelectCell(i, num);
+							this.m_lvEmployeesCalendar.TableModel.Selections.SelectCell(i, dayColumn);
 							this.ChangeDataCell(dayInfo);
 							break;
 						// The incident form's "ignore holidays" option: every day that IsWorkingDay does
@@ -450,7 +450,7 @@ namespace DrasaNix
 						case EventDays.IgnoreHolidays:
 							if (dayType != DayType.Holiday)
 							{
-								this.m_lvEmployeesCalendar.TableModel.Selections.SelectCell(i, num);
+								this.m_lvEmployeesCalendar.TableModel.Selections.SelectCell(i, dayColumn);
 								this.ChangeDataCell(dayInfo);
 							}
 							break;
@@ -758,7 +758,7 @@ namespace DrasaNix
 
 		private bool CloseModifiedDays(IDB dr)
 		{
-			bool flag = true;
+			bool processed = true;
 			PunchClosure punchClosure = new PunchClosure(this.CompanyId, frmMain.GetInstance().DbManager);
 			CalendarManager calendarManager = new CalendarManager(this.CompanyId);
 			punchClosure.StartManagers(true);
@@ -768,33 +768,33 @@ namespace DrasaNix
 				{
 					DateTime dateTime = dayInfo.Date.StringToDate();
 					bool existsPrivateConf = false;
-					// flag is overwritten for every day, so the value returned reflects only the
+					// processed is overwritten for every day, so the value returned reflects only the
 					// last day processed; a failure on an earlier day is not reported once a later
 					// day succeeds.
-					flag = this.ExistsPrivateConf(dr, keyValuePair.Key, dateTime, out existsPrivateConf);
+					processed = this.ExistsPrivateConf(dr, keyValuePair.Key, dateTime, out existsPrivateConf);
 					// Days that still have a private calendar row for the employee are skipped and
 					// their punches are not reprocessed.
 					if (!existsPrivateConf)
 					{
 						string workday = string.Empty;
-						if (flag)
+						if (processed)
 						{
-							DayInfo dayInfo2 = default(DayInfo);
-							flag = calendarManager.GetDayInfo(dateTime, keyValuePair.Key, out dayInfo2);
+							DayInfo calendarDay = default(DayInfo);
+							processed = calendarManager.GetDayInfo(dateTime, keyValuePair.Key, out calendarDay);
 							// A workday-type variant takes its workday from the employee's base
 							// workday plus the variant; any other day falls back to the workday
 							// recorded in the CIERRE table.
-							if (flag && dayInfo2.VariantId != string.Empty && dayInfo2.VariantType == VariantType.Workday)
+							if (processed && calendarDay.VariantId != string.Empty && calendarDay.VariantType == VariantType.Workday)
 							{
 								Employee employee = punchClosure.GetEmployee(keyValuePair.Key);
-								punchClosure.SearchVariant(employee.WorkdayId, dayInfo2.VariantId, ref workday);
+								punchClosure.SearchVariant(employee.WorkdayId, calendarDay.VariantId, ref workday);
 							}
-							else if (flag)
+							else if (processed)
 							{
-								flag = this.GetWorkday(keyValuePair.Key, dayInfo.Date, ref workday);
+								processed = this.GetWorkday(keyValuePair.Key, dayInfo.Date, ref workday);
 							}
 						}
-						if (flag)
+						if (processed)
 						{
 							// Existing closure data for that single day is deleted and rebuilt
 							// with the workday found above; an empty workday is passed on when
@@ -804,7 +804,7 @@ namespace DrasaNix
 					}
 				}
 			}
-			return flag;
+			return processed;
 		}
 
 		public bool ExistsPrivateConf(IDB dr, string userId, DateTime dateTime, out bool existPrivateConf)

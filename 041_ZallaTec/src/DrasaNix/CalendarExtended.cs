@@ -227,11 +227,11 @@ namespace DrasaNix
         {
             // CellRect is in control coordinates while MousePosition is in screen coordinates, so
             // the rectangle is moved to screen space before the hit test.
-            Rectangle bounds2 = this.m_cellMouseEnter.CellRect;
-            Point loc2 = System.Windows.Forms.Control.MousePosition;
-            Point point2 = base.PointToScreen(bounds2.Location);
-            bounds2.Location = point2;
-            if (bounds2.Contains(loc2))
+            Rectangle cellRect = this.m_cellMouseEnter.CellRect;
+            Point mousePosition = System.Windows.Forms.Control.MousePosition;
+            Point screenLocation = base.PointToScreen(cellRect.Location);
+            cellRect.Location = screenLocation;
+            if (cellRect.Contains(mousePosition))
             {
                 DayInfo dayInfo = (DayInfo)this.m_cellMouseEnter.Cell.Tag;
                 DateTime date = Conversor.StringToDate(dayInfo.Date);
@@ -362,7 +362,7 @@ namespace DrasaNix
                 iDB.Query($"SELECT Fecha FROM CALENDARIO{CompanyId} WHERE IdCalendario='{SqlText(IdCalendar)}' AND Fecha LIKE '{SqlText(Year)}%' AND Publico = 1 ORDER BY Fecha");
             }
             ListEmployeesDaysWithoutData = new List<EmployeeDay>();
-            int num = Convert.ToInt32(DateTime.IsLeapYear(Convert.ToInt32(Year)));
+            int leapDay = Convert.ToInt32(DateTime.IsLeapYear(Convert.ToInt32(Year)));
             while (iDB.Read())
             {
                 EmployeeDay item = default(EmployeeDay);
@@ -484,17 +484,17 @@ namespace DrasaNix
             {
                 Row row = m_tmExtendedCalendar.Selections.SelectedItems.Last();
                 Cell cell = row.SelectedItems.Last();
-                bool flag = false;
+                bool found = false;
                 foreach (EmployeeDay dayWithoutData in ListEmployeesDaysWithoutData)
                 {
                     if (Convert.ToInt32(dayWithoutData.Date.Substring(4, 2)) == row.Index + 1 && Convert.ToInt32(dayWithoutData.Date.Substring(6, 2)) > cell.Index || Convert.ToInt32(dayWithoutData.Date.Substring(4, 2)) > row.Index + 1)
                     {
-                        flag = true;
+                        found = true;
                         SelectCell(ListEmployeesDaysWithoutData.FindIndex((EmployeeDay x) => x.Date == dayWithoutData.Date));
                         break;
                     }
                 }
-                if (!flag)
+                if (!found)
                 {
                     SelectCell(0);
                 }
@@ -512,19 +512,19 @@ namespace DrasaNix
             {
                 Row row = m_tmExtendedCalendar.Selections.SelectedItems.First();
                 Cell cell = row.SelectedItems.First();
-                bool flag = false;
+                bool found = false;
                 ListEmployeesDaysWithoutData.Reverse();
                 foreach (EmployeeDay dayWithoutData in ListEmployeesDaysWithoutData)
                 {
                     if (Convert.ToInt32(dayWithoutData.Date.Substring(4, 2)) == row.Index + 1 && Convert.ToInt32(dayWithoutData.Date.Substring(6, 2)) < cell.Index || Convert.ToInt32(dayWithoutData.Date.Substring(4, 2)) < row.Index + 1)
                     {
-                        flag = true;
+                        found = true;
                         SelectCell(ListEmployeesDaysWithoutData.FindIndex((EmployeeDay x) => x.Date == dayWithoutData.Date));
                         break;
                     }
                 }
                 ListEmployeesDaysWithoutData.Reverse();
-                if (!flag)
+                if (!found)
                 {
                     // Wraps to the last entry when no earlier date exists.
                     SelectCell(ListEmployeesDaysWithoutData.Count - 1);
@@ -713,10 +713,10 @@ namespace DrasaNix
             string[] campos = new string[9] { "IdCalendario", "Fecha", "Publico", "IdTipoDia", "IdVariante", "TipoVariante", "IdIncidencia", "IdHorario", "Observaciones" };
             string[] valores = new string[0];
 
-            bool num = true;
+            bool saved = true;
             foreach (DayInfo m_listDayInfoModifiedItem in m_listDayInfoModified)
             {
-                if (!num)
+                if (!saved)
                 {
                     break;
                 }
@@ -724,52 +724,52 @@ namespace DrasaNix
                 {
                     // Removes the existing row for this calendar/date/visibility first so the save
                     // acts as an upsert on that key.
-                    num = iDB.TransactionDelete("CALENDARIO" + CompanyId, "IdCalendario = '" + SqlText(IdCalendar) + "' AND Fecha = '" + SqlText(m_listDayInfoModifiedItem.Date) + "' AND Publico = " + Conversor.BoolToString(IsPublic));
-                    if (num)
+                    saved = iDB.TransactionDelete("CALENDARIO" + CompanyId, "IdCalendario = '" + SqlText(IdCalendar) + "' AND Fecha = '" + SqlText(m_listDayInfoModifiedItem.Date) + "' AND Publico = " + Conversor.BoolToString(IsPublic));
+                    if (saved)
                     {
                         valores = new string[9] { IdCalendar, m_listDayInfoModifiedItem.Date, Conversor.BoolToString(IsPublic), m_listDayInfoModifiedItem.DayTypeId, m_listDayInfoModifiedItem.VariantId, ((int)m_listDayInfoModifiedItem.VariantType).ToString(), m_listDayInfoModifiedItem.EventId, m_listDayInfoModifiedItem.WorkdayId, m_listDayInfoModifiedItem.Comments };
                     }
                 }
                 else
                 {
-                    num = iDB.TransactionDelete("CALENDARIO" + CompanyId, "IdCalendario = '" + SqlText(IdEmployee) + "' AND Fecha = '" + SqlText(m_listDayInfoModifiedItem.Date) + "' AND Publico = " + Conversor.BoolToString(IsPublic));
-                    if (num)
+                    saved = iDB.TransactionDelete("CALENDARIO" + CompanyId, "IdCalendario = '" + SqlText(IdEmployee) + "' AND Fecha = '" + SqlText(m_listDayInfoModifiedItem.Date) + "' AND Publico = " + Conversor.BoolToString(IsPublic));
+                    if (saved)
                     {
                         valores = new string[9] { IdEmployee, m_listDayInfoModifiedItem.Date, Conversor.BoolToString(IsPublic), m_listDayInfoModifiedItem.DayTypeId, m_listDayInfoModifiedItem.VariantId, ((int)m_listDayInfoModifiedItem.VariantType).ToString(), m_listDayInfoModifiedItem.EventId, m_listDayInfoModifiedItem.WorkdayId, m_listDayInfoModifiedItem.Comments };
                     }
                 }
-                if (num)
+                if (saved)
                 {
-                    num = iDB.TransactionSave("CALENDARIO" + CompanyId, campos, valores);
+                    saved = iDB.TransactionSave("CALENDARIO" + CompanyId, campos, valores);
                 }
-                if (num)
+                if (saved)
                 {
                     // m_calendarState gets the saved day appended rather than replaced, so it may
                     // hold two states for the same date.
                     m_calendarState.m_days.Add(new DayState(Conversor.StringToDate(m_listDayInfoModifiedItem.Date), m_listDayInfoModifiedItem.DayTypeId, m_listDayInfoModifiedItem.VariantId, m_listDayInfoModifiedItem.VariantType, m_listDayInfoModifiedItem.EventId, m_listDayInfoModifiedItem.WorkdayId, m_listDayInfoModifiedItem.Comments));
                 }
             }
-            if (num)
+            if (saved)
             {
-                num = iDB.TransactionSave("EMPLEADOS" + CompanyId, new string[1] { "IdCalendario" }, new string[1] { IdCalendar }, "Codigo = '" + SqlText(IdEmployee) + "'");
+                saved = iDB.TransactionSave("EMPLEADOS" + CompanyId, new string[1] { "IdCalendario" }, new string[1] { IdCalendar }, "Codigo = '" + SqlText(IdEmployee) + "'");
             }
-            if (num)
+            if (saved)
             {
-                num = iDB.CommitTransaction();
+                saved = iDB.CommitTransaction();
             }
-            if (!num)
+            if (!saved)
             {
                 iDB.RollbackTransaction();
             }
-            if (num)
+            if (saved)
             {
                 CloseModifiedDays();
             }
-            if (num)
+            if (saved)
             {
                 ClearSelection();
             }
-            return num;
+            return saved;
         }
 
         /// <summary>
@@ -778,14 +778,14 @@ namespace DrasaNix
         /// </summary>
         private bool CloseModifiedDays()
         {
-            List<string> list = new List<string>();
-            bool flag = true;
+            List<string> employeeIds = new List<string>();
+            bool processed = true;
             if (IsPublic)
             {
                 BD.IDB iDB = BD.IDB.Create($"SELECT Codigo FROM EMPLEADOS{CompanyId} WHERE IdCalendario = '{SqlText(IdCalendar)}'");
                 while (iDB.Read())
                 {
-                    list.Add(iDB.GetString("Codigo"));
+                    employeeIds.Add(iDB.GetString("Codigo"));
                 }
                 iDB.CloseReader();
                 if (iDB.HasErrors)
@@ -797,13 +797,13 @@ namespace DrasaNix
             {
                 if (IsPublic)
                 {
-                    foreach (string item in list)
+                    foreach (string item in employeeIds)
                     {
                         // A failure stops the employees for this day, but the outer loop continues
-                        // and flag is overwritten by later days, so only the last result is
+                        // and processed is overwritten by later days, so only the last result is
                         // returned.
-                        flag = DoClosureModifiedDays(item, listDayInfoModified);
-                        if (!flag)
+                        processed = DoClosureModifiedDays(item, listDayInfoModified);
+                        if (!processed)
                         {
                             break;
                         }
@@ -811,10 +811,10 @@ namespace DrasaNix
                 }
                 else
                 {
-                    flag = DoClosureModifiedDays(IdEmployee, listDayInfoModified);
+                    processed = DoClosureModifiedDays(IdEmployee, listDayInfoModified);
                 }
             }
-            return flag;
+            return processed;
         }
 
         /// <summary>
@@ -826,39 +826,39 @@ namespace DrasaNix
             PunchClosure punchClosure = new PunchClosure(CompanyId, frmMain.GetInstance().DbManager);
             CalendarManager calendarManager = new CalendarManager(CompanyId);
             bool existPrivateConf = true;
-            bool flag = true;
-            flag = ((NorreTra.Punches.IPunchClosure)punchClosure).StartManagers(true);
-            if (flag)
+            bool processed = true;
+            processed = ((NorreTra.Punches.IPunchClosure)punchClosure).StartManagers(true);
+            if (processed)
             {
-                flag = ExistsPrivateConf(idEmployee, dayInfoModified, out existPrivateConf);
+                processed = ExistsPrivateConf(idEmployee, dayInfoModified, out existPrivateConf);
             }
-            if (flag && (!IsPublic || !existPrivateConf))
+            if (processed && (!IsPublic || !existPrivateConf))
             {
                 string workday = string.Empty;
                 DateTime date = Conversor.StringToDate(dayInfoModified.Date);
                 DayInfo dayInfo = default(DayInfo);
-                if (flag)
+                if (processed)
                 {
-                    flag = ((ICalendarManager)calendarManager).GetDayInfo(date, idEmployee, out dayInfo);
+                    processed = ((ICalendarManager)calendarManager).GetDayInfo(date, idEmployee, out dayInfo);
                     // A temporary variant resolves its workday from the employee's base workday;
                     // otherwise the workday recorded in CIERRE for that day is used. Its result is
-                    // not checked, so flag stays true.
+                    // not checked, so processed stays true.
                     if (dayInfo.VariantId != string.Empty && dayInfo.VariantType == CommonData.EnterpriseRepository.VariantType.Temporary)
                     {
                         NorreTra.EmployeeSpace.Employee employee = ((NorreTra.Punches.IPunchClosure)punchClosure).GetEmployee(idEmployee);
                         punchClosure.SearchVariant(employee.WorkdayId, dayInfo.VariantId, ref workday);
                     }
-                    else if (flag)
+                    else if (processed)
                     {
-                        flag = GetWorkday(idEmployee, Conversor.DateToString(date), ref workday);
+                        processed = GetWorkday(idEmployee, Conversor.DateToString(date), ref workday);
                     }
                 }
-                if (flag)
+                if (processed)
                 {
-                    flag = ((NorreTra.Punches.IPunchClosure)punchClosure).ProcessPunches(CommonData.Punches.ClosureOverwrite.ClosureLeavingInterval, idEmployee, Shared.Common.DateTimeRange.FromDay(date), workday);
+                    processed = ((NorreTra.Punches.IPunchClosure)punchClosure).ProcessPunches(CommonData.Punches.ClosureOverwrite.ClosureLeavingInterval, idEmployee, Shared.Common.DateTimeRange.FromDay(date), workday);
                 }
             }
-            return flag;
+            return processed;
         }
 
         private bool ExistsPrivateConf(string employeeId, DayInfo dayInfoModified, out bool existPrivateConf)
