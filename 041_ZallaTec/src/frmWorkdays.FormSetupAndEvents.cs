@@ -362,7 +362,7 @@ namespace ZallaTec
 
 			string codigo;
 			string descripcion;
-			string item2;
+			string itemText;
 			string sql;
 			myReader = BD.IDB.Create();
 			editor.ClearItems();
@@ -395,12 +395,12 @@ namespace ZallaTec
 			{
 				codigo = myReader.GetString("Codigo");
 				descripcion = myReader.GetString("Descripcion");
-				item2 = codigo + "-" + descripcion;
+				itemText = codigo + "-" + descripcion;
 
 				// A schedule already shown in column 0 of any row is not offered again.
-				if (e.Column != 0 || m_tmRotatives.Rows.IndexOf(item2, 0) == -1)
+				if (e.Column != 0 || m_tmRotatives.Rows.IndexOf(itemText, 0) == -1)
 				{
-					editor.AddItem(codigo, item2);
+					editor.AddItem(codigo, itemText);
 				}
 			}
 
@@ -725,7 +725,7 @@ namespace ZallaTec
 				}
 
 				string incId;
-				string item2;
+				string itemText;
 				bool repeat;
 				int index = 0;
 
@@ -743,8 +743,8 @@ namespace ZallaTec
 
 					if (!repeat)
 					{
-						item2 = String.Format("{0} - {1}", incId, myReader.GetString("Descripcion"));
-						index = m_tmMaxMinTime.Rows.IndexOf(item2, e.Column);
+						itemText = String.Format("{0} - {1}", incId, myReader.GetString("Descripcion"));
+						index = m_tmMaxMinTime.Rows.IndexOf(itemText, e.Column);
 						// In the incident column, an entry is offered when it is absent, or when
 						// it appears in only one row. That lets the same incident hold a minimum
 						// in one row and a maximum in another. For example, if the incident is
@@ -753,12 +753,12 @@ namespace ZallaTec
 						if (index == -1 || e.Column == 1)
 						{
 							//Añadimos si no existe o es de la incidencia
-							editor.AddItem(incId, item2);
+							editor.AddItem(incId, itemText);
 						}
-						else if (m_tmMaxMinTime.Rows.IndexOf(item2, e.Column, index + 1) == -1)
+						else if (m_tmMaxMinTime.Rows.IndexOf(itemText, e.Column, index + 1) == -1)
 						{
 							//Añadimos si no ha sido ya seleccionado.
-							editor.AddItem(incId, item2);
+							editor.AddItem(incId, itemText);
 						}
 					}
 				}
