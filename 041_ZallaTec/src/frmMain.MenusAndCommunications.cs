@@ -700,14 +700,14 @@ namespace ZallaTec
             }
         }
 
-        private void SetEnableTBMainControls(bool p)
+        private void SetEnableTBMainControls(bool enabled)
         {
             foreach (Control ctrl in tbMain.Controls)
             {
                 // Combo boxes keep their state, which keeps the company selector usable.
                 if (!(ctrl is DrasaNix.LiteComboBox))
                 {
-                    ctrl.Enabled = p;
+                    ctrl.Enabled = enabled;
                 }
             }
         }
