@@ -480,10 +480,10 @@ namespace ZallaTec
                 }
 				case 2:
 				{
-					ComboBoxCellEditor editor2 = e.Editor as ComboBoxCellEditor;
-					if (!String.IsNullOrEmpty(editor2.SelectedKey))
+					ComboBoxCellEditor comboEditor = e.Editor as ComboBoxCellEditor;
+					if (!String.IsNullOrEmpty(comboEditor.SelectedKey))
 					{
-						string[] key = editor2.SelectedKey.Split(new char[] { ',' });
+						string[] key = comboEditor.SelectedKey.Split(new char[] { ',' });
 						if (key.Length > 1)
 						{
 							e.Table.TableModel[e.Row, 5].Text = key[1];
