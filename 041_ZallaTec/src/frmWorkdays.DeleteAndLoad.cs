@@ -497,20 +497,20 @@ namespace ZallaTec
 				}
 
 				string idHorario = drd.GetString("IdHorario");
-				string description1 = drd.GetString("Horario");
+				string workdayDescription = drd.GetString("Horario");
 				string idInterrup = drd.GetString("IdInterrupcion");
-				string description2 = drd.GetString("Interrupcion");
+				string breakDescription = drd.GetString("Interrupcion");
 				// The interruption comes from a left join. An empty id means the rotation has
 				// none, so the text "none" is shown.
 				if(idInterrup != string.Empty)
 				{
-					description = idInterrup + "-" + description2;
+					description = idInterrup + "-" + breakDescription;
 				}
 				else
 				{
 					description = Idioma.Miscelanea.NoneF;
 				}
-				row = new Row(new Cell[]{ new Cell(idHorario + "-" + description1, idHorario),
+				row = new Row(new Cell[]{ new Cell(idHorario + "-" + workdayDescription, idHorario),
 										  new Cell(description, idInterrup),
 										  new Cell(string.Empty, Resources.add_button) });
 
