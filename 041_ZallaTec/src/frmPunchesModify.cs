@@ -197,7 +197,7 @@ namespace ZallaTec
       string oldValue;
 
       // Any key other than the two known ones falls back to adding the correction unchanged.
-      switch ((string)m_cmbCorrection.SelectedKey)
+      switch (m_cmbCorrection.SelectedKey)
       {
         case AddTime:
           correction = m_udCorrection.Value;
@@ -219,7 +219,7 @@ namespace ZallaTec
       for (var i = 0; result && i < punches.Count; i++)
       {
         int index;
-        switch ((string)m_cmbCorrection.SelectedKey)
+        switch (m_cmbCorrection.SelectedKey)
         {
           case AddTime:
             index = punches.Count - (i + 1);

@@ -204,7 +204,7 @@ namespace ZallaTec.Controles.Profiles
                     // Time is stored as whole minutes, for example 2h 30m is saved as 150.
                     allowedTime = (m_tmAccruals[i, TimeAllowedColumn].Data == null) ? "0" : ((TimeSpan) m_tmAccruals[i, TimeAllowedColumn].Data).TotalMinutes.ToString();
 
-                    string[] values = { this.Code, ((bool) (this.m_isPublic)).ToStringExt(), m_tmAccruals[i, AccrualIdColumn].SelectedKey, allowedOccurrence, allowedTime, m_tmAccruals[i, TermColumn].SelectedKey, m_tmAccruals[i, YearColumn].SelectedKey };
+                    string[] values = { this.Code, this.m_isPublic.ToStringExt(), m_tmAccruals[i, AccrualIdColumn].SelectedKey, allowedOccurrence, allowedTime, m_tmAccruals[i, TermColumn].SelectedKey, m_tmAccruals[i, YearColumn].SelectedKey };
                     ret = transaction.TransactionSave("PERFILES_SALDOS" + m_companyId, keys, values, false);
                 }
             }

@@ -188,7 +188,7 @@ namespace ZallaTec.Formularios.Reports
                         {
                             if (FindColumnInFormula(column) == false)
                             {
-                                AddColumnToFormula(column, (string)column.Alias);
+                                AddColumnToFormula(column, column.Alias);
 
                                 // A column moved into the formula is removed from the available
                                 // list; -1 means it was not listed for the current type.

@@ -112,7 +112,7 @@ namespace ZallaTec.Formularios.Reports
             // The formula id is kept as the cell's Data (as long) next to the visible name;
             // ReplaceColumn and the delete button look rows up by this value.
             XPTable.Models.Cell cell1 = new XPTable.Models.Cell(
-                column.Formula.Name, (long)column.Formula.FormulaId);
+                column.Formula.Name, column.Formula.FormulaId);
             XPTable.Models.Cell cell2 = new XPTable.Models.Cell(column.Formula.Value);
             return new XPTable.Models.Row(new XPTable.Models.Cell[] { cell1, cell2 });
         }
@@ -216,7 +216,7 @@ namespace ZallaTec.Formularios.Reports
         {
             for (int i = 0; i < m_tmSelection.Rows.Count; i++)
             {
-                if (Equals(m_tmSelection.Rows[i].Cells[0].Data, (long)column.Formula.FormulaId))
+                if (Equals(m_tmSelection.Rows[i].Cells[0].Data, column.Formula.FormulaId))
                 {
                     return i;
                 }

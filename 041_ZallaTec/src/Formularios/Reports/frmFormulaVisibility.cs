@@ -116,7 +116,7 @@ namespace ZallaTec.Formularios.Reports
 
 			// The first combo entry carries no key of its own, so this branch lists formulas of
 			// every user.
-			if ((string)this.m_cmbReportSelection.SelectedKey == NorreTra.Idioma.ReportTexts.AnyUser)
+			if (this.m_cmbReportSelection.SelectedKey == NorreTra.Idioma.ReportTexts.AnyUser)
 			{
 				strSQL = string.Format("SELECT * FROM LISTADOS_FOR{0} WHERE Tipo<>'Logic'", Template.companyId);
 			}
@@ -254,7 +254,7 @@ namespace ZallaTec.Formularios.Reports
 				{
 					// Stops at the first matching row; a user id is expected to appear only once
 					// in the list.
-					if ((string)this.m_tmUsers.Rows[pos].Cells[0].SelectedKey == userId)
+					if (this.m_tmUsers.Rows[pos].Cells[0].SelectedKey == userId)
 					{
 						found = true;
 						this.m_tmUsers.Rows[pos].Cells[0].Checked = true;
