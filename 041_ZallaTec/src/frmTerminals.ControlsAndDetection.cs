@@ -251,7 +251,7 @@ namespace ZallaTec {
             // The model check and the serial number read need the open connection, so they run
             // only after a successful connect and before Disconnect. The model check result
             // replaces the connection result.
-            if (error == 0) {
+            if (error == ConnectOK) {
                 error = CheckDeviceModel();
                 Zk.GetSerialNumber(Utils.Conversor.StringToInt(code), ref strSerialNumber);
                 Zk.Disconnect();
@@ -261,16 +261,16 @@ namespace ZallaTec {
             }
 
             switch (error) {
-                case 0:
+                case ConnectOK:
                     MessageBox.Show(string.Format("{0} {1}: {2}\r\nSN: {3}", TelneBex.Idioma.Reporte.Terminal, code, Idioma.MessageBoxText.ConnectionSuccesful,strSerialNumber), Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     break;
-                case 1:
+                case ConnectionError:
                     MessageBox.Show(string.Format("{0} {1}: {2}", TelneBex.Idioma.Reporte.Terminal, code, Idioma.MessageBoxText.ConnectionError), Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     break;
-                case 2:
+                case RequiredFieldMissing:
                     MessageBox.Show(Idioma.MessageBoxText.RequiredFieldsMissing, Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     break;
-                case 3:
+                case ModelMissmatch:
                     MessageBox.Show(Idioma.MessageBoxText.TerminalModelMissmatch, Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     break;
             }
@@ -280,12 +280,12 @@ namespace ZallaTec {
         /// depends on IsTFTMachine. Any other selected model always reports a mismatch.
         /// </summary>
         private int CheckDeviceModel() {
-            int res = 3;
+            int res = ModelMissmatch;
             switch ((CommonData.Devices.DeviceModel)Utils.Conversor.StringToInt(m_cmbModel.SelectedKey)) {
                 case CommonData.Devices.DeviceModel.TFT:
                 case CommonData.Devices.DeviceModel.TFT2:
                     if (!Zk.IsTFTMachine(Utils.Conversor.StringToInt(code))) {
-                        res = 0;
+                        res = ConnectOK;
                     }
                     break;
                 case CommonData.Devices.DeviceModel.Backup:
@@ -298,7 +298,7 @@ namespace ZallaTec {
                 case CommonData.Devices.DeviceModel.FaceID2:
                 case CommonData.Devices.DeviceModel.BACKUPSSRFID:
                     if (Zk.IsTFTMachine(Utils.Conversor.StringToInt(code))) {
-                        res = 0;
+                        res = ConnectOK;
                     }
                     break;
                 default:
@@ -314,22 +314,22 @@ namespace ZallaTec {
             if (m_txtCode.Text.Trim() == string.Empty) {
                 m_txtCode.SetError(Idioma.Miscelanea.NoBlankField);
             }
-            return Zk.Connect_Com((m_cmbPort.SelectedIndex + 1).ToString(), Utils.Conversor.StringToInt(code), 9600) ? 0 : 1;
+            return Zk.Connect_Com((m_cmbPort.SelectedIndex + 1).ToString(), Utils.Conversor.StringToInt(code), 9600) ? ConnectOK : ConnectionError;
         }
         private int CheckEthernetConnection() {
-            int res = 0;
+            int res = ConnectOK;
             if (m_txtAddress.Text.Trim() == string.Empty) {
                 m_txtAddress.SetError(Idioma.Miscelanea.NoBlankField);
-                res = 2;
+                res = RequiredFieldMissing;
             }
             if (m_txtPort.Text.Trim() == string.Empty) {
                 m_txtPort.SetError(Idioma.Miscelanea.NoBlankField);
-                res = 2;
+                res = RequiredFieldMissing;
             }
             try {
                 // The connection is tried only when both the address and the port are filled in.
                 // Otherwise the result stays 2.
-                if (res != 2) {
+                if (res != RequiredFieldMissing) {
                     string ip;
                     var isIp = IPAddress.TryParse(m_txtAddress.Text, out IPAddress address);
 
@@ -341,16 +341,16 @@ namespace ZallaTec {
                         ip = m_txtAddress.Text;
                     }
                     var connected = Zk.Connect_Net(ip, m_txtPort.Text.ToInt());
-                    res = connected ? 0 : 1;
+                    res = connected ? ConnectOK : ConnectionError;
                 }
             }
             catch (SocketException ex) {
                 MessageBox.Show(ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                res = 4;
+                res = Other;
             }
             catch (Exception ex) {
                 MessageBox.Show(ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                res = 4;
+                res = Other;
             }
             return res;
         }
