@@ -765,7 +765,7 @@ namespace ZallaTec
             this.chHolidayStart.ApplyEnterpriseStyle = true;
             this.chHolidayStart.CanChangeVisibility = false;
             this.chHolidayStart.CustomDateTimeFormat = "dd/MM/yyyy";
-            this.chHolidayStart.MaxDate = new System.DateTime(9999, m_bellsPerDay, 31, 23, 59, 59, 999);
+            this.chHolidayStart.MaxDate = new System.DateTime(9999, 12, 31, 23, 59, 59, 999);
             this.chHolidayStart.MaximumWidth = 180;
             this.chHolidayStart.MinDate = new System.DateTime(((long)(0)));
             this.chHolidayStart.MinimumWidth = 180;
@@ -778,7 +778,7 @@ namespace ZallaTec
             this.chHolidayEnding.ApplyEnterpriseStyle = true;
             this.chHolidayEnding.CanChangeVisibility = false;
             this.chHolidayEnding.CustomDateTimeFormat = "dd/MM/yyyy";
-            this.chHolidayEnding.MaxDate = new System.DateTime(9999, m_bellsPerDay, 31, 23, 59, 59, 999);
+            this.chHolidayEnding.MaxDate = new System.DateTime(9999, 12, 31, 23, 59, 59, 999);
             this.chHolidayEnding.MaximumWidth = 180;
             this.chHolidayEnding.MinDate = new System.DateTime(((long)(0)));
             this.chHolidayEnding.MinimumWidth = 180;
