@@ -146,7 +146,7 @@ namespace ZallaTec.Controles.Profiles
 
                 // Each row starts with its Add button off. Only the last row gets it back once
                 // reading finishes.
-                newRow.Cells[5].Enabled = false;
+                newRow.Cells[AddItemColumn].Enabled = false;
 
                 if (m_tableName == "PERFILES_E_S")
                 {
@@ -177,7 +177,7 @@ namespace ZallaTec.Controles.Profiles
             if (database.HasRows)
             {
                 // Only the last row can add a new one, so the add buttons never multiply.
-                m_tmRoundings[m_tmRoundings.Rows.Count - 1, 5].Enabled = true;
+                m_tmRoundings[m_tmRoundings.Rows.Count - 1, AddItemColumn].Enabled = true;
             }
 
             else
@@ -223,11 +223,11 @@ namespace ZallaTec.Controles.Profiles
             {
                 // Rows with no entry/exit key (the empty editing row) and greyed inherited public
                 // rows are not written.
-                if (!string.IsNullOrEmpty(m_tmRoundings[i, 4].SelectedKey) && m_tmRoundings.Rows[i].ForeColor != SystemColors.GrayText)
+                if (!string.IsNullOrEmpty(m_tmRoundings[i, EntryExitColumn].SelectedKey) && m_tmRoundings.Rows[i].ForeColor != SystemColors.GrayText)
                 {
                     string[] arrValores = new string[] {Code, m_isPublic.ToStringExt(), 
-                        m_tmRoundings[i, 4].SelectedKey, ((TimeSpan)m_tmRoundings[i, 1].Data).ToDatabaseString(), 
-                        ((TimeSpan)m_tmRoundings[i, 2].Data).ToDatabaseString(), ((TimeSpan)m_tmRoundings[i, 3].Data).ToDatabaseString(), m_tmRoundings[i, 0].SelectedKey };
+                        m_tmRoundings[i, EntryExitColumn].SelectedKey, ((TimeSpan)m_tmRoundings[i, RoundFromColumn].Data).ToDatabaseString(), 
+                        ((TimeSpan)m_tmRoundings[i, RoundToColumn].Data).ToDatabaseString(), ((TimeSpan)m_tmRoundings[i, RoundUpToColumn].Data).ToDatabaseString(), m_tmRoundings[i, DayTypeColumn].SelectedKey };
 
                     result = transaction.TransactionSave("PERFILES_E_S" + m_companyId, arrCampos, arrValores, false);
                 }
@@ -248,11 +248,11 @@ namespace ZallaTec.Controles.Profiles
 
             for (int i = 0; result && i < m_tmRoundings.Rows.Count; i++)
             {
-                if (!string.IsNullOrEmpty(m_tmRoundings[i, 4].SelectedKey) && m_tmRoundings.Rows[i].ForeColor != SystemColors.GrayText )
+                if (!string.IsNullOrEmpty(m_tmRoundings[i, EntryExitColumn].SelectedKey) && m_tmRoundings.Rows[i].ForeColor != SystemColors.GrayText )
                 {
                     string[] arrValores = new string[] { m_profileId, 
-                        m_tmRoundings[i, 4].SelectedKey, ((TimeSpan)m_tmRoundings[i, 1].Data).ToDatabaseString(), 
-                        ((TimeSpan)m_tmRoundings[i, 2].Data).ToDatabaseString(),((TimeSpan)m_tmRoundings[i, 3].Data).ToDatabaseString(),  m_tmRoundings[i, 0].SelectedKey };
+                        m_tmRoundings[i, EntryExitColumn].SelectedKey, ((TimeSpan)m_tmRoundings[i, RoundFromColumn].Data).ToDatabaseString(), 
+                        ((TimeSpan)m_tmRoundings[i, RoundToColumn].Data).ToDatabaseString(),((TimeSpan)m_tmRoundings[i, RoundUpToColumn].Data).ToDatabaseString(),  m_tmRoundings[i, DayTypeColumn].SelectedKey };
 
                     result = transaction.TransactionSave("HORARIOS_E_S" + m_companyId, arrCampos, arrValores, false);
                 }
@@ -286,9 +286,9 @@ namespace ZallaTec.Controles.Profiles
                 int n = m_tmRoundings.Rows.Count - 1;
                 // After deleting, the Add button follows the last row: it is enabled only if every
                 // field of that row is filled.
-                m_tmRoundings[n, 5].Enabled = m_tmRoundings[n, 0].SelectedKey != string.Empty &&
-                    m_tmRoundings[n, 1].Data != null && m_tmRoundings[n, 2].Data != null &&
-                    m_tmRoundings[n, 3].Data != null && m_tmRoundings[n, 4].SelectedKey != string.Empty;
+                m_tmRoundings[n, AddItemColumn].Enabled = m_tmRoundings[n, DayTypeColumn].SelectedKey != string.Empty &&
+                    m_tmRoundings[n, RoundFromColumn].Data != null && m_tmRoundings[n, RoundToColumn].Data != null &&
+                    m_tmRoundings[n, RoundUpToColumn].Data != null && m_tmRoundings[n, EntryExitColumn].SelectedKey != string.Empty;
             }
         }
 
@@ -312,7 +312,7 @@ namespace ZallaTec.Controles.Profiles
                         new Cell(string.Empty), new Cell(string.Empty), new Cell(string.Empty),
                         new Cell(Idioma.Miscelanea.None, string.Empty),
                         new Cell(string.Empty, Resources.add_button) });
-            nr.Cells[5].Enabled = false;
+            nr.Cells[AddItemColumn].Enabled = false;
             return nr;
         }
 
@@ -327,13 +327,13 @@ namespace ZallaTec.Controles.Profiles
             bool exist = false;
             for (int i = 0; !exist && i < m_lvRoundings.RowCount; i++)
             {
-                if (i != nRow && m_tmRoundings[i, 0].Editable)
+                if (i != nRow && m_tmRoundings[i, DayTypeColumn].Editable)
                 {
-                    exist = (m_tmRoundings[i, 0].SelectedKey == dayType &&
-                        m_tmRoundings[i, 1].Text == roundFrom &&
-                        m_tmRoundings[i, 2].Text == roundTo &&
-                        m_tmRoundings[i, 3].Text == roundUpTo &&
-                        m_tmRoundings[i, 4].SelectedKey == entryExit);
+                    exist = (m_tmRoundings[i, DayTypeColumn].SelectedKey == dayType &&
+                        m_tmRoundings[i, RoundFromColumn].Text == roundFrom &&
+                        m_tmRoundings[i, RoundToColumn].Text == roundTo &&
+                        m_tmRoundings[i, RoundUpToColumn].Text == roundUpTo &&
+                        m_tmRoundings[i, EntryExitColumn].SelectedKey == entryExit);
                 }
             }
 
@@ -381,10 +381,10 @@ namespace ZallaTec.Controles.Profiles
             
             // Row 0 is checked only when it is the sole row. A completely empty sole row is
             // allowed, and saving skips it.
-            if (!(m_tmRoundings[0, 0].SelectedKey == string.Empty && m_tmRoundings[0, 1].Data == null && m_tmRoundings[0, 2].Data == null 
-                && m_tmRoundings[0, 3].Data == null && m_tmRoundings[0, 4].SelectedKey == string.Empty))
+            if (!(m_tmRoundings[0, DayTypeColumn].SelectedKey == string.Empty && m_tmRoundings[0, RoundFromColumn].Data == null && m_tmRoundings[0, RoundToColumn].Data == null 
+                && m_tmRoundings[0, RoundUpToColumn].Data == null && m_tmRoundings[0, EntryExitColumn].SelectedKey == string.Empty))
             {
-                if (m_tmRoundings.Rows.Count == 1 && !m_tmRoundings[0, 5].Enabled)
+                if (m_tmRoundings.Rows.Count == 1 && !m_tmRoundings[0, AddItemColumn].Enabled)
                 {
                     errorMessage.AppendLine(Idioma.MessageBoxText.InvalidRounding);
                     return false;
@@ -394,12 +394,12 @@ namespace ZallaTec.Controles.Profiles
             // Every later row must be complete, except greyed inherited rows.
             for (int i = 1; i < m_tmRoundings.Rows.Count; i++)
             {
-                if (m_tmRoundings[i, 0].ForeColor == SystemColors.GrayText)
+                if (m_tmRoundings[i, DayTypeColumn].ForeColor == SystemColors.GrayText)
                     continue;
 
-                if (m_tmRoundings[i, 0].SelectedKey == string.Empty || m_tmRoundings[i, 1].Data == null 
-                    || m_tmRoundings[i, 2].Data == null || m_tmRoundings[i, 3].Data == null
-                    || m_tmRoundings[i, 4].SelectedKey == string.Empty)
+                if (m_tmRoundings[i, DayTypeColumn].SelectedKey == string.Empty || m_tmRoundings[i, RoundFromColumn].Data == null 
+                    || m_tmRoundings[i, RoundToColumn].Data == null || m_tmRoundings[i, RoundUpToColumn].Data == null
+                    || m_tmRoundings[i, EntryExitColumn].SelectedKey == string.Empty)
                 {
                     errorMessage.AppendLine(Idioma.MessageBoxText.InvalidRounding);
                     return false;
@@ -418,19 +418,19 @@ namespace ZallaTec.Controles.Profiles
         {
             for (int i = 0; i < m_tmRoundings.Rows.Count; i++)
             {
-                if (i != row && m_tmRoundings[i, 0].ForeColor != SystemColors.GrayText)
+                if (i != row && m_tmRoundings[i, DayTypeColumn].ForeColor != SystemColors.GrayText)
                 {
-                    if (m_tmRoundings[i, 0].SelectedKey == string.Empty || m_tmRoundings[i, 1].Data == null
-                    || m_tmRoundings[i, 2].Data == null || m_tmRoundings[i, 3].Data == null
-                    || m_tmRoundings[i, 4].SelectedKey == string.Empty)
+                    if (m_tmRoundings[i, DayTypeColumn].SelectedKey == string.Empty || m_tmRoundings[i, RoundFromColumn].Data == null
+                    || m_tmRoundings[i, RoundToColumn].Data == null || m_tmRoundings[i, RoundUpToColumn].Data == null
+                    || m_tmRoundings[i, EntryExitColumn].SelectedKey == string.Empty)
                     {
                         return false;
                     }
 
-                    if (type == m_tmRoundings[i, 4].SelectedKey && m_tmRoundings[i, 0].SelectedKey == dayType)
+                    if (type == m_tmRoundings[i, EntryExitColumn].SelectedKey && m_tmRoundings[i, DayTypeColumn].SelectedKey == dayType)
                     {
-                        string start = Utils.Conversor.TimeToString((TimeSpan)m_tmRoundings[i, 1].Data, ":");
-                        string ending = Utils.Conversor.TimeToString((TimeSpan)m_tmRoundings[i, 2].Data, ":");
+                        string start = Utils.Conversor.TimeToString((TimeSpan)m_tmRoundings[i, RoundFromColumn].Data, ":");
+                        string ending = Utils.Conversor.TimeToString((TimeSpan)m_tmRoundings[i, RoundToColumn].Data, ":");
 
                         if (TimeOverlaps(start, ending, newStart, newEnding))
                             return true;
@@ -450,8 +450,8 @@ namespace ZallaTec.Controles.Profiles
             // Double-clicking a greyed inherited row turns it into an editable private row. This
             // only happens when no identical editable row already exists. The row is then saved
             // with the profile like any other.
-            if (!m_tmRoundings.Rows[e.Row].Editable && !(RoundingDefined(m_tmRoundings[e.Row, 0].SelectedKey, m_tmRoundings[e.Row, 1].Text, m_tmRoundings[e.Row, 2].Text,
-                m_tmRoundings[e.Row, 3].Text, m_tmRoundings[e.Row, 4].SelectedKey, e.Row)))
+            if (!m_tmRoundings.Rows[e.Row].Editable && !(RoundingDefined(m_tmRoundings[e.Row, DayTypeColumn].SelectedKey, m_tmRoundings[e.Row, RoundFromColumn].Text, m_tmRoundings[e.Row, RoundToColumn].Text,
+                m_tmRoundings[e.Row, RoundUpToColumn].Text, m_tmRoundings[e.Row, EntryExitColumn].SelectedKey, e.Row)))
             {               
                 m_tmRoundings.Rows[e.Row].ForeColor = SystemColors.ControlText;   
                 m_tmRoundings.Rows[e.Row].Editable = true;
@@ -468,7 +468,7 @@ namespace ZallaTec.Controles.Profiles
         {
             Row nuevaFila = NewEmptyRow();
 
-            m_tmRoundings[e.Cell.Row.Index, 5].Enabled = false;
+            m_tmRoundings[e.Cell.Row.Index, AddItemColumn].Enabled = false;
 
             m_tmRoundings.Rows.Add(nuevaFila);
         }
@@ -496,63 +496,63 @@ namespace ZallaTec.Controles.Profiles
 
             switch (e.Column)
             {
-                case 0:
-                    if (m_tmRoundings[e.Row, 1].Data != null && m_tmRoundings[e.Row, 2].Data != null && m_tmRoundings[e.Row, 4].SelectedKey != string.Empty)
+                case DayTypeColumn:
+                    if (m_tmRoundings[e.Row, RoundFromColumn].Data != null && m_tmRoundings[e.Row, RoundToColumn].Data != null && m_tmRoundings[e.Row, EntryExitColumn].SelectedKey != string.Empty)
                     {
                         newDayType = ((ComboBoxCellEditor)e.Editor).SelectedKey;
-                        newStart = m_tmRoundings[e.Row, 1].Text;
-                        newEnding = m_tmRoundings[e.Row, 2].Text;
-                        newRoundTo = m_tmRoundings[e.Row, 3].Text;
-                        newType = m_tmRoundings[e.Row, 4].SelectedKey;
+                        newStart = m_tmRoundings[e.Row, RoundFromColumn].Text;
+                        newEnding = m_tmRoundings[e.Row, RoundToColumn].Text;
+                        newRoundTo = m_tmRoundings[e.Row, RoundUpToColumn].Text;
+                        newType = m_tmRoundings[e.Row, EntryExitColumn].SelectedKey;
 
                         e.Cancel = !IsValidRounding(newStart, newEnding, newRoundTo) ||
-                            (m_tmRoundings[e.Row, 4].SelectedKey != string.Empty && RoundingOverlaps(newStart, newEnding, newType, newDayType, e.Row));
+                            (m_tmRoundings[e.Row, EntryExitColumn].SelectedKey != string.Empty && RoundingOverlaps(newStart, newEnding, newType, newDayType, e.Row));
                     }
                     break;
 
-                case 1:
+                case RoundFromColumn:
                     TimeCellEditor startEditor = (TimeCellEditor)e.Editor;
 
-                    if (m_tmRoundings[e.Row, 2].Data != null && m_tmRoundings[e.Row, 0].SelectedKey != string.Empty && m_tmRoundings[e.Row, 4].SelectedKey != string.Empty)
+                    if (m_tmRoundings[e.Row, RoundToColumn].Data != null && m_tmRoundings[e.Row, DayTypeColumn].SelectedKey != string.Empty && m_tmRoundings[e.Row, EntryExitColumn].SelectedKey != string.Empty)
                     {
-                        newDayType = m_tmRoundings[e.Row, 0].SelectedKey;
+                        newDayType = m_tmRoundings[e.Row, DayTypeColumn].SelectedKey;
                         newStart = startEditor.Text;
-                        newEnding = m_tmRoundings[e.Row, 2].Text;
-                        newRoundTo = m_tmRoundings[e.Row, 3].Text;
-                        newType = m_tmRoundings[e.Row, 4].SelectedKey;
+                        newEnding = m_tmRoundings[e.Row, RoundToColumn].Text;
+                        newRoundTo = m_tmRoundings[e.Row, RoundUpToColumn].Text;
+                        newType = m_tmRoundings[e.Row, EntryExitColumn].SelectedKey;
 
                         e.Cancel = !IsValidRounding(newStart, newEnding, newRoundTo) ||
-                            (m_tmRoundings[e.Row, 4].SelectedKey != string.Empty && RoundingOverlaps(newStart, newEnding, newType, newDayType, e.Row));
+                            (m_tmRoundings[e.Row, EntryExitColumn].SelectedKey != string.Empty && RoundingOverlaps(newStart, newEnding, newType, newDayType, e.Row));
                     }
 
                     break;
 
-                case 2:
+                case RoundToColumn:
                     TimeCellEditor endEditor = (TimeCellEditor)e.Editor;
 
-                    if (m_tmRoundings[e.Row, 1].Data != null && m_tmRoundings[e.Row, 0].SelectedKey != string.Empty)
+                    if (m_tmRoundings[e.Row, RoundFromColumn].Data != null && m_tmRoundings[e.Row, DayTypeColumn].SelectedKey != string.Empty)
                     {
-                        newDayType = m_tmRoundings[e.Row, 0].SelectedKey;
-                        newStart = m_tmRoundings[e.Row, 1].Text;
+                        newDayType = m_tmRoundings[e.Row, DayTypeColumn].SelectedKey;
+                        newStart = m_tmRoundings[e.Row, RoundFromColumn].Text;
                         newEnding = endEditor.Text;
-                        newRoundTo = m_tmRoundings[e.Row, 3].Text;
-                        newType = m_tmRoundings[e.Row, 4].SelectedKey;
+                        newRoundTo = m_tmRoundings[e.Row, RoundUpToColumn].Text;
+                        newType = m_tmRoundings[e.Row, EntryExitColumn].SelectedKey;
 
                         e.Cancel = !IsValidRounding(newStart, newEnding, newRoundTo) ||
-                            (m_tmRoundings[e.Row, 4].SelectedKey != string.Empty && RoundingOverlaps(newStart, newEnding, newType, newDayType, e.Row));
+                            (m_tmRoundings[e.Row, EntryExitColumn].SelectedKey != string.Empty && RoundingOverlaps(newStart, newEnding, newType, newDayType, e.Row));
                     }
                     break;
 
-                case 3:
+                case RoundUpToColumn:
                     TimeCellEditor roundEditor = (TimeCellEditor)e.Editor;
 
-                    if (m_tmRoundings[e.Row, 1].Data != null && m_tmRoundings[e.Row, 2].Data != null )
+                    if (m_tmRoundings[e.Row, RoundFromColumn].Data != null && m_tmRoundings[e.Row, RoundToColumn].Data != null )
                     {
-                        newDayType = m_tmRoundings[e.Row, 0].SelectedKey;
-                        newStart = m_tmRoundings[e.Row, 1].Text;
-                        newEnding = m_tmRoundings[e.Row, 2].Text;
+                        newDayType = m_tmRoundings[e.Row, DayTypeColumn].SelectedKey;
+                        newStart = m_tmRoundings[e.Row, RoundFromColumn].Text;
+                        newEnding = m_tmRoundings[e.Row, RoundToColumn].Text;
                         newRoundTo = roundEditor.Text;
-                        newType = m_tmRoundings[e.Row, 4].SelectedKey;
+                        newType = m_tmRoundings[e.Row, EntryExitColumn].SelectedKey;
 
                         // Changing the rounded time cannot change the window, so only the window's
                         // validity is rechecked.
@@ -560,13 +560,13 @@ namespace ZallaTec.Controles.Profiles
                     }
                     break;
 
-                case 4:
-                    if (m_tmRoundings[e.Row, 1].Data != null && m_tmRoundings[e.Row, 2].Data != null && m_tmRoundings[e.Row, 0].SelectedKey != string.Empty)
+                case EntryExitColumn:
+                    if (m_tmRoundings[e.Row, RoundFromColumn].Data != null && m_tmRoundings[e.Row, RoundToColumn].Data != null && m_tmRoundings[e.Row, DayTypeColumn].SelectedKey != string.Empty)
                     {
-                        newDayType = m_tmRoundings[e.Row, 0].SelectedKey;
-                        newStart = m_tmRoundings[e.Row, 1].Text;
-                        newEnding = m_tmRoundings[e.Row, 2].Text;
-                        newRoundTo = m_tmRoundings[e.Row, 3].Text;
+                        newDayType = m_tmRoundings[e.Row, DayTypeColumn].SelectedKey;
+                        newStart = m_tmRoundings[e.Row, RoundFromColumn].Text;
+                        newEnding = m_tmRoundings[e.Row, RoundToColumn].Text;
+                        newRoundTo = m_tmRoundings[e.Row, RoundUpToColumn].Text;
                         newType = ((ComboBoxCellEditor)e.Editor).SelectedKey;
 
                         e.Cancel = !IsValidRounding(newStart, newEnding, newRoundTo) ||
@@ -579,7 +579,7 @@ namespace ZallaTec.Controles.Profiles
             if (!e.Cancel && m_tmRoundings.Rows.Count > 0 && e.Row == m_tmRoundings.Rows.Count - 1)
             {
                 int n = m_tmRoundings.Rows.Count - 1;
-                m_tmRoundings[n, 5].Enabled = newDayType != string.Empty && newStart != string.Empty && 
+                m_tmRoundings[n, AddItemColumn].Enabled = newDayType != string.Empty && newStart != string.Empty && 
                     newEnding != string.Empty && newRoundTo != string.Empty && newType != string.Empty;
             }
         }
@@ -593,7 +593,7 @@ namespace ZallaTec.Controles.Profiles
                 ComboBoxCellEditor cedColumn = (ComboBoxCellEditor)e.Editor;
                 switch (e.Column)
                 {
-                    case 0:
+                    case DayTypeColumn:
 
                         IDB database = IDB.Create();
 
@@ -617,7 +617,7 @@ namespace ZallaTec.Controles.Profiles
                         }
                         break;
 
-                    case 4:
+                    case EntryExitColumn:
                         cedColumn.ClearItems();
                         // The keys are the numeric Tipo values. These keys are what SaveProfile
                         // and SaveWorkday write to the Tipo field.
