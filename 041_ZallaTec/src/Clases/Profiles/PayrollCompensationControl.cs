@@ -570,8 +570,8 @@ namespace ZallaTec.Clases.Profiles
 
             switch(e.Column)
             {
-                case 0:
-                case 1:
+                case CompensationSourcePayrollColumn:
+                case CompensationDestinationPayrollColumn:
                     loadSuccessful = LoadPayrollCombo(e);
                     break;
             }

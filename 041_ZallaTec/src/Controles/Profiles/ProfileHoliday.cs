@@ -246,8 +246,8 @@ namespace ZallaTec.Controles.Profiles
         /// </summary>
         public bool ValidHolidays(StringBuilder errorMessage)
         {
-            if (m_tmHolidays[0, 0].Data != null || m_tmHolidays[0, 1].Data != null)
-                if (m_tmHolidays.Rows.Count == 1 && !m_tmHolidays[0, 2].Enabled)
+            if (m_tmHolidays[0, HolidayFromColumn].Data != null || m_tmHolidays[0, HolidayToColumn].Data != null)
+                if (m_tmHolidays.Rows.Count == 1 && !m_tmHolidays[0, AddItemColumn].Enabled)
                 {
                     errorMessage.AppendLine(Idioma.MessageBoxText.InvalidHoliday);
                     return false;
