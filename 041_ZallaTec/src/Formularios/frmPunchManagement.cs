@@ -756,7 +756,7 @@ namespace ZallaTec.Formularios
                 // Each screen row holds at most 6 punches (3 entry/exit pairs). After every sixth
                 // punch a continuation row is started and tagged with the day's parent row. For
                 // example, 13 punches give three rows holding 6, 6 and 1.
-                if (totalPunches > 0 && totalPunches % 6 == 0)
+                if (totalPunches > 0 && totalPunches % PunchesPerRow == 0)
                 {
                     rows.Add(row);
                     PrepareDayExtendedRow(day, parentRow, out row);
@@ -815,7 +815,7 @@ namespace ZallaTec.Formularios
 
             while (dbManager.Read())
             {
-                if (totalPunches > 0 && totalPunches % 6 == 0)
+                if (totalPunches > 0 && totalPunches % PunchesPerRow == 0)
                 {
                     rows.Add(row);
                     PrepareDayExtendedRow(day, parentRow, out row);
@@ -865,7 +865,7 @@ namespace ZallaTec.Formularios
             // odd count first adds a missing-exit cell (count 4), then i runs from 4 to 5 and adds
             // 2 blanks. With 0 punches the loop adds 6 blanks. With exactly 6 or 12 punches i
             // starts at 0 and nothing is added.
-            for (int i = totalPunches % 6; (i != 0 || totalPunches == 0) && i < 6; i++)
+            for (int i = totalPunches % PunchesPerRow; (i != 0 || totalPunches == 0) && i < PunchesPerRow; i++)
             {
                 lastRow.Cells.Add(new XPTable.Models.Cell(string.Empty));
             }
@@ -1179,7 +1179,7 @@ namespace ZallaTec.Formularios
 
             foreach (var edPunch in dayPunches.Values)
             {
-                if (processedPunches > 0 && processedPunches % 6 == 0)
+                if (processedPunches > 0 && processedPunches % PunchesPerRow == 0)
                 {
                     rows.Add(row);
                     PrepareDayExtendedRow(day, parentRow, out row);
