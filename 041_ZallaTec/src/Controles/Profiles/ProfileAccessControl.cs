@@ -55,12 +55,12 @@ namespace ZallaTec.Controles.Profiles {
                 // The RIGHT OUTER JOIN keeps every terminal even without a stored right, and the
                 // profile filter sits in the ON clause so unmatched terminals come back with null
                 // access fields instead of being dropped.
-                sQuery = string.Format("SELECT p.Acceso, p.Tipo, p.Opcion1, p.Opcion2, p.Opcion3, t.Codigo, t.Descripcion, t.Tipo AS TipoTerminal, p.Publico FROM PERFILES_ACCESOS{0} p RIGHT OUTER JOIN TERMINALES{0} t ON p.IdTerminal=t.Codigo AND p.Publico=1 AND p.IdPerfil='{1}' ORDER BY p.IdTerminal, p.Publico", (object)m_companyId, (object)SqlText(m_profileId));
+                sQuery = string.Format("SELECT p.Acceso, p.Tipo, p.Opcion1, p.Opcion2, p.Opcion3, t.Codigo, t.Descripcion, t.Tipo AS TipoTerminal, p.Publico FROM PERFILES_ACCESOS{0} p RIGHT OUTER JOIN TERMINALES{0} t ON p.IdTerminal=t.Codigo AND p.Publico=1 AND p.IdPerfil='{1}' ORDER BY p.IdTerminal, p.Publico", m_companyId, SqlText(m_profileId));
             } else {
                 // An employee gets both their own rows (Publico=0, keyed by employee id) and the
                 // public profile's rows (Publico=1, keyed by profile id); LoadData decides which
                 // one wins per terminal.
-                sQuery = string.Format("SELECT p.Acceso, p.Tipo, p.Opcion1, p.Opcion2, p.Opcion3, t.Codigo, t.Descripcion, t.Tipo AS TipoTerminal, p.Publico FROM PERFILES_ACCESOS{0} p LEFT OUTER JOIN TERMINALES{0} t ON p.IdTerminal=t.Codigo WHERE (p.IdPerfil='{1}' AND p.Publico=0) OR (p.IdPerfil='{2}' AND p.Publico=1) ORDER BY p.IdTerminal, p.Publico", (object)m_companyId, (object)SqlText(m_employeeId), (object)SqlText(m_profileId));
+                sQuery = string.Format("SELECT p.Acceso, p.Tipo, p.Opcion1, p.Opcion2, p.Opcion3, t.Codigo, t.Descripcion, t.Tipo AS TipoTerminal, p.Publico FROM PERFILES_ACCESOS{0} p LEFT OUTER JOIN TERMINALES{0} t ON p.IdTerminal=t.Codigo WHERE (p.IdPerfil='{1}' AND p.Publico=0) OR (p.IdPerfil='{2}' AND p.Publico=1) ORDER BY p.IdTerminal, p.Publico", m_companyId, SqlText(m_employeeId), SqlText(m_profileId));
             }
             return sQuery;
         }
@@ -193,7 +193,7 @@ namespace ZallaTec.Controles.Profiles {
 
                     // Rows without an access type still get schedule mode, but HasAccess below is
                     // false for them.
-                    if (m_tmAccess[i, 1].SelectedKey != string.Empty) {
+                    if (m_tmAccess[i, AccessTypeColumn].SelectedKey != string.Empty) {
                         userSettings.AccessMode = (AccessMode)Conversor.StringToInt(m_tmAccess[i, AccessTypeColumn].SelectedKey);
                     } else {
                         userSettings.AccessMode = AccessMode.Schedules;
