@@ -242,7 +242,7 @@ namespace ZallaTec
 				if (lRes)
 				{
 					//Se envía a comunicaciones
-					frmMain.GetInstance().LaunchCommunications(new DeviceCommands(this.Order, (object)lEmployeesToRemote));
+					frmMain.GetInstance().LaunchCommunications(new DeviceCommands(this.Order, lEmployeesToRemote));
 				}
 			}
 			else
@@ -260,7 +260,7 @@ namespace ZallaTec
 						}
 					}
 					//Se envía a comunicaciones
-					frmMain.GetInstance().LaunchCommunications(new DeviceCommands(this.Order, (object)lEmployeesToRemove));
+					frmMain.GetInstance().LaunchCommunications(new DeviceCommands(this.Order, lEmployeesToRemove));
 				}
 				else
 				{
