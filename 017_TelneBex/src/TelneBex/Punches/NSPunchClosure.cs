@@ -1364,12 +1364,12 @@ namespace TelneBex.Punches
 			// Session 1 passes sum 1 and session 2 passes sum 0, so the absence counts as one
 			// occurrence for accruals however many sessions it spans.
 			num2 = this.CalculateEventTime(@event, workday.Session1.SessionStart, workday.Session1.SessionEnding, 1, workday.Session1.SessionTotal);
-			bool flag = num2 != -1111111;
+			bool flag = num2 != ERROR;
 			num += num2;
 			if (flag && workday.Session2.EntryTime != string.Empty)
 			{
 				num2 = this.CalculateEventTime(@event, workday.Session2.SessionStart, workday.Session2.SessionEnding, 0, workday.Session2.SessionTotal);
-				flag = (num2 != -1111111);
+				flag = (num2 != ERROR);
 				num += num2;
 				num2 = 0;
 			}
@@ -1414,7 +1414,7 @@ namespace TelneBex.Punches
 					num2 = this.CalculateEventTime(@event3, workday.Session1.SessionStart, sessionEnding, result.TotalTime - num3);
 					num += num2;
 				}
-				flag = (num2 != -1111111);
+				flag = (num2 != ERROR);
 			}
 			return flag;
 		}
@@ -1434,19 +1434,19 @@ namespace TelneBex.Punches
 					if (punch.DateTime < curWorkday.Session1.SessionEnding)
 					{
 						eventTime = this.CalculateEventTime(@event, punch.DateTime, curWorkday.Session1.SessionEnding);
-						flag = (eventTime != -1111111);
+						flag = (eventTime != ERROR);
 						num = eventTime;
 						if (flag)
 						{
 							eventTime = this.CalculateEventTime(@event, curWorkday.Session2.SessionStart, curWorkday.Session2.SessionEnding);
 							num += eventTime;
-							flag = (eventTime != -1111111);
+							flag = (eventTime != ERROR);
 						}
 					}
 					else
 					{
 						eventTime = this.CalculateEventTime(@event, punch.DateTime, curWorkday.Session2.SessionEnding);
-						flag = (eventTime != -1111111);
+						flag = (eventTime != ERROR);
 					}
 				}
 				else if (punch.DateTime < curWorkday.Session1.SessionEnding)
@@ -1462,7 +1462,7 @@ namespace TelneBex.Punches
 				}
 				// A zero-length piece is logged so that the punch appears in the breakdown.
 				eventTime = this.CalculateEventTime(@event, punch.DateTime, punch.DateTime);
-				flag = (eventTime != -1111111);
+				flag = (eventTime != ERROR);
 				num = eventTime;
 				if (dayType != DayType.Holiday || (@event.EventType != CommonData.Enterprise.EventType.Entry && @event.Code != "0000"))
 				{
@@ -1611,7 +1611,7 @@ namespace TelneBex.Punches
 							{
 								num = this.CalculateEventTime(@event, t2, t);
 								workTime += num;
-								flag = (num != -1111111);
+								flag = (num != ERROR);
 							}
 						}
 						else
@@ -1622,7 +1622,7 @@ namespace TelneBex.Punches
 							{
 								num = this.CalculateEventTime(@event, punch.DateTime, curWorkday.Session1.SessionEnding);
 							}
-							flag = (num != -1111111);
+							flag = (num != ERROR);
 							Event latenessEvent;
 							if (flag && curWorkday.HasTwoSessions && quaveVioSimplePunch.DateTime >= curWorkday.Session2.SessionStart)
 							{
@@ -1634,7 +1634,7 @@ namespace TelneBex.Punches
 					}
 					else if (@event.Code == "0000")
 					{
-						flag = (num != -1111111);
+						flag = (num != ERROR);
 						// A plain exit followed by a re-entry inside session 2 counts as late
 						// arrival for session 2.
 						if (!flag2 && curWorkday.HasTwoSessions && curWorkday.Session1.SessionEnding < quaveVioSimplePunch.DateTime && (dayType != DayType.Holiday || (event2.EventType != CommonData.Enterprise.EventType.Entry && event2.Code != "0000")))
@@ -1655,7 +1655,7 @@ namespace TelneBex.Punches
 						event2 = this.m_punchManager.GetEvent("0000");
 					}
 					num = this.CalculateEventTime(event2, quaveVioSimplePunch.DateTime, quaveVioSimplePunch2.DateTime);
-					flag = (num != -1111111);
+					flag = (num != ERROR);
 					workTime += num;
 				}
 			}
@@ -1707,7 +1707,7 @@ namespace TelneBex.Punches
 			{
 				num = this.CalculateEventTime(@event, lastExit.DateTime, curWorkday.Session1.SessionEnding);
 			}
-			if (num != -1111111)
+			if (num != ERROR)
 			{
 				totalTime += num;
 			}
@@ -1720,7 +1720,7 @@ namespace TelneBex.Punches
 				if (lastExit.DateTime >= curWorkday.Session2.SessionStart && lastExit.DateTime < curWorkday.Session2.SessionEnding)
 				{
 					num = this.CalculateEventTime(@event, lastExit.DateTime, curWorkday.Session2.SessionEnding);
-					if (num != -1111111)
+					if (num != ERROR)
 					{
 						totalTime += num;
 					}
@@ -1732,7 +1732,7 @@ namespace TelneBex.Punches
 				else if (lastExit.DateTime <= curWorkday.Session2.SessionStart && curWorkday.JustifyOnlyInsideSessionTime)
 				{
 					num = this.CalculateEventTime(@event, curWorkday.Session2.SessionStart, curWorkday.Session2.SessionEnding);
-					if (num != -1111111)
+					if (num != ERROR)
 					{
 						totalTime += num;
 					}
@@ -1762,7 +1762,7 @@ namespace TelneBex.Punches
 					{
 						Event @event = this.m_punchManager.GetEvent(this.eventTimes[i].EventToUpdate);
 						int num2 = this.CalculateEventTime(@event, start, ending, this.eventTimes[i].Total - this.eventTimes[i].Time);
-						flag = (num2 == -1111111);
+						flag = (num2 == ERROR);
 						if (!this.eventTimes[i].UseRealTime)
 						{
 							num = this.eventTimes[i].Time - this.eventTimes[i].Total;
@@ -1779,7 +1779,7 @@ namespace TelneBex.Punches
 					}
 					this.m_payrollManager.UpdateCosts(this.eventTimes[i].UseRealTime ? 0 : num);
 					int num3 = this.CalculateEventTime(@event, start, ending, 1, this.eventTimes[i].Time - this.eventTimes[i].Total);
-					flag = (num3 == -1111111);
+					flag = (num3 == ERROR);
 					// A forced minimum with no occurrence also logs the controlled event itself,
 					// marked as not counting as work.
 					if (!flag && this.eventTimes[i].Total == 0 && this.eventTimes[i].ForceMinimum && !this.eventTimes[i].UseRealTime)
@@ -1787,7 +1787,7 @@ namespace TelneBex.Punches
 						@event = this.m_punchManager.GetEvent(this.eventTimes[i].ControlledEvent);
 						@event.CountAsWork = false;
 						this.CalculateEventTime(@event, start, ending, 1, this.eventTimes[i].Time - this.eventTimes[i].Total);
-						flag = (num3 == -1111111);
+						flag = (num3 == ERROR);
 					}
 				}
 				this.eventTimes[i].Total = 0;
@@ -1796,7 +1796,7 @@ namespace TelneBex.Punches
 			{
 				return num;
 			}
-			return -1111111;
+			return ERROR;
 		}
 		/// <summary>
 		/// Work time is rebuilt from the breakdown pieces that count as work, because
@@ -1815,7 +1815,7 @@ namespace TelneBex.Punches
 			if (flag && (dayType != DayType.Holiday || curWorkday.ForceMinimumTimeOnHolidays))
 			{
 				num = this.ControlledEventsLog(curWorkday.Session1.SessionStart, curWorkday.HasTwoSessions ? curWorkday.Session2.SessionEnding : curWorkday.Session1.SessionEnding);
-				flag = (num != -1111111);
+				flag = (num != ERROR);
 			}
 			if (flag)
 			{
@@ -1853,7 +1853,7 @@ namespace TelneBex.Punches
 					num = this.CalculateEventTime(@event2, curWorkday.Session1.SessionStart, sessionEnding, totalTime - num2);
 					totalTime += num;
 				}
-				flag = (num != -1111111);
+				flag = (num != ERROR);
 			}
 			return flag;
 		}
@@ -2012,7 +2012,7 @@ namespace TelneBex.Punches
 			{
 				num = this.CalculateEventTime(this.m_punchManager.GetEvent("S001"), entry, session.SessionStart);
 			}
-			return num != -1111111;
+			return num != ERROR;
 		}
 		/// <summary>
 		/// When session time is justified, paid pieces are trimmed so each session pays at most
@@ -2195,7 +2195,7 @@ namespace TelneBex.Punches
 			}
 			if (!flag)
 			{
-				result = -1111111;
+				result = ERROR;
 			}
 			return result;
 		}
@@ -2340,12 +2340,12 @@ namespace TelneBex.Punches
 						if (dateTime > curTo && dateTime3 < curTo)
 						{
 							eventTime = this.CalculateEventTime(@event, dateTime3, curTo, 1, this.DeductTimeIgnoringSeconds(curTo, dateTime3));
-							flag = (eventTime != -1111111);
+							flag = (eventTime != ERROR);
 						}
 						else if (dateTime > curTo2 && dateTime3 < curTo2)
 						{
 							eventTime = this.CalculateEventTime(@event, dateTime3, curTo2, 1, this.DeductTimeIgnoringSeconds(curTo2, dateTime3));
-							flag = (eventTime != -1111111);
+							flag = (eventTime != ERROR);
 						}
 					}
 					if (flag && dateTime > curFrom && !flag2)
@@ -2358,7 +2358,7 @@ namespace TelneBex.Punches
 						{
 							eventTime = this.CalculateEventTime(@event, curFrom, curTo, 1, this.DeductTimeIgnoringSeconds(curTo, curFrom));
 						}
-						flag = (eventTime != -1111111);
+						flag = (eventTime != ERROR);
 					}
 					if (flag && curFrom2 != DateTime.MinValue && dateTime > curFrom2 && curWorkday.Session2.ObligatoryFrom != string.Empty && !flag3)
 					{
@@ -2370,7 +2370,7 @@ namespace TelneBex.Punches
 						{
 							eventTime = this.CalculateEventTime(@event, curFrom2, dateTime, 1, this.DeductTimeIgnoringSeconds(dateTime, curFrom2));
 						}
-						flag = (eventTime != -1111111);
+						flag = (eventTime != ERROR);
 					}
 					flag2 = (dateTime2 > curFrom);
 					flag3 = (dateTime2 > curFrom2);
@@ -2387,11 +2387,11 @@ namespace TelneBex.Punches
 					{
 						eventTime = this.CalculateEventTime(@event, curFrom, curTo, 1, this.DeductTimeIgnoringSeconds(curTo, curFrom));
 					}
-					flag = (eventTime != -1111111);
+					flag = (eventTime != ERROR);
 					if (flag && curWorkday.Session2.ObligatoryFrom != string.Empty)
 					{
 						eventTime = this.CalculateEventTime(@event, curFrom2, curTo2, 1, this.DeductTimeIgnoringSeconds(curTo2, curFrom2));
-						flag = (eventTime != -1111111);
+						flag = (eventTime != ERROR);
 					}
 				}
 				else
@@ -2407,7 +2407,7 @@ namespace TelneBex.Punches
 						{
 							eventTime = this.CalculateEventTime(@event, dateTime3, curTo, 1, this.DeductTimeIgnoringSeconds(curTo, dateTime3));
 						}
-						flag = (eventTime != -1111111);
+						flag = (eventTime != ERROR);
 					}
 					if (dateTime3 < curTo2 && flag && curWorkday.Session2.ObligatoryFrom != string.Empty)
 					{
@@ -2419,7 +2419,7 @@ namespace TelneBex.Punches
 						{
 							eventTime = this.CalculateEventTime(@event, dateTime3, curTo2, 1, this.DeductTimeIgnoringSeconds(curTo2, dateTime3));
 						}
-						flag = (eventTime != -1111111);
+						flag = (eventTime != ERROR);
 					}
 				}
 			}
