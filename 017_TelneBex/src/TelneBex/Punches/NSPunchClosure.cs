@@ -215,8 +215,8 @@ namespace TelneBex.Punches
 					{
 						// Extended workdays widen the search window on both sides by a quarter of
 						// MaxTime, in hours.
-						t = workday2.LowerBound.AddHours((double)(-this.m_punchManager.PunchesSettings.MaxTime / 4));
-						t2 = workday2.UpperBound.AddHours((double)(this.m_punchManager.PunchesSettings.MaxTime / 4));
+						t = workday2.LowerBound.AddHours(-this.m_punchManager.PunchesSettings.MaxTime / 4);
+						t2 = workday2.UpperBound.AddHours(this.m_punchManager.PunchesSettings.MaxTime / 4);
 					}
 					else
 					{
@@ -255,7 +255,7 @@ namespace TelneBex.Punches
 							// the first-punch weight. Example: a 480-minute variant fully covered
 							// by two punches, the first exactly at session start, gives 28800 *
 							// 28800 * (28800 / 28800 + 0.1) * 100.
-							num4 = num2 / (num3 * 60.0) + 0.05 * (double)punches.Count;
+							num4 = num2 / (num3 * 60.0) + 0.05 * punches.Count;
 						}
 						else
 						{
@@ -364,7 +364,7 @@ namespace TelneBex.Punches
 		/// </summary>
 		private double Scale(double dVal, int nStart, int nEnd)
 		{
-			return (double)nStart + dVal / 1440.0 * (double)(nEnd - nStart);
+			return nStart + dVal / 1440.0 * (nEnd - nStart);
 		}
 		private double CalculateVariantTime(WorkdayData workday, List<NSSimplePunch> punches)
 		{
@@ -483,7 +483,7 @@ namespace TelneBex.Punches
 					DateTime dateTime;
 					if (workdayData.ExtendWorkday)
 					{
-						dateTime = workdayData.UpperBound.AddHours((double)(this.m_punchManager.PunchesSettings.MaxTime / 4));
+						dateTime = workdayData.UpperBound.AddHours(this.m_punchManager.PunchesSettings.MaxTime / 4);
 					}
 					else
 					{
@@ -551,7 +551,7 @@ namespace TelneBex.Punches
 					switch (this.m_punches[this.m_punches.Count - 1].InOutState)
 					{
 					case InOutState.Entry:
-						if (nSSimplePunch.Date == this.m_punches[this.m_punches.Count - 1].Date || (this.m_curEmployee.HasNightShift && (nSSimplePunch.DateTime - this.m_punches[this.m_punches.Count - 1].DateTime).TotalHours < (double)this.m_punchManager.PunchesSettings.MaxTime))
+						if (nSSimplePunch.Date == this.m_punches[this.m_punches.Count - 1].Date || (this.m_curEmployee.HasNightShift && (nSSimplePunch.DateTime - this.m_punches[this.m_punches.Count - 1].DateTime).TotalHours < this.m_punchManager.PunchesSettings.MaxTime))
 						{
 							nSSimplePunch.InOutState = InOutState.Exit;
 						}
@@ -2095,7 +2095,7 @@ namespace TelneBex.Punches
 				NSClosureBreakdown nSClosureBreakdown2 = enumerable.Last<NSClosureBreakdown>();
 				if (nSClosureBreakdown.Incident.Code != "0000")
 				{
-					DateTime dateTime = nSClosureBreakdown.StartTime.AddMinutes((double)(num - session.SessionTotal));
+					DateTime dateTime = nSClosureBreakdown.StartTime.AddMinutes(num - session.SessionTotal);
 					if (dateTime < session.SessionEarliestStart)
 					{
 						dateTime = session.SessionStart;
@@ -2110,7 +2110,7 @@ namespace TelneBex.Punches
 				}
 				if (nSClosureBreakdown2.Incident.Code != "0000")
 				{
-					DateTime dateTime2 = nSClosureBreakdown2.EndTime.AddMinutes((double)(session.SessionTotal - num));
+					DateTime dateTime2 = nSClosureBreakdown2.EndTime.AddMinutes(session.SessionTotal - num);
 					if (dateTime2 < session.SessionEarliestEnding)
 					{
 						dateTime2 = session.SessionEnding;
@@ -2130,8 +2130,8 @@ namespace TelneBex.Punches
 		/// </summary>
 		private int DeductTimeIgnoringSeconds(DateTime firstItem, DateTime secondItem)
 		{
-			firstItem = firstItem.AddSeconds((double)(-(double)firstItem.Second));
-			secondItem = secondItem.AddSeconds((double)(-(double)secondItem.Second));
+			firstItem = firstItem.AddSeconds(-firstItem.Second);
+			secondItem = secondItem.AddSeconds(-secondItem.Second);
 			return (int)(firstItem - secondItem).TotalMinutes;
 		}
 		private int CalculateEventTime(Event incident, DateTime start, DateTime ending, int eventTime)
@@ -2160,7 +2160,7 @@ namespace TelneBex.Punches
 			}
 			else
 			{
-				num = (double)eventTime;
+				num = eventTime;
 				flag2 = true;
 			}
 			if (incident.CreateLog)
