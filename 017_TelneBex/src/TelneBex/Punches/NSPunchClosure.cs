@@ -65,28 +65,28 @@ namespace TelneBex.Punches
 		}
 		public override bool StartManagers()
 		{
-			bool flag = true;
+			bool result = true;
 			base.StartTransaction();
 			if (this.m_punchManager == null)
 			{
 				this.m_punchManager = new NSPunchManager(this, this.m_employeeManager, this.m_calendarManager, this.m_dbId);
-				flag = this.m_punchManager.StartManager();
+				result = this.m_punchManager.StartManager();
 			}
-			if (flag)
+			if (result)
 			{
-				flag = this.m_payrollManager.StartManager();
+				result = this.m_payrollManager.StartManager();
 			}
-			if (flag)
+			if (result)
 			{
-				flag = this.m_workdayManager.StartManager();
+				result = this.m_workdayManager.StartManager();
 			}
-			if (flag)
+			if (result)
 			{
-				flag = this.LoadAccruals();
+				result = this.LoadAccruals();
 			}
 			// After a failed start, MustStartManager reports true so callers know to start again.
-			this.m_mustStartManager = !flag;
-			return flag;
+			this.m_mustStartManager = !result;
+			return result;
 		}
 		private bool LoadAccruals()
 		{
@@ -182,54 +182,54 @@ namespace TelneBex.Punches
 				variant = this.m_curEmployee.WorkdayId;
 				return true;
 			}
-			bool flag = true;
+			bool result = true;
 			WorkdayData workday;
 			base.GetWorkday(this.m_curEmployee.WorkdayId, out workday);
-			List<string> list = null;
+			List<string> workdays = null;
 			variant = string.Empty;
-			double num = 0.0;
-			bool flag2 = punches == null;
-			bool flag3 = false;
-			double[] array = null;
-			if (flag)
+			double bestScore = 0.0;
+			bool useLoadedPunches = punches == null;
+			bool hasPunches = false;
+			double[] weights = null;
+			if (result)
 			{
 				if (!workday.VariantControl)
 				{
-					flag = this.m_employeeManager.GetEmployeeWorkdays(employeeId, RelatedWorkdays.VariantWorkdays, out list);
+					result = this.m_employeeManager.GetEmployeeWorkdays(employeeId, RelatedWorkdays.VariantWorkdays, out workdays);
 				}
 				else
 				{
-					flag = this.m_employeeManager.GetEmployeeWorkdays(employeeId, out list);
+					result = this.m_employeeManager.GetEmployeeWorkdays(employeeId, out workdays);
 				}
-				array = new double[list.Count];
+				weights = new double[workdays.Count];
 			}
-			for (int i = 0; flag && i < list.Count; i++)
+			for (int i = 0; result && i < workdays.Count; i++)
 			{
-				if (list[i].Trim() != string.Empty)
+				if (workdays[i].Trim() != string.Empty)
 				{
-					WorkdayData workday2;
-					flag = base.GetWorkday(list[i], date, out workday2);
-					DateTime t;
-					DateTime t2;
-					if (workday2.ExtendWorkday)
+					WorkdayData variantWorkday;
+					result = base.GetWorkday(workdays[i], date, out variantWorkday);
+					DateTime lowerBound;
+					DateTime upperBound;
+					if (variantWorkday.ExtendWorkday)
 					{
 						// Extended workdays widen the search window on both sides by a quarter of
 						// MaxTime, in hours.
-						t = workday2.LowerBound.AddHours(-this.m_punchManager.PunchesSettings.MaxTime / 4);
-						t2 = workday2.UpperBound.AddHours(this.m_punchManager.PunchesSettings.MaxTime / 4);
+						lowerBound = variantWorkday.LowerBound.AddHours(-this.m_punchManager.PunchesSettings.MaxTime / 4);
+						upperBound = variantWorkday.UpperBound.AddHours(this.m_punchManager.PunchesSettings.MaxTime / 4);
 					}
 					else
 					{
-						t = workday2.LowerBound;
-						t2 = workday2.UpperBound;
+						lowerBound = variantWorkday.LowerBound;
+						upperBound = variantWorkday.UpperBound;
 					}
-					if (flag2)
+					if (useLoadedPunches)
 					{
 						// When the caller passes no punch list, each variant selects its own
 						// unprocessed punches inside its bounds. A caller-supplied list is reused,
 						// and is trimmed in place, for every variant.
 						punches = (from punch in this.m_punches
-						where punch.DateTime >= t && punch.DateTime <= t2 && !punch.Processed
+						where punch.DateTime >= lowerBound && punch.DateTime <= upperBound && !punch.Processed
 						select punch).ToList<NSSimplePunch>();
 					}
 					// A leading exit cannot open a pair, so it is dropped before scoring.
@@ -239,33 +239,33 @@ namespace TelneBex.Punches
 					}
 					if (punches.Count > 0)
 					{
-						flag3 = true;
-						double num2 = this.CalculateVariantTime(workday2, punches);
-						array[i] = this.WeightScheduleVariant(workday2, punches);
+						hasPunches = true;
+						double workedTime = this.CalculateVariantTime(variantWorkday, punches);
+						weights[i] = this.WeightScheduleVariant(variantWorkday, punches);
 						// WorkdayTotalTime is in minutes while CalculateVariantTime returns
 						// seconds, so the ratio below multiplies it by 60.
-						double num3 = workday2.WorkdayTotalTime;
-						double num4;
+						double scheduledMinutes = variantWorkday.WorkdayTotalTime;
+						double precision;
 						// A variant with no scheduled time scores zero, which avoids dividing by
 						// zero.
-						if (num3 != 0.0)
+						if (scheduledMinutes != 0.0)
 						{
 							// The score is the covered seconds squared, times the ratio of covered
 							// time to the variant's scheduled seconds plus 0.05 per punch, times
 							// the first-punch weight. Example: a 480-minute variant fully covered
 							// by two punches, the first exactly at session start, gives 28800 *
 							// 28800 * (28800 / 28800 + 0.1) * 100.
-							num4 = num2 / (num3 * 60.0) + 0.05 * punches.Count;
+							precision = workedTime / (scheduledMinutes * 60.0) + 0.05 * punches.Count;
 						}
 						else
 						{
-							num4 = 0.0;
+							precision = 0.0;
 						}
-						double num5 = num2 * num2 * num4 * array[i];
-						if (num5 > num)
+						double score = workedTime * workedTime * precision * weights[i];
+						if (score > bestScore)
 						{
-							num = num5;
-							variant = list[i];
+							bestScore = score;
+							variant = workdays[i];
 						}
 					}
 				}
@@ -273,28 +273,28 @@ namespace TelneBex.Punches
 			// With no candidate punches in any variant window, the employee's base workday is
 			// kept. With candidates whose scores are all zero, the variant is chosen by
 			// first-punch weight alone.
-			if (!flag3)
+			if (!hasPunches)
 			{
 				variant = this.m_curEmployee.WorkdayId;
 			}
-			else if (num <= 0.0)
+			else if (bestScore <= 0.0)
 			{
-				variant = list[this.ChooseScheduleVariant(array)];
+				variant = workdays[this.ChooseScheduleVariant(weights)];
 			}
-			return flag;
+			return result;
 		}
 		/// <summary>
 		/// Returns index 0 when no weight is positive, so the first listed workday is the default.
 		/// </summary>
 		private int ChooseScheduleVariant(double[] dWeights)
 		{
-			double num = 0.0;
+			double maxWeight = 0.0;
 			int result = 0;
 			for (int i = 0; i < dWeights.Length; i++)
 			{
-				if (dWeights[i] > num)
+				if (dWeights[i] > maxWeight)
 				{
-					num = dWeights[i];
+					maxWeight = dWeights[i];
 					result = i;
 				}
 			}
@@ -302,17 +302,17 @@ namespace TelneBex.Punches
 		}
 		private double WeightScheduleVariant(WorkdayData workday, List<NSSimplePunch> punches)
 		{
-			double num = 0.0;
+			double weight = 0.0;
 			DateTime time = Conversor.MergeDateTime(punches[0].Date, punches[0].Time);
 			if (workday.HasTwoSessions)
 			{
-				num = this.CalculateWeight(workday.Session1.SessionStart, workday.Session1.SessionEnding, workday.Session2.SessionStart, workday.Session2.SessionEnding, punches[0].DateTime);
+				weight = this.CalculateWeight(workday.Session1.SessionStart, workday.Session1.SessionEnding, workday.Session2.SessionStart, workday.Session2.SessionEnding, punches[0].DateTime);
 			}
 			else
 			{
-				num = this.CalculateWeight(workday.Session1.SessionStart, workday.Session1.SessionEnding, punches[0].DateTime);
+				weight = this.CalculateWeight(workday.Session1.SessionStart, workday.Session1.SessionEnding, punches[0].DateTime);
 			}
-			return num;
+			return weight;
 		}
 		private double CalculateWeight(DateTime firstSessStart, DateTime firtsSessEnd, DateTime secondSessStart, DateTime secondSessEnd, DateTime punch)
 		{
@@ -368,18 +368,18 @@ namespace TelneBex.Punches
 		}
 		private double CalculateVariantTime(WorkdayData workday, List<NSSimplePunch> punches)
 		{
-			double num = 0.0;
-			num = this.CheckSessionAndPunches(workday.Session1, punches);
+			double time = 0.0;
+			time = this.CheckSessionAndPunches(workday.Session1, punches);
 			if (workday.HasTwoSessions)
 			{
-				num += this.CheckSessionAndPunches(workday.Session2, punches);
+				time += this.CheckSessionAndPunches(workday.Session2, punches);
 			}
-			return num;
+			return time;
 		}
 		private double CheckSessionAndPunches(Session session, List<NSSimplePunch> punches)
 		{
-			double num = 0.0;
-			NSSimplePunch nSSimplePunch = null;
+			double time = 0.0;
+			NSSimplePunch lastExitPunch = null;
 			// Punches are read as entry/exit pairs (0,1), (2,3), and so on. A trailing unpaired
 			// punch adds nothing.
 			for (int i = 0; i < punches.Count; i += 2)
@@ -388,15 +388,15 @@ namespace TelneBex.Punches
 				{
 					// The gap between the previous exit and this entry also counts as work when
 					// that exit carried an event other than "0000" that counts as work.
-					if (nSSimplePunch != null && nSSimplePunch.EventId != "0000" && base.GetEvent(nSSimplePunch.EventId).CountAsWork)
+					if (lastExitPunch != null && lastExitPunch.EventId != "0000" && base.GetEvent(lastExitPunch.EventId).CountAsWork)
 					{
-						num += this.SessionTime(nSSimplePunch.DateTime, punches[i].DateTime, session.SessionStart, session.SessionEnding);
+						time += this.SessionTime(lastExitPunch.DateTime, punches[i].DateTime, session.SessionStart, session.SessionEnding);
 					}
-					num += this.SessionTime(punches[i].DateTime, punches[i + 1].DateTime, session.SessionStart, session.SessionEnding);
-					nSSimplePunch = punches[i + 1];
+					time += this.SessionTime(punches[i].DateTime, punches[i + 1].DateTime, session.SessionStart, session.SessionEnding);
+					lastExitPunch = punches[i + 1];
 				}
 			}
-			return num;
+			return time;
 		}
 		/// <summary>
 		/// Returns the overlap in seconds between [Entry, Exit] and the session; 0 when they do not
@@ -480,18 +480,18 @@ namespace TelneBex.Punches
 						lowerLimit = workdayData.LowerBound;
 					}
 					workdayData.SetLimits(to_date);
-					DateTime dateTime;
+					DateTime upperBound;
 					if (workdayData.ExtendWorkday)
 					{
-						dateTime = workdayData.UpperBound.AddHours(this.m_punchManager.PunchesSettings.MaxTime / 4);
+						upperBound = workdayData.UpperBound.AddHours(this.m_punchManager.PunchesSettings.MaxTime / 4);
 					}
 					else
 					{
-						dateTime = workdayData.UpperBound;
+						upperBound = workdayData.UpperBound;
 					}
-					if (upperLimit < dateTime)
+					if (upperLimit < upperBound)
 					{
-						upperLimit = dateTime;
+						upperLimit = upperBound;
 					}
 				}
 			}
@@ -537,11 +537,11 @@ namespace TelneBex.Punches
 			// whatever the transaction still holds.
 			while (this.m_transaction.Read())
 			{
-				NSSimplePunch nSSimplePunch = new NSSimplePunch(this.m_curEmployee.Code, this.m_transaction.GetString("IdTerminal"), Conversor.StringToDateTime(this.m_transaction.GetString("FechaOriginal"), this.m_transaction.GetString("HoraOriginal")));
-				nSSimplePunch.Date = Conversor.StringToDate(this.m_transaction.GetString("Fecha"));
-				nSSimplePunch.Time = Conversor.StringToTime(this.m_transaction.GetString("Hora"));
-				nSSimplePunch.EventId = this.m_transaction.GetString("IdIncidencia");
-				nSSimplePunch.Processed = this.m_transaction.GetBool("Cerrado");
+				NSSimplePunch punch = new NSSimplePunch(this.m_curEmployee.Code, this.m_transaction.GetString("IdTerminal"), Conversor.StringToDateTime(this.m_transaction.GetString("FechaOriginal"), this.m_transaction.GetString("HoraOriginal")));
+				punch.Date = Conversor.StringToDate(this.m_transaction.GetString("Fecha"));
+				punch.Time = Conversor.StringToTime(this.m_transaction.GetString("Hora"));
+				punch.EventId = this.m_transaction.GetString("IdIncidencia");
+				punch.Processed = this.m_transaction.GetBool("Cerrado");
 				// Entry/exit state alternates. After an entry, the next punch is its exit if it
 				// falls on the same date, or if it comes within MaxTime hours on a night-shift
 				// employee. Otherwise it starts a new entry. After an exit, the next punch is
@@ -551,29 +551,29 @@ namespace TelneBex.Punches
 					switch (this.m_punches[this.m_punches.Count - 1].InOutState)
 					{
 					case InOutState.Entry:
-						if (nSSimplePunch.Date == this.m_punches[this.m_punches.Count - 1].Date || (this.m_curEmployee.HasNightShift && (nSSimplePunch.DateTime - this.m_punches[this.m_punches.Count - 1].DateTime).TotalHours < this.m_punchManager.PunchesSettings.MaxTime))
+						if (punch.Date == this.m_punches[this.m_punches.Count - 1].Date || (this.m_curEmployee.HasNightShift && (punch.DateTime - this.m_punches[this.m_punches.Count - 1].DateTime).TotalHours < this.m_punchManager.PunchesSettings.MaxTime))
 						{
-							nSSimplePunch.InOutState = InOutState.Exit;
+							punch.InOutState = InOutState.Exit;
 						}
 						else
 						{
-							nSSimplePunch.InOutState = InOutState.Entry;
+							punch.InOutState = InOutState.Entry;
 						}
 						break;
 					case InOutState.Exit:
-						nSSimplePunch.InOutState = InOutState.Entry;
+						punch.InOutState = InOutState.Entry;
 						break;
 					}
 				}
-				else if (nSSimplePunch.Processed)
+				else if (punch.Processed)
 				{
-					nSSimplePunch.InOutState = (InOutState)this.m_transaction.GetInt("Estado");
+					punch.InOutState = (InOutState)this.m_transaction.GetInt("Estado");
 				}
 				else
 				{
-					nSSimplePunch.InOutState = InOutState.Entry;
+					punch.InOutState = InOutState.Entry;
 				}
-				this.m_punches.Add(nSSimplePunch);
+				this.m_punches.Add(punch);
 			}
 			this.m_transaction.CloseReader();
 			return result;
@@ -617,14 +617,14 @@ namespace TelneBex.Punches
 			}
 			while (this.m_transaction.Read())
 			{
-				NSSimplePunch nSSimplePunch = new NSSimplePunch(employeeId, this.m_transaction.GetString("IdTerminal"), Conversor.StringToDateTime(this.m_transaction.GetString("FechaOriginal"), this.m_transaction.GetString("HoraOriginal")));
-				nSSimplePunch.DateTime = DateTime.MinValue;
-				nSSimplePunch.DateTime = Conversor.StringToDateTime(this.m_transaction.GetString("FechaOriginal"), this.m_transaction.GetString("HoraOriginal"));
-				nSSimplePunch.EventId = this.m_transaction.GetString("IdIncidencia");
-				nSSimplePunch.Processed = true;
-				nSSimplePunch.ValueDate = day;
-				nSSimplePunch.Virtual = this.m_transaction.GetBool("Virtual");
-				punches.Add(nSSimplePunch);
+				NSSimplePunch punch = new NSSimplePunch(employeeId, this.m_transaction.GetString("IdTerminal"), Conversor.StringToDateTime(this.m_transaction.GetString("FechaOriginal"), this.m_transaction.GetString("HoraOriginal")));
+				punch.DateTime = DateTime.MinValue;
+				punch.DateTime = Conversor.StringToDateTime(this.m_transaction.GetString("FechaOriginal"), this.m_transaction.GetString("HoraOriginal"));
+				punch.EventId = this.m_transaction.GetString("IdIncidencia");
+				punch.Processed = true;
+				punch.ValueDate = day;
+				punch.Virtual = this.m_transaction.GetBool("Virtual");
+				punches.Add(punch);
 			}
 			this.m_transaction.CloseReader();
 			return result;
@@ -637,30 +637,30 @@ namespace TelneBex.Punches
 		private void SetValueDates()
 		{
 			WorkdayData workdayData;
-			bool flag = true;
+			bool result = true;
 			string CompanyId = TELVORIAProvider.GetDbSettings(this.m_dbId).CompanyId;
-			flag = base.GetWorkday(this.m_curEmployee.WorkdayId, out workdayData);
+			result = base.GetWorkday(this.m_curEmployee.WorkdayId, out workdayData);
 			bool shouldDecideVariants = workdayData.WorkdayType == WorkdayType.Shifts || workdayData.VariantControl;
 			this.m_logWorkdays.Clear();
-			NSPunchUpdater nSPunchUpdater = new NSPunchUpdater(this.m_dbId, this.m_punchManager.PunchesSettings.CloseWithEndOfSession, this.m_punchManager.PunchesSettings.MaxTime, (NSCalendarManager)this.m_calendarManager);
-			if (flag)
+			NSPunchUpdater punchUpdater = new NSPunchUpdater(this.m_dbId, this.m_punchManager.PunchesSettings.CloseWithEndOfSession, this.m_punchManager.PunchesSettings.MaxTime, (NSCalendarManager)this.m_calendarManager);
+			if (result)
 			{
-				flag = nSPunchUpdater.StartFinders(this.m_curEmployee.Code);
+				result = punchUpdater.StartFinders(this.m_curEmployee.Code);
 			}
-			for (DateTime dateTime = this.m_dateTo; flag && dateTime >= this.m_dateFrom; dateTime = dateTime.AddDays(-1.0))
+			for (DateTime date = this.m_dateTo; result && date >= this.m_dateFrom; date = date.AddDays(-1.0))
 			{
-				flag = this.SetDayVariant(shouldDecideVariants, dateTime, ref workdayData);
-				if (flag)
+				result = this.SetDayVariant(shouldDecideVariants, date, ref workdayData);
+				if (result)
 				{
-					this.m_logWorkdays.Add(dateTime, workdayData.Code);
-					nSPunchUpdater.SetEmployeeAndDate(this.m_curEmployee.Code, dateTime, workdayData);
+					this.m_logWorkdays.Add(date, workdayData.Code);
+					punchUpdater.SetEmployeeAndDate(this.m_curEmployee.Code, date, workdayData);
 				}
 				else
 				{
 					IDB.Err.Description = string.Format(NorreTra.Idioma.WorkdayTexts.DayWorkdayNotExits, this.m_curEmployee.Code, workdayData.Code, this.m_logDate.ValueDateTime.ToShortDateString());
 				}
 				// UpdatePunches runs even when the day's workday could not be resolved.
-				nSPunchUpdater.UpdatePunches(this.m_punches);
+				punchUpdater.UpdatePunches(this.m_punches);
 			}
 			this.UpdateEventIdPunch();
 		}
@@ -668,7 +668,7 @@ namespace TelneBex.Punches
 		{
 			DayInfo dayInfo = default(DayInfo);
 			string workdayId = this.m_curEmployee.WorkdayId;
-			bool flag = this.m_calendarManager.GetDayInfo(curDate, this.m_curEmployee.Code, out dayInfo);
+			bool result = this.m_calendarManager.GetDayInfo(curDate, this.m_curEmployee.Code, out dayInfo);
 			// A calendar variant of type Replace takes precedence over automatic variant
 			// detection.
 			if (dayInfo.VariantId != string.Empty && dayInfo.VariantType == CommonData.EnterpriseRepository.VariantType.Variant)
@@ -677,10 +677,10 @@ namespace TelneBex.Punches
 			}
 			else if (shouldDecideVariants)
 			{
-				flag = this.DecideVariant(this.m_curEmployee.Code, curDate, out workdayId);
+				result = this.DecideVariant(this.m_curEmployee.Code, curDate, out workdayId);
 			}
-			flag = base.GetWorkday(workdayId, curDate, out curWorkday);
-			return flag;
+			result = base.GetWorkday(workdayId, curDate, out curWorkday);
+			return result;
 		}
 		/// <summary>
 		/// For each event with a per-day limit, only the first TimesAllowed punches of each value
@@ -689,17 +689,17 @@ namespace TelneBex.Punches
 		/// </summary>
 		private void UpdateEventIdPunch()
 		{
-			string[] array = (from item in this.m_punches
+			string[] eventIds = (from item in this.m_punches
 			where item.EventId != "0000"
 			select item.EventId).Distinct<string>().ToArray<string>();
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < eventIds.Length; i++)
 			{
 				string eventId;
-				eventId = array[i];
+				eventId = eventIds[i];
 				int timesAllowed = base.GetEvent(eventId).TimesAllowed;
 				if (timesAllowed > 0)
 				{
-					int num = 0;
+					int kept = 0;
 					var items = 
 				from v in (from item in this.m_punches
 				group item by item.ValueDate)
@@ -710,18 +710,18 @@ namespace TelneBex.Punches
 					where x.EventId == eventId
 					select x)
 				};
-					foreach (var item2 in items)
+					foreach (var day in items)
 					{
-						num = 0;
-						foreach (NSSimplePunch item3 in item2.Punches)
+						kept = 0;
+						foreach (NSSimplePunch punch in day.Punches)
 						{
-							if (timesAllowed == num)
+							if (timesAllowed == kept)
 							{
-								item3.EventId = "0000";
+								punch.EventId = "0000";
 							}
 							else
 							{
-								num++;
+								kept++;
 							}
 						}
 					}
@@ -736,22 +736,22 @@ namespace TelneBex.Punches
 		}
 		public bool ProcessPunches(string employeeId, string workdayId, DateTime date, bool applyCompensation)
 		{
-			bool flag = true;
-			List<NSSimplePunch> list = new List<NSSimplePunch>();
+			bool result = true;
+			List<NSSimplePunch> punches = new List<NSSimplePunch>();
 			ExtendedEmployee extendedEmployee = new ExtendedEmployee();
 			base.StartTransaction();
-			flag = ((NSEmployeeManager)this.m_employeeManager).GetExtendedEmployee(employeeId, out extendedEmployee);
+			result = ((NSEmployeeManager)this.m_employeeManager).GetExtendedEmployee(employeeId, out extendedEmployee);
 			this.m_curEmployee = extendedEmployee;
 			TELVORIA transaction = this.m_transaction;
-			if (flag)
+			if (result)
 			{
 				// Reloads the punches already assigned to this date, so the day can be reclosed
 				// after its closure is deleted.
 				transaction.Query(string.Format("SELECT * FROM FICHAJES{0} WHERE IdEmpleado = '{1}' AND FechaValor = '{2}'", this.m_transaction.CompanyId, EscapeSql(extendedEmployee.Code), Conversor.DateToString(date)), true);
-				flag = !transaction.HasErrors;
+				result = !transaction.HasErrors;
 				while (transaction.Read())
 				{
-					list.Add(new NSSimplePunch(transaction.GetString("IdEmpleado"), transaction.GetString("IdTerminal"), Conversor.StringToDateTime(transaction.GetString("FechaOriginal"), transaction.GetString("HoraOriginal")))
+					punches.Add(new NSSimplePunch(transaction.GetString("IdEmpleado"), transaction.GetString("IdTerminal"), Conversor.StringToDateTime(transaction.GetString("FechaOriginal"), transaction.GetString("HoraOriginal")))
 					{
 						DateTime = Conversor.StringToDateTime(transaction.GetString("Fecha"), transaction.GetString("Hora")),
 						EventId = transaction.GetString("IdIncidencia"),
@@ -761,21 +761,21 @@ namespace TelneBex.Punches
 				}
 				transaction.CloseReader();
 			}
-			if (flag)
+			if (result)
 			{
-				flag = this.DeleteClosure(ClosureOverwrite.Force, extendedEmployee.Code, Shared.Common.DateTimeRange.Create(date, date), VirtualPunches.DontRemove);
+				result = this.DeleteClosure(ClosureOverwrite.Force, extendedEmployee.Code, Shared.Common.DateTimeRange.Create(date, date), VirtualPunches.DontRemove);
 			}
-			if (flag)
+			if (result)
 			{
-				flag = this.ProcessPunches(extendedEmployee, workdayId, date, applyCompensation, list);
+				result = this.ProcessPunches(extendedEmployee, workdayId, date, applyCompensation, punches);
 			}
-			return flag;
+			return result;
 		}
 		public bool ProcessPunches(string employeeId, DateTime date, bool applyCompensation, List<NSSimplePunch> punches)
 		{
-			bool flag = true;
+			bool result = true;
 			ExtendedEmployee extendedEmployee;
-			flag = ((NSEmployeeManager)this.m_employeeManager).GetExtendedEmployee(employeeId, out extendedEmployee);
+			result = ((NSEmployeeManager)this.m_employeeManager).GetExtendedEmployee(employeeId, out extendedEmployee);
 			TELVORIA transaction = this.m_transaction;
 			// A stored workday closure (TipoDia beginning with H) keeps its variant code. Only
 			// days without one decide a variant from the punches.
@@ -787,24 +787,24 @@ namespace TelneBex.Punches
 			}
 			else
 			{
-				flag = flag && !transaction.HasErrors;
-				if (flag)
+				result = result && !transaction.HasErrors;
+				if (result)
 				{
-					flag = this.DecideVariant(employeeId, date, punches, out variant);
+					result = this.DecideVariant(employeeId, date, punches, out variant);
 				}
 			}
 			transaction.CloseReader();
-			if (flag)
+			if (result)
 			{
-				flag = this.ProcessPunches(extendedEmployee, variant, date, applyCompensation, punches);
+				result = this.ProcessPunches(extendedEmployee, variant, date, applyCompensation, punches);
 			}
-			return flag;
+			return result;
 		}
 		public bool ProcessPunches(string employeeId, string workdayId, DateTime date, bool applyCompensation, List<NSSimplePunch> punches)
 		{
-			bool flag = true;
+			bool result = true;
 			ExtendedEmployee extendedEmployee;
-			flag = ((NSEmployeeManager)this.m_employeeManager).GetExtendedEmployee(employeeId, out extendedEmployee);
+			result = ((NSEmployeeManager)this.m_employeeManager).GetExtendedEmployee(employeeId, out extendedEmployee);
 			this.m_dateFrom = date;
 			this.m_dateTo = date;
 			// The return value of this DecideVariant call is not checked; on failure workdayId
@@ -813,19 +813,19 @@ namespace TelneBex.Punches
 			{
 				this.DecideVariant(employeeId, date, punches, out workdayId);
 			}
-			if (flag)
+			if (result)
 			{
-				flag = base.DeleteClosure(ClosureOverwrite.Force, employeeId, VirtualPunches.DontRemove);
+				result = base.DeleteClosure(ClosureOverwrite.Force, employeeId, VirtualPunches.DontRemove);
 			}
-			if (flag)
+			if (result)
 			{
-				flag = this.ProcessPunches(extendedEmployee, workdayId, date, applyCompensation, punches);
+				result = this.ProcessPunches(extendedEmployee, workdayId, date, applyCompensation, punches);
 			}
-			return flag;
+			return result;
 		}
 		public bool ProcessPunches(ExtendedEmployee employee, string workdayId, DateTime date, bool applyCompensation, List<NSSimplePunch> punches)
 		{
-			bool flag = true;
+			bool result = true;
 			DbSettings dbSettings = TELVORIAProvider.GetDbSettings(this.m_dbId);
 			string companyId = dbSettings.CompanyId;
 			new NSLastMovementsManager(dbSettings.Id, (NSPunchManager)this.m_punchManager);
@@ -833,52 +833,52 @@ namespace TelneBex.Punches
 			this.m_curEmployee = employee;
 			emptyEventNoPunch = employee.ProfileMiscellaneous.NoPunchEvent;
 			this.CleanDayStatus();
-			flag = this.GetLogDate(date, out this.m_logDate);
-			if (flag)
+			result = this.GetLogDate(date, out this.m_logDate);
+			if (result)
 			{
 				WorkdayData workdayData;
 				base.GetWorkday(workdayId, out workdayData);
-				flag = this.m_breakFinder.StartBreakList(employee.Code, workdayData, date, dbSettings.Id);
-				if (flag)
+				result = this.m_breakFinder.StartBreakList(employee.Code, workdayData, date, dbSettings.Id);
+				if (result)
 				{
-					flag = this.m_terminalEventManager.StartManagers();
+					result = this.m_terminalEventManager.StartManagers();
 				}
 			}
 			DayInfo dayInfo = default(DayInfo);
-			if (flag)
+			if (result)
 			{
-				List<QUAVEVIOSimplePunch> punches2 = (from item in punches
+				List<QUAVEVIOSimplePunch> dayPunches = (from item in punches
 				select (QUAVEVIOSimplePunch)item).ToList<QUAVEVIOSimplePunch>();
 				this.m_dateFrom = date;
-				flag = this.m_calendarManager.GetDayInfo(date, employee.Code, out dayInfo);
-				if (flag && dayInfo.EventId == string.Empty)
+				result = this.m_calendarManager.GetDayInfo(date, employee.Code, out dayInfo);
+				if (result && dayInfo.EventId == string.Empty)
 				{
-					flag = this.GetNoPunchEventId(employee, date, ref emptyEventNoPunch);
+					result = this.GetNoPunchEventId(employee, date, ref emptyEventNoPunch);
 				}
 				else
 				{
 					emptyEventNoPunch = dayInfo.EventId;
 				}
-				if (flag)
+				if (result)
 				{
-					flag = this.ProcessDay(date, workdayId, emptyEventNoPunch, punches2);
+					result = this.ProcessDay(date, workdayId, emptyEventNoPunch, dayPunches);
 				}
 			}
-			if (flag)
+			if (result)
 			{
 				// Commit comes before payroll compensation, so compensation runs only against
 				// committed closures and never runs after a rollback.
-				flag = this.m_transaction.CommitTransaction();
+				result = this.m_transaction.CommitTransaction();
 			}
-			if (!flag)
+			if (!result)
 			{
 				this.m_transaction.RollbackTransaction();
 			}
-			if (flag && applyCompensation)
+			if (result && applyCompensation)
 			{
-				flag = this.m_payrollManager.ApplyPayrollCompensation(employee.Code, date, date);
+				result = this.m_payrollManager.ApplyPayrollCompensation(employee.Code, date, date);
 			}
-			return flag;
+			return result;
 		}
 		/// <summary>
 		/// Closes each employee's days in the range, one after the other, and stops at the first
@@ -886,12 +886,12 @@ namespace TelneBex.Punches
 		/// </summary>
 		public override bool ProcessPunches(List<string> employeeIds, Shared.Common.DateTimeRange limits, ClosureOverwrite forceOverwrite = ClosureOverwrite.Unknown)
 		{
-			bool flag = true;
-			for (int i = 0; flag && i < employeeIds.Count; i++)
+			bool result = true;
+			for (int i = 0; result && i < employeeIds.Count; i++)
 			{
-				flag = this.ProcessPunches(forceOverwrite, employeeIds[i], limits, null);
+				result = this.ProcessPunches(forceOverwrite, employeeIds[i], limits, null);
 			}
-			return flag;
+			return result;
 		}
 		/// <summary>
 		/// With punches given, closes the first day of the range with them on the workday given;
@@ -911,31 +911,31 @@ namespace TelneBex.Punches
 		}
 		public bool ProcessPunches(string employeeId)
 		{
-			bool flag = true;
-			string text = string.Empty;
+			bool result = true;
+			string noPunchEventId = string.Empty;
 			ExtendedEmployee extendedEmployee = null;
 			ExtensibleEvent extensibleEvent = default(ExtensibleEvent);
 			NSRoundingFinder roundingFinder = new NSRoundingFinder();
 			NSAutomaticEventFinder automaticEventFinder = new NSAutomaticEventFinder();
 			NSEventsAllowedTimeSlotFinder eventsAllowedTimeSlotFinder = new NSEventsAllowedTimeSlotFinder();
-			long num = 0L;
-			long num2 = 0L;
-			flag = this.InitializeProcess(employeeId, ref text, ref extendedEmployee);
-			if (flag)
+			long movementsToDay = 0L;
+			long movementsToClosureEnd = 0L;
+			result = this.InitializeProcess(employeeId, ref noPunchEventId, ref extendedEmployee);
+			if (result)
 			{
-				flag = this.GetEmployeeMovements(employeeId, ref num, ref num2);
+				result = this.GetEmployeeMovements(employeeId, ref movementsToDay, ref movementsToClosureEnd);
 			}
 			// If the inherited event is extensible and has already been repeated as many times as
 			// allowed, closure restarts from the profile's default no-punch event.
-			if (base.GetEvent(text).IsExtensible)
+			if (base.GetEvent(noPunchEventId).IsExtensible)
 			{
-				extensibleEvent.EventId = text;
-				extensibleEvent.AllowedTimes = base.GetEvent(text).ExtensionLimit;
-				extensibleEvent.TotalTimes = this.GetExtensiblePrevious(employeeId, this.m_dateFrom, text);
+				extensibleEvent.EventId = noPunchEventId;
+				extensibleEvent.AllowedTimes = base.GetEvent(noPunchEventId).ExtensionLimit;
+				extensibleEvent.TotalTimes = this.GetExtensiblePrevious(employeeId, this.m_dateFrom, noPunchEventId);
 			}
 			if (extensibleEvent.AllowedTimes != 0 && extensibleEvent.AllowedTimes == extensibleEvent.TotalTimes)
 			{
-				text = extendedEmployee.ProfileMiscellaneous.NoPunchEvent;
+				noPunchEventId = extendedEmployee.ProfileMiscellaneous.NoPunchEvent;
 				extensibleEvent = default(ExtensibleEvent);
 			}
 			DateTime curDate = this.m_dateFrom;
@@ -943,14 +943,14 @@ namespace TelneBex.Punches
 			// up to that date is odd. Example: 1 movement means active, 2 means inactive. The
 			// count is refreshed per day only when the period holds movements and the day is not
 			// the first one.
-			while (flag && curDate <= this.m_dateTo)
+			while (result && curDate <= this.m_dateTo)
 			{
-				if (num != num2 && curDate != this.m_dateFrom)
+				if (movementsToDay != movementsToClosureEnd && curDate != this.m_dateFrom)
 				{
 					string sql = string.Format("SELECT COUNT(Fecha) FROM EMPLEADOS_ALTABAJA{0} WHERE IdEmpleado = '{1}' AND Fecha <= '{2}'", this.m_transaction.CompanyId, EscapeSql(employeeId), Conversor.DateToString(curDate));
-					num = this.m_transaction.TransactionScalar(sql);
+					movementsToDay = this.m_transaction.TransactionScalar(sql);
 				}
-				if (num % 2L != 1L)
+				if (movementsToDay % 2L != 1L)
 				{
 					curDate = curDate.AddDays(1.0);
 				}
@@ -960,35 +960,35 @@ namespace TelneBex.Punches
 					// error text and stops the loop. The whole range is then rolled back.
 					try
 					{
-						flag = this.DayClosure(employeeId, ref curDate, ref text, extendedEmployee, ref extensibleEvent, roundingFinder, automaticEventFinder, eventsAllowedTimeSlotFinder);
+						result = this.DayClosure(employeeId, ref curDate, ref noPunchEventId, extendedEmployee, ref extensibleEvent, roundingFinder, automaticEventFinder, eventsAllowedTimeSlotFinder);
 					}
 					catch (Exception ex)
 					{
 						this.m_transaction.Err.Description = ex.Message;
-						flag = false;
+						result = false;
 					}
 					curDate = curDate.AddDays(1.0);
 				}
 			}
-			if (flag)
+			if (result)
 			{
-				flag = this.m_transaction.CommitTransaction();
+				result = this.m_transaction.CommitTransaction();
 			}
-			if (!flag)
+			if (!result)
 			{
 				this.m_transaction.RollbackTransaction();
 			}
-			if (flag)
+			if (result)
 			{
-				flag = this.m_payrollManager.ApplyPayrollCompensation(employeeId, this.m_dateFrom, this.m_dateTo);
+				result = this.m_payrollManager.ApplyPayrollCompensation(employeeId, this.m_dateFrom, this.m_dateTo);
 			}
-			return flag;
+			return result;
 		}
 		private bool DayClosure(string employeeId, ref DateTime curDate, ref string noPunchEventId, ExtendedEmployee curEmployee, ref ExtensibleEvent extensibleEvent, NSRoundingFinder roundingFinder, NSAutomaticEventFinder automaticEventFinder, NSEventsAllowedTimeSlotFinder eventsAllowedTimeSlotFinder)
 		{
 			this.CleanDayStatus();
 			DayInfo dayInfo = default(DayInfo);
-			bool flag = this.m_calendarManager.GetDayInfo(curDate, employeeId, out dayInfo);
+			bool result = this.m_calendarManager.GetDayInfo(curDate, employeeId, out dayInfo);
 			// A day without a calendar type cannot be closed, so it throws instead of returning
 			// false.
 			if (dayInfo.DayTypeId == null)
@@ -996,26 +996,26 @@ namespace TelneBex.Punches
 				throw new NoCalendarException(employeeId, curDate, string.Format(NorreTra.Idioma.CalendarTexts.CalendarNotCreated, employeeId, curDate.ToShortDateString()));
 			}
 			DayType dayType = DayType.Holiday;
-			if (flag)
+			if (result)
 			{
 				dayType = this.m_calendarManager.IsWorkingDay(dayInfo.DayTypeId);
 			}
-			if (flag)
+			if (result)
 			{
-				flag = this.GetLogDate(curDate, out this.m_logDate);
+				result = this.GetLogDate(curDate, out this.m_logDate);
 			}
-			if (flag)
+			if (result)
 			{
 				WorkdayData workdayData;
 				base.GetWorkday(this.m_logWorkdays[curDate], out workdayData);
-				flag = this.m_breakFinder.StartBreakList(employeeId, workdayData, curDate, this.m_dbId);
-				if (flag)
+				result = this.m_breakFinder.StartBreakList(employeeId, workdayData, curDate, this.m_dbId);
+				if (result)
 				{
-					flag = this.m_terminalEventManager.StartManagers();
+					result = this.m_terminalEventManager.StartManagers();
 				}
 			}
 			List<QUAVEVIOSimplePunch> punches = this.GetPunches(curDate);
-			if (flag)
+			if (result)
 			{
 				string eventId = noPunchEventId;
 				// On non-working days the inherited no-punch event is not applied; the profile
@@ -1030,10 +1030,10 @@ namespace TelneBex.Punches
 					noPunchEventId = dayInfo.EventId;
 					eventId = dayInfo.EventId;
 				}
-				flag = this.ProcessDay(curDate, this.m_logWorkdays[curDate], eventId, punches);
+				result = this.ProcessDay(curDate, this.m_logWorkdays[curDate], eventId, punches);
 			}
 			// The last punch of the day may hand an extensible event on to the following days.
-			if (flag && punches.Count > 0)
+			if (result && punches.Count > 0)
 			{
 				noPunchEventId = this.GetExtensibleEvent(curEmployee.ProfileMiscellaneous.NoPunchEvent, punches);
 			}
@@ -1058,7 +1058,7 @@ namespace TelneBex.Punches
 					noPunchEventId = curEmployee.ProfileMiscellaneous.NoPunchEvent;
 				}
 			}
-			return flag;
+			return result;
 		}
 		private void CleanDayStatus()
 		{
@@ -1112,28 +1112,28 @@ namespace TelneBex.Punches
 		}
 		private bool InitializeProcess(string employeeId, ref string noPunchEventId, ref ExtendedEmployee curEmployee)
 		{
-			bool flag = this.m_payrollManager.StartManager();
-			if (flag)
+			bool result = this.m_payrollManager.StartManager();
+			if (result)
 			{
-				flag = ((NSEmployeeManager)this.m_employeeManager).GetExtendedEmployee(employeeId, out curEmployee);
+				result = ((NSEmployeeManager)this.m_employeeManager).GetExtendedEmployee(employeeId, out curEmployee);
 				this.m_curEmployee = curEmployee;
 			}
-			if (flag)
+			if (result)
 			{
 				// Closure rows and virtual punches for the range are removed before punches are
 				// reloaded and reassigned.
-				flag = base.DeleteClosure(ClosureOverwrite.Force, employeeId, VirtualPunches.ForceRemoval);
+				result = base.DeleteClosure(ClosureOverwrite.Force, employeeId, VirtualPunches.ForceRemoval);
 			}
-			if (flag)
+			if (result)
 			{
-				flag = this.GetAllPossiblePunches();
+				result = this.GetAllPossiblePunches();
 				this.SetValueDates();
 			}
-			if (flag)
+			if (result)
 			{
-				flag = this.GetNoPunchEventId(curEmployee, this.m_dateFrom, ref noPunchEventId);
+				result = this.GetNoPunchEventId(curEmployee, this.m_dateFrom, ref noPunchEventId);
 			}
-			return flag;
+			return result;
 		}
 		/// <summary>
 		/// Returns how many days lie strictly between date and the last earlier closure that was
@@ -1199,7 +1199,7 @@ namespace TelneBex.Punches
 		private bool ProcessDay(DateTime date, string workdayId, string noPunchEventId, List<QUAVEVIOSimplePunch> punches)
 		{
 			DayType dayType = this.m_calendarManager.IsWorkingDay(this.m_curEmployee.Code, this.m_curEmployee.CalendarId, date);
-			bool flag = dayType != DayType.Error;
+			bool ok = dayType != DayType.Error;
 			// Controlled-event totals are per day, so they are reset before any piece is
 			// calculated.
 			this.m_workdayManager.GetEventAllowedTimes(workdayId, out this.eventTimes);
@@ -1213,14 +1213,14 @@ namespace TelneBex.Punches
 			// rebuilt by CheckOverflows.
 			this.m_timeToDeduct = 0;
 			DayInfo dayInfo = default(DayInfo);
-			if (flag)
+			if (ok)
 			{
 				this.m_calendarManager.GetDayInfo(date, this.m_curEmployee.Code, out dayInfo);
 				this.m_payrollManager.SetEmployeeAndDate((ExtendedEmployee)this.m_curEmployee, this.m_logDate, dayInfo.DayTypeId, workdayId);
 			}
 			ClosureResult result = default(ClosureResult);
-			bool flag2 = false;
-			if (flag)
+			bool checkAttendance = false;
+			if (ok)
 			{
 				switch (punches.Count)
 				{
@@ -1231,40 +1231,40 @@ namespace TelneBex.Punches
 					{
 						base.GetWorkday(noPunchDayInfo.WorkdayId, out workdayData);
 					}
-					flag = this.ProcessNoPunchDay(dayType, workdayData, noPunchEventId, out result);
+					ok = this.ProcessNoPunchDay(dayType, workdayData, noPunchEventId, out result);
 					// With no punches, obligatory attendance is checked only when the no-punch
 					// event is "S004" on a working day.
-					flag2 = (noPunchEventId == "S004" && dayType == DayType.WorkingDay);
+					checkAttendance = (noPunchEventId == "S004" && dayType == DayType.WorkingDay);
 					break;
 				case 1:
-					flag = this.ProcessOnePunchDay(punches[0], workdayData, this.m_punchManager.GetEvent(noPunchEventId), out result);
-					flag2 = (dayType == DayType.WorkingDay || (dayType == DayType.Conditional && punches.Count > 0));
+					ok = this.ProcessOnePunchDay(punches[0], workdayData, this.m_punchManager.GetEvent(noPunchEventId), out result);
+					checkAttendance = (dayType == DayType.WorkingDay || (dayType == DayType.Conditional && punches.Count > 0));
 					break;
 				default:
-					flag = this.ProcessDayPunches(punches, workdayData, this.m_punchManager.GetEvent(noPunchEventId), out result);
-					flag2 = (dayType == DayType.WorkingDay || (dayType == DayType.Conditional && punches.Count > 0));
+					ok = this.ProcessDayPunches(punches, workdayData, this.m_punchManager.GetEvent(noPunchEventId), out result);
+					checkAttendance = (dayType == DayType.WorkingDay || (dayType == DayType.Conditional && punches.Count > 0));
 					break;
 				}
 			}
 			WorkdayData curWorkday;
 			base.GetWorkday(workdayId, out curWorkday);
-			if (flag && flag2)
+			if (ok && checkAttendance)
 			{
-				flag = this.CheckObligatoryAttendance(curWorkday);
+				ok = this.CheckObligatoryAttendance(curWorkday);
 			}
-			if (flag)
+			if (ok)
 			{
-				flag = this.SaveClosureResult(curWorkday, result);
+				ok = this.SaveClosureResult(curWorkday, result);
 			}
 			// Punches are stamped with the value date and saved as processed only after the
 			// closure row. A punch already in the logs fails the day.
-			for (int i = 0; flag && i < punches.Count; i++)
+			for (int i = 0; ok && i < punches.Count; i++)
 			{
 				punches[i].ValueDate = date;
 				punches[i].Processed = true;
-				flag = punches[i].SavePunch(null, this.m_transaction, this.m_dbId, false) != SavePunchResult.RepeatedPunch;
+				ok = punches[i].SavePunch(null, this.m_transaction, this.m_dbId, false) != SavePunchResult.RepeatedPunch;
 			}
-			return flag;
+			return ok;
 		}
 		private void CleanAccruals()
 		{
@@ -1279,9 +1279,9 @@ namespace TelneBex.Punches
 		}
 		private bool GetNoPunchEventId(ExtendedEmployee curEmployee, DateTime date, ref string noPunchEventId)
 		{
-			NSLastMovementsManager nSLastMovementsManager = new NSLastMovementsManager(this.m_dbId, (NSPunchManager)this.m_punchManager);
+			NSLastMovementsManager lastMovementsManager = new NSLastMovementsManager(this.m_dbId, (NSPunchManager)this.m_punchManager);
 			bool result = true;
-			GetInfoResult lastEvent = nSLastMovementsManager.GetLastEvent(curEmployee.Code, date, this.m_transaction, out noPunchEventId);
+			GetInfoResult lastEvent = lastMovementsManager.GetLastEvent(curEmployee.Code, date, this.m_transaction, out noPunchEventId);
 			switch (lastEvent)
 			{
 			case GetInfoResult.Ok:
@@ -1317,7 +1317,7 @@ namespace TelneBex.Punches
 		}
 		private bool ProcessNoPunchDay(DayType workingDay, WorkdayData workday, string noPunchEventId, out ClosureResult result)
 		{
-			bool flag = true;
+			bool ok = true;
 			DayInfo dayInfo = default(DayInfo);
 			// A non-working day with the profile's default no-punch event closes as a day off
 			// (TipoDia "D") with no time. Any other event, or any working day, goes through
@@ -1325,16 +1325,16 @@ namespace TelneBex.Punches
 			if (workingDay == DayType.WorkingDay || noPunchEventId != ((ExtendedEmployee)this.m_curEmployee).ProfileMiscellaneous.NoPunchEvent)
 			{
 				result = default(ClosureResult);
-				flag = this.m_calendarManager.GetDayInfo(this.m_logDate.ValueDate, this.m_curEmployee.Code, this.m_curEmployee.CalendarId, out dayInfo);
+				ok = this.m_calendarManager.GetDayInfo(this.m_logDate.ValueDate, this.m_curEmployee.Code, this.m_curEmployee.CalendarId, out dayInfo);
 				// A calendar workday other than "Hora" replaces the workday used for the event's
 				// session times.
-				if (flag && dayInfo.WorkdayId != string.Empty && dayInfo.WorkdayId != "Hora")
+				if (ok && dayInfo.WorkdayId != string.Empty && dayInfo.WorkdayId != "Hora")
 				{
-					flag = base.GetWorkday(dayInfo.WorkdayId, out workday);
+					ok = base.GetWorkday(dayInfo.WorkdayId, out workday);
 				}
-				if (flag)
+				if (ok)
 				{
-					flag = this.ProccessNonHoliday(workingDay, workday, noPunchEventId, out result);
+					ok = this.ProccessNonHoliday(workingDay, workday, noPunchEventId, out result);
 				}
 			}
 			else
@@ -1352,26 +1352,26 @@ namespace TelneBex.Punches
 					TotalTime = 0
 				};
 			}
-			return flag;
+			return ok;
 		}
 		private bool ProccessNonHoliday(DayType workingDay, WorkdayData workday, string noPunchEventId, out ClosureResult result)
 		{
 			Event @event = this.m_punchManager.GetEvent(noPunchEventId);
-			int num;
-			int num2 = num = 0;
+			int eventTimeSum;
+			int eventTime = eventTimeSum = 0;
 			int time = 0;
 			workday.SetLimits(this.m_logDate.ValueDateTime);
 			// Session 1 passes sum 1 and session 2 passes sum 0, so the absence counts as one
 			// occurrence for accruals however many sessions it spans.
-			num2 = this.CalculateEventTime(@event, workday.Session1.SessionStart, workday.Session1.SessionEnding, 1, workday.Session1.SessionTotal);
-			bool flag = num2 != ERROR;
-			num += num2;
-			if (flag && workday.Session2.EntryTime != string.Empty)
+			eventTime = this.CalculateEventTime(@event, workday.Session1.SessionStart, workday.Session1.SessionEnding, 1, workday.Session1.SessionTotal);
+			bool ok = eventTime != ERROR;
+			eventTimeSum += eventTime;
+			if (ok && workday.Session2.EntryTime != string.Empty)
 			{
-				num2 = this.CalculateEventTime(@event, workday.Session2.SessionStart, workday.Session2.SessionEnding, 0, workday.Session2.SessionTotal);
-				flag = (num2 != ERROR);
-				num += num2;
-				num2 = 0;
+				eventTime = this.CalculateEventTime(@event, workday.Session2.SessionStart, workday.Session2.SessionEnding, 0, workday.Session2.SessionTotal);
+				ok = (eventTime != ERROR);
+				eventTimeSum += eventTime;
+				eventTime = 0;
 			}
 			// Expected time is the full workday only on working days where the event does not
 			// deduct from duty time.
@@ -1397,32 +1397,32 @@ namespace TelneBex.Punches
 				// The balance is compared against the workday time minus deducted time, clamped at
 				// 0. A shortfall is logged as "S003" and an excess as "S005", over the whole day's
 				// span.
-				int num3 = workday.WorkdayTotalTime - this.m_timeToDeduct;
-				if (num3 < 0)
+				int dutyTime = workday.WorkdayTotalTime - this.m_timeToDeduct;
+				if (dutyTime < 0)
 				{
-					num3 = 0;
+					dutyTime = 0;
 				}
-				if (result.TotalTime < num3)
+				if (result.TotalTime < dutyTime)
 				{
-					Event @event2 = this.m_punchManager.GetEvent("S003");
-					num2 = this.CalculateEventTime(@event2, workday.Session1.SessionStart, sessionEnding, num3 - num);
-					num += num2;
+					Event shortfallEvent = this.m_punchManager.GetEvent("S003");
+					eventTime = this.CalculateEventTime(shortfallEvent, workday.Session1.SessionStart, sessionEnding, dutyTime - eventTimeSum);
+					eventTimeSum += eventTime;
 				}
-				else if (result.TotalTime > num3)
+				else if (result.TotalTime > dutyTime)
 				{
-					Event @event3 = this.m_punchManager.GetEvent("S005");
-					num2 = this.CalculateEventTime(@event3, workday.Session1.SessionStart, sessionEnding, result.TotalTime - num3);
-					num += num2;
+					Event excessEvent = this.m_punchManager.GetEvent("S005");
+					eventTime = this.CalculateEventTime(excessEvent, workday.Session1.SessionStart, sessionEnding, result.TotalTime - dutyTime);
+					eventTimeSum += eventTime;
 				}
-				flag = (num2 != ERROR);
+				ok = (eventTime != ERROR);
 			}
-			return flag;
+			return ok;
 		}
 		private bool ProcessOnePunchDay(QUAVEVIOSimplePunch punch, WorkdayData curWorkday, Event noPunchEvent, out ClosureResult result)
 		{
-			bool flag = true;
+			bool ok = true;
 			int eventTime = 0;
-			int num = 0;
+			int totalTime = 0;
 			Event @event = this.m_punchManager.GetEvent(punch.EventId);
 			DayType dayType = this.m_calendarManager.IsWorkingDay(this.m_curEmployee.Code, this.m_curEmployee.CalendarId, this.m_logDate.ValueDateTime);
 			// An entry event on a lone punch can be justified up to the end of its session. If the
@@ -1434,19 +1434,19 @@ namespace TelneBex.Punches
 					if (punch.DateTime < curWorkday.Session1.SessionEnding)
 					{
 						eventTime = this.CalculateEventTime(@event, punch.DateTime, curWorkday.Session1.SessionEnding);
-						flag = (eventTime != ERROR);
-						num = eventTime;
-						if (flag)
+						ok = (eventTime != ERROR);
+						totalTime = eventTime;
+						if (ok)
 						{
 							eventTime = this.CalculateEventTime(@event, curWorkday.Session2.SessionStart, curWorkday.Session2.SessionEnding);
-							num += eventTime;
-							flag = (eventTime != ERROR);
+							totalTime += eventTime;
+							ok = (eventTime != ERROR);
 						}
 					}
 					else
 					{
 						eventTime = this.CalculateEventTime(@event, punch.DateTime, curWorkday.Session2.SessionEnding);
-						flag = (eventTime != ERROR);
+						ok = (eventTime != ERROR);
 					}
 				}
 				else if (punch.DateTime < curWorkday.Session1.SessionEnding)
@@ -1462,13 +1462,13 @@ namespace TelneBex.Punches
 				}
 				// A zero-length piece is logged so that the punch appears in the breakdown.
 				eventTime = this.CalculateEventTime(@event, punch.DateTime, punch.DateTime);
-				flag = (eventTime != ERROR);
-				num = eventTime;
+				ok = (eventTime != ERROR);
+				totalTime = eventTime;
 				if (dayType != DayType.Holiday || (@event.EventType != CommonData.Enterprise.EventType.Entry && @event.Code != "0000"))
 				{
 					Event latenessEvent;
 					this.GetLatenessEvent(noPunchEvent, curWorkday, punch, out latenessEvent);
-					flag = this.LateEarlyEntry(punch.DateTime, curWorkday.Session1, curWorkday.JustifyIncidents, latenessEvent, ref num);
+					ok = this.LateEarlyEntry(punch.DateTime, curWorkday.Session1, curWorkday.JustifyIncidents, latenessEvent, ref totalTime);
 				}
 			}
 			int expectedTime = 0;
@@ -1481,13 +1481,13 @@ namespace TelneBex.Punches
 				}
 				// EndDayPunchesClosure gets no last punch here, because a single punch has no exit
 				// to check.
-				flag = this.EndDayPunchesClosure(null, curWorkday, ref num);
+				ok = this.EndDayPunchesClosure(null, curWorkday, ref totalTime);
 			}
 			result = new ClosureResult
 			{
 				Code = curWorkday.Code,
 				ExpectedTime = expectedTime,
-				TotalTime = num,
+				TotalTime = totalTime,
 				DayType = ClosureDayType.Workday,
 				HasPunches = true,
 				Week = this.m_logDate.Week,
@@ -1495,176 +1495,176 @@ namespace TelneBex.Punches
 				Year = this.m_logDate.Year,
 				ValueDate = this.m_logDate.ValueDateTime
 			};
-			return flag;
+			return ok;
 		}
 		private bool ProcessDayPunches(List<QUAVEVIOSimplePunch> punches, WorkdayData curWorkday, Event noPunchEvent, out ClosureResult result)
 		{
-			DayInfo empty = default(DayInfo);
+			DayInfo dayInfo = default(DayInfo);
 			DayType dayType = DayType.Error;
 			int workTime = 0;
-			bool flag2 = false;
+			bool reachedSession2 = false;
 			Conversor.StringToDate(this.m_logDate.ValueDate);
-			bool flag = this.m_calendarManager.GetDayInfo(this.m_logDate.ValueDate, this.m_curEmployee.Code, this.m_curEmployee.CalendarId, out empty);
-			if (flag)
+			bool ok = this.m_calendarManager.GetDayInfo(this.m_logDate.ValueDate, this.m_curEmployee.Code, this.m_curEmployee.CalendarId, out dayInfo);
+			if (ok)
 			{
-				dayType = this.m_calendarManager.IsWorkingDay(empty.DayTypeId);
-				flag = (dayType != DayType.Error);
+				dayType = this.m_calendarManager.IsWorkingDay(dayInfo.DayTypeId);
+				ok = (dayType != DayType.Error);
 			}
-			if (flag)
+			if (ok)
 			{
 				// Calendar breaks are applied before workday breaks, and terminal-driven event
 				// changes after both, all before pairing.
-				flag = this.m_breakFinder.SearchBreaks(punches, BreakType.CalendarBreak, empty.DayTypeId);
+				ok = this.m_breakFinder.SearchBreaks(punches, BreakType.CalendarBreak, dayInfo.DayTypeId);
 			}
-			if (flag)
+			if (ok)
 			{
-				flag = this.m_breakFinder.SearchBreaks(punches, BreakType.WorkdayBreak, empty.DayTypeId);
+				ok = this.m_breakFinder.SearchBreaks(punches, BreakType.WorkdayBreak, dayInfo.DayTypeId);
 			}
-			if (flag)
+			if (ok)
 			{
-				this.m_terminalEventManager.ModifyEvents(punches, empty.DayTypeId);
+				this.m_terminalEventManager.ModifyEvents(punches, dayInfo.DayTypeId);
 			}
 			// Punches are paired as entry/exit. An odd last punch pairs with itself, giving a
 			// zero-length piece.
-			for (int i = 0; flag && i < punches.Count; i += 2)
+			for (int i = 0; ok && i < punches.Count; i += 2)
 			{
-				Event @event = default(Event);
-				QUAVEVIOSimplePunch quaveVioSimplePunch = punches[i];
-				QUAVEVIOSimplePunch quaveVioSimplePunch2;
+				Event previousExitEvent = default(Event);
+				QUAVEVIOSimplePunch entry = punches[i];
+				QUAVEVIOSimplePunch exit;
 				if (i == punches.Count - 1)
 				{
-					quaveVioSimplePunch2 = punches[i];
+					exit = punches[i];
 				}
 				else
 				{
-					quaveVioSimplePunch2 = punches[i + 1];
+					exit = punches[i + 1];
 				}
 				// An exit-type event on an entry punch, or an entry-type event on an exit punch,
 				// does not apply to that side of the pair, so it is reset to "0000".
-				if (this.m_punchManager.GetEvent(quaveVioSimplePunch.EventId).EventType == CommonData.Enterprise.EventType.Exit)
+				if (this.m_punchManager.GetEvent(entry.EventId).EventType == CommonData.Enterprise.EventType.Exit)
 				{
-					quaveVioSimplePunch.EventId = "0000";
+					entry.EventId = "0000";
 				}
-				if (this.m_punchManager.GetEvent(quaveVioSimplePunch2.EventId).EventType == CommonData.Enterprise.EventType.Entry)
+				if (this.m_punchManager.GetEvent(exit.EventId).EventType == CommonData.Enterprise.EventType.Entry)
 				{
-					quaveVioSimplePunch2.EventId = "0000";
+					exit.EventId = "0000";
 				}
-				QUAVEVIOSimplePunch punch = null;
-				int num = 0;
-				Event event2 = this.m_punchManager.GetEvent(quaveVioSimplePunch.EventId);
-				this.m_punchManager.GetEvent(quaveVioSimplePunch2.EventId);
+				QUAVEVIOSimplePunch previousExit = null;
+				int eventTime = 0;
+				Event entryEvent = this.m_punchManager.GetEvent(entry.EventId);
+				this.m_punchManager.GetEvent(exit.EventId);
 				if (i == 0)
 				{
-					if (dayType != DayType.Holiday || (event2.EventType != CommonData.Enterprise.EventType.Entry && event2.Code != "0000"))
+					if (dayType != DayType.Holiday || (entryEvent.EventType != CommonData.Enterprise.EventType.Entry && entryEvent.Code != "0000"))
 					{
-						Event event4;
-						this.GetLatenessEvent(noPunchEvent, curWorkday, quaveVioSimplePunch, out event4);
+						Event latenessEvent;
+						this.GetLatenessEvent(noPunchEvent, curWorkday, entry, out latenessEvent);
 						// A first entry after session 1's latest ending, on a two-session day, is
 						// measured against session 2. Missing session 1 is charged first, unless
 						// the lateness event is "S002".
-						if (quaveVioSimplePunch.DateTime <= curWorkday.Session1.SessionLatestEnding || !curWorkday.HasTwoSessions)
+						if (entry.DateTime <= curWorkday.Session1.SessionLatestEnding || !curWorkday.HasTwoSessions)
 						{
-							flag = this.LateEarlyEntry(quaveVioSimplePunch.DateTime, curWorkday.Session1, curWorkday.JustifyIncidents, event4, ref workTime);
+							ok = this.LateEarlyEntry(entry.DateTime, curWorkday.Session1, curWorkday.JustifyIncidents, latenessEvent, ref workTime);
 						}
 						else
 						{
-							if (event4.Code != "S002")
+							if (latenessEvent.Code != "S002")
 							{
-								flag = this.LateEarlyEntry(curWorkday.Session1.SessionEnding, curWorkday.Session1, curWorkday.JustifyIncidents, event4, ref workTime);
+								ok = this.LateEarlyEntry(curWorkday.Session1.SessionEnding, curWorkday.Session1, curWorkday.JustifyIncidents, latenessEvent, ref workTime);
 							}
-							flag = this.LateEarlyEntry(quaveVioSimplePunch.DateTime, curWorkday.Session2, curWorkday.JustifyIncidents, event4, ref workTime);
+							ok = this.LateEarlyEntry(entry.DateTime, curWorkday.Session2, curWorkday.JustifyIncidents, latenessEvent, ref workTime);
 						}
 					}
 				}
 				else
 				{
-					punch = punches[i - 1];
-					@event = this.m_punchManager.GetEvent(punch.EventId);
+					previousExit = punches[i - 1];
+					previousExitEvent = this.m_punchManager.GetEvent(previousExit.EventId);
 					// The previous exit carried an absence event, which is charged for the gap
 					// between that exit and this entry.
-					if (@event.Code != "0000" && @event.EventType != CommonData.Enterprise.EventType.Entry)
+					if (previousExitEvent.Code != "0000" && previousExitEvent.EventType != CommonData.Enterprise.EventType.Entry)
 					{
-						if (this.SameSession(curWorkday, punch.DateTime, quaveVioSimplePunch.DateTime) || punch.DateTime >= curWorkday.Session1.SessionEnding)
+						if (this.SameSession(curWorkday, previousExit.DateTime, entry.DateTime) || previousExit.DateTime >= curWorkday.Session1.SessionEnding)
 						{
-							DateTime t = quaveVioSimplePunch.DateTime;
-							DateTime t2 = punch.DateTime;
-							// flag2 is true once a previous pair reached session 2. When
+							DateTime gapEnd = entry.DateTime;
+							DateTime gapStart = previousExit.DateTime;
+							// reachedSession2 is true once a previous pair reached session 2. When
 							// JustifyOnlyInsideSessionTime is set, the charged gap is clipped to
 							// session time.
-							if (flag2)
+							if (reachedSession2)
 							{
-								if (curWorkday.JustifyOnlyInsideSessionTime && quaveVioSimplePunch.DateTime > curWorkday.Session2.SessionEnding)
+								if (curWorkday.JustifyOnlyInsideSessionTime && entry.DateTime > curWorkday.Session2.SessionEnding)
 								{
-									t = curWorkday.Session2.SessionEnding;
+									gapEnd = curWorkday.Session2.SessionEnding;
 								}
 							}
-							else if (curWorkday.JustifyOnlyInsideSessionTime && quaveVioSimplePunch.DateTime > curWorkday.Session1.SessionEnding)
+							else if (curWorkday.JustifyOnlyInsideSessionTime && entry.DateTime > curWorkday.Session1.SessionEnding)
 							{
-								t = curWorkday.Session1.SessionEnding;
-								if (curWorkday.HasTwoSessions && quaveVioSimplePunch.DateTime > curWorkday.Session2.SessionStart)
+								gapEnd = curWorkday.Session1.SessionEnding;
+								if (curWorkday.HasTwoSessions && entry.DateTime > curWorkday.Session2.SessionStart)
 								{
-									t2 = curWorkday.Session2.SessionStart;
-									t = quaveVioSimplePunch.DateTime;
+									gapStart = curWorkday.Session2.SessionStart;
+									gapEnd = entry.DateTime;
 								}
 							}
-							if (t2 <= t)
+							if (gapStart <= gapEnd)
 							{
-								num = this.CalculateEventTime(@event, t2, t);
-								workTime += num;
-								flag = (num != ERROR);
+								eventTime = this.CalculateEventTime(previousExitEvent, gapStart, gapEnd);
+								workTime += eventTime;
+								ok = (eventTime != ERROR);
 							}
 						}
 						else
 						{
 							// An exit and re-entry that cross sessions are charged only up to
 							// session 1's end. Lateness into session 2 is then charged separately.
-							if (punch.DateTime < Conversor.StringToDateTime(Conversor.DateToString(curWorkday.Session1.SessionEnding), curWorkday.Session1.ExitTime))
+							if (previousExit.DateTime < Conversor.StringToDateTime(Conversor.DateToString(curWorkday.Session1.SessionEnding), curWorkday.Session1.ExitTime))
 							{
-								num = this.CalculateEventTime(@event, punch.DateTime, curWorkday.Session1.SessionEnding);
+								eventTime = this.CalculateEventTime(previousExitEvent, previousExit.DateTime, curWorkday.Session1.SessionEnding);
 							}
-							flag = (num != ERROR);
+							ok = (eventTime != ERROR);
 							Event latenessEvent;
-							if (flag && curWorkday.HasTwoSessions && quaveVioSimplePunch.DateTime >= curWorkday.Session2.SessionStart)
+							if (ok && curWorkday.HasTwoSessions && entry.DateTime >= curWorkday.Session2.SessionStart)
 							{
-								this.GetLatenessEvent(this.m_punchManager.GetEvent("S004"), curWorkday, quaveVioSimplePunch, out latenessEvent);
-								workTime += num;
-								flag = this.LateEarlyEntry(quaveVioSimplePunch.DateTime, curWorkday.Session2, curWorkday.JustifyIncidents, latenessEvent, ref workTime);
+								this.GetLatenessEvent(this.m_punchManager.GetEvent("S004"), curWorkday, entry, out latenessEvent);
+								workTime += eventTime;
+								ok = this.LateEarlyEntry(entry.DateTime, curWorkday.Session2, curWorkday.JustifyIncidents, latenessEvent, ref workTime);
 							}
 						}
 					}
-					else if (@event.Code == "0000")
+					else if (previousExitEvent.Code == "0000")
 					{
-						flag = (num != ERROR);
+						ok = (eventTime != ERROR);
 						// A plain exit followed by a re-entry inside session 2 counts as late
 						// arrival for session 2.
-						if (!flag2 && curWorkday.HasTwoSessions && curWorkday.Session1.SessionEnding < quaveVioSimplePunch.DateTime && (dayType != DayType.Holiday || (event2.EventType != CommonData.Enterprise.EventType.Entry && event2.Code != "0000")))
+						if (!reachedSession2 && curWorkday.HasTwoSessions && curWorkday.Session1.SessionEnding < entry.DateTime && (dayType != DayType.Holiday || (entryEvent.EventType != CommonData.Enterprise.EventType.Entry && entryEvent.Code != "0000")))
 						{
 							Event latenessEvent;
-							this.GetLatenessEvent(this.m_punchManager.GetEvent("S004"), curWorkday, quaveVioSimplePunch, out latenessEvent);
-							flag = this.LateEarlyEntry(quaveVioSimplePunch.DateTime, curWorkday.Session2, curWorkday.JustifyIncidents, latenessEvent, ref workTime);
+							this.GetLatenessEvent(this.m_punchManager.GetEvent("S004"), curWorkday, entry, out latenessEvent);
+							ok = this.LateEarlyEntry(entry.DateTime, curWorkday.Session2, curWorkday.JustifyIncidents, latenessEvent, ref workTime);
 						}
 					}
 				}
-				flag2 = (curWorkday.HasTwoSessions && (quaveVioSimplePunch.DateTime >= curWorkday.Session2.SessionStart || quaveVioSimplePunch2.DateTime >= curWorkday.Session2.SessionStart));
-				if (flag)
+				reachedSession2 = (curWorkday.HasTwoSessions && (entry.DateTime >= curWorkday.Session2.SessionStart || exit.DateTime >= curWorkday.Session2.SessionStart));
+				if (ok)
 				{
 					// Only entry-type events and "0000" describe the worked pair itself; any other
 					// event is logged as "0000" for the pair.
-					if (event2.EventType != CommonData.Enterprise.EventType.Entry && event2.Code != "0000")
+					if (entryEvent.EventType != CommonData.Enterprise.EventType.Entry && entryEvent.Code != "0000")
 					{
-						event2 = this.m_punchManager.GetEvent("0000");
+						entryEvent = this.m_punchManager.GetEvent("0000");
 					}
-					num = this.CalculateEventTime(event2, quaveVioSimplePunch.DateTime, quaveVioSimplePunch2.DateTime);
-					flag = (num != ERROR);
-					workTime += num;
+					eventTime = this.CalculateEventTime(entryEvent, entry.DateTime, exit.DateTime);
+					ok = (eventTime != ERROR);
+					workTime += eventTime;
 				}
 			}
-			if (flag)
+			if (ok)
 			{
 				// The last punch is an exit only when the count is even; its event may still
 				// justify time up to session end.
 				QUAVEVIOSimplePunch lastPunch = (punches.Count % 2 == 0) ? punches[punches.Count - 1] : null;
-				flag = this.EndDayPunchesClosure(lastPunch, curWorkday, ref workTime);
+				ok = this.EndDayPunchesClosure(lastPunch, curWorkday, ref workTime);
 			}
 			int expectedTime = 0;
 			if (dayType != DayType.Holiday)
@@ -1687,7 +1687,7 @@ namespace TelneBex.Punches
 				Year = this.m_logDate.Year,
 				ValueDate = this.m_logDate.ValueDateTime
 			};
-			return flag;
+			return ok;
 		}
 		/// <summary>
 		/// Charges the last exit's event from the exit until the end of its session. If the exit
@@ -1697,7 +1697,7 @@ namespace TelneBex.Punches
 		private bool CheckLastExit(WorkdayData curWorkday, QUAVEVIOSimplePunch lastExit, ref int totalTime)
 		{
 			bool result = true;
-			int num = 0;
+			int eventTime = 0;
 			Event @event = this.m_punchManager.GetEvent(lastExit.EventId);
 			if (@event.EventType == CommonData.Enterprise.EventType.Entry || @event.Code == "0000")
 			{
@@ -1705,11 +1705,11 @@ namespace TelneBex.Punches
 			}
 			if (lastExit.DateTime < curWorkday.Session1.SessionEnding)
 			{
-				num = this.CalculateEventTime(@event, lastExit.DateTime, curWorkday.Session1.SessionEnding);
+				eventTime = this.CalculateEventTime(@event, lastExit.DateTime, curWorkday.Session1.SessionEnding);
 			}
-			if (num != ERROR)
+			if (eventTime != ERROR)
 			{
-				totalTime += num;
+				totalTime += eventTime;
 			}
 			else
 			{
@@ -1719,10 +1719,10 @@ namespace TelneBex.Punches
 			{
 				if (lastExit.DateTime >= curWorkday.Session2.SessionStart && lastExit.DateTime < curWorkday.Session2.SessionEnding)
 				{
-					num = this.CalculateEventTime(@event, lastExit.DateTime, curWorkday.Session2.SessionEnding);
-					if (num != ERROR)
+					eventTime = this.CalculateEventTime(@event, lastExit.DateTime, curWorkday.Session2.SessionEnding);
+					if (eventTime != ERROR)
 					{
-						totalTime += num;
+						totalTime += eventTime;
 					}
 					else
 					{
@@ -1731,10 +1731,10 @@ namespace TelneBex.Punches
 				}
 				else if (lastExit.DateTime <= curWorkday.Session2.SessionStart && curWorkday.JustifyOnlyInsideSessionTime)
 				{
-					num = this.CalculateEventTime(@event, curWorkday.Session2.SessionStart, curWorkday.Session2.SessionEnding);
-					if (num != ERROR)
+					eventTime = this.CalculateEventTime(@event, curWorkday.Session2.SessionStart, curWorkday.Session2.SessionEnding);
+					if (eventTime != ERROR)
 					{
-						totalTime += num;
+						totalTime += eventTime;
 					}
 					else
 					{
@@ -1752,8 +1752,8 @@ namespace TelneBex.Punches
 		/// </summary>
 		private int ControlledEventsLog(DateTime start, DateTime ending)
 		{
-			bool flag = false;
-			int num = 0;
+			bool failed = false;
+			int timeAdjustment = 0;
 			for (int i = 0; i < this.eventTimes.Count; i++)
 			{
 				if (this.eventTimes[i].Mode == Handles.Exceed)
@@ -1761,12 +1761,12 @@ namespace TelneBex.Punches
 					if (this.eventTimes[i].Time < this.eventTimes[i].Total)
 					{
 						Event @event = this.m_punchManager.GetEvent(this.eventTimes[i].EventToUpdate);
-						int num2 = this.CalculateEventTime(@event, start, ending, this.eventTimes[i].Total - this.eventTimes[i].Time);
-						flag = (num2 == ERROR);
+						int eventTime = this.CalculateEventTime(@event, start, ending, this.eventTimes[i].Total - this.eventTimes[i].Time);
+						failed = (eventTime == ERROR);
 						if (!this.eventTimes[i].UseRealTime)
 						{
-							num = this.eventTimes[i].Time - this.eventTimes[i].Total;
-							this.m_payrollManager.UpdateCosts(num);
+							timeAdjustment = this.eventTimes[i].Time - this.eventTimes[i].Total;
+							this.m_payrollManager.UpdateCosts(timeAdjustment);
 						}
 					}
 				}
@@ -1775,26 +1775,26 @@ namespace TelneBex.Punches
 					Event @event = this.m_punchManager.GetEvent(this.eventTimes[i].EventToUpdate);
 					if (!this.eventTimes[i].UseRealTime)
 					{
-						num = this.eventTimes[i].Total - this.eventTimes[i].Time;
+						timeAdjustment = this.eventTimes[i].Total - this.eventTimes[i].Time;
 					}
-					this.m_payrollManager.UpdateCosts(this.eventTimes[i].UseRealTime ? 0 : num);
-					int num3 = this.CalculateEventTime(@event, start, ending, 1, this.eventTimes[i].Time - this.eventTimes[i].Total);
-					flag = (num3 == ERROR);
+					this.m_payrollManager.UpdateCosts(this.eventTimes[i].UseRealTime ? 0 : timeAdjustment);
+					int eventTime = this.CalculateEventTime(@event, start, ending, 1, this.eventTimes[i].Time - this.eventTimes[i].Total);
+					failed = (eventTime == ERROR);
 					// A forced minimum with no occurrence also logs the controlled event itself,
 					// marked as not counting as work.
-					if (!flag && this.eventTimes[i].Total == 0 && this.eventTimes[i].ForceMinimum && !this.eventTimes[i].UseRealTime)
+					if (!failed && this.eventTimes[i].Total == 0 && this.eventTimes[i].ForceMinimum && !this.eventTimes[i].UseRealTime)
 					{
 						@event = this.m_punchManager.GetEvent(this.eventTimes[i].ControlledEvent);
 						@event.CountAsWork = false;
 						this.CalculateEventTime(@event, start, ending, 1, this.eventTimes[i].Time - this.eventTimes[i].Total);
-						flag = (num3 == ERROR);
+						failed = (eventTime == ERROR);
 					}
 				}
 				this.eventTimes[i].Total = 0;
 			}
-			if (!flag)
+			if (!failed)
 			{
-				return num;
+				return timeAdjustment;
 			}
 			return ERROR;
 		}
@@ -1805,19 +1805,19 @@ namespace TelneBex.Punches
 		/// </summary>
 		private bool EndDayPunchesClosure(QUAVEVIOSimplePunch lastPunch, WorkdayData curWorkday, ref int totalTime)
 		{
-			int num = 0;
+			int eventTime = 0;
 			DayType dayType = this.m_calendarManager.IsWorkingDay(this.m_curEmployee.Code, this.m_curEmployee.CalendarId, this.m_logDate.ValueDateTime);
-			bool flag = true;
+			bool result = true;
 			if (lastPunch != null && lastPunch.EventId != "0000")
 			{
-				flag = this.CheckLastExit(curWorkday, lastPunch, ref totalTime);
+				result = this.CheckLastExit(curWorkday, lastPunch, ref totalTime);
 			}
-			if (flag && (dayType != DayType.Holiday || curWorkday.ForceMinimumTimeOnHolidays))
+			if (result && (dayType != DayType.Holiday || curWorkday.ForceMinimumTimeOnHolidays))
 			{
-				num = this.ControlledEventsLog(curWorkday.Session1.SessionStart, curWorkday.HasTwoSessions ? curWorkday.Session2.SessionEnding : curWorkday.Session1.SessionEnding);
-				flag = (num != ERROR);
+				eventTime = this.ControlledEventsLog(curWorkday.Session1.SessionStart, curWorkday.HasTwoSessions ? curWorkday.Session2.SessionEnding : curWorkday.Session1.SessionEnding);
+				result = (eventTime != ERROR);
 			}
-			if (flag)
+			if (result)
 			{
 				DateTime sessionEnding = curWorkday.HasTwoSessions ? curWorkday.Session2.SessionEnding : curWorkday.Session1.SessionEnding;
 				// CheckOverflows must run before the sum, because it trims pieces and recomputes
@@ -1828,39 +1828,39 @@ namespace TelneBex.Punches
 				{
 					totalTime = 0;
 				}
-				int num2;
+				int expectedTime;
 				if (dayType == DayType.Holiday)
 				{
-					num2 = 0;
+					expectedTime = 0;
 				}
 				else
 				{
-					num2 = curWorkday.WorkdayTotalTime - this.m_timeToDeduct;
+					expectedTime = curWorkday.WorkdayTotalTime - this.m_timeToDeduct;
 				}
-				if (num2 < 0)
+				if (expectedTime < 0)
 				{
-					num2 = 0;
+					expectedTime = 0;
 				}
-				if (totalTime < num2)
+				if (totalTime < expectedTime)
 				{
-					Event @event = this.m_punchManager.GetEvent("S003");
-					num = this.CalculateEventTime(@event, curWorkday.Session1.SessionStart, sessionEnding, num2 - totalTime);
-					totalTime += num;
+					Event shortfallEvent = this.m_punchManager.GetEvent("S003");
+					eventTime = this.CalculateEventTime(shortfallEvent, curWorkday.Session1.SessionStart, sessionEnding, expectedTime - totalTime);
+					totalTime += eventTime;
 				}
-				else if (totalTime > num2)
+				else if (totalTime > expectedTime)
 				{
-					Event @event2 = this.m_punchManager.GetEvent("S005");
-					num = this.CalculateEventTime(@event2, curWorkday.Session1.SessionStart, sessionEnding, totalTime - num2);
-					totalTime += num;
+					Event excessEvent = this.m_punchManager.GetEvent("S005");
+					eventTime = this.CalculateEventTime(excessEvent, curWorkday.Session1.SessionStart, sessionEnding, totalTime - expectedTime);
+					totalTime += eventTime;
 				}
-				flag = (num != ERROR);
+				result = (eventTime != ERROR);
 			}
-			return flag;
+			return result;
 		}
 		private bool SaveClosureResult(WorkdayData workday, ClosureResult processResult)
 		{
 			string companyId = TELVORIAProvider.GetDbSettings(this.m_dbId).CompanyId;
-			string[] array = new string[]
+			string[] columns = new string[]
 			{
 				"IdEmpleado",
 				"Fecha",
@@ -1875,47 +1875,47 @@ namespace TelneBex.Punches
 				"IdCentro"
 			};
 			DayInfo dayInfo = default(DayInfo);
-			bool flag = this.m_calendarManager.GetDayInfo(this.m_logDate.ValueDate, this.m_curEmployee.Code, this.m_curEmployee.CalendarId, out dayInfo);
-			if (flag)
+			bool result = this.m_calendarManager.GetDayInfo(this.m_logDate.ValueDate, this.m_curEmployee.Code, this.m_curEmployee.CalendarId, out dayInfo);
+			if (result)
 			{
 				// The breakdown is saved, and its accruals and costs accumulated, before the
 				// accrual rows below are written from those totals.
-				flag = this.SaveAccrualBreakdown();
+				result = this.SaveAccrualBreakdown();
 			}
 			DayType dayType = DayType.Error;
-			if (flag)
+			if (result)
 			{
 				dayType = this.m_calendarManager.IsWorkingDay(dayInfo.DayTypeId);
-				flag = (dayType != DayType.Error);
+				result = (dayType != DayType.Error);
 			}
 			// TipoDia is "I" for an event day, "D" for a day off, and "H" plus the calendar day
 			// type for a worked day. Queries elsewhere find worked days with LIKE 'H%'.
-			string value = "D";
+			string dayTypeCode = "D";
 			switch (processResult.DayType)
 			{
 			case ClosureDayType.Event:
 			{
-				value = "I";
+				dayTypeCode = "I";
 				break;
 			}
 			case ClosureDayType.Holiday:
 			{
-				value = "D";
+				dayTypeCode = "D";
 				break;
 			}
 			case ClosureDayType.Workday:
 			{
-				value = "H" + dayInfo.DayTypeId;
+				dayTypeCode = "H" + dayInfo.DayTypeId;
 				break;
 			}
 			}
-			string[] value2 = new string[]
+			string[] values = new string[]
 			{
 				this.m_curEmployee.Code,
 				this.m_logDate.ValueDate,
 				processResult.Code,
 				processResult.TotalTime.ToString(),
-				value,
+				dayTypeCode,
 				processResult.Week.ToString(),
 				processResult.Month.ToString(),
 				processResult.Year.ToString(),
@@ -1923,8 +1923,8 @@ namespace TelneBex.Punches
 				this.m_curEmployee.DepartmentId,
 				this.m_curEmployee.CenterId
 			};
-			flag = flag && this.m_transaction.TransactionSave("CIERRE" + companyId, array, value2);
-			array = new string[]
+			result = result && this.m_transaction.TransactionSave("CIERRE" + companyId, columns, values);
+			columns = new string[]
 			{
 				"IdCierre",
 				"IdEmpleado",
@@ -1936,16 +1936,16 @@ namespace TelneBex.Punches
 				"Mes",
 				"Anho"
 			};
-			for (int i = 0; flag && i < this.accruals.Count; i++)
+			for (int i = 0; result && i < this.accruals.Count; i++)
 			{
 				if (this.accruals[i].Save)
 				{
 					// The accrual row key is a hash of employee, date, accrual, week, month and
 					// year, so reclosing a day produces the same key.
-					string text = Encryption.Hash(this.m_curEmployee.Code + this.m_logDate.ValueDate + this.accruals[i].AccrualId + this.m_logDate.Week.ToString() + this.m_logDate.Month.ToString() + this.m_logDate.Year.ToString());
-					value2 = new string[]
+					string accrualRowId = Encryption.Hash(this.m_curEmployee.Code + this.m_logDate.ValueDate + this.accruals[i].AccrualId + this.m_logDate.Week.ToString() + this.m_logDate.Month.ToString() + this.m_logDate.Year.ToString());
+					values = new string[]
 					{
-						text,
+						accrualRowId,
 						this.m_curEmployee.Code,
 						this.m_logDate.ValueDate,
 						this.accruals[i].AccrualId,
@@ -1955,14 +1955,14 @@ namespace TelneBex.Punches
 						this.m_logDate.Month.ToString(),
 						this.m_logDate.Year.ToString()
 					};
-					flag = this.m_transaction.TransactionSave("CIERRE_ACUMULADORES" + companyId, array, value2);
+					result = this.m_transaction.TransactionSave("CIERRE_ACUMULADORES" + companyId, columns, values);
 				}
 			}
-			if (flag)
+			if (result)
 			{
-				flag = this.m_payrollManager.SavePayrollLog(this.m_transaction);
+				result = this.m_payrollManager.SavePayrollLog(this.m_transaction);
 			}
-			return flag;
+			return result;
 		}
 		/// <summary>
 		/// With JustifyLateEntryCalendar, a plain entry takes the day's no-punch event unless that
@@ -1984,7 +1984,7 @@ namespace TelneBex.Punches
 		}
 		private bool LateEarlyEntry(DateTime entry, Session session, bool justifyEventFromStart, Event latenessEvent, ref int workTime)
 		{
-			int num = 0;
+			int eventTime = 0;
 			// Lateness is charged when the entry falls after the latest allowed start. It is also
 			// charged when justification from start is on and the entry falls after the earliest
 			// start, or when the event is not "S002" and the entry falls after the session start.
@@ -1992,27 +1992,27 @@ namespace TelneBex.Punches
 			{
 				if (session.SessionLatestStart < entry || (latenessEvent.Code != "S002" && entry > session.SessionStart))
 				{
-					DateTime dateTime = session.SessionStart;
+					DateTime lateFrom = session.SessionStart;
 					if (latenessEvent.Code != "S002" && justifyEventFromStart)
 					{
-						dateTime = session.SessionEarliestStart;
+						lateFrom = session.SessionEarliestStart;
 					}
-					num = this.CalculateEventTime(latenessEvent, dateTime, entry);
+					eventTime = this.CalculateEventTime(latenessEvent, lateFrom, entry);
 				}
 				else if (session.SessionEarliestStart < entry && justifyEventFromStart && latenessEvent.Code != "S002")
 				{
-					num = this.CalculateEventTime(latenessEvent, session.SessionEarliestStart, entry);
+					eventTime = this.CalculateEventTime(latenessEvent, session.SessionEarliestStart, entry);
 				}
 				if (latenessEvent.CountAsWork)
 				{
-					workTime += num;
+					workTime += eventTime;
 				}
 			}
 			else if (session.SessionEarliestStart > entry)
 			{
-				num = this.CalculateEventTime(this.m_punchManager.GetEvent("S001"), entry, session.SessionStart);
+				eventTime = this.CalculateEventTime(this.m_punchManager.GetEvent("S001"), entry, session.SessionStart);
 			}
-			return num != ERROR;
+			return eventTime != ERROR;
 		}
 		/// <summary>
 		/// When session time is justified, paid pieces are trimmed so each session pays at most
@@ -2020,23 +2020,23 @@ namespace TelneBex.Punches
 		/// </summary>
 		private void CheckOverflows(WorkdayData workday)
 		{
-			IEnumerable<NSClosureBreakdown> enumerable = from eventPiece in this.m_closureBreakdown
+			IEnumerable<NSClosureBreakdown> paidPieces = from eventPiece in this.m_closureBreakdown
 			where eventPiece.Incident.CountAsWork || eventPiece.Incident.DeductsFromDutyTime
 			orderby eventPiece.StartTime
 			select eventPiece;
-			if (enumerable.Count<NSClosureBreakdown>() > 0 && workday.JustifySessionTime)
+			if (paidPieces.Count<NSClosureBreakdown>() > 0 && workday.JustifySessionTime)
 			{
-				this.CheckSessionTimeOverflow(workday.Session1, enumerable);
+				this.CheckSessionTimeOverflow(workday.Session1, paidPieces);
 				if (workday.HasTwoSessions)
 				{
-					this.CheckSessionTimeOverflow(workday.Session2, enumerable);
+					this.CheckSessionTimeOverflow(workday.Session2, paidPieces);
 				}
 			}
-			IEnumerable<NSClosureBreakdown> closureBreakdown = from eventPiece in this.m_closureBreakdown
+			IEnumerable<NSClosureBreakdown> deductingPieces = from eventPiece in this.m_closureBreakdown
 			where eventPiece.Incident.DeductsFromDutyTime
 			orderby eventPiece.StartTime
 			select eventPiece;
-			this.m_timeToDeduct = closureBreakdown.Sum((NSClosureBreakdown x) => x.EventTime);
+			this.m_timeToDeduct = deductingPieces.Sum((NSClosureBreakdown x) => x.EventTime);
 		}
 		private bool SaveAccrualBreakdown()
 		{
@@ -2060,14 +2060,14 @@ namespace TelneBex.Punches
 			}
 			if (closureBreakdown.Incident.CountAsWork)
 			{
-				double num = this.m_payrollManager.CalculateCosts(closureBreakdown.StartTime.TimeOfDay, closureBreakdown.EndTime.TimeOfDay, closureBreakdown.StartTime, closureBreakdown.EventTime);
-				string value;
-				string value2;
-				if (transaction.GetNumericSeparators(out value, out value2))
+				double cost = this.m_payrollManager.CalculateCosts(closureBreakdown.StartTime.TimeOfDay, closureBreakdown.EndTime.TimeOfDay, closureBreakdown.StartTime, closureBreakdown.EventTime);
+				string decimalSeparator;
+				string thousandSeparator;
+				if (transaction.GetNumericSeparators(out decimalSeparator, out thousandSeparator))
 				{
 					// Cost is formatted with two decimals, and the decimal separator is swapped to
 					// the database's.
-					closureBreakdown.Prize = num.ToString("###0.00").Replace(value2, value).ToString();
+					closureBreakdown.Prize = cost.ToString("###0.00").Replace(thousandSeparator, decimalSeparator).ToString();
 				}
 			}
 			return closureBreakdown.Save(transaction);
@@ -2078,49 +2078,49 @@ namespace TelneBex.Punches
 			{
 				return;
 			}
-			int num = 0;
-			IEnumerable<NSClosureBreakdown> enumerable = from eventPiece in paidEvents
+			int totalTime = 0;
+			IEnumerable<NSClosureBreakdown> sessionPieces = from eventPiece in paidEvents
 			where eventPiece.EndTime > session.SessionEarliestStart && eventPiece.StartTime < session.SessionLatestEnding
 			select eventPiece;
-			foreach (NSClosureBreakdown current in enumerable)
+			foreach (NSClosureBreakdown piece in sessionPieces)
 			{
-				num += current.EventTime;
+				totalTime += piece.EventTime;
 			}
 			// Example: pieces summing to 500 in a 480-minute session move the first piece's start
 			// 20 minutes later. If that lands outside the allowed start window, it falls back to
 			// session start. The last piece is trimmed only when the first is "0000".
-			if (num > session.SessionTotal)
+			if (totalTime > session.SessionTotal)
 			{
-				NSClosureBreakdown nSClosureBreakdown = enumerable.First<NSClosureBreakdown>();
-				NSClosureBreakdown nSClosureBreakdown2 = enumerable.Last<NSClosureBreakdown>();
-				if (nSClosureBreakdown.Incident.Code != "0000")
+				NSClosureBreakdown firstPiece = sessionPieces.First<NSClosureBreakdown>();
+				NSClosureBreakdown lastPiece = sessionPieces.Last<NSClosureBreakdown>();
+				if (firstPiece.Incident.Code != "0000")
 				{
-					DateTime dateTime = nSClosureBreakdown.StartTime.AddMinutes(num - session.SessionTotal);
-					if (dateTime < session.SessionEarliestStart)
+					DateTime newStart = firstPiece.StartTime.AddMinutes(totalTime - session.SessionTotal);
+					if (newStart < session.SessionEarliestStart)
 					{
-						dateTime = session.SessionStart;
+						newStart = session.SessionStart;
 					}
-					if (dateTime > session.SessionLatestStart)
+					if (newStart > session.SessionLatestStart)
 					{
-						dateTime = session.SessionStart;
+						newStart = session.SessionStart;
 					}
-					nSClosureBreakdown.StartTime = dateTime;
-					nSClosureBreakdown.EventTime = this.DeductTimeIgnoringSeconds(nSClosureBreakdown.EndTime, nSClosureBreakdown.StartTime);
+					firstPiece.StartTime = newStart;
+					firstPiece.EventTime = this.DeductTimeIgnoringSeconds(firstPiece.EndTime, firstPiece.StartTime);
 					return;
 				}
-				if (nSClosureBreakdown2.Incident.Code != "0000")
+				if (lastPiece.Incident.Code != "0000")
 				{
-					DateTime dateTime2 = nSClosureBreakdown2.EndTime.AddMinutes(session.SessionTotal - num);
-					if (dateTime2 < session.SessionEarliestEnding)
+					DateTime newEnd = lastPiece.EndTime.AddMinutes(session.SessionTotal - totalTime);
+					if (newEnd < session.SessionEarliestEnding)
 					{
-						dateTime2 = session.SessionEnding;
+						newEnd = session.SessionEnding;
 					}
-					if (dateTime2 > session.SessionLatestEnding)
+					if (newEnd > session.SessionLatestEnding)
 					{
-						dateTime2 = session.SessionEnding;
+						newEnd = session.SessionEnding;
 					}
-					nSClosureBreakdown2.EndTime = dateTime2;
-					nSClosureBreakdown2.EventTime = this.DeductTimeIgnoringSeconds(nSClosureBreakdown2.EndTime, nSClosureBreakdown2.StartTime);
+					lastPiece.EndTime = newEnd;
+					lastPiece.EventTime = this.DeductTimeIgnoringSeconds(lastPiece.EndTime, lastPiece.StartTime);
 				}
 			}
 		}
@@ -2150,18 +2150,18 @@ namespace TelneBex.Punches
 		private int CalculateEventTime(Event incident, DateTime start, DateTime ending, int sum, int eventTime)
 		{
 			int result = 0;
-			bool flag = true;
-			bool flag2 = false;
-			double num;
+			bool ok = true;
+			bool timeOverridden = false;
+			double minutes;
 			if (eventTime < 0)
 			{
-				num = this.DeductTimeIgnoringSeconds(ending, start);
-				eventTime = (int)num;
+				minutes = this.DeductTimeIgnoringSeconds(ending, start);
+				eventTime = (int)minutes;
 			}
 			else
 			{
-				num = eventTime;
-				flag2 = true;
+				minutes = eventTime;
+				timeOverridden = true;
 			}
 			if (incident.CreateLog)
 			{
@@ -2178,9 +2178,9 @@ namespace TelneBex.Punches
 			}
 			if (this.GetControlledEvents(incident.Code, ref eventTime))
 			{
-				flag2 = true;
+				timeOverridden = true;
 			}
-			if (flag)
+			if (ok)
 			{
 				this.m_closureBreakdown.Add(new NSClosureBreakdown
 				{
@@ -2193,7 +2193,7 @@ namespace TelneBex.Punches
 					Prize = "0"
 				});
 			}
-			if (!flag)
+			if (!ok)
 			{
 				result = ERROR;
 			}
@@ -2255,12 +2255,12 @@ namespace TelneBex.Punches
 			{
 				return true;
 			}
-			DateTime dateTime = curWorkday.Session2.SessionEarliestStart;
-			if (dateTime > curWorkday.Session2.SessionStart)
+			DateTime session2EarliestStart = curWorkday.Session2.SessionEarliestStart;
+			if (session2EarliestStart > curWorkday.Session2.SessionStart)
 			{
-				dateTime = dateTime.AddDays(-1.0);
+				session2EarliestStart = session2EarliestStart.AddDays(-1.0);
 			}
-			return entryTime < dateTime || dateTime < lastExit;
+			return entryTime < session2EarliestStart || session2EarliestStart < lastExit;
 		}
 		/// <summary>
 		/// The payroll month can differ from the calendar month, so the year follows it across the
@@ -2270,14 +2270,14 @@ namespace TelneBex.Punches
 		protected override bool GetLogDate(DateTime date, out ClosureDate logDate)
 		{
 			date.ToString("MMdd");
-			bool flag = true;
+			bool result = true;
 			if (!this.m_closureDates.TryGetValue(date.ToDatabaseString(), out logDate))
 			{
 				logDate = default(ClosureDate);
-				string text = "01";
-				NSCalendarManager nSCalendarManager = new NSCalendarManager(this.m_dbId);
-				flag = nSCalendarManager.GetMonthPeriod(ref text, date.ToString("MM"), date.ToString("dd"));
-				logDate.Month = Conversor.StringToInt(text);
+				string month = "01";
+				NSCalendarManager calendarManager = new NSCalendarManager(this.m_dbId);
+				result = calendarManager.GetMonthPeriod(ref month, date.ToString("MM"), date.ToString("dd"));
+				logDate.Month = Conversor.StringToInt(month);
 				if (logDate.Month == 12 && date.Month == 1)
 				{
 					logDate.Year = date.Year - 1;
@@ -2294,7 +2294,7 @@ namespace TelneBex.Punches
 			}
 			logDate.Week = CalendarFunctions.GetYearWeek(date);
 			logDate.ValueDate = Conversor.DateToString(date);
-			return flag;
+			return result;
 		}
 		/// <summary>
 		/// Walks the paid pieces in order. Any part of an obligatory window not covered by them is
@@ -2308,12 +2308,12 @@ namespace TelneBex.Punches
 				return true;
 			}
 			int eventTime = 0;
-			bool flag = true;
-			DateTime dateTime = DateTime.MinValue;
-			DateTime dateTime2 = DateTime.MinValue;
-			DateTime dateTime3 = DateTime.MaxValue;
-			bool flag2 = false;
-			bool flag3 = false;
+			bool result = true;
+			DateTime pieceStart = DateTime.MinValue;
+			DateTime pieceEnd = DateTime.MinValue;
+			DateTime previousEnd = DateTime.MaxValue;
+			bool session1Started = false;
+			bool session2Started = false;
 			curWorkday.SetLimits(this.m_logDate.ValueDateTime);
 			Event @event = this.m_punchManager.GetEvent(curWorkday.ObligatoryIncidentId);
 			DateTime curFrom;
@@ -2323,107 +2323,107 @@ namespace TelneBex.Punches
 			this.GetObligatorySlots(curWorkday, out curFrom, out curTo, out curFrom2, out curTo2);
 			// With no obligatory window in session 1, the session 1 start check is disabled from
 			// the start.
-			flag2 = curFrom == DateTime.MinValue;
-			List<NSClosureBreakdown> list = this.m_closureBreakdown.FindAll((NSClosureBreakdown x) => x.Incident.CountAsWork).ToList<NSClosureBreakdown>();
-			for (int i = 0; i < list.Count; i++)
+			session1Started = curFrom == DateTime.MinValue;
+			List<NSClosureBreakdown> paidPieces = this.m_closureBreakdown.FindAll((NSClosureBreakdown x) => x.Incident.CountAsWork).ToList<NSClosureBreakdown>();
+			for (int i = 0; i < paidPieces.Count; i++)
 			{
-				if (!flag)
+				if (!result)
 				{
 					break;
 				}
-				dateTime = list[i].StartTime;
-				dateTime2 = list[i].EndTime;
-				if (dateTime3 != dateTime)
+				pieceStart = paidPieces[i].StartTime;
+				pieceEnd = paidPieces[i].EndTime;
+				if (previousEnd != pieceStart)
 				{
-					if (flag && DateTime.MaxValue != dateTime3)
+					if (result && DateTime.MaxValue != previousEnd)
 					{
-						if (dateTime > curTo && dateTime3 < curTo)
+						if (pieceStart > curTo && previousEnd < curTo)
 						{
-							eventTime = this.CalculateEventTime(@event, dateTime3, curTo, 1, this.DeductTimeIgnoringSeconds(curTo, dateTime3));
-							flag = (eventTime != ERROR);
+							eventTime = this.CalculateEventTime(@event, previousEnd, curTo, 1, this.DeductTimeIgnoringSeconds(curTo, previousEnd));
+							result = (eventTime != ERROR);
 						}
-						else if (dateTime > curTo2 && dateTime3 < curTo2)
+						else if (pieceStart > curTo2 && previousEnd < curTo2)
 						{
-							eventTime = this.CalculateEventTime(@event, dateTime3, curTo2, 1, this.DeductTimeIgnoringSeconds(curTo2, dateTime3));
-							flag = (eventTime != ERROR);
+							eventTime = this.CalculateEventTime(@event, previousEnd, curTo2, 1, this.DeductTimeIgnoringSeconds(curTo2, previousEnd));
+							result = (eventTime != ERROR);
 						}
 					}
-					if (flag && dateTime > curFrom && !flag2)
+					if (result && pieceStart > curFrom && !session1Started)
 					{
-						if (dateTime < curTo)
+						if (pieceStart < curTo)
 						{
-							eventTime = this.CalculateEventTime(@event, curFrom, dateTime, 1, this.DeductTimeIgnoringSeconds(dateTime, curFrom));
+							eventTime = this.CalculateEventTime(@event, curFrom, pieceStart, 1, this.DeductTimeIgnoringSeconds(pieceStart, curFrom));
 						}
 						else
 						{
 							eventTime = this.CalculateEventTime(@event, curFrom, curTo, 1, this.DeductTimeIgnoringSeconds(curTo, curFrom));
 						}
-						flag = (eventTime != ERROR);
+						result = (eventTime != ERROR);
 					}
-					if (flag && curFrom2 != DateTime.MinValue && dateTime > curFrom2 && curWorkday.Session2.ObligatoryFrom != string.Empty && !flag3)
+					if (result && curFrom2 != DateTime.MinValue && pieceStart > curFrom2 && curWorkday.Session2.ObligatoryFrom != string.Empty && !session2Started)
 					{
-						if (dateTime > curTo2)
+						if (pieceStart > curTo2)
 						{
 							eventTime = this.CalculateEventTime(@event, curFrom2, curTo2, 1, this.DeductTimeIgnoringSeconds(curTo2, curFrom2));
 						}
 						else
 						{
-							eventTime = this.CalculateEventTime(@event, curFrom2, dateTime, 1, this.DeductTimeIgnoringSeconds(dateTime, curFrom2));
+							eventTime = this.CalculateEventTime(@event, curFrom2, pieceStart, 1, this.DeductTimeIgnoringSeconds(pieceStart, curFrom2));
 						}
-						flag = (eventTime != ERROR);
+						result = (eventTime != ERROR);
 					}
-					flag2 = (dateTime2 > curFrom);
-					flag3 = (dateTime2 > curFrom2);
+					session1Started = (pieceEnd > curFrom);
+					session2Started = (pieceEnd > curFrom2);
 				}
-				dateTime3 = dateTime2;
+				previousEnd = pieceEnd;
 			}
-			if (flag)
+			if (result)
 			{
 				// With no paid pieces at all, every configured obligatory window is charged in
 				// full.
-				if (list.Count == 0)
+				if (paidPieces.Count == 0)
 				{
 					if (curWorkday.Session1.ObligatoryFrom != string.Empty)
 					{
 						eventTime = this.CalculateEventTime(@event, curFrom, curTo, 1, this.DeductTimeIgnoringSeconds(curTo, curFrom));
 					}
-					flag = (eventTime != ERROR);
-					if (flag && curWorkday.Session2.ObligatoryFrom != string.Empty)
+					result = (eventTime != ERROR);
+					if (result && curWorkday.Session2.ObligatoryFrom != string.Empty)
 					{
 						eventTime = this.CalculateEventTime(@event, curFrom2, curTo2, 1, this.DeductTimeIgnoringSeconds(curTo2, curFrom2));
-						flag = (eventTime != ERROR);
+						result = (eventTime != ERROR);
 					}
 				}
 				else
 				{
 					// After the last piece, the rest of each window up to its end is charged.
-					if (dateTime3 < curTo)
+					if (previousEnd < curTo)
 					{
-						if (dateTime3 < curFrom)
+						if (previousEnd < curFrom)
 						{
 							eventTime = this.CalculateEventTime(@event, curFrom, curTo, 1, this.DeductTimeIgnoringSeconds(curTo, curFrom));
 						}
 						else
 						{
-							eventTime = this.CalculateEventTime(@event, dateTime3, curTo, 1, this.DeductTimeIgnoringSeconds(curTo, dateTime3));
+							eventTime = this.CalculateEventTime(@event, previousEnd, curTo, 1, this.DeductTimeIgnoringSeconds(curTo, previousEnd));
 						}
-						flag = (eventTime != ERROR);
+						result = (eventTime != ERROR);
 					}
-					if (dateTime3 < curTo2 && flag && curWorkday.Session2.ObligatoryFrom != string.Empty)
+					if (previousEnd < curTo2 && result && curWorkday.Session2.ObligatoryFrom != string.Empty)
 					{
-						if (dateTime3 < curFrom2)
+						if (previousEnd < curFrom2)
 						{
 							eventTime = this.CalculateEventTime(@event, curFrom2, curTo2, 1, this.DeductTimeIgnoringSeconds(curTo2, curFrom2));
 						}
 						else
 						{
-							eventTime = this.CalculateEventTime(@event, dateTime3, curTo2, 1, this.DeductTimeIgnoringSeconds(curTo2, dateTime3));
+							eventTime = this.CalculateEventTime(@event, previousEnd, curTo2, 1, this.DeductTimeIgnoringSeconds(curTo2, previousEnd));
 						}
-						flag = (eventTime != ERROR);
+						result = (eventTime != ERROR);
 					}
 				}
 			}
-			return flag;
+			return result;
 		}
 		private void GetObligatorySlots(WorkdayData curWorkday, out DateTime obligFromDate1, out DateTime obligToDate1, out DateTime obligFromDate2, out DateTime obligToDate2)
 		{
