@@ -291,11 +291,11 @@ namespace TelneBex.Reports
                             // count the latest entry is the hire. Example: dates A<B<C (3 rows)
                             // gives hire C; A<B (2 rows) gives hire A.
                             case "13":
-                                long num = IDB.Scalar(string.Format("SELECT Count(Fecha) FROM EMPLEADOS_ALTABAJA{0} WHERE IdEmpleado = '{1}'", m_companyId, EscapeSql(codEmployee)));
+                                long movementCount = IDB.Scalar(string.Format("SELECT Count(Fecha) FROM EMPLEADOS_ALTABAJA{0} WHERE IdEmpleado = '{1}'", m_companyId, EscapeSql(codEmployee)));
                                 drAux.Query(string.Format("SELECT Fecha FROM EMPLEADOS_ALTABAJA{0} WHERE IdEmpleado = '{1}' ORDER BY Fecha DESC", m_companyId, EscapeSql(codEmployee)));
 
                                 // Even count: skip the newest row and take the second.
-                                if (num % 2 == 0)
+                                if (movementCount % 2 == 0)
                                 {
                                     //par
                                     int j = 0;
@@ -329,10 +329,10 @@ namespace TelneBex.Reports
                             // is the leave; odd count means the previous leave is the second row,
                             // and a single row leaves the cell empty.
                             case "14":
-                                num = IDB.Scalar(string.Format("SELECT Count(Fecha) FROM EMPLEADOS_ALTABAJA{0} WHERE IdEmpleado = '{1}'", m_companyId, EscapeSql(codEmployee)));
+                                movementCount = IDB.Scalar(string.Format("SELECT Count(Fecha) FROM EMPLEADOS_ALTABAJA{0} WHERE IdEmpleado = '{1}'", m_companyId, EscapeSql(codEmployee)));
                                 drAux.Query(string.Format("SELECT Fecha FROM EMPLEADOS_ALTABAJA{0} WHERE IdEmpleado = '{1}' ORDER BY Fecha DESC", m_companyId, EscapeSql(codEmployee)));
 
-                                if (num % 2 == 0)
+                                if (movementCount % 2 == 0)
                                 {
                                     //par
                                     if (drAux.Read())
