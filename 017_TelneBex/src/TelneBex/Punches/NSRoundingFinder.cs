@@ -34,19 +34,19 @@ namespace TelneBex.Punches
             this.m_employeeId = employeeId;
             this.m_dbId = dbId;
 
-            Boolean flag = this.LoadEmployeeRoundings();
+            Boolean loaded = this.LoadEmployeeRoundings();
 
-            if (flag)
+            if (loaded)
             {
-                flag = this.LoadWorkdayRoundings();
+                loaded = this.LoadWorkdayRoundings();
             }
 
-            if (flag)
+            if (loaded)
             {
-                flag = this.LoadPunchWithEventSettings();
+                loaded = this.LoadPunchWithEventSettings();
             }
 
-            return flag;
+            return loaded;
         }
 
         private Boolean LoadPunchWithEventSettings()
@@ -75,7 +75,7 @@ namespace TelneBex.Punches
 
         private Boolean LoadWorkdayRoundings()
         {
-            Boolean flag;
+            Boolean loaded;
             using (TELVORIA adp_NSDb = TELVORIAProvider.GetTELVORIA(this.m_dbId))
             {
                 this.m_workdayRoundings = new Dictionary<string, List<Rounding>>();
@@ -96,15 +96,15 @@ namespace TelneBex.Punches
                     this.m_workdayRoundings[adp_NSDb.GetString("IdHorario")].Add(new Rounding() { DayType = adp_NSDb.GetString("IdTipoDia"), RoundingStart = adp_NSDb.GetString("Desde") + "00", RoundingEnding = adp_NSDb.GetString("Hasta") + "59", RoundTo = adp_NSDb.GetString("Redondeada") + "00", RoundingType = (RoundingType)adp_NSDb.GetInt("Tipo") });
                 }
 
-                flag = !adp_NSDb.HasErrors;
+                loaded = !adp_NSDb.HasErrors;
             }
 
-            return flag;
+            return loaded;
         }
 
         private Boolean LoadEmployeeRoundings()
         {
-            Boolean flag;
+            Boolean loaded;
             using (TELVORIA adp_NSDb = TELVORIAProvider.GetTELVORIA(this.m_dbId))
             {
                 this.m_roundings = new List<Rounding>();
@@ -117,10 +117,10 @@ namespace TelneBex.Punches
                     this.m_roundings.Add(new Rounding() { DayType = adp_NSDb.GetString("IdTipoDia"), RoundingStart = adp_NSDb.GetString("Desde") + "00", RoundingEnding = adp_NSDb.GetString("Hasta") + "59", RoundTo = adp_NSDb.GetString("Redondeada") + "00", RoundingType = (RoundingType)adp_NSDb.GetInt("Tipo") });
                 }
 
-                flag = !adp_NSDb.HasErrors;
+                loaded = !adp_NSDb.HasErrors;
             }
 
-            return flag;
+            return loaded;
         }
 
         /// <summary>

@@ -32,19 +32,19 @@ namespace TelneBex.Punches
             this.m_employeeId = employeeId;
             this.m_companyId = companyId;
 
-            Boolean flag = this.LoadEmployeeRoundings();
+            Boolean loaded = this.LoadEmployeeRoundings();
 
-            if (flag)
+            if (loaded)
             {
-                flag = this.LoadWorkdayRoundings();
+                loaded = this.LoadWorkdayRoundings();
             }
 
-            if (flag)
+            if (loaded)
             {
-                flag = this.LoadPunchWithEventSettings();
+                loaded = this.LoadPunchWithEventSettings();
             }
 
-            return flag;
+            return loaded;
         }
 
         private Boolean LoadPunchWithEventSettings()
