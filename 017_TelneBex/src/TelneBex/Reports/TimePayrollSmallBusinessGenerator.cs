@@ -403,22 +403,22 @@ namespace TelneBex.Reports
         private bool GetAllAllowedAccrualBalance(out List<AccrualBalance> allowedTimes, List<ReportColumnInfo> columns)
         {
             Period period = Period.Last;
-            bool flag = true;
+            bool result = true;
             allowedTimes = new List<AccrualBalance>();
-            for (int i = 0; flag && i < columns.Count; i++)
+            for (int i = 0; result && i < columns.Count; i++)
             {
                 bool initialBalance;
                 string[] splittedDef = columns[i].Value.Split(';');
                 initialBalance = columns[i].Type == ReportColumnType.InitialBalance;
                 period = (Period)splittedDef[1].Substring(0, 1).ToInt();
-                flag = GetAllowedAccrualBalance(initialBalance, columns[i].Value, period, ref allowedTimes);
+                result = GetAllowedAccrualBalance(initialBalance, columns[i].Value, period, ref allowedTimes);
             }
-            return flag;
+            return result;
         }
 
         private bool GetAllowedAccrualBalance(bool isInitialBalance, string definition, Period period, ref List<AccrualBalance> allowedTimes)
         {
-            bool flag;
+            bool result;
             IDB dr = IDB.Create();
             string employeeSelectionClause = GetEmployeeSelection();
             string query, accrualId;
@@ -454,15 +454,15 @@ namespace TelneBex.Reports
                 allowedTimes.Add(balance);
             }
             dr.CloseReader();
-            flag = !dr.HasErrors;
-            return flag;
+            result = !dr.HasErrors;
+            return result;
         }
 
         private bool ApplyFormulaToInitialAccrualBalance(string employeeId, string definition, string accrualId, Period period, ref int allowedTIme)
         {
             List<string> columnCodes = new List<string>(),
                          columnTypes = new List<string>();
-            bool flag = true;
+            bool result = true;
             string andClause = string.Empty;
             Pair[] parsed;
             string localFormula;
@@ -479,7 +479,7 @@ namespace TelneBex.Reports
             if (parsed.Length > 0)
             {
                 localFormula = definition;
-                for (int i = 0; flag && i < columnCodes.Count; i++)
+                for (int i = 0; result && i < columnCodes.Count; i++)
                 {
                     query = string.Empty;
                     if (period == Period.Anual)
@@ -535,7 +535,7 @@ namespace TelneBex.Reports
                         }
                         else
                         {
-                            return flag;
+                            return result;
                         }
                         dr = IDB.Create();
                         dr.Query(query);
@@ -548,7 +548,7 @@ namespace TelneBex.Reports
                             replaceValue = 0;
                         }
                         dr.CloseReader();
-                        flag = !dr.HasErrors;                   
+                        result = !dr.HasErrors;                   
 
                         this.ReplaceColumnWithValue(columnTypes[i], columnCodes[i], replaceValue, ref localFormula);
                     }
@@ -560,10 +560,10 @@ namespace TelneBex.Reports
                 catch (Exception e)
                 {
                     IDB.Err.Description = e.Message;
-                    flag = false;
+                    result = false;
                 }
             }
-            return flag;
+            return result;
         }
 
         private int Compensation(string employeeId, string accrualId, string year, Period period)
@@ -1197,7 +1197,7 @@ namespace TelneBex.Reports
         {
             List<ReportEmployee> selection;
             List<ReportColumnInfo> basicColumns;
-            bool flag = true;
+            bool result = true;
             // report with 12 punches always shows the checks
             // normal report only shows checks, departments, name && code of employee
             for (int i = 0; i < m_viewCols.Length; i++)
@@ -1226,7 +1226,7 @@ namespace TelneBex.Reports
                     }
                     catch (ArgumentNullException)
                     {                        
-                        flag = false;    
+                        result = false;    
                     }
                 }
                 else
@@ -1234,7 +1234,7 @@ namespace TelneBex.Reports
                     throw new Exception(Idioma.Texts.NoColumnsAdded);
                 }  
             }
-            return flag;
+            return result;
         }
 
         //// Conditions are only applied to fields with values different to formulas
