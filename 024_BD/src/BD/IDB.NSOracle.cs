@@ -364,11 +364,11 @@ namespace BD
                 OracleCommand("UPDATE " + table + " SET " + field + "=:Foto " + condition, (OracleConnection)m_cnn);
             MemoryStream memoryStream = new MemoryStream();
             image.Save(memoryStream, ImageFormat.Jpeg);
-            byte[] array = new byte[memoryStream.Length];
+            byte[] imageBytes = new byte[memoryStream.Length];
             memoryStream.Position = 0L;
-            _ = memoryStream.Read(array, 0, (int)memoryStream.Length);
+            _ = memoryStream.Read(imageBytes, 0, (int)memoryStream.Length);
             _ = cmd.Parameters.Add(":Foto", OracleDbType.Blob, (int)memoryStream.Length);
-            cmd.Parameters[":Foto"].Value = array;
+            cmd.Parameters[":Foto"].Value = imageBytes;
             try
             {
                 cmd.ExecuteNonQuery();
@@ -595,11 +595,11 @@ namespace BD
                 (OracleConnection)this.m_transactionCnn);
             MemoryStream memoryStream = new MemoryStream();
             image.Save(memoryStream, ImageFormat.Jpeg);
-            byte[] array = new byte[memoryStream.Length];
+            byte[] imageBytes = new byte[memoryStream.Length];
             memoryStream.Position = 0L;
-            _ = memoryStream.Read(array, 0, (int)memoryStream.Length);
+            _ = memoryStream.Read(imageBytes, 0, (int)memoryStream.Length);
             _ = cmd.Parameters.Add(":Foto", OracleDbType.Blob, (int)memoryStream.Length);
-            cmd.Parameters[":Foto"].Value = array;
+            cmd.Parameters[":Foto"].Value = imageBytes;
             try
             {
                 _ = cmd.ExecuteNonQuery();
