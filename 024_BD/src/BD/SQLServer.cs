@@ -117,7 +117,7 @@ namespace BD
 
         public static bool NonQuery(string query)
         {
-            bool flag = false;
+            bool succeeded = false;
             SqlConnection cnn = new SqlConnection(connectionString);
             
             try
@@ -132,7 +132,7 @@ namespace BD
                     cmd.Dispose();
                 }
 
-                flag = true;
+                succeeded = true;
             }
             catch (SqlException se)
             {
@@ -150,7 +150,7 @@ namespace BD
                 cnn.Dispose();
             }
 
-            return flag;
+            return succeeded;
         }
 
         public static bool TestConnection()
