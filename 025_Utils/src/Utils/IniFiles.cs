@@ -141,17 +141,17 @@ namespace Utils
 			string[] sLines = File.ReadAllLines(file, Encoding.Default);  //read all data from the text file
 
 			bool found = false;
-			bool flag = false;
+			bool inSection = false;
 			int i;
 
 			for (i = 0; i < sLines.Length && !found; i++)
 			{
 				if (sLines[i].StartsWith("["))
-					flag = sLines[i].ToLower().StartsWith("[" + section.ToLower() + "]");
+					inSection = sLines[i].ToLower().StartsWith("[" + section.ToLower() + "]");
 
-				// Once the section header matches, flag stays true until the next "[" line, so
+				// Once the section header matches, inSection stays true until the next "[" line, so
 				// only keys inside that section are tested.
-				if (flag)
+				if (inSection)
 					found = sLines[i].ToLower().StartsWith(key.ToLower() + "=");
 			}
 
