@@ -31,7 +31,7 @@ namespace XLSExportDemo
     // Override GetHashCode as well, so that hashing containers will work properly
     public override int GetHashCode()
     {
-      return (int)(this.Font.GetHashCode() ^ this.Color.GetHashCode());
+      return this.Font.GetHashCode() ^ this.Color.GetHashCode();
     }
 
     }
