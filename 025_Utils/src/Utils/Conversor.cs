@@ -103,7 +103,7 @@ namespace Utils
 
         public static string TimeToDecimalString(TimeSpan value)
         {
-            return ((double)(value.Days * 24 + value.Hours + (double)value.Minutes / 60)).ToString("###0.00");
+            return (value.Days * 24 + value.Hours + (double)value.Minutes / 60).ToString("###0.00");
         }
 
         public static string TimeToString(TimeSpan value, string szHour, string szMin)
@@ -263,12 +263,12 @@ namespace Utils
         public static string NextDayString(string Date, int days)
         {
             DateTime d = Conversor.StringToDate(Date);
-            return Conversor.DateToString(d.AddDays((double)days));
+            return Conversor.DateToString(d.AddDays(days));
         }
 
         public static string NextDayString(DateTime Date, int days)
         {
-            return Conversor.DateToString(Date.AddDays((double)days));
+            return Conversor.DateToString(Date.AddDays(days));
         }
 
         public static DateTime StringToDateTime(string date, string time)
@@ -340,20 +340,20 @@ namespace Utils
 
         public static string ToDBTimeFormat(string szTime, bool bSec)
         {
-            string[] array = null;
+            string[] timeParts = null;
 
             if (bSec)
             {
-                array = new string[]{
+                timeParts = new string[]{
                     szTime.Substring(0, 2), 
                     szTime.Substring(2, 2), szTime.Substring(4, 2) };
             }
             else
             {
-                array = new string[] { szTime.Substring(0, 2), szTime.Substring(2, 2) };
+                timeParts = new string[] { szTime.Substring(0, 2), szTime.Substring(2, 2) };
             }
 
-            return string.Join(":", array);
+            return string.Join(":", timeParts);
         }
 
 
@@ -396,11 +396,11 @@ namespace Utils
             //Stack Overflow: http://stackoverflow.com/questions/1014636/how-to-convert-a-string-to-double-in-c
             try
             {
-                string[] array = value.Split(new char[] { '.' });
-                if (array.Length == 2)
+                string[] parts = value.Split(new char[] { '.' });
+                if (parts.Length == 2)
                 {
-                    decimal fraction = (decimal)Math.Pow(10, -(array[1].Length)) * (decimal)Conversor.StringToInt(array[1]);
-                    return (double)(array[0].TrimStart().StartsWith("-") ? decimal.Parse(array[0]) - fraction : decimal.Parse(array[0]) + fraction);
+                    decimal fraction = (decimal)Math.Pow(10, -(parts[1].Length)) * Conversor.StringToInt(parts[1]);
+                    return (double)(parts[0].TrimStart().StartsWith("-") ? decimal.Parse(parts[0]) - fraction : decimal.Parse(parts[0]) + fraction);
                 }
 
                 return double.Parse(value);
