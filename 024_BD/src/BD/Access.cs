@@ -55,13 +55,13 @@ namespace BD
         public static void ObtainConnectionString(string user, string password, string database, int AuthentificationType, string ServerAddress)
         {
             ConnectionString = string.Format("Provider=Microsoft.Jet.OLEDB.4.0;Data Source={0};", ServerAddress);
-            if (AuthentificationType == 0)
+            if (AuthentificationType == (int)AuthentificationSystem.DatabaseLogin)
                 ConnectionString += string.Format("User Id={0};Password={1};", user, password);
         }
         public static string ReturnConnectionString(string user, string password, string database, int authentificationType, string serverAddress)
         {
             var conString = string.Format("Provider=Microsoft.Jet.OLEDB.4.0;Data Source={0};", serverAddress);
-            if (authentificationType == 0)
+            if (authentificationType == (int)AuthentificationSystem.DatabaseLogin)
                 conString += string.Format("User Id={0};Password={1};", user, password);
 
             return conString;

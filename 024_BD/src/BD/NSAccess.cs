@@ -55,13 +55,13 @@ namespace BD {
         /// <param name="ServerAddress">Nombre del servidor.</param>
         public void ObtainConnectionString(string user, string password, string database, int AuthentificationType, string ServerAddress) {
             ConnectionString = String.Format("Provider=Microsoft.Jet.OLEDB.4.0;Data Source={0};", ServerAddress);
-            if (AuthentificationType == 0) {
+            if (AuthentificationType == (int)AuthentificationSystem.DatabaseLogin) {
                 ConnectionString = ConnectionString + String.Format("User Id={0};Password={1};", user, password);
             }
         }
         public string ReturnConnectionString(string user, string password, string database, int authentificationType, string serverAddress) {
             string connectionString = String.Format("Provider=Microsoft.Jet.OLEDB.4.0;Data Source={0};", serverAddress);
-            if (authentificationType == 0) {
+            if (authentificationType == (int)AuthentificationSystem.DatabaseLogin) {
                 connectionString = connectionString + String.Format("User Id={0};Password={1};", user, password);
             }
             return connectionString;

@@ -26,7 +26,7 @@ namespace BD
             string connectionString = string.Empty;
             bool useWindowsAutentification = false;
 
-            if( AuthentificationType !=  0  )
+            if( AuthentificationType !=  (int)AuthentificationSystem.DatabaseLogin  )
                 useWindowsAutentification = true;
 
             connectionString = string.Format( "Data Source={0};Database=" + database + ";User ID={1};Password={2};Pooling=true;", ServerAddress, user, password );
@@ -45,7 +45,7 @@ namespace BD
             string connectionString;
             bool useWindowsAutentification = false;
 
-            if( authentificationType != 0 )
+            if( authentificationType != (int)AuthentificationSystem.DatabaseLogin )
                 useWindowsAutentification = true;
 
             connectionString = string.Format( "Data Source={0};Database={1};User ID={2};Password={3};Pooling=true;", serverAddress, database, user, password );

@@ -66,7 +66,7 @@ namespace BD
             string connString = string.Empty;
             bool trustedConnection = false;
 
-            if (AuthentificationType != 0)
+            if (AuthentificationType != (int)AuthentificationSystem.DatabaseLogin)
             {
                 trustedConnection = true;
             }
@@ -94,7 +94,7 @@ namespace BD
             string connString;
             bool trustedConnection = false;
 
-            if (authentificationType != 0)
+            if (authentificationType != (int)AuthentificationSystem.DatabaseLogin)
             {
                 trustedConnection = true;
             }
