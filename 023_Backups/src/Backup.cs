@@ -2492,13 +2492,13 @@ namespace Backups
                 //Read the line in the stream, it will be a set of columns and values.
                 line = file.ReadLine();
 
-                while (line[line.Length - 1] != (char)1 && file.Peek() > 1) //Suma tota las línies correctament.
+                while (line[line.Length - 1] != splitter && file.Peek() > 1) //Suma tota las línies correctament.
                 {
                     line = $"{line}\r\n{file.ReadLine()}";
                 }
 
                 //Split the line by its column,value pairs.
-                tuple = line.Split((char)1);
+                tuple = line.Split(splitter);
 
                 count = 0;
                 columns.Clear();
@@ -2508,7 +2508,7 @@ namespace Backups
                 //we iterate over the column,value pairs to read each value.
                 for (int i = 0; !ignoreRow && i < tuple.Length; i++)
                 {
-                    var cv = tuple[i].Split((char)2);
+                    var cv = tuple[i].Split(asignation);
                     if (cv.Length != 2 || string.IsNullOrEmpty(cv[1]))
                         continue;
 

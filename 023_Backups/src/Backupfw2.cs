@@ -232,18 +232,18 @@ namespace Backups
 				line = file.ReadLine();
 				// A record ends with the splitter; a line without it means the value contained a
 				// newline, so lines are joined until the splitter appears.
-				while (line[line.Length - 1] != (char)1 && file.Peek() > 1)
+				while (line[line.Length - 1] != splitter && file.Peek() > 1)
 				{
 					line = line + "\r\n" + file.ReadLine();
 				}
-				fields = line.Split((char)1);
+				fields = line.Split(splitter);
 				int fieldsLen = 0;
 				fieldsList.Clear();
 				datasList.Clear();
 				foto = null;
 				for (i = 0; i < fields.Length; i++)
 				{
-					data = fields[i].Split((char)2);
+					data = fields[i].Split(asignation);
 					bool ignored = false;
 					// Only fields with a name and a non-empty value are kept; empty parts such as
 					// the trailing one after the last splitter are skipped.
