@@ -16,14 +16,14 @@ namespace LiteRepository.Classes.Repository
     {
         public LiteFichajesAccesoRepository(BD.DbSettings databaseSettings) : base(databaseSettings) { }
 
-        public IEnumerable<LiteFichajesAcceso> Select(Func<LiteFichajesAcceso, bool> predicate = null) => predicate == null ? RetrieveAllLiteEmpleadosSinAccesoFromDatabase() : RetrieveAllLiteEmpleadosSinAccesoFromDatabase().Where(predicate);
+        public IEnumerable<LiteFichajesAcceso> Select(Func<LiteFichajesAcceso, bool> predicate = null) => predicate == null ? RetrieveAllLiteFichajesAccesoFromDatabase() : RetrieveAllLiteFichajesAccesoFromDatabase().Where(predicate);
         /// <summary>
         /// Loads the whole table into a list before returning, so the connection is closed before
         /// callers enumerate.
         /// </summary>
-        IEnumerable<LiteFichajesAcceso> RetrieveAllLiteEmpleadosSinAccesoFromDatabase()
+        IEnumerable<LiteFichajesAcceso> RetrieveAllLiteFichajesAccesoFromDatabase()
         {
-            List<LiteFichajesAcceso> empleados = new List<LiteFichajesAcceso>();
+            List<LiteFichajesAcceso> fichajes = new List<LiteFichajesAcceso>();
 
             using (BD.TELVORIA nSql = GetTELVORIA())
             {
@@ -34,7 +34,7 @@ namespace LiteRepository.Classes.Repository
 
                 while (nSql.Read())
                 {
-                    empleados.Add(new LiteFichajesAcceso()
+                    fichajes.Add(new LiteFichajesAcceso()
                     {
                         Denegado = nSql.GetBool("Denegado"),
                         Fecha = nSql.GetString("Fecha").ToDate(),
@@ -59,7 +59,7 @@ namespace LiteRepository.Classes.Repository
                     throw new IRepository.Exceptions.RepositoryException(nSql.Err.Description);
             }
 
-            return empleados;
+            return fichajes;
         }
     }
 }

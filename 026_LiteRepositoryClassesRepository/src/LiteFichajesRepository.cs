@@ -16,14 +16,14 @@ namespace LiteRepository.Classes.Repository
     {
         public LiteFichajesRepository(BD.DbSettings databaseSettings) : base(databaseSettings) { }
 
-        public IEnumerable<LiteFichajes> Select(Func<LiteFichajes, bool> predicate = null) => predicate == null ? RetrieveAllLiteEmpleadosSinAccesoFromDatabase() : RetrieveAllLiteEmpleadosSinAccesoFromDatabase().Where(predicate);
+        public IEnumerable<LiteFichajes> Select(Func<LiteFichajes, bool> predicate = null) => predicate == null ? RetrieveAllLiteFichajesFromDatabase() : RetrieveAllLiteFichajesFromDatabase().Where(predicate);
         /// <summary>
         /// Materialises every row into a list inside the using block, so nothing is read after the
         /// connection is disposed.
         /// </summary>
-        IEnumerable<LiteFichajes> RetrieveAllLiteEmpleadosSinAccesoFromDatabase()
+        IEnumerable<LiteFichajes> RetrieveAllLiteFichajesFromDatabase()
         {
-            List<LiteFichajes> empleados = new List<LiteFichajes>();
+            List<LiteFichajes> fichajes = new List<LiteFichajes>();
 
             using (BD.TELVORIA nSql = GetTELVORIA())
             {
@@ -34,7 +34,7 @@ namespace LiteRepository.Classes.Repository
 
                 while (nSql.Read())
                 {
-                    empleados.Add(new LiteFichajes()
+                    fichajes.Add(new LiteFichajes()
                     {
                         Denegado = nSql.GetBool("Denegado"),
                         Fecha = nSql.GetString("Fecha").ToDate(),
@@ -58,7 +58,7 @@ namespace LiteRepository.Classes.Repository
                     throw new IRepository.Exceptions.RepositoryException(nSql.Err.Description);
             }
 
-            return empleados;
+            return fichajes;
         }
     }
 }

@@ -22,7 +22,7 @@ namespace LiteRepository.Classes.Repository
         /// </summary>
         IEnumerable<LiteIncidencias> RetrieveLiteIncidenciasFromDatabase()
         {
-            List<LiteIncidencias> empleados = new List<LiteIncidencias>();
+            List<LiteIncidencias> incidencias = new List<LiteIncidencias>();
 
             using (BD.TELVORIA nSql = GetTELVORIA())
             {
@@ -33,7 +33,7 @@ namespace LiteRepository.Classes.Repository
 
                 while (nSql.Read())
                 {
-                    empleados.Add(new LiteIncidencias()
+                    incidencias.Add(new LiteIncidencias()
                     {
                         Apertura = nSql.GetBool("Apertura"),
                         Codigo = nSql.GetString("Codigo"),
@@ -52,7 +52,7 @@ namespace LiteRepository.Classes.Repository
                     throw new IRepository.Exceptions.RepositoryException(nSql.Err.Description);
             }
 
-            return empleados;
+            return incidencias;
         }
     }
 }

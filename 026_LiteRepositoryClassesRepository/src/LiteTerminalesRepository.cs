@@ -22,7 +22,7 @@ namespace LiteRepository.Classes.Repository
         /// </summary>
         IEnumerable<LiteTerminales> RetrieveLiteTerminalesFromDatabase()
         {
-            List<LiteTerminales> empleados = new List<LiteTerminales>();
+            List<LiteTerminales> terminales = new List<LiteTerminales>();
 
             using (BD.TELVORIA nSql = GetTELVORIA())
             {
@@ -33,7 +33,7 @@ namespace LiteRepository.Classes.Repository
 
                 while (nSql.Read())
                 {
-                    empleados.Add(new LiteTerminales()
+                    terminales.Add(new LiteTerminales()
                     {
                         ABDDay = nSql.GetString("ABDDay"),
                         ABDHour = nSql.GetString("ABDHour"),
@@ -75,7 +75,7 @@ namespace LiteRepository.Classes.Repository
                     throw new IRepository.Exceptions.RepositoryException(nSql.Err.Description);
             }
 
-            return empleados;
+            return terminales;
         }
     }
 }

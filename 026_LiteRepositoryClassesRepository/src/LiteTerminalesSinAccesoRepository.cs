@@ -20,7 +20,7 @@ namespace LiteRepository.Classes.Repository
         /// </summary>
         IEnumerable<LiteTerminalesSinAcceso> RetrieveLiteTerminalesSinAccesoFromDatabase()
         {
-            List<LiteTerminalesSinAcceso> empleados = new List<LiteTerminalesSinAcceso>();
+            List<LiteTerminalesSinAcceso> terminales = new List<LiteTerminalesSinAcceso>();
 
             using (BD.TELVORIA nSql = GetTELVORIA())
             {
@@ -30,7 +30,7 @@ namespace LiteRepository.Classes.Repository
 
                 while (nSql.Read())
                 {
-                    empleados.Add(new LiteTerminalesSinAcceso()
+                    terminales.Add(new LiteTerminalesSinAcceso()
                     {
                         Desde = nSql.GetString("Desde"),
                         Hasta = nSql.GetString("Hasta"),
@@ -45,7 +45,7 @@ namespace LiteRepository.Classes.Repository
                     throw new IRepository.Exceptions.RepositoryException(nSql.Err.Description);
             }
 
-            return empleados;
+            return terminales;
         }
     }
 }

@@ -20,7 +20,7 @@ namespace LiteRepository.Classes.Repository
         /// </summary>
         IEnumerable<LiteUbicaciones> RetrieveLiteUbicacionesFromDatabase()
         {
-            List<LiteUbicaciones> empleados = new List<LiteUbicaciones>();
+            List<LiteUbicaciones> ubicaciones = new List<LiteUbicaciones>();
 
             using (BD.TELVORIA nSql = GetTELVORIA())
             {
@@ -30,7 +30,7 @@ namespace LiteRepository.Classes.Repository
 
                 while (nSql.Read())
                 {
-                    empleados.Add(new LiteUbicaciones()
+                    ubicaciones.Add(new LiteUbicaciones()
                     {
                         Codigo = nSql.GetString("Codigo"),
                         Descripcion = nSql.GetString("Descripcion")
@@ -45,7 +45,7 @@ namespace LiteRepository.Classes.Repository
                     throw new IRepository.Exceptions.RepositoryException(nSql.Err.Description);
             }
 
-            return empleados;
+            return ubicaciones;
         }
     }
 }
