@@ -1950,8 +1950,8 @@ namespace BD
 
             // The explicit code is used first, then the company of the filter. Null means all
             // companies.
-            string code2 = string.IsNullOrEmpty(code) ? (string.IsNullOrEmpty(filters?.CompanyId) ? null : filters.CompanyId) : code;
-            if (!this.TryGetTableName(code2, table, out string tableName, true))
+            string companyCode = string.IsNullOrEmpty(code) ? (string.IsNullOrEmpty(filters?.CompanyId) ? null : filters.CompanyId) : code;
+            if (!this.TryGetTableName(companyCode, table, out string tableName, true))
             {
                 dr.HasErrors = true;
                 return null;
@@ -2633,8 +2633,8 @@ namespace BD
             bool cancel = dr != null;
             dr = cancel ? dr : IDB.Create();
 
-            string code2 = string.IsNullOrEmpty(code) ? (string.IsNullOrEmpty(filters?.CompanyId) ? null : filters.CompanyId) : code;
-            if (!this.TryGetTableName(code2, table, out string tableName, true))
+            string companyCode = string.IsNullOrEmpty(code) ? (string.IsNullOrEmpty(filters?.CompanyId) ? null : filters.CompanyId) : code;
+            if (!this.TryGetTableName(companyCode, table, out string tableName, true))
             {
                 dr.HasErrors = true;
                 return null;
