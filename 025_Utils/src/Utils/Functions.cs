@@ -159,24 +159,24 @@ namespace Utils
 
         public static string[] StringCollectionToTable(StringCollection sc)
         {
-            string[] strArray = new string[sc.Count];
+            string[] strings = new string[sc.Count];
 
-            for (int i = 0; i < strArray.Length; i++)
+            for (int i = 0; i < strings.Length; i++)
             {
-                strArray[i] = sc[i];
+                strings[i] = sc[i];
             }
 
-            return strArray;
+            return strings;
         }
 
         public static string StringColToCsv(StringCollection szStrings)
         {
-            string[] strArray = new string[szStrings.Count];
+            string[] strings = new string[szStrings.Count];
 
-            for (int i = 0; i < strArray.Length; i++)
-                strArray[i] = szStrings[i];
+            for (int i = 0; i < strings.Length; i++)
+                strings[i] = szStrings[i];
 
-            return string.Join(",", strArray);
+            return string.Join(",", strings);
         }
 
         public static string Substring(string value, int start, int length)
