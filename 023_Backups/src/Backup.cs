@@ -2092,12 +2092,12 @@ namespace Backups
         private double StringToDouble(string value)
         {
             if (value == string.Empty) return 0;
-            var strArray = value.Split('.');
-            if (strArray.Length != 2) return double.Parse(value);
+            var parts = value.Split('.');
+            if (parts.Length != 2) return double.Parse(value);
 
             // Parses "a.b" without culture: e.g. "3.25" gives 3 + 10^-2 * 25 = 3.25, avoiding a
             // comma decimal separator misreading the dot.
-            return double.Parse(strArray[0]) + Math.Pow(10, -strArray[1].Length) * Convert.ToInt32(strArray[1]);
+            return double.Parse(parts[0]) + Math.Pow(10, -parts[1].Length) * Convert.ToInt32(parts[1]);
         }
         /// <summary>
         /// Restaura les dades del fitxer temporal a la taula.
