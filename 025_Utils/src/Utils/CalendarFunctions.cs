@@ -90,7 +90,7 @@ namespace Utils
         }
         private static int GetDayOfWeek(DateTime date)
         {
-            return (int)date.DayOfWeek == 0 ? 6 : (int)date.DayOfWeek - 1;
+            return date.DayOfWeek == DayOfWeek.Sunday ? 6 : (int)date.DayOfWeek - 1;
         }
 
         /// <summary>
