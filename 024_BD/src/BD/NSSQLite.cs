@@ -142,7 +142,7 @@ namespace BD
     /// <returns>Valor dela sentencia</returns>
     public override long Scalar(string query)
     {
-      long s = -1;
+      long scalar = -1;
       m_cnn = new SQLiteConnection(connectionString);
       try
       {
@@ -151,9 +151,9 @@ namespace BD
         {
           Object obj = c.ExecuteScalar();
           if (obj == DBNull.Value)
-            s = 0;
+            scalar = 0;
           else
-            s = Convert.ToInt64(obj);
+            scalar = Convert.ToInt64(obj);
           c.Dispose();
         }
       }
@@ -173,7 +173,7 @@ namespace BD
         m_cnn.Close();
         m_cnn.Dispose();
       }
-      return s;
+      return scalar;
     }
     
     /// <summary>
@@ -550,7 +550,7 @@ namespace BD
     public override long TransactionScalar(string query)
     {
       query = query.Replace("[c]", m_companyId);
-      long q = -1;
+      long scalar = -1;
       try
       {
         if (!IsTransactionOpen())
@@ -570,9 +570,9 @@ namespace BD
         }
 
         if (auxData == DBNull.Value)
-          q = 0;
+          scalar = 0;
         else
-          q = Convert.ToInt64(auxData);
+          scalar = Convert.ToInt64(auxData);
 
 
       }
@@ -588,7 +588,7 @@ namespace BD
         Err.Description = query + "\r" + ex.Message;
       }
 
-      return q;
+      return scalar;
     }
 
     /// <summary>
