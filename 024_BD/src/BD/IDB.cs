@@ -805,14 +805,14 @@ namespace BD
                     exists = (Scalar("SELECT COUNT(OBJECT_ID('" + EscapeLiteral(tableName) + "', 'U'))") > 0);
                     break;
                 case ServerType.MySql:
-                    MySQL g = new MySQL("SHOW TABLES LIKE '" + EscapeLiteral(tableName) + "'");
-                    exists = g.HasRows;
-                    g.CloseReader();
+                    MySQL mySql = new MySQL("SHOW TABLES LIKE '" + EscapeLiteral(tableName) + "'");
+                    exists = mySql.HasRows;
+                    mySql.CloseReader();
                     break;
                 case ServerType.Access:
-                    Access i = new Access("SELECT TOP 1 * FROM " + tableName);
-                    exists = !i.HasErrors;
-                    i.CloseReader();
+                    Access access = new Access("SELECT TOP 1 * FROM " + tableName);
+                    exists = !access.HasErrors;
+                    access.CloseReader();
                     break;
                 case ServerType.Oracle:
                     exists = (Scalar("SELECT COUNT(*) FROM USER_TABLES WHERE TABLE_NAME = '" + EscapeLiteral(tableName.ToUpper()) + "'") > 0);
@@ -850,16 +850,16 @@ namespace BD
                     break;
                 case ServerType.MySql:
                     query = "SHOW TABLES LIKE '" + tableLiteral + percentage + "'";
-                    MySQL p = new MySQL(query);
-                    p.Query(query);
-                    exists = p.HasRows;
-                    p.CloseReader();
+                    MySQL mySql = new MySQL(query);
+                    mySql.Query(query);
+                    exists = mySql.HasRows;
+                    mySql.CloseReader();
                     break;
                 case ServerType.Access:
-                    Access x = new Access();
-                    x.Query("SELECT TOP 1 * FROM " + tableName, true);
-                    exists = !x.HasErrors;
-                    x.CloseReader();
+                    Access access = new Access();
+                    access.Query("SELECT TOP 1 * FROM " + tableName, true);
+                    exists = !access.HasErrors;
+                    access.CloseReader();
                     break;
                 case ServerType.Oracle:
                     query = "SELECT COUNT(*) FROM ALL_TABLES WHERE UPPER(TABLE_NAME) " + relationalOperator + " UPPER('" + tableLiteral + percentage + "')";
@@ -893,20 +893,20 @@ namespace BD
                     exists = (Scalar("SELECT COUNT(*) FROM sysdatabases WHERE (name = '" + EscapeLiteral(name) + "')") > 0);
                     break;
                 case ServerType.MySql:
-                    MySQL c = new MySQL("SHOW DATABASES LIKE '" + EscapeLiteral(name) + "'");
-                    if (!c.HasRows && !c.HasErrors)// Linux se comporta diferente, ¿Por qué? ni idea.
+                    MySQL mySql = new MySQL("SHOW DATABASES LIKE '" + EscapeLiteral(name) + "'");
+                    if (!mySql.HasRows && !mySql.HasErrors)// Linux se comporta diferente, ¿Por qué? ni idea.
                     {
-                        c.CloseReader();
-                        c.Query("SHOW DATABASES LIKE '" + EscapeLiteral(name.ToLower()) + "'");
+                        mySql.CloseReader();
+                        mySql.Query("SHOW DATABASES LIKE '" + EscapeLiteral(name.ToLower()) + "'");
                     }
-                    exists = c.HasRows;
-                    c.CloseReader();
+                    exists = mySql.HasRows;
+                    mySql.CloseReader();
                     break;
                 case ServerType.Oracle: break;
                 case ServerType.Access:
-                    Access e = new Access("SELECT Codigo FROM Empresas");
-                    e.CloseReader();
-                    exists = !e.HasErrors;
+                    Access access = new Access("SELECT Codigo FROM Empresas");
+                    access.CloseReader();
+                    exists = !access.HasErrors;
                     break;
                 case ServerType.PostgreSQL:
                     exists = (Scalar("SELECT 1 from pg_database WHERE datname='" + EscapeLiteral(name) + "'") > 0);
