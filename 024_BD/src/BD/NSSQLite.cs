@@ -64,7 +64,7 @@ namespace BD
     /// <param name="Query">Sentencia que se ejecutaraá</param>
     public override bool NonQuery(string query , int timeout = -1)
     {
-      bool h = false;
+      bool succeeded = false;
       m_cnn = new SQLiteConnection(connectionString);
       try
       {
@@ -78,7 +78,7 @@ namespace BD
           c.ExecuteNonQuery();
           c.Dispose();
         }
-        h = true;
+        succeeded = true;
       }
       catch (SQLiteException f)
       {
@@ -96,7 +96,7 @@ namespace BD
         m_cnn.Close();
         m_cnn.Dispose();
       }
-      return h;
+      return succeeded;
 
     }
 
