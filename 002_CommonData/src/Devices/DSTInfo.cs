@@ -125,7 +125,7 @@ namespace CommonData.Devices
         string GetId()
         {
             var hashables = new object[] {
-                Utc.ToString("#0.##"),
+                Utc.ToString(CommonData.Constants.Constants.UtcFormat),
                 ApplyDST.ToBoolString(),
                 ForwardMonth.IfNullAndQuoted(),   ForwardWeek.IfNullAndQuoted(),   ForwardDay.IfNullAndQuoted(),   ForwardHour.IfNullAndQuoted(),
                 BackwardMonth.IfNullAndQuoted(), BackwardWeek.IfNullAndQuoted(), BackwardDay.IfNullAndQuoted(), BackwardHour.IfNullAndQuoted()

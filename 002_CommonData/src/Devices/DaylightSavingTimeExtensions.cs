@@ -41,7 +41,7 @@ namespace CommonData.Devices
       {
          // "#0.##" keeps at most two decimals and drops trailing zeros, e.g. 5 gives "5" and 5.75
          // gives "5.75".
-         return dst.GetUtc(includeDstOffset).ToString("#0.##");
+         return dst.GetUtc(includeDstOffset).ToString(CommonData.Constants.Constants.UtcFormat);
       }
 
       public static float GetUtc(this IDaylightSavingTime dst, bool includeDstOffset)
@@ -191,7 +191,7 @@ namespace CommonData.Devices
 
       public static string GetUtcString(this Utc utc, bool includeDstOffset)
       {
-         return utc.AsTimeSpan(includeDstOffset).Value.TotalHours.ToString("#0.##");
+         return utc.AsTimeSpan(includeDstOffset).Value.TotalHours.ToString(CommonData.Constants.Constants.UtcFormat);
       }
 
       public static DSTInfo AsDSTInfo(this Utc utc, ConnectionType connectionType)
@@ -320,7 +320,7 @@ namespace CommonData.Devices
          var adjustmentRulesToZone = new TimeZoneInfo.AdjustmentRule[adjustmentRules.Count];
          adjustmentRules.CopyTo(adjustmentRulesToZone);
 
-         var utcOffset = dstInfo.Utc.ToString("#0.##");
+         var utcOffset = dstInfo.Utc.ToString(CommonData.Constants.Constants.UtcFormat);
          var timeZoneId = dstInfo.Id;
          var displayName = "(GMT " + utcOffset + ") ALDENOR Customer Time Zone";
 
