@@ -52,7 +52,7 @@ namespace BrabeTro
             var tipoBioDato = biometryInstance.BioType;
             // Normalises the algorithm text to at least one decimal place in invariant culture, so
             // "10" becomes "10.0" and "12.50" becomes "12.5" before the full version is built.
-            var algoritmoBioKey = Algoritmo.ToDouble().ToString("##0.0#", CultureInfo.InvariantCulture);
+            var algoritmoBioKey = Algoritmo.ToDouble().ToString(Biometry.VersionFormat, CultureInfo.InvariantCulture);
             var tipoVersion = CommonData.Devices.Version.CreateFullVersion(biometryInstance.BioType, algoritmoBioKey);
 
             return new UnifiedBioData
@@ -164,7 +164,7 @@ namespace BrabeTro
             var tipoBioDato = BioDataType.FACE.GetHashCode();
             var tipoBioFormato = BioFormatType.ZKTECO.GetHashCode();
             var tipoBioNumero = (int)BioNumberType.Unique;
-            var algoritmoBioKey = "7".ToDouble().ToString("##0.0#", CultureInfo.InvariantCulture);
+            var algoritmoBioKey = "7".ToDouble().ToString(Biometry.VersionFormat, CultureInfo.InvariantCulture);
             // Faces take the unique bio number, and the face id becomes the index.
             var biometryTemplate = new BiometryTemplate(this.EmployeeId, tipoBioDato, tipoBioNumero, this.FaceId, tipoBioFormato, algoritmoBioKey, this.Template);
             return biometryTemplate;
@@ -188,7 +188,7 @@ namespace BrabeTro
             Template = template;
             EmployeeId = employeeId;
             // The version is normalised when the struct is built, so "10" is stored as "10.0".
-            BiokeyVersion = biokeyVersion.ToDouble().ToString("##0.0#", CultureInfo.InvariantCulture);
+            BiokeyVersion = biokeyVersion.ToDouble().ToString(Biometry.VersionFormat, CultureInfo.InvariantCulture);
         }
 
         public BiometryTemplate ToBiometry()
@@ -198,7 +198,7 @@ namespace BrabeTro
                 .ParseEnum<FingerType>()
                 .GetHashCode();
             var tipoBioFormato = BioFormatType.ZKTECO.GetHashCode();
-            var algoritmoBioKey = this.BiokeyVersion.ToDouble().ToString("##0.0#", CultureInfo.InvariantCulture);
+            var algoritmoBioKey = this.BiokeyVersion.ToDouble().ToString(Biometry.VersionFormat, CultureInfo.InvariantCulture);
             // The finger id becomes the bio number, and the index is always 0.
             var biometryTemplate = new BiometryTemplate(this.EmployeeId, tipoBioDato, tipoFinger, 0, tipoBioFormato, algoritmoBioKey, this.Template);
             return biometryTemplate;

@@ -224,7 +224,7 @@ namespace Communication
 									FingerprintSize = string.Empty,
 									IsValid = true,
 									Template = string.Empty,
-									BiokeyVersion = DefaultFPBiokey.ToDouble().ToString("##0.0#", CultureInfo.InvariantCulture),
+									BiokeyVersion = DefaultFPBiokey.ToDouble().ToString(Biometry.VersionFormat, CultureInfo.InvariantCulture),
 									Stamp = 0L
 								};
 
@@ -246,7 +246,7 @@ namespace Communication
 									FingerprintSize = string.Empty,
 									IsValid = false,
 									Template = string.Empty,
-									BiokeyVersion = DefaultFPBiokey.ToDouble().ToString("##0.0#", CultureInfo.InvariantCulture),
+									BiokeyVersion = DefaultFPBiokey.ToDouble().ToString(Biometry.VersionFormat, CultureInfo.InvariantCulture),
 									Stamp = 0L
 								});
 								break;
@@ -971,7 +971,7 @@ namespace Communication
 		/// Normalises the version to at least one decimal with a dot, for example "7" becomes "7.0"
 		/// and "10.5" stays "10.5". Any comma left is replaced by a dot.
 		/// </summary>
-		private string FormatVersion(string version) => version.ToDouble().ToString("##0.0#", CultureInfo.InvariantCulture).Replace(CommonData.PushSDK.Labels.LCommon.Comma, CommonData.PushSDK.Labels.LCommon.Dot);
+		private string FormatVersion(string version) => version.ToDouble().ToString(Biometry.VersionFormat, CultureInfo.InvariantCulture).Replace(CommonData.PushSDK.Labels.LCommon.Comma, CommonData.PushSDK.Labels.LCommon.Dot);
 
 		/// <summary>
 		/// Returns null for null input.
