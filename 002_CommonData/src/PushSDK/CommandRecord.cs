@@ -427,12 +427,12 @@ namespace CommonData.PushSDK
 
         public string ToDevice()
         {
-            var p1 = (String) this;
-            var p2 = GetIntId().Value;
+            var command = (String) this;
+            var commandId = GetIntId().Value;
             // Produces "C:<id>:<command>" followed by exactly one newline. Surrounding CR/LF in
             // the body is trimmed first. A null id throws here.
-            var p3 = $@"{LR.CID}{p2}:{p1}".TrimStart(L.NewLine, L.Return).TrimEnd(L.NewLine, L.Return);
-            var result = $@"{p3}{L.NewLine}";
+            var line = $@"{LR.CID}{commandId}:{command}".TrimStart(L.NewLine, L.Return).TrimEnd(L.NewLine, L.Return);
+            var result = $@"{line}{L.NewLine}";
 
             return result;
         }
