@@ -78,13 +78,13 @@ namespace CommonData.Devices
                     ? (supports.Fingerprint && FP, supports.VisibleLightFace && VLF, supports.Face && F, supports.PalmVein && PV)
                     : (FP, VLF, F, PV));
 
-            string s = AR.IfNullAndQuoted(AttendanceRecords.ToString(), "", null, "attendance records");
-            string a = US.IfNullAndQuoted(Users.ToString(), "", null, "users");
-            string b = FP.IfNullAndQuoted(Fingerprints.ToString(), "", null, "fingerprints");
-            string c = VLF.IfNullAndQuoted(VisibleLightFaces.ToString(), "", null, "visible light faces");
-            string d = F.IfNullAndQuoted(Faces.ToString(), "", null, "faces");
-            string e = PV.IfNullAndQuoted(PalmVeins.ToString(), "", null, "palm veins");
-            return $"{s}{a}{b}{c}{d}{e}";
+            string attendanceRecords = AR.IfNullAndQuoted(AttendanceRecords.ToString(), "", null, "attendance records");
+            string users = US.IfNullAndQuoted(Users.ToString(), "", null, "users");
+            string fingerprints = FP.IfNullAndQuoted(Fingerprints.ToString(), "", null, "fingerprints");
+            string visibleLightFaces = VLF.IfNullAndQuoted(VisibleLightFaces.ToString(), "", null, "visible light faces");
+            string faces = F.IfNullAndQuoted(Faces.ToString(), "", null, "faces");
+            string palmVeins = PV.IfNullAndQuoted(PalmVeins.ToString(), "", null, "palm veins");
+            return $"{attendanceRecords}{users}{fingerprints}{visibleLightFaces}{faces}{palmVeins}";
         }
     }
 }

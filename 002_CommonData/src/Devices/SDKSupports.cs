@@ -104,13 +104,13 @@ namespace CommonData.Devices
 
         public override string ToString()
         {
-            string a = UserPhoto.IfNullAndQuoted("UserPhoto");
-            string b = Fingerprint.IfNullAndQuoted("Fingerprint");
-            string c = Card.IfNullAndQuoted("Card");
-            string d = VisibleLightFace.IfNullAndQuoted("VisibleLightFace");
-            string e = Face.IfNullAndQuoted("Face");
-            string f = PalmVein.IfNullAndQuoted("PalmVein");
-            return $"{a}{b}{c}{d}{e}{f}";
+            string userPhoto = UserPhoto.IfNullAndQuoted("UserPhoto");
+            string fingerprint = Fingerprint.IfNullAndQuoted("Fingerprint");
+            string card = Card.IfNullAndQuoted("Card");
+            string visibleLightFace = VisibleLightFace.IfNullAndQuoted("VisibleLightFace");
+            string face = Face.IfNullAndQuoted("Face");
+            string palmVein = PalmVein.IfNullAndQuoted("PalmVein");
+            return $"{userPhoto}{fingerprint}{card}{visibleLightFace}{face}{palmVein}";
         }
     }
 }
