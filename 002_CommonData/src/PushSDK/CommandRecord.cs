@@ -528,11 +528,11 @@ namespace CommonData.PushSDK
             // A space is forced between the type and its info when a subject type, key or
             // operation is present. Composed subjects never get it.
             var forceSpace = (isSubject || record.Type.HasKey() || (record.Info?.HasOperation() ?? false)) && !isComposed;
-            var t = isSubject ? String.Empty : record.Type.ToDescription();
+            var typeText = isSubject ? String.Empty : record.Type.ToDescription();
             // The info is dereferenced without a null check, so converting a record with null Info
             // throws.
-            var s = record.Info.ToDeviceString(true);
-            var result = $"{t}{s.IfNullAndQuoted(forceSpace ? " " : string.Empty)}".TrimStart();
+            var infoText = record.Info.ToDeviceString(true);
+            var result = $"{typeText}{infoText.IfNullAndQuoted(forceSpace ? " " : string.Empty)}".TrimStart();
 
             return result;
         }
