@@ -404,12 +404,12 @@ namespace Communication.DeviceHandlers
         protected override bool IsNewEmployee(int employeeId)
         {
             string nullString = string.Empty;
-            int v = 0;
-            bool b = true;
+            int privilege = 0;
+            bool enabled = true;
 
             // A code counts as new when the device returns no user for it. A failed read also
             // counts as new.
-            return !(Zk.GetUserInfo(dwMachineNumber, employeeId, ref nullString, ref nullString, ref v, ref b));
+            return !(Zk.GetUserInfo(dwMachineNumber, employeeId, ref nullString, ref nullString, ref privilege, ref enabled));
         }
 
         protected override void LoadAccessSettings(EmployeeDeviceInfo employee)
