@@ -117,7 +117,7 @@ namespace Communication.DeviceHandlers
 
                 // The employee code must parse as an int, because int.Parse throws on non-numeric
                 // text.
-                return Zk.SetUserValidDate(dwMachineNumber, int.Parse(employeeToUpload.Code).ToString(), 1, 0, startDate, endDate);
+                return Zk.SetUserValidDate(dwMachineNumber, int.Parse(employeeToUpload.Code).ToString(), (int)EmployeeExpirationPolicy.Date, 0, startDate, endDate);
             }
         }
 
@@ -127,13 +127,13 @@ namespace Communication.DeviceHandlers
         /// Eight characters such as "yyyyMMdd" become "yyyy-MM-dd 00:00:00" when inOut is true, and
         /// the same date with 23:59:00 when it is false.
         /// </summary>
-        private string GetDateForSDKFromDBFormat(string p, bool inOut = true)
+        private string GetDateForSDKFromDBFormat(string databaseDate, bool inOut = true)
         {
             // Formato DB: yyyyyMMdd
             // Formato SDK ZAM/ZMM => YYYY-MM-DD hh:mm:ss
-            string year = p.Substring(0, 4);
-            string month = p.Substring(4, 2);
-            string day = p.Substring(6, 2);
+            string year = databaseDate.Substring(0, 4);
+            string month = databaseDate.Substring(4, 2);
+            string day = databaseDate.Substring(6, 2);
 
             string time = inOut ? "00:00:00" : "23:59:00";
 
@@ -195,12 +195,12 @@ namespace Communication.DeviceHandlers
         /// The SDK text is split on '-' and space, and the time part is discarded. A single-digit
         /// month or day gets a leading zero, so "5" becomes "05".
         /// </summary>
-        private string GetDatabaseDateFromSDKFormat(string startDate)
+        private string GetDatabaseDateFromSDKFormat(string sdkDate)
         {
             // Formato SDK ZAM/ZMM => YYYY-MM-DD hh:mm:ss
             // Formato DB: yyyyyMMdd
 
-            string[] tmp = startDate.Split(new char[] { '-', ' ' });
+            string[] tmp = sdkDate.Split(new char[] { '-', ' ' });
             return string.Format("{0}{1}{2}", tmp[0], tmp[1].PadLeft(2, '0'), tmp[2].PadLeft(2, '0'));
         }
     }
