@@ -117,36 +117,36 @@ namespace Utils
         {
             try
             {
-                string[] list = File.ReadAllLines(file);
+                string[] lines = File.ReadAllLines(file);
                 m_data = new List<Punch>();
                 m_headers.Clear();
 
-                if (list.Length > 0)
+                if (lines.Length > 0)
                 {
-                    if (list[0] == ICopFile.versionHeader)
+                    if (lines[0] == ICopFile.versionHeader)
                     {
                         IDB.Err.Description = NorreTra.Idioma.GeneralTexts.InvalidFileFormat;
                         return false;
                     }
                 }
 
-                for (int i = 0; i < list.Length; i++)
+                for (int i = 0; i < lines.Length; i++)
                 {
-                    if (list[i].Length >= 25)
+                    if (lines[i].Length >= 25)
                     {
                         // Only the first 25 characters are kept, laid out as employee(5), date(8),
                         // time(6), terminal(2) and event(4). A line shorter than 25 characters
                         // that is not a header is skipped.
-                        list[i] = list[i].Substring(0, 25);
-                        var employee = m_punches.GetEmployee(list[i].Substring(0, 5));
+                        lines[i] = lines[i].Substring(0, 25);
+                        var employee = m_punches.GetEmployee(lines[i].Substring(0, 5));
                         if (employee != null)
                         {
-                            m_data.Add(NewCheck(list[i], m_headers.Count));
+                            m_data.Add(NewCheck(lines[i], m_headers.Count));
                         }
                     }
-                    else if (list[i].Length == 12)
+                    else if (lines[i].Length == 12)
                     {
-                        m_headers.Add(HeaderFormat(list[i]));
+                        m_headers.Add(HeaderFormat(lines[i]));
                     }
                 }
 
@@ -180,8 +180,8 @@ namespace Utils
                 && CalendarFunctions.IsValidDate(value.Substring(5, 8)))
             {
                 m_punches.GetTerminal(value.Substring(19, 2));
-                var temp = value.Substring(0, 5).PadLeft(CodeLengths.EmployeeId, '0');
-                var employee = m_punches.GetEmployee(temp);
+                var employeeId = value.Substring(0, 5).PadLeft(CodeLengths.EmployeeId, '0');
+                var employee = m_punches.GetEmployee(employeeId);
 
                 result.Code = employee.Code;
                 result.Name = employee.Name;
