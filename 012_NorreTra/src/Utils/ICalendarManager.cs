@@ -847,9 +847,9 @@ namespace Utils
                 if (String.CompareOrdinal(item.Value.StartDate, item.Value.EndDate) > 0)
                 {
                     //SO CHECK IF THE REAL DATE IS BETWEEN THE PERIOD LIMITIS
-                    var result = String.CompareOrdinal(realDate, item.Value.StartDate);
-                    var result2 = String.CompareOrdinal(realDate, item.Value.EndDate);
-                    if ((result * result2) < 0)
+                    var startComparison = String.CompareOrdinal(realDate, item.Value.StartDate);
+                    var endComparison = String.CompareOrdinal(realDate, item.Value.EndDate);
+                    if ((startComparison * endComparison) < 0)
                         continue;
                     else
                     {
