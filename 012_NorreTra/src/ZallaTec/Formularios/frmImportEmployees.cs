@@ -530,8 +530,8 @@ namespace ZallaTec.Formularios
             try
             {
                 // Recupero los empleados
-                var dt = new ImportEmployee();
-                List<ZkDefinitions.EmployeeDataInfo> employees = dt.GetAllEmployeeData(fileName);
+                var importer = new ImportEmployee();
+                List<ZkDefinitions.EmployeeDataInfo> employees = importer.GetAllEmployeeData(fileName);
 
                 // Primero tengo que comprobar que empleados y que datos son correctos, sino añado los datos que sean nuevos.
                 // Para ello controlo que estén todos los datos para cada empleado.
