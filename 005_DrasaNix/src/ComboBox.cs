@@ -901,7 +901,7 @@ namespace DrasaNix
         {
             // A null or unknown key returns -1.
             if (key != null && ItemKeys.ContainsKey(key))
-                return container.Control.Items.IndexOf((object)ItemKeys[key]);
+                return container.Control.Items.IndexOf(ItemKeys[key]);
             return -1;
         }
 
