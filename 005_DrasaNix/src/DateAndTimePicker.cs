@@ -831,7 +831,7 @@ namespace DrasaNix
             bool skip = false;
             if (Char.IsNumber(e.KeyChar))
             {
-                int NewValue = (int)(e.KeyChar - '0');
+                int NewValue = e.KeyChar - '0';
                 int NewInt = 0;
                 switch (_currentType)
                 {
