@@ -184,9 +184,9 @@ namespace MivaNor
 
             foreach (XPTable.Models.Row row in m_tmExportOptions.Rows)
             {
-                if (row.Cells[1].SelectedKey == ACCRUAL)
+                if (row.Cells[TYPE_COLUMN].SelectedKey == ACCRUAL)
                 {
-                    accrualNames.Add(EscapeSql(row.Cells[2].SelectedKey));
+                    accrualNames.Add(EscapeSql(row.Cells[TYPE_SELECTION].SelectedKey));
                 }
             }
 
@@ -230,9 +230,9 @@ namespace MivaNor
 
             foreach (XPTable.Models.Row row in m_tmExportOptions.Rows)
             {
-                if (row.Cells[1].SelectedKey == PAYROLL_ITEM)
+                if (row.Cells[TYPE_COLUMN].SelectedKey == PAYROLL_ITEM)
                 {
-                    payrollNames.Add(EscapeSql(row.Cells[2].SelectedKey));
+                    payrollNames.Add(EscapeSql(row.Cells[TYPE_SELECTION].SelectedKey));
                 }
             }
 
@@ -278,10 +278,10 @@ namespace MivaNor
 
             foreach (XPTable.Models.Row row in m_tmExportOptions.Rows)
             {
-                if ((row.Cells[1].SelectedKey == typeId) &&
-                    (row.Cells[2].SelectedKey == requiredId))
+                if ((row.Cells[TYPE_COLUMN].SelectedKey == typeId) &&
+                    (row.Cells[TYPE_SELECTION].SelectedKey == requiredId))
                 {
-                    ret = row.Cells[0].Text;
+                    ret = row.Cells[EQUIVALENCE_COLUMN].Text;
                     break;
                 }
             }
@@ -309,11 +309,11 @@ namespace MivaNor
 
             foreach (XPTable.Models.Row row in m_tmExportOptions.Rows)
             {
-                if ((row.Cells[1].SelectedKey == typeId) &&
-                    (row.Cells[2].SelectedKey == requiredId))
+                if ((row.Cells[TYPE_COLUMN].SelectedKey == typeId) &&
+                    (row.Cells[TYPE_SELECTION].SelectedKey == requiredId))
                 {
                     valueExists = true;
-                    ret = (ASCValueType)row.Cells[3].SelectedKey.ToInt();
+                    ret = (ASCValueType)row.Cells[VALUE_TYPE].SelectedKey.ToInt();
                     break;
                 }
             }
@@ -411,8 +411,8 @@ namespace MivaNor
             row.Cells.Add(new XPTable.Models.Cell("Por minuto", 0.ToString()));
             row.Cells.Add(new XPTable.Models.Cell(string.Empty, NorreTra.Properties.Resources.add_button));
 
-            row.Cells[2].Enabled = false;
-            row.Cells[4].Enabled = false;
+            row.Cells[TYPE_SELECTION].Enabled = false;
+            row.Cells[ADD_BUTTON_COLUMN].Enabled = false;
 
             return row;
         }
@@ -512,7 +512,7 @@ namespace MivaNor
             {
                 // Keys "0" to "3" must match TOTAL_ATTENDANCE, STANDARD_HOURS, ACCRUAL and
                 // PAYROLL_ITEM, which the export compares against.
-                case 1: //Type Selection.
+                case TYPE_COLUMN: //Type Selection.
                     editor.ClearItems();
                     editor.AddItem(TOTAL_ATTENDANCE, "Total de presença");
                     editor.AddItem(STANDARD_HOURS, "Horas padrão");
@@ -520,9 +520,9 @@ namespace MivaNor
                     editor.AddItem(PAYROLL_ITEM, "Conceito de coste");
                     break;
 
-                case 2: //Requested Type.
+                case TYPE_SELECTION: //Requested Type.
                     editor.ClearItems();
-                    switch (m_tmExportOptions[e.Row, 1].SelectedKey)
+                    switch (m_tmExportOptions[e.Row, TYPE_COLUMN].SelectedKey)
                     {
                         case ACCRUAL:
                             reader = ComboManager.GetReader(ComboItems.Accruals);
@@ -548,7 +548,7 @@ namespace MivaNor
                     }
                     break;
 
-                case 3://ValueType
+                case VALUE_TYPE://ValueType
                     editor.ClearItems();
                     editor.AddItem(1.ToString(), "Por dia");
                     editor.AddItem(0.ToString(), "Por minuto");
@@ -569,46 +569,46 @@ namespace MivaNor
 
             switch (e.Column)
             {
-                case 1:
+                case TYPE_COLUMN:
                     editor = e.Editor as XPTable.Editors.ComboBoxCellEditor;
                     switch (editor.SelectedKey)
                     {
                         case TOTAL_ATTENDANCE:
                         case STANDARD_HOURS:
-                            m_tmExportOptions[e.Row, 2].Enabled = false;
-                            enabled = m_tmExportOptions[e.Row, 0].Text != string.Empty;
+                            m_tmExportOptions[e.Row, TYPE_SELECTION].Enabled = false;
+                            enabled = m_tmExportOptions[e.Row, EQUIVALENCE_COLUMN].Text != string.Empty;
                             break;
                         default:
-                            m_tmExportOptions[e.Row, 2].Enabled = true;
+                            m_tmExportOptions[e.Row, TYPE_SELECTION].Enabled = true;
                             break;
                     }
-                    m_tmExportOptions[e.Row, 2].SelectedKey = string.Empty;
-                    m_tmExportOptions[e.Row, 2].Text = string.Empty;
-                    valueType = m_tmExportOptions[e.Row, 3].SelectedKey;
+                    m_tmExportOptions[e.Row, TYPE_SELECTION].SelectedKey = string.Empty;
+                    m_tmExportOptions[e.Row, TYPE_SELECTION].Text = string.Empty;
+                    valueType = m_tmExportOptions[e.Row, VALUE_TYPE].SelectedKey;
                     typeSelection = editor.SelectedKey;
-                    requestedType = m_tmExportOptions[e.Row, 2].SelectedKey;
+                    requestedType = m_tmExportOptions[e.Row, TYPE_SELECTION].SelectedKey;
                     break;
 
-                case 2:
+                case TYPE_SELECTION:
                     editor = e.Editor as XPTable.Editors.ComboBoxCellEditor;
                     requestedType = editor.SelectedKey;
-                    typeSelection = m_tmExportOptions[e.Row, 1].SelectedKey;
+                    typeSelection = m_tmExportOptions[e.Row, TYPE_COLUMN].SelectedKey;
                     // This reads the item key edited in column 2, not column 3, so the check below
                     // uses the item twice for this column.
                     valueType = editor.SelectedKey;
                     break;
 
                 default:
-                    requestedType = m_tmExportOptions[e.Row, 2].SelectedKey;
-                    typeSelection = m_tmExportOptions[e.Row, 1].SelectedKey;
-                    valueType = m_tmExportOptions[e.Row, 3].SelectedKey;
+                    requestedType = m_tmExportOptions[e.Row, TYPE_SELECTION].SelectedKey;
+                    typeSelection = m_tmExportOptions[e.Row, TYPE_COLUMN].SelectedKey;
+                    valueType = m_tmExportOptions[e.Row, VALUE_TYPE].SelectedKey;
                     break;
             }
 
             enabled = enabled || ((requestedType != string.Empty) && (typeSelection != string.Empty) &&
                 (valueType != string.Empty));
 
-            m_tmExportOptions[e.Row, 4].Enabled = enabled;
+            m_tmExportOptions[e.Row, ADD_BUTTON_COLUMN].Enabled = enabled;
         }
 
         /// <summary>
@@ -617,7 +617,7 @@ namespace MivaNor
         /// </summary>
         private void m_lvExportOptions_CellButtonClicked(object sender, XPTable.Events.CellButtonEventArgs e)
         {
-            m_tmExportOptions[e.Cell.Row.Index, 4].Enabled = false;
+            m_tmExportOptions[e.Cell.Row.Index, ADD_BUTTON_COLUMN].Enabled = false;
             m_tmExportOptions.Rows.Add(this.CreateEmptyRow());
         }
 
