@@ -664,33 +664,33 @@ namespace NorreTra.Form
 		{
 			List<string> returnList = new List<string>();
 
-			for (int j = 0; j < m_tmSelected.Rows.Count && m_tmSelected.Rows[j].Cells[0].Data != null; j++)
+			for (int j = 0; j < m_tmSelected.Rows.Count && m_tmSelected.Rows[j].Cells[GroupCellIndex].Data != null; j++)
 			{
 				//Se obtiene la fila del datagrid que contiene los selected para restaurar
-				Row m_row = m_tmSelected.Rows[j];
+				Row row = m_tmSelected.Rows[j];
 
 				//Se obtiene la tabla
-				DbGroup m_table = (DbGroup)m_row.Cells[GroupCellIndex].Data;
+				DbGroup group = (DbGroup)row.Cells[GroupCellIndex].Data;
 
 				//Se obtiene la lista de tablas.
-				List<DbTable> m_tableList = new List<DbTable>(m_manager.GetTablesByGroup(m_table));
+				List<DbTable> tables = new List<DbTable>(m_manager.GetTablesByGroup(group));
 
-				if (m_table == DbGroup.SystemTables)
+				if (group == DbGroup.SystemTables)
 				{
 					// The loop condition stops at the first table name already in the list, so the
 					// tables after it in that group are skipped. The destination suffix below
 					// keeps each company's tables apart.
-					for (int x = 0; x < m_tableList.Count && !returnList.Contains(m_tableList[x].TableName); x++)
+					for (int x = 0; x < tables.Count && !returnList.Contains(tables[x].TableName); x++)
 					{
-						returnList.Add(m_tableList[x].TableName);
+						returnList.Add(tables[x].TableName);
 					}
 				}
 				else
 				{
-					string destination = m_row.Cells[DestinationCellIndex].Text;
-					for (int k = 0; k < m_tableList.Count && !returnList.Contains(m_tableList[k].TableName + destination); k++)
+					string destination = row.Cells[DestinationCellIndex].Text;
+					for (int k = 0; k < tables.Count && !returnList.Contains(tables[k].TableName + destination); k++)
 					{
-						returnList.Add(m_tableList[k].TableName + destination);
+						returnList.Add(tables[k].TableName + destination);
 					}
 				}
 			}
