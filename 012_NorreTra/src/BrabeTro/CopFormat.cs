@@ -88,10 +88,10 @@ namespace BrabeTro
             // The device and company ids are wrapped in single quotes so DateTime.ToString copies
             // them literally instead of reading their letters as date format specifiers; a quote
             // inside an id would break that quoting.
-            var auxString = this.FileName.Replace("[tn]", "'" + deviceId + "'").Replace("[comp]", "'" + companyId + "'");
+            var dateFormat = this.FileName.Replace("[tn]", "'" + deviceId + "'").Replace("[comp]", "'" + companyId + "'");
             // Everything left in FileName is a custom date format, so a pattern such as "yyyyMMdd"
             // with stamp 2 March 2024 gives "20240302".
-            return stamp.ToString(auxString);
+            return stamp.ToString(dateFormat);
         }
     }
 }
