@@ -278,7 +278,7 @@ namespace ZallaTec.Clases
         /// <returns></returns>
         public List<EmployeeDataInfo> GetAllEmployeeData(List<EmployeeDataPositions> positions, StreamReader file)
         {
-            EmployeeDataInfo infoAux = null;
+            EmployeeDataInfo employeeInfo = null;
             List<EmployeeDataInfo> allInfo = null;
             string message = Idioma.ImportEmployeeTexts.LoadingFromFile;
 
@@ -293,40 +293,40 @@ namespace ZallaTec.Clases
                         // returns null.
                         do
                         {
-                            infoAux = this.GetEmployeeData(positions, file);
-                            if (infoAux != null)
+                            employeeInfo = this.GetEmployeeData(positions, file);
+                            if (employeeInfo != null)
                             {
                                 // These checks compare against string.Empty; they assume
                                 // EmployeeDataInfo(true) starts fields as empty strings, since a
                                 // null value would skip the default.
-                                if(infoAux.Active == string.Empty)
+                                if(employeeInfo.Active == string.Empty)
                                 {
-                                    infoAux.Active = true.ToStringExt();
+                                    employeeInfo.Active = true.ToStringExt();
                                 }
-                                if(infoAux.Card != string.Empty)
+                                if(employeeInfo.Card != string.Empty)
                                 {
                                     // Card is padded here instead of in AssignFileData, so an
                                     // empty card stays empty rather than becoming all zeros.
-                                    infoAux.Card = infoAux.Card.PadLeft(CommonData.CodeLenghts.CodeLengths.BadgeNumber, '0');
+                                    employeeInfo.Card = employeeInfo.Card.PadLeft(CommonData.CodeLenghts.CodeLengths.BadgeNumber, '0');
                                 }
-                                if(infoAux.Privileges == string.Empty)
+                                if(employeeInfo.Privileges == string.Empty)
                                 {
-                                    infoAux.Privileges = "0";
+                                    employeeInfo.Privileges = "0";
                                 }
-                                if(infoAux.NightShift == string.Empty)
+                                if(employeeInfo.NightShift == string.Empty)
                                 {
-                                    infoAux.NightShift = false.ToStringExt();
+                                    employeeInfo.NightShift = false.ToStringExt();
                                 }
                                 // Codes are already zero-padded, so "7" and "007" count as the
                                 // same employee; later duplicates are dropped silently.
-                                if(allInfo.Any(d => d.Code == infoAux.Code) == false)
+                                if(allInfo.Any(d => d.Code == employeeInfo.Code) == false)
                                 {
-                                    allInfo.Add(infoAux);
+                                    allInfo.Add(employeeInfo);
                                 }
                             }
                             this.LaunchNewProgressChangedEvent(message);
                         }
-                        while (infoAux != null);
+                        while (employeeInfo != null);
                         // A file with a header and no usable rows returns null rather than an
                         // empty list.
                         if(allInfo.Count < 1)
