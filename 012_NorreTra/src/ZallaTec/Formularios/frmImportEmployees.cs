@@ -773,18 +773,18 @@ namespace ZallaTec.Formularios
         /// </summary>
         private void SetEmployeeToUpdate(BD.IDB transaction, string employeeId)
         {
-            BD.IDB temp = BD.IDB.Create(string.Format("SELECT Codigo FROM TERMINALES{0}",m_companyId));
+            BD.IDB terminals = BD.IDB.Create(string.Format("SELECT Codigo FROM TERMINALES{0}",m_companyId));
             string query = string.Format("EMPLEADOS_ESTADO{0}", m_companyId);
             string[] fields = new string [] { "IdTerminal", "Estado", "Codigo" };
             string[] values;
-            while (temp.Read())
+            while (terminals.Read())
             {
-                values = new string[] { temp.GetString("Codigo"), "1",
+                values = new string[] { terminals.GetString("Codigo"), "1",
                                         employeeId 
                                       };
                 transaction.TransactionSave(query, fields, values, false);
             }
-            temp.CloseReader();
+            terminals.CloseReader();
 
         }
         #endregion
