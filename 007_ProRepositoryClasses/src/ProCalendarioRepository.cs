@@ -1,146 +1,112 @@
-using BD;
 using CommonData.CodeLenghts;
 using CommonData.EnterpriseRepository;
+using BD;
 using ExtensionMethods;
 using IRepository;
-using Library.IDB;
+using Shared.Common;
 using System;
-using System.Linq.Expressions;
-using System.Text;
 
 namespace ProRepository.Classes
 {
-    /// <summary>
-    /// Daily calendar entries, stored in CALENDARIO followed by the company id.
-    /// </summary>
-    public class ProCalendarioRepository : GeneralRepository<Calendario>, IRepository<Calendario>
+    public class ProCalendarioRepository : GeneralRepository<Calendario>
     {
-        public ProCalendarioRepository(DbSettings databaseSettings)
-            : base(databaseSettings)
+
+        public ProCalendarioRepository(DbSettings databaseSettings) : base(databaseSettings)
         {
         }
 
+
         protected override string[] GetValuesFromEntity(Calendario entity)
         {
-            return new string[]
+            return new[]
             {
-                entity.Fecha.ToDatabaseString(),
-                entity.IdCalendario,
-                entity.IdHorario,
-                entity.IdIncidencia,
-                entity.IdTipoDia,
-                entity.IdVariante,
-                entity.Observaciones,
-                entity.Publico.ToString(),
+                entity.Fecha.ToDatabaseString(), entity.IdCalendario, entity.IdHorario, entity.IdIncidencia,
+                entity.IdTipoDia, entity.IdVariante, entity.Observaciones, entity.Publico.ToString(),
                 entity.TipoVariante.ToString()
             };
         }
 
         protected override string GetTableName(string companyId)
         {
-            return string.Format("CALENDARIO{0}", companyId);
+            return $"CALENDARIO{companyId}";
         }
 
         protected override string[] GetColumnNames()
         {
-            return new string[]
+            return new[]
             {
-                "Fecha",
-                "IdCalendario",
-                "IdHorario",
-                "IdIncidencia",
-                "IdTipoDia",
-                "IdVariante",
-                "Observaciones",
-                "Publico",
-                "TipoVariante"
+                "Fecha", "IdCalendario", "IdHorario", "IdIncidencia", "IdTipoDia", "IdVariante", "Observaciones",
+                "Publico", "TipoVariante"
             };
         }
 
-        /// <summary>
-        /// Date, Publico and calendar id together identify one calendar day. Publico is an integer
-        /// and is not quoted.
-        /// </summary>
         protected override string GetCondition(Calendario entity)
         {
-            return string.Format("Fecha='{0}' AND Publico='{1}' AND IdCalendario='{2}'", QuoteLiteral(entity.Fecha.ToDatabaseString()), entity.Publico.ToString(), QuoteLiteral(entity.IdCalendario));
-        }
-
-        /// <summary>
-        /// Doubles single quotes, so O'Neil becomes O''Neil inside the SQL literal. Null yields
-        /// null, which string.Format writes as nothing.
-        /// </summary>
-        private static string QuoteLiteral(string value)
-        {
-            return value?.Replace("'", "''");
+            return string.Format("Fecha='{0}' AND Publico='{1}' AND IdCalendario='{2}'", entity.Fecha.ToDatabaseString(),
+                entity.Publico.ToString(), entity.IdCalendario);
         }
 
         protected override Calendario GetEntityFromDb(TELVORIA dr)
         {
-            var idVariante = string.Empty;
-            var idIncidencia = string.Empty;
-            var idTipoDia = string.Empty;
-            // The legacy row keeps a single code in Asociado, and Tipo says what it is: 0 is an
-            // event, 1 a variant and 2 a day type.
+            string variante = string.Empty;
+            string eventoEspecial = string.Empty;
+            string tipoDia = string.Empty;
+
             var tipo = dr.GetInt("Tipo");
             var asociado = dr.GetString("Asociado");
+
             asociado = asociado.Trim();
-            // Codes of up to two characters follow Tipo. Any other Tipo leaves all three ids
-            // empty. Longer codes are always taken as an event id.
+
             if (asociado.Length <= 2)
             {
                 switch (tipo)
                 {
                     case 0:
-                        idIncidencia = asociado;
+                        eventoEspecial = asociado;
                         break;
+
                     case 1:
-                        idVariante = asociado;
+                        variante = asociado;
                         break;
+
                     case 2:
-                        idTipoDia = asociado;
-                        break;
-                    default:
+                        tipoDia = asociado;
                         break;
                 }
             }
             else
             {
-                idIncidencia = asociado;
+                eventoEspecial = asociado;
             }
 
-            var idHorario = dr.GetString("IdHorario");
-            // Only numeric schedule ids are kept, padded with zeros to CodeLengths.WorkdayId.
-            // Anything else, including an empty value, becomes empty.
-            if (int.TryParse(idHorario, out var idH))
+            var horario = dr.GetString("IdHorario");
+            
+            if (int.TryParse(horario, out int orario))
             {
-                idHorario = idHorario.PadLeft(CodeLengths.WorkdayId, '0');
+                horario= horario.PadLeft(CodeLengths.WorkdayId, '0');
             }
             else
             {
-                idHorario = string.Empty;
+                horario=string.Empty;
             }
 
-            // When Asociado gave no day type, it defaults to "1" padded to CodeLengths.DayTypeId.
-            if (string.IsNullOrEmpty(idTipoDia))
+            if (string.IsNullOrEmpty(tipoDia))
             {
-                idTipoDia = "1".PadLeft(CodeLengths.DayTypeId, '0');
+                tipoDia = "1".PadLeft(CodeLengths.DayTypeId, '0');
             }
 
-            // TipoVariante is always 1 on read, whatever is stored.
-            var calendar = new Calendario()
+            return new Calendario
             {
                 Fecha = dr.GetString("Fecha").ToDate(),
                 IdCalendario = dr.GetString("IdCalendario").PadLeft(CodeLengths.CalendarId, '0'),
-                IdHorario = idHorario,
-                IdIncidencia = idIncidencia,
-                IdTipoDia = idTipoDia,
-                IdVariante = idVariante,
+                IdHorario = horario,
+                IdIncidencia = eventoEspecial,
+                IdTipoDia = tipoDia,
+                IdVariante = variante,
                 Observaciones = dr.GetString("Observaciones"),
                 Publico = dr.GetInt("Publico"),
                 TipoVariante = 1
             };
-            return calendar;
         }
     }
 }

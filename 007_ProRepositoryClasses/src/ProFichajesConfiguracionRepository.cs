@@ -1,27 +1,17 @@
 using BD;
-using CommonData.EnterpriseRepository;
 using CommonData.ProRepository;
 using IRepository;
-using Library.IDB;
-using System.Linq.Expressions;
 
 namespace ProRepository.Classes
 {
-    /// <summary>
-    /// Clock-in settings for one company, stored in CONFIGURACION_FICHAJES followed by the company
-    /// id. For example, id "01" gives "CONFIGURACION_FICHAJES01".
-    /// </summary>
-    public class ProFichajesConfiguracionRepository : GeneralRepository<ProFichajesConfiguracion>, IRepository<ProFichajesConfiguracion>
+    public class ProFichajesConfiguracionRepository : GeneralRepository<ProFichajesConfiguracion>
     {
-        public ProFichajesConfiguracionRepository(DbSettings databaseSettings = null)
-            : base(databaseSettings)
+        public ProFichajesConfiguracionRepository(DbSettings databaseSettings = null) : base(databaseSettings)
         {
         }
 
         protected override string[] GetValuesFromEntity(ProFichajesConfiguracion entity)
         {
-            // Values are listed in the same order as GetColumnNames, so each value lines up with
-            // its column.
             return new string[]
             {
                 entity.BorrarFichajes.ToString(),
@@ -35,27 +25,26 @@ namespace ProRepository.Classes
 
         protected override string GetTableName(string companyId)
         {
-            return string.Format("CONFIGURACION_FICHAJES{0}", companyId);
+            return $"CONFIGURACION_FICHAJES{companyId}";
         }
 
         protected override string[] GetColumnNames()
         {
-            // RedondearManuales is the column that holds the RedondearManual property. The two
-            // names must stay paired here and in GetEntityFromDb.
-            return new string[]
-            {
-                "BorrarFichajes",
-                "RedondearIncidencia",
-                "RedondearManuales",
-                "TiempoMaximo",
-                "TiempoMinimo",
-                "TiempoMinimoIncidencia"
-            };
+            return new[] { "BorrarFichajes", "RedondearIncidencia", "RedondearManuales", "TiempoMaximo", "TiempoMinimo", "TiempoMinimoIncidencia" };
+        }
+
+        /// <summary>
+        /// The table holds a single row, so it has no key.
+        /// </summary>
+        protected override string GetCondition(ProFichajesConfiguracion entity)
+        {
+            return "1=1";
         }
 
         protected override ProFichajesConfiguracion GetEntityFromDb(TELVORIA dr)
         {
-            return new ProFichajesConfiguracion()
+
+            return new ProFichajesConfiguracion
             {
                 BorrarFichajes = dr.GetInt("BorrarFichajes"),
                 RedondearIncidencia = dr.GetInt("RedondearIncidencia"),

@@ -1,59 +1,59 @@
 using BD;
-using CommonData.CodeLenghts;
 using CommonData.EnterpriseRepository;
 using CommonData.ProRepository;
-using ExtensionMethods;
 using IRepository;
-using Library.IDB;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Linq.Expressions;
 
 namespace ProRepository.Classes
 {
-    /// <summary>
-    /// Links between events and balance accumulators. They are not read from a table of their own
-    /// but derived from the event records returned by ProIncidenciasRepository.
-    /// </summary>
     public class ProIncidenciasAcumuladoresRepository : GeneralRepository<IncidenciasAcumuladores>
     {
-        public ProIncidenciasAcumuladoresRepository(DbSettings databaseSettings)
-            : base(databaseSettings)
+
+        public ProIncidenciasAcumuladoresRepository(DbSettings databaseSettings) : base(databaseSettings)
         {
+             
         }
 
         protected override string GetTableName(string companyId)
         {
-            return string.Format("INCIDENCIAS{0}", companyId);
+            return $"INCIDENCIAS{companyId}";
         }
 
-        /// <summary>
-        /// Each event contributes up to five links. The result is a set, so links that compare
-        /// equal are kept once.
-        /// </summary>
-        protected override HashSet<IncidenciasAcumuladores> GetDataFromDatabase(Expression<Func<IncidenciasAcumuladores, bool>> expression = null)
+        // The links are derived from the events' accumulator columns: they are read, never stored.
+        protected override string[] GetValuesFromEntity(IncidenciasAcumuladores entity) => throw new NotSupportedException();
+
+        protected override string[] GetColumnNames() => throw new NotSupportedException();
+
+        protected override string GetCondition(IncidenciasAcumuladores entity) => throw new NotSupportedException();
+
+        protected override IncidenciasAcumuladores GetEntityFromDb(TELVORIA dr) => throw new NotSupportedException();
+
+        protected override HashSet<IncidenciasAcumuladores> GetDataFromDatabase(System.Linq.Expressions.Expression<Func<IncidenciasAcumuladores, bool>> expression = null, int? maxEntitiesThreshold = default(int?), bool selectFieldsOverride = false)
         {
-            var result = new HashSet<IncidenciasAcumuladores>();
-            var ProEventRepo = new ProIncidenciasRepository(m_databaseSettings);
-            ProEventRepo.GetContext();
-            foreach (var proEvent in ProEventRepo.Select())
+            var results = new HashSet<IncidenciasAcumuladores>();
+
+            var repo = new ProIncidenciasRepository(m_databaseSettings);
+            repo.GetContext();
+
+            var events = repo.Select();
+
+            foreach (var proEvent in events)
             {
-                result.UnionWith(GetEventAcumFromProEvent(proEvent));
+                results.UnionWith(GetEventAcumFromProEvent(proEvent));
             }
-            return result;
+
+            return results;
         }
 
-        /// <summary>
-        /// Each of the five slots is checked separately. A slot with a null or empty Acumulador is
-        /// skipped, and each link takes the Operacion of the same slot.
-        /// </summary>
         private IEnumerable<IncidenciasAcumuladores> GetEventAcumFromProEvent(ProIncidencias proEvent)
         {
-            var result = new HashSet<IncidenciasAcumuladores>();
+            var results = new HashSet<IncidenciasAcumuladores>();
+
             if (!string.IsNullOrEmpty(proEvent.Acumulador1))
             {
-                result.Add(new IncidenciasAcumuladores()
+                results.Add(new IncidenciasAcumuladores
                 {
                     IdAcumulador = GetIdAcum(proEvent.Acumulador1),
                     IdIncidencia = proEvent.Codigo,
@@ -63,7 +63,7 @@ namespace ProRepository.Classes
 
             if (!string.IsNullOrEmpty(proEvent.Acumulador2))
             {
-                result.Add(new IncidenciasAcumuladores()
+                results.Add(new IncidenciasAcumuladores
                 {
                     IdAcumulador = GetIdAcum(proEvent.Acumulador2),
                     IdIncidencia = proEvent.Codigo,
@@ -73,9 +73,9 @@ namespace ProRepository.Classes
 
             if (!string.IsNullOrEmpty(proEvent.Acumulador3))
             {
-                result.Add(new IncidenciasAcumuladores()
+                results.Add(new IncidenciasAcumuladores
                 {
-                    IdAcumulador = GetIdAcum(proEvent.Acumulador3),
+                    IdAcumulador =GetIdAcum(proEvent.Acumulador3),
                     IdIncidencia = proEvent.Codigo,
                     Operacion = proEvent.Operacion3
                 });
@@ -83,9 +83,9 @@ namespace ProRepository.Classes
 
             if (!string.IsNullOrEmpty(proEvent.Acumulador4))
             {
-                result.Add(new IncidenciasAcumuladores()
+                results.Add(new IncidenciasAcumuladores
                 {
-                    IdAcumulador = GetIdAcum(proEvent.Acumulador4),
+                    IdAcumulador =GetIdAcum(proEvent.Acumulador4),
                     IdIncidencia = proEvent.Codigo,
                     Operacion = proEvent.Operacion4
                 });
@@ -93,7 +93,7 @@ namespace ProRepository.Classes
 
             if (!string.IsNullOrEmpty(proEvent.Acumulador5))
             {
-                result.Add(new IncidenciasAcumuladores()
+                results.Add(new IncidenciasAcumuladores
                 {
                     IdAcumulador = GetIdAcum(proEvent.Acumulador5),
                     IdIncidencia = proEvent.Codigo,
@@ -101,29 +101,26 @@ namespace ProRepository.Classes
                 });
             }
 
-            return result;
-        }
+            return results;
 
-        /// <summary>
-        /// Codes "0001" to "0009" become S-prefixed by replacing the first character, so "0003"
-        /// becomes "S003". Every other code is padded to CodeLengths.EventId.
-        /// </summary>
-        private string GetIdAcum(string p)
-        {
-            switch (p)
+            string GetIdAcum(string p)
             {
-                case "0001":
-                case "0002":
-                case "0003":
-                case "0004":
-                case "0005":
-                case "0006":
-                case "0007":
-                case "0008":
-                case "0009":
-                    return string.Format("S{0}", p.Substring(1));
-                default:
-                    return p.PadLeft(CodeLengths.EventId, '0');
+                switch (p)
+                {
+                    case "0001":
+                    case "0002":
+                    case "0003":
+                    case "0004":
+                    case "0005":
+                    case "0006":
+                    case "0007":
+                    case "0008":
+                    case "0009":
+                        return $"S{p.Substring(1)}";
+
+                    default:
+                        return p.PadLeft(CommonData.CodeLenghts.CodeLengths.EventId, '0');
+                }
             }
         }
     }
