@@ -1,11 +1,13 @@
 namespace Parsers
 {
     /// <summary>
-    /// Two-way conversion; T and K must differ, or both overloads share one signature.
+    /// One type converts both ways; ParseEntity is overloaded on argument type, so TSource and
+    /// TTarget must differ.
     /// </summary>
-    public interface IParser<T, K> 
+    public interface IParser<TSource,TTarget>
     {
-        K ParseEntity(T entityToParse);
-        T ParseEntity(K entityToParse);
+        TTarget ParseEntity(TSource entityToParse);
+
+        TSource ParseEntity(TTarget entityToParse);
     }
 }

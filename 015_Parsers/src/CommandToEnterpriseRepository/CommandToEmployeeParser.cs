@@ -1,16 +1,23 @@
 using CommonData.EnterpriseRepository;
+using CommonData.PushSDK;
 using Newtonsoft.Json.Linq;
+using System;
 
 namespace Parsers.CommandToEnterpriseRepository
 {
-    public partial class CommandToEmployeeParser : IParser<Comandos, Empleados>
+    public partial class CommandToEmployeeParser :
+        IParser<Comandos, Empleados>
     {
-        /// <summary>
-        /// Valor must be a JSON object shaped like Empleados, or parsing throws.
-        /// </summary>
         public Empleados ParseEntity(Comandos command)
         {
+            // Valor must be a JSON object; its property names must match the employee record for
+            // values to carry over.
             return JObject.Parse(command.Valor).ToObject<Empleados>();
+        }
+
+        public Comandos ParseEntity(Empleados entityToParse)
+        {
+            throw new NotImplementedException();
         }
     }
 }

@@ -1,8 +1,9 @@
 using CommonData.EnterpriseRepository;
 using CommonData.PushSDK;
 using ExtensionMethods;
-using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using Shared.Common;
+using System;
 
 namespace Parsers.CommandToEnterpriseRepository
 {
@@ -10,24 +11,27 @@ namespace Parsers.CommandToEnterpriseRepository
     {
         public TerminalesOperaciones ParseEntity(Comandos entityToParse)
         {
-            // Same field mapping as OperationToTerminalesOperacionesParser; change both together.
-            Operation toParse = JObject.Parse(entityToParse.Valor).ToObject<Operation>();
+            // The command JSON is read as a terminal Operation, then reshaped into the repository
+            // row below.
+            var operation = (JObject.Parse(entityToParse.Valor)).ToObject<Operation>();
 
-            var toRet = new TerminalesOperaciones();
+            return new TerminalesOperaciones
+            {
+                IdAdmin = operation.AdminId,
+                Fecha = operation.Date.ToDatabaseString(),
+                Hora = operation.Date.TimeOfDay.ToDatabaseString(TimeStringFormat.ShortFormat),
+                IdTerminal = "###",
+                TipoOperacion = (int)operation.OpType,
+                Valor1 = operation.Field1,
+                Valor2 = operation.Field2,
+                Valor3 = operation.Field3,
+                Valor4 = operation.Field4
+            };
+        }
 
-            toRet.IdAdmin = toParse.AdminId;
-            toRet.Fecha = toParse.Date.ToDatabaseString();
-            toRet.Hora = toParse.Date.TimeOfDay.ToDatabaseString();
-            // IdTerminal is always "###" here and is not read from the payload.
-            toRet.IdTerminal = "###";
-            // Stores the enum's numeric value, so renumbering OpType changes the stored codes.
-            toRet.TipoOperacion = (int)toParse.OpType;
-            toRet.Valor1 = toParse.Field1;
-            toRet.Valor2 = toParse.Field2;
-            toRet.Valor3 = toParse.Field3;
-            toRet.Valor4 = toParse.Field4;
-
-            return toRet;
+        public Comandos ParseEntity(TerminalesOperaciones entityToParse)
+        {
+            throw new NotImplementedException();
         }
     }
 }

@@ -1,29 +1,32 @@
 using CommonData.EnterpriseRepository;
 using CommonData.PushSDK;
 using ExtensionMethods;
+using Shared.Common;
+using System;
 
 namespace Parsers.CommandToEnterpriseRepository
 {
-    public partial class OperationToTerminalesOperacionesParser : IParser<Operation, TerminalesOperaciones>
+    public class OperationToTerminalesOperacionesParser : IParser<Operation, TerminalesOperaciones>
     {
         public TerminalesOperaciones ParseEntity(Operation entityToParse)
         {
-            var toRet = new TerminalesOperaciones();
+            return new TerminalesOperaciones
+            {
+                IdAdmin = entityToParse.AdminId,
+                Fecha = entityToParse.Date.ToDatabaseString(),
+                Hora = entityToParse.Date.TimeOfDay.ToDatabaseString(TimeStringFormat.ShortFormat),
+                IdTerminal = "###",
+                TipoOperacion = (int)entityToParse.OpType,
+                Valor1 = entityToParse.Field1,
+                Valor2 = entityToParse.Field2,
+                Valor3 = entityToParse.Field3,
+                Valor4 = entityToParse.Field4
+            };
+        }
 
-            toRet.IdAdmin = entityToParse.AdminId;
-            // Date fills both columns: Fecha from the whole value, Hora from its time of day.
-            toRet.Fecha = entityToParse.Date.ToDatabaseString();
-            toRet.Hora = entityToParse.Date.TimeOfDay.ToDatabaseString();
-            toRet.IdTerminal = "###";
-            // The numeric enum value is stored; renumbering OpType changes what existing rows
-            // mean.
-            toRet.TipoOperacion = (int) entityToParse.OpType;
-            toRet.Valor1 = entityToParse.Field1;
-            toRet.Valor2 = entityToParse.Field2;
-            toRet.Valor3 = entityToParse.Field3;
-            toRet.Valor4 = entityToParse.Field4;
-
-            return toRet;
+        public Operation ParseEntity(TerminalesOperaciones entityToParse)
+        {
+            throw new NotImplementedException();
         }
     }
 }

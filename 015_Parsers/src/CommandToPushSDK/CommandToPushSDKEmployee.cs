@@ -1,36 +1,31 @@
-using System;
 using CommonData.EnterpriseRepository;
 using CommonData.FENVOVIO;
 using CommonData.PushSDK;
-using ExtensionMethods;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using Shared.Common;
+using System;
 
 namespace Parsers.CommandToPushSDK
 {
     public class CommandToPushSDKEmployee : IParser<Comandos, Employee>
     {
-        /// <summary>
-        /// Valor must hold a JSON object; any other payload makes JObject.Parse throw.
-        /// </summary>
         public Employee ParseEntity(Comandos entityToParse)
         {
+            // Valor must hold a JSON object; JObject.Parse throws on a null, empty or non-object
+            // string such as a bare array.
             return JObject.Parse(entityToParse.Valor).ToObject<Employee>();
         }
 
         public Comandos ParseEntity(Employee entityToParse)
         {
-            var toRet = new Comandos();
-
-            long idComando = DateTime.Now.UnixTimeStampTicks() * 10000;
-
-            toRet.Accion = CommandTaskType.DATA_QUERY;
-            toRet.Id = idComando;
-            // The stamp is the build time, not a time taken from the record.
-            toRet.StampComando = DateTime.Now.UnixTimeStampTicks();
-            toRet.Valor = JsonConvert.SerializeObject(entityToParse);
-
-            return toRet;
+            return new Comandos
+            {
+                Accion = CommandTaskType.PushSDKSendUserEmployee,
+                Id = DateTime.Now.UnixTimeStampTicks() * 10000,
+                StampComando = DateTime.Now.UnixTimeStampTicks(),
+                Valor = JsonConvert.SerializeObject(entityToParse)
+            };
         }
     }
 }

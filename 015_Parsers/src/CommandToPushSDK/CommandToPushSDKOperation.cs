@@ -1,28 +1,32 @@
-using System;
 using CommonData.EnterpriseRepository;
 using CommonData.FENVOVIO;
 using CommonData.PushSDK;
-using ExtensionMethods;
 using Newtonsoft.Json;
+using Shared.Common;
+using System;
 
 namespace Parsers.CommandToPushSDK
 {
-    public partial class CommandToPushSDKOPeration : IParser<Comandos, Operation>
+    public class CommandToPushSDKOPeration : IParser<Comandos, Operation>
     {
+        public Operation ParseEntity(Comandos entityToParse)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// The command stamp reuses the operation's Stamp, so ordering follows the operation rather
+        /// than the time the command was built.
+        /// </summary>
         public Comandos ParseEntity(Operation entityToParse)
         {
-            var toRet = new Comandos();
-
-            long idComando = DateTime.Now.UnixTimeStampTicks() * 10000;
-
-            // Operations go out as QUERY_LOGIN commands, stamped with the operation's own Stamp
-            // rather than the build time.
-            toRet.Accion = CommandTaskType.QUERY_LOGIN;
-            toRet.Id = idComando;
-            toRet.Valor = JsonConvert.SerializeObject(entityToParse);
-            toRet.StampComando = entityToParse.Stamp;
-
-            return toRet;
+            return new Comandos
+            {
+                Accion = CommandTaskType.PushSDKSendOperation,
+                Id = DateTime.Now.UnixTimeStampTicks() * 10000,
+                Valor = JsonConvert.SerializeObject(entityToParse),
+                StampComando = entityToParse.Stamp
+            };
         }
     }
 }

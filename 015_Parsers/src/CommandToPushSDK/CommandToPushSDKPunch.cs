@@ -1,28 +1,32 @@
-using System;
 using CommonData.EnterpriseRepository;
 using CommonData.FENVOVIO;
 using CommonData.PushSDK;
-using ExtensionMethods;
 using Newtonsoft.Json;
+using Shared.Common;
+using System;
 
 namespace Parsers.CommandToPushSDK
 {
-    public partial class CommandToPushSDKPunch : IParser<Comandos, Punch>
+    public class CommandToPushSDKPunch : IParser<Comandos, Punch>
     {
+        public Punch ParseEntity(Comandos entityToParse)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// The command stamp reuses the punch's TimeStamp; the id alone reflects when the command
+        /// was built.
+        /// </summary>
         public Comandos ParseEntity(Punch entityToParse)
         {
-            var toRet = new Comandos();
-
-            long idComando = DateTime.Now.UnixTimeStampTicks() * 10000;
-
-            toRet.Accion = CommandTaskType.GLOBAL_ATT_LOG;
-            toRet.Id = idComando;
-            toRet.Valor = JsonConvert.SerializeObject(entityToParse);
-            // The stamp is the punch's own TimeStamp, so it stays fixed while the clock-derived id
-            // differs on each build.
-            toRet.StampComando = entityToParse.TimeStamp;
-
-            return toRet;
+            return new Comandos
+            {
+                Accion = CommandTaskType.PushSDKSendAttendance,
+                Id = DateTime.Now.UnixTimeStampTicks() * 10000,
+                Valor = JsonConvert.SerializeObject(entityToParse),
+                StampComando = entityToParse.TimeStamp
+            };
         }
     }
 }

@@ -2,11 +2,11 @@ using System.Collections.Generic;
 
 namespace Parsers.LiteToEnterprise
 {
-    /// <summary>
-    /// One-way batch conversion; this interface requires no reverse mapping.
-    /// </summary>
-    public interface IParser<T, K> 
+    public interface IParser<T, K>
     {
+        /// <summary>
+        /// Converts a whole sequence at once, unlike the single-entity parser of the same name.
+        /// </summary>
         IEnumerable<K> ParseData(IEnumerable<T> dataToParse);
     }
 }

@@ -2,14 +2,12 @@ using System;
 
 namespace Parsers.CommandToEnterpriseRepository.ParserException
 {
-    /// <summary>
-    /// Base for parser failures; innerException keeps the underlying error when one is given.
-    /// </summary>
     public class ParserException : ApplicationException
     {
-        public ParserException(string message, Exception innerException = null) : base(message, innerException)
-        {
-
-        }
+        /// <summary>
+        /// The inner exception is optional and defaults to null.
+        /// </summary>
+        public ParserException(string message, Exception innerException = null)
+            : base(message, innerException) { }
     }
 }
