@@ -390,36 +390,35 @@ namespace Database.Enterprise.Punches
 		protected string GetKey()
 		{
 			DateTime punchDateTime = GetPunchDateTime();
-			string text = string.Concat(new string[]
+			string dateCondition = string.Concat(new string[]
 			{
 				GetPunchDateField(),
 				" = '",
 				Conversor.DateToString(punchDateTime),
 				"'"
 			});
-			string text2 = string.Concat(new string[]
+			string timeCondition = string.Concat(new string[]
 			{
 				GetPunchTimeField(),
 				" = '",
 				Conversor.TimeToString(punchDateTime.TimeOfDay, true),
 				"'"
 			});
-			string text3 = string.Concat(new string[6]
+			string key = string.Concat(new string[6]
 			{
 				"IdEmpleado = '",
 				m_employeeId?.Replace("'", "''"),
 				"' AND ",
-				text,
+				dateCondition,
 				" AND ",
-				text2
+				timeCondition
 			});
 			string utc = m_utc.ToString("#0.##");
-			text3 += $" AND UTC = {utc.ReplaceOcurrences(",", ".")}";
+			key += $" AND UTC = {utc.ReplaceOcurrences(",", ".")}";
 			
 			// El UTC tiene un separador decimal '.'
-			string text4 = text3;
-			m_punchKey = text4;
-			return text4;
+			m_punchKey = key;
+			return key;
 		}
 
 		protected virtual string GetPunchDateField()
@@ -454,7 +453,7 @@ namespace Database.Enterprise.Punches
 				return SavePunchResult.Success;
 			}
 
-			long num = 0L;
+			long punchCount = 0L;
 
 			if (transaction == null)
 			{
@@ -469,7 +468,7 @@ namespace Database.Enterprise.Punches
 						GetKey()
 					});
 
-					num = telvoria.Scalar(sql);
+					punchCount = telvoria.Scalar(sql);
 				}
 			}
 			else
@@ -483,16 +482,16 @@ namespace Database.Enterprise.Punches
 						GetKey()
 					});
 
-				num = transaction.TransactionScalar(sql);
+				punchCount = transaction.TransactionScalar(sql);
 				// The reader is closed so the shared transaction can run the next command.
 				transaction.CloseReader();
 			}
 
-			if (num == -1L)
+			if (punchCount == -1L)
 			{
 				return SavePunchResult.DBError;
 			}
-			if (num != 0L)
+			if (punchCount != 0L)
 			{
 				return SavePunchResult.RepeatedPunch;
 			}
@@ -773,27 +772,27 @@ namespace Database.Enterprise.Punches
 		/// </summary>
 		public static string GetWorkcode(string workcode, int statecode, EventPunchType punchType)
 		{
-			string str;
+			string result;
 			switch (punchType)
 			{
 				case EventPunchType.Event:
 				{
-					str = !Array.Exists(InvalidStatecodes, (int p) => p == statecode) ? statecode.ToString().ToDatabaseField(CodeLengths.EventId) : "0000";
+					result = !Array.Exists(InvalidStatecodes, (int p) => p == statecode) ? statecode.ToString().ToDatabaseField(CodeLengths.EventId) : "0000";
 					break;
 				}
 				case EventPunchType.Function:
 				{
-					str = workcode == "0000" && !Array.Exists(InvalidStatecodes, (int p) => p == statecode) ? statecode.ToString().ToDatabaseField(CodeLengths.EventId) : workcode;
+					result = workcode == "0000" && !Array.Exists(InvalidStatecodes, (int p) => p == statecode) ? statecode.ToString().ToDatabaseField(CodeLengths.EventId) : workcode;
 					break;
 				}
 				default:
 				{
-					str = workcode;
+					result = workcode;
 					break;
 				}
 			}
 
-			return str;
+			return result;
 		}
 
 		protected virtual string GetBoolsString()
