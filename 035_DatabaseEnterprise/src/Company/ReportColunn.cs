@@ -228,14 +228,14 @@ namespace Database.Enterprise.Company
         /// </summary>
         private IEnumerable<ReportColunn.Col> ParseColumns(string IdReport, string type, List<string> values, string companyId)
         {
-            int num = 1;
+            int order = 1;
             IEnumerable<ReportColunn.Col> result = new List<ReportColunn.Col>();
             foreach (string value in values)
             {
                 try
                 {
-                    ((List<ReportColunn.Col>)result).Add(this.ParseSingleColumn(IdReport, type, num.ToString(), value, companyId));
-                    num++;
+                    ((List<ReportColunn.Col>)result).Add(this.ParseSingleColumn(IdReport, type, order.ToString(), value, companyId));
+                    order++;
                 }
                 catch (ArgumentException)
                 {
@@ -268,19 +268,19 @@ namespace Database.Enterprise.Company
                 }
                 // Other report types use "name@expression". When there is no '@', the whole text
                 // serves as both the name and the expression.
-                string[] array = value.Split(new char[]
+                string[] parts = value.Split(new char[]
                 {
                     '@'
                 });
-                result.Name = array[0];
+                result.Name = parts[0];
                 string text;
-                if (array.Length > 1)
+                if (parts.Length > 1)
                 {
-                    text = array[1];
+                    text = parts[1];
                 }
                 else
                 {
-                    text = array[0];
+                    text = parts[0];
                 }
                 if (this.IsFormula(text))
                 {
@@ -291,19 +291,19 @@ namespace Database.Enterprise.Company
                 {
                     // A plain "TYPE.code" value such as "ACUM.05" gives type Accruals and value
                     // "05". Without a dot, the whole text becomes the value.
-                    array = text.Split(new char[]
+                    parts = text.Split(new char[]
                     {
                         '.'
                     });
                     // Prefixes that are not recognised map to an empty type rather than throwing.
-                    result.Type = this.ParseType(array[0]);
-                    if (array.Length == 2)
+                    result.Type = this.ParseType(parts[0]);
+                    if (parts.Length == 2)
                     {
-                        result.Value = array[1];
+                        result.Value = parts[1];
                     }
                     else
                     {
-                        result.Value = array[0];
+                        result.Value = parts[0];
                     }
                 }
             }
@@ -373,7 +373,7 @@ namespace Database.Enterprise.Company
             List<string> list = new List<string>();
             // The dot is left out of the separators here so that each operand keeps its
             // "TYPE.code" form.
-            string[] array = value.Split(new char[]
+            string[] pieces = value.Split(new char[]
             {
                 '(',
                 ')',
@@ -385,9 +385,9 @@ namespace Database.Enterprise.Company
             });
             // Duplicate operands are kept only once, so a repeated operand shares one alias; the
             // empty pieces around parentheses and adjacent operators are no operands.
-            for (int i = 0; i < array.Length; i++)
+            for (int i = 0; i < pieces.Length; i++)
             {
-                string item = array[i];
+                string item = pieces[i];
                 if (item.Length > 0 && !list.Contains(item))
                 {
                     list.Add(item);
@@ -397,20 +397,20 @@ namespace Database.Enterprise.Company
             {
                 ReportColunn.Col col = default(ReportColunn.Col);
                 col.Alias = c.ToString();
-                string[] array2 = text.Split(new char[]
+                string[] operandParts = text.Split(new char[]
                 {
                     '.'
                 });
-                col.Type = this.ParseType(array2[0]);
-                if (array2.Length > 1)
+                col.Type = this.ParseType(operandParts[0]);
+                if (operandParts.Length > 1)
                 {
-                    col.Value = array2[1];
+                    col.Value = operandParts[1];
                 }
                 else
                 {
-                    col.Value = array2[0];
+                    col.Value = operandParts[0];
                 }
-                col.Name = this.GetColumnName(array2, companyId);
+                col.Name = this.GetColumnName(operandParts, companyId);
                 columns.Add(col);
                 // Aliases move on alphabetically, one per distinct operand.
                 c = (char)(Convert.ToInt16(c) + 1);

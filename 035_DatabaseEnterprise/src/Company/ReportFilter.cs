@@ -72,12 +72,12 @@ namespace Database.Enterprise.Company
         /// </summary>
         public bool UpdateTo1_701(double version, string companyId, global::BD.IDB transaction)
         {
-            bool flag = transaction.TransactionDelete(this.TableName + companyId, "Valor = ''");
-            if (flag)
+            bool emptyValuesDeleted = transaction.TransactionDelete(this.TableName + companyId, "Valor = ''");
+            if (emptyValuesDeleted)
             {
                 transaction.TransactionDelete(this.TableName + companyId, "Valor is null");
             }
-            return flag;
+            return emptyValuesDeleted;
         }
 
         private void AddColumns1_701()

@@ -36,30 +36,30 @@ namespace Database.Enterprise.Company
         /// </summary>
         public bool UpdateTo1_721(double version, string companyId, IDB transaction)
         {
-            bool flag;
+            bool succeeded;
             ServerType currentServer = IDB.CurrentServer;
             if (currentServer != ServerType.SqlServer)
             {
                 if (currentServer != ServerType.MySql)
                 {
-                    flag = true;
+                    succeeded = true;
                 }
                 else
                 {
                     // MySQL needs a different UPDATE-with-JOIN syntax from SQL Server, so each
                     // server gets its own statement.
-                    flag = transaction.TransactionalNonQuery(string.Format("UPDATE LISTADOS_FOR{0} f INNER JOIN LISTADOS_COLUMNAS{0} c ON f.Id = c.Valor SET f.Nombre = c.Nombre WHERE c.Tipo = 'Formula'", companyId));
+                    succeeded = transaction.TransactionalNonQuery(string.Format("UPDATE LISTADOS_FOR{0} f INNER JOIN LISTADOS_COLUMNAS{0} c ON f.Id = c.Valor SET f.Nombre = c.Nombre WHERE c.Tipo = 'Formula'", companyId));
                 }
             }
             else
             {
-                flag = transaction.TransactionalNonQuery(string.Format("UPDATE f SET f.Nombre = c.Nombre FROM LISTADOS_FOR{0} f INNER JOIN LISTADOS_COLUMNAS{0} c ON f.Id = c.Valor WHERE c.Tipo = 'Formula'", companyId));
+                succeeded = transaction.TransactionalNonQuery(string.Format("UPDATE f SET f.Nombre = c.Nombre FROM LISTADOS_FOR{0} f INNER JOIN LISTADOS_COLUMNAS{0} c ON f.Id = c.Valor WHERE c.Tipo = 'Formula'", companyId));
             }
-            if (flag)
+            if (succeeded)
             {
-                flag = transaction.TransactionDelete("LISTADOS_COLUMNAS" + companyId, "IdListado = 0");
+                succeeded = transaction.TransactionDelete("LISTADOS_COLUMNAS" + companyId, "IdListado = 0");
             }
-            return flag;
+            return succeeded;
         }
 
         private void AddColumns1_721()
