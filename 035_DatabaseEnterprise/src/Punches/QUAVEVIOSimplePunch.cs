@@ -797,22 +797,21 @@ namespace Database.Enterprise.Punches
 
 		protected virtual string GetBoolsString()
 		{
-			string arg = (m_virtual ? "[V]" : string.Empty);
-			string arg2 = (m_processed ? "[P]" : string.Empty);
-			string arg3 = (m_closed ? "[C]" : string.Empty);
-			string arg4;
+			string virtualMark = (m_virtual ? "[V]" : string.Empty);
+			string processedMark = (m_processed ? "[P]" : string.Empty);
+			string closedMark = (m_closed ? "[C]" : string.Empty);
+			string maskedMark;
 			bool? masked = m_masked;
 			if (masked == null || !masked.Value)
 			{
-				arg4 = string.Empty;
+				maskedMark = string.Empty;
 			}
 			else
 			{
-				arg4 = "[M]";
+				maskedMark = "[M]";
 			}
-			string arg1= arg4;
 			// Fixed-width padding keeps the columns of the ToString output aligned across punches.
-			return (arg + arg2 + arg3 + arg1).PadRight(12);
+			return (virtualMark + processedMark + closedMark + maskedMark).PadRight(12);
 		}
 
 		protected virtual string GetDatesString()
@@ -832,10 +831,10 @@ namespace Database.Enterprise.Punches
 
 		public override string ToString()
 		{
-			string text = (IsModified ? "[*]" : string.Empty).PadRight(3);
-			string arg = (this is NSSimplePunch ? "ATTENDANCE" : "ACCESS").PadRight(10);
-			string arg2 = "[" + arg + "]";
-			return text + arg2 + GetBoolsString() + GetDatesString() + GetStringsString();
+			string modifiedMark = (IsModified ? "[*]" : string.Empty).PadRight(3);
+			string kind = (this is NSSimplePunch ? "ATTENDANCE" : "ACCESS").PadRight(10);
+			string kindTag = "[" + kind + "]";
+			return modifiedMark + kindTag + GetBoolsString() + GetDatesString() + GetStringsString();
 		}
 	}
 }
