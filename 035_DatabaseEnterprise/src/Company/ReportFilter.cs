@@ -107,33 +107,33 @@ namespace Database.Enterprise.Company
             {
                 return true;
             }
-            Dictionary<string, string> dictionary = new Dictionary<string, string>();
-            Dictionary<string, string> dictionary2 = new Dictionary<string, string>();
-            Dictionary<long, Dictionary<string, string>> dictionary3 = new Dictionary<long, Dictionary<string, string>>();
-            string text = string.Format("SELECT * FROM LISTADOS_CONFIGURACION{0}", companyId);
-            transaction.Query(text, true);
+            Dictionary<string, string> fieldRelationship = new Dictionary<string, string>();
+            Dictionary<string, string> filterValues = new Dictionary<string, string>();
+            Dictionary<long, Dictionary<string, string>> filterValuesByConfiguration = new Dictionary<long, Dictionary<string, string>>();
+            string query = string.Format("SELECT * FROM LISTADOS_CONFIGURACION{0}", companyId);
+            transaction.Query(query, true);
             while (transaction.Read())
             {
                 try
                 {
-                    dictionary = this.GetFieldRelationship(transaction.GetString("Tipo"));
-                    dictionary2 = new Dictionary<string, string>();
-                    foreach (KeyValuePair<string, string> keyValuePair in dictionary)
+                    fieldRelationship = this.GetFieldRelationship(transaction.GetString("Tipo"));
+                    filterValues = new Dictionary<string, string>();
+                    foreach (KeyValuePair<string, string> keyValuePair in fieldRelationship)
                     {
                         // The key is the old PARAMETROn field and the value is the new filter name
                         // stored in Tipo.
-                        dictionary2.Add(keyValuePair.Value, transaction.GetString(keyValuePair.Key));
+                        filterValues.Add(keyValuePair.Value, transaction.GetString(keyValuePair.Key));
                     }
                     // Time payroll reports also get MostrarTodosLosDias set to "0", even though no
                     // old field supplies it.
                     if (transaction.GetString("Tipo") == "09")
                     {
-                        dictionary2.Add("MostrarTodosLosDias", "0");
+                        filterValues.Add("MostrarTodosLosDias", "0");
                     }
                     // A duplicate IdConfiguracion throws ArgumentException, so the later row is
                     // dropped and the first one kept.
-                    dictionary3.Add(transaction.GetLong("IdConfiguracion"), dictionary2);
-                    dictionary.Clear();
+                    filterValuesByConfiguration.Add(transaction.GetLong("IdConfiguracion"), filterValues);
+                    fieldRelationship.Clear();
                 }
                 catch (ArgumentException)
                 {
@@ -149,19 +149,19 @@ namespace Database.Enterprise.Company
                     "Tipo",
                     "Valor"
                 };
-                foreach (KeyValuePair<long, Dictionary<string, string>> keyValuePair2 in dictionary3)
+                foreach (KeyValuePair<long, Dictionary<string, string>> configuration in filterValuesByConfiguration)
                 {
-                    foreach (KeyValuePair<string, string> keyValuePair3 in keyValuePair2.Value)
+                    foreach (KeyValuePair<string, string> setting in configuration.Value)
                     {
                         // Empty or null settings are left out, so only filters that were actually
                         // set become rows.
-                        if (!string.IsNullOrEmpty(keyValuePair3.Value))
+                        if (!string.IsNullOrEmpty(setting.Value))
                         {
                             string[] values = new string[]
                             {
-                                keyValuePair2.Key.ToString(),
-                                keyValuePair3.Key,
-                                keyValuePair3.Value
+                                configuration.Key.ToString(),
+                                setting.Key,
+                                setting.Value
                             };
                             transaction.TransactionSave(string.Format("LISTADOS_FILTROS{0}", companyId), fields, values, false);
                         }
