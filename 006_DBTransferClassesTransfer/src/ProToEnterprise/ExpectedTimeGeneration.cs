@@ -63,8 +63,8 @@ namespace DBTransfer.Classes.Transfer.ProToEnterprise
             TimeSpan expectedTimeSpan = new TimeSpan();
             string[] filters;
             string[] columns = new[] { "IdEmpleado", "Anho", "Mes", "Total" };
-            ProEmpleadosRepository repo1 = new ProEmpleadosRepository(m_originDbSettings);
-            repo1.GetContext();
+            ProEmpleadosRepository employeesRepository = new ProEmpleadosRepository(m_originDbSettings);
+            employeesRepository.GetContext();
             // The database settings are registered with TELVORIAProvider before
             // ExtractAttendancePeriod opens its own connection through the same provider by id.
             TELVORIAProvider.AddTELVORIAConfig(transaction.DatabaseSettings);
@@ -72,7 +72,7 @@ namespace DBTransfer.Classes.Transfer.ProToEnterprise
             CalendarManager calendarManager = new CalendarManager(transaction.CompanyId);
             ((QUAVEVIOPunchClosure)closure).StartManagers();
 
-            foreach (CommonData.EnterpriseRepository.Empleados employee in repo1.Select())
+            foreach (CommonData.EnterpriseRepository.Empleados employee in employeesRepository.Select())
             {
                 // The start year is the current year, so only the twelve months of this year are
                 // generated for each employee.
