@@ -273,25 +273,25 @@ namespace Database.Enterprise.Company
                     '@'
                 });
                 result.Name = parts[0];
-                string text;
+                string expression;
                 if (parts.Length > 1)
                 {
-                    text = parts[1];
+                    expression = parts[1];
                 }
                 else
                 {
-                    text = parts[0];
+                    expression = parts[0];
                 }
-                if (this.IsFormula(text))
+                if (this.IsFormula(expression))
                 {
-                    result.Value = this.CreateFormula(text, out result.FormulaColumns, companyId);
+                    result.Value = this.CreateFormula(expression, out result.FormulaColumns, companyId);
                     result.Type = "Formula";
                 }
                 else
                 {
                     // A plain "TYPE.code" value such as "ACUM.05" gives type Accruals and value
                     // "05". Without a dot, the whole text becomes the value.
-                    parts = text.Split(new char[]
+                    parts = expression.Split(new char[]
                     {
                         '.'
                     });
@@ -370,7 +370,7 @@ namespace Database.Enterprise.Company
         {
             char c = 'a';
             columns = new List<ReportColunn.Col>();
-            List<string> list = new List<string>();
+            List<string> operands = new List<string>();
             // The dot is left out of the separators here so that each operand keeps its
             // "TYPE.code" form.
             string[] pieces = value.Split(new char[]
@@ -388,16 +388,16 @@ namespace Database.Enterprise.Company
             for (int i = 0; i < pieces.Length; i++)
             {
                 string item = pieces[i];
-                if (item.Length > 0 && !list.Contains(item))
+                if (item.Length > 0 && !operands.Contains(item))
                 {
-                    list.Add(item);
+                    operands.Add(item);
                 }
             }
-            foreach (string text in list)
+            foreach (string operand in operands)
             {
                 ReportColunn.Col col = default(ReportColunn.Col);
                 col.Alias = c.ToString();
-                string[] operandParts = text.Split(new char[]
+                string[] operandParts = operand.Split(new char[]
                 {
                     '.'
                 });
@@ -417,7 +417,7 @@ namespace Database.Enterprise.Company
             }
             // Each whole operand is rewritten to its alias, so one that is part of another one
             // (ACUM.1 in ACUM.12, 2 in BALA.02) is not rewritten inside it.
-            return System.Text.RegularExpressions.Regex.Replace(value, @"[^()*/+\-^]+", m => ((char)('a' + list.IndexOf(m.Value))).ToString());
+            return System.Text.RegularExpressions.Regex.Replace(value, @"[^()*/+\-^]+", m => ((char)('a' + operands.IndexOf(m.Value))).ToString());
         }
 
         /// <summary>
@@ -431,7 +431,7 @@ namespace Database.Enterprise.Company
             // is still open on that transaction is left undisturbed.
             IDB idb = IDB.Create();
             string query = string.Empty;
-            string text = string.Empty;
+            string name = string.Empty;
             switch (column[0])
             {
                 case "ACUM":
@@ -442,7 +442,7 @@ namespace Database.Enterprise.Company
                     idb.Query(query);
                     if (idb.Read())
                     {
-                        text = idb.GetString("Codigo") + " - " + idb.GetString("Descripcion");
+                        name = idb.GetString("Codigo") + " - " + idb.GetString("Descripcion");
                     }
                     break;
                 case "BALA":
@@ -454,7 +454,7 @@ namespace Database.Enterprise.Company
                     {
                         // For example, period 0, accrual "05" and description "Extra" give "Saldo
                         // semanal de 05 - Extra".
-                        text = string.Format("Saldo {0} de {1} - {2}", this.SetPeriod((ReportColunn.Period)idb.GetInt("Periodo")), idb.GetString("IdAcumulador"), idb.GetString("Descripcion"));
+                        name = string.Format("Saldo {0} de {1} - {2}", this.SetPeriod((ReportColunn.Period)idb.GetInt("Periodo")), idb.GetString("IdAcumulador"), idb.GetString("Descripcion"));
                     }
                     break;
                 case "CONC":
@@ -464,14 +464,14 @@ namespace Database.Enterprise.Company
                     idb.Query(query);
                     if (idb.Read())
                     {
-                        text = idb.GetString("Codigo") + " - " + idb.GetString("Descripcion");
+                        name = idb.GetString("Codigo") + " - " + idb.GetString("Descripcion");
                     }
                     break;
                 case "TATTENDANCETOTAL":
-                    text = "TotalAttendance";
+                    name = "TotalAttendance";
                     break;
                 case "STDHOURS":
-                    text = "StandardHours";
+                    name = "StandardHours";
                     break;
             }
             idb.CloseReader();
@@ -479,7 +479,7 @@ namespace Database.Enterprise.Company
             {
                 throw new ArgumentException(IDB.Err.Description);
             }
-            return text;
+            return name;
         }
 
         private string SetPeriod(ReportColunn.Period period)
