@@ -14,7 +14,7 @@ namespace DbTransferUserInterface
 
         public WizardPage0Controller(WizardPage0 page0, WizardPage1 page1)
         {
-            m_page = page0 as WizardPage0;
+            m_page = page0;
             m_page.NextPage = page1;
             m_page.DoNext += new EventHandler(m_page_DoNext);
         }

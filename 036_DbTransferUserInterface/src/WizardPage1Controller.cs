@@ -16,8 +16,8 @@ namespace DbTransferUserInterface
         public WizardPage1Controller(WizardPage1 page1, WizardPage2 page2, DBTransferModelProvider model)
         {
             m_model = model;
-            m_page = page1 as WizardPage1;
-            m_page2 = page2 as WizardPage2;
+            m_page = page1;
+            m_page2 = page2;
             m_page.NextPage = m_page2;
             m_page.DoNext += new EventHandler(m_page1_DoNext);
             m_page.CurrentSoftware = model.DestinationSoftwareType;

@@ -19,8 +19,8 @@ namespace DbTransferUserInterface
         private DBTransferModelProvider m_model;
         public WizardPage2Controller(WizardPage2 page2, WizardPage3 page3, DBTransferModelProvider model)
         {
-            m_page = page2 as WizardPage2;
-            m_page3 = page3 as WizardPage3;
+            m_page = page2;
+            m_page3 = page3;
             m_model = model;
             m_page.NextPage = m_page3;
             m_page.DoNext += new EventHandler(m_page2_DoNext);

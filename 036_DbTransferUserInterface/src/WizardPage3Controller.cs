@@ -18,9 +18,9 @@ namespace DbTransferUserInterface
 
         public WizardPage3Controller(WizardPage3 page3, WizardPage5 page5, WizardPage6 page6, DBTransferModelProvider model)
         {
-            m_page = page3 as WizardPage3;
-            m_page5 = page5 as WizardPage5;
-            m_page6 = page6 as WizardPage6;
+            m_page = page3;
+            m_page5 = page5;
+            m_page6 = page6;
             m_model = model;
             m_page.NextPage = m_page5;
             m_page.DoNext += new EventHandler(m_page3_DoNext);

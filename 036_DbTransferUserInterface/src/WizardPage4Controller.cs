@@ -23,9 +23,9 @@ namespace DbTransferUserInterface
 
         public WizardPage4Controller(WizardPage4 page4, WizardPage5 page5, WizardPage6 page6, DBTransferModelProvider model)
         {
-            m_page = page4 as WizardPage4;
-            m_page5 = page5 as WizardPage5;
-            m_page6 = page6 as WizardPage6;
+            m_page = page4;
+            m_page5 = page5;
+            m_page6 = page6;
             m_model = model;
             m_page.DoNext += new EventHandler(m_page4_DoNext);
         }

@@ -18,8 +18,8 @@ namespace DbTransferUserInterface
 
         public WizardPage5Controller(WizardPage5 page5, WizardPage6 page6, DBTransferModelProvider transferModel)
         {
-            m_page = page5 as WizardPage5;
-            m_page6 = page6 as WizardPage6;
+            m_page = page5;
+            m_page6 = page6;
             m_model = transferModel;
             m_page.NextPage = m_page6;
             m_page.DoNext += new EventHandler(m_page5_DoNext);

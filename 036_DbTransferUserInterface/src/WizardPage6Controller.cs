@@ -13,8 +13,8 @@ namespace DbTransferUserInterface
 
         public WizardPage6Controller(WizardPage6 page6, WizardPage7 page7)
         {
-            m_page = page6 as WizardPage6;
-            m_page7 = page7 as WizardPage7;
+            m_page = page6;
+            m_page7 = page7;
             m_page.NextPage = m_page7;
         }
     }

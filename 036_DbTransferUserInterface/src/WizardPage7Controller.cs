@@ -24,9 +24,9 @@ namespace DbTransferUserInterface
 
         public WizardPage7Controller(WizardPage7 page7, WizardPage8 page8, WizardPage9 page9, DBTransferModelProvider model)
         {
-            m_page = page7 as WizardPage7;
-            m_page8 = page8 as WizardPage8;
-            m_page9 = page9 as WizardPage9;
+            m_page = page7;
+            m_page8 = page8;
+            m_page9 = page9;
             m_model = model;
             m_page.NextPage = m_page8;
             m_page.DoAction += new EventHandler(m_page7_DoAction);
