@@ -170,8 +170,8 @@ namespace PushSDK
                 return false;
             }
 
-            var bswich = value.ToBool() || Boolean.TryParse(value, out Boolean isCap) && isCap;
-            return bswich;
+            var supported = value.ToBool() || Boolean.TryParse(value, out Boolean isCap) && isCap;
+            return supported;
         }
 
         public static Boolean SupportsCard(this Options options)
@@ -261,16 +261,16 @@ namespace PushSDK
             // Unlike GetSupports, an identification obtained here is not disposed.
             identification = identification ?? options.GetHybridIdentification();
 
-            var b = identification?[MultiBioType.Fingerprint, MultiBioSubType.Normal];
-            var v = identification?[MultiBioType.Face, MultiBioSubType.Normal];
-            var t = identification?[MultiBioType.Fingerprint, MultiBioSubType.HardCoded];
-            var p = identification?[MultiBioType.Face, MultiBioSubType.HardCoded];
+            var normalFingerprint = identification?[MultiBioType.Fingerprint, MultiBioSubType.Normal];
+            var normalFace = identification?[MultiBioType.Face, MultiBioSubType.Normal];
+            var hardCodedFingerprint = identification?[MultiBioType.Fingerprint, MultiBioSubType.HardCoded];
+            var hardCodedFace = identification?[MultiBioType.Face, MultiBioSubType.HardCoded];
 
             var punches = options.Counter(OptionType.PunchesCount);
             var users = (Int32)options.Counter(OptionType.UserCount);
 
-            var supports = b?.AsSupports();
-            var transient = t?.AsCounters();
+            var supports = normalFingerprint?.AsSupports();
+            var transient = hardCodedFingerprint?.AsCounters();
             var fingerprintSupported = supports?.Fingerprint ?? options.IsSupported(OptionType.FingerFunction);
             var visibleSupported = supports?.VisibleLightFace ?? options.IsSupported(OptionType.VisiblelightFunction);
             var faceSupported = supports?.Face ?? options.IsSupported(OptionType.FaceFunction);
