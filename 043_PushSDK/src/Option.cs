@@ -258,9 +258,9 @@ namespace PushSDK
             Func<String, String[]> SplitLabels = s => s.Split(Dot)[1].Split(Labels.LCommon.Comma);
             Func<String, String, Boolean> ContainsAnyLabel = (toSplit, label) => SplitLabels(toSplit).Any(l => l == label);
             var filtered = LabelEnums.Where(kvp => ContainsAnyLabel(kvp.Key, m_optionLabel));
-            var moreThanOne = filtered.Count() == 1;
+            var exactlyOne = filtered.Count() == 1;
 
-            if (moreThanOne)
+            if (exactlyOne)
             {
                 m_option = filtered.Single().Value;
             }
@@ -383,12 +383,12 @@ namespace PushSDK
             var name = $"{$"{OptionName}"}";
             // The raw enum name is shown once when it matches OptionName; otherwise both the type
             // and the name are printed.
-            var optionName = String.Equals(raw, name, StringComparison.InvariantCultureIgnoreCase) ? raw : (string)null;
+            var optionName = String.Equals(raw, name, StringComparison.InvariantCultureIgnoreCase) ? raw : null;
             name = optionName == null ? name : null;
 
             // Shows the validator's transformed value when one exists, otherwise the raw value.
-            var vv = Type?.Validation()?.GetValidatorInstance()?.TransformValue(Value);
-            var value = $"{$"{vv ?? Value}"}";
+            var transformedValue = Type?.Validation()?.GetValidatorInstance()?.TransformValue(Value);
+            var value = $"{$"{transformedValue ?? Value}"}";
 
             var result = $"{changed}{category}{optionName ?? raw}{name}{value}";
             return result;
