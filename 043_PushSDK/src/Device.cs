@@ -161,7 +161,7 @@ namespace PushSDK
             {
                 // Mirrors the concrete model into the status registry and, when present, the
                 // locator, so all three hold the same value.
-                base.ConcreteModel = value; DeviceStatusLocator.UpdateDeviceStatus(m_deviceSN, cm);
+                base.ConcreteModel = value; DeviceStatusLocator.UpdateDeviceStatus(m_deviceSN, UpdateStatusConcreteModel);
                 if (m_deviceLocator != null)
                 {
                     m_deviceLocator.ConcreteModel = ConcreteModel;
@@ -169,15 +169,15 @@ namespace PushSDK
             }
         }
 
-        private void cm(DeviceStatus s) => s.ConcreteModel = ConcreteModel;
+        private void UpdateStatusConcreteModel(DeviceStatus s) => s.ConcreteModel = ConcreteModel;
 
         public override string ConcretePlatform
         {
             get => base.ConcretePlatform;
             // Same mirroring as ConcreteModel, for the concrete platform.
-            set { base.ConcretePlatform = value; DeviceStatusLocator.UpdateDeviceStatus(m_deviceSN, cn); if (m_deviceLocator != null) { m_deviceLocator.ConcretePlatform = ConcretePlatform; } }
+            set { base.ConcretePlatform = value; DeviceStatusLocator.UpdateDeviceStatus(m_deviceSN, UpdateStatusConcretePlatform); if (m_deviceLocator != null) { m_deviceLocator.ConcretePlatform = ConcretePlatform; } }
         }
-        private void cn(DeviceStatus s) => s.ConcretePlatform = ConcretePlatform;
+        private void UpdateStatusConcretePlatform(DeviceStatus s) => s.ConcretePlatform = ConcretePlatform;
 
         public DeviceLocator DeviceLocator => m_deviceLocator;
 
@@ -412,7 +412,7 @@ namespace PushSDK
         public string ToString(bool includeCompanyInfo, bool includeSupports, bool includeCounters)
         {
             var company = includeCompanyInfo.IfNullAndQuoted((DeviceLocator?.GetCompanyInfo()).IfNullAndQuoted(), "", null, null, null, false) ?? "";
-            var t = ((Enum)DeviceLocator?.Type).IfNullAndQuoted(-1) ?? "";
+            var deviceType = ((Enum)DeviceLocator?.Type).IfNullAndQuoted(-1) ?? "";
             var zktMark = DevelopedByElsaFenEurope.IfNullAndQuoted("ELNENOR") ?? "";
             var platform = DeviceSN.IfNullAndQuoted() + DeviceID.IfNullAndQuoted() + DeviceIP.IfNullAndQuoted();
             var os = string.Concat
@@ -440,7 +440,7 @@ namespace PushSDK
             var connections = $"{(DeviceLocator?.FirstConnection != null).IfNullAndQuoted(DeviceLocator?.FirstConnection?.ToString("g"), "", null, null, null, false)} - {(DeviceLocator?.LastConnection != null).IfNullAndQuoted(DeviceLocator?.LastConnection?.ToString("g"), "", null, null, null, false)}".IfNullAndQuoted() ?? "";
             var status = (DeviceLocator?.CurrentStatus?.ToString(includeSupports, includeCounters)).IfNullAndQuoted(null, null, null, false) ?? "";
 
-            var res = string.Concat(company, platform, t, zktMark, os, sync, filling, biodataSupported, dsfMode, dstData, connections, options, versions, status);
+            var res = string.Concat(company, platform, deviceType, zktMark, os, sync, filling, biodataSupported, dsfMode, dstData, connections, options, versions, status);
             return res;
         }
 
