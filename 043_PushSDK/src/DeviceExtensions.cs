@@ -161,9 +161,9 @@ namespace PushSDK
 
         private static void ChoiceEmptyModelByPlatformStrategy(this Device device, Options options, Option platformOption)
         {
-            CloudDeviceFamily t = platformOption.Value.AsSpecificPlatform();
+            CloudDeviceFamily family = platformOption.Value.AsSpecificPlatform();
 
-            switch (t)
+            switch (family)
             {
                 case CloudDeviceFamily.ZMM:
                 {
