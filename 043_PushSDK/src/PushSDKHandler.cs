@@ -1094,8 +1094,8 @@ namespace PushSDK
             CommandsToSendLocator.AddCommandsToSend(deviceSN, receivedCommands, deviceSN);
 
             var combinations = accessGroups.ToAccessCombinations();
-            var receivedCommands2 = combinations.As(CommandType.Data, CommandOperation.Update);
-            CommandsToSendLocator.AddCommandsToSend(deviceSN, receivedCommands2, deviceSN);
+            var combinationCommands = combinations.As(CommandType.Data, CommandOperation.Update);
+            CommandsToSendLocator.AddCommandsToSend(deviceSN, combinationCommands, deviceSN);
         }
 
         public void UpdateAccessHolidays(AccessHolidays accessHolidays, string deviceSN)
