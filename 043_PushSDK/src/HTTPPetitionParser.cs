@@ -952,13 +952,13 @@ namespace PushSDK {
             string remainingBody = new StringBuilder(m_petition.Body).ToString();
             int result = 0;
             do {
-                string lineAsText0 = null;
+                string originalLine = null;
                 try {
                     string lineAsText = ExtractLineFromPetition(ref remainingBody);
-                    lineAsText0 = (string)lineAsText.Clone();
+                    originalLine = (string)lineAsText.Clone();
                     if (!string.IsNullOrWhiteSpace(lineAsText)) {
                         Punch punch = GetPunch(lineAsText);
-                        m_petitionResult.AddPunch(punch, lineAsText0);
+                        m_petitionResult.AddPunch(punch, originalLine);
                         result++;
                     }
                 }
@@ -969,7 +969,7 @@ namespace PushSDK {
 
                 catch (Exception exception) {
                     m_exceptionProvider.Configure(new CommunicationProviderInfo(GetType(), m_petition.Id?.ToString(), m_petition.GetCompanyInfo(), m_petition.GetDeviceInfo()));
-                    var comException = new PunchException(ErrorMessages.ErrorGettingPunch, m_petition.DeviceIP, m_petition.DeviceSN, m_petition.DeviceID, lineAsText0, exception);
+                    var comException = new PunchException(ErrorMessages.ErrorGettingPunch, m_petition.DeviceIP, m_petition.DeviceSN, m_petition.DeviceID, originalLine, exception);
                     var exData = m_exceptionProvider.GetExceptionInfo(GetType().Name, nameof(GetAttendanceLogs), comException);
                     CaptureException(exData);
                 }
