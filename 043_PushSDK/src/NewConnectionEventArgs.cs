@@ -542,17 +542,17 @@ namespace PushSDK
         }
 
         private string GetHeadersHTTP(bool isRequest) {
-            string temp = !isRequest ? string.Join(Environment.NewLine,
+            string headersText = !isRequest ? string.Join(Environment.NewLine,
                   PetitionResult.ResponseHeaders.AllKeys.Select(k => k + '=' + PetitionResult.ResponseHeaders[k])) ?? "" :
                   string.Join(Environment.NewLine,
                       Petition.RequestHeaders.AllKeys.Select(k => k + '=' + Petition.RequestHeaders[k])) ?? "";
-            return temp;
+            return headersText;
         }
 
         private string GetCookiesHTTP(bool isRequest) {
             CookieCollection cookies = isRequest ? Petition.RequestCookies : PetitionResult.ResponseCookies;
-            string temp = GetCookiesString(cookies);
-            return temp;
+            string cookiesText = GetCookiesString(cookies);
+            return cookiesText;
         }
 
         private string GetCookiesString(CookieCollection cookies) {
