@@ -729,7 +729,7 @@ namespace PushSDK
                     {
                         // The device is registered as new, then read back using the software
                         // version recorded for that serial.
-                        m_terminals.AddDevice(petition.DeviceSN, m_utc, true);
+                        m_terminals.AddDevice(petition.DeviceSN, m_utc, DEVICEISUNKNOWN);
                         device = m_terminals.GetDevice(petition.DeviceSN, DeviceVersionLocator.GetDeviceVersions(petition.DeviceSN)[CommonData.Devices.VersionType.SW].Number);
                     }
                 }
@@ -959,7 +959,7 @@ namespace PushSDK
                     }
                     else
                     {
-                        m_terminals.AddDevice(petition.DeviceSN, m_utc, true);
+                        m_terminals.AddDevice(petition.DeviceSN, m_utc, DEVICEISUNKNOWN);
                         device = m_terminals.GetDevice(petition.DeviceSN, DeviceVersionLocator.GetDeviceVersions(petition.DeviceSN)[CommonData.Devices.VersionType.SW].Number);
                     }
                 }
@@ -1440,8 +1440,8 @@ namespace PushSDK
                               Options processOptions = OptionsLocator.GetOptions(deviceSN)?.AsCloned().Relevant(true);
                               // Version categories are excluded because GetDeviceVersions supplies
                               // them separately.
-                              Options options1 = processOptions?.GetOptions(processOptions?.GetOptions(OptionsExtensions.CategoriesExcept(OptionCategory.Versions, OptionCategory.BioVersions)));
-                              return options1;
+                              Options optionsWithoutVersions = processOptions?.GetOptions(processOptions?.GetOptions(OptionsExtensions.CategoriesExcept(OptionCategory.Versions, OptionCategory.BioVersions)));
+                              return optionsWithoutVersions;
                           });
             return options;
         }
