@@ -375,11 +375,11 @@ namespace PushSDK
                 before = CommonData.PushSDK.CommandsToSendLocator.GetCommandsToSend(reply.DeviceSN).Count;
             }
 
-            int after = CommonData.PushSDK.CommandsToSendLocator.RemoveSentCommands(reply.DeviceSN, reply.CommandIdsSent);
+            int removed = CommonData.PushSDK.CommandsToSendLocator.RemoveSentCommands(reply.DeviceSN, reply.CommandIdsSent);
 
             if (ConditionalBehaviours.MelraVanCloud.LogDeviceCMDS)
             {
-                LogExtensions.LogInfo($"[RemoveSentCommands for {reply.DeviceSN}] : {after} of {before}");
+                LogExtensions.LogInfo($"[RemoveSentCommands for {reply.DeviceSN}] : {removed} of {before}");
             }
         }
 
