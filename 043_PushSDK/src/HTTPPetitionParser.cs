@@ -424,16 +424,16 @@ namespace PushSDK {
                         throw new ArgumentNullException(nameof(parameters), $"Invalid arguments '{m_petition.RawUrl}'.");
                     }
 
-                    SetStatusInfo(status, nameof(DeviceStatus.FirmwareVersion), parameters, 0, o => o.ToString());
-                    SetStatusInfo(status, nameof(DeviceStatus.NumberOfEnroledUsers), parameters, 1, o => o.ToInt());
-                    SetStatusInfo(status, nameof(DeviceStatus.NumberOfAttendanceRecords), parameters, 3, o => o.ToLong());
-                    SetStatusInfo(status, nameof(DeviceStatus.NumberOfEnroledFingerprints), parameters, 2, o => o.ToInt());
-                    SetStatusInfo(status, nameof(DeviceStatus.NumberOfEnroledFaces), parameters, 8, o => o.ToInt());
-                    SetStatusInfo(status, nameof(DeviceStatus.FingerprintAlgorithm), parameters, 5, o => o.ToString());
-                    SetStatusInfo(status, nameof(DeviceStatus.FaceAlgorithm), parameters, 6, o => o.ToString());
+                    SetStatusInfo(status, nameof(DeviceStatus.FirmwareVersion), parameters, DeviceStatus.PosFirmware, o => o.ToString());
+                    SetStatusInfo(status, nameof(DeviceStatus.NumberOfEnroledUsers), parameters, DeviceStatus.PosEnroledUsersCount, o => o.ToInt());
+                    SetStatusInfo(status, nameof(DeviceStatus.NumberOfAttendanceRecords), parameters, DeviceStatus.PosAttendanceRecordsCount, o => o.ToLong());
+                    SetStatusInfo(status, nameof(DeviceStatus.NumberOfEnroledFingerprints), parameters, DeviceStatus.PosFingerprintsCount, o => o.ToInt());
+                    SetStatusInfo(status, nameof(DeviceStatus.NumberOfEnroledFaces), parameters, DeviceStatus.PosEnrolledFacesNumber, o => o.ToInt());
+                    SetStatusInfo(status, nameof(DeviceStatus.FingerprintAlgorithm), parameters, DeviceStatus.PosFingerPrintAlgorithm, o => o.ToString());
+                    SetStatusInfo(status, nameof(DeviceStatus.FaceAlgorithm), parameters, DeviceStatus.PosFaceAlgorith, o => o.ToString());
 
                     if (Device?.SupportsBioData == true) {
-                        SetStatusInfo(status, "HybridDataCounters", parameters, 10, GetHybridDataCounters);
+                        SetStatusInfo(status, "HybridDataCounters", parameters, DeviceStatus.PosHybridDataCounters, GetHybridDataCounters);
                     }
 
                     Options deviceOptions = OptionsLocator.GetOptions(deviceSN);
@@ -549,23 +549,23 @@ namespace PushSDK {
         }
 
         bool SupportsFingerprint(string parameter) {
-            return Supports(parameter, 0);
+            return Supports(parameter, DeviceStatus.PosSupportFunctionFingerprint);
         }
 
         bool SupportsFace(string parameter) {
-            return Supports(parameter, 1);
+            return Supports(parameter, DeviceStatus.PosSupportFunctionFace);
         }
 
         bool SupportsUserPhoto(string parameter) {
-            return Supports(parameter, 2);
+            return Supports(parameter, DeviceStatus.PosSupportFunctionUserPhoto);
         }
 
         bool SupportsComparisonPhoto(string parameter) {
-            return Supports(parameter, 3);
+            return Supports(parameter, DeviceStatus.PosSupportFunctionComparisonPhoto);
         }
 
         bool SupportsVisibleLightFace(string parameter) {
-            return Supports(parameter, 4);
+            return Supports(parameter, DeviceStatus.PosSupportFunctionVisibleLightFace);
         }
 
         bool SupportsOnlyInfraredFace(string parameter) {
