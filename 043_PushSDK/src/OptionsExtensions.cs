@@ -53,7 +53,7 @@ namespace PushSDK
         /// </summary>
         public static Options Valid(this Options options)
         {
-            ((ThreadSafeCollection<Option>)options).SafeRemoveAll(o => !o.IsValid);
+            options.SafeRemoveAll(o => !o.IsValid);
             return options;
         }
 
