@@ -238,7 +238,7 @@ namespace PushSDK
 
         private static bool IsSupportedDevice(CloudDeviceModel deviceModel, string deviceNameVal) =>
             deviceModel > CloudDeviceModel.Undefined && !string.IsNullOrEmpty(deviceModel.Labeled()?.Label) &&
-                        ((IEnumerable<string>)deviceModel.DeviceModelLabels()).Contains(deviceNameVal, StringComparer.InvariantCultureIgnoreCase);
+                        deviceModel.DeviceModelLabels().Contains(deviceNameVal, StringComparer.InvariantCultureIgnoreCase);
 
         private static bool IsZMMPlatform(Option platform) => ((IEnumerable<string>)CloudDeviceFamily.ZMM.Labeled().Label.Split(LCommon.Comma)).Contains(platform.Value);
         private static bool IsUfaceDevice(this Options options)
