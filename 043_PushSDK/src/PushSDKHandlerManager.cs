@@ -86,7 +86,7 @@ namespace PushSDK
                 // serial, time settings and log files from the first call.
                 m_defaultPushHandler = new PushSDKHandler(serial, software, deviceType, utc, dstOffset, applyDST, maxCommandsThreshold);
 
-                ((ISDKDiscoverable)m_defaultPushHandler).Software = software;
+                m_defaultPushHandler.Software = software;
                 m_defaultPushHandler.PetitionsLogHandler = petitionLogFiles;
             }
 
