@@ -845,8 +845,8 @@ namespace BD
         /// <returns>true = todo ok. false = possible error</returns>
         public override bool TransactionBulkSave(string table, DBColumn[] fields, List<object[]> valuesTuples)
         {
-            List<d<DBColumn, object[], bool>> columnValuesTuples = // Tuples of (DBColumn, values[], validForSave)
-                fields.Select((column, index) => new d<DBColumn, object[], bool>(column, // Return tuple of <validatedColumns, columnValues>
+            List<BulkSaveColumn<DBColumn, object[], bool>> columnValuesTuples = // Tuples of (DBColumn, values[], validForSave)
+                fields.Select((column, index) => new BulkSaveColumn<DBColumn, object[], bool>(column, // Return tuple of <validatedColumns, columnValues>
                                 valuesTuples.Select(v => v.ElementAt(index)).ToArray(),  // Return column values for code below
                                 ((column.DataType != DbType.Binary) &&                                                     // Discard binary columns
                                     valuesTuples.Select(v => v.ElementAt(index)).ToArray().Any(v => v != null)) ?        // Ignore if all values for this column are null
