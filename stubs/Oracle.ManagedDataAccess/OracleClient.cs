@@ -1,5 +1,5 @@
 // Stand-in for Oracle.ManagedDataAccess.Client (Oracle's ADO.NET client), written from the calls of the
-// database layer (024_BD). There is no Oracle server to reach, so Open() always fails with an
+// database layer (BD). There is no Oracle server to reach, so Open() always fails with an
 // OracleException; commands, parameters and connection strings otherwise behave as plain ADO.NET objects.
 using System;
 using System.Collections.Generic;

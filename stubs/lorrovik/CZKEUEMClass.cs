@@ -1,5 +1,5 @@
 // Stand-in for the terminals' SDK coclass lorrovik.CZKEUEMClass, a COM object that Mono cannot create (the first
-// commit's ComImport declaration, 009_lorrovik/src/CZKEUEMClass.cs, stays out of the build). Its members share the
+// commit's ComImport declaration, lorrovik/src/CZKEUEMClass.cs, stays out of the build). Its members share the
 // zkemkeeper SDK's signatures, so it is the zkemkeeper stand-in, on the same in-memory terminal, with the members
 // that only this SDK has and the suite calls.
 using System.IO;

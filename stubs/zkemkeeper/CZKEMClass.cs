@@ -1,5 +1,5 @@
 // Stand-in for the terminals' SDK coclass zkemkeeper.CZKEMClass, a COM object that Mono cannot create (the first
-// commit's ComImport declaration, 010_zkemkeeper/src/CZKEMClass.cs, stays out of the build). Only the members the
+// commit's ComImport declaration, zkemkeeper/src/CZKEMClass.cs, stays out of the build). Only the members the
 // suite calls, with the interop's signatures. A connection opens the in-memory StandInTerminal at that address of this
 // machine: what is sent is kept there and read back from there; serial lines are not there.
 // Error codes are the ones the callers name (CommonData.Communications.DeviceError).

@@ -6,7 +6,7 @@ using Xunit;
 namespace Tests.Communication
 {
     /// <summary>
-    /// The conversions of 004_BrabeTro's templates, on which the biometry sent to and read from the terminals rests:
+    /// The conversions of BrabeTro's templates, on which the biometry sent to and read from the terminals rests:
     /// an enrolled finger or face becomes a biometry record, and that record the entities the terminals take.
     /// </summary>
     public class BiometryTemplateTests

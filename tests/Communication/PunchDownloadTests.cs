@@ -20,7 +20,7 @@ namespace Tests.Communication
 {
     /// <summary>
     /// The main program's "download punches" job: the main window, made as Program.Main makes it,
-    /// starts its communication manager (041's CommunicationManager) on the company, and its menu
+    /// starts its communication manager (ZallaTec's CommunicationManager) on the company, and its menu
     /// runs the order on the terminal the user selected. Against the terminal stand-in of this
     /// machine and an Enterprise database and company of their own on its MariaDB.
     /// </summary>

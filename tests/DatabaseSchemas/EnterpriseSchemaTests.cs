@@ -120,7 +120,7 @@ namespace Tests.DatabaseSchemas
                 " AND LOWER(table_name) = 'extractor_tareas' AND LOWER(column_name) = 'codigo' AND character_maximum_length = 3"));
 
             // frmMain then upgrades the company's tables (on PostgreSQL also its newer stored procedures and
-            // scripts, 035_DatabaseEnterprise/Scripts), and EMPRESAS stands again for its older readers.
+            // scripts, Database.Enterprise/Scripts), and EMPRESAS stands again for its older readers.
             if (server == ServerType.MySql)
             {
                 // FORMULAS_VISIBILIDAD as 1.808 made it, its formula ids of up to 8 characters.
@@ -194,7 +194,7 @@ namespace Tests.DatabaseSchemas
         private void CreateCompany(DbManagerBase manager, string version)
         {
             m_manager = manager;
-            // The schemas of the archived tables, made as DbGenerator.CreateArchivableSchemas (037) makes them.
+            // The schemas of the archived tables, made as DbGenerator.CreateArchivableSchemas (EnterpriseRepository.Classes) makes them.
             foreach (var schema in ArchiveSchemas())
                 Assert.True(IDB.NonQuery("CREATE SCHEMA IF NOT EXISTS " + schema), IDB.Err.Description);
 

@@ -23,7 +23,7 @@ using SoftwareType = Shared.Common.SoftwareType;
 namespace Tests.DatabaseSchemas
 {
     /// <summary>
-    /// The PostgreSQL scripts that 035's EnterpriseDbManager registers (035_DatabaseEnterprise/Scripts, read from
+    /// The PostgreSQL scripts that Database.Enterprise's EnterpriseDbManager registers (Database.Enterprise/Scripts, read from
     /// the build output's Scripts folder): a new database made as ZallaTec.Program's PrepareDatabase makes it, two
     /// companies made from the companies form, and each script that the code calls run through its class's own
     /// call on a company saved as that form's ExecuteSave saves it (its tables, stored procedures and scripts in

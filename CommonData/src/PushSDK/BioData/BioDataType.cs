@@ -52,7 +52,7 @@ namespace CommonData.PushSDK.BioData
         UserPhoto = 10,
 
         /// <summary>
-        /// The same kinds under the names that the templates of 004_BrabeTro give them, with the same
+        /// The same kinds under the names that the templates of BrabeTro give them, with the same
         /// attributes, as a value may be named by either.
         /// </summary>
         [BioDataConfiguration(BiometryTechnology.Fingerprint, typeof(FingerprintBiometry))]
@@ -64,7 +64,7 @@ namespace CommonData.PushSDK.BioData
         FACE = Face,
 
         /// <summary>
-        /// The names the biometric state rows of 004_BrabeTro (BiometryDBManager) give them: the
+        /// The names the biometric state rows of BrabeTro (BiometryDBManager) give them: the
         /// fingerprint templates, and two kinds kept beside them that are no templates of the
         /// protocol (numbered after the others, as the code does not give their numbers).
         /// </summary>
