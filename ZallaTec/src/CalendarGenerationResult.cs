@@ -22,10 +22,10 @@ namespace ZallaTec
 		public DateTime EndingDate;
 		public string LastCountrySelected;
 
-		/// <summary>012's calendar generation control's name for the incidents.</summary>
+		/// <summary>NorreTra's calendar generation control's name for the incidents.</summary>
 		public List<DateEvent> Events { get { return Incidents; } set { Incidents = value; } }
 
-		/// <summary>012's calendar generation control's name for UseWeekday.</summary>
+		/// <summary>NorreTra's calendar generation control's name for UseWeekday.</summary>
 		public NorreTra.Calendar.GenerationSeed Seed
 		{
 			get { return UseWeekday ? NorreTra.Calendar.GenerationSeed.DayOfWeek : NorreTra.Calendar.GenerationSeed.ReferenceDate; }

@@ -10,7 +10,7 @@ namespace ZallaTec
 		InvalidHoliday,
 		InvalidIncident,
 		InvalidPeriod,
-		// 012's calendar generation control's name for an invalid incident.
+		// NorreTra's calendar generation control's name for an invalid incident.
 		InvalidEvent = InvalidIncident
 	}
 }

@@ -10,7 +10,7 @@ namespace ZallaTec
 {
     /// <summary>
     /// The calendars form's generation dialog: the period of day types and variants, the holidays, the
-    /// events and the variant ranges (012's CalendarGenerationControl), and the dates the calendar is
+    /// events and the variant ranges (NorreTra's CalendarGenerationControl), and the dates the calendar is
     /// generated between.
     /// </summary>
     public class frmCalendarsGenerate : NakedInputForm

@@ -24,7 +24,7 @@ namespace Tests.DbTransfer
     /// The transfer wizard as the main program's menu opens it (a model on the program's database
     /// manager and settings, the controller's window), gone through page by page as the user does,
     /// moving a small Lite or Pro database (its company, employees and punches in the layout that
-    /// 026's and 007's repositories read) into an Enterprise database, read back through 037's
+    /// LiteRepository.Classes.Repository's and ProRepository.Classes's repositories read) into an Enterprise database, read back through EnterpriseRepository.Classes's
     /// repositories. The databases are made on this machine's MariaDB server and dropped after.
     /// </summary>
     [Collection("BD.IDB")]
@@ -155,7 +155,7 @@ namespace Tests.DbTransfer
         }
 
         /// <summary>
-        /// A Pro database with one company: each table that 007's repositories read, with the
+        /// A Pro database with one company: each table that ProRepository.Classes's repositories read, with the
         /// columns they name, all as text.
         /// </summary>
         private void CreateProDatabase()
@@ -303,7 +303,7 @@ namespace Tests.DbTransfer
             AuthentificationSystem.DatabaseLogin, company, false, false);
 
         /// <summary>
-        /// The Enterprise database with its archive schema and system tables, made by 037's DbGenerator.
+        /// The Enterprise database with its archive schema and system tables, made by EnterpriseRepository.Classes's DbGenerator.
         /// </summary>
         private DbManagerBase CreateEnterpriseDatabase()
         {

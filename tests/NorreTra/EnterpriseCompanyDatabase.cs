@@ -11,7 +11,7 @@ namespace Tests.NorreTra
 {
     /// <summary>
     /// An Enterprise database on this machine's MariaDB, made as the program's start makes it
-    /// (037's DbGenerator), with one company saved as the companies form saves it (its default
+    /// (EnterpriseRepository.Classes's DbGenerator), with one company saved as the companies form saves it (its default
     /// day types, rotation, events and calendar "000000000"); dropped after.
     /// </summary>
     public abstract class EnterpriseCompanyDatabase : IDisposable

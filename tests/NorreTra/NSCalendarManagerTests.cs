@@ -7,7 +7,7 @@ using Xunit;
 namespace Tests.NorreTra
 {
     /// <summary>
-    /// The new system's calendar (012's QUAVEVIOCalendarManager through 017's NSCalendarManager)
+    /// The new system's calendar (NorreTra's QUAVEVIOCalendarManager through TelneBex's NSCalendarManager)
     /// on an Enterprise database made on this machine's MariaDB as the program's start makes it:
     /// a year generated from the calendar's rotation, holidays and events, then read back per
     /// employee.

@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests.TelneBex
 {
     /// <summary>
-    /// The USB export and import of employees (017's Export*/Import* classes on their Utility
+    /// The USB export and import of employees (TelneBex's Export*/Import* classes on their Utility
     /// bases, as the export and import screens run them) on a company's tables of a database of its
     /// own on this machine's PostgreSQL, through a folder as the USB drive.
     /// </summary>

@@ -9,8 +9,8 @@ using Xunit;
 namespace Tests.TelneBex
 {
     /// <summary>
-    /// The new system's closure (017's NSPunchClosure on 012's QUAVEVIOPunchClosure) as the Pro
-    /// transfer's expected time generation (006) runs it: started on a company, it gives each
+    /// The new system's closure (TelneBex's NSPunchClosure on NorreTra's QUAVEVIOPunchClosure) as the Pro
+    /// transfer's expected time generation (DBTransfer.Classes.Transfer) runs it: started on a company, it gives each
     /// calendar day its workday, or the variant the calendar names, and that workday's hours.
     /// </summary>
     [Collection("BD.IDB")]

@@ -8,7 +8,7 @@ using InOutState = CommonData.Enterprise.InOutState;
 namespace Tests.TelneBex
 {
     /// <summary>
-    /// The rounding windows the new system's closure applies to a day's punches (017's
+    /// The rounding windows the new system's closure applies to a day's punches (TelneBex's
     /// NSRoundingFinder): a punch of the rule's direction inside the window moves to its target;
     /// the other direction and hand-entered punches stay; a window may cross midnight.
     /// </summary>

@@ -12,7 +12,7 @@ namespace Tests.TelneBex
 {
     /// <summary>
     /// The download of a terminal's punches into the database, as the communication job runs it:
-    /// the communication manager creates the classic punch manager (041's CommunicationManager:
+    /// the communication manager creates the classic punch manager (ZallaTec's CommunicationManager:
     /// new PunchManager(companyId, dbManager)) and starts it, then the terminal handler saves each
     /// record it reads through SaveSimplePunchSDK. On an Enterprise database and company of their
     /// own on this machine's MariaDB, made as the program's start and the companies form make them.

@@ -6,7 +6,7 @@ namespace Tests.ZallaTec
 {
     /// <summary>
     /// The roundings of a workday (the workday form's ProfileRounding on HORARIOS_E_S of a company,
-    /// with 035's column sizes), on a database of its own on this machine's PostgreSQL.
+    /// with Database.Enterprise's column sizes), on a database of its own on this machine's PostgreSQL.
     /// </summary>
     [Collection("BD.IDB")]
     public class ProfileRoundingTests : IDisposable

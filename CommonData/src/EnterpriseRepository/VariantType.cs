@@ -16,7 +16,7 @@ namespace CommonData.EnterpriseRepository
         VariantForcesWorkday = Variant,
         ForcesWorkday = Variant,
         WorkDayForcer = Variant,
-        // A variant from a generated calendar's list of variant date ranges (012's generation control).
+        // A variant from a generated calendar's list of variant date ranges (NorreTra's generation control).
         ListType = Variant,
     }
 }

@@ -1,2 +1,2 @@
--- CrossTab (CrossTabPostgreSQL, 035): the crosstab functions (PostgreSQL's tablefunc extension) in this database.
+-- CrossTab (CrossTabPostgreSQL, Database.Enterprise): the crosstab functions (PostgreSQL's tablefunc extension) in this database.
 CREATE EXTENSION IF NOT EXISTS tablefunc;

@@ -1,4 +1,4 @@
--- FN_FILL_DEVICE_ACCESS{0} (FillDeviceAccess, 035, called by FillDeviceAccess.ExecuteFunction through CALL, so a
+-- FN_FILL_DEVICE_ACCESS{0} (FillDeviceAccess, Database.Enterprise, called by FillDeviceAccess.ExecuteFunction through CALL, so a
 -- procedure): loads the access data of the push terminal device_sn onto it: its time slots (TERMINALES_FRANJAS{0}),
 -- access groups (TERMINALES_GRUPOS{0}) and days without access (TERMINALES_SIN_ACCESO{0}) become three commands in
 -- COMANDOS{0} (AccessTimePeriods 34, AccessGroups 35, AccessHolidays 36; ids command_id to command_id + 2, stamp

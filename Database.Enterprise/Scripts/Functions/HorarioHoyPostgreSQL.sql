@@ -1,4 +1,4 @@
--- HorarioHoy{0} (HorarioHoy, 035): the workday (IdHorario) that the employee p_idempleado has today: the one of
+-- HorarioHoy{0} (HorarioHoy, Database.Enterprise): the workday (IdHorario) that the employee p_idempleado has today: the one of
 -- today's day in the employee's calendar (CALENDARIO{0}), else the employee's own (EMPLEADOS{0}.IdHorario).
 CREATE OR REPLACE FUNCTION HorarioHoy{0}(p_idempleado varchar) RETURNS varchar
 LANGUAGE plpgsql AS $$

@@ -1,4 +1,4 @@
--- NumFichajesHoy{0} (NumFichajesHoy, 035): the number of the company's attendance punches (FICHAJES{0}) made today.
+-- NumFichajesHoy{0} (NumFichajesHoy, Database.Enterprise): the number of the company's attendance punches (FICHAJES{0}) made today.
 CREATE OR REPLACE FUNCTION NumFichajesHoy{0}() RETURNS integer
 LANGUAGE plpgsql AS $$
 BEGIN

@@ -1,4 +1,4 @@
--- EmployeeStatus{0} (EmployeeStatus, 035): when an employee of EMPLEADOS{0} is added, or what the terminals keep
+-- EmployeeStatus{0} (EmployeeStatus, Database.Enterprise): when an employee of EMPLEADOS{0} is added, or what the terminals keep
 -- of it (alias, card, password, privilege, active) changes, it is to be sent to every terminal (state 1 in
 -- EMPLEADOS_ESTADO{0}, as the employees form sets it); when it is deleted, to be deleted from them (state 0).
 CREATE OR REPLACE FUNCTION EmployeeStatus{0}() RETURNS trigger

@@ -1,4 +1,4 @@
--- PunchAccess{0} (PunchesAccess, 035): an access punch added to FICHAJES_ACCESO{0} with its card only gets the
+-- PunchAccess{0} (PunchesAccess, Database.Enterprise): an access punch added to FICHAJES_ACCESO{0} with its card only gets the
 -- employee of that card (EMPLEADOS{0}.Tarjeta), and one without department or centre gets the employee's.
 CREATE OR REPLACE FUNCTION PunchAccess{0}() RETURNS trigger
 LANGUAGE plpgsql AS $$

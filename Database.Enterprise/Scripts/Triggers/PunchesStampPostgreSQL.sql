@@ -1,4 +1,4 @@
--- PunchesStamp{0} (PunchesStamp, 035, from version 1.816, when FICHAJES{0} has its Stamp column): each
+-- PunchesStamp{0} (PunchesStamp, Database.Enterprise, from version 1.816, when FICHAJES{0} has its Stamp column): each
 -- attendance punch added or changed is stamped with the moment (seconds since 1970) it was written.
 CREATE OR REPLACE FUNCTION PunchesStamp{0}() RETURNS trigger
 LANGUAGE plpgsql AS $$

@@ -5,7 +5,7 @@ using Shared.Common;
 namespace Database.Enterprise.Company
 {
     /// <summary>
-    /// Schedule variants (HORARIO_VARIANTES), as 017's TelneBex.Database.CompanyTables.WorkdayVariants
+    /// Schedule variants (HORARIO_VARIANTES), as TelneBex's TelneBex.Database.CompanyTables.WorkdayVariants
     /// defines them: a parent schedule plus a one-character variant id form the key, and each
     /// variant points to the schedule it uses.
     /// </summary>

@@ -2,7 +2,7 @@ namespace CommonData.PushSDK.BioData
 {
     /// <summary>
     /// Finger number of a fingerprint or finger vein template (0 to 9), right hand first: the
-    /// fingerprint control (021 FingerprintEditing) lists finger 0 as the right thumb and 9 as the
+    /// fingerprint control (FingerprintEditing) lists finger 0 as the right thumb and 9 as the
     /// left little finger, and marks them on the hands picture by these names.
     /// </summary>
     public enum FingerType

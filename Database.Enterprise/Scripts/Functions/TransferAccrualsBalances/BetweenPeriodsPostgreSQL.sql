@@ -1,4 +1,4 @@
--- FN_BETWEEN_PERIODS{0} (BetweenPeriods, 035, called through CALL by BetweenPeriods.ExecuteFunction, so a
+-- FN_BETWEEN_PERIODS{0} (BetweenPeriods, Database.Enterprise, called through CALL by BetweenPeriods.ExecuteFunction, so a
 -- procedure): the accrual balances (EMPLEADOS_ACUMULADORES{0}) of the period kind p_periodo, number p_numero_org of
 -- year p_anho_org, not yet transferred, are added to the same employee's and accrual's balance of number
 -- p_numero_end of year p_anho_end (made when missing), and marked transferred.

@@ -1,4 +1,4 @@
--- PX_PUSH_COMMAND_PROPAGATOR{0} (CommandPropagator, 035): a command for the push terminal device_sn (its type,
+-- PX_PUSH_COMMAND_PROPAGATOR{0} (CommandPropagator, Database.Enterprise): a command for the push terminal device_sn (its type,
 -- stamp and JSON value) is kept in COMANDOS{0} and queued, not yet sent, for that terminal in TERMINALES_COMANDOS{0}.
 CREATE OR REPLACE PROCEDURE PX_PUSH_COMMAND_PROPAGATOR{0}(command_id bigint, command_type integer, stamp bigint, device_sn text, employee text, isaccess integer, json_value text)
 LANGUAGE plpgsql AS $$

@@ -1,4 +1,4 @@
--- PX_FILL_DEVICE_DATA{0} (FillDevice, 035): loads the company's data onto the push terminal device_sn: its
+-- PX_FILL_DEVICE_DATA{0} (FillDevice, Database.Enterprise): loads the company's data onto the push terminal device_sn: its
 -- active employees, the events that allow punching and the biometrics of the versions the terminal reads
 -- (fp_version for fingerprints, type 1; fac_version for faces, 2; pv_version for palm veins, 8; vlf_version for
 -- visible-light faces, 9) are marked to be sent to it (state 1 in EMPLEADOS_ESTADO{0}, INCIDENCIAS_ESTADO{0} and

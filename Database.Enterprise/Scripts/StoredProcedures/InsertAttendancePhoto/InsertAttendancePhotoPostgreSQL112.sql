@@ -1,4 +1,4 @@
--- PX_PUSH_INSERT_ATTENDANCEPHOTO{0} (InsertAttendancePhoto, 035, from version 1.817): the photo (Base64) that a
+-- PX_PUSH_INSERT_ATTENDANCEPHOTO{0} (InsertAttendancePhoto, Database.Enterprise, from version 1.817): the photo (Base64) that a
 -- push terminal took at a punch is stored in FICHAJES_FOTOS{0} under the next IdFoto, and the punch of that
 -- employee, date and time (an access punch in FICHAJES_ACCESO{0} when the terminal is an access one, else an
 -- attendance punch in FICHAJES{0}) is linked to it through its IdFoto.

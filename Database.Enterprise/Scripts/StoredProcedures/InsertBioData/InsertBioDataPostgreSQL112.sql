@@ -1,4 +1,4 @@
--- INSERT_BIODATA_PUSHSDK{0} (InsertBioData, 035): a biometric template (of type biotype: 1 fingerprint, 2 face
+-- INSERT_BIODATA_PUSHSDK{0} (InsertBioData, Database.Enterprise): a biometric template (of type biotype: 1 fingerprint, 2 face
 -- ...) that a push terminal sent is stored, or replaced, in EMPLEADOS_BIOMETRIAS{0}.
 CREATE OR REPLACE PROCEDURE INSERT_BIODATA_PUSHSDK{0}(biotype integer, bionumber integer, bioindex integer, employee_id text, duress integer, bioversion text, bioformat integer, biodata_template text)
 LANGUAGE plpgsql AS $$

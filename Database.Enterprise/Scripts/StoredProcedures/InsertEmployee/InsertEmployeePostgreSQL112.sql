@@ -1,4 +1,4 @@
--- PX_PUSH_INSERT_EMPLOYEE{0} (InsertEmployee, 035): an employee that a push terminal sent (its code, alias,
+-- PX_PUSH_INSERT_EMPLOYEE{0} (InsertEmployee, Database.Enterprise): an employee that a push terminal sent (its code, alias,
 -- card, password and privilege) is added to EMPLEADOS{0}, or, when the code is there, its values are replaced.
 -- From version 1.812 (EMPLEADOS_GRUPOS{0}) the employee is also put in the access group group_id.
 CREATE OR REPLACE PROCEDURE PX_PUSH_INSERT_EMPLOYEE{0}(employee_id text, employee_alias text, card_value text, password_value text, priv integer, group_id text)

@@ -1,4 +1,4 @@
--- INSERT_EMPLOYEEPHOTO_PUSHSDK{0} (InsertEmployeePhoto, 035): the photo (Base64) that a push terminal sent
+-- INSERT_EMPLOYEEPHOTO_PUSHSDK{0} (InsertEmployeePhoto, Database.Enterprise): the photo (Base64) that a push terminal sent
 -- for an employee becomes the employee's Foto in EMPLEADOS{0}; an empty photo clears it.
 CREATE OR REPLACE PROCEDURE INSERT_EMPLOYEEPHOTO_PUSHSDK{0}(employee_id text, employee_photo text)
 LANGUAGE plpgsql AS $$

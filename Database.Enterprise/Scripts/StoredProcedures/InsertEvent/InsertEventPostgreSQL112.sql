@@ -1,4 +1,4 @@
--- INSERT_EVENT_PUSHSDK{0} (InsertEvent, 035): an event (incidence) that a push terminal sent is added to
+-- INSERT_EVENT_PUSHSDK{0} (InsertEvent, Database.Enterprise): an event (incidence) that a push terminal sent is added to
 -- INCIDENCIAS{0}, or its description replaced, as one that allows punching; on the terminal device_sn it is
 -- then there already (state 2 in INCIDENCIAS_ESTADO{0}), and the other terminals are to get it (state 1).
 CREATE OR REPLACE PROCEDURE INSERT_EVENT_PUSHSDK{0}(command_id bigint, event_id text, description text, device_sn text, stamp bigint)

@@ -1,4 +1,4 @@
--- INSERT_FACE_PUSHSDK{0} (InsertFace, 035): a face template that a push terminal sent is stored, or replaced,
+-- INSERT_FACE_PUSHSDK{0} (InsertFace, Database.Enterprise): a face template that a push terminal sent is stored, or replaced,
 -- in EMPLEADOS_BIOMETRIAS{0} as biometry type 2 (face), index face_id, algorithm 7.0; the employee code comes as
 -- the terminal gives it and is padded with zeros as EMPLEADOS{0} keeps it.
 CREATE OR REPLACE PROCEDURE INSERT_FACE_PUSHSDK{0}(employee_id text, face_id integer, face_template text)

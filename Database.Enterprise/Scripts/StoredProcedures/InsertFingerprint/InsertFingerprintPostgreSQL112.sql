@@ -1,4 +1,4 @@
--- INSERT_FINGERPRINT_PUSHSDK{0} (InsertFingerprint, 035): a fingerprint template that a push terminal sent is
+-- INSERT_FINGERPRINT_PUSHSDK{0} (InsertFingerprint, Database.Enterprise): a fingerprint template that a push terminal sent is
 -- stored, or replaced, in EMPLEADOS_BIOMETRIAS{0} as biometry type 1 (fingerprint), finger finger_id, algorithm
 -- biokey_version; the employee code comes as the terminal gives it and is padded with zeros as EMPLEADOS{0} keeps it.
 CREATE OR REPLACE PROCEDURE INSERT_FINGERPRINT_PUSHSDK{0}(employee_id text, finger_id integer, biokey_version integer, finger_template text)

@@ -30,7 +30,7 @@ namespace NorreTra.Databases
 		Terminals = Terminal,
 		Cost = AttendanceCosts,
 		Incidence = Events,
-		// The names 041's forms use for the lists above.
+		// The names ZallaTec's forms use for the lists above.
 		PayrollItems = PayrollItem,
 		DEPARTMENT = Department,
 		CENTER = Center,
@@ -58,9 +58,9 @@ namespace NorreTra.Databases
 		Centers = Center,
 		PunchProfile = Profile,
 		PunchEvent = Events,
-		// The events of the calendar forms' day editor (012's CalendarBase).
+		// The events of the calendar forms' day editor (NorreTra's CalendarBase).
 		IncidentCard = Events,
-		// The names of 041's calendar forms (the year calendar, the employees' calendar and the calendars form).
+		// The names of ZallaTec's calendar forms (the year calendar, the employees' calendar and the calendars form).
 		CalendarDays = DayType,
 		Daytypes = DayType,
 		DayTypes = DayType,

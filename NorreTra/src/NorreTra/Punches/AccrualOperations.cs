@@ -26,7 +26,7 @@ namespace NorreTra.Punches
         Positive = SumTimeSumTimes,
         SubstractTimeAndOccurrence = SubTimeSubTimes,
         Negative = SubTimeSubTimes,
-        // The events form's names (041's frmEvents).
+        // The events form's names (ZallaTec's frmEvents).
         SumTime = SumTimeOnly,
         DeductTime = SubTimeOnly,
         SumOccurences = SumTimesOnly,

@@ -23,7 +23,7 @@ namespace TelneBex.Payroll
         /// <remarks></remarks>
         FixedTimeAmmount,
 
-        // The names the payroll compensation panel (041) gives the two types.
+        // The names the payroll compensation panel (ZallaTec) gives the two types.
         EmployeeDutyTime = EmployeesDutyTime,
         MinimumTime = FixedTimeAmmount
     }
