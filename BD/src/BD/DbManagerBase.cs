@@ -1788,8 +1788,8 @@ namespace BD
             if (!companyConfig.Any())
                 return true;
 
-            bool cancel = transaction != null;
-            transaction = cancel ? transaction : IDB.Create();
+            bool useTransaction = transaction != null;
+            transaction = useTransaction ? transaction : IDB.Create();
 
             var table = (DbTable)this.GetKeyValueConfigurationTables().GetTable<TTable>();
             // If the table name cannot be found, the connection is marked with an error and false
@@ -1802,7 +1802,7 @@ namespace BD
 
             // The existing rows are read first. Each setting is then updated by its existing key,
             // or inserted when it has no key yet.
-            var config = GetConfiguration<TTable>(companyConfig.CompanyId, companyConfig, cancel ? transaction : null);
+            var config = GetConfiguration<TTable>(companyConfig.CompanyId, companyConfig, useTransaction ? transaction : null);
 
             bool commit = !transaction.HasErrors;
             if (!commit) return false;
@@ -1833,7 +1833,7 @@ namespace BD
             {
                 // The commit only happens when the connection was opened here. A connection passed
                 // in is left for the caller to commit.
-                if (!cancel)
+                if (!useTransaction)
                     commit = transaction.CommitTransaction();
 
                 if (!commit)
@@ -1847,8 +1847,8 @@ namespace BD
             if (!companyConfig.Any())
                 return true;
 
-            bool cancel = transaction != null;
-            transaction = cancel ? transaction : IDB.Create();
+            bool useTransaction = transaction != null;
+            transaction = useTransaction ? transaction : IDB.Create();
             bool res = true;
 
             if (!this.TryGetTableName(companyConfig.CompanyId, (DbTable)table, out string tableName, true))
@@ -1857,7 +1857,7 @@ namespace BD
                 return !transaction.HasErrors;
             }
 
-            var config = GetConfiguration(table, companyConfig.CompanyId, companyConfig, cancel ? transaction : null);
+            var config = GetConfiguration(table, companyConfig.CompanyId, companyConfig, useTransaction ? transaction : null);
 
             string[] fields = companyConfig.GetFields(table.GetColumnNames());
             bool hasCodeField = table.HasColumn("Codigo", StringComparison.InvariantCulture);
@@ -1881,7 +1881,7 @@ namespace BD
             res = !transaction.HasErrors;
             if (res)
             {
-                if (!cancel)
+                if (!useTransaction)
                     res = transaction.CommitTransaction();
 
                 if (!res)
@@ -1892,8 +1892,8 @@ namespace BD
 
         public bool DeleteConfiguration<TTable>(CompanyConfiguration companyConfig, IDB transaction = null) where TTable : KeyValueTable
         {
-            bool cancel = transaction != null;
-            transaction = cancel ? transaction : IDB.Create();
+            bool useTransaction = transaction != null;
+            transaction = useTransaction ? transaction : IDB.Create();
             //No se hacen comprobaciones de obsolete porque se priorizan los valores obsoletos que pasa el usuario
             var tables = this.GetKeyValueConfigurationTables().GetTables<TTable>();
             bool res = true;
@@ -1905,7 +1905,7 @@ namespace BD
 
             // The commit runs only after every delete succeeded. A failed commit then leads to a
             // rollback.
-            if (res && !cancel)
+            if (res && !useTransaction)
                 res = transaction.CommitTransaction();
 
             if (!res)
@@ -1916,8 +1916,8 @@ namespace BD
 
         public bool DeleteConfiguration(DbTable table, CompanyConfiguration companyConfig, IDB transaction = null)
         {
-            bool cancel = transaction != null;
-            transaction = cancel ? transaction : IDB.Create();
+            bool useTransaction = transaction != null;
+            transaction = useTransaction ? transaction : IDB.Create();
 
             table.ApplyTo(companyConfig);
             //No se hacen comprobaciones de obsolete porque se priorizan los valores obsoletos que pasa el usuario
@@ -1934,7 +1934,7 @@ namespace BD
             // table's fields.
             bool res = transaction.TransactionDelete(tableName, filter) && !transaction.HasErrors;
 
-            if (res && !cancel)
+            if (res && !useTransaction)
                 res = transaction.CommitTransaction();
 
             if (!res)
@@ -1945,8 +1945,8 @@ namespace BD
 
         private List<CompanyConfiguration> GetKeyValueConfigurations(IDB dr, DbTable table, CompanyConfiguration filters = null, string code = null)
         {
-            bool cancel = dr != null;
-            dr = cancel ? dr : IDB.Create();
+            bool useTransaction = dr != null;
+            dr = useTransaction ? dr : IDB.Create();
 
             // The explicit code is used first, then the company of the filter. Null means all
             // companies.
@@ -1964,12 +1964,12 @@ namespace BD
             table.ApplyTo(filters);
             string query = filters.GetSelectQuery(tableName, code, table.GetColumnNames(), table.IsSystemTable);
 
-            dr.Query(query, cancel);
+            dr.Query(query, useTransaction);
             // No rows gives null, not an empty list. Callers use ?. on the result.
             if (!dr.HasRows)
             {
                 dr.CloseReader();
-                if (!cancel)
+                if (!useTransaction)
                     dr.CloseTransaction();
 
                 return null;
@@ -2052,7 +2052,7 @@ namespace BD
             }
 
             dr.CloseReader();
-            if (!cancel)
+            if (!useTransaction)
                 dr.CloseTransaction();
 
             // Defaults from the table definition are applied to every configuration read.
@@ -2175,8 +2175,8 @@ namespace BD
             if (!companyConfig.Any())
                 return true;
 
-            bool cancel = transaction != null;
-            transaction = cancel ? transaction : TELVORIAProvider.GetTELVORIA(settings, IsolationLevel.Snapshot, false, true, "SaveConfiguration");
+            bool useTransaction = transaction != null;
+            transaction = useTransaction ? transaction : TELVORIAProvider.GetTELVORIA(settings, IsolationLevel.Snapshot, false, true, "SaveConfiguration");
 
             // The existing rows are read on a separate connection before saving, so they may not
             // see uncommitted changes on the connection passed in.
@@ -2211,7 +2211,7 @@ namespace BD
 
             if (res)
             {
-                if (!cancel)
+                if (!useTransaction)
                     res = transaction.CommitTransaction();
 
                 if (!res)
@@ -2225,8 +2225,8 @@ namespace BD
             if (!companyConfig.Any())
                 return true;
 
-            bool cancel = transaction != null;
-            transaction = cancel ? transaction : TELVORIAProvider.GetTELVORIA(settings, IsolationLevel.Snapshot, false, true, "SaveConfiguration");
+            bool useTransaction = transaction != null;
+            transaction = useTransaction ? transaction : TELVORIAProvider.GetTELVORIA(settings, IsolationLevel.Snapshot, false, true, "SaveConfiguration");
 
             var table = (DbTable)this.GetKeyValueConfigurationTables().GetTable<TTable>();
             var config = GetConfiguration<TTable>(transaction, companyConfig);
@@ -2261,7 +2261,7 @@ namespace BD
 
             if (res)
             {
-                if (!cancel)
+                if (!useTransaction)
                     res = transaction.CommitTransaction();
 
                 if (!res)
@@ -2272,8 +2272,8 @@ namespace BD
 
         public bool DeleteConfiguration<TTable>(DbSettings settings, CompanyConfiguration companyConfig, TELVORIA transaction = null) where TTable : KeyValueTable
         {
-            bool cancel = transaction != null;
-            transaction = cancel ? transaction : TELVORIAProvider.GetTELVORIA(settings, IsolationLevel.Snapshot, false, true, "DeleteConfiguration");
+            bool useTransaction = transaction != null;
+            transaction = useTransaction ? transaction : TELVORIAProvider.GetTELVORIA(settings, IsolationLevel.Snapshot, false, true, "DeleteConfiguration");
 
             //No se hacen comprobaciones de obsolete porque se priorizan los valores obsoletos que pasa el usuario
             var tables = this.GetKeyValueConfigurationTables().GetTables<TTable>();
@@ -2287,7 +2287,7 @@ namespace BD
 
             if (res)
             {
-                if (!cancel)
+                if (!useTransaction)
                     res = transaction.CommitTransaction();
 
                 if (!res)
@@ -2299,8 +2299,8 @@ namespace BD
 
         public bool DeleteConfiguration(DbTable table, DbSettings settings, CompanyConfiguration companyConfig, TELVORIA transaction = null)
         {
-            bool cancel = transaction != null;
-            transaction = cancel ? transaction : TELVORIAProvider.GetTELVORIA(settings, IsolationLevel.Snapshot, false, true, "DeleteConfiguration");
+            bool useTransaction = transaction != null;
+            transaction = useTransaction ? transaction : TELVORIAProvider.GetTELVORIA(settings, IsolationLevel.Snapshot, false, true, "DeleteConfiguration");
 
             table.ApplyTo(companyConfig);
 
@@ -2316,7 +2316,7 @@ namespace BD
 
             if (res)
             {
-                if (!cancel)
+                if (!useTransaction)
                     res = transaction.CommitTransaction();
 
                 if (!res)
@@ -2486,8 +2486,8 @@ namespace BD
 
         public bool SaveConfiguration<TTable>(CompanyGroupConfiguration companyConfig, IDB transaction = null) where TTable : GroupKeyValueTable
         {
-            bool cancel = transaction != null;
-            transaction = cancel ? transaction : IDB.Create();
+            bool useTransaction = transaction != null;
+            transaction = useTransaction ? transaction : IDB.Create();
             bool res = true;
 
             var table = this.GetGroupKeyValueConfigurationTables().GetTable<TTable>();
@@ -2497,7 +2497,7 @@ namespace BD
                 return !transaction.HasErrors;
             }
 
-            var config = GetGroupConfiguration<TTable>(companyConfig.CompanyId, null, cancel ? transaction : null);
+            var config = GetGroupConfiguration<TTable>(companyConfig.CompanyId, null, useTransaction ? transaction : null);
 
             string[] fields = companyConfig.GetFields();
 
@@ -2520,7 +2520,7 @@ namespace BD
             res = !transaction.HasErrors;
             if (res)
             {
-                if (!cancel)
+                if (!useTransaction)
                     res = transaction.CommitTransaction();
 
                 if (!res)
@@ -2531,8 +2531,8 @@ namespace BD
 
         public bool SaveConfiguration(GroupKeyValueTable table, CompanyGroupConfiguration companyConfig, IDB transaction = null)
         {
-            bool cancel = transaction != null;
-            transaction = cancel ? transaction : IDB.Create();
+            bool useTransaction = transaction != null;
+            transaction = useTransaction ? transaction : IDB.Create();
             bool res = true;
 
             if (!this.TryGetTableName(companyConfig.CompanyId, (DbTable)table, out string tableName, true))
@@ -2541,7 +2541,7 @@ namespace BD
                 return !transaction.HasErrors;
             }
 
-            var config = GetGroupConfiguration(table, companyConfig.CompanyId, null, cancel ? transaction : null);
+            var config = GetGroupConfiguration(table, companyConfig.CompanyId, null, useTransaction ? transaction : null);
 
             string[] fields = companyConfig.GetFields();
 
@@ -2564,7 +2564,7 @@ namespace BD
             res = !transaction.HasErrors;
             if (res)
             {
-                if (!cancel)
+                if (!useTransaction)
                     res = transaction.CommitTransaction();
 
                 if (!res)
@@ -2575,8 +2575,8 @@ namespace BD
 
         public bool DeleteConfiguration<TTable>(CompanyGroupConfiguration companyConfig, IDB transaction = null) where TTable : GroupKeyValueTable
         {
-            bool cancel = transaction != null;
-            transaction = cancel ? transaction : IDB.Create();
+            bool useTransaction = transaction != null;
+            transaction = useTransaction ? transaction : IDB.Create();
             //No se hacen comprobaciones de obsolete porque se priorizan los valores obsoletos que pasa el usuario
             var tables = this.GetGroupKeyValueConfigurationTables().GetTables<TTable>();
             bool res = true;
@@ -2588,7 +2588,7 @@ namespace BD
 
             if (res)
             {
-                if (!cancel)
+                if (!useTransaction)
                     res = transaction.CommitTransaction();
 
                 if (!res)
@@ -2600,8 +2600,8 @@ namespace BD
 
         public bool DeleteConfiguration(DbTable table, CompanyGroupConfiguration companyConfig, IDB transaction = null)
         {
-            bool cancel = transaction != null;
-            transaction = cancel ? transaction : IDB.Create();
+            bool useTransaction = transaction != null;
+            transaction = useTransaction ? transaction : IDB.Create();
 
             table.ApplyTo(companyConfig);
             //No se hacen comprobaciones de obsolete porque se priorizan los valores obsoletos que pasa el usuario
@@ -2618,7 +2618,7 @@ namespace BD
 
             if (res)
             {
-                if (!cancel)
+                if (!useTransaction)
                     res = transaction.CommitTransaction();
 
                 if (!res)
@@ -2630,8 +2630,8 @@ namespace BD
 
         private List<CompanyGroupConfiguration> GetGroupKeyValueConfigurations(IDB dr, DbTable table, CompanyGroupConfiguration filters = null, string code = null)
         {
-            bool cancel = dr != null;
-            dr = cancel ? dr : IDB.Create();
+            bool useTransaction = dr != null;
+            dr = useTransaction ? dr : IDB.Create();
 
             string companyCode = string.IsNullOrEmpty(code) ? (string.IsNullOrEmpty(filters?.CompanyId) ? null : filters.CompanyId) : code;
             if (!this.TryGetTableName(companyCode, table, out string tableName, true))
@@ -2644,7 +2644,7 @@ namespace BD
             table.ApplyTo(filters);
             string query = filters.GetSelectQuery(tableName, code);
 
-            dr.Query(query, cancel);
+            dr.Query(query, useTransaction);
             if (!dr.HasRows)
             {
                 dr.CloseReader();
@@ -2831,14 +2831,14 @@ namespace BD
             if (!companyConfig.Any())
                 return true;
 
-            bool cancel = transaction != null;
-            transaction = cancel ? transaction : TELVORIAProvider.GetTELVORIA(settings, IsolationLevel.Snapshot, false, true, "SaveConfiguration");
+            bool useTransaction = transaction != null;
+            transaction = useTransaction ? transaction : TELVORIAProvider.GetTELVORIA(settings, IsolationLevel.Snapshot, false, true, "SaveConfiguration");
 
             var config = GetGroupConfiguration(table, companyConfig.CompanyId, null, transaction);
             string[] fields = companyConfig.GetFields();
             bool res = true;
             // The connection is disposed at the end only when it was opened here.
-            using (cancel ? null : transaction)
+            using (useTransaction ? null : transaction)
             {
                 if (!this.TryGetTableName(companyConfig.CompanyId, (DbTable)table, out string tableName, true))
                 {
@@ -2865,7 +2865,7 @@ namespace BD
                 res = !transaction.HasErrors;
                 if (res)
                 {
-                    if (!cancel)
+                    if (!useTransaction)
                         res = transaction.CommitTransaction();
 
                     if (!res)
@@ -2877,8 +2877,8 @@ namespace BD
 
         public bool DeleteConfiguration<TTable>(DbSettings settings, CompanyGroupConfiguration companyConfig, TELVORIA transaction = null) where TTable : GroupKeyValueTable
         {
-            bool cancel = transaction != null;
-            transaction = cancel ? transaction : TELVORIAProvider.GetTELVORIA(settings, IsolationLevel.Snapshot, false, true, "DeleteConfiguration");
+            bool useTransaction = transaction != null;
+            transaction = useTransaction ? transaction : TELVORIAProvider.GetTELVORIA(settings, IsolationLevel.Snapshot, false, true, "DeleteConfiguration");
 
             var tables = this.GetGroupKeyValueConfigurationTables().GetTables<TTable>();
             bool res = true;
@@ -2891,7 +2891,7 @@ namespace BD
 
             if (res)
             {
-                if (!cancel)
+                if (!useTransaction)
                     res = transaction.CommitTransaction();
 
                 if (!res)
@@ -2903,8 +2903,8 @@ namespace BD
 
         public bool DeleteConfiguration(DbTable table, DbSettings settings, CompanyGroupConfiguration companyConfig, TELVORIA transaction = null)
         {
-            bool cancel = transaction != null;
-            transaction = cancel ? transaction : TELVORIAProvider.GetTELVORIA(settings, IsolationLevel.Snapshot, false, true, "DeleteConfiguration");
+            bool useTransaction = transaction != null;
+            transaction = useTransaction ? transaction : TELVORIAProvider.GetTELVORIA(settings, IsolationLevel.Snapshot, false, true, "DeleteConfiguration");
 
             table.ApplyTo(companyConfig);
 
@@ -2920,7 +2920,7 @@ namespace BD
 
             if (res)
             {
-                if (!cancel)
+                if (!useTransaction)
                     res = transaction.CommitTransaction();
 
                 if (!res)
@@ -3229,16 +3229,16 @@ namespace BD
         public List<string> LoadCompanies(IDB dr = null)
         {
             List<string> listCompanies = new List<string>();
-            bool cancel = dr != null;
+            bool useTransaction = dr != null;
             string tableName;
             var ctable = GetCompanyTable();
 
             if (!this.TryGetTableName(null, ctable, out tableName, true))
                 throw new ApplicationException(IDB.Err.Description);
 
-            dr = cancel ? dr : IDB.Create();
+            dr = useTransaction ? dr : IDB.Create();
 
-            dr.Query("SELECT DISTINCT(" + ctable.CompanyField + ") FROM " + tableName, cancel);
+            dr.Query("SELECT DISTINCT(" + ctable.CompanyField + ") FROM " + tableName, useTransaction);
 
             while (dr.Read())
             {
