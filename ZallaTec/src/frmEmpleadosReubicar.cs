@@ -164,7 +164,7 @@ namespace ZallaTec
 		private bool LoadEmployeeCombos(bool bGetAll)
 		{
 			ImageComboItem[] items;
-			bool bErr = ComboManager.GetEmployeeComboItems(out items);
+			bool loaded = ComboManager.GetEmployeeComboItems(out items);
 
 			this.cmbFromEmployee.Clear();
 			this.cmbToEmployee.Clear();
@@ -179,7 +179,7 @@ namespace ZallaTec
 			this.cmbFromEmployee.SelectedIndex = 0;
 			this.cmbToEmployee.SelectedIndex = 0;
 
-			return (bErr);
+			return (loaded);
 		}
 
 
@@ -190,7 +190,7 @@ namespace ZallaTec
 		private bool LoadDepartments()
 		{
 			ImageComboItem[] items;
-			bool bErr = ComboManager.GetComboItems(out items, ComboItems.Department);
+			bool loaded = ComboManager.GetComboItems(out items, ComboItems.Department);
 
 			this.cmbDepartment.Clear();
 			this.cmbNewDepartment.Clear();
@@ -220,7 +220,7 @@ namespace ZallaTec
 				this.cmbDepartment.SelectedIndex = 0;
 			}
 
-			return (bErr);
+			return (loaded);
 		}
 
 		/// <summary>
@@ -230,7 +230,7 @@ namespace ZallaTec
 		private bool LoadCenters()
 		{
 			ImageComboItem[] items;
-			bool bErr = ComboManager.GetComboItems(out items, ComboItems.Center);
+			bool loaded = ComboManager.GetComboItems(out items, ComboItems.Center);
 
 			this.cmbCenter.Clear();
 
@@ -259,7 +259,7 @@ namespace ZallaTec
 				this.cmbCenter.SelectedIndex = 0;
 			}
 
-			return (bErr);
+			return (loaded);
 		}
 
 		/// <summary>
@@ -371,11 +371,11 @@ namespace ZallaTec
 
 			if (MessageBox.Show(MessageBoxText.RelocateEmployees, this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 			{
-				bool bErr = true;
+				bool saved = true;
 
 				// The loop stops at the first failed save. Employees saved before that point keep
 				// their new values.
-				for (int i = 0; bErr && i < this.lvItems.TableModel.Rows.Count; i++)
+				for (int i = 0; saved && i < this.lvItems.TableModel.Rows.Count; i++)
 				{
 					if (this.lvItems.TableModel[i, 0].Checked)
 					{
@@ -383,14 +383,14 @@ namespace ZallaTec
 						// Department and center are written in separate saves, so either can
 						// change alone while the other stays as it is.
 						if (this.cmbNewDepartment.SelectedIndex > 0)
-							bErr = IDB.Save("EMPLEADOS[c]", new string[] { "IdUbicacion" }, new string[] { this.cmbNewDepartment.SelectedKey }, "Codigo = '" + EscapeSql(code) + "'", false);
-						if (this.cmbNewCenter.SelectedIndex > 0 & bErr)
-							bErr = IDB.Save("EMPLEADOS[c]", new string[] { "IdCentro" }, new string[] { this.cmbNewCenter.SelectedKey }, "Codigo = '" + EscapeSql(code) + "'", false);
+							saved = IDB.Save("EMPLEADOS[c]", new string[] { "IdUbicacion" }, new string[] { this.cmbNewDepartment.SelectedKey }, "Codigo = '" + EscapeSql(code) + "'", false);
+						if (this.cmbNewCenter.SelectedIndex > 0 & saved)
+							saved = IDB.Save("EMPLEADOS[c]", new string[] { "IdCentro" }, new string[] { this.cmbNewCenter.SelectedKey }, "Codigo = '" + EscapeSql(code) + "'", false);
 					}
 				}
 
-				// At this point bErr is true only if every attempted save succeeded.
-				if (bErr)
+				// At this point saved is true only if every attempted save succeeded.
+				if (saved)
 					MessageBox.Show(MessageBoxText.EmployeesRelocated, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
 				else
 					MessageBox.Show(IDB.Err.Description, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -392,38 +392,38 @@ namespace ZallaTec
 		{
             // Groups of this terminal that point to the slot through IdFranja1 are blanked first,
             // so no group keeps a reference to a slot that is being deleted.
-            bool error = transaction.TransactionSave(TerminalGroupsTable + companyId,
+            bool succeeded = transaction.TransactionSave(TerminalGroupsTable + companyId,
 				new string[] {"IdFranja1"},
 				new string[] {"" },
 				string.Format("IdFranja1='{0}' AND IdTerminal='{1}'", EscapeSql(code), EscapeSql(terminalId)));
 			
 			// Each later step runs only while the previous TransactionSave returned true.
-			if (error)
+			if (succeeded)
 			{
-                error = transaction.TransactionSave(TerminalGroupsTable + companyId,
+                succeeded = transaction.TransactionSave(TerminalGroupsTable + companyId,
 					new string[] {"IdFranja2"},
 					new string[] { "" },
 					string.Format("IdFranja2='{0}' AND IdTerminal='{1}'" , EscapeSql(code), EscapeSql(terminalId)));
 			}
 
-			if (error)
+			if (succeeded)
 			{
-                error = transaction.TransactionSave(TerminalGroupsTable + companyId,
+                succeeded = transaction.TransactionSave(TerminalGroupsTable + companyId,
 					new string[] {"IdFranja3"},
 					new string[] { "" },
 					string.Format("IdFranja3='{0}' AND IdTerminal='{1}'", EscapeSql(code), EscapeSql(terminalId)));
 			}			
 
-			if (error)
+			if (succeeded)
 			{
 				// The slot row itself is removed last, after IdFranja1, IdFranja2 and IdFranja3
 				// have been cleared in the groups table.
-				error = transaction.TransactionDelete(TerminalSlotsTable + companyId, 
+				succeeded = transaction.TransactionDelete(TerminalSlotsTable + companyId, 
 					string.Format("Codigo = '{0}' AND IdTerminal = '{1}'", EscapeSql(code), EscapeSql(terminalId)));
 			}
 
             // False is returned when any step above failed; otherwise the base class result.
-            return error && base.ExecuteDelete(transaction);
+            return succeeded && base.ExecuteDelete(transaction);
 		}
         //--------------------------------
 

@@ -34,7 +34,7 @@ namespace TelneBex.Reports
 
         public override bool SaveReport()
         {
-            bool error;
+            bool saved;
             var idb = IDB.Create();
 
             // An empty report id means the report has not been stored yet, so a new id is taken
@@ -42,18 +42,18 @@ namespace TelneBex.Reports
             bool inserting = string.IsNullOrEmpty(m_reportId);
             if (inserting) m_reportId = DateTime.Now.Ticks.ToString();
 
-            // Here "error" is true on success: the filters are saved only after the general data
+            // The filters are saved only after the general data
             // saved, and the transaction commits only when both did.
-            error = SaveGeneralReportData(idb, inserting);
+            saved = SaveGeneralReportData(idb, inserting);
 
-            if (error)
-                error = SaveFilters(idb, inserting);
+            if (saved)
+                saved = SaveFilters(idb, inserting);
 
-            if (error) idb.CommitTransaction();
+            if (saved) idb.CommitTransaction();
             else idb.RollbackTransaction();
-            if (!error && inserting) m_reportId = null;
+            if (!saved && inserting) m_reportId = null;
 
-            return error;
+            return saved;
         }
 
         /// <summary>

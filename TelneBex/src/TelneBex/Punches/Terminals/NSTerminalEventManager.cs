@@ -34,15 +34,15 @@ namespace TelneBex.Punches.Terminals
         {
             // Allowed events load first; forced events load only if that load reported no database
             // errors.
-            bool error = LoadAllowedEvents();
+            bool loaded = LoadAllowedEvents();
 
-            if (error)
+            if (loaded)
             {
-                error = LoadForcedEvents();
+                loaded = LoadForcedEvents();
             }
 
-            // Despite the name, true means both loads finished without database errors.
-            return error;
+            // True means both loads finished without database errors.
+            return loaded;
         }
 
         private bool LoadAllowedEvents()

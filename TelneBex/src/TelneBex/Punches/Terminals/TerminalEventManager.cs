@@ -32,15 +32,15 @@ namespace TelneBex.Punches.Terminals
         public bool StartManagers()
         {
             // Forced events load only if the allowed-event load reported no database errors.
-            bool error = LoadAllowedEvents();
+            bool loaded = LoadAllowedEvents();
 
-            if (error)
+            if (loaded)
             {
-                error = LoadForcedEvents();
+                loaded = LoadForcedEvents();
             }
 
             // True means both loads finished without database errors.
-            return error;
+            return loaded;
         }
 
         private bool LoadAllowedEvents()
