@@ -82,30 +82,30 @@ namespace ZallaTec
 
 		private bool LoadDepartmentCombos()
 				{
-                  DrasaNix.ImageComboItem[] m_comboItems = null;
-                  bool ret = ComboManager.GetComboItems(out m_comboItems, ComboItems.Departments);
+                  DrasaNix.ImageComboItem[] comboItems = null;
+                  bool ret = ComboManager.GetComboItems(out comboItems, ComboItems.Departments);
 
                   // The items are passed to the control even when the load fails, so the list is
                   // always refreshed with whatever the call returned.
-                  this.m_ctrlAutomaticReport.SetDepartmentItems(m_comboItems);
+                  this.m_ctrlAutomaticReport.SetDepartmentItems(comboItems);
                   return ret;
 				}
 
 		private bool LoadCenterCombos()
 				{
-                  DrasaNix.ImageComboItem[] m_comboItems;
-                  bool ret = ComboManager.GetComboItems( out m_comboItems, ComboItems.Centers );
+                  DrasaNix.ImageComboItem[] comboItems;
+                  bool ret = ComboManager.GetComboItems( out comboItems, ComboItems.Centers );
 
-                  this.m_ctrlAutomaticReport.SetCenterItems( m_comboItems );
+                  this.m_ctrlAutomaticReport.SetCenterItems( comboItems );
                   return ret;
 				}
 
 		private bool LoadTerminalCombos()
 				{
-                  DrasaNix.ImageComboItem[] m_comboItems = null;
-                  bool ret = ComboManager.GetComboItems(out m_comboItems, ComboItems.Terminales);
+                  DrasaNix.ImageComboItem[] comboItems = null;
+                  bool ret = ComboManager.GetComboItems(out comboItems, ComboItems.Terminales);
 
-                  this.m_ctrlAutomaticReport.SetTerminalItems(m_comboItems);
+                  this.m_ctrlAutomaticReport.SetTerminalItems(comboItems);
                   return ret;
 				}
 

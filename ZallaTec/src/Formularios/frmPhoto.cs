@@ -65,17 +65,17 @@ using DrasaNix;
     public void LoadPhoto(string employeeId, string date, string hour)
     {
       // Each company has its own table, named by suffixing the company id.
-      var m_objIDB = IDB.Create(string.Format("SELECT * FROM FICHAJES_FOTOS{0} WHERE IdEmpleado='{1}' AND FechaOriginal='{2}' AND HoraOriginal='{3}'", Template.companyId, EscapeSql(employeeId), EscapeSql(date), EscapeSql(hour)));
+      var db = IDB.Create(string.Format("SELECT * FROM FICHAJES_FOTOS{0} WHERE IdEmpleado='{1}' AND FechaOriginal='{2}' AND HoraOriginal='{3}'", Template.companyId, EscapeSql(employeeId), EscapeSql(date), EscapeSql(hour)));
 
       // Each row overwrites the picture, so with several matches the last one read is shown; with
       // no match the previous image stays.
-      while (m_objIDB.Read())
+      while (db.Read())
       {
-        m_pcAttPhoto.Image = m_objIDB.GetFoto("Foto").SetTo43Ratio();
+        m_pcAttPhoto.Image = db.GetFoto("Foto").SetTo43Ratio();
       }
       // The reader is closed before the error check, even when the query failed.
-      m_objIDB.CloseReader();
-      if (m_objIDB.HasErrors)
+      db.CloseReader();
+      if (db.HasErrors)
       {
         MessageBox.Show(BD.IDB.Err.Description);
       }

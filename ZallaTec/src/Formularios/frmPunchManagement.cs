@@ -716,18 +716,18 @@ namespace ZallaTec.Formularios
             return @"SELECT Fecha, Hora, HoraOriginal, FechaOriginal, FechaValor, IdIncidencia, IdTerminal, Cerrado, Estado, [Virtual], UTC" + more + @" FROM FICHAJES" + Template.companyId + @" f WHERE ((Cerrado = 1 AND FechaValor = '" + sDate + @"') OR (Cerrado = 0 AND Fecha = '" + sDate + @"')) AND IdEmpleado = '" + EscapeSql(m_cmbEmployee.SelectedKey) + @"' ORDER BY Fecha, Hora";
         }
 
-        private void GetPunchesWithBuilder(DateTime day, IDB dr, out List<SimplePunch> m_punches)
+        private void GetPunchesWithBuilder(DateTime day, IDB dr, out List<SimplePunch> punches)
         {
             string query = GetDayPunchesQuery(day);
             dr.Query(query);
             // The employee cached in the closure is reused only when its code matches the selected
             // employee. Otherwise it is read again, so the builder gets the right night-shift
             // setting.
-            var m_curEmployee = m_punchClosure.m_curEmployee != null && m_punchClosure.m_curEmployee.Code == m_cmbEmployee.SelectedKey ? m_punchClosure.m_curEmployee : null;
-            if (m_curEmployee == null) m_punchClosure.EmployeeManager.GetEmployee(m_cmbEmployee.SelectedKey, out m_curEmployee);
+            var employee = m_punchClosure.m_curEmployee != null && m_punchClosure.m_curEmployee.Code == m_cmbEmployee.SelectedKey ? m_punchClosure.m_curEmployee : null;
+            if (employee == null) m_punchClosure.EmployeeManager.GetEmployee(m_cmbEmployee.SelectedKey, out employee);
             // mustUseCurrentRow lets the builder read from the reader that Query has just opened,
             // and the reader is closed right after.
-            m_punches = Database.Enterprise.Punches.Builder.PunchBuilderManager.CreateSimplePunches(dr, employeeId: m_curEmployee.Code, hasNightShift: m_curEmployee.HasNightShift, punchSettings: m_punchClosure.GetPunchesSettings(), mustUseCurrentRow: true).Build();
+            punches = Database.Enterprise.Punches.Builder.PunchBuilderManager.CreateSimplePunches(dr, employeeId: employee.Code, hasNightShift: employee.HasNightShift, punchSettings: m_punchClosure.GetPunchesSettings(), mustUseCurrentRow: true).Build();
             dr.CloseReader();
         }
 
@@ -745,13 +745,13 @@ namespace ZallaTec.Formularios
 
             XPTable.Models.Row parentRow;
             XPTable.Models.Row row;
-            List<Database.Enterprise.Punches.SimplePunch> m_punches;
+            List<Database.Enterprise.Punches.SimplePunch> punches;
 
-            GetPunchesWithBuilder(day, dbManager, out m_punches);
+            GetPunchesWithBuilder(day, dbManager, out punches);
             PrepareDayFirstRow(day, dayPunches, out parentRow);
             row = parentRow;
 
-            foreach (var punch in m_punches)
+            foreach (var punch in punches)
             {
                 // Each screen row holds at most 6 punches (3 entry/exit pairs). After every sixth
                 // punch a continuation row is started and tagged with the day's parent row. For
