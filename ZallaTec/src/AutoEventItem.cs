@@ -3,8 +3,7 @@ using System;
 namespace ZallaTec
 {
     /// <summary>
-    /// IsEntry is a string, not a bool, despite its parameter prefix; callers must agree on its
-    /// text form.
+    /// IsEntry is a string, not a bool; callers must agree on its text form.
     /// </summary>
     public struct AutoEventItem
     {
@@ -13,13 +12,13 @@ namespace ZallaTec
         public TimeSpan To;
         public string Event;
         public string IsEntry;
-        public AutoEventItem(string szDayType, TimeSpan from, TimeSpan to, string szEvent, string bIsEntry)
+        public AutoEventItem(string szDayType, TimeSpan from, TimeSpan to, string szEvent, string szIsEntry)
         {
             this.DayType = szDayType;
             this.From = from;
             this.To = to;
             this.Event = szEvent;
-            this.IsEntry = bIsEntry;
+            this.IsEntry = szIsEntry;
         }
     };
 }

@@ -12,13 +12,13 @@ namespace ZallaTec
         public TimeSpan TimeTo;
         public TimeSpan TimeRoundUp;
         public string IsEntry;
-        public PunchRounding(string szDayType, TimeSpan timeFrom, TimeSpan timeTo, TimeSpan timeRoundUp, string bIsEntry)
+        public PunchRounding(string szDayType, TimeSpan timeFrom, TimeSpan timeTo, TimeSpan timeRoundUp, string szIsEntry)
         {
             this.DayType = szDayType;
             this.TimeFrom = timeFrom;
             this.TimeTo = timeTo;
             this.TimeRoundUp = timeRoundUp;
-            this.IsEntry = bIsEntry;
+            this.IsEntry = szIsEntry;
         }
     };
 }
