@@ -197,7 +197,7 @@ namespace ZallaTec
 				{
 					if( MustProceed(employee) )
 					{
-						done = punchClosure.ProcessPunches(ClosureOverwrite.TotalOverwrite, employee.Code, dateTimeRange, (string)null, bRespectValueDate, null);
+						done = punchClosure.ProcessPunches(ClosureOverwrite.TotalOverwrite, employee.Code, dateTimeRange, null, bRespectValueDate, null);
 					}
 				}
 				catch (Exception ex)

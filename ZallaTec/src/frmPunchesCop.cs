@@ -496,8 +496,7 @@ namespace ZallaTec
                     // built in the constructor.
                     this.copFile = CopFileReader.CreateReader(fileName, DrasaNix.Template.companyId, new PunchManager(DrasaNix.Template.companyId, frmMain.GetInstance().DbManager));
                     this.copFile.StartManager(false);
-                    bool returnValue = this.copFile.LoadCopFile(fileName);
-                    if (returnValue)
+                    if (this.copFile.LoadCopFile(fileName))
                     {
                         for (int i = 0; i < this.copFile.Headers.Length; i++)
                         {

@@ -799,7 +799,7 @@ namespace DrasaNix
 							// Existing closure data for that single day is deleted and rebuilt
 							// with the workday found above; an empty workday is passed on when
 							// none was found.
-							punchClosure.ProcessPunches(ClosureOverwrite.Delete, keyValuePair.Key, new DateTimeRange?(DateTimeRange.FromDay(dateTime)), workday, true, null);
+							punchClosure.ProcessPunches(ClosureOverwrite.Delete, keyValuePair.Key, DateTimeRange.FromDay(dateTime), workday, true, null);
 						}
 					}
 				}

@@ -239,7 +239,7 @@ namespace ZallaTec.Formularios.Reports
             // passed the check above always reach the text box.
             if (k >= 97 && k <= 122)
             {
-                if (!(letrasSignificativas.Contains<char>(c)))
+                if (!(letrasSignificativas.Contains(c)))
                 {
                     e.Handled = true;
                 }
