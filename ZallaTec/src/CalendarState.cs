@@ -86,12 +86,12 @@ namespace ZallaTec
         public string Workday;
         public string Comments;
 
-        public DayState(System.DateTime date, string szDayType, string szVariant, VariantType szVariantType, string szIncident, string szWorkday, string szComments)
+        public DayState(System.DateTime date, string szDayType, string szVariant, VariantType variantType, string szIncident, string szWorkday, string szComments)
         {
             Date = date;
             DayType = szDayType;
             Variant = szVariant;
-            VariantType = szVariantType;
+            VariantType = variantType;
             Incident = szIncident;
             Workday = szWorkday;
             Comments = szComments;

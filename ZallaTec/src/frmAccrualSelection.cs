@@ -68,17 +68,17 @@ namespace ZallaTec
             GetInstance().Activate();
         }
 
-        public static void Open(ref bool[] nViewAccruals)
+        public static void Open(ref bool[] bViewAccruals)
         {
             // This keeps a reference to the caller's array, not a copy. The Accept handler writes
             // into this same array, so the caller sees those writes through the shared reference.
-            GetInstance().m_nViewAccruals = nViewAccruals;
+            GetInstance().m_bViewAccruals = bViewAccruals;
 
             GetInstance().LoadAccruals();
 
             if (GetInstance().ShowDialog() == DialogResult.OK)
             {
-                nViewAccruals = GetInstance().m_nViewAccruals;
+                bViewAccruals = GetInstance().m_bViewAccruals;
             }
         }
 
@@ -87,7 +87,7 @@ namespace ZallaTec
             m_instance = null;
         }
 
-        private bool[] m_nViewAccruals;
+        private bool[] m_bViewAccruals;
 
         private void LoadAccruals()
         {
@@ -103,9 +103,9 @@ namespace ZallaTec
                 if (idb.GetString("Codigo").StartsWith("S"))
                     nCode--;
 
-                // The parsed code indexes m_nViewAccruals directly, so the array must be long
+                // The parsed code indexes m_bViewAccruals directly, so the array must be long
                 // enough for the highest mapped code.
-                Row r = new Row(new Cell[] { new Cell(idb.GetString("Codigo") + "-" + idb.GetString("Descripcion"), m_nViewAccruals[nCode]) });
+                Row r = new Row(new Cell[] { new Cell(idb.GetString("Codigo") + "-" + idb.GetString("Descripcion"), m_bViewAccruals[nCode]) });
 
                 if (r.Cells[0].Checked == false)
                     bAllChecked = false;
@@ -149,7 +149,7 @@ namespace ZallaTec
             // Every entry is cleared first, so a code with no row in the table ends up false
             // rather than keeping its old value.
             for (int i = 0; i < AccrualsMax; i++)
-                m_nViewAccruals[i] = false;
+                m_bViewAccruals[i] = false;
 
             for (int i = 0; i < m_table.RowCount; i++)
             {
@@ -159,7 +159,7 @@ namespace ZallaTec
                 int nCode = Conversor.StringToInt(m_table.TableModel.Rows[i].Cells[0].Text.Substring(0, CodeLengths.AccrualId).Replace("S", "10"));
                 if (m_table.TableModel.Rows[i].Cells[0].Text.Substring(0, CodeLengths.AccrualId).StartsWith("S"))
                     nCode--;
-                m_nViewAccruals[nCode] = m_table.TableModel.Rows[i].Cells[0].Checked;
+                m_bViewAccruals[nCode] = m_table.TableModel.Rows[i].Cells[0].Checked;
             }
 
 

@@ -395,9 +395,9 @@ namespace ZallaTec
 
         private double CalculateColumnWidth(StiText stiTxt)
         {
-            double bRes = 2.0;
+            double dRes = 2.0;
             
-            return bRes;
+            return dRes;
         }
 
         private void SetOrientation(StiPageOrientation newOrientation)

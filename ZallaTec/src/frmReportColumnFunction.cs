@@ -188,8 +188,8 @@ namespace ZallaTec
         {
             // Letters come from the first and last rows. This relies on the rows being labelled
             // contiguously by UpdateRowsIndices.
-            string[] strArray = new string[] { this.m_tableOperands.TableModel[0, 0].Text, this.m_tableOperands.TableModel[this.m_tableOperands.RowCount - 1, 0].Text };
-            string szMsg = string.Format(this.m_szValidChars, new object[] { TelneBex.Idioma.Reporte.Comma, TelneBex.Idioma.Reporte.Digits.ToLower(), TelneBex.Idioma.Reporte.LettersFrom.ToLower(), strArray[0], TelneBex.Idioma.Reporte.To.ToLower(), strArray[1] });
+            string[] letterRange = new string[] { this.m_tableOperands.TableModel[0, 0].Text, this.m_tableOperands.TableModel[this.m_tableOperands.RowCount - 1, 0].Text };
+            string szMsg = string.Format(this.m_szValidChars, new object[] { TelneBex.Idioma.Reporte.Comma, TelneBex.Idioma.Reporte.Digits.ToLower(), TelneBex.Idioma.Reporte.LettersFrom.ToLower(), letterRange[0], TelneBex.Idioma.Reporte.To.ToLower(), letterRange[1] });
             MessageBox.Show(string.Format(TelneBex.Idioma.Reporte.FormulaNotValid, szMsg), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
         }
 
@@ -238,8 +238,8 @@ namespace ZallaTec
         private bool ValidateFormula()
         {
             string input = this.m_txtFormula.Text;
-            string[] strArray = new string[] { this.m_tableOperands.TableModel[0, 0].Text, this.m_tableOperands.TableModel[this.m_tableOperands.RowCount - 1, 0].Text };
-            Regex regex = new Regex(string.Format("[^{0}-{1}0-9\\*/\\+\\-.\\(\\) ]", strArray[0], strArray[1]));
+            string[] letterRange = new string[] { this.m_tableOperands.TableModel[0, 0].Text, this.m_tableOperands.TableModel[this.m_tableOperands.RowCount - 1, 0].Text };
+            Regex regex = new Regex(string.Format("[^{0}-{1}0-9\\*/\\+\\-.\\(\\) ]", letterRange[0], letterRange[1]));
             bool charactersValid = !regex.IsMatch(input) && FormulaParser.ValidateExpression(input);
             // Rejects two or more letters or dots in a row, so each operand stays a single letter
             // such as "a", never "ab".

@@ -33,12 +33,12 @@ namespace CroatianTimeCheck
             {
                 // Sized by ColumnCount (21) while the loop below stops at TotalCustomColumns (18),
                 // so indexes 18 to 20 are left null.
-                var strArray = new string[ColumnCount];
+                var columnNames = new string[ColumnCount];
 
                 for (var i = 0; i < TotalCustomColumns; ++i)
-                    strArray[i] = m_columnKeys[i] + m_columns[i];
+                    columnNames[i] = m_columnKeys[i] + m_columns[i];
 
-                return strArray;
+                return columnNames;
             }
         }
 

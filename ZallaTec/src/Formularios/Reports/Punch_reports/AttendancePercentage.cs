@@ -177,9 +177,9 @@ namespace ZallaTec.Formularios.Reports.Punch_reports
         private void InitializeToViewArray()
         {
             ViewCols = new bool[ColumnCount];
-            for (int lI_I = 0; lI_I < ViewCols.Length; lI_I++)
+            for (int i = 0; i < ViewCols.Length; i++)
             {
-                ViewCols[lI_I] = true;
+                ViewCols[i] = true;
             }
         }
 
