@@ -1168,7 +1168,7 @@ namespace ZallaTec.Formularios
             DeleteChildRows(parentRow);
 
             //Delete all punches cells and the workday cell
-            for (int i = 8; i >= 2; i--)
+            for (int i = WorkdayIdColumn; i >= EntryColumn1; i--)
             {
                 // Removes the punch cells and the workday cell (indexes 8 down to 2) from the
                 // parent row, leaving only the fix button and the date cell. Going from the
