@@ -197,7 +197,7 @@ namespace ZallaTec
                     // Compares against the period's integer value as text, e.g. Period.MONTHLY
                     // stored as its numeric string, matching the keys set in BeginEditing and
                     // CreateEmptyRow.
-                    duplicated = m_tmAccrualSelection[i, 1].SelectedKey == ((int)period).ToString();
+                    duplicated = m_tmAccrualSelection[i, PeriodColumn].SelectedKey == ((int)period).ToString();
                 }
             }
 
