@@ -142,7 +142,7 @@ namespace ZallaTec
 
             // The form tuples are filled with no configuration before the database manager is
             // assigned.
-            this.FillFormTuples((CompanyConfiguration)null);
+            this.FillFormTuples(null);
 
             m_dbManager = frmMain.GetInstance().DbManager;
             m_mainTable = m_dbManager.GetCompanyTable().TableName;
@@ -409,7 +409,7 @@ namespace ZallaTec
 
             // When there is no group configuration, the delete succeeds as long as reading it
             // raised no transaction error.
-            CompanyGroupConfiguration usersConfiguration = this.m_dbManager.GetGroupConfiguration<UserPrivilegesCompaniesTable>(code, (CompanyGroupConfiguration)null, transaction);
+            CompanyGroupConfiguration usersConfiguration = this.m_dbManager.GetGroupConfiguration<UserPrivilegesCompaniesTable>(code, null, transaction);
             ret = !transaction.HasErrors;
             if (usersConfiguration == null) { return ret; }
 
