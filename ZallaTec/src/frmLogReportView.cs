@@ -192,10 +192,10 @@ namespace ZallaTec
             // and closed once the export finishes.
             if (m_saveFileDial.ShowDialog() != DialogResult.Cancel)
             {
-                Stream strem = m_saveFileDial.OpenFile();
-                this.m_stiViewerCtrl.Report.ExportDocument(expFormat, strem, settings);
-                strem.Close();
-                strem.Dispose();
+                Stream stream = m_saveFileDial.OpenFile();
+                this.m_stiViewerCtrl.Report.ExportDocument(expFormat, stream, settings);
+                stream.Close();
+                stream.Dispose();
             }
         }
 

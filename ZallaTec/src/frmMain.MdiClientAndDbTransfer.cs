@@ -33,13 +33,13 @@ namespace ZallaTec
 						MdiClient client = this.Controls[i] as MdiClient;
 						if (client != null)
 						{
-							ControlStyles flag = ControlStyles.DoubleBuffer;
+							ControlStyles style = ControlStyles.DoubleBuffer;
 							try
 							{
 								Type clientType = typeof(MdiClient);
 								BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
 								MethodInfo method = clientType.GetMethod("SetStyle", flags);
-								object[] paramList = { flag, true };
+								object[] paramList = { style, true };
 								// SetStyle is protected on Control, so it is reached through
 								// reflection; a SecurityException is swallowed and the client
 								// simply stays unbuffered, while the Paint handler is still

@@ -186,8 +186,8 @@ namespace ZallaTec.Formularios.Reports
             // dialog is not closed here.
             if (errors == string.Empty)
             {
-                ReportColumn temp = CreateColumnFromFormula();
-                m_controller.AddColumn(temp);
+                ReportColumn column = CreateColumnFromFormula();
+                m_controller.AddColumn(column);
             }
             else
             {
