@@ -76,16 +76,16 @@ namespace ZallaTec
         private void m_selectColsBtn_Click(object sender, EventArgs e)
         {            
             // Creación vista
-            var __frm = frmWorkdayColumnOrder.GetInstance();
+            var view = frmWorkdayColumnOrder.GetInstance();
 
             // Creación controlador
             IOrderController c = new OrderController();
 
             // Asignación de controlador a vista
-            __frm.AddController(c);
+            view.AddController(c);
 
             // Asignación de vista a controlador
-            c.AddView(__frm);
+            c.AddView(view);
 
             // Asignación del modelo al controlador
             c.AddModel(m_currentReport.GetColumnModel());

@@ -492,21 +492,21 @@ namespace ZallaTec
 
         protected override bool ExecuteDelete(IDB transaction)
         {
-            bool query = transaction.TransactionDelete(
+            bool deleted = transaction.TransactionDelete(
                     "INCIDENCIAS" + Template.companyId,
                     "Codigo = '" + EscapeSqlText(this.code) + "'");
-            if (query == true)
+            if (deleted == true)
             {
-                query = transaction.TransactionDelete("INCIDENCIAS_ACUMULADORES" + Template.companyId,
+                deleted = transaction.TransactionDelete("INCIDENCIAS_ACUMULADORES" + Template.companyId,
                     "IdIncidencia = '" + EscapeSqlText(this.code) +"'");
             }
             // Marcamos el estado para que se lancen órdenes en la cola al cerrar el formulario.
-            if (query == true)
-                query = this.SetEventState(transaction, DbRowState.SynchronizeToDelete);
+            if (deleted == true)
+                deleted = this.SetEventState(transaction, DbRowState.SynchronizeToDelete);
             // The accrual cleanup runs even if an earlier step failed, and its result is not
             // included in the returned value.
             DeleteSpecialConfigurations(transaction);
-            return query;
+            return deleted;
         }
 
         private void DeleteSpecialConfigurations(IDB transaction)
