@@ -260,7 +260,7 @@ namespace ZallaTec.Formularios
                         idb.GetString("IdCosteConcepto"),
                         idb.GetString("Descripcion"),
 
-                        Conversor.MinutesToTime((long)idb.GetInt("TotalTiempo")));
+                        Conversor.MinutesToTime(idb.GetInt("TotalTiempo")));
                 // Rows read from the database start as None, so they are written back only after
                 // they are edited.
                 row.Tag = PayrollAction.None;
