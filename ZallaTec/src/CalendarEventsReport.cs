@@ -70,13 +70,13 @@ namespace ZallaTec
             int rowIndex = 1;
             // The header occupies row 0, so data rows start at rowIndex 1.
             this.SetHeader(excel);
-            foreach (DataRow row2 in base.DataSet.Tables[0].Rows)
+            foreach (DataRow dataRow in base.DataSet.Tables[0].Rows)
             {
                 // The employee cell joins the code and the column named "1" with " - ". Columns
                 // "2" to "6" follow, giving six values that must line up with the six headers
                 // written in SetHeader.
                 object[] values = new object[] { 
-                    string.Concat(new object[] { row2["Codigo"], " - ", row2["1"] }), row2["2"], row2["3"], row2["4"], row2["5"], row2["6"]
+                    string.Concat(new object[] { dataRow["Codigo"], " - ", dataRow["1"] }), dataRow["2"], dataRow["3"], dataRow["4"], dataRow["5"], dataRow["6"]
                  };
                 this.CreateRow(ref rowIndex, excel, 0, values);
             }
