@@ -230,7 +230,7 @@ namespace TelneBex.Punches
 						// and is trimmed in place, for every variant.
 						punches = (from punch in this.m_punches
 						where punch.DateTime >= lowerBound && punch.DateTime <= upperBound && !punch.Processed
-						select punch).ToList<NSSimplePunch>();
+						select punch).ToList();
 					}
 					// A leading exit cannot open a pair, so it is dropped before scoring.
 					if (punches.Count > 0 && punches[0].InOutState == InOutState.Exit)
@@ -691,7 +691,7 @@ namespace TelneBex.Punches
 		{
 			string[] eventIds = (from item in this.m_punches
 			where item.EventId != "0000"
-			select item.EventId).Distinct<string>().ToArray<string>();
+			select item.EventId).Distinct().ToArray();
 			for (int i = 0; i < eventIds.Length; i++)
 			{
 				string eventId;
@@ -706,7 +706,7 @@ namespace TelneBex.Punches
 				select new
 				{
 					Key = v.Key,
-					Punches = (from x in v.ToList<NSSimplePunch>()
+					Punches = (from x in v.ToList()
 					where x.EventId == eventId
 					select x)
 				};
@@ -732,7 +732,7 @@ namespace TelneBex.Punches
 		{
 			return (from punch in this.m_punches.Cast<QUAVEVIOSimplePunch>()
 			where punch.ValueDate == date
-			select punch).ToList<QUAVEVIOSimplePunch>();
+			select punch).ToList();
 		}
 		public bool ProcessPunches(string employeeId, string workdayId, DateTime date, bool applyCompensation)
 		{
@@ -848,7 +848,7 @@ namespace TelneBex.Punches
 			if (result)
 			{
 				List<QUAVEVIOSimplePunch> dayPunches = (from item in punches
-				select (QUAVEVIOSimplePunch)item).ToList<QUAVEVIOSimplePunch>();
+				select (QUAVEVIOSimplePunch)item).ToList();
 				this.m_dateFrom = date;
 				result = this.m_calendarManager.GetDayInfo(date, employee.Code, out dayInfo);
 				if (result && dayInfo.EventId == string.Empty)
@@ -2024,7 +2024,7 @@ namespace TelneBex.Punches
 			where eventPiece.Incident.CountAsWork || eventPiece.Incident.DeductsFromDutyTime
 			orderby eventPiece.StartTime
 			select eventPiece;
-			if (paidPieces.Count<NSClosureBreakdown>() > 0 && workday.JustifySessionTime)
+			if (paidPieces.Count() > 0 && workday.JustifySessionTime)
 			{
 				this.CheckSessionTimeOverflow(workday.Session1, paidPieces);
 				if (workday.HasTwoSessions)
@@ -2074,7 +2074,7 @@ namespace TelneBex.Punches
 		}
 		private void CheckSessionTimeOverflow(Session session, IEnumerable<NSClosureBreakdown> paidEvents)
 		{
-			if (!session.Workday.JustifySessionTime || paidEvents.Count<NSClosureBreakdown>() == 0)
+			if (!session.Workday.JustifySessionTime || paidEvents.Count() == 0)
 			{
 				return;
 			}
@@ -2091,8 +2091,8 @@ namespace TelneBex.Punches
 			// session start. The last piece is trimmed only when the first is "0000".
 			if (totalTime > session.SessionTotal)
 			{
-				NSClosureBreakdown firstPiece = sessionPieces.First<NSClosureBreakdown>();
-				NSClosureBreakdown lastPiece = sessionPieces.Last<NSClosureBreakdown>();
+				NSClosureBreakdown firstPiece = sessionPieces.First();
+				NSClosureBreakdown lastPiece = sessionPieces.Last();
 				if (firstPiece.Incident.Code != "0000")
 				{
 					DateTime newStart = firstPiece.StartTime.AddMinutes(totalTime - session.SessionTotal);
@@ -2324,7 +2324,7 @@ namespace TelneBex.Punches
 			// With no obligatory window in session 1, the session 1 start check is disabled from
 			// the start.
 			session1Started = curFrom == DateTime.MinValue;
-			List<NSClosureBreakdown> paidPieces = this.m_closureBreakdown.FindAll((NSClosureBreakdown x) => x.Incident.CountAsWork).ToList<NSClosureBreakdown>();
+			List<NSClosureBreakdown> paidPieces = this.m_closureBreakdown.FindAll((NSClosureBreakdown x) => x.Incident.CountAsWork).ToList();
 			for (int i = 0; i < paidPieces.Count; i++)
 			{
 				if (!result)
