@@ -405,7 +405,7 @@ namespace TelneBex.Reports
 
 
             //Load columns that are payroll
-            columnList = (from column in columns where column.Type == ReportColumnType.Payroll select column).ToList<ReportColumnInfo>();
+            columnList = (from column in columns where column.Type == ReportColumnType.Payroll select column).ToList();
             if (columnList != null && columnList.Count > 0)
                 LoadPayRollIntoSelection(ref selection, columnList);
 

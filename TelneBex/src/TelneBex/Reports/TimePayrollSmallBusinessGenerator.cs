@@ -664,7 +664,7 @@ namespace TelneBex.Reports
 
                 index++;
             }
-            return parentheses.ToArray<Pair>();
+            return parentheses.ToArray();
         }
 
         private void ReplaceColumnWithValue(string type, string code, int nVal, ref string formula)
@@ -1611,7 +1611,7 @@ namespace TelneBex.Reports
                                     }
                                     if (balance.Date != null)
                                     {
-                                         accumValue = balance.Values.First<ReportEmployeeValue>(z => z.Code == code && z.Type == col.Info.Type).Value;
+                                         accumValue = balance.Values.First(z => z.Code == code && z.Type == col.Info.Type).Value;
                                     }
                                     else
                                     {
@@ -1620,12 +1620,12 @@ namespace TelneBex.Reports
                                 }
                                 else if (employeeRow.Values.Exists(x => x.Code == code && x.Type == col.Info.Type))
                                 {
-                                    ReportEmployeeValue employeeValue = employeeRow.Values.First<ReportEmployeeValue>(x => x.Code == code && x.Type == col.Info.Type);
+                                    ReportEmployeeValue employeeValue = employeeRow.Values.First(x => x.Code == code && x.Type == col.Info.Type);
                                     accumValue = employeeValue.Value;
                                 }
                                 else if (col.Info.Type == ReportColumnType.Balance)
                                 {
-                                    ReportEmployeeBreakDown firstBalance = row.EmployeeBreakDown.FirstOrDefault<ReportEmployeeBreakDown>(x => (x.Year == year) && (x.Month == "FIRST") && x.Values.Any<ReportEmployeeValue>(y => (y.Code == code) && (y.Type == col.Info.Type)));
+                                    ReportEmployeeBreakDown firstBalance = row.EmployeeBreakDown.FirstOrDefault(x => (x.Year == year) && (x.Month == "FIRST") && x.Values.Any(y => (y.Code == code) && (y.Type == col.Info.Type)));
                                     if (firstBalance.Month == "FIRST")
                                     {
                                         ReportEmployeeValue firstValue = firstBalance.Values.Find(y => y.Code == code && y.Type == col.Info.Type);
@@ -1669,8 +1669,8 @@ namespace TelneBex.Reports
                                     case ReportColumnType.WorkedDays:
                                         if (col.Info.Value == "WKDDAYS")
                                         {
-                                            aux = Enumerable.Where<ReportEmployeeBreakDown>(row.EmployeeBreakDown, 
-                                                    x => x.DidWork && x.Week == employeeRow.Week).Count<ReportEmployeeBreakDown>().ToString();
+                                            aux = Enumerable.Where(row.EmployeeBreakDown, 
+                                                    x => x.DidWork && x.Week == employeeRow.Week).Count().ToString();
                                             standard = false;
                                         }
                                         else
@@ -1678,9 +1678,9 @@ namespace TelneBex.Reports
                                             IEnumerable<ReportEmployeeBreakDown> worksInWeek = from x in row.EmployeeBreakDown
                                                                                                where x.DidWork && x.Week == employeeRow.Week
                                                                                                select x;
-                                            if (worksInWeek.Count<ReportEmployeeBreakDown>() > 0)
+                                            if (worksInWeek.Count() > 0)
                                             {
-                                                aux = Convert.ToInt64(worksInWeek.Average<ReportEmployeeBreakDown>(
+                                                aux = Convert.ToInt64(worksInWeek.Average(
                                                                     x => x.Values.Find(
                                                                         y => y.Code == "AVGDAYS" && y.Type == ReportColumnType.WorkedDays)
                                                                         .Value.ToInt())).ToString();
@@ -1721,7 +1721,7 @@ namespace TelneBex.Reports
                                     case ReportColumnType.WorkedDays:
                                         if (col.Info.Value == "WKDDAYS")
                                         {
-                                            aux = Enumerable.Where<ReportEmployeeBreakDown>(row.EmployeeBreakDown, x => x.DidWork && x.Month == employeeRow.Month).Count<ReportEmployeeBreakDown>().ToString();
+                                            aux = Enumerable.Where(row.EmployeeBreakDown, x => x.DidWork && x.Month == employeeRow.Month).Count().ToString();
                                             standard = false;
                                         }
                                         else
@@ -1729,9 +1729,9 @@ namespace TelneBex.Reports
                                             IEnumerable<ReportEmployeeBreakDown> worksInMonth = from x in row.EmployeeBreakDown
                                                                                                 where x.DidWork && x.Month == employeeRow.Month
                                                                                                 select x;
-                                            if (worksInMonth.Count<ReportEmployeeBreakDown>() > 0)
+                                            if (worksInMonth.Count() > 0)
                                             {
-                                                aux = Convert.ToInt64(worksInMonth.Average<ReportEmployeeBreakDown>(
+                                                aux = Convert.ToInt64(worksInMonth.Average(
                                                                         x => x.Values.Find(
                                                                             y => y.Code == "AVGDAYS" && y.Type == ReportColumnType.WorkedDays)
                                                                             .Value.ToInt())).ToString();
@@ -1770,7 +1770,7 @@ namespace TelneBex.Reports
                                 case ReportColumnType.WorkedDays:
                                     if (col.Info.Value == "WKDDAYS")
                                     {
-                                        aux = Enumerable.Where<ReportEmployeeBreakDown>(row.EmployeeBreakDown, x => x.DidWork).Count<ReportEmployeeBreakDown>().ToString();
+                                        aux = Enumerable.Where(row.EmployeeBreakDown, x => x.DidWork).Count().ToString();
                                         standard2 = false;
                                     }
                                     else
@@ -1778,9 +1778,9 @@ namespace TelneBex.Reports
                                         IEnumerable<ReportEmployeeBreakDown> worksInMonth = from x in row.EmployeeBreakDown
                                                                                             where x.DidWork
                                                                                             select x;
-                                        if (worksInMonth.Count<ReportEmployeeBreakDown>() > 0)
+                                        if (worksInMonth.Count() > 0)
                                         {
-                                            aux = Convert.ToInt64(worksInMonth.Average<ReportEmployeeBreakDown>(
+                                            aux = Convert.ToInt64(worksInMonth.Average(
                                                                        x => x.Values.Find(
                                                                            y => y.Code == "AVGDAYS" && y.Type == ReportColumnType.WorkedDays)
                                                                            .Value.ToInt())).ToString();
