@@ -77,28 +77,28 @@ namespace TelneBex.Reports
                 m_reportId = DateTime.Now.Ticks.ToString();
             }
 
-            BD.IDB m_database = BD.IDB.Create();
-            bSuccess = SaveGeneralReportData(m_database, bAdd);
+            BD.IDB database = BD.IDB.Create();
+            bSuccess = SaveGeneralReportData(database, bAdd);
 
             if (bSuccess)
             {
-                bSuccess = SaveFilters(m_database, bAdd);
+                bSuccess = SaveFilters(database, bAdd);
             }
 
             if (bSuccess)
             {
-                bSuccess = SaveColumns(m_database, bAdd);
+                bSuccess = SaveColumns(database, bAdd);
             }
 
             // The transaction is committed only if the general data, filters and columns all
             // saved. Any failure rolls all three back.
             if (bSuccess)
             {
-                m_database.CommitTransaction();
+                database.CommitTransaction();
             }
             else
             {
-                m_database.RollbackTransaction();
+                database.RollbackTransaction();
                 if (bAdd)
                 {
                     m_reportId = null;
@@ -322,28 +322,28 @@ namespace TelneBex.Reports
 
         protected override List<ReportEmployee> GetInitialEmployeeSelection()
         {
-            BD.IDB m_database = BD.IDB.Create();
+            BD.IDB database = BD.IDB.Create();
 
             List<ReportEmployee> tempEmployeeSelection = new List<ReportEmployee>();
 
             string szQuery = GetQueryEmployeesFromClosure();
-            m_database.Query(szQuery);
+            database.Query(szQuery);
 
-            while (m_database.Read())
+            while (database.Read())
             {
                 ReportEmployee employee = new ReportEmployee();
-                employee.Surname = m_database.GetString("Apellidos");
-                employee.Name = m_database.GetString("Nombre");
-                employee.EmployeeId = m_database.GetString("IdEmpleado");
-                employee.NIF = m_database.GetString("NIF");
+                employee.Surname = database.GetString("Apellidos");
+                employee.Name = database.GetString("Nombre");
+                employee.EmployeeId = database.GetString("IdEmpleado");
+                employee.NIF = database.GetString("NIF");
                 employee.EmployeeBreakDown = new List<ReportEmployeeBreakDown>();
 
                 tempEmployeeSelection.Add(employee);
             }
 
-            m_database.CloseReader();
+            database.CloseReader();
 
-            if (m_database.HasErrors)
+            if (database.HasErrors)
             {
                 throw new DatabaseConnectionErrorException(BD.IDB.Err.Description);
             }
@@ -459,7 +459,7 @@ namespace TelneBex.Reports
 
             aux = (from column in columns
                    where column.Type == ReportColumnType.Accruals
-                   select column).ToList<ReportColumnInfo>();
+                   select column).ToList();
 
             if (aux != null && aux.Count > 0)
             {
@@ -468,7 +468,7 @@ namespace TelneBex.Reports
 
             aux = (from column in columns
                    where column.Type == ReportColumnType.Balance
-                   select column).ToList<ReportColumnInfo>();
+                   select column).ToList();
 
             if (aux != null && aux.Count > 0)
             {
@@ -477,7 +477,7 @@ namespace TelneBex.Reports
 
             aux = (from column in columns
                    where column.Type == ReportColumnType.Payroll
-                   select column).ToList<ReportColumnInfo>();
+                   select column).ToList();
 
             if (aux != null && aux.Count > 0)
             {
@@ -486,14 +486,14 @@ namespace TelneBex.Reports
 
             aux = (from column in columns
                    where column.Type == ReportColumnType.StandardHours
-                   select column).ToList<ReportColumnInfo>();
+                   select column).ToList();
 
             bool includeStandardHours = (aux != null && aux.Count > 0);
 
 
             aux = (from column in columns
                    where column.Type == ReportColumnType.TotalAttendance
-                   select column).ToList<ReportColumnInfo>();
+                   select column).ToList();
 
             bool includeAttendance = (aux != null && aux.Count > 0);
 
@@ -504,7 +504,7 @@ namespace TelneBex.Reports
 
             aux = (from column in columns
                    where column.Type == ReportColumnType.WeeklyBreak
-                   select column).ToList<ReportColumnInfo>();
+                   select column).ToList();
 
             if (aux != null && aux.Count > 0)
             {
@@ -513,7 +513,7 @@ namespace TelneBex.Reports
 
             aux = (from column in columns
                    where column.Type == ReportColumnType.DailyBreak
-                   select column).ToList<ReportColumnInfo>();
+                   select column).ToList();
 
             if (aux != null && aux.Count > 0)
             {
@@ -615,17 +615,17 @@ namespace TelneBex.Reports
                 "INNER JOIN CIERRE{0} b ON a.Codigo=b.Incidencia " +
                 "WHERE IdEmpleado='{1}' AND Fecha='{2}'", m_companyId, EscapeSql(employeeId), EscapeSql(date));
 
-            BD.IDB m_database = BD.IDB.Create();
-            m_database.Query(query);
+            BD.IDB database = BD.IDB.Create();
+            database.Query(query);
 
-            if (m_database.Read())
+            if (database.Read())
             {
-                result = m_database.GetString("EntradaTeorica1").ToTimeSpan();
+                result = database.GetString("EntradaTeorica1").ToTimeSpan();
             }
 
-            m_database.CloseReader();
+            database.CloseReader();
 
-            if (m_database.HasErrors)
+            if (database.HasErrors)
             {
                 throw new DB.Exceptions.DatabaseConnectionErrorException(BD.IDB.Err.Description);
             }
@@ -640,15 +640,15 @@ namespace TelneBex.Reports
 
             query = string.Format("SELECT TipoDia FROM CIERRE{0} WHERE Fecha='{1}' AND IdEmpleado='{2}'", m_companyId, EscapeSql(date), EscapeSql(employeeID));
 
-            BD.IDB m_database = BD.IDB.Create(query);
-            if (m_database.Read())
+            BD.IDB database = BD.IDB.Create(query);
+            if (database.Read())
             {
-                result = m_database.GetString("TipoDia") == "D";
+                result = database.GetString("TipoDia") == "D";
             }
 
-            m_database.CloseReader();
+            database.CloseReader();
 
-            if (m_database.HasErrors)
+            if (database.HasErrors)
             {
                 throw new DB.Exceptions.DatabaseConnectionErrorException(BD.IDB.Err.Description);
             }
@@ -667,23 +667,23 @@ namespace TelneBex.Reports
         private IEnumerable<DateTime> GetAllDayPunches(string employeeID, string date)
         {
             string query;
-            BD.IDB m_database;
+            BD.IDB database;
             List<DateTime> result = new List<DateTime>();
 
             query = string.Format("SELECT * FROM FICHAJES{0} WHERE FechaValor='{1}' AND IdEmpleado='{2}' ORDER BY Fecha, Hora", m_companyId, EscapeSql(date), EscapeSql(employeeID));
-            m_database = BD.IDB.Create(query);
+            database = BD.IDB.Create(query);
 
-            while (m_database.Read())
+            while (database.Read())
             {
-                DateTime temp = m_database.GetString("Fecha").ToDate();
-                temp = temp.Add(m_database.GetString("Hora").ToTimeSpan());
+                DateTime temp = database.GetString("Fecha").ToDate();
+                temp = temp.Add(database.GetString("Hora").ToTimeSpan());
 
                 result.Add(temp);
             }
 
-            m_database.CloseReader();
+            database.CloseReader();
 
-            if (m_database.HasErrors)
+            if (database.HasErrors)
             {
                 throw new DB.Exceptions.DatabaseConnectionErrorException(BD.IDB.Err.Description);
             }
@@ -702,10 +702,10 @@ namespace TelneBex.Reports
                     query = string.Format("SELECT COUNT(*) as Cuenta FROM CIERRE{0} WHERE Tipodia='D' AND Fecha='{1}' AND IdEmpleado='{2}'",
                         m_companyId, EscapeSql(record.Date), EscapeSql(employee.EmployeeId));
 
-                    BD.IDB m_database = BD.IDB.Create(query);
-                    if (m_database.Read())
+                    BD.IDB database = BD.IDB.Create(query);
+                    if (database.Read())
                     {
-                        int count = m_database.GetInt("Cuenta");
+                        int count = database.GetInt("Cuenta");
 
                         // A closure day of type 'D' counts as a full day of rest, 1440 minutes.
                         if (count > 0)
@@ -725,13 +725,13 @@ namespace TelneBex.Reports
                             if (type == Utils.DayType.NonWorking || type == Utils.DayType.NonWorkingWeek)
                             {
                                 query = string.Format("SELECT SUM(Total)as Total FROM CIERRE{0} WHERE Fecha='{1}' AND IdEmpleado='{2}' GROUP BY Fecha, IdEmpleado", m_companyId, EscapeSql(record.Date), EscapeSql(employee.EmployeeId));
-                                BD.IDB m_database2 = BD.IDB.Create(query);
+                                BD.IDB totalDatabase = BD.IDB.Create(query);
 
-                                if (m_database2.Read())
+                                if (totalDatabase.Read())
                                 {
                                     foreach (ReportColumnInfo columnAux in aux)
                                     {
-                                        record.Add(new ReportEmployeeValue(columnAux.Type, "WEEKBREAK", ((24 * 60) - m_database2.GetInt("total")).ToString()));
+                                        record.Add(new ReportEmployeeValue(columnAux.Type, "WEEKBREAK", ((24 * 60) - totalDatabase.GetInt("total")).ToString()));
                                     }
 
                                 }
@@ -744,9 +744,9 @@ namespace TelneBex.Reports
 
                                 }
 
-                                m_database2.CloseReader();
+                                totalDatabase.CloseReader();
 
-                                if (m_database2.HasErrors)
+                                if (totalDatabase.HasErrors)
                                 {
                                     throw new DB.Exceptions.DatabaseConnectionErrorException(BD.IDB.Err.Description);
                                 }
@@ -754,9 +754,9 @@ namespace TelneBex.Reports
                         }
                     }
 
-                    m_database.CloseReader();
+                    database.CloseReader();
 
-                    if (m_database.HasErrors)
+                    if (database.HasErrors)
                     {
                         throw new DB.Exceptions.DatabaseConnectionErrorException(BD.IDB.Err.Description);
                     }
@@ -807,22 +807,22 @@ namespace TelneBex.Reports
 
         private void LoadAccrualsIntoSelection(ref List<ReportEmployee> selection, List<ReportColumnInfo> columns)
         {
-            BD.IDB m_database = BD.IDB.Create();
+            BD.IDB database = BD.IDB.Create();
 
             string szQuery;
             ReportEmployee auxEmployee;
 
             szQuery = GetQueryAccrualSelection(columns, selection);
-            m_database.Query(szQuery);
+            database.Query(szQuery);
 
-            while (m_database.Read())
+            while (database.Read())
             {
                 try
                 {
-                    auxEmployee = selection.Find(x => x.EmployeeId == m_database.GetString("IdEmpleado"));
-                    auxEmployee.Add(m_database.GetString("Fecha"), m_database.GetInt("Semana").ToString(),
-                        m_database.GetInt("Mes").ToString().PadLeft(2, '0'), m_database.GetInt("Anho").ToString(),
-                        ReportColumnType.Accruals, m_database.GetString("IdAcumulador"), m_database.GetInt("Tiempo").ToString());
+                    auxEmployee = selection.Find(x => x.EmployeeId == database.GetString("IdEmpleado"));
+                    auxEmployee.Add(database.GetString("Fecha"), database.GetInt("Semana").ToString(),
+                        database.GetInt("Mes").ToString().PadLeft(2, '0'), database.GetInt("Anho").ToString(),
+                        ReportColumnType.Accruals, database.GetString("IdAcumulador"), database.GetInt("Tiempo").ToString());
                 }
                 catch (ArgumentNullException)
                 {
@@ -830,12 +830,12 @@ namespace TelneBex.Reports
                 }
             }
 
-            m_database.CloseReader();
+            database.CloseReader();
         }
 
         private void LoadBalancesIntoSelection(ref List<ReportEmployee> selection, List<ReportColumnInfo> columns)
         {
-            BD.IDB m_database = BD.IDB.Create();
+            BD.IDB database = BD.IDB.Create();
             string szQuery;
             List<AccrualBalance> allowedBalance, allowedCopy;
             AccrualBalance auxBalance;
@@ -851,26 +851,26 @@ namespace TelneBex.Reports
                 allowedCopy = new List<AccrualBalance>(allowedBalance);
 
                 szQuery = GetQueryAccrualSelection(columns, selection);
-                m_database.Query(szQuery);
+                database.Query(szQuery);
 
-                while (m_database.Read())
+                while (database.Read())
                 {
                     try
                     {
-                        auxEmployee = selection.Find(x => x.EmployeeId == m_database.GetString("IdEmpleado"));
+                        auxEmployee = selection.Find(x => x.EmployeeId == database.GetString("IdEmpleado"));
 
-                        auxBalance = allowedCopy.Find(x => x.AccrualId == m_database.GetString("IdAcumulador") && x.EmployeeId == auxEmployee.EmployeeId);
+                        auxBalance = allowedCopy.Find(x => x.AccrualId == database.GetString("IdAcumulador") && x.EmployeeId == auxEmployee.EmployeeId);
 
                         switch (auxBalance.Period)
                         {
                             case Period.Week:
-                                auxIndex = m_database.GetInt("Semana");
+                                auxIndex = database.GetInt("Semana");
                                 break;
                             case Period.Month:
-                                auxIndex = m_database.GetInt("Mes");
+                                auxIndex = database.GetInt("Mes");
                                 break;
                             case Period.Year:
-                                auxIndex = m_database.GetInt("Anho");
+                                auxIndex = database.GetInt("Anho");
                                 break;
                             default:
                                 auxIndex = 0;
@@ -881,23 +881,23 @@ namespace TelneBex.Reports
                         // (week, month or year number) changes. Otherwise it keeps subtracting
                         // from the running copy. With 600 allowed and rows of 120 and 60 in one
                         // period, the shown balances are 480 then 420.
-                        string markerKey = auxEmployee.EmployeeId + ";" + m_database.GetString("IdAcumulador");
+                        string markerKey = auxEmployee.EmployeeId + ";" + database.GetString("IdAcumulador");
                         periodMarkers.TryGetValue(markerKey, out auxVal);
                         if (auxIndex != auxVal)
                         {
-                            auxBalance = allowedBalance.Find(x => x.AccrualId == m_database.GetString("IdAcumulador") && x.EmployeeId == auxEmployee.EmployeeId);
+                            auxBalance = allowedBalance.Find(x => x.AccrualId == database.GetString("IdAcumulador") && x.EmployeeId == auxEmployee.EmployeeId);
                             auxVal = auxIndex;
                             periodMarkers[markerKey] = auxIndex;
                         }
 
-                        auxBalance.AllowedTime -= m_database.GetInt("Tiempo");
+                        auxBalance.AllowedTime -= database.GetInt("Tiempo");
 
-                        auxBalance.EmployeeId = m_database.GetString("IdEmpleado");
-                        auxBalance.AccrualId = m_database.GetString("IdAcumulador");
+                        auxBalance.EmployeeId = database.GetString("IdEmpleado");
+                        auxBalance.AccrualId = database.GetString("IdAcumulador");
 
                         // The running copy is written back after each row, so the next row for the
                         // same employee and accrual subtracts from the updated balance.
-                        auxIndex = allowedCopy.FindIndex(x => x.AccrualId == m_database.GetString("IdAcumulador") && x.EmployeeId == auxEmployee.EmployeeId);
+                        auxIndex = allowedCopy.FindIndex(x => x.AccrualId == database.GetString("IdAcumulador") && x.EmployeeId == auxEmployee.EmployeeId);
 
                         if (auxIndex != -1)
                         {
@@ -908,9 +908,9 @@ namespace TelneBex.Reports
                             allowedCopy.Add(auxBalance);
                         }
 
-                        auxEmployee.Add(m_database.GetString("Fecha"), m_database.GetInt("Semana").ToString(),
-                        m_database.GetInt("Mes").ToString().PadLeft(2, '0'), m_database.GetInt("Anho").ToString(),
-                            ReportColumnType.Balance, m_database.GetString("IdAcumulador"), auxBalance.AllowedTime.ToString());
+                        auxEmployee.Add(database.GetString("Fecha"), database.GetInt("Semana").ToString(),
+                        database.GetInt("Mes").ToString().PadLeft(2, '0'), database.GetInt("Anho").ToString(),
+                            ReportColumnType.Balance, database.GetString("IdAcumulador"), auxBalance.AllowedTime.ToString());
 
                     }
 
@@ -920,7 +920,7 @@ namespace TelneBex.Reports
                     }
                 }
 
-                m_database.CloseReader();
+                database.CloseReader();
 
             }
         }
@@ -1128,22 +1128,22 @@ namespace TelneBex.Reports
 
         private void LoadPayRollIntoSelection(ref List<ReportEmployee> selection, List<ReportColumnInfo> columns)
         {
-            BD.IDB m_database = BD.IDB.Create();
+            BD.IDB database = BD.IDB.Create();
 
             string szQuery;
             ReportEmployee auxEmployee;
 
             szQuery = GetQueryPayrollSelection(columns, selection);
-            m_database.Query(szQuery);
+            database.Query(szQuery);
 
-            while (m_database.Read())
+            while (database.Read())
             {
                 try
                 {
-                    auxEmployee = selection.Find(x => x.EmployeeId == m_database.GetString("IdEmpleado"));
-                    auxEmployee.Add(m_database.GetString("Fecha"), m_database.GetInt("Semana").ToString(),
-                        m_database.GetInt("Mes").ToString().PadLeft(2, '0'), m_database.GetInt("Anho").ToString(), ReportColumnType.Payroll,
-                        m_database.GetString("IdCosteConcepto"), m_database.GetInt("Tiempo").ToString());
+                    auxEmployee = selection.Find(x => x.EmployeeId == database.GetString("IdEmpleado"));
+                    auxEmployee.Add(database.GetString("Fecha"), database.GetInt("Semana").ToString(),
+                        database.GetInt("Mes").ToString().PadLeft(2, '0'), database.GetInt("Anho").ToString(), ReportColumnType.Payroll,
+                        database.GetString("IdCosteConcepto"), database.GetInt("Tiempo").ToString());
                 }
                 catch (ArgumentNullException)
                 {
@@ -1151,14 +1151,14 @@ namespace TelneBex.Reports
                 }
             }
 
-            m_database.CloseReader();
+            database.CloseReader();
         }
 
         private void LoadClosureInfo(ref List<ReportEmployee> selection, bool includeAttendance, bool includeStandardHours)
         {
             CalendarManager manager = new CalendarManager(m_companyId);
 
-            BD.IDB m_database = BD.IDB.Create();
+            BD.IDB database = BD.IDB.Create();
             string szQuery;
             ReportEmployee auxEmployee;
             string[] punches;
@@ -1166,21 +1166,21 @@ namespace TelneBex.Reports
             TimeSpan startNight, endNight;
 
             szQuery = GetQueryClosure(selection);
-            m_database.Query(szQuery);
+            database.Query(szQuery);
 
-            while (m_database.Read())
+            while (database.Read())
             {
                 try
                 {
-                    auxEmployee = selection.Find(x => x.EmployeeId == m_database.GetString("IdEmpleado"));
+                    auxEmployee = selection.Find(x => x.EmployeeId == database.GetString("IdEmpleado"));
 
                     // Each typed Add below creates the day record as a side effect. A record
                     // without values is added only when neither standard hours nor attendance will
                     // add one, so every closure day still gets a row.
                     if (!includeStandardHours && !includeAttendance)
                     {
-                        auxEmployee.Add(m_database.GetString("Fecha"), m_database.GetInt("Semana").ToString(),
-                            m_database.GetInt("Mes").ToString().PadLeft(2, '0'), m_database.GetInt("Anho").ToString());
+                        auxEmployee.Add(database.GetString("Fecha"), database.GetInt("Semana").ToString(),
+                            database.GetInt("Mes").ToString().PadLeft(2, '0'), database.GetInt("Anho").ToString());
                     }
 
 
@@ -1188,22 +1188,22 @@ namespace TelneBex.Reports
                     // it keeps the last slot free. An odd count then blanks the next slot.
                     punches = new string[3];
                     totalAttendance = 0;
-                    GetDayPunches(m_database.GetString("IdEmpleado"), m_database.GetString("Fecha"), ref punches, ref totalAttendance);
+                    GetDayPunches(database.GetString("IdEmpleado"), database.GetString("Fecha"), ref punches, ref totalAttendance);
 
                     // Only days that have at least one punch get the fixed TOTAL of 480 minutes (8
                     // * 60). HOLIDAY, also 480, is added only when the calendar marks the day
                     // NonWorking, not NonWorkingWeek.
                     if (punches[0] != null)
                     {
-                        auxEmployee.Add(m_database.GetString("Fecha"), m_database.GetInt("Semana").ToString(),
-                            m_database.GetInt("Mes").ToString().PadLeft(2, '0'), m_database.GetInt("Anho").ToString(),
+                        auxEmployee.Add(database.GetString("Fecha"), database.GetInt("Semana").ToString(),
+                            database.GetInt("Mes").ToString().PadLeft(2, '0'), database.GetInt("Anho").ToString(),
                             ReportColumnType.Accruals, "TOTAL", (8 * 60).ToString());
 
-                        if (manager.IsWorkingDay(m_database.GetString("IdEmpleado"), m_database.GetString("Fecha")) == Utils.DayType.NonWorking)
+                        if (manager.IsWorkingDay(database.GetString("IdEmpleado"), database.GetString("Fecha")) == Utils.DayType.NonWorking)
                         {
 
-                            auxEmployee.Add(m_database.GetString("Fecha"), m_database.GetInt("Semana").ToString(),
-                            m_database.GetInt("Mes").ToString().PadLeft(2, '0'), m_database.GetInt("Anho").ToString(),
+                            auxEmployee.Add(database.GetString("Fecha"), database.GetInt("Semana").ToString(),
+                            database.GetInt("Mes").ToString().PadLeft(2, '0'), database.GetInt("Anho").ToString(),
                             ReportColumnType.Accruals, "HOLIDAY", (8 * 60).ToString());
                         }
 
@@ -1235,8 +1235,8 @@ namespace TelneBex.Reports
                         // ends before the night window adds no NIGHT value.
                         if (endNight > new TimeSpan(22, 00, 00))
                         {
-                            auxEmployee.Add(m_database.GetString("Fecha"), m_database.GetInt("Semana").ToString(),
-                            m_database.GetInt("Mes").ToString().PadLeft(2, '0'), m_database.GetInt("Anho").ToString(),
+                            auxEmployee.Add(database.GetString("Fecha"), database.GetInt("Semana").ToString(),
+                            database.GetInt("Mes").ToString().PadLeft(2, '0'), database.GetInt("Anho").ToString(),
                             ReportColumnType.Accruals, "NIGHT", ((endNight - startNight).TotalMinutes).ToString());
                         }
 
@@ -1245,16 +1245,16 @@ namespace TelneBex.Reports
 
                     if (includeStandardHours)
                     {
-                        auxEmployee.Add(m_database.GetString("Fecha"), m_database.GetInt("Semana").ToString(),
-                            m_database.GetInt("Mes").ToString().PadLeft(2, '0'), m_database.GetInt("Anho").ToString(),
-                            ReportColumnType.StandardHours, "STDHOURS", m_database.GetInt("Tiempo").ToString());
+                        auxEmployee.Add(database.GetString("Fecha"), database.GetInt("Semana").ToString(),
+                            database.GetInt("Mes").ToString().PadLeft(2, '0'), database.GetInt("Anho").ToString(),
+                            ReportColumnType.StandardHours, "STDHOURS", database.GetInt("Tiempo").ToString());
                     }
 
                     if (includeAttendance)
                     {
-                        auxEmployee.Add(m_database.GetString("Fecha"), m_database.GetInt("Semana").ToString(),
-                            m_database.GetInt("Mes").ToString().PadLeft(2, '0'), m_database.GetInt("Anho").ToString(),
-                            ReportColumnType.TotalAttendance, "TATTENDANCETOTAL", m_database.GetInt("Total").ToString());
+                        auxEmployee.Add(database.GetString("Fecha"), database.GetInt("Semana").ToString(),
+                            database.GetInt("Mes").ToString().PadLeft(2, '0'), database.GetInt("Anho").ToString(),
+                            ReportColumnType.TotalAttendance, "TATTENDANCETOTAL", database.GetInt("Total").ToString());
                     }
                 }
                 catch (ArgumentNullException)
@@ -1262,9 +1262,9 @@ namespace TelneBex.Reports
                 }
             }
 
-            m_database.CloseReader();
+            database.CloseReader();
 
-            if (m_database.HasErrors)
+            if (database.HasErrors)
             {
                 throw new DB.Exceptions.DatabaseConnectionErrorException(BD.IDB.Err.Description);
             }
@@ -1329,22 +1329,22 @@ namespace TelneBex.Reports
             string szQuery;
             List<PayrollValue> result;
             PayrollValue value;
-            BD.IDB m_database = BD.IDB.Create();
+            BD.IDB database = BD.IDB.Create();
 
             szQuery = GetQueryPayrollValues(columns, employees);
             result = new List<PayrollValue>();
 
-            m_database.Query(szQuery);
-            while (m_database.Read())
+            database.Query(szQuery);
+            while (database.Read())
             {
                 value = new PayrollValue();
                 value.Type = ReportColumnType.Payroll;
-                value.Value = m_database.GetDecimal("Total");
-                value.EmployeeId = m_database.GetString("IdEmpleado");
+                value.Value = database.GetDecimal("Total");
+                value.EmployeeId = database.GetString("IdEmpleado");
 
                 result.Add(value);
             }
-            m_database.CloseReader();
+            database.CloseReader();
 
             return result;
 
