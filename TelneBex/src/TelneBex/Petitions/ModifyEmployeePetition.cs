@@ -573,13 +573,13 @@ namespace TelneBex.Petitions
 
         public override bool SavePetition()
         {
-            IDB m_transaction = IDB.Create();
+            IDB transaction = IDB.Create();
 
             bool success;
             string petitionId = GetPetitionId();
 
             // Main petition.
-            success = m_transaction.TransactionSave("PETICIONES[c]",
+            success = transaction.TransactionSave("PETICIONES[c]",
                                                     new string[] { "IdPeticion", "Fecha", "Hora", "IdUsuario", "Familia", "Estado", "Clave" },
                                                     new string[] { petitionId, Conversor.DateToString(System.DateTime.Now),
                                                         Conversor.TimeToString(System.DateTime.Now.TimeOfDay, true), 
@@ -589,7 +589,7 @@ namespace TelneBex.Petitions
             // Each line.
             for (int i = 0; success && i < OldField.Count; i++)
             {
-                success = m_transaction.TransactionSave("PETICIONES_LINEAS[c]",
+                success = transaction.TransactionSave("PETICIONES_LINEAS[c]",
                     new string[] { "IdPeticion", "Subfamilia", "Estado", "Valor", "Accion" },
                     new string[] { petitionId, 
                                     ((int)PetitionType.EmployeeModification).ToString(), 
@@ -599,8 +599,8 @@ namespace TelneBex.Petitions
             }
 
             // Commit.
-            if (success) { success = m_transaction.CommitTransaction(); }
-            if (!success) { m_transaction.RollbackTransaction(); }
+            if (success) { success = transaction.CommitTransaction(); }
+            if (!success) { transaction.RollbackTransaction(); }
 
             return success;
         }
