@@ -791,7 +791,7 @@ namespace NorreTra.Form
 		#region Eventos de la vista
 		private void m_rbOriginalCompany_CheckedChanged(object sender, EventArgs e)
 		{
-			bool error = false;
+			bool overwriteDeclined = false;
 
 			m_companyDestinationCode = m_rbOriginalCompany.Checked ? GetSelectionCompany() : GetCompanyOfDestination();
 			// With the original-company option, the code to restore into starts as the source
@@ -803,11 +803,11 @@ namespace NorreTra.Form
 			{
 				if (m_manager.LoadCompanies().Contains(m_companyDestinationCode))
 				{
-					error = MessageBox.Show(BackupTexts.OverrideCompanyQuestion, BackupTexts.Override,
+					overwriteDeclined = MessageBox.Show(BackupTexts.OverrideCompanyQuestion, BackupTexts.Override,
 					   MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No;
 				}
 
-				if (error)
+				if (overwriteDeclined)
 				{
 					m_companyDestinationCode = frmNewCompanyCode.Open(m_manager, m_companyDestinationCode);
 				}
