@@ -390,12 +390,12 @@ namespace DrasaNix
 					// Left rotates 270 degrees about the bottom-left corner so text reads bottom
 					// to top. Right rotates 90 degrees about the top-right corner so it reads top
 					// to bottom.
-					e.Graphics.TranslateTransform(0f, (float)this.Height);
+					e.Graphics.TranslateTransform(0f, this.Height);
 					e.Graphics.RotateTransform(270f);
 				}
 				else if (_headerPosition == Enums.HeaderPosition.Right)
 				{
-					e.Graphics.TranslateTransform((float)this.Width, 0f);
+					e.Graphics.TranslateTransform(this.Width, 0f);
 					e.Graphics.RotateTransform(90f);
 				}
 				e.Graphics.FillRegion(Graphics.GetGradientBrush(header, style.Header), region);
