@@ -329,32 +329,32 @@ namespace TelneBex.Punches
 			// A positive span means the punch came before session start, a negative one means
 			// after. Only an exact match yields 100. Every other case divides 100 by roughly 60 to
 			// 100.
-			TimeSpan timeSpan = firstSessStart - checkDT;
+			TimeSpan timeBeforeStart = firstSessStart - checkDT;
 			double result = 0.0;
-			if ((int)timeSpan.TotalSeconds > 0)
+			if ((int)timeBeforeStart.TotalSeconds > 0)
 			{
 				// Example: 900 s early gives Scale = 70 + 900 / 1440 * 10 = 76.25, so the weight
 				// is about 1.31.
-				if ((int)timeSpan.TotalSeconds <= m_nEarlyLimit)
+				if ((int)timeBeforeStart.TotalSeconds <= m_nEarlyLimit)
 				{
-					result = 100.0 / this.Scale(Math.Abs(timeSpan.TotalSeconds), 70, 80);
+					result = 100.0 / this.Scale(Math.Abs(timeBeforeStart.TotalSeconds), 70, 80);
 				}
 				else
 				{
-					result = 100.0 / this.Scale(timeSpan.TotalSeconds, 70, 90);
+					result = 100.0 / this.Scale(timeBeforeStart.TotalSeconds, 70, 90);
 				}
 			}
-			else if ((int)timeSpan.TotalSeconds == 0)
+			else if ((int)timeBeforeStart.TotalSeconds == 0)
 			{
 				result = 100.0;
 			}
-			else if (Math.Abs((int)timeSpan.TotalSeconds) <= m_nLateLimit)
+			else if (Math.Abs((int)timeBeforeStart.TotalSeconds) <= m_nLateLimit)
 			{
-				result = 100.0 / this.Scale(timeSpan.TotalSeconds, 70, 60);
+				result = 100.0 / this.Scale(timeBeforeStart.TotalSeconds, 70, 60);
 			}
 			else
 			{
-				result = 100.0 / this.Scale(timeSpan.TotalSeconds, 100, 80);
+				result = 100.0 / this.Scale(timeBeforeStart.TotalSeconds, 100, 80);
 			}
 			return result;
 		}
