@@ -554,8 +554,8 @@ namespace TelneBex.Reports
             // is "0".
             if (!IsNonWorkingDay(employee.EmployeeId, date) && punches.Count() > 1)
             {
-                DateTime dateTime = date.ToDate().AddDays(1);
-                DateTime tomorrowPunch = GetTomorrowPunch(employee.EmployeeId, dateTime.ToDatabaseString()) ;
+                DateTime tomorrow = date.ToDate().AddDays(1);
+                DateTime tomorrowPunch = GetTomorrowPunch(employee.EmployeeId, tomorrow.ToDatabaseString()) ;
                 DateTime todayPunch = punches.ElementAt(punches.Count() - 1);
 
                 // Minutes from today's last punch to tomorrow's first punch, or to tomorrow's
@@ -675,10 +675,10 @@ namespace TelneBex.Reports
 
             while (database.Read())
             {
-                DateTime temp = database.GetString("Fecha").ToDate();
-                temp = temp.Add(database.GetString("Hora").ToTimeSpan());
+                DateTime punchTime = database.GetString("Fecha").ToDate();
+                punchTime = punchTime.Add(database.GetString("Hora").ToTimeSpan());
 
-                result.Add(temp);
+                result.Add(punchTime);
             }
 
             database.CloseReader();
