@@ -25,8 +25,8 @@ namespace TelneBex.Reports
 
 		#region Constructor
 
-			public AccessBreakdown(string m_companyId, string reportId, string ownerId)
-				: base(m_companyId, reportId,ownerId)
+			public AccessBreakdown(string companyId, string reportId, string ownerId)
+				: base(companyId, reportId,ownerId)
 			{
 				m_reportType = NorreTra.Reports.EnumReports.AccessBreakdown;
 			}

@@ -26,8 +26,8 @@ namespace TelneBex.Reports
             get { return 5; }
         }
 
-        public AccessPunches(string m_companyId, string reportId, string ownerId)
-            : base(m_companyId, reportId, ownerId)
+        public AccessPunches(string companyId, string reportId, string ownerId)
+            : base(companyId, reportId, ownerId)
         {
             m_reportType = EnumReports.AccessPunches;
         }

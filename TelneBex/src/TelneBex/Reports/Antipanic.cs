@@ -26,7 +26,7 @@ namespace TelneBex.Reports
         /// <param name="m_companyId">Company id.</param>
         /// <param name="reportId">Report id.</param>
         /// <param name="ownerId">User id of report owner.</param>
-        public Antipanic(string m_companyId, string reportId, string ownerId) : base(m_companyId,reportId,ownerId)
+        public Antipanic(string companyId, string reportId, string ownerId) : base(companyId,reportId,ownerId)
         {
             m_reportType = EnumReports.Antipanic;
             m_title = Reporte.AntipanicReport;

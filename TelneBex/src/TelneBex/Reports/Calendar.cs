@@ -57,8 +57,8 @@ namespace TelneBex.Reports
         /// <param name="m_companyId">Cadena que contiene el código de la empresa a la cual pertenecen los informes.</param>
         /// <param name="reportId">Identificador del informe.</param>
         /// <param name="ownerId">Identificador del propietario (normalmente usuario).</param>
-        public Calendar(string m_companyId, string reportId, string ownerId)
-            : base(m_companyId, reportId, ownerId)
+        public Calendar(string companyId, string reportId, string ownerId)
+            : base(companyId, reportId, ownerId)
         {
             m_reportType = NorreTra.Reports.EnumReports.CALENDAR;
         }

@@ -15,8 +15,8 @@ namespace TelneBex.Reports
             get { return 6; }
         }
 
-        public GeneralLog(string m_companyId, string reportId, string ownerId)
-            : base(m_companyId, reportId, ownerId)
+        public GeneralLog(string companyId, string reportId, string ownerId)
+            : base(companyId, reportId, ownerId)
         {
             m_reportType = EnumReports.GeneralLog;
         }
