@@ -21,47 +21,47 @@ namespace ZallaTec {
       privileges.EmployeeCode = groupConfig?[group, "employee", "Valor"]?.ToString() ?? string.Empty;
       // Privilege levels are stored as integers and mapped onto AccessPrivilege. A missing value
       // goes through ToInt on an empty string.
-      privileges.EmployeesPrivilege = ((string)groupConfig?[group, "empl_priv", "Valor"]?.ToString() ?? string.Empty).ToInt().ParseEnum<AccessPrivilege>();
-      privileges.CanSeeEmployeesAll = ((string)groupConfig?[group, "empl_acc_all", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
-      privileges.CanSeeEmployeesDepartment = ((string)groupConfig?[group, "empl_acc_department", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
-      privileges.CanSeeEmployeesCenter = ((string)groupConfig?[group, "empl_acc_center", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
-      privileges.CanSeeEmployeesInCharge = ((string)groupConfig?[group, "empl_acc_supervisor", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
-      privileges.CanSeeEmployeeData = ((string)groupConfig?[group, "employee_data", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
-      privileges.CanSeeEmployeeProfile = ((string)groupConfig?[group, "employee_profile", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
-      privileges.CanSeeEmployeeCalendar = ((string)groupConfig?[group, "employee_calendar", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
-      privileges.CanSeeEmployeeDutyTime = ((string)groupConfig?[group, "employee_duty_time", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
-      privileges.CanSeeEmployeeHiringsDismissals = ((string)groupConfig?[group, "employee_hiring_dismissals", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
-      privileges.CanSeeEmployeeTerminalInfo = ((string)groupConfig?[group, "employee_terminal", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
-      privileges.CanSeeEmployeeNotes = ((string)groupConfig?[group, "employee_notes", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
+      privileges.EmployeesPrivilege = (groupConfig?[group, "empl_priv", "Valor"]?.ToString() ?? string.Empty).ToInt().ParseEnum<AccessPrivilege>();
+      privileges.CanSeeEmployeesAll = (groupConfig?[group, "empl_acc_all", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
+      privileges.CanSeeEmployeesDepartment = (groupConfig?[group, "empl_acc_department", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
+      privileges.CanSeeEmployeesCenter = (groupConfig?[group, "empl_acc_center", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
+      privileges.CanSeeEmployeesInCharge = (groupConfig?[group, "empl_acc_supervisor", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
+      privileges.CanSeeEmployeeData = (groupConfig?[group, "employee_data", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
+      privileges.CanSeeEmployeeProfile = (groupConfig?[group, "employee_profile", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
+      privileges.CanSeeEmployeeCalendar = (groupConfig?[group, "employee_calendar", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
+      privileges.CanSeeEmployeeDutyTime = (groupConfig?[group, "employee_duty_time", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
+      privileges.CanSeeEmployeeHiringsDismissals = (groupConfig?[group, "employee_hiring_dismissals", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
+      privileges.CanSeeEmployeeTerminalInfo = (groupConfig?[group, "employee_terminal", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
+      privileges.CanSeeEmployeeNotes = (groupConfig?[group, "employee_notes", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
       // Derived from the four scope flags, so it must stay below them. It is true only when none
       // of all, department, centre or supervisor is granted.
       privileges.CanSeeOnlyHimself = !privileges.CanSeeEmployeesAll && !privileges.CanSeeEmployeesDepartment && !privileges.CanSeeEmployeesCenter && !privileges.CanSeeEmployeesInCharge;
-      privileges.CanSeeChecksMaintenance = ((string)groupConfig?[group, "checks_maintenance", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
-      privileges.CanSeeChecksProcess = ((string)groupConfig?[group, "checks_process", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
-      privileges.CanChangePunchEvent = ((string)groupConfig?[group, "checks_event", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
-      privileges.CanAddNewPunch = ((string)groupConfig?[group, "checks_add", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
-      privileges.CanChangePunchDateTime = ((string)groupConfig?[group, "checks_date_time", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
-      privileges.CanSeeCommunicationsGetChecks = ((string)groupConfig?[group, "comm_get", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
-      privileges.CanSeeCommunicationsDayChecks = ((string)groupConfig?[group, "comm_day", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
-      privileges.CanSeeCommunicationsMaintenance = ((string)groupConfig?[group, "comm_maintenance", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
-      privileges.TerminalsPrivilege = ((string)groupConfig?[group, "terminals_priv", "Valor"]?.ToString() ?? string.Empty).ToInt().ParseEnum<AccessPrivilege>();
-      privileges.CanSeeReportsMaster = ((string)groupConfig?[group, "reports_master", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
+      privileges.CanSeeChecksMaintenance = (groupConfig?[group, "checks_maintenance", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
+      privileges.CanSeeChecksProcess = (groupConfig?[group, "checks_process", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
+      privileges.CanChangePunchEvent = (groupConfig?[group, "checks_event", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
+      privileges.CanAddNewPunch = (groupConfig?[group, "checks_add", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
+      privileges.CanChangePunchDateTime = (groupConfig?[group, "checks_date_time", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
+      privileges.CanSeeCommunicationsGetChecks = (groupConfig?[group, "comm_get", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
+      privileges.CanSeeCommunicationsDayChecks = (groupConfig?[group, "comm_day", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
+      privileges.CanSeeCommunicationsMaintenance = (groupConfig?[group, "comm_maintenance", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
+      privileges.TerminalsPrivilege = (groupConfig?[group, "terminals_priv", "Valor"]?.ToString() ?? string.Empty).ToInt().ParseEnum<AccessPrivilege>();
+      privileges.CanSeeReportsMaster = (groupConfig?[group, "reports_master", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
       // This flag is read from the "reports_accrued" key, not from a key named after the log.
-      privileges.CanSeeReportsLog = ((string)groupConfig?[group, "reports_accrued", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
-      privileges.CanSeeReportsChecks = ((string)groupConfig?[group, "reports_checks", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
-      privileges.CanSeeReportsTimeCost = ((string)groupConfig?[group, "reports_timecost", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
-      privileges.CanSeeReportFormulas = ((string)groupConfig?[group, "report_formulas", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
-      privileges.CompaniesPrivilege = ((string)groupConfig?[group, "enterprise_priv", "Valor"]?.ToString() ?? string.Empty).ToInt().ParseEnum<AccessPrivilege>();
-      privileges.ConfigurationPrivilege = ((string)groupConfig?[group, "config_priv", "Valor"]?.ToString() ?? string.Empty).ToInt().ParseEnum<AccessPrivilege>();
-      privileges.CanSeeBackupMake = ((string)groupConfig?[group, "backup_make", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
-      privileges.CanSeeBackupRestore = ((string)groupConfig?[group, "backup_restore", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
-      privileges.CanSeeChecksAccessPunches = ((string)groupConfig?[group, "log_access_punches", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
-      privileges.CanSeeChecksDailyLog = ((string)groupConfig?[group, "log_daily_log", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
-      privileges.CanSeeChecksMonthlyAccruals = ((string)groupConfig?[group, "log_monthly_accruals", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
-      privileges.CanSeeChecksPayroll = ((string)groupConfig?[group, "log_payroll", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
-      privileges.CanSeeChecksPunches = ((string)groupConfig?[group, "log_punches", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
-      privileges.CanSeeChecksWeeklyAccruals = ((string)groupConfig?[group, "log_weekly_accruals", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
-      privileges.CanSeeChecksWeeklyPayroll = ((string)groupConfig?[group, "log_weekly_payroll", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
+      privileges.CanSeeReportsLog = (groupConfig?[group, "reports_accrued", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
+      privileges.CanSeeReportsChecks = (groupConfig?[group, "reports_checks", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
+      privileges.CanSeeReportsTimeCost = (groupConfig?[group, "reports_timecost", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
+      privileges.CanSeeReportFormulas = (groupConfig?[group, "report_formulas", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
+      privileges.CompaniesPrivilege = (groupConfig?[group, "enterprise_priv", "Valor"]?.ToString() ?? string.Empty).ToInt().ParseEnum<AccessPrivilege>();
+      privileges.ConfigurationPrivilege = (groupConfig?[group, "config_priv", "Valor"]?.ToString() ?? string.Empty).ToInt().ParseEnum<AccessPrivilege>();
+      privileges.CanSeeBackupMake = (groupConfig?[group, "backup_make", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
+      privileges.CanSeeBackupRestore = (groupConfig?[group, "backup_restore", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
+      privileges.CanSeeChecksAccessPunches = (groupConfig?[group, "log_access_punches", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
+      privileges.CanSeeChecksDailyLog = (groupConfig?[group, "log_daily_log", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
+      privileges.CanSeeChecksMonthlyAccruals = (groupConfig?[group, "log_monthly_accruals", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
+      privileges.CanSeeChecksPayroll = (groupConfig?[group, "log_payroll", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
+      privileges.CanSeeChecksPunches = (groupConfig?[group, "log_punches", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
+      privileges.CanSeeChecksWeeklyAccruals = (groupConfig?[group, "log_weekly_accruals", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
+      privileges.CanSeeChecksWeeklyPayroll = (groupConfig?[group, "log_weekly_payroll", "Valor"]?.ToString() ?? bool.FalseString).ToBool();
     }
 
     /// <summary>
