@@ -78,12 +78,12 @@ namespace NorreTra.Fingerprint
         private string GetFinalTemplateFromAllCaptured()
         {
             byte[] templateFinal = new byte[2048];
-            // ret passes the buffer size in and receives the merged length back.
-            int ret = 2048;
+            // templateLength passes the buffer size in and receives the merged length back.
+            int templateLength = 2048;
             string template = string.Empty;
-            if (zkfp.ZKFP_ERR_OK == zkfp2.DBMerge(m_DbPointer, m_registeredFingerprints[0], m_registeredFingerprints[1], m_registeredFingerprints[2], templateFinal, ref ret))
+            if (zkfp.ZKFP_ERR_OK == zkfp2.DBMerge(m_DbPointer, m_registeredFingerprints[0], m_registeredFingerprints[1], m_registeredFingerprints[2], templateFinal, ref templateLength))
             {
-                template = zkfp2.BlobToBase64(templateFinal, ret);
+                template = zkfp2.BlobToBase64(templateFinal, templateLength);
             }
             return template;
         }
@@ -110,9 +110,9 @@ namespace NorreTra.Fingerprint
 
         private bool CaptureFingerprint()
         {
-            int ret = 2048;
+            int templateLength = 2048;
             byte[] lastRegTemplate = new byte[2048];
-            if (zkfp2.AcquireFingerprint(m_devicePointer, m_fingerprintBuffer, lastRegTemplate, ref ret) == zkfp.ZKFP_ERR_OK)
+            if (zkfp2.AcquireFingerprint(m_devicePointer, m_fingerprintBuffer, lastRegTemplate, ref templateLength) == zkfp.ZKFP_ERR_OK)
             {
                 if (m_registrationCounter > 0)
                 {
@@ -125,8 +125,8 @@ namespace NorreTra.Fingerprint
                     }
                 }
 
-                // Only ret bytes are copied; the rest of the 2048-byte slot stays zero.
-                Array.Copy(lastRegTemplate, m_registeredFingerprints[m_registrationCounter], ret);
+                // Only templateLength bytes are copied; the rest of the 2048-byte slot stays zero.
+                Array.Copy(lastRegTemplate, m_registeredFingerprints[m_registrationCounter], templateLength);
                 MemoryStream ms = new MemoryStream();
                 BitmapFormat.GetBitmap(m_fingerprintBuffer, m_templateFingerprintWidth, m_templateFingerprintHeight, ref ms);
                 Bitmap bmp = new Bitmap(ms);
