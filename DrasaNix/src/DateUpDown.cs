@@ -811,7 +811,7 @@ namespace DrasaNix
             {
                 // Subtracting 48, the code of '0', turns a typed ASCII digit into its value 0 to
                 // 9.
-                long ingKeyChar = ((long)e.KeyChar) - 48;
+                long digit = ((long)e.KeyChar) - 48;
                 long localValue = 0;
                 DataType type = this.currentType;
                 // When the caret is on a separator, digits edit the part chosen by
@@ -829,16 +829,16 @@ namespace DrasaNix
                     case DataType.Second:
                         // Seconds append the digit the same way. 4 then 5 gives 45, and 45 then 7
                         // gives 457, which exceeds 59 and restarts at 7.
-                        long seconds = (this.Value.Seconds * 10) + ingKeyChar;
-                        localValue = seconds > 59 ? ingKeyChar : seconds;
+                        long seconds = (this.Value.Seconds * 10) + digit;
+                        localValue = seconds > 59 ? digit : seconds;
                         this.Value = new TimeSpan((int)hours, this.Value.Minutes, (int)localValue);
                         break;
 
                     case DataType.Minute:
                         // Minutes follow the seconds rule: a total above 59 restarts from the
                         // digit.
-                        long minutes = (this.Value.Minutes * 10) + ingKeyChar;
-                        localValue = minutes > 59 ? ingKeyChar : minutes;
+                        long minutes = (this.Value.Minutes * 10) + digit;
+                        localValue = minutes > 59 ? digit : minutes;
                         this.Value = new TimeSpan((int)hours, (int)localValue, this.Value.Seconds);
                         break;
 
@@ -846,8 +846,8 @@ namespace DrasaNix
                     case DataType.Hour:
                         // Calculo resto de horas
                         long mult10 = (long)Math.Pow(10, (hours / 1000) + 1);
-                        long totalHours = hours * mult10 + ingKeyChar;
-                        localValue = totalHours > maxHours ? ingKeyChar : totalHours;
+                        long totalHours = hours * mult10 + digit;
+                        localValue = totalHours > maxHours ? digit : totalHours;
                         this.Value = new TimeSpan((int)localValue, this.Value.Minutes, this.Value.Seconds);
                         break;
                 }
