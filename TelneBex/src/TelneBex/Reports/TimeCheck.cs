@@ -735,35 +735,35 @@ namespace TelneBex.Reports
             return result;
         }
 
-        private Pair[] ParseColumnDefinition(string szDef, List<string> szColumnCodes, List<string> szColumnTypes)
+        private Pair[] ParseColumnDefinition(string szDef, List<string> columnCodes, List<string> columnTypes)
         {
-            Pair[] szOperatorPosition = FindOperators(szDef);
+            Pair[] operatorPositions = FindOperators(szDef);
 
-            char[] szColumnTypeChar = { 'A', 'C', 'T', 'S', 'B' };
+            char[] columnTypeChars = { 'A', 'C', 'T', 'S', 'B' };
             int iColumnTypePosition = 0;
             // Each operand starts with its type letter. The step skips past its text: "T" is
             // "TATTENDANCETOTAL" (15 characters after T), "S" is "STDHOURS" (8), and the others
             // have a 5-character prefix followed by a 2-character code, so 7 in total.
-            while ((iColumnTypePosition = szDef.IndexOfAny(szColumnTypeChar, iColumnTypePosition)) != -1)
+            while ((iColumnTypePosition = szDef.IndexOfAny(columnTypeChars, iColumnTypePosition)) != -1)
             {
-                szColumnTypes.Add(szDef.Substring(iColumnTypePosition, 1));
-                if (szColumnTypes[szColumnTypes.Count - 1].Equals(szColumnTypeChar[2].ToString()))
+                columnTypes.Add(szDef.Substring(iColumnTypePosition, 1));
+                if (columnTypes[columnTypes.Count - 1].Equals(columnTypeChars[2].ToString()))
                 {
-                    szColumnCodes.Add(string.Empty);
+                    columnCodes.Add(string.Empty);
                     iColumnTypePosition += 15;
                 }
-                else if (szColumnTypes[szColumnTypes.Count - 1].Equals(szColumnTypeChar[3].ToString()))
+                else if (columnTypes[columnTypes.Count - 1].Equals(columnTypeChars[3].ToString()))
                 {
-                    szColumnCodes.Add(string.Empty);
+                    columnCodes.Add(string.Empty);
                     iColumnTypePosition += 8;
                 }
                 else
                 {
-                    szColumnCodes.Add(szDef.Substring(iColumnTypePosition + 5, 2));
+                    columnCodes.Add(szDef.Substring(iColumnTypePosition + 5, 2));
                     iColumnTypePosition += 7;
                 }
             }
-            return szOperatorPosition;
+            return operatorPositions;
         }
 
         private Pair[] FindOperators(string szName)

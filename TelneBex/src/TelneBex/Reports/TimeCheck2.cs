@@ -723,38 +723,38 @@ namespace TelneBex.Reports
         /// Gets the column type and all the operators which are defined for a collection of columns.
         /// </summary>
         /// <param name="szDef">A string defining a report column</param>
-        /// <param name="szColumnCodes">Codes defining the columns</param>
-        /// <param name="szColumnTypes">Kind of column</param>
+        /// <param name="columnCodes">Codes defining the columns</param>
+        /// <param name="columnTypes">Kind of column</param>
         /// <returns>Array of <value>Pair</value> containing the operators of a string with the character which they are found at.</returns>
-        private Pair[] ParseColumnDefinition(string szDef, List<string> szColumnCodes, List<string> szColumnTypes)
+        private Pair[] ParseColumnDefinition(string szDef, List<string> columnCodes, List<string> columnTypes)
         {
-            Pair[] szOperators = FindOperators(szDef);
-            char[] szChars ={ 'A', 'C', 'T', 'S', 'B' };
+            Pair[] operators = FindOperators(szDef);
+            char[] columnTypeChars ={ 'A', 'C', 'T', 'S', 'B' };
 
             int nIndex = 0;
-            while ((nIndex = szDef.IndexOfAny(szChars, nIndex)) != -1)
+            while ((nIndex = szDef.IndexOfAny(columnTypeChars, nIndex)) != -1)
             {
 
-                szColumnTypes.Add(szDef.Substring(nIndex, 1));
+                columnTypes.Add(szDef.Substring(nIndex, 1));
 
-                if (szColumnTypes[szColumnTypes.Count - 1].Equals(szChars[2].ToString()))
+                if (columnTypes[columnTypes.Count - 1].Equals(columnTypeChars[2].ToString()))
                 {
-                    szColumnCodes.Add(string.Empty);
+                    columnCodes.Add(string.Empty);
                     nIndex += 15;
                 }
-                else if (szColumnTypes[szColumnTypes.Count - 1].Equals(szChars[3].ToString()))
+                else if (columnTypes[columnTypes.Count - 1].Equals(columnTypeChars[3].ToString()))
                 {
-                    szColumnCodes.Add(string.Empty);
+                    columnCodes.Add(string.Empty);
                     nIndex += 8;
                 }
                 else
                 {
-                    szColumnCodes.Add(szDef.Substring(nIndex + 5, 2));
+                    columnCodes.Add(szDef.Substring(nIndex + 5, 2));
                     nIndex += 7;
                 }
             }
 
-            return szOperators;
+            return operators;
 
         }
 
@@ -765,20 +765,20 @@ namespace TelneBex.Reports
         /// <returns>Array of <value>Pair</value> containing the operators of a string with the character which they are found at.</returns>
         private Pair[] FindOperators(string szName)
         {
-            char[] szOperatorNames = { '+', '-', '*', '/' };
+            char[] operatorChars = { '+', '-', '*', '/' };
             int nIndex = 0;
-            List<Pair> szColumnOperators = new List<Pair>();
+            List<Pair> columnOperators = new List<Pair>();
 
             foreach (char cOp in szName.ToCharArray())
             {
                 //Searches for the character in the operator list
-                if (Array.IndexOf(szOperatorNames, cOp) != -1)
-                    szColumnOperators.Add(new Pair(cOp, nIndex));
+                if (Array.IndexOf(operatorChars, cOp) != -1)
+                    columnOperators.Add(new Pair(cOp, nIndex));
 
                 nIndex++;
             }
 
-            return szColumnOperators.ToArray();
+            return columnOperators.ToArray();
         }
 
         /// <summary>

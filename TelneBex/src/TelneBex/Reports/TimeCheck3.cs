@@ -1044,7 +1044,7 @@ namespace TelneBex.Reports
             return res;
         }
 
-        private Pair[] ParseColumnDefinition(string szDef, List<string> szColumnCodes, List<string> szColumnTypes)
+        private Pair[] ParseColumnDefinition(string szDef, List<string> columnCodes, List<string> columnTypes)
         {
             Pair[] ops = FindOperators(szDef);
             char[] columnMnemonics = { 'A', 'C', 'T', 'S', 'B' };
@@ -1055,21 +1055,21 @@ namespace TelneBex.Reports
             // no code and skip their keyword.
             while ((nPosition = szDef.IndexOfAny(columnMnemonics, nPosition)) != -1)
             {
-                szColumnTypes.Add(szDef.Substring(nPosition, 1));
+                columnTypes.Add(szDef.Substring(nPosition, 1));
 
-                if (szColumnTypes[szColumnTypes.Count - 1].Equals(columnMnemonics[2].ToString()))
+                if (columnTypes[columnTypes.Count - 1].Equals(columnMnemonics[2].ToString()))
                 {
-                    szColumnCodes.Add(string.Empty);
+                    columnCodes.Add(string.Empty);
                     nPosition += 15; // TATTENDANCETOTAL
                 }
-                else if (szColumnTypes[szColumnTypes.Count - 1].Equals(columnMnemonics[3].ToString()))
+                else if (columnTypes[columnTypes.Count - 1].Equals(columnMnemonics[3].ToString()))
                 {
-                    szColumnCodes.Add(string.Empty);
+                    columnCodes.Add(string.Empty);
                     nPosition += 8; // StdHours
                 }
                 else
                 {
-                    szColumnCodes.Add(szDef.Substring(nPosition + 5, 2));
+                    columnCodes.Add(szDef.Substring(nPosition + 5, 2));
                     nPosition += 7;
                 }
             }

@@ -1020,7 +1020,7 @@ namespace TelneBex.Reports
             return compensation;
         }
 
-        private Pair[] ParseColumnDefinition(string szDef, List<string> szColumnCodes, List<string> szColumnTypes)
+        private Pair[] ParseColumnDefinition(string szDef, List<string> columnCodes, List<string> columnTypes)
         {
             Pair[] FormulaOperators = FindOperators(szDef);
 
@@ -1028,22 +1028,22 @@ namespace TelneBex.Reports
             int nIdx = 0;
             while ((nIdx = szDef.IndexOfAny(cColTypes, nIdx)) != -1)
             {
-                szColumnTypes.Add(szDef.Substring(nIdx, 1));
-                if (szColumnTypes[szColumnTypes.Count - 1].Equals(cColTypes[2].ToString()))
+                columnTypes.Add(szDef.Substring(nIdx, 1));
+                if (columnTypes[columnTypes.Count - 1].Equals(cColTypes[2].ToString()))
                 {
-                    szColumnCodes.Add(string.Empty);
+                    columnCodes.Add(string.Empty);
                     // After 'T' or 'S' the index moves past the rest of the token. For the other
                     // types, the two characters at offset 5 are read as the code.
                     nIdx += 15;
                 }
-                else if (szColumnTypes[szColumnTypes.Count - 1].Equals(cColTypes[3].ToString()))
+                else if (columnTypes[columnTypes.Count - 1].Equals(cColTypes[3].ToString()))
                 {
-                    szColumnCodes.Add(string.Empty);
+                    columnCodes.Add(string.Empty);
                     nIdx += 8;
                 }
                 else
                 {
-                     szColumnCodes.Add(szDef.Substring(nIdx + 5, 2));
+                     columnCodes.Add(szDef.Substring(nIdx + 5, 2));
                     nIdx += 7;
                 }
                
