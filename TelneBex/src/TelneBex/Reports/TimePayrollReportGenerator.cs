@@ -1418,7 +1418,7 @@ namespace TelneBex.Reports
 
         private string ReplaceFormulaColumnsWithValues(List<ReportEmployeeValue> values, ReportFormula formula)
         {
-            ReportEmployeeValue iAux;
+            ReportEmployeeValue employeeValue;
             string replacedForm;
             string aux;
 
@@ -1441,13 +1441,13 @@ namespace TelneBex.Reports
 
                         if (column.type == ReportColumnType.Balance)
                         {
-                            iAux = values.Find(x => x.Type == column.type && x.Code == column.value.Split(';')[0]);
+                            employeeValue = values.Find(x => x.Type == column.type && x.Code == column.value.Split(';')[0]);
                         }
                         else
                         {
-                            iAux = values.Find(x => x.Type == column.type && x.Code == column.value);
+                            employeeValue = values.Find(x => x.Type == column.type && x.Code == column.value);
                         }
-                        replacedForm = replacedForm.Replace(column.Alias, !string.IsNullOrEmpty(iAux.Value) ? iAux.Value : "0");
+                        replacedForm = replacedForm.Replace(column.Alias, !string.IsNullOrEmpty(employeeValue.Value) ? employeeValue.Value : "0");
                     }
                 }
             }
