@@ -109,7 +109,7 @@ namespace NorreTra
         {
             // On a failed fill the form still opens, with an empty event list, after the database
             // error is shown.
-            if (!ComboManager.FillCombo(m_cmbEvent, true, (NorreTra.Databases.ComboItems)3))
+            if (!ComboManager.FillCombo(m_cmbEvent, true, NorreTra.Databases.ComboItems.UserEvents))
                 MessageBox.Show(
                         BD.IDB.Err.Description,
                         this.Text,
