@@ -147,7 +147,7 @@ namespace TelneBex.Reports
 			private bool PrepareEmployeeBreakdown()
 			{
 				List<GroupItem> groups = new List<GroupItem>();
-				bool continueProcessing = true;
+				bool noRowPending = true;
 				string[] fields = SetFields();
 
 				string[] values = null;
@@ -170,10 +170,9 @@ namespace TelneBex.Reports
 				// consecutive rows with the same employee and date.
 				dbConnection.Query(string.Format("({0}) UNION ({1}) ORDER BY IdEmpleado ASC, Fecha ASC, Hora ASC",q1, q2));
 
-				// continueProcessing == false means the inner loop has already read the next row,
-				// so it is handled without another Read. The name is inverted: true means no row
-				// is pending.
-				while (!continueProcessing || dbConnection.Read())
+				// noRowPending == false means the inner loop has already read the next row,
+				// so it is handled without another Read.
+				while (!noRowPending || dbConnection.Read())
 				{
 					if (ZallaTec.Privileges.IsInEmployees(dbConnection.GetString("IdEmpleado")))
 					{
@@ -195,13 +194,13 @@ namespace TelneBex.Reports
 
 						// Reads ahead. The row now current belongs to the next group once either
 						// the employee or the date changes.
-						continueProcessing = !dbConnection.Read();
+						noRowPending = !dbConnection.Read();
 
-						while (!continueProcessing && prevId == dbConnection.GetString("IdEmpleado") && dbConnection.GetString("Fecha") == values[8])
+						while (!noRowPending && prevId == dbConnection.GetString("IdEmpleado") && dbConnection.GetString("Fecha") == values[8])
 						{
 							prevId = dbConnection.GetString("IdEmpleado");
 							AddTotal(ref groups, dbConnection.GetString("IdTerminal"), dbConnection.GetString("Descripcion"), dbConnection.GetBool("Denegado"));
-							continueProcessing = !dbConnection.Read();
+							noRowPending = !dbConnection.Read();
 						}
 
 						for (int i = 0; i < groups.Count; i++)
@@ -227,7 +226,7 @@ namespace TelneBex.Reports
 					{
 						// A hidden employee's row is skipped, and the next iteration reads a fresh
 						// row.
-						continueProcessing = true;
+						noRowPending = true;
 					}
 				}
 
@@ -238,7 +237,7 @@ namespace TelneBex.Reports
 			private bool PrepareDeviceBreakdown()
 			{
 				List<GroupItem> groups = new List<GroupItem>();
-				bool continueProcessing = true;
+				bool noRowPending = true;
 				string[] fields = SetFields();
 
 				string[] values = null;
@@ -260,7 +259,7 @@ namespace TelneBex.Reports
 				// per terminal and day.
 				dbConnection.Query(string.Format("({0}) UNION ({1}) ORDER BY IdTerminal ASC, Fecha ASC, Hora ASC", q1, q2));
 
-				while (!continueProcessing || dbConnection.Read())
+				while (!noRowPending || dbConnection.Read())
 				{
 					groups.Clear();
 					values = new string[9];
@@ -288,16 +287,16 @@ namespace TelneBex.Reports
 						AddTotal(ref groups, dbConnection.GetString("IdEmpleado"), NorreTra.IEmployeeManager.ParseEmployeeName(dbConnection.GetString("Nombre"), dbConnection.GetString("Apellidos")), dbConnection.GetBool("Denegado"));
 					}
 
-					continueProcessing = !dbConnection.Read();
+					noRowPending = !dbConnection.Read();
 
-					while (!continueProcessing && prevId == dbConnection.GetString("IdTerminal") && dbConnection.GetString("Fecha") == values[8])
+					while (!noRowPending && prevId == dbConnection.GetString("IdTerminal") && dbConnection.GetString("Fecha") == values[8])
 					{
 						prevId = dbConnection.GetString("IdTerminal");
 						if (ZallaTec.Privileges.IsInEmployees(dbConnection.GetString("IdEmpleado")))
 						{
 							AddTotal(ref groups, dbConnection.GetString("IdEmpleado"),NorreTra.IEmployeeManager.ParseEmployeeName(dbConnection.GetString("Nombre"), dbConnection.GetString("Apellidos")), dbConnection.GetBool("Denegado"));
 						}
-						continueProcessing = !dbConnection.Read();
+						noRowPending = !dbConnection.Read();
 					}
 
 					for (int i = 0; i < groups.Count; i++)
