@@ -378,7 +378,7 @@ namespace TelneBex.Reports
 				};
 				string[] values;
 				string curId = string.Empty;
-				string employeeId;
+				string dateString;
 				DateTime date;
 				int selectedWeek;
 
@@ -404,11 +404,10 @@ namespace TelneBex.Reports
 
 					string[] keyValues = keyValue.Key.Split(';');
 
-					// The second part of the key is the date string, not the employee, despite the
-					// variable name.
-					employeeId = keyValues[1];
+					// The second part of the key is the date string.
+					dateString = keyValues[1];
 					
-					date = Conversor.StringToDate(employeeId);
+					date = Conversor.StringToDate(dateString);
 					selectedWeek = CalendarFunctions.GetYearWeek(date);
 					//Metemos el dia de la semana
 					switch(date.DayOfWeek)
