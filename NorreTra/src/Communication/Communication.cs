@@ -52,15 +52,14 @@ namespace Communication {
             string message,
             NorreTra.Communication.Orders order,
             bool showPopup,
-            NorreTra.PopUpMessage.PopupButtons isPopupPermanent,
+            NorreTra.PopUpMessage.PopupButtons popupButtons,
             NorreTra.PopUpMessage.ButtonClickDelegate yesButtonDelegate,
             NorreTra.PopUpMessage.ButtonClickDelegate noButtonDelegate) {
             this._message = message;
             this._order = order;
             this._showPopup = showPopup;
-            // Despite the parameter name, this value is stored as the pop-up's button set and
-            // returned through PopupButtons.
-            this._popUpButtons = isPopupPermanent;
+            // The pop-up's button set, returned through PopupButtons.
+            this._popUpButtons = popupButtons;
             this._yesButtonDelegate = yesButtonDelegate;
             this._noButtonDelegate = noButtonDelegate;
         }
@@ -73,14 +72,14 @@ namespace Communication {
             string message,
             NorreTra.Communication.Orders order,
             bool showPopup,
-            NorreTra.PopUpMessage.PopupButtons isPopupPermanent,
+            NorreTra.PopUpMessage.PopupButtons popupButtons,
             NorreTra.PopUpMessage.ButtonClickDelegate yesButtonDelegate,
             object yesArg,
             NorreTra.PopUpMessage.ButtonClickDelegate noButtonDelegate) {
             this._message = message;
             this._order = order;
             this._showPopup = showPopup;
-            this._popUpButtons = isPopupPermanent;
+            this._popUpButtons = popupButtons;
             this._yesButtonDelegate = yesButtonDelegate;
             this._noButtonDelegate = noButtonDelegate;
 
