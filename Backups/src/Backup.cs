@@ -355,7 +355,7 @@ namespace Backups
 
             // TakeWhile stops at the first duplicated column name, so ignored columns after it are
             // not ignored.
-            ignoreColumns = ignoreColumns.TakeWhile(x => !duplicates.Contains<string>(x)).ToArray();
+            ignoreColumns = ignoreColumns.TakeWhile(x => !duplicates.Contains(x)).ToArray();
            
             return WriteBackupSystemData(ignoreColumns.ToArray());
         }
@@ -377,7 +377,7 @@ namespace Backups
 
                     currentField = admin.GetFieldName(i);
 
-                    if (ignore.Contains<string>(currentField))
+                    if (ignore.Contains(currentField))
                     {
                         continue;
                     }
@@ -740,7 +740,7 @@ namespace Backups
 
                     string currentField = db.GetFieldName(j);
 
-                    if (ignore.Contains<string>(currentField))
+                    if (ignore.Contains(currentField))
                     {
                         continue;
                     }
