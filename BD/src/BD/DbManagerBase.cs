@@ -1512,9 +1512,9 @@ namespace BD
 
         void m_bw_DoWork(object sender, DoWorkEventArgs e)
         {
-            var aux = ((UpdateTableArguments)e.Argument);
-            string companyId = aux.CompanyId;
-            var currentVersion = aux.CurrentVersion;
+            var arguments = ((UpdateTableArguments)e.Argument);
+            string companyId = arguments.CompanyId;
+            var currentVersion = arguments.CurrentVersion;
             // ClientVersion is set before the values are read, so GetAdaptedValues compares
             // against the version being upgraded from.
             ClientVersion = currentVersion;
