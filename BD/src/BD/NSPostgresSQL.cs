@@ -114,8 +114,8 @@ namespace BD
             foreach (var stackFrame in st.GetFrames())
             {
                 MethodBase mb = stackFrame.GetMethod();
-                var pos = mb.Name;
-                if (pos == nextTo && found)
+                var methodName = mb.Name;
+                if (methodName == nextTo && found)
                 {
                     continue;
                 }
@@ -126,7 +126,7 @@ namespace BD
                     break;
                 }
 
-                if (pos == nextTo)
+                if (methodName == nextTo)
                 {
                     found = true;
                 }
