@@ -305,7 +305,7 @@ namespace Shared.Tasks.Core
           if (WithStatus(TaskStatus.Scheduled))
             Start();
           
-          m_mainTask.Wait((int)10000, Token);
+          m_mainTask.Wait(10000, Token);
         }
       }
       catch (Exception e) when (!(e is OperationCanceledException))
