@@ -472,19 +472,19 @@ namespace Backups
         public bool GenerateBackup(string path, Dictionary<string, List<DbGroup>> tablesToBackup, bool complete)
         {
             string[] filePath;
-            var arrayList = new List<string>();
+            var filesToCompress = new List<string>();
             var successTables = new Dictionary<string, Dictionary<DbGroup, List<string>>>();
             var failedTables = new Dictionary<string, Dictionary<DbGroup, List<string>>>();
             var successSystem = new List<string>();
             int iterationIndex = 0;
             int iterationIndexTmp = 0;
-            bool apply = false;
+            bool withErrors = false;
             double minVersion = m_manager.CurrentVersion;
 
 
             string headerFilePath = DIRECTORYTMP + HEADER;
             filePath = new[] { headerFilePath };
-            arrayList.AddRange(filePath);
+            filesToCompress.AddRange(filePath);
 
             foreach (var entry in tablesToBackup)
             {
@@ -509,13 +509,13 @@ namespace Backups
 
                 if (companyBackupFailed.Count != 0)
                 {
-                    apply = true;
+                    withErrors = true;
                     failedTables.Add(entry.Key, companyBackupFailed);
                 }
 
                 // Only companies with at least one successful group get their file archived.
                 if (companyBackedUp)
-                    arrayList.AddRange(filePath);
+                    filesToCompress.AddRange(filePath);
 
                 iterationIndexTmp++;
                 if (BackupProgressCompany != null)
@@ -535,17 +535,17 @@ namespace Backups
                     var str = DIRECTORYTMP + "system.mel";
                     var filesP = new[] { str };
                     if (BackupSystemData(str))
-                        arrayList.AddRange(filesP);
+                        filesToCompress.AddRange(filesP);
                     else
                         throw new ApplicationException(IDB.Err.Description);
                 }
                 // The header is written after all company files so it lists their final table
                 // counts.
                 SetHeader(minVersion, headerFilePath, successTables, complete);
-                Compress(arrayList, path, CompressionLevel.Min);
+                Compress(filesToCompress, path, CompressionLevel.Min);
 
                 BackupProgressFinished?.Invoke(this,
-                    new BackupFinishEventArgs(failedTables, successTables, apply));
+                    new BackupFinishEventArgs(failedTables, successTables, withErrors));
 
                 return true;
             }
@@ -554,10 +554,10 @@ namespace Backups
                 BackupProgressFatalError?.Invoke(this,
                     new BackupFailedEventArgs(ex.Message));
 
-                apply = true;
+                withErrors = true;
 
                 BackupProgressFinished?.Invoke(this,
-                    new BackupFinishEventArgs(failedTables, successTables, apply));
+                    new BackupFinishEventArgs(failedTables, successTables, withErrors));
 
                 return false;
 
