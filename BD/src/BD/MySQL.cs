@@ -870,11 +870,11 @@ namespace BD
 		/// </summary>
 		public override void CloseConn(bool checkOpenState)
 		{
-			bool conn = cnn != null;
+			bool mustClose = cnn != null;
 			if (checkOpenState && IsOpen())
-				conn = true;
+				mustClose = true;
 
-			if (conn)
+			if (mustClose)
 			{
 				try
 				{
