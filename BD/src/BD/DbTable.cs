@@ -265,10 +265,10 @@ namespace BD
                     newVersionTable = GetVersionFullTableName(companyId, currentVersion);
                     var oldVersionTable = GetVersionFullTableName(companyId, lastVersion);
 
-                    bool check1 = transaction.TransactionTableExists(newVersionTable, false);
-                    bool check2 = transaction.TransactionTableExists(oldVersionTable, false);
+                    bool newVersionTableExists = transaction.TransactionTableExists(newVersionTable, false);
+                    bool oldVersionTableExists = transaction.TransactionTableExists(oldVersionTable, false);
 
-                    if (check1 && !check2)
+                    if (newVersionTableExists && !oldVersionTableExists)
                     {
                         var changeTableNameQuery = GetChangeTableNameQuery(newVersionTable, oldVersionTable);
                         transaction.TransactionalNonQuery(changeTableNameQuery);
