@@ -287,8 +287,8 @@ namespace EnterpriseRepository.Classes.Database
     protected virtual bool CreateCompany(bool overrideCreation, CompanyConfiguration companyConfig, IDB transaction = null)
     {
       bool bRes = true;
-      bool registeredTransactionala = transaction != null;
-      transaction = registeredTransactionala ? transaction : IDB.Create();
+      bool externalTransaction = transaction != null;
+      transaction = externalTransaction ? transaction : IDB.Create();
       List<string> companies = m_dbManager.LoadCompanies();
       string companyId = companyConfig.CompanyId;
       if (overrideCreation || !companies.Contains(companyId))
@@ -330,7 +330,7 @@ namespace EnterpriseRepository.Classes.Database
       }
       if (bRes)
       {
-        if (!registeredTransactionala)
+        if (!externalTransaction)
         {
           transaction.CommitTransaction();
         }
@@ -341,7 +341,7 @@ namespace EnterpriseRepository.Classes.Database
       }
       else
       {
-        if (!registeredTransactionala) //Not our problem if the transaction wasn't created by us
+        if (!externalTransaction) //Not our problem if the transaction wasn't created by us
         {
           transaction.RollbackTransaction();
           throw new DatabaseConnectionErrorException(IDB.Err.Description);
