@@ -109,7 +109,7 @@ namespace EnterpriseRepository.Services
       bool? synchronized = null;
       EventPunchType? eventPunch = null;
       DeviceType? deviceType = null;
-      DeviceType? deviceType1 = null;
+      DeviceType? rawDeviceType = null;
 
       // Any failure reading or parsing a column makes the row yield null, and CreateDeviceLocators
       // skips that row.
@@ -128,10 +128,10 @@ namespace EnterpriseRepository.Services
         attlogInitialStamp = String.IsNullOrWhiteSpace(dr.GetString("AttLogStamp")) ? 0 : long.Parse(dr.GetString("AttLogStamp"));
         synchronized = dr.GetBool("Sincronizado");
         eventPunch = dr.GetInt("Workcode").ParseEnum<EventPunchType>();
-        deviceType1 = dr.GetInt("Tipo").ParseEnum<DeviceType>();
+        rawDeviceType = dr.GetInt("Tipo").ParseEnum<DeviceType>();
         // If the company has customizations, they may remap the raw terminal type. Otherwise the
         // raw type is used.
-        deviceType = dr.DatabaseSettings.Customizations.Any() ? dr.DatabaseSettings.Customizations.GetDeviceType(dr.GetInt("Tipo").ParseEnum<DeviceType>()) : deviceType1;
+        deviceType = dr.DatabaseSettings.Customizations.Any() ? dr.DatabaseSettings.Customizations.GetDeviceType(dr.GetInt("Tipo").ParseEnum<DeviceType>()) : rawDeviceType;
         timezone = dr.GetFloat("UTC");
         applyDST = dr.GetBool("ApplyDST");
       }
