@@ -734,10 +734,10 @@ namespace Database.Enterprise.Punches
             var closedString = Closed ? "[C]" : string.Empty;
             var maskedString = (Masked.HasValue && Masked.Value) ? "[M]" : string.Empty;
             // Padded to 12 columns so log lines stay aligned whichever flags are present.
-            var tempString = (virtualString + processedString + closedString +
+            var flagsString = (virtualString + processedString + closedString +
                               maskedString).PadRight(12);
 
-            return tempString;
+            return flagsString;
         }
 
         protected virtual string GetDatesString()
@@ -751,8 +751,8 @@ namespace Database.Enterprise.Punches
         {
             // The device is shown only for non-virtual manual punches.
             var termId = (!Virtual && IsManualCheck() ? "[Dev " + DeviceId + "]" : string.Empty).PadRight(9);
-            var tempString = Temperature.HasValue ? string.Format("[Temp {0:C}]", Temperature.Value) : string.Empty;
-            return termId + tempString;
+            var temperatureString = Temperature.HasValue ? string.Format("[Temp {0:C}]", Temperature.Value) : string.Empty;
+            return termId + temperatureString;
         }
 
         protected virtual string GetStringsString()
@@ -819,12 +819,12 @@ namespace Database.Enterprise.Punches
 
         public override string ToString()
         {
-            var tempString = (IsModified ? "[*]" : string.Empty).PadRight(3);
+            var modifiedString = (IsModified ? "[*]" : string.Empty).PadRight(3);
             // Anything that is not a SimplePunch, access punches included, is logged as ACCESS.
             var punchTypeString = ((this is SimplePunch) ? "ATTENDANCE" : "ACCESS").PadRight(10);
-            var tempTypeString = "[" + punchTypeString + "]";
+            var bracketedPunchType = "[" + punchTypeString + "]";
 
-            return tempString + tempTypeString + GetBoolsString() + GetDatesString() + GetStringsString();
+            return modifiedString + bracketedPunchType + GetBoolsString() + GetDatesString() + GetStringsString();
         }
     }
 }
