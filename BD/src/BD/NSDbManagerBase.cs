@@ -88,12 +88,12 @@ namespace BD
                             string name = transaction.GetFieldName(i);
                             object value = transaction.m_dr[i];
 
-                            var c = BaseConfiguration.Create(name, value);
-                            config.Add(c);
+                            var setting = BaseConfiguration.Create(name, value);
+                            config.Add(setting);
                         }
 
-                        var a = new CompanyConfiguration(null, transaction.GetString("Codigo"), config);
-                        companies.Add(a);
+                        var companyConfig = new CompanyConfiguration(null, transaction.GetString("Codigo"), config);
+                        companies.Add(companyConfig);
                     }
                 }
             }
@@ -115,20 +115,20 @@ namespace BD
                         object value = transaction.GetData("Valor");
                         string description = transaction.GetString("Descripcion");
 
-                        var c = BaseConfiguration.Create(confName, value, description);
+                        var setting = BaseConfiguration.Create(confName, value, description);
 
                         // Rows are ordered by Codigo; a change of code closes the previous
                         // company's list, and the current row's setting starts the next list.
                         if (!rowCompCode.Equals(currentCode))
                         {
-                            var a = new CompanyConfiguration(null, currentCode, currentconfig);
-                            companies.Add(a);
-                            currentconfig = new List<BaseConfiguration>() { c };
+                            var companyConfig = new CompanyConfiguration(null, currentCode, currentconfig);
+                            companies.Add(companyConfig);
+                            currentconfig = new List<BaseConfiguration>() { setting };
                             currentCode = rowCompCode;
                         }
                         else
                         {
-                            currentconfig.Add(c);
+                            currentconfig.Add(setting);
                         }
                     }
 
