@@ -332,9 +332,9 @@ namespace Backups
             return res;
         }
 
-        public void AddAutomaticBackup(DbManagerBase manager, bool complete, Dictionary<string, List<DbGroup>> list, string path, string name, BackupFrecuency frecuency, ApplicationState state, List<DayOfWeek> daysofweek, MomentOfTheMonth momentOfMonth)
+        public void AddAutomaticBackup(DbManagerBase manager, bool complete, Dictionary<string, List<DbGroup>> tables, string path, string name, BackupFrecuency frecuency, ApplicationState state, List<DayOfWeek> daysofweek, MomentOfTheMonth momentOfMonth)
         {
-            this.m_automaticBackups.Add(new AutomaticBackup(manager, complete, list, path, name, frecuency, state, daysofweek, momentOfMonth));
+            this.m_automaticBackups.Add(new AutomaticBackup(manager, complete, tables, path, name, frecuency, state, daysofweek, momentOfMonth));
         }
 
         /// <summary>

@@ -10,11 +10,11 @@ namespace Backups {
     /// Backup operations keyed by company code, each with the database groups to include.
     /// </summary>
     interface DbBackup {
-        void GenerateBackup(string path, Dictionary<string, List<DbGroup>> list);
+        void GenerateBackup(string path, Dictionary<string, List<DbGroup>> tables);
 
-        void RestoreBackup(string path, Dictionary<string, List<DbGroup>> list);
+        void RestoreBackup(string path, Dictionary<string, List<DbGroup>> tables);
 
-        void AddNewAutomaticBackup(string name, Dictionary<string, List<DbGroup>> list, string path, ApplicationState atStart, BackupFrecuency frecuency, List<System.DayOfWeek> days, MomentOfTheMonth momentOfMonth);
+        void AddNewAutomaticBackup(string name, Dictionary<string, List<DbGroup>> tables, string path, ApplicationState atStart, BackupFrecuency frecuency, List<System.DayOfWeek> days, MomentOfTheMonth momentOfMonth);
 
         void DelAutomaticBackup(string name);
 
