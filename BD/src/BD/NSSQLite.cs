@@ -200,14 +200,14 @@ namespace BD
     /// <param name="Key">Clave que debe existir en la Tabla para realizar la actualización</param>
     public override bool Save(string table, string[] columns, string[] values, string key)
     {
-      string[] aux = new string[columns.Length];
+      string[] assignments = new string[columns.Length];
       for (int i = 0; i < columns.Length; i++)
-        aux[i] = string.Format("[{0}] = '{1}'", columns[i], values[i].Replace("'", "''"));
+        assignments[i] = string.Format("[{0}] = '{1}'", columns[i], values[i].Replace("'", "''"));
       string signature;
       if (key == string.Empty)
-        signature = string.Format("UPDATE {0} SET {1}", table, string.Join(", ", aux));
+        signature = string.Format("UPDATE {0} SET {1}", table, string.Join(", ", assignments));
       else
-        signature = string.Format("UPDATE {0} SET {1} WHERE {2}", table, string.Join(", ", aux), key);
+        signature = string.Format("UPDATE {0} SET {1} WHERE {2}", table, string.Join(", ", assignments), key);
       return NonQuery(signature);
     }
 

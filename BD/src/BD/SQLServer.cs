@@ -266,20 +266,20 @@ namespace BD
         public static bool Save(string table, string[] columns, string[] values, string key, bool ignore = false)
         {
             string finalQuery;
-            string[] temp = new string[columns.Length];
+            string[] assignments = new string[columns.Length];
 
             for (int i = 0; i < columns.Length; i++)
             {
-                temp[i] = string.Format("[{0}] = '{1}'", columns[i], values[i].Replace("'", "''"));
+                assignments[i] = string.Format("[{0}] = '{1}'", columns[i], values[i].Replace("'", "''"));
             }
 
             if (key == string.Empty)
             {
-                finalQuery = string.Format("UPDATE {0} SET {1}", table, string.Join(", ", temp));
+                finalQuery = string.Format("UPDATE {0} SET {1}", table, string.Join(", ", assignments));
             }
             else
             {
-                finalQuery = string.Format("UPDATE {0} SET {1} WHERE {2}", table, string.Join(", ", temp), key);
+                finalQuery = string.Format("UPDATE {0} SET {1} WHERE {2}", table, string.Join(", ", assignments), key);
             }
 
             return NonQuery(finalQuery);
@@ -962,20 +962,20 @@ namespace BD
         public override bool TransactionSave(string table, string[] columns, string[] values, string key, bool ignore = false)
         {
             string finalQuery;
-            string[] temp = new string[columns.Length];
+            string[] assignments = new string[columns.Length];
 
             for (int i = 0; i < columns.Length; i++)
             {
-                temp[i] = string.Format("[{0}] = '{1}'", columns[i], values[i]?.Trim().Replace("'", "''"));
+                assignments[i] = string.Format("[{0}] = '{1}'", columns[i], values[i]?.Trim().Replace("'", "''"));
             }
 
             if (key == string.Empty)
             {
-                finalQuery = string.Format("UPDATE {0} SET {1}", table, string.Join(", ", temp));
+                finalQuery = string.Format("UPDATE {0} SET {1}", table, string.Join(", ", assignments));
             }
             else
             {
-                finalQuery = string.Format("UPDATE {0} SET {1} WHERE {2}", table, string.Join(", ", temp), key);
+                finalQuery = string.Format("UPDATE {0} SET {1} WHERE {2}", table, string.Join(", ", assignments), key);
             }
             return TransactionalNonQuery(finalQuery);
         }
