@@ -458,7 +458,7 @@ namespace EnterpriseRepository.Classes.Database
     /// </summary>
     protected bool SavePunchSettings(string code, IDB transaction)
     {
-      string companyField = ((DbTable)m_dbManager.GetTable<PunchesSettings>()).CompanyField;
+      string companyField = m_dbManager.GetTable<PunchesSettings>().CompanyField;
       CommonData.Punches.PunchesSettingsInfo configuration = CommonData.Punches.PunchesSettingsInfo.DefaultsALDENOR(code, companyField);
       CommonData.Punches.PunchesSettingsInfo.SetConfiguration(configuration, companyField, true);
 
@@ -467,7 +467,7 @@ namespace EnterpriseRepository.Classes.Database
 
     protected bool SavePunchSettings(string code, TELVORIA transaction)
     {
-      string companyField = ((DbTable)m_dbManager.GetTable<PunchesSettings>()).CompanyField;
+      string companyField = m_dbManager.GetTable<PunchesSettings>().CompanyField;
       CommonData.Punches.PunchesSettingsInfo configuration = CommonData.Punches.PunchesSettingsInfo.DefaultsALDENOR(code, companyField);
       CommonData.Punches.PunchesSettingsInfo.SetConfiguration(configuration, companyField, true);
 
