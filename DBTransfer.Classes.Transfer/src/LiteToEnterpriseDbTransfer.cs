@@ -141,43 +141,43 @@ namespace DBTransfer.Classes.Transfer
             // Division binds before addition, so this is i + (1 / Count). With one company it
             // gives i + 1, and with more than one it gives i, so the first of three companies gets
             // 0 and every step reports the base percentage.
-            int p = i + 1 / this.m_companiesToTransfer.Count;
+            int percentageStep = i + 1 / this.m_companiesToTransfer.Count;
 
             // The attendance-period step reports the access-bands text.
-            this.ReportProgress(percentage + 5 * p, TransferTexts.TransferringAccesosFranjas);
+            this.ReportProgress(percentage + 5 * percentageStep, TransferTexts.TransferringAccesosFranjas);
             this.GeneratePeriodosPresencia(transaction);
 
-            this.ReportProgress(percentage + 10 * p, TransferTexts.TransferringAccesosFranjas);
+            this.ReportProgress(percentage + 10 * percentageStep, TransferTexts.TransferringAccesosFranjas);
             this.TransferAccesosFranjas(liteSettings, transaction);
 
-            this.ReportProgress(percentage + 15 * p, TransferTexts.TransferringAccesosGrupos);
+            this.ReportProgress(percentage + 15 * percentageStep, TransferTexts.TransferringAccesosGrupos);
             this.TransferAccesosGrupos(liteSettings, transaction);
 
-            this.ReportProgress(percentage + 20 * p, TransferTexts.TransferringCentros);
+            this.ReportProgress(percentage + 20 * percentageStep, TransferTexts.TransferringCentros);
             this.TransferCentros(liteSettings, transaction);
 
-            this.ReportProgress(percentage + 25 * p, TransferTexts.TransferringEmpleados);
+            this.ReportProgress(percentage + 25 * percentageStep, TransferTexts.TransferringEmpleados);
             this.TransferEmpleados(liteSettings, transaction);
 
-            this.ReportProgress(percentage + 40 * p, TransferTexts.TransferringFichajes);
+            this.ReportProgress(percentage + 40 * percentageStep, TransferTexts.TransferringFichajes);
             this.TransferFichajes(liteSettings, transaction);
 
-            this.ReportProgress(percentage + 60 * p, TransferTexts.TransferringIncidencias);
+            this.ReportProgress(percentage + 60 * percentageStep, TransferTexts.TransferringIncidencias);
             this.TransferIncidencias(liteSettings, transaction);
 
-            this.ReportProgress(percentage + 65 * p, TransferTexts.TransferringTerminales);
+            this.ReportProgress(percentage + 65 * percentageStep, TransferTexts.TransferringTerminales);
             this.TransferTerminales(liteSettings, transaction);
 
-            this.ReportProgress(percentage + 70 * p, TransferTexts.TransferringUbicaciones);
+            this.ReportProgress(percentage + 70 * percentageStep, TransferTexts.TransferringUbicaciones);
             this.TransferUbicaciones(liteSettings, transaction);
 
-            this.ReportProgress(percentage + 75 * p, TransferTexts.GeneratingWorkday);
+            this.ReportProgress(percentage + 75 * percentageStep, TransferTexts.GeneratingWorkday);
             this.GenerateGeneralWorkday(transaction);
 
-            this.ReportProgress(percentage + 80 * p, TransferTexts.GeneratingCalendar);
+            this.ReportProgress(percentage + 80 * percentageStep, TransferTexts.GeneratingCalendar);
             this.GenerateCalendars(liteSettings, transaction);
 
-            return p;
+            return percentageStep;
         }
 
         /// <summary>
