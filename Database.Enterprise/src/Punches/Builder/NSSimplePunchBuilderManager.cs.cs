@@ -89,15 +89,15 @@ namespace Database.Enterprise.Punches.Builder
             employeeId = !String.IsNullOrEmpty(employeeId) ? employeeId : dr.HasField("IdEmpleado") ? dr.GetString("IdEmpleado", String.Empty) : String.Empty;
             String deviceId = dr.HasField("IdTerminal") ? dr.GetString("IdTerminal", String.Empty) : String.Empty;
 
-            DateTime? originalDate = ValidateResult(dr, "FechaOriginal", String.Empty, fecha => Conversor.StringToDate(fecha, dbFormat.Value), out String dateAux);
-            TimeSpan? originalTime = ValidateResult(dr, "HoraOriginal", String.Empty, hora => Conversor.StringToTime(hora, DefaultWithSeconds["HoraOriginal"]), out String timeAux);
+            DateTime? originalDate = ValidateResult(dr, "FechaOriginal", String.Empty, fecha => Conversor.StringToDate(fecha, dbFormat.Value), out String originalDateText);
+            TimeSpan? originalTime = ValidateResult(dr, "HoraOriginal", String.Empty, hora => Conversor.StringToTime(hora, DefaultWithSeconds["HoraOriginal"]), out String originalTimeText);
             // The combined value is built from the raw strings, and only when both date and time
             // parsed. An absent or empty column leaves it null.
-            DateTime? originalDateTime = !originalDate.HasValue || !originalTime.HasValue ? null : (DateTime?)Conversor.StringToDateTime(dateAux, timeAux);
+            DateTime? originalDateTime = !originalDate.HasValue || !originalTime.HasValue ? null : (DateTime?)Conversor.StringToDateTime(originalDateText, originalTimeText);
 
-            DateTime? punchDate = ValidateResult(dr, "Fecha", String.Empty, fecha => Conversor.StringToDate(fecha, dbFormat.Value), out String dateAux2);
-            TimeSpan? punchTime = ValidateResult(dr, "Hora", String.Empty, hora => Conversor.StringToTime(hora, includeSeconds), out String timeAux2);
-            DateTime? punchDateTime = !punchDate.HasValue || !punchTime.HasValue ? null : (DateTime?)Conversor.StringToDateTime(dateAux2, timeAux2);
+            DateTime? punchDate = ValidateResult(dr, "Fecha", String.Empty, fecha => Conversor.StringToDate(fecha, dbFormat.Value), out String punchDateText);
+            TimeSpan? punchTime = ValidateResult(dr, "Hora", String.Empty, hora => Conversor.StringToTime(hora, includeSeconds), out String punchTimeText);
+            DateTime? punchDateTime = !punchDate.HasValue || !punchTime.HasValue ? null : (DateTime?)Conversor.StringToDateTime(punchDateText, punchTimeText);
 
             // With no UTC column or a null value, the offset comes from the punch date's local
             // offset, in hours. If the punch date is also null, the offset stays null.
@@ -105,7 +105,7 @@ namespace Database.Enterprise.Punches.Builder
 
             // An empty FechaValor maps to DateTime.MinValue, which later comparisons read as "no
             // value date". A missing column falls back to the Fecha string.
-            DateTime? punchValueDate = ValidateResult(dr, "FechaValor", dateAux2 ?? string.Empty, cad => Conversor.StringToDate(cad, dbFormat.Value), out String valueAux2, null, DateTime.MinValue);
+            DateTime? punchValueDate = ValidateResult(dr, "FechaValor", punchDateText ?? string.Empty, cad => Conversor.StringToDate(cad, dbFormat.Value), out String valueDateText, null, DateTime.MinValue);
 
             String eventId = dr.HasField("IdIncidencia") ? dr.GetString("IdIncidencia", String.Empty) : String.Empty;
             Boolean? isVirtual = !dr.HasField("Virtual") ? (Boolean?)null : (Boolean?)dr.GetBool("Virtual", false);

@@ -83,15 +83,15 @@ namespace Database.Enterprise.Punches.Builder
             employeeId = !String.IsNullOrEmpty(employeeId) ? employeeId : dr.HasField("IdEmpleado") ? dr.GetString("IdEmpleado", String.Empty) : String.Empty;
             String deviceId = dr.HasField("IdTerminal") ? dr.GetString("IdTerminal", String.Empty) : String.Empty;
 
-            DateTime? originalDate = ValidateResult(dr, "FechaOriginal", String.Empty, fecha => Conversor.StringToDate(fecha, dbFormat.Value), out String dateAux);
-            TimeSpan? originalTime = ValidateResult(dr, "HoraOriginal", String.Empty, hora => Conversor.StringToTime(hora, DefaultWithSeconds["HoraOriginal"]), out String timeAux);
+            DateTime? originalDate = ValidateResult(dr, "FechaOriginal", String.Empty, fecha => Conversor.StringToDate(fecha, dbFormat.Value), out String originalDateText);
+            TimeSpan? originalTime = ValidateResult(dr, "HoraOriginal", String.Empty, hora => Conversor.StringToTime(hora, DefaultWithSeconds["HoraOriginal"]), out String originalTimeText);
             // The result is set only when both the original date and time parse. It is combined
             // from their raw strings.
-            DateTime? originalDateTime = !originalDate.HasValue || !originalTime.HasValue ? null : (DateTime?)Conversor.StringToDateTime(dateAux, timeAux);
+            DateTime? originalDateTime = !originalDate.HasValue || !originalTime.HasValue ? null : (DateTime?)Conversor.StringToDateTime(originalDateText, originalTimeText);
 
-            DateTime? punchDate = ValidateResult(dr, "Fecha", String.Empty, fecha => Conversor.StringToDate(fecha, dbFormat.Value), out String dateAux2);
-            TimeSpan? punchTime = ValidateResult(dr, "Hora", String.Empty, hora => Conversor.StringToTime(hora, includeSeconds), out String timeAux2);
-            DateTime? punchDateTime = !punchDate.HasValue || !punchTime.HasValue ? null : (DateTime?)Conversor.StringToDateTime(dateAux2, timeAux2);
+            DateTime? punchDate = ValidateResult(dr, "Fecha", String.Empty, fecha => Conversor.StringToDate(fecha, dbFormat.Value), out String punchDateText);
+            TimeSpan? punchTime = ValidateResult(dr, "Hora", String.Empty, hora => Conversor.StringToTime(hora, includeSeconds), out String punchTimeText);
+            DateTime? punchDateTime = !punchDate.HasValue || !punchTime.HasValue ? null : (DateTime?)Conversor.StringToDateTime(punchDateText, punchTimeText);
 
             // A missing or null UTC column leaves the offset null. Unlike creation from values, no
             // offset is derived from the date.
@@ -99,7 +99,7 @@ namespace Database.Enterprise.Punches.Builder
 
             // An empty FechaValor becomes DateTime.MinValue, meaning no value date. A missing
             // column falls back to the Fecha string.
-            DateTime? punchValueDate = ValidateResult(dr, "FechaValor", dateAux2 ?? String.Empty, cad => Conversor.StringToDate(cad, dbFormat.Value), out String valueAux2, null, DateTime.MinValue);
+            DateTime? punchValueDate = ValidateResult(dr, "FechaValor", punchDateText ?? String.Empty, cad => Conversor.StringToDate(cad, dbFormat.Value), out String valueDateText, null, DateTime.MinValue);
 
             String eventId = dr.HasField("IdIncidencia") ? dr.GetString("IdIncidencia", String.Empty) : String.Empty;
             Boolean? isVirtual = !dr.HasField("Virtual") ? (Boolean?)null : (Boolean?)dr.GetBool("Virtual", false);
