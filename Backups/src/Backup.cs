@@ -476,8 +476,8 @@ namespace Backups
             var successTables = new Dictionary<string, Dictionary<DbGroup, List<string>>>();
             var failedTables = new Dictionary<string, Dictionary<DbGroup, List<string>>>();
             var successSystem = new List<string>();
-            int iterationIndex = 0;
-            int iterationIndexTmp = 0;
+            int percentage = 0;
+            int companiesDone = 0;
             bool withErrors = false;
             double minVersion = m_manager.CurrentVersion;
 
@@ -489,7 +489,7 @@ namespace Backups
             foreach (var entry in tablesToBackup)
             {
                 if (BackupProgressCompany != null) BackupProgressCompany(this,
-                    new BackupProgressEventArgs(string.Format(BackupTexts.GeneratingCompanyBackup, entry.Key), iterationIndex));
+                    new BackupProgressEventArgs(string.Format(BackupTexts.GeneratingCompanyBackup, entry.Key), percentage));
 
                 var groups = entry.Value;
 
@@ -517,13 +517,13 @@ namespace Backups
                 if (companyBackedUp)
                     filesToCompress.AddRange(filePath);
 
-                iterationIndexTmp++;
+                companiesDone++;
                 if (BackupProgressCompany != null)
                 {
-                    int iterationIndexInt = CalculatePercentage(iterationIndexTmp, tablesToBackup.Count);
-                    iterationIndex = iterationIndexInt;
+                    int donePercentage = CalculatePercentage(companiesDone, tablesToBackup.Count);
+                    percentage = donePercentage;
                     BackupProgressCompany?.Invoke(this,
-                        new BackupProgressEventArgs(string.Format(BackupTexts.GeneratingCompanyBackup, entry.Key), iterationIndex));
+                        new BackupProgressEventArgs(string.Format(BackupTexts.GeneratingCompanyBackup, entry.Key), percentage));
                 }
             }
 
@@ -660,9 +660,9 @@ namespace Backups
                 DbTable table = tables[i];
                 if (BackupProgressTable != null)
                 {
-                    var iterationIndex = CalculatePercentage(i, tables.Count);
+                    var percentage = CalculatePercentage(i, tables.Count);
                     BackupProgressTable?.Invoke(this,
-                        new BackupProgressEventArgs(GetGroupName(group), iterationIndex));
+                        new BackupProgressEventArgs(GetGroupName(group), percentage));
                 }
                 try
                 {
