@@ -547,8 +547,8 @@ namespace BD
         /// </summary>
         private bool IsCustomizationEnabled(CustomizationType customizationType)
         {
-            var debug = customizationType.Configuration<CustomizationType, CustomizationConfigurationAttribute>();
-            if (debug?.UnderlyingType != typeof(bool))
+            var configuration = customizationType.Configuration<CustomizationType, CustomizationConfigurationAttribute>();
+            if (configuration?.UnderlyingType != typeof(bool))
             {
                 throw new InvalidOperationException($"{customizationType} is not configured as boolean.");
             }
