@@ -128,16 +128,16 @@ namespace Communication
 		/// </summary>
 		public bool UpdateDevicesWithBiometries(string devicesCondition, DbRowState state, IDB transaction = null, params BiometryTemplate[] biometries)
 		{
-			bool hasErrors = true;
+			bool succeeded = true;
 			List<string> devices = GetDevices(devicesCondition);
 			// The loop runs only while the previous step succeeded.
-			for (int i = 0; hasErrors && i < devices.Count; i++)
+			for (int i = 0; succeeded && i < devices.Count; i++)
 			{
 				string device = devices[i];
-				hasErrors = UpdateDeviceWithBiometries(device, state, transaction, biometries);
+				succeeded = UpdateDeviceWithBiometries(device, state, transaction, biometries);
 			}
 
-			return hasErrors;
+			return succeeded;
 		}
 
 		/// <summary>
@@ -147,8 +147,8 @@ namespace Communication
 		public bool UpdateDeviceWithBiometries(string deviceId, DbRowState state, IDB transaction = null, params BiometryTemplate[] biometries)
 		{
 			IDBTransactionManager.ManageOpenTransaction(ref transaction, out bool manager);
-			bool hasErrors = true;
-			for (int i = 0; hasErrors && i < biometries.Length; i++)
+			bool succeeded = true;
+			for (int i = 0; succeeded && i < biometries.Length; i++)
 			{
 				BiometryTemplate biometry = biometries.ElementAt(i);
 				string employeeId = biometry.EmployeeId;
@@ -158,11 +158,11 @@ namespace Communication
 				// The stored algorithm is turned into the full version string for the type,
 				// matching what a device expects.
 				string version = CommonData.Devices.Version.CreateFullVersion(type, biometry.Algoritmo);
-				hasErrors = SetBiometryToBeUpdated(deviceId, employeeId, type, number, index, version, state, transaction);
+				succeeded = SetBiometryToBeUpdated(deviceId, employeeId, type, number, index, version, state, transaction);
 			}
 
-			IDBTransactionManager.ManageCloseTransaction(manager, transaction, ref hasErrors);
-			return hasErrors;
+			IDBTransactionManager.ManageCloseTransaction(manager, transaction, ref succeeded);
+			return succeeded;
 		}
 
 		/// <summary>
@@ -175,9 +175,9 @@ namespace Communication
 			List<BiometryTemplate> biometries = GetBiometries(employeeId);
 
 			IDBTransactionManager.ManageOpenTransaction(ref transaction, out bool manager);
-			bool hasErrors = UpdateDeviceWithBiometries(deviceId, state, transaction, biometries.ToArray());
-			IDBTransactionManager.ManageCloseTransaction(manager, transaction, ref hasErrors);
-			return hasErrors;
+			bool succeeded = UpdateDeviceWithBiometries(deviceId, state, transaction, biometries.ToArray());
+			IDBTransactionManager.ManageCloseTransaction(manager, transaction, ref succeeded);
+			return succeeded;
 		}
 
 		/// <summary>
@@ -429,25 +429,25 @@ namespace Communication
 				fingers.Add(finger);
 			}
 
-			bool hasErrors = true;
+			bool succeeded = true;
 			IDBTransactionManager.ManageOpenTransaction(ref transaction, out bool manager);
-			for (int i = 0; hasErrors && i < fingers.Count; i++)
+			for (int i = 0; succeeded && i < fingers.Count; i++)
 			{
 				FingerType currenFinger = fingers[i];
-				hasErrors = SetBiometryToBeUpdated(deviceId, employeeId, BioDataType.FP50, currenFinger.GetHashCode(), 0, DefaultFPBiokey, status, transaction);
+				succeeded = SetBiometryToBeUpdated(deviceId, employeeId, BioDataType.FP50, currenFinger.GetHashCode(), 0, DefaultFPBiokey, status, transaction);
 			}
 
-			IDBTransactionManager.ManageCloseTransaction(manager, transaction, ref hasErrors);
-			return hasErrors;
+			IDBTransactionManager.ManageCloseTransaction(manager, transaction, ref succeeded);
+			return succeeded;
 		}
 
 		public bool SetFaceToBeUpdated(string deviceId, string employeeId, int faceId, DbRowState status, IDB transaction)
 		{
 			IDBTransactionManager.ManageOpenTransaction(ref transaction, out bool manager);
 			// Faces always use the FaceId number and carry the face id in the index column.
-			bool hasErrors = SetBiometryToBeUpdated(deviceId, employeeId, BioDataType.Face, BioNumberType.FaceId.GetHashCode(), faceId, DefaultFaceBiokey, status, transaction);
-			IDBTransactionManager.ManageCloseTransaction(manager, transaction, ref hasErrors);
-			return hasErrors;
+			bool succeeded = SetBiometryToBeUpdated(deviceId, employeeId, BioDataType.Face, BioNumberType.FaceId.GetHashCode(), faceId, DefaultFaceBiokey, status, transaction);
+			IDBTransactionManager.ManageCloseTransaction(manager, transaction, ref succeeded);
+			return succeeded;
 		}
 
 		/// <summary>
@@ -457,9 +457,9 @@ namespace Communication
 		public bool SetBiometryToBeUpdated(string deviceId, string employeeId, BioDataType tipo, int number, int index, string version, DbRowState status, IDB transaction)
 		{
 			IDBTransactionManager.ManageOpenTransaction(ref transaction, out bool manager);
-			bool hasErrors = InsertState(transaction, deviceId, employeeId, tipo, number, index, version, status);
-			IDBTransactionManager.ManageCloseTransaction(manager, transaction, ref hasErrors);
-			return hasErrors;
+			bool succeeded = InsertState(transaction, deviceId, employeeId, tipo, number, index, version, status);
+			IDBTransactionManager.ManageCloseTransaction(manager, transaction, ref succeeded);
+			return succeeded;
 		}
 
 		/// <summary>
@@ -467,24 +467,24 @@ namespace Communication
 		/// </summary>
 		public bool DeleteFingerprintsToUpdate(string deviceId, DbRowState status, List<Fingerprint> fingerprints)
 		{
-			bool hasErrors = true;
+			bool succeeded = true;
 			if (fingerprints.Count > 0)
 			{
-				hasErrors = DeleteBiometriesToUpdate(deviceId, status, fingerprints.Select(fp => fp.AdaptTo<UnifiedBioData>()).ToList());
+				succeeded = DeleteBiometriesToUpdate(deviceId, status, fingerprints.Select(fp => fp.AdaptTo<UnifiedBioData>()).ToList());
 			}
 
-			return hasErrors;
+			return succeeded;
 		}
 
 		public bool DeleteFacesToUpdate(string deviceId, DbRowState status, List<Face> faces)
 		{
-			bool hasErrors = true;
+			bool succeeded = true;
 			if (faces.Count > 0)
 			{
-				hasErrors = DeleteBiometriesToUpdate(deviceId, status, faces.Select(fp => fp.AdaptTo<UnifiedBioData>()).ToList());
+				succeeded = DeleteBiometriesToUpdate(deviceId, status, faces.Select(fp => fp.AdaptTo<UnifiedBioData>()).ToList());
 			}
 
-			return hasErrors;
+			return succeeded;
 		}
 
 		/// <summary>
@@ -494,21 +494,21 @@ namespace Communication
 		/// </summary>
 		public bool DeleteBiometriesToUpdate(string deviceId, DbRowState status, List<UnifiedBioData> biometries)
 		{
-			bool hasErrors = true;
+			bool succeeded = true;
 			if (biometries.Count > 0)
 			{
 				IDB transaction = null;
 				IDBTransactionManager.ManageOpenTransaction(ref transaction, out bool manager);
-				for (int i = 0; hasErrors && i < biometries.Count; i++)
+				for (int i = 0; succeeded && i < biometries.Count; i++)
 				{
 					UnifiedBioData template = biometries[i];
-					hasErrors = DeleteState(transaction, deviceId, template, status);
+					succeeded = DeleteState(transaction, deviceId, template, status);
 				}
 
-				IDBTransactionManager.ManageCloseTransaction(manager, transaction, ref hasErrors);
+				IDBTransactionManager.ManageCloseTransaction(manager, transaction, ref succeeded);
 			}
 
-			return hasErrors;
+			return succeeded;
 		}
 
 		/// <summary>
@@ -518,9 +518,9 @@ namespace Communication
 		{
 			IDB transaction = null;
 			IDBTransactionManager.ManageOpenTransaction(ref transaction, out bool manager);
-			bool hasErrors = transaction.TransactionDelete(StateTableName, $"IdTerminal='{EscapeSqlValue(deviceId)}'");
-			IDBTransactionManager.ManageCloseTransaction(manager, transaction, ref hasErrors);
-			return hasErrors;
+			bool succeeded = transaction.TransactionDelete(StateTableName, $"IdTerminal='{EscapeSqlValue(deviceId)}'");
+			IDBTransactionManager.ManageCloseTransaction(manager, transaction, ref succeeded);
+			return succeeded;
 		}
 
 		public bool InsertBiometry(BiometryTemplate biometry, IDB transaction) =>
@@ -571,17 +571,17 @@ namespace Communication
 		/// </summary>
 		public bool DeleteBiometries(IDB transaction, string employeeCode, int? bioNumber = null, int? index = null, string version = null, params BioDataType[] bioTypes)
 		{
-			bool hasErrors = true;
+			bool succeeded = true;
 			IDBTransactionManager.ManageOpenTransaction(ref transaction, out bool manager);
 			if (CountBiometries(employeeCode, bioNumber, index, version, transaction, bioTypes) > 0L)
 			{
 				string condition = GetCondition(false, null, null, employeeCode, bioNumber, index, version, bioTypes);
-				hasErrors = transaction.TransactionDelete(TableName, condition);
+				succeeded = transaction.TransactionDelete(TableName, condition);
 			}
 
-			IDBTransactionManager.ManageCloseTransaction(manager, transaction, ref hasErrors);
+			IDBTransactionManager.ManageCloseTransaction(manager, transaction, ref succeeded);
 
-			return hasErrors;
+			return succeeded;
 		}
 
 		/// <summary>
@@ -592,41 +592,41 @@ namespace Communication
 		public bool DeleteInsert(string employeeId, BiometryTemplate biometry, IDB transaction = null)
 		{
 			IDBTransactionManager.ManageOpenTransaction(ref transaction, out bool manager);
-			bool hasErrors = DeleteBiometry(biometry, transaction);
-			if (hasErrors)
+			bool succeeded = DeleteBiometry(biometry, transaction);
+			if (succeeded)
 			{
-				hasErrors = InsertBiometry(employeeId, biometry.Tipo.ParseEnum<BioDataType>(), biometry.Numero, biometry.Indice, biometry.Algoritmo, biometry.Cadena, BioFormatType.Propietary, transaction);
+				succeeded = InsertBiometry(employeeId, biometry.Tipo.ParseEnum<BioDataType>(), biometry.Numero, biometry.Indice, biometry.Algoritmo, biometry.Cadena, BioFormatType.Propietary, transaction);
 			}
 
-			IDBTransactionManager.ManageCloseTransaction(manager, transaction, ref hasErrors);
-			return hasErrors;
+			IDBTransactionManager.ManageCloseTransaction(manager, transaction, ref succeeded);
+			return succeeded;
 		}
 
 		public bool DeleteInsert(string employeeId, FingerprintTemplate fingerprint, IDB transaction = null)
 		{
 			IDBTransactionManager.ManageOpenTransaction(ref transaction, out bool manager);
-			bool hasErrors = DeleteFingerprint(fingerprint, transaction);
-			if (hasErrors)
+			bool succeeded = DeleteFingerprint(fingerprint, transaction);
+			if (succeeded)
 			{
-				hasErrors = InsertBiometry(employeeId, BioDataType.FP50, fingerprint.FingerId, 0, fingerprint.BiokeyVersion, fingerprint.Template, BioFormatType.Propietary, transaction);
+				succeeded = InsertBiometry(employeeId, BioDataType.FP50, fingerprint.FingerId, 0, fingerprint.BiokeyVersion, fingerprint.Template, BioFormatType.Propietary, transaction);
 			}
 
-			IDBTransactionManager.ManageCloseTransaction(manager, transaction, ref hasErrors);
-			return hasErrors;
+			IDBTransactionManager.ManageCloseTransaction(manager, transaction, ref succeeded);
+			return succeeded;
 		}
 
 		public bool DeleteInsert(string employeeId, FaceTemplate face, IDB transaction = null)
 		{
 			IDBTransactionManager.ManageOpenTransaction(ref transaction, out bool manager);
-			bool hasErrors = DeleteFace(face, transaction);
-			if (hasErrors)
+			bool succeeded = DeleteFace(face, transaction);
+			if (succeeded)
 			{
 				// "7.0" is the formatted form of the default face algorithm.
-				hasErrors = InsertBiometry(employeeId, BioDataType.Face, BioNumberType.FaceId.GetHashCode(), face.FaceId, "7.0", face.Template, transaction: transaction);
+				succeeded = InsertBiometry(employeeId, BioDataType.Face, BioNumberType.FaceId.GetHashCode(), face.FaceId, "7.0", face.Template, transaction: transaction);
 			}
 
-			IDBTransactionManager.ManageCloseTransaction(manager, transaction, ref hasErrors);
-			return hasErrors;
+			IDBTransactionManager.ManageCloseTransaction(manager, transaction, ref succeeded);
+			return succeeded;
 		}
 
 		/// <summary>
@@ -720,7 +720,7 @@ namespace Communication
 			// matches stored rows.
 			employeeId = employeeId.ToDatabaseField(CodeLengths.EmployeeId);
 
-			bool hasErrors;
+			bool succeeded;
 			string condition = GetCondition(false, null, null, employeeId, bioNumber, index, version, bioType);
 			// The BioDataType in second position selects the private overload. That overload
 			// counts raw rows with the full key, not distinct combinations.
@@ -730,26 +730,26 @@ namespace Communication
 				case 0:
 				{
 					string[] values = GetInsertValues(employeeId, bioType, bioNumber, index, version, template, format);
-					hasErrors = transaction.TransactionSave(TableName, InsertFields, values);
+					succeeded = transaction.TransactionSave(TableName, InsertFields, values);
 					break;
 				}
 				case 1:
 				{
 					string[] values = GetUpdateValues(employeeId, bioNumber, index, version, template, format);
-					hasErrors = transaction.TransactionSave(TableName, UpdateFields, values, condition);
+					succeeded = transaction.TransactionSave(TableName, UpdateFields, values, condition);
 					break;
 				}
 				// A count of -1 ends the save without inserting or updating and reports failure.
 				case -1:
-					hasErrors = false;
+					succeeded = false;
 					break;
 				default:
-					hasErrors = false;
+					succeeded = false;
 					break;
 			}
 
-			IDBTransactionManager.ManageCloseTransaction(manager, transaction, ref hasErrors);
-			return hasErrors;
+			IDBTransactionManager.ManageCloseTransaction(manager, transaction, ref succeeded);
+			return succeeded;
 		}
 
 		private long CountBiometries(string employeeId, BioDataType bioType, int bioNumber, int index, string version, IDB transaction = null)
@@ -770,18 +770,18 @@ namespace Communication
 		/// </summary>
 		private bool InsertState(IDB transaction, string deviceId, string employeeId, BioDataType bioType, int bioNumber, int index, string version, DbRowState state)
 		{
-			bool hasErrors;
+			bool succeeded;
 			if (CountState(deviceId, employeeId, bioType, bioNumber, index, version, state) == 0L)
 			{
 				string[] values = GetInsertStateValues(deviceId, employeeId, bioType, bioNumber, index, version, state);
-				hasErrors = transaction.TransactionSave(StateTableName, InsertStateFields, values);
+				succeeded = transaction.TransactionSave(StateTableName, InsertStateFields, values);
 			}
 			else
 			{
-				hasErrors = true;
+				succeeded = true;
 			}
 
-			return hasErrors;
+			return succeeded;
 		}
 
 		private bool DeleteState(IDB transaction, string deviceId, UnifiedBioData biometry, DbRowState state) =>
@@ -808,8 +808,8 @@ namespace Communication
 			DbRowState state)
 		{
 			string condition = GetCondition(false, deviceId, state.GetHashCode().ToString(), employeeId, bioNumber, index, version, bioType);
-			bool hasErrors = transaction.TransactionDelete(StateTableName, condition);
-			return hasErrors;
+			bool succeeded = transaction.TransactionDelete(StateTableName, condition);
+			return succeeded;
 		}
 
 		private long CountState(
