@@ -108,9 +108,9 @@ namespace CommonData.PushSDK
 
         public override string ToString()
         {
-            var m_employeeId = this.EmployeeID.IfNullAndQuoted("EmployeeId: ") ?? string.Empty;
+            var employeeId = this.EmployeeID.IfNullAndQuoted("EmployeeId: ") ?? string.Empty;
 
-            return $"{this.TaskType.ToString().ToDatabaseField(15)}: {m_employeeId}";
+            return $"{this.TaskType.ToString().ToDatabaseField(15)}: {employeeId}";
         }
     }
 }

@@ -97,9 +97,9 @@ namespace CommonData.PushSDK
 
         public override String ToString()
         {
-            var m_employeeId = this.EmployeeID.IfNullAndQuoted("EmployeeId: ") ?? String.Empty;
+            var employeeId = this.EmployeeID.IfNullAndQuoted("EmployeeId: ") ?? String.Empty;
 
-            return $"{this.TaskType.ToString().ToDatabaseField(15)}: {m_employeeId}";
+            return $"{this.TaskType.ToString().ToDatabaseField(15)}: {employeeId}";
         }
     }
 }
