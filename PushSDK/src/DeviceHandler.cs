@@ -194,22 +194,22 @@ namespace PushSDK
         public void AddDevices(List<DeviceInfo> terminals)
         {
             IPushSDKHandler l_handler = null;
-            Device m_dev;
+            Device device;
             foreach (var terminal in terminals)
             {
-                var m_pushProtocol = terminal.PushProtocolVersion;
+                var pushProtocol = terminal.PushProtocolVersion;
 
-                if (m_pushProtocol == -1)
+                if (pushProtocol == -1)
                 {
-                    m_pushProtocol = DEFAULT_PUSH_PROTOCOL_VERSION.GetByCriteria(char.IsDigit).ToInt();
+                    pushProtocol = DEFAULT_PUSH_PROTOCOL_VERSION.GetByCriteria(char.IsDigit).ToInt();
                 }
 
-                var m_maxCommandThreshold = m_maxCommandsThresholdLoader?.Invoke();
-                l_handler = PushSDKHandlerManager.GetPushSDKHandler(m_petitionLogFiles, terminal, m_maxCommandThreshold);
+                var maxCommandThreshold = m_maxCommandsThresholdLoader?.Invoke();
+                l_handler = PushSDKHandlerManager.GetPushSDKHandler(m_petitionLogFiles, terminal, maxCommandThreshold);
 
-                m_dev = new Device(terminal.Software, terminal.DeviceSN, m_pushProtocol, terminal.DeviceID, l_handler, terminal.EnablePush, false);
-                SafeAddOrUpdate(m_dev);
-                LogExtensions.LogInfo($"[{nameof(DeviceHandler)}.{nameof(AddDevices)}] => {m_softwareType} - {m_dev}");
+                device = new Device(terminal.Software, terminal.DeviceSN, pushProtocol, terminal.DeviceID, l_handler, terminal.EnablePush, false);
+                SafeAddOrUpdate(device);
+                LogExtensions.LogInfo($"[{nameof(DeviceHandler)}.{nameof(AddDevices)}] => {m_softwareType} - {device}");
             }
         }
         #endregion
@@ -223,14 +223,14 @@ namespace PushSDK
         /// <param name="disposeAfter">if set to <c>true</c> [dispose after].</param>
         public void RemoveDevice(string serial, bool disposeAfter = true)
         {
-            var m_dev = GetDevice(serial);
-            m_dev?.UnsubscribeLocatorEvents();
-            SafeRemove(m_dev);
+            var device = GetDevice(serial);
+            device?.UnsubscribeLocatorEvents();
+            SafeRemove(device);
             OptionsLocator.RemoveOptions(serial, disposeAfter);
             CommandsToSendLocator.RemoveCommandsToSend(serial);
             if (TestingCommon.TraceDeviceOperations)
             {
-                LogExtensions.LogInfo($"[{nameof(DeviceHandler)}.{nameof(RemoveDevice)}] => {m_softwareType} - {m_dev}");
+                LogExtensions.LogInfo($"[{nameof(DeviceHandler)}.{nameof(RemoveDevice)}] => {m_softwareType} - {device}");
             }
         }
 
