@@ -52,8 +52,8 @@ namespace PushSDK
         {
             lock (m_lock)
             {
-                XmlNode m_root, m_cur_node;
-                XmlNode m_date, m_ex, m_ip, m_msg, m_stack, m_termid, m_termsn, m_pet, m_rep;
+                XmlNode rootNode, entryNode;
+                XmlNode dateNode, exceptionNode, ipNode, messageNode, stackTraceNode, terminalIdNode, terminalSNNode, petitionNode, commandReportNode;
                 try
                 {
                     m_doc.Load(m_file);
@@ -63,72 +63,72 @@ namespace PushSDK
                 }
                 if (m_doc.HasChildNodes)
                 {
-                    m_root = m_doc.FirstChild;
+                    rootNode = m_doc.FirstChild;
                 }
                 else
                 {
-                    m_root = m_doc.CreateElement(LOG);
+                    rootNode = m_doc.CreateElement(LOG);
                 }
-                m_cur_node = m_doc.CreateElement(ENTRY);
+                entryNode = m_doc.CreateElement(ENTRY);
                 if (!String.IsNullOrEmpty(info.Date))
                 {
-                    m_date = m_doc.CreateElement(DATE);
-                    m_date.InnerText = info.Date;
-                    m_cur_node.AppendChild(m_date);
+                    dateNode = m_doc.CreateElement(DATE);
+                    dateNode.InnerText = info.Date;
+                    entryNode.AppendChild(dateNode);
                 }
                 if (!String.IsNullOrEmpty(info.DeviceIP))
                 {
-                    m_ip = m_doc.CreateElement(IP);
-                    m_ip.InnerText = info.DeviceIP;
-                    m_cur_node.AppendChild(m_ip);
+                    ipNode = m_doc.CreateElement(IP);
+                    ipNode.InnerText = info.DeviceIP;
+                    entryNode.AppendChild(ipNode);
                 }
                 if (!String.IsNullOrEmpty(info.DeviceID))
                 {
-                    m_termid = m_doc.CreateElement(TERMINALID);
-                    m_termid.InnerText = info.DeviceID;
-                    m_cur_node.AppendChild(m_termid);
+                    terminalIdNode = m_doc.CreateElement(TERMINALID);
+                    terminalIdNode.InnerText = info.DeviceID;
+                    entryNode.AppendChild(terminalIdNode);
                 }
                 if (!String.IsNullOrEmpty(info.DeviceSN))
                 {
-                    m_termsn = m_doc.CreateElement(TERMINALSN);
-                    m_termsn.InnerText = info.DeviceSN;
-                    m_cur_node.AppendChild(m_termsn);
+                    terminalSNNode = m_doc.CreateElement(TERMINALSN);
+                    terminalSNNode.InnerText = info.DeviceSN;
+                    entryNode.AppendChild(terminalSNNode);
                 }
                 if (!String.IsNullOrEmpty(info.Message))
                 {
-                    m_msg = m_doc.CreateElement(MESSAGE);
-                    m_msg.InnerText = info.Message;
-                    m_cur_node.AppendChild(m_msg);
+                    messageNode = m_doc.CreateElement(MESSAGE);
+                    messageNode.InnerText = info.Message;
+                    entryNode.AppendChild(messageNode);
                 }
                 if (!String.IsNullOrEmpty(info.Petition))
                 {
-                    m_pet = m_doc.CreateElement(PETITION);
-                    m_pet.InnerText = info.Petition;
-                    m_cur_node.AppendChild(m_pet);
+                    petitionNode = m_doc.CreateElement(PETITION);
+                    petitionNode.InnerText = info.Petition;
+                    entryNode.AppendChild(petitionNode);
                 }
                 if (!String.IsNullOrEmpty(info.Exception))
                 {
-                    m_ex = m_doc.CreateElement(EXCEPTION);
-                    m_ex.InnerText = info.Exception;
-                    m_cur_node.AppendChild(m_ex);
+                    exceptionNode = m_doc.CreateElement(EXCEPTION);
+                    exceptionNode.InnerText = info.Exception;
+                    entryNode.AppendChild(exceptionNode);
                 }
                 if (!String.IsNullOrEmpty(info.StackTrace))
                 {
-                    m_stack = m_doc.CreateElement(STACKTRACE);
-                    m_stack.InnerText = info.StackTrace;
-                    m_cur_node.AppendChild(m_stack);
+                    stackTraceNode = m_doc.CreateElement(STACKTRACE);
+                    stackTraceNode.InnerText = info.StackTrace;
+                    entryNode.AppendChild(stackTraceNode);
                 }
                 if (!String.IsNullOrEmpty(info.CommandReport))
                 {
-                    m_rep = m_doc.CreateElement(COMMANDREPORT);
-                    m_rep.InnerText = info.CommandReport;
-                    m_cur_node.AppendChild(m_rep);
+                    commandReportNode = m_doc.CreateElement(COMMANDREPORT);
+                    commandReportNode.InnerText = info.CommandReport;
+                    entryNode.AppendChild(commandReportNode);
                 }
-                if (m_root.HasChildNodes && (m_root.ChildNodes.Count >= MAXLOGCOUNT))
-                    m_root.RemoveChild(m_root.FirstChild);
-                m_root.AppendChild(m_cur_node);
+                if (rootNode.HasChildNodes && (rootNode.ChildNodes.Count >= MAXLOGCOUNT))
+                    rootNode.RemoveChild(rootNode.FirstChild);
+                rootNode.AppendChild(entryNode);
                 if (!m_doc.HasChildNodes)
-                    m_doc.AppendChild(m_root);
+                    m_doc.AppendChild(rootNode);
                 try
                 {
                     m_doc.Save(m_file);
@@ -149,46 +149,46 @@ namespace PushSDK
         {
             lock (m_lock)
             {
-                LogData m_info = new LogData();
+                LogData lastError = new LogData();
                 try
                 {
                     m_doc.Load(m_file);
                     if (m_doc.HasChildNodes)
                     {
-                        XmlNode m_root, m_cur_node;
-                        m_root = m_doc.FirstChild;
-                        XmlNodeList m_nodes = m_root.SelectNodes(String.Format("descendant::{0}[contains({1},'{2}')]", ENTRY, TERMINALSN, deviceSN));
-                        m_cur_node = m_nodes[m_nodes.Count - 1];
-                        foreach (XmlNode element in m_cur_node.ChildNodes)
+                        XmlNode rootNode, entryNode;
+                        rootNode = m_doc.FirstChild;
+                        XmlNodeList deviceEntries = rootNode.SelectNodes(String.Format("descendant::{0}[contains({1},'{2}')]", ENTRY, TERMINALSN, deviceSN));
+                        entryNode = deviceEntries[deviceEntries.Count - 1];
+                        foreach (XmlNode element in entryNode.ChildNodes)
                         {
                             switch (element.Name)
                             {
                                 case DATE:
-                                    m_info.Date = element.InnerText;
+                                    lastError.Date = element.InnerText;
                                     break;
                                 case EXCEPTION:
-                                    m_info.Exception = element.InnerText;
+                                    lastError.Exception = element.InnerText;
                                     break;
                                 case IP:
-                                    m_info.DeviceIP = element.InnerText;
+                                    lastError.DeviceIP = element.InnerText;
                                     break;
                                 case MESSAGE:
-                                    m_info.Message = element.InnerText;
+                                    lastError.Message = element.InnerText;
                                     break;
                                 case STACKTRACE:
-                                    m_info.StackTrace = element.InnerText;
+                                    lastError.StackTrace = element.InnerText;
                                     break;
                                 case TERMINALID:
-                                    m_info.DeviceID = element.InnerText;
+                                    lastError.DeviceID = element.InnerText;
                                     break;
                                 case TERMINALSN:
-                                    m_info.DeviceSN = element.InnerText;
+                                    lastError.DeviceSN = element.InnerText;
                                     break;
                                 case PETITION:
-                                    m_info.Petition = element.InnerText;
+                                    lastError.Petition = element.InnerText;
                                     break;
                                 case COMMANDREPORT:
-                                    m_info.CommandReport = element.InnerText;
+                                    lastError.CommandReport = element.InnerText;
                                     break;
                                 default:
                                     break;
@@ -197,7 +197,7 @@ namespace PushSDK
                     }
                 }
                 catch (Exception) { }
-                return m_info;
+                return lastError;
             }
         }
 
