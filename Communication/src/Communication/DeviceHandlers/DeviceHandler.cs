@@ -1315,7 +1315,7 @@ namespace Communication.DeviceHandlers
       int updatedCount = 0;
       int invalidCount = 0;
       int dbErrorCount = 0;
-      bool writeError = true;
+      bool writeOk = true;
 
       SavePunchResult saveResult = SavePunchResult.Ok;
       DownloadCheckResultItem result = new DownloadCheckResultItem();
@@ -1340,9 +1340,9 @@ namespace Communication.DeviceHandlers
           SetOptions();
         }
         // The loop stops early when communication fails or a file write fails. A failed COP write,
-        // with writeError false, ends every later pass as well, and the method then returns not
+        // with writeOk false, ends every later pass as well, and the method then returns not
         // ok.
-        for (int i = 0; IsCommOk() && writeError && i < totalPunchesCount; i++)
+        for (int i = 0; IsCommOk() && writeOk && i < totalPunchesCount; i++)
         {
           if (GetGeneralLogData(
                         ref dwEnrollNumber,
@@ -1383,8 +1383,8 @@ namespace Communication.DeviceHandlers
               code = dwWorkCode.ToString();
             }
             code = code.PadLeft(CodeLengths.EventId, '0');
-            writeError = vCopFileWriter.WriteLine(_deviceId, eventId, punchDate, punchTime, code, punchEvent, iValue.ToString(), vReserved);
-            if (writeError)
+            writeOk = vCopFileWriter.WriteLine(_deviceId, eventId, punchDate, punchTime, code, punchEvent, iValue.ToString(), vReserved);
+            if (writeOk)
             {
               ++writtenCount;
             }
@@ -1403,7 +1403,7 @@ namespace Communication.DeviceHandlers
                                                                    );
             if (saveResult == SavePunchResult.Ok && FileExport.Enabled)
             {
-              writeError = fileExportWriter.WriteLine(_deviceId, eventId, punchDate, punchTime, code, punchEvent, GetCardFromDB(eventId));
+              writeOk = fileExportWriter.WriteLine(_deviceId, eventId, punchDate, punchTime, code, punchEvent, GetCardFromDB(eventId));
             }
 
             switch (saveResult)
@@ -1463,7 +1463,7 @@ namespace Communication.DeviceHandlers
       vToLog.invalid = invalidCount;
       vToLog.misc = writtenCount;
 
-      if (!writeError)
+      if (!writeOk)
       {
         vToLog.messageId = LogMessage.CopFileWriteErr;
         SaveTerminalLog(vToLog, vToLog.CompanyId);
