@@ -302,10 +302,10 @@ namespace PushSDK.Homologation
 		private static bool NotProvided(this string raw)
 		{
 			// Whitespace-only text counts as not provided, just like null or empty text.
-			var isNull = string.IsNullOrEmpty(raw);
-			var isEmpty = string.IsNullOrWhiteSpace(raw);
+			var isNullOrEmpty = string.IsNullOrEmpty(raw);
+			var isNullOrWhiteSpace = string.IsNullOrWhiteSpace(raw);
 
-			return isNull || isEmpty;
+			return isNullOrEmpty || isNullOrWhiteSpace;
 		}
 
 		public static bool IsApproved(this CloudDeviceFamily family)
