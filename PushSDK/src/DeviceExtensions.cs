@@ -240,7 +240,7 @@ namespace PushSDK
             deviceModel > CloudDeviceModel.Undefined && !string.IsNullOrEmpty(deviceModel.Labeled()?.Label) &&
                         deviceModel.DeviceModelLabels().Contains(deviceNameVal, StringComparer.InvariantCultureIgnoreCase);
 
-        private static bool IsZMMPlatform(Option platform) => ((IEnumerable<string>)CloudDeviceFamily.ZMM.Labeled().Label.Split(LCommon.Comma)).Contains(platform.Value);
+        private static bool IsZMMPlatform(Option platform) => CloudDeviceFamily.ZMM.Labeled().Label.Split(LCommon.Comma).Contains(platform.Value);
         private static bool IsUfaceDevice(this Options options)
         {
             Option platform = options[OptionType.Platform], faceFunction = options[OptionType.FaceFunction], faceVersion = options[OptionType.FaceVersion];
@@ -248,7 +248,7 @@ namespace PushSDK
             // UFACE device.
             return platform.Value == "ZMM220_TFT" && faceFunction != null && faceFunction.Value.ToBool() && faceVersion?.Value == "7";
         }
-        private static bool IsZLMPlatform(Option platform) => ((IEnumerable<string>)CloudDeviceFamily.ZLM.Labeled().Label.Split(LCommon.Comma)).Contains(platform.Value);
+        private static bool IsZLMPlatform(Option platform) => CloudDeviceFamily.ZLM.Labeled().Label.Split(LCommon.Comma).Contains(platform.Value);
 
 
         private static bool IsCompatibleWith(string deviceSN, IDeviceShippableBiometry biometry, out string deviceVersion)
