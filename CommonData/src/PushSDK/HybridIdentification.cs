@@ -431,7 +431,7 @@ namespace CommonData.PushSDK
              * Don't change anything, API 5 affected!
              */
 
-            return string.Join(NewLine.ToString(), identification.SafeSelect<string>(MultiBioExtensions.AsString));
+            return string.Join(NewLine.ToString(), identification.SafeSelect(MultiBioExtensions.AsString));
         }
 
         /// <summary>
