@@ -30,7 +30,7 @@ namespace CommonData.PushSDK
 
         public static bool ValidateTransTimesFormat(string value)
         {
-            bool out_ = true;
+            bool valid = true;
             try
             {
                 // Accepts at most ten HH:mm entries separated by semicolons; a null value throws
@@ -40,24 +40,24 @@ namespace CommonData.PushSDK
                 {
                     throw new Exception();
                 }
-                for (int i = 0; i < entries.Length && out_; i++)
+                for (int i = 0; i < entries.Length && valid; i++)
                 {
-                    string[] aux = entries[i].Split(':');
+                    string[] timeParts = entries[i].Split(':');
                     // An entry without a colon throws on the index and counts as invalid;
                     // out-of-range minutes are not rejected by TimeSpan.
-                    TimeSpan ts = new TimeSpan(0, aux[0].ToInt(), aux[1].ToInt());
+                    TimeSpan ts = new TimeSpan(0, timeParts[0].ToInt(), timeParts[1].ToInt());
                 }
             }
             catch
             {
-                out_ = false;
+                valid = false;
             }
-            return out_;
+            return valid;
         }
 
         public static bool ValidateTransInterval(string value)
         {
-            bool out_ = true;
+            bool valid = true;
             try
             {
                 // Any text int.Parse accepts passes, including zero and negative numbers.
@@ -65,9 +65,9 @@ namespace CommonData.PushSDK
             }
             catch
             {
-                out_ = false;
+                valid = false;
             }
-            return out_;
+            return valid;
         }
     }
 }
