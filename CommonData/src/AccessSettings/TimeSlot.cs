@@ -37,11 +37,11 @@ namespace CommonData.AccessSettings
         /// </summary>
         public string[] GetStartStopTime(int nDay)
         {
-            string[] tmp = new string[2];
-            tmp[0] = m_szTimes[nDay].Substring(0, 4);
-            tmp[1] = m_szTimes[nDay].Substring(4, 4);
+            string[] startStop = new string[2];
+            startStop[0] = m_szTimes[nDay].Substring(0, 4);
+            startStop[1] = m_szTimes[nDay].Substring(4, 4);
 
-            return tmp;
+            return startStop;
         }
 
         public void SetStartStopTime(int nDay, string szStart, string szEnd)
