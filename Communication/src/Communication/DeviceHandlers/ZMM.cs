@@ -200,8 +200,8 @@ namespace Communication.DeviceHandlers
             // Formato SDK ZAM/ZMM => YYYY-MM-DD hh:mm:ss
             // Formato DB: yyyyyMMdd
 
-            string[] tmp = sdkDate.Split(new char[] { '-', ' ' });
-            return string.Format("{0}{1}{2}", tmp[0], tmp[1].PadLeft(2, '0'), tmp[2].PadLeft(2, '0'));
+            string[] dateParts = sdkDate.Split(new char[] { '-', ' ' });
+            return string.Format("{0}{1}{2}", dateParts[0], dateParts[1].PadLeft(2, '0'), dateParts[2].PadLeft(2, '0'));
         }
     }
 }
