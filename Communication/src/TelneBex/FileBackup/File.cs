@@ -25,7 +25,7 @@ namespace TelneBex.FileBackup
         /// </summary>
         public override bool GenerateBackup(List<EmployeeDeviceInfo> data)
         {
-            string line, aux;
+            string line, fingerprintLine;
             StreamWriter sw;
             if (Utils.Functions.OpenFile(m_filename, out sw))
             {
@@ -44,13 +44,13 @@ namespace TelneBex.FileBackup
                     {
                         foreach (BrabeTro.FingerprintTemplate fp in empDenvInfo.Fingerprints)
                         {
-                            aux = line;
-                            aux += ("F" + fp.FingerId.ToString().PadLeft(2, '0') + fp.Template);
+                            fingerprintLine = line;
+                            fingerprintLine += ("F" + fp.FingerId.ToString().PadLeft(2, '0') + fp.Template);
                             // The face template is appended only to the line for finger 0, so it
                             // appears at most once per employee when there are fingerprints.
                             if (fp.FingerId == 0 && empDenvInfo.FaceTemplate != null)
-                                aux += ("C" + empDenvInfo.FaceTemplate);
-                            sw.WriteLine(aux);
+                                fingerprintLine += ("C" + empDenvInfo.FaceTemplate);
+                            sw.WriteLine(fingerprintLine);
                         }
                     }
                     else
