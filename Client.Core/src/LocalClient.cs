@@ -39,29 +39,29 @@ namespace Client.Core
 
         public override List<FileDescriptor> ReadFiles(params string[] extensions)
         {
-            List<FileDescriptor> _returnFiles;
+            List<FileDescriptor> returnFiles;
             try
             {
                 // Searches every subfolder; one search runs per extension, so a file matching two
                 // patterns appears twice.
-                FileInfo[] _items = m_directory.GetFiles(extensions, SearchOption.AllDirectories).ToArray();
-                _returnFiles = _items.ToFileDescriptors();
+                FileInfo[] items = m_directory.GetFiles(extensions, SearchOption.AllDirectories).ToArray();
+                returnFiles = items.ToFileDescriptors();
             }
             catch (System.Exception ex)
             {
                 // Null, not an empty list, signals failure; the cause is in LastError.
-                _returnFiles = null;
+                returnFiles = null;
                 LastError = ex;
             }
-            return _returnFiles;
+            return returnFiles;
         }
 
         public override FileDescriptor ReadFile(string filePath, bool disconnect)
         {
-            FileInfo _item = new System.IO.FileInfo(filePath);
-            if (_item.Exists)
+            FileInfo item = new System.IO.FileInfo(filePath);
+            if (item.Exists)
             {
-                return _item.ToFileDescriptor();
+                return item.ToFileDescriptor();
             }
             LastError = new FileNotFoundException("File not exists", filePath);
             return null;
@@ -72,15 +72,15 @@ namespace Client.Core
         /// </summary>
         public override List<FileDescriptor> DownloadFiles(params string[] extensions)
         {
-            List<FileDescriptor> _files = ReadFiles(extensions);
-            return _files == null ? null : _files.ToFileDescriptors(true);
+            List<FileDescriptor> files = ReadFiles(extensions);
+            return files == null ? null : files.ToFileDescriptors(true);
         }
 
         public override FileDescriptor UploadFile(string filePath)
         {
             // Null is returned only if the copy reports success but the new file is not found
             // afterwards.
-            FileDescriptor _result = null;
+            FileDescriptor result = null;
 
             filePath = ValidatePath(filePath);
             string fileName = Path.GetFileName(filePath);
@@ -91,18 +91,18 @@ namespace Client.Core
             // Not inside a try, so copy errors reach the caller and LastError is not set.
             File.Copy(filePath, destinationFilePath);
 
-            FileInfo _item = new FileInfo(destinationFilePath);
+            FileInfo item = new FileInfo(destinationFilePath);
 
-            if (_item.Exists)
+            if (item.Exists)
             {
-                _result = _item.ToFileDescriptor();
+                result = item.ToFileDescriptor();
             }
-            return _result;
+            return result;
         }
 
         public override FileDescriptor MoveFile(string source, string destination)
         {
-            FileDescriptor _result = null;
+            FileDescriptor result = null;
             try
             {
                 // The destination's directory is discarded here; the file always lands in the
@@ -127,7 +127,7 @@ namespace Client.Core
                 destFile.Refresh();
                 if (destFile.Exists)
                 {
-                    _result = destFile.ToFileDescriptor();
+                    result = destFile.ToFileDescriptor();
                 }
                 else
                 {
@@ -141,7 +141,7 @@ namespace Client.Core
             {
                 LastError = ex;
             }
-            return _result;
+            return result;
         }
 
         /// <summary>
@@ -173,29 +173,29 @@ namespace Client.Core
             foreach (string searchPattern in searchPatterns)
             {
                 // Accepts either "txt" or "*.txt"; a bare extension gets the wildcard prefix.
-                string _pattern = searchPattern.StartsWith("*.") ? searchPattern : "*." + searchPattern;
-                list.AddRange(dir.GetFiles(_pattern, option));
+                string pattern = searchPattern.StartsWith("*.") ? searchPattern : "*." + searchPattern;
+                list.AddRange(dir.GetFiles(pattern, option));
             }
             return list;
         }
 
         internal static System.IO.FileInfo CopyFile(this System.IO.FileInfo sourceFile, string dirPath, bool overwrite)
         {
-            string _destFile = System.IO.Path.Combine(dirPath, sourceFile.Name);
+            string destFilePath = System.IO.Path.Combine(dirPath, sourceFile.Name);
 
             // Returns null instead of overwriting when the target exists and overwrite is false.
-            if (System.IO.File.Exists(_destFile))
+            if (System.IO.File.Exists(destFilePath))
             {
                 if (overwrite)
                 {
-                    System.IO.File.Delete(_destFile);
+                    System.IO.File.Delete(destFilePath);
                 }
                 else
                 {
                     return null;
                 }
             }
-            return sourceFile.CopyTo(_destFile);
+            return sourceFile.CopyTo(destFilePath);
         }
 
         internal static List<FileDescriptor> ToFileDescriptors(this IEnumerable<System.IO.FileInfo> items)
