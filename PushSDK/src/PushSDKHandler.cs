@@ -198,11 +198,11 @@ namespace PushSDK
 
                 if (utcooffset.HasValue)
                 {
-                    var _dst = this.GetDeviceUtcOffset(true);
+                    var deviceUtcOffset = this.GetDeviceUtcOffset(true);
 
                     // If the offset the device already has equals the requested one, nothing
                     // changes and no command is queued.
-                    if (_dst.Equals(utcooffset.Value))
+                    if (deviceUtcOffset.Equals(utcooffset.Value))
                     {
                         return;
                     }
@@ -270,9 +270,9 @@ namespace PushSDK
 
             if (utcooffset.HasValue)
             {
-                var _dst = this.GetDeviceUtcOffset(true);
+                var deviceUtcOffset = this.GetDeviceUtcOffset(true);
 
-                if (_dst.Equals(utcooffset.Value))
+                if (deviceUtcOffset.Equals(utcooffset.Value))
                 {
                     /// Regreso mientras el usuario no modifique el cambio
                     return;
