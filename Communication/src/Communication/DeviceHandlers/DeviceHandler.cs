@@ -1308,7 +1308,7 @@ namespace Communication.DeviceHandlers
       int dwWorkCode = 0;
       int dwVerifyMode = 0;
       int totalPunchesCount;
-      int procText = 0;
+      int processedCount = 0;
       int writtenCount = 0;
       int saveCount = 0;
       int ignoredCount = 0;
@@ -1442,7 +1442,7 @@ namespace Communication.DeviceHandlers
                 ClearGeneralLogData();
               }
             }
-            ++procText;
+            ++processedCount;
           }
 
           RaiseProgressChanged(false, i, result.PunchesCount);
