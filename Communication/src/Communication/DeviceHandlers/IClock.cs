@@ -291,7 +291,7 @@ namespace Communication.DeviceHandlers
                 bOk = this.SaveTerminalLog(terminalLog, this.m_companyId);
             }
 
-            ((BrabeTro.UpdateIncidentResultItem)(object)r).DeletedIncidents = deletedIncidents;
+            ((BrabeTro.UpdateIncidentResultItem)r).DeletedIncidents = deletedIncidents;
             r.Ok = bOk;
 
             return r;
@@ -647,7 +647,7 @@ namespace Communication.DeviceHandlers
             this.Zk.RefreshData(this.dwMachineNumber);
             this.Zk.EnableDevice(this.dwMachineNumber, true);
 
-            ((BrabeTro.UpdateEmployeeResultItem)(object)r).DeletedEmployees = employeesSuccessfullyDeleted;
+            ((BrabeTro.UpdateEmployeeResultItem)r).DeletedEmployees = employeesSuccessfullyDeleted;
 
             this.RaiseProgressChanged(true, this._employeesToDelete.Count);
             this.RaiseNewMessage(Miscelanea.DeletedEmployees, Orders.DeleteEmployees);
