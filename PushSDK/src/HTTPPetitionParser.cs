@@ -1536,7 +1536,7 @@ namespace PushSDK {
         /// </summary>
         void ParseDeviceSocket() {
             var failedCommands = new List<string>();
-            GetCommandRecords()?.ForEach(socket => FindAndRemoveCommand(socket, failedCommands));
+            GetCommandRecords()?.ForEach(commandAnswer => FindAndRemoveCommand(commandAnswer, failedCommands));
 
             failedCommands.ForEach(f => PrintMessage(f, true));
 
@@ -1544,52 +1544,52 @@ namespace PushSDK {
             m_petitionResult.Reply = "OK";
         }
 
-        void FindAndRemoveCommand(CommandRecord socket, List<string> failedCommands) {
-            int? id = socket.GetIntId();
+        void FindAndRemoveCommand(CommandRecord commandAnswer, List<string> failedCommands) {
+            int? id = commandAnswer.GetIntId();
             if (id.HasValue) {
                 CommandsToSend sentCommands = CommandsToSendLocator.GetCommandsToSend(m_petition.DeviceSN);
                 if (sentCommands == null || !sentCommands.SafeTryGet(id.Value, out string commandAsText)) {
                     PrintMessage($"Command not found : {id.Value}");
-                    commandAsText = socket.ToString(false);
-                    if (socket.Success == false) {
-                        failedCommands.Add(socket.GetCommmandErrorMessage(commandAsText));
+                    commandAsText = commandAnswer.ToString(false);
+                    if (commandAnswer.Success == false) {
+                        failedCommands.Add(commandAnswer.GetCommmandErrorMessage(commandAsText));
                     }
-                    if (socket.SendAgain == true) {
-                        PrintMessage($"Command {commandAsText} failed with error '{socket.GetCommmandErrorMessage(commandAsText)}' and must be sent again : {(string)socket}", true);
+                    if (commandAnswer.SendAgain == true) {
+                        PrintMessage($"Command {commandAsText} failed with error '{commandAnswer.GetCommmandErrorMessage(commandAsText)}' and must be sent again : {(string)commandAnswer}", true);
                     }
                 } else {
                     commandAsText = StringCompression.Decompress(commandAsText);
-                    if (socket.Success == false) {
-                        failedCommands.Add(socket.GetCommmandErrorMessage(commandAsText));
+                    if (commandAnswer.Success == false) {
+                        failedCommands.Add(commandAnswer.GetCommmandErrorMessage(commandAsText));
                     }
 
-                    if (socket.SendAgain == true) {
-                        PrintMessage($"Command {commandAsText} failed with error '{socket.GetCommmandErrorMessage(commandAsText)}' and must be sent again : {(string)socket}", true);
+                    if (commandAnswer.SendAgain == true) {
+                        PrintMessage($"Command {commandAsText} failed with error '{commandAnswer.GetCommmandErrorMessage(commandAsText)}' and must be sent again : {(string)commandAnswer}", true);
                     } else {
                         bool removed = CommandsToSendLocator.GetCommandsToSend(m_petition.DeviceSN).SafeRemoveKey(id.Value);
-                        PrintMessage($"Command {(removed ? "deleted" : "not deleted")} : {socket.GetIntId().Value}", !removed);
+                        PrintMessage($"Command {(removed ? "deleted" : "not deleted")} : {commandAnswer.GetIntId().Value}", !removed);
                     }
                 }
             }
 
             else {
-                PrintMessage($"Invalid IdCommand format : {socket.Id ?? string.Empty}", true);
+                PrintMessage($"Invalid IdCommand format : {commandAnswer.Id ?? string.Empty}", true);
             }
         }
 
-        void FindAndRemoveCommandOld(CommandRecord socket, List<string> failedCommands) {
-            int? id = socket.GetIntId();
+        void FindAndRemoveCommandOld(CommandRecord commandAnswer, List<string> failedCommands) {
+            int? id = commandAnswer.GetIntId();
             if (id.HasValue) {
                 if (CommandsToSendLocator.GetCommandsToSend(m_petition.DeviceSN).SafeTryGet(id.Value, out string commandAsText)) {
-                    if (socket.Success == false) {
-                        failedCommands.Add(socket.GetCommmandErrorMessage(commandAsText));
+                    if (commandAnswer.Success == false) {
+                        failedCommands.Add(commandAnswer.GetCommmandErrorMessage(commandAsText));
                     }
 
-                    if (socket.SendAgain == true) {
-                        PrintMessage($"Command {commandAsText} failed with error '{socket.GetCommmandErrorMessage(commandAsText)}' and must be sent again : {(string)socket}", true);
+                    if (commandAnswer.SendAgain == true) {
+                        PrintMessage($"Command {commandAsText} failed with error '{commandAnswer.GetCommmandErrorMessage(commandAsText)}' and must be sent again : {(string)commandAnswer}", true);
                     } else {
                         bool removed = CommandsToSendLocator.GetCommandsToSend(m_petition.DeviceSN).SafeRemoveKey(id.Value);
-                        PrintMessage($"Command {(removed ? "deleted" : "not deleted")} : {socket.GetIntId().Value}", !removed);
+                        PrintMessage($"Command {(removed ? "deleted" : "not deleted")} : {commandAnswer.GetIntId().Value}", !removed);
                     }
                 } else {
                     PrintMessage($"Command not found : {id.Value}");
@@ -1597,7 +1597,7 @@ namespace PushSDK {
             }
 
             else {
-                PrintMessage($"Invalid IdCommand format : {socket.Id ?? string.Empty}", true);
+                PrintMessage($"Invalid IdCommand format : {commandAnswer.Id ?? string.Empty}", true);
             }
         }
 
