@@ -127,6 +127,7 @@ namespace Communication.DeviceClasses
                 DateAndTime = DateTime.Now,
                 DeviceId = m_szTerminalId,
                 Id = Guid.NewGuid(),
+                order = Order,
                 messageId = m_logMsg
             };
             return terLog;
