@@ -1084,7 +1084,7 @@ namespace DrasaNix
         {
             if (_error)
             {
-                _errorMessage.Dispose();
+                _errorMessage?.Dispose();
                 _errorMessage = null;
                 // Error is cleared before the style is read, so GetCurrentStyle returns the normal
                 // or focused style instead of the error style. This method does nothing when no
