@@ -286,7 +286,7 @@ namespace Tests.Reports
         }
 
         /// <summary>
-        /// The punches report lists each punch of the dates with its employee and terminal; the
+        /// The punches report lists each punch of the dates with its employee, day and terminal; the
         /// dates the other way round give the screen's "no data" message and no report.
         /// </summary>
         [Fact]
@@ -302,6 +302,9 @@ namespace Tests.Reports
                 // A row an employee, day and terminal: the granted punches and the total.
                 Assert.Equal(new[] { "000000001 001 - Door 2 2", "000000002 001 - Door 1 1" },
                     screen.DataSet.Tables[0].Rows.Cast<DataRow>().Select(row => row["Codigo"] + " " + row["3"] + " " + row["4"] + " " + row["6"]));
+                // Each day is shown with its short day name.
+                Assert.All(screen.DataSet.Tables[0].Rows.Cast<DataRow>(), row => Assert.EndsWith(
+                    "<" + global::Utils.Conversor.StringToDate(row["70"].ToString()).ToString("ddd", System.Globalization.CultureInfo.InvariantCulture) + ">", row["2"].ToString()));
 
                 m_messages.Clear();
                 Dates(screen, "m_timePickerFrom", "m_timePickerTo", new DateTime(2025, 12, 31), new DateTime(2025, 12, 1));

@@ -254,7 +254,7 @@ namespace Utils
         }
         public static string GetShortDayName(DateTime day)
         {
-            return GetDayInitial(day.DayOfWeek);
+            return GetShortDayName(day.DayOfWeek);
         }
         public static string GetShortDayName(string day)
         {
