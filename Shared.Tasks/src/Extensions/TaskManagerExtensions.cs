@@ -100,9 +100,9 @@ namespace Shared.Tasks.Extensions
         public static bool IsReachedLimit<TSubtask>(this ContinuousTaskWithDefaultTaskManager task,
             Func<TSubtask, bool> subtaskCriteria, int count) where TSubtask : MortalTask
         {
-            // Negates the internal result, so this returns true while the matching subtasks are at
-            // or below count. With count 3, three matching give true and four give false.
-            return !IsReachedLimitInternal<DefaultTaskManager, TSubtask>(task, subtaskCriteria, count);
+            // True once the matching subtasks exceed count: with count 3, three matching give false
+            // and four give true.
+            return IsReachedLimitInternal<DefaultTaskManager, TSubtask>(task, subtaskCriteria, count);
         }
 
         #endregion
@@ -145,9 +145,9 @@ namespace Shared.Tasks.Extensions
         public static bool IsReachedLimit<TSubtask>(this LoopedTaskWithDefaultTaskManager task,
             Func<TSubtask, bool> subtaskCriteria, int count) where TSubtask : MortalTask
         {
-            // Same rule as the ContinuousTaskWithDefaultTaskManager overload: true while the
-            // matching subtasks number at most count.
-            return !IsReachedLimitInternal<DefaultTaskManager, TSubtask>(task, subtaskCriteria, count);
+            // Same rule as the ContinuousTaskWithDefaultTaskManager overload: true once the
+            // matching subtasks exceed count.
+            return IsReachedLimitInternal<DefaultTaskManager, TSubtask>(task, subtaskCriteria, count);
         }
 
         #endregion
@@ -189,9 +189,9 @@ namespace Shared.Tasks.Extensions
         public static bool IsReachedLimit<TSubtask>(this TimerTaskWithDefaultTaskManager task,
             Func<TSubtask, bool> subtaskCriteria, int count) where TSubtask : MortalTask
         {
-            // True while the matching subtasks number at most count, as in the other
+            // True once the matching subtasks exceed count, as in the other
             // DefaultTaskManager overloads.
-            return !IsReachedLimitInternal<DefaultTaskManager, TSubtask>(task, subtaskCriteria, count);
+            return IsReachedLimitInternal<DefaultTaskManager, TSubtask>(task, subtaskCriteria, count);
         }
 
         #endregion
@@ -234,9 +234,9 @@ namespace Shared.Tasks.Extensions
         public static bool IsReachedLimit<TSubtask>(this WrapperTaskWithDefaultTaskManager task,
             Func<TSubtask, bool> subtaskCriteria, int count) where TSubtask : MortalTask
         {
-            // True while the matching subtasks number at most count, as in the other
+            // True once the matching subtasks exceed count, as in the other
             // DefaultTaskManager overloads.
-            return !IsReachedLimitInternal<DefaultTaskManager, TSubtask>(task, subtaskCriteria, count);
+            return IsReachedLimitInternal<DefaultTaskManager, TSubtask>(task, subtaskCriteria, count);
         }
 
         #endregion
