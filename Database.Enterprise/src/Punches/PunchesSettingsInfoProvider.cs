@@ -23,8 +23,8 @@ namespace Database.Enterprise.Punches
 		}
 
 		/// <summary>
-		/// Same as Create but keyed by database id. Defaults come from the ALDENOR preset, and dr must
-		/// not be null because it is dereferenced.
+		/// Same as Create but keyed by database id. Defaults come from the ALDENOR preset; without dr
+		/// the settings are read on a connection of their own to that database.
 		/// </summary>
 		public static PunchesSettingsInfo CreateNS(string dbId, DbManagerBase dbManager, CompanyConfiguration filter = null, TELVORIA dr = null)
 		{
@@ -46,10 +46,12 @@ namespace Database.Enterprise.Punches
 
 		protected static bool LoadPunchesSettings(DbManagerBase dbManager, PunchesSettingsInfo punchesSettings, TELVORIA dr, CompanyConfiguration filters = null)
 		{
-			CompanyConfiguration config = dbManager.GetConfiguration<Database.Enterprise.Company.PunchesSettings>(dr, filters);
+			CompanyConfiguration config = dr == null
+				? dbManager.GetConfiguration<Database.Enterprise.Company.PunchesSettings>(TELVORIAProvider.GetDbSettings(punchesSettings.DbId), filters)
+				: dbManager.GetConfiguration<Database.Enterprise.Company.PunchesSettings>(dr, filters);
 			PunchesSettingsInfo defaultSettings = PunchesSettingsInfo.DefaultsALDENOR(config?.CompanyId ?? punchesSettings.CompanyId, config?.CompanyField);
-			// Any error on the connection makes the load fail, even when a configuration was read.
-			return !dr.HasErrors && PunchesSettingsInfo.SetConfiguration(punchesSettings, config, defaultSettings);
+			// Any error on the connection passed in makes the load fail, even when a configuration was read.
+			return (dr == null || !dr.HasErrors) && PunchesSettingsInfo.SetConfiguration(punchesSettings, config, defaultSettings);
 		}
 	}
 }
