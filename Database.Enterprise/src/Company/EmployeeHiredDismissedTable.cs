@@ -59,8 +59,8 @@ namespace Database.Enterprise.Company
             bool result;
             switch (IDB.CurrentServer)
             {
-                case ServerType.FireBird:
-                    // Firebird has no LPAD here, so the value is right-aligned to width 9 and the
+                case ServerType.SqlServer:
+                    // SQL Server has no LPAD, so the value is right-aligned to width 9 and the
                     // spaces are swapped for zeros: 42 becomes 000000042.
                     result = transaction.TransactionalNonQuery("UPDATE " + TableName + companyId + " SET IdEmpleado = REPLACE(STR(IdEmpleado, 9), SPACE(1), '0')");
                     break;
