@@ -43,11 +43,11 @@ namespace Database.Enterprise.Company
 
         private void AddColumns1_641()
         {
-            // Replaces the 1.000 IdCalendario with a column sized by CodeLengths.EmployeeId, then
+            // Replaces the 1.000 IdCalendario with a column sized by CodeLengths.CalendarId, then
             // pads it with zeros via UpdateEmployeeCode.
             AddColumn(new DBColumn
             {
-                Name = "IdCalendario", DataType = DbType.CHAR, Length = CommonData.CodeLenghts.CodeLengths.EmployeeId,
+                Name = "IdCalendario", DataType = DbType.CHAR, Length = CommonData.CodeLenghts.CodeLengths.CalendarId,
                 CurrentVersion = 1.641,
                 IsPrimaryKey = true,
                 IsNotNull = true,
