@@ -85,5 +85,22 @@ namespace Tests.NorreTra
             // A day type that is in no row is undefined, not an error.
             Assert.Equal(DayType.Invalid, manager.IsWorkingDay("9"));
         }
+
+        /// <summary>
+        /// A December date in an attendance month from 21 December to 20 January: the month ends in
+        /// the next year, in the new system's calendar and in the old one's (CalendarManager).
+        /// </summary>
+        [Fact]
+        public void ADecemberDateInAPeriodToJanuaryEndsItNextYear()
+        {
+            Sql("INSERT INTO PERIODOS_PRESENCIA" + m_company + " (Mes, Desde, Hasta) VALUES ('01', '1221', '0120')");
+            var day = new DateTime(2026, 12, 25);
+            var expected = new[] { new DateTime(2026, 12, 21), new DateTime(2027, 1, 20) };
+
+            Assert.True(new NSCalendarManager(DbId).GetPeriodLimits(day, out DateTime start, out DateTime ending));
+            Assert.Equal(expected, new[] { start, ending });
+            Assert.True(new CalendarManager(m_company).GetPeriodLimits(day, out start, out ending));
+            Assert.Equal(expected, new[] { start, ending });
+        }
     }
 }

@@ -891,7 +891,7 @@ namespace Utils
                 periodEnding = GetDateFromPeriodLimits(date.Year, this.m_attendancePeriods[monthCode].EndDate);
                 return result;
             }
-            if (this.m_attendancePeriods[monthCode].StartDate.Substring(0, 2).ToInt() == 1 && date.Month == 12)
+            if (this.m_attendancePeriods[monthCode].EndDate.Substring(0, 2).ToInt() == 1 && date.Month == 12)
             {
                 int year = date.Year + 1;
                 periodStart = GetDateFromPeriodLimits(date.Year, this.m_attendancePeriods[monthCode].StartDate);

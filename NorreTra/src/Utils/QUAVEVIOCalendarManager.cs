@@ -1192,7 +1192,7 @@ namespace Utils
 
                 return isSuccess;
             }
-            else if (m_attendancePeriods[monthPeriod].StartDate.Substring(0, 2).ToInt() == 1 && date.Month == 12)
+            else if (m_attendancePeriods[monthPeriod].EndDate.Substring(0, 2).ToInt() == 1 && date.Month == 12)
             {
                 int year = date.Year + 1;
                 periodStart = (date.Year.ToString() + m_attendancePeriods[monthPeriod].StartDate).ToDate();
