@@ -38,17 +38,16 @@ namespace TelneBex.Database.CompanyTables
             AddColumn(new DBColumn { Name = "GeneraHistorico", DataType = BD.DbType.CUSTOM_INT, Length = 1, Version = Version.Version_1_0, DefaultValue = 1 });
             AddColumn(new DBColumn { Name = "PermiteFichaje", DataType = BD.DbType.CUSTOM_INT, Length = 1, DefaultValue = 1 });
             AddColumn(new DBColumn { Name = "Extensible", DataType = BD.DbType.CUSTOM_INT, Length = 1, Version = Version.Version_1_0, DefaultValue = 0 });
-            // MaximoDias is obsolete from 1.2.1. AddColumns1_21 defines it again with a different
-            // type under the same name.
+            // MaximoDias is obsolete from 1.2.1. AddColumns1_21 defines it again under the same
+            // name.
             AddColumn(new DBColumn { Name = "MaximoDias", DataType = BD.DbType.CUSTOM_INT, Length = 4, DefaultValue = 0, Version = Version.Version_1_0, IsObsolete = true, ObsoletedInVersion = Version.Version_1_2_1 });
         }      
                
         public void AddColumns1_21()
         {
             AddColumn(new DBColumn { Name = "DescuentaHorasEstandar", DataType = BD.DbType.CUSTOM_INT, Length = 2, Version = Version.Version_1_2_1 });
-            // This column replaces the older MaximoDias with the same name. Its type is DATE even
-            // though the seeded value is "0".
-            AddColumn(new DBColumn { Name = "MaximoDias", DataType = BD.DbType.DATE, Length = 4, Version = Version.Version_1_2_1, SubtitutedField = "MaximoDias", SubtitutedTable = TableName });
+            // This column replaces the older MaximoDias with the same name; it holds a day count.
+            AddColumn(new DBColumn { Name = "MaximoDias", DataType = BD.DbType.CUSTOM_INT, Length = 4, Version = Version.Version_1_2_1, SubtitutedField = "MaximoDias", SubtitutedTable = TableName });
         }
 
         public void AddColumns1_23()
