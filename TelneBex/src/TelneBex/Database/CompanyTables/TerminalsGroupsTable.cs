@@ -20,12 +20,11 @@ namespace TelneBex.Database.CompanyTables
 
         private void AddDefaultColumns()
         {
-            // Codigo is declared boolean with length 2. Changing its type here would alter the
-            // primary key of every company table.
+            // Codigo is the group's number, part of the key with IdTerminal.
             AddColumn(new DBColumn
             {
                 Name = "Codigo",
-                DataType = DbType.BOOLEANO,
+                DataType = DbType.NUMERICO,
                 Length = 2,
                 Version = 1,
                 IsPrimaryKey = true
