@@ -191,7 +191,7 @@ namespace TelneBex.Punches
             if (m_eventModified || m_isNewPunch) oList.Add("IdIncidencia");
             // Manual punches and new punches rewrite the original incident along with the current
             // one.
-            if (m_deviceId == Constants.ManualCheck || m_isNewPunch) oList.Add("IdIncidenciaOriginal");
+            if ((m_eventModified && m_deviceId == Constants.ManualCheck) || m_isNewPunch) oList.Add("IdIncidenciaOriginal");
             
             if (m_dateModified || m_isNewPunch)
             {
@@ -237,9 +237,7 @@ namespace TelneBex.Punches
             if (m_eventModified || m_isNewPunch)
             {
                 oList.Add(m_eventId);
-                // Here the original incident value sits inside the event-modified check. For a
-                // manual punch with no event change, GetModifiedFields still lists
-                // "IdIncidenciaOriginal" but no value is added for it.
+                // The original incident is written only along with the current one.
                 if (m_deviceId == Constants.ManualCheck || m_isNewPunch)
                 {
                     oList.Add(m_eventId);
