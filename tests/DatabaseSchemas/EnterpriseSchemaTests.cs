@@ -56,6 +56,10 @@ namespace Tests.DatabaseSchemas
             var companies = new DrasaNix.LiteComboBox();
             Assert.True(global::ZallaTec.Privileges.EnterpriseList(null, companies), IDB.Err.Description);
             Assert.Equal(m_company + " - Test company", companies.Text);
+            // A caller's list gets the companies too.
+            var enterprises = new System.Collections.Generic.List<global::ZallaTec.EnterpriseInfo>();
+            Assert.True(global::ZallaTec.Privileges.EnterpriseList(enterprises, companies), IDB.Err.Description);
+            Assert.Equal("Test company", Assert.Single(enterprises).Description);
             // The companies form saves the company again: its settings are changed, not added twice.
             Assert.True(manager.SaveCompanyConfiguration(CompanyConfiguration.Create(manager.GetCompanyTable().CompanyField, m_company,
                 BaseConfiguration.Create("Descripcion", "Renamed company"))), IDB.Err.Description);

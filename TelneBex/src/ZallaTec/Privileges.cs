@@ -37,7 +37,7 @@ namespace ZallaTec
 
       _comboBox.Clear();
 
-      enterprises = new List<EnterpriseInfo>();
+      if (enterprises == null) enterprises = new List<EnterpriseInfo>(); else enterprises.Clear();
       while (idb.Read())
       {
         _comboBox.AddItem(idb.GetString("Codigo") + " - " + idb.GetString("Descripcion"), idb.GetString("Codigo"));
