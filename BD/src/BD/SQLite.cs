@@ -30,7 +30,7 @@ namespace BD
 
         public static bool CreateDatabase(string databaseName)
         {
-            SQLiteConnection.CreateFile("MyDatabase.sqlite");
+            SQLiteConnection.CreateFile(databaseName);
             return true;
         }
 
