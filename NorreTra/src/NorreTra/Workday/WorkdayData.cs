@@ -110,9 +110,8 @@ namespace NorreTra.Workday
 
         public Session Session1
         {
-            // Each read stamps this workday onto the session as back-reference, so a session
-            // shared by copies points at whichever copy read it last. Throws if the session was
-            // never assigned.
+            // Each read stamps this workday onto the session as back-reference and hands out a
+            // copy of it (Session is a struct).
             get { m_session1.Workday = this; return m_session1; }
             set { m_session1 = value; }
         }
@@ -318,9 +317,9 @@ namespace NorreTra.Workday
 
         #region Methods
         /// <summary>
-        /// Shallow copy: sessions, the event list and settings are shared with src, so SetLimits on
-        /// the copy changes the source's sessions too. PunchesSettings and JustifyIncidentsValue
-        /// are copied as well.
+        /// Shallow copy: the event list and settings are shared with src; the sessions are values, so
+        /// SetLimits on the copy leaves the source's sessions as they are. PunchesSettings and
+        /// JustifyIncidentsValue are copied as well.
         /// </summary>
         public WorkdayData(WorkdayData src)
         {
@@ -340,8 +339,7 @@ namespace NorreTra.Workday
             m_justifyLateEntryCalendar = src.JustifyLateEntryCalendar;
             m_justifyEntryEventIfNoExit = src.JustifyEntryEventIfNoExit;
             m_justifyEntryEventIfNoExitValue = src.JustifyEntryEventIfNoExitValue;
-            // These assignments write to the session objects now shared with src, so they copy
-            // each value onto itself.
+            // The copied sessions already hold these values; they are assigned again.
             m_session1.ObligatoryFrom = src.Session1.ObligatoryFrom;
             m_session1.ObligatoryTo = src.Session1.ObligatoryTo;
             m_session2.ObligatoryFrom = src.Session2.ObligatoryFrom;
