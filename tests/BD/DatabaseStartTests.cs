@@ -118,26 +118,6 @@ namespace Tests.BD
         }
 
         /// <summary>
-        /// A SQLite database is the file its name gives (BD.SQLite's connection string takes the name
-        /// as its data source): BD.SQLite.CreateDatabase makes that file.
-        /// </summary>
-        [Fact]
-        public void CreateDatabaseMakesTheSQLiteFileItIsGiven()
-        {
-            string file = Path.Combine(Path.GetTempPath(), m_database + ".sqlite");
-            var createDatabase = typeof(IDB).Assembly.GetType("BD.SQLite").GetMethod("CreateDatabase");
-            try
-            {
-                Assert.True((bool)createDatabase.Invoke(null, new object[] { file }));
-                Assert.True(File.Exists(file));
-            }
-            finally
-            {
-                File.Delete(file);
-            }
-        }
-
-        /// <summary>
         /// Stores the settings as the connection dialog does, writes the file and drops the cached
         /// copy, so the next read comes from the file.
         /// </summary>

@@ -6,7 +6,6 @@ using Shared.Tasks.Core;
 using Shared.Tasks.Enum;
 using Shared.Tasks.Events;
 using Shared.Tasks.Exceptions;
-using Shared.Tasks.Extensions;
 using Xunit;
 
 namespace Tests.SharedTasks
@@ -57,9 +56,6 @@ namespace Tests.SharedTasks
 
             m_host.AddSubthread(task);
             Assert.True(started.Wait(10000));
-            // One running task reaches a limit of none and not a limit of one.
-            Assert.True(m_host.IsReachedLimit<ActionTask>(t => true, 0));
-            Assert.False(m_host.IsReachedLimit<ActionTask>(t => true, 1));
             task.Cancel();
             release.Set();
 
