@@ -195,11 +195,11 @@ namespace Backups
         }
 
         /// <summary>
-        /// Escapa un valor per a escriure'l dins d'un literal SQL entre cometes simples.
+        /// Escapa un valor per a escriure'l dins d'un literal SQL entre cometes simples, com el llegeix el servidor actual.
         /// </summary>
-        private static string SqlLiteral(object value)
+        protected virtual string SqlLiteral(object value)
         {
-            return value?.ToString().Replace("'", "''");
+            return IDB.EscapeLiteral(value?.ToString());
         }
 
         /// <summary>
@@ -809,7 +809,7 @@ namespace Backups
             // A missing client version falls back to default(double), which is 0.
             tableName = table.GetVersionFullTableName(companyId, m_manager.ClientVersion ?? default);
 
-            string companyLiteral = SqlLiteral(companyId);
+            string companyLiteral = IDB.EscapeLiteral(companyId);
             string where;
 
             switch (tableName)
@@ -2562,7 +2562,7 @@ namespace Backups
                         image: image,
                         table: tableName,
                         field: entryFieldValuePhoto,
-                        condition: "WHERE Codigo = '" + SqlLiteral(entryKeyValue) + "'"
+                        condition: "WHERE Codigo = '" + IDB.EscapeLiteral(entryKeyValue) + "'"
                     );
                 }
             }

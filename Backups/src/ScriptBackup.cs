@@ -328,6 +328,8 @@ namespace Backups
             m_scriptBuilder.AddScript(table, query);
         }
 
+        protected override string SqlLiteral(object value) { return value?.ToString().Replace("'", "''"); /* as IDB.GetInsertOrUpdateQuery writes the script's values */ }
+
         protected override bool UpdateVersion(string destCompanyId, string companyName, double backupVersion) { return true; }
 
         protected override List<BackupRestoreInfo> LoadSources(string path, params BD.DbGroup[] groupsToProcess)

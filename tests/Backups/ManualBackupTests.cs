@@ -159,6 +159,23 @@ namespace Tests.Backups
             Assert.Equal(1, IDB.Scalar("SELECT COUNT(*) FROM PERF_INC_LIM" + Company + " WHERE IdIncidencia = 'E1' AND IdHorario = 'H1'"));
         }
 
+        [Theory]
+        [MemberData(nameof(Servers))]
+        public void AnOldFormatBackupRestoresThePhotoOfAnEmployeeWhoseCodeHasABackslash(ServerType server, string address, string user, string password)
+        {
+            var manager = NewDatabase(server, address, user, password, "p");
+            char end = (char)1, set = (char)2;
+            string photo = Shared.Common.Extensions.ImageExtensions.GetBase64(new System.Drawing.Bitmap(2, 2), System.Drawing.Imaging.ImageFormat.Png);
+            File.WriteAllText(m_file, "<" + manager.ApplicationName + " backup file>\r\n<Database version=" + manager.CurrentVersionString + ">\r\n<Backup date=01/06/2026>\r\n"
+                + "Tabla:EMPLEADOS\r\n"
+                + "Codigo" + set + "E\\1" + end + "Foto" + set + photo + end + "\r\n" + end + "\r\n");
+
+            Assert.True(BackupManager.GetManualBackup(manager).RestoreOldBackup(m_file, Company), IDB.Err.Description);
+
+            // The photo goes to the employee's row, found by its code as the file holds it.
+            Assert.Equal(1, IDB.Scalar("SELECT COUNT(*) FROM EMPLEADOS" + Company + " WHERE Foto IS NOT NULL"));
+        }
+
         private static List<string> ReadCenters()
         {
             var rows = new List<string>();

@@ -919,7 +919,7 @@ namespace BD
         /// <summary>
         /// Escapa <paramref name="value"/> para usarlo dentro de un literal de cadena SQL del motor actual
         /// </summary>
-        private static string EscapeLiteral(string value)
+        internal static string EscapeLiteral(string value)
         {
             if (value == null) return null;
 
