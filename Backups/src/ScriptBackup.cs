@@ -328,7 +328,8 @@ namespace Backups
             m_scriptBuilder.AddScript(table, query);
         }
 
-        protected override string SqlLiteral(object value) { return value?.ToString().Replace("'", "''"); /* as IDB.GetInsertOrUpdateQuery writes the script's values */ }
+        // The script's key values are quoted as IDB.GetInsertOrUpdateQuery writes its values.
+        protected override string SqlLiteral(object value) { return value?.ToString().Replace("'", "''"); }
 
         protected override bool UpdateVersion(string destCompanyId, string companyName, double backupVersion) { return true; }
 
