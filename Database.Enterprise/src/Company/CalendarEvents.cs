@@ -49,7 +49,7 @@ namespace Database.Enterprise.Company
             // UpdateEmployeeCodes runs afterwards to pad the copied values.
             AddColumn(new DBColumn
             {
-                Name = "IdCalendario", DataType = DbType.CHAR, Length = CodeLengths.ProfileId, CurrentVersion = 1.641,
+                Name = "IdCalendario", DataType = DbType.CHAR, Length = CodeLengths.CalendarId, CurrentVersion = 1.641,
                 IsPrimaryKey = true,
                 IsNotNull = true,
                 SubtitutedField = "IdCalendario",
