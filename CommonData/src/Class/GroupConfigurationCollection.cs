@@ -35,8 +35,8 @@ namespace CommonData.Class
                 var confs = this.Where(b => b.Grupo.Equals(grupo));
                 if (clearValues)
                 {
-                    // The query is deferred, so the values are cleared on the stored entries
-                    // themselves, and this happens again each time the result is enumerated.
+                    // The values are cleared on copies of the entries, so the stored ones keep theirs.
+                    confs = confs.Select(g => g.IsDbColumn ? GroupConfiguration.CreateWithDbColumn(g.Grupo, g.Nombre, g.Valor, g.Descripcion) : GroupConfiguration.Create(g.Grupo, g.Nombre, g.Valor, g.Descripcion)).ToList();
                     confs.ForEach(g =>
                     {
                         g.Nombre = null;
