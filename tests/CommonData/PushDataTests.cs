@@ -25,6 +25,21 @@ namespace Tests.CommonDataPart
         }
 
         [Fact]
+        public void AccessHandshakeIsReadBackWithItsOwnPushVersion()
+        {
+            var handshake = new HandshakeAccess
+            {
+                ServerVersion = global::CommonData.Devices.Version.CreateFullVersion(VersionType.Server, "2.5.1"),
+                PushVersion = global::CommonData.Devices.Version.CreateFullVersion(VersionType.PushService, "2.0.36"),
+            };
+
+            var read = CommandRecord.ToDevice(CommandType.Handshake, CommandOperation.None, handshake).AsHandshakeAccess();
+
+            Assert.Equal("2.5.1", read.ServerVersion.VersionRaw);
+            Assert.Equal("2.0.36", read.PushVersion.VersionRaw);
+        }
+
+        [Fact]
         public void EmployeeBecomesADataUpdateLineAndIsReadBack()
         {
             var employee = new Employee { EmployeeID = "000123", Alias = "Ana", Card = "0042", IsAccess = false };

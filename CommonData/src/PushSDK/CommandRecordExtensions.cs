@@ -660,7 +660,7 @@ namespace CommonData.PushSDK
                 {
                     ServerVersion = dic.ContainsKey(LAccessHandshake.ServerVersionLabel) ? Version.CreateFullVersion(VersionType.Server, dic[LAccessHandshake.ServerVersionLabel]) : null,
                     ServerName = dic.ContainsKey(LAccessHandshake.ServerNameLabel) ? dic[LAccessHandshake.ServerNameLabel] : null,
-                    PushVersion = dic.ContainsKey(LAccessHandshake.ServerVersionLabel) ? Version.CreateFullVersion(VersionType.PushService, dic[LAccessHandshake.ServerVersionLabel]) : null,
+                    PushVersion = dic.ContainsKey(LAccessHandshake.PushProtocolVersionLabel) ? Version.CreateFullVersion(VersionType.PushService, dic[LAccessHandshake.PushProtocolVersionLabel]) : null,
 
                     ErrorDelay = dic.ContainsKey(LAttendanceHandshake.ErrorDelayLabel) ? dic[LAttendanceHandshake.ErrorDelayLabel].ToInt() : 0,
                     RequestDelay = dic.ContainsKey(LAccessHandshake.RequestDelayLabel) ? dic[LAccessHandshake.RequestDelayLabel].ToInt() : 0,
