@@ -17,12 +17,8 @@ namespace CommonData
         Boolean,
         [Validation(typeof(TimeValidator), "Invalid time value.")]
         Time,
-        /// <summary>
-        /// TimeStamp has the same value as Time, so the two cannot be told apart once converted,
-        /// and IP is numbered Time + 1.
-        /// </summary>
         [Validation(typeof(TimeStampValidator), "Invalid timestamp value.")]
-        TimeStamp = Time,
+        TimeStamp,
         [Validation(typeof(IPValidator), "Invalid ipaddress value.")]
         IP,
         [Validation(typeof(MACValidator), "Invalid macaddress value.")]

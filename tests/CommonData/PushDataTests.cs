@@ -4,6 +4,7 @@ using CommonData.EnterpriseRepository;
 using CommonData.PushSDK;
 using CommonData.PushSDK.BioData;
 using CommonData.PushSDK.OperationTypeData;
+using Shared.Common;
 using Xunit;
 
 namespace Tests.CommonDataPart
@@ -37,6 +38,13 @@ namespace Tests.CommonDataPart
 
             Assert.Equal("2.5.1", read.ServerVersion.VersionRaw);
             Assert.Equal("2.0.36", read.PushVersion.VersionRaw);
+        }
+
+        [Fact]
+        public void TimeStampDataTypeKeepsItsOwnValidator()
+        {
+            Assert.Equal("Invalid timestamp value.", global::CommonData.DataType.TimeStamp.GetAttribute<global::CommonData.ValidationAttribute>().Message);
+            Assert.Equal("Invalid time value.", global::CommonData.DataType.Time.GetAttribute<global::CommonData.ValidationAttribute>().Message);
         }
 
         [Fact]
