@@ -72,6 +72,43 @@ namespace Tests.ZallaTec
         }
 
         /// <summary>
+        /// An employee who has a user is deleted with that user's privileges in the company; another
+        /// user's privileges stay.
+        /// </summary>
+        [Fact]
+        public void DeletingAnEmployeeWithAUserKeepsAnotherUsersPrivileges()
+        {
+            var manager = new global::TelneBex.Database.DbManagerSelector().GetDbManager(Shared.Common.SoftwareType.Enterprise, false, null);
+            string code;
+            using (var host = new MenuHost())
+            {
+                var form = Open(host);
+                try
+                {
+                    Field<LiteButton>(form, "cmdNew").PerformClick();
+                    code = Field<LiteTextBox>(form, "txtCode").Text;
+                    Field<LiteTextBox>(form, "txtName").Text = "Ana";
+                    WithMessagesAnswered(() => Field<LiteButton>(form, "cmdSave").PerformClick());
+                    // User 2 is this employee's, user 3 another employee's.
+                    Assert.True(manager.SaveConfiguration<global::TelneBex.Database.SystemTables.UserPrivilegesCompaniesTable>(global::CommonData.Class.CompanyGroupConfiguration.Create(null, m_company,
+                        global::CommonData.Class.GroupConfiguration.Create(2L, "employee", code), global::CommonData.Class.GroupConfiguration.Create(3L, "employee", "000000099"))), global::BD.IDB.Err.Description);
+                    Field<LiteTextBox>(form, "txtCode").Text = code;
+                    WithMessagesAnswered(() => Raise(form, "txtCode_Leave"));
+                    WithMessagesAnswered(() => Field<LiteButton>(form, "cmdDelete").PerformClick());
+                }
+                finally
+                {
+                    form.Close();
+                }
+            }
+            Assert.Equal(0L, Count("SELECT COUNT(*) FROM EMPLEADOS" + m_company + " WHERE Codigo = '" + code + "'"));
+            var users = manager.GetGroupConfiguration<global::TelneBex.Database.SystemTables.UserPrivilegesCompaniesTable>(m_company).Select(g => g.Grupo.ToString()).Distinct();
+            Assert.Equal(new[] { "3" }, users);
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+        }
+
+        /// <summary>
         /// An employee without a department is refused with the missing data named, and nothing
         /// is written.
         /// </summary>

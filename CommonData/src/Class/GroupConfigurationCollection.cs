@@ -31,8 +31,9 @@ namespace CommonData.Class
         {
             get
             {
-                // Equals is called on each Grupo, so a null Grupo throws here.
-                var confs = this.Where(b => b.Grupo.Equals(grupo));
+                // Grupo is kept as text, so the key is compared in that form (a user id 2 finds group
+                // "2"). Equals is called on each Grupo, so a null Grupo throws here.
+                var confs = this.Where(b => b.Grupo.Equals(BaseConfiguration.ParseValue(grupo)));
                 if (clearValues)
                 {
                     // The values are cleared on copies of the entries, so the stored ones keep theirs.
