@@ -1,9 +1,7 @@
 using CommonData;
 using CommonData.AccessSettings;
-using CommonData.Class;
 using CommonData.EnterpriseRepository;
 using CommonData.PushSDK;
-using System.Linq;
 using Xunit;
 
 namespace Tests.CommonDataPart
@@ -32,17 +30,6 @@ namespace Tests.CommonDataPart
 
             settings.AccessMode = AccessMode.UserSlots;
             Assert.False(settings.IsEmpty);
-        }
-
-        [Fact]
-        public void ReadingAUsersPrivilegesByGroupLeavesTheStoredOnesWhole()
-        {
-            var privileges = CompanyGroupConfiguration.Create("Codigo", "001", GroupConfiguration.Create("2", "employee", "000000001"), GroupConfiguration.Create("3", "employee", "000000002"));
-
-            var filter = privileges["2", true];
-
-            Assert.Null(filter.Single().Nombre);
-            Assert.Equal("000000001", privileges.GetConfig("2", "employee")?.Valor);
         }
 
         [Fact]

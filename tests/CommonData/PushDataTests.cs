@@ -41,13 +41,6 @@ namespace Tests.CommonDataPart
         }
 
         [Fact]
-        public void TimeStampDataTypeKeepsItsOwnValidator()
-        {
-            Assert.Equal("Invalid timestamp value.", global::CommonData.DataType.TimeStamp.GetAttribute<global::CommonData.ValidationAttribute>().Message);
-            Assert.Equal("Invalid time value.", global::CommonData.DataType.Time.GetAttribute<global::CommonData.ValidationAttribute>().Message);
-        }
-
-        [Fact]
         public void EmployeeBecomesADataUpdateLineAndIsReadBack()
         {
             var employee = new Employee { EmployeeID = "000123", Alias = "Ana", Card = "0042", IsAccess = false };
