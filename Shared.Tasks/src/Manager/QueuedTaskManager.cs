@@ -107,7 +107,8 @@ namespace Shared.Tasks.Manager
         internal override void AwaitTasksInternal(TimeSpan? waitTime = null, params Shared.Tasks.Enum.TaskStatus[] severalStatus)
         {
             // The worker's wait then returns index 0. It cancels once the queue is empty, and
-            // otherwise calls ShutdownHasSignaled for the remaining items.
+            // otherwise calls ShutdownHasSignaled for the remaining items and waits the interval
+            // it sets before the next batch.
             m_shutdown.Set();
 
             if (waitTime != null)
@@ -186,7 +187,14 @@ namespace Shared.Tasks.Manager
                     if (!HasItemsToConsume())
                         CancelToken();
 
-                    else ShutdownHasSignaled();
+                    else
+                    {
+                        // The shutdown event stays set, so the interval ShutdownHasSignaled sets is
+                        // waited here; a waiter signal still ends the loop.
+                        ShutdownHasSignaled();
+                        if (m_queueWaiter.WaitOne(m_queueWait.GetValueOrDefault()))
+                            WaiterHasSignaled();
+                    }
                     break;
 
                 case 1:
