@@ -80,11 +80,11 @@ namespace ZallaTec
                 {
                     if (i == 0)
                     {
-                        item.Text = oIDB.GetData(oIDB.GetFieldName(i)).ToString().Trim();
+                        item.Text = oIDB.m_dr[i].ToString().Trim();
                     }
                     else
                     {
-                        item.SubItems.Add(oIDB.GetData(oIDB.GetFieldName(i)).ToString().Trim());
+                        item.SubItems.Add(oIDB.m_dr[i].ToString().Trim());
                     }
                 }
                 this.myCache.Add(item);

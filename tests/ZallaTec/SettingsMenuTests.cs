@@ -9,7 +9,7 @@ namespace Tests.ZallaTec
 {
     /// <summary>
     /// Items of a company's window's menus: Settings > Extractor tasks > Upload accruals, Language >
-    /// Latvian, and the users' window.
+    /// Latvian, the users' window, and the root user's query window (Ctrl+Alt+Q).
     /// </summary>
     [Collection("BD.IDB")]
     public class SettingsMenuTests : CompanyWindowTest
@@ -60,6 +60,43 @@ namespace Tests.ZallaTec
                 frmMain.changeLanguage = false;
                 Utility.UserSettings.UserSettings.Language = language;
                 System.Threading.Thread.CurrentThread.CurrentUICulture = culture;
+            }
+        }
+
+        /// <summary>
+        /// The query window, opened by the root user's Ctrl+Alt+Q, shows each column of a result,
+        /// also two columns of one name.
+        /// </summary>
+        [Fact]
+        public void QueryShowsBothColumnsOfOneName()
+        {
+            frmQuery query = null;
+            try
+            {
+                using (var driver = new Timer { Interval = 200 })
+                {
+                    // The window is a dialog: the query typed and run while it is open, then closed.
+                    driver.Tick += (sender, e) =>
+                    {
+                        query = Application.OpenForms.OfType<frmQuery>().FirstOrDefault(f => f.Visible);
+                        if (query == null) return;
+                        driver.Stop();
+                        Field<DrasaNix.LiteTextBox>(query, "txtQuery").Text = "SELECT 1 AS id, 2 AS id";
+                        WithMessagesAnswered(() => Raise(query, "cmdAccept_Click"));
+                        query.Close();
+                    };
+                    driver.Start();
+                    typeof(frmMain).GetMethod("frmPrincipal_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(m_main, new object[] { m_main, new KeyEventArgs(Keys.Control | Keys.Alt | Keys.Q) });
+                }
+
+                Assert.Empty(m_messages);
+                ListViewItem row = Field<System.Collections.Generic.List<ListViewItem>>(query, "myCache").Single();
+                Assert.Equal(new[] { "1", "2" }, row.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text));
+            }
+            finally
+            {
+                query?.Dispose();
             }
         }
 
