@@ -97,11 +97,11 @@ namespace NorreTra.Punches
             // needed elsewhere.
             m_transaction?.Dispose();
             m_transaction = null;
+            // The handlers attached through SubscribeEvents are detached before the punch
+            // manager is dropped, as UnsubscribeEvents needs m_punchManager.
+            UnsubscribeEvents();
             m_punchManager = null;
             m_employeeManager = null;
-            // UnsubscribeEvents checks m_punchManager, which was set to null above. Handlers
-            // attached through SubscribeEvents therefore stay attached after Dispose.
-            UnsubscribeEvents();
         }
 
         public override void SubscribeEvents()
