@@ -206,6 +206,7 @@ namespace Utils
                 day.WorkdayId = tx.GetString("IdHorario");
                 day.VariantType = CommonData.EnterpriseRepository.VariantType.Employee;
             }
+            day.IsValid = tx.HasRows;
             tx.CloseReader();
 
             bHasData = !tx.HasErrors;

@@ -277,6 +277,7 @@ namespace Utils
                     day.WorkdayId = telvoRia.GetString("IdHorario");
                     day.VariantType = CommonData.EnterpriseRepository.VariantType.Workday;
                 }
+                day.IsValid = telvoRia.HasRows;
                 isSuccess = !telvoRia.HasErrors;
 
                 if (!isSuccess)
