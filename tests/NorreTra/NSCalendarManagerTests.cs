@@ -52,6 +52,22 @@ namespace Tests.NorreTra
         }
 
         /// <summary>
+        /// A date past the generated year is in neither the employee's private calendar nor the
+        /// public one: it is an undefined day, in the new system's calendar and in the old one's.
+        /// </summary>
+        [Fact]
+        public void ADateInNoCalendarRowIsAnUndefinedDay()
+        {
+            Sql("INSERT INTO EMPLEADOS" + m_company + " (Codigo, Nombre, IdCalendario, IdHorario, Privilegios, Activo) VALUES ('42', 'Ana', '" + Calendar + "', '1', 0, 1)");
+            var manager = new NSCalendarManager(DbId);
+
+            Assert.True(manager.GenerateCalendar(Calendar, 2026));
+
+            Assert.Equal(DayType.Invalid, manager.IsWorkingDay("42", "20270104"));
+            Assert.Equal(DayType.Invalid, new CalendarManager(m_company).IsWorkingDay("42", "20270104"));
+        }
+
+        /// <summary>
         /// A calendar event marks the generated days its AplicarDias chooses: all days, every day
         /// that is not a holiday type (so a conditional day too), or working days only.
         /// </summary>

@@ -277,8 +277,8 @@ namespace Utils
             DayInfo dayInfo;
             this.GetDayInfo(date, employeeId, calendarId, out dayInfo);
             // Any failure from GetDayInfo is ignored; the day type of whatever result came back is
-            // looked up.
-            return this.IsWorkingDay(dayInfo.DayTypeId);
+            // looked up (none, for a date in no calendar row: undefined).
+            return this.IsWorkingDay(dayInfo.DayTypeId ?? String.Empty);
         }
         public DayType IsWorkingDay(String employeeId, String date)
         {

@@ -441,9 +441,9 @@ namespace Utils
         {
             DayInfo day;
             // The success flag is ignored here. A failed or empty lookup leads to classifying the
-            // resulting DayTypeId.
+            // resulting DayTypeId; a date in no calendar row has none, and is undefined.
             GetDayInfo(date, employeeId, calendarId, out day);
-            return IsWorkingDay(day.DayTypeId);
+            return IsWorkingDay(day.DayTypeId ?? string.Empty);
         }
 
         /// <summary>
