@@ -170,7 +170,7 @@ namespace Utils
 
         public bool GetPrivateDayInfo(DateTime date, String employeeId, out DayInfo day)
         {
-            if (this.dayTypes.TryGetValue(string.Format("{0};{1};{2}", employeeId, Conversor.DateToString(date), Private), out day))
+            if (this.dayTypes.TryGetValue(string.Format("{0};{1};{2}", employeeId, date, Private), out day))
             {
                 return true;
             }
@@ -178,7 +178,7 @@ namespace Utils
             bool success = ReadPrivateDayInfoFromDb(date, employeeId, ref day);
 
             // Only valid results are cached, so a miss is read from the database again next time.
-            // The key here uses the raw DateTime.
+            // The key here uses the raw DateTime, as the lookup above does.
             if (day.IsValid) this.dayTypes.Add(string.Format("{0};{1};{2}", employeeId, date, ICalendarManager.Private), day);
 
             return success;
