@@ -498,6 +498,7 @@ namespace LiteControls.Forms
             }
 
             SetFormat(e.Control);
+            base.OnControlAdded(e);
         }
 
         /// <summary>
