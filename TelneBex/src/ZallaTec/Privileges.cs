@@ -328,7 +328,7 @@ namespace ZallaTec
 
     private static void ObtainAccessConfFromDb(ref EmployeeInfo info, string szCompanyId)
     {
-      IDB idb = IDB.Create("SELECT * FROM PERFILES_ACCESOS" + szCompanyId + " WHERE IdPerfil = '" + EscapeSql(info.Code) + "'");
+      IDB idb = IDB.Create("SELECT * FROM PERFILES_ACCESOS" + szCompanyId + " WHERE IdPerfil = '" + EscapeSql(info.Code) + "' AND Publico = 0");
 
       info.AccessConf = new Dictionary<string, CommonData.AccessSettings.UserAccessSettings>();
       while (idb.Read())
