@@ -141,8 +141,11 @@ namespace ZallaTec
         {
           string idEmp = idb.GetString("IdEmpleado");
           int fingerprintCount = idb.GetInt("FingerprintCount");
+          aux = Enterprise.Employees.FindIndex(e => e.Code == idEmp);
+          if (aux < 0) continue;
           EmployeeInfo eInfo = Enterprise.Employees[aux];
-          aux++;
+          eInfo.FingerprintCount = fingerprintCount;
+          Enterprise.Employees[aux] = eInfo;
         }
         idb.CloseReader();
       }
