@@ -337,6 +337,7 @@ namespace ZallaTec
       while (idb.Read())
       {
         CommonData.AccessSettings.UserAccessSettings userAccess = new CommonData.AccessSettings.UserAccessSettings();
+        userAccess.TimeZones = new List<TimeSlot>();
         userAccess.DeviceId = idb.GetString("IdTerminal");
         userAccess.HasAccess = (idb.GetInt("Acceso") == 0 ? 0 : 1) != 0;
         int accessType = idb.GetInt("Tipo");
@@ -349,7 +350,7 @@ namespace ZallaTec
           userAccess.GroupId = idb.GetString("Opcion1");
           
           slotIdb.Query("SELECT IdFranja1, IdFranja2, IdFranja3 FROM TERMINALES_GRUPOS" + szCompanyId + " WHERE Codigo = '" + Utils.Conversor.StringToInt(userAccess.GroupId) + "'");
-          if (slotIdb.HasRows)
+          if (slotIdb.Read())
           {
             userAccess.SlotId1 = slotIdb.GetString("IdFranja1");
             userAccess.SlotId2 = slotIdb.GetString("IdFranja2");
@@ -375,7 +376,7 @@ namespace ZallaTec
         for (int i = 0; i < aSlotId.Length; i++)
         {
           slotIdb.Query("SELECT * FROM TERMINALES_FRANJAS" + szCompanyId + " WHERE (Codigo = '" + EscapeSql(aSlotId[i]) + "' AND IdTerminal = '" + EscapeSql(userAccess.DeviceId) + "')");
-          if (slotIdb.HasRows)
+          if (slotIdb.Read())
           {
             TimeSlot timeSlot = new TimeSlot();
             for (int day = 0; day < DaysInWeek; day++)
@@ -384,8 +385,8 @@ namespace ZallaTec
               {
                 timeSlot.SetStartStopTime(day, slotIdb.GetString("Desde" + (day + 1).ToString()), slotIdb.GetString("Hasta" + (day + 1).ToString()));
               }
-              userAccess.TimeZones.Add(timeSlot);
             }
+            userAccess.TimeZones.Add(timeSlot);
           }
         }
         slotIdb.CloseReader();
