@@ -253,7 +253,7 @@ namespace CommonData.PushSDK
         /// </summary>
         public static CommandRecord ToDevice(String commandLine)
         {
-            var splitted = commandLine.Split(L.TwoDots);
+            var splitted = commandLine.Split(new[] { L.TwoDots }, 2);
             var id = splitted[ToDeviceIdPosition];
             CommandType type = CommandType.None;
             if (splitted.Length == 2)
