@@ -69,8 +69,7 @@ namespace PushSDK
         public override CommonData.FENVOVIO.CommandTaskType TaskType => CommonData.FENVOVIO.CommandTaskType.Unknown;
 
         /// <summary>
-        /// Throws KeyNotFoundException when Type was never registered in Initialize, which includes
-        /// OptionType.Unknown unless it is listed there.
+        /// Throws KeyNotFoundException when Type was never registered in Initialize.
         /// </summary>
         public OptionCategory Category => m_optionAttributes[Type].Category;
         public OptionDataType DataType => m_optionAttributes[Type].DataType;
@@ -130,7 +129,7 @@ namespace PushSDK
 
         /// <summary>
         /// Throws DuplicatedValueException when two members produce the same qualified label.
-        /// OptionEnum only registers values above zero, while OptionType also includes zero.
+        /// OptionEnum only registers values above zero, while OptionType also includes Unknown (-1).
         /// </summary>
         private static void Initialize()
         {
@@ -147,7 +146,7 @@ namespace PushSDK
                 m_optionAttributes.Add(enumValue, enumValue.Configuration<OptionInfoAttribute>());
             }
 
-            m_optionTypesList = EnumExtensions.ToEnumerable<OptionType>(c => c.GetHashCode() > -1).ToList();
+            m_optionTypesList = EnumExtensions.ToEnumerable<OptionType>(c => c.GetHashCode() >= -1).ToList();
             foreach (var enumValue in m_optionTypesList)
             {
                 var option = GetOptionLabel(enumValue);

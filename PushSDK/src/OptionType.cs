@@ -11,6 +11,7 @@ namespace PushSDK
     /// </summary>
     public enum OptionType
     {
+        [OptionInfo(OptionCategory.None, "Unknown")]
         Unknown = -1,
 
         [OptionInfo(OptionCategory.Versions, "FWVersion")]
