@@ -450,8 +450,9 @@ namespace PushSDK
 
         private string GetRejectReason() {
             string textBack = string.Empty;
-            // If the device has no DeviceLocator, this throws NullReferenceException.
-            if (HasDevice && device.DeviceLocator.DeviceMode == DeviceType.AccessOnly) {
+            // The mode is read from the event's locator: the device's own, or the one passed in
+            // when the device has none.
+            if (HasDevice && locator?.DeviceMode == DeviceType.AccessOnly) {
                 textBack = ": Device is configured in access mode";
             }
             return textBack;
