@@ -476,15 +476,14 @@ namespace PushSDK
         }
 
         private string GetSupportsLine() {
-            // Status is dereferenced before HasStatus is checked, so a null Status depends on how
-            // IsTransient and GetSupports treat null.
-            string textBack = ToStringExtensions.IfNullAndQuoted(!Status.IsTransient(true, false), Status.GetSupports().ToString(), "", null, null, string.Empty, false);
+            // Without a status both parts are skipped, and the line is left out below.
+            string textBack = ToStringExtensions.IfNullAndQuoted(HasStatus && !Status.IsTransient(true, false), Status?.GetSupports().ToString(), "", null, null, string.Empty, false);
 
             return ToStringExtensions.IfNullAndQuoted(HasStatus, textBack, "", "SUPPORTS  : ", LineDownString, string.Empty, false);
         }
 
         private string GetCountersLine() {
-            string textBack = ToStringExtensions.IfNullAndQuoted(!Status.IsTransient(false, true), Status.GetCounters().ToString(Status.GetSupports()), "", null, null, string.Empty, false);
+            string textBack = ToStringExtensions.IfNullAndQuoted(HasStatus && !Status.IsTransient(false, true), Status?.GetCounters().ToString(Status.GetSupports()), "", null, null, string.Empty, false);
 
             return ToStringExtensions.IfNullAndQuoted(HasStatus, textBack, "", "COUNTERS  : ", LineDownString, string.Empty, false);
         }
