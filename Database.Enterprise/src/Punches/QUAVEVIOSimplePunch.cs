@@ -540,6 +540,8 @@ namespace Database.Enterprise.Punches
 			SavePunchResult res = SavePunchResult.Success;
 			bool externalTransaction = transaction != null;
 			transaction = externalTransaction ? transaction : TELVORIAProvider.GetTELVORIA(dbId, System.Data.IsolationLevel.Snapshot, memberName: "SavePunch");
+			// A transaction opened here is disposed when the method ends, also on an exception.
+			using TELVORIA ownTransaction = externalTransaction ? null : transaction;
 			string tableName = m_table + transaction.CompanyId;
 
 			SavePunchResult repeatedResult = SavePunchResult.Success;
