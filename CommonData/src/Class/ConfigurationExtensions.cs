@@ -152,20 +152,19 @@ namespace CommonData.Class
                     }
                     else
                     {
-                        // Grupo, Nombre and Valor conditions are always chained with OR after the
-                        // first one, whatever the DB column flags.
+                        // Entries after the first are always chained with OR, whatever the DB
+                        // column flags.
                         logicalWord = "OR";
                         parentheses = null;
                     }
 
+                    // An entry's own Grupo, Nombre and Valor conditions must all hold, so they are
+                    // joined with AND.
                     var group = config.ParseFilter(nameof(config.Grupo), config.Grupo, false);
-                    filter = !string.IsNullOrEmpty(filter) ? string.IsNullOrEmpty(group) ? $"{filter}" : $"{filter} {logicalWord} {parentheses}{group}" : group;
-
                     var name = config.ParseFilter(nameof(config.Nombre), config.Nombre, true);
-                    filter = !string.IsNullOrEmpty(filter) ? string.IsNullOrEmpty(name) ? $"{filter}" : $"{filter} {logicalWord} {parentheses}{name}" : name;
-
                     var value = config.ParseFilter(nameof(config.Valor), config.Valor, true);
-                    filter = !string.IsNullOrEmpty(filter) ? string.IsNullOrEmpty(value) ? $"{filter}" : $"{filter} {logicalWord} {parentheses}{value}" : value;
+                    var parsedFilter = string.Join(" AND ", new[] { group, name, value }.Where(c => !string.IsNullOrEmpty(c)));
+                    filter = !string.IsNullOrEmpty(filter) ? string.IsNullOrEmpty(parsedFilter) ? $"{filter}" : $"{filter} {logicalWord} {parentheses}{parsedFilter}" : parsedFilter;
                 }
             }
             var count = filter?.Count(c => c == '(' || c == ')') ?? 0;
