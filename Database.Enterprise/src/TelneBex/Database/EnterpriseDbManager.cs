@@ -194,9 +194,11 @@ namespace TelneBex.Database
          AddTableToProperCollection(() => new ReportFilter(m_softwareType));
          AddTableToProperCollection(() => new ReportFormulas(m_softwareType));
          AddTableToProperCollection(() => new ReportFormulaColumns(m_softwareType));
-         AddTableToProperCollection(() => new ReportSettingsTable(m_softwareType));
          AddTableToProperCollection(() => new ReportVisibilityTable(m_softwareType));
          AddTableToProperCollection(() => new global::Database.Enterprise.Company.Reports(m_softwareType));
+         // The upgrade drops this obsolete table when it reaches it, so it comes after Reports,
+         // ReportColunn and ReportFilter, whose upgrades copy its rows.
+         AddTableToProperCollection(() => new ReportSettingsTable(m_softwareType));
          AddTableToProperCollection(() => new TaskSchedulerTable(m_softwareType));
          AddTableToProperCollection(() => new TerminalsAccessRelation(m_softwareType), this.Use1812());
          AddTableToProperCollection(() => new TerminalAllowedEventsTable(m_softwareType));
