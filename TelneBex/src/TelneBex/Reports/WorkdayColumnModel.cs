@@ -40,8 +40,7 @@ namespace TelneBex.Reports
 
         /// <summary>
         /// The codes in Value identify each workday field and are not sequential in list order. The
-        /// session 1 total is 07, listed after the session 2 columns, and codes 10 and 22 never
-        /// appear.
+        /// session 1 total is 07, listed after the session 2 columns, and code 22 never appears.
         /// </summary>
         protected void LoadWorkdayColumns()
             {
@@ -102,9 +101,8 @@ namespace TelneBex.Reports
             col.Order = -1;
             cols.Add(col);
 
-            // This entry reuses code 05, the same code as the session 1 early exit.
             col.Name = Reporte.EarlyExit + " " + 2;
-            col.Info.Value = "05";
+            col.Info.Value = "10";
             col.Info.Type = ReportColumnType.Workday;
             col.Order = -1;
             cols.Add(col);
