@@ -902,6 +902,14 @@ namespace TelneBex.Reports
                         if (end < start)
                             end = end.Add(new TimeSpan(1, 0, 0, 0));
 
+                        // A day that starts before 06:00 starts in the night window opened at 22:00
+                        // the day before, so it is moved a day on into the window below.
+                        if (start < new TimeSpan(6, 0, 0))
+                        {
+                            start = start.Add(new TimeSpan(1, 0, 0, 0));
+                            end = end.Add(new TimeSpan(1, 0, 0, 0));
+                        }
+
                         if (start < new TimeSpan(22, 0, 0))
                             start = new TimeSpan(22, 0, 0);
 

@@ -1218,6 +1218,15 @@ namespace TelneBex.Reports
                             endNight = endNight.Add(new TimeSpan(1, 0, 0, 0));
                         }
 
+                        // A day that starts before 06:00 starts in the night window opened at 22:00
+                        // the day before, so it is moved a day on: 00:00 to 05:00 becomes 1.00:00
+                        // to 1.05:00, which is 300 minutes of NIGHT.
+                        if (startNight < new TimeSpan(6, 00, 00))
+                        {
+                            startNight = startNight.Add(new TimeSpan(1, 0, 0, 0));
+                            endNight = endNight.Add(new TimeSpan(1, 0, 0, 0));
+                        }
+
                         // Night time is clipped to the window 22:00 to 06:00 of the following day.
                         // For 21:00 to 02:00 the window gives 22:00 to 1.02:00, which is 240
                         // minutes of NIGHT.

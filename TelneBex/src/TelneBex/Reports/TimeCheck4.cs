@@ -1183,6 +1183,15 @@ namespace TelneBex.Reports
                             end = end.Add(new TimeSpan(1, 0, 0, 0));
                         }
 
+                        // A day that starts before 06:00 starts in the night window opened at 22:00
+                        // the day before, so it is moved a day on: 00:00 to 05:00 becomes 1.00:00
+                        // to 1.05:00, which is 300 minutes.
+                        if (start < new TimeSpan(6, 0, 0))
+                        {
+                            start = start.Add(new TimeSpan(1, 0, 0, 0));
+                            end = end.Add(new TimeSpan(1, 0, 0, 0));
+                        }
+
                         // The night window runs from 22:00 on this day to 06:00 on the next
                         // (1.06:00). The start is raised to 22:00 and the end is capped at 06:00
                         // the next day.
