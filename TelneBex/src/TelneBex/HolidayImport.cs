@@ -61,7 +61,7 @@ namespace TelneBex
                 {
                     Utils.CalendarManager cm = new Utils.CalendarManager(m_companyId);
                     dateString = date.ToDatabaseString();
-                    if (!String.IsNullOrEmpty(calendarId) && cm.IsWorkingDay(code, dateString) == Utils.DayType.Holiday)
+                    if (!String.IsNullOrEmpty(calendarId) && cm.IsWorkingDay(code, dateString) == Utils.DayType.WorkingDay)
                     {
                         result = new string[] { code, dateString, "0", "1", String.Empty, "1", eventId, String.Empty, string.Empty };
                         success = db.TransactionDelete("CALENDARIO" + m_companyId, "IdCalendario = '" + code.Replace("'", "''") + "' AND Fecha = '" + dateString + "' AND Publico = 0");
