@@ -756,9 +756,8 @@ WHERE Publico = 0",
                 }
                 //Calculate prize
                 CostItem costItem;
-                // An unknown item gets an empty CostItem, so its price is 0 and no rounding is
-                // applied. Known items share the m_costItems instance, whose Time is overwritten
-                // here.
+                // An unknown item gets an empty CostItem, so no rounding is applied. Known items
+                // share the m_costItems instance, whose Time is overwritten here.
                 if (!m_costItems.TryGetValue(entry.ItemId, out costItem))
                 {
                     costItem = new CostItem();
@@ -767,10 +766,10 @@ WHERE Publico = 0",
                 {
                     costItem.Time = entry.TotalTime;
                 }
-                // The price comes from the employee's cost line for the item when there is one;
-                // otherwise from the cost item, whose Prize is never loaded.
-                double prize = costItem.Prize;
-                if (m_employeeCosts != null && m_employeeCosts.Any(item => item.ItemId == entry.ItemId))
+                // The price per hour is the one the row was stored with; a row stored without one
+                // takes the employee's cost line for the item when there is one.
+                double prize = entry.Prize;
+                if (prize == 0 && m_employeeCosts != null && m_employeeCosts.Any(item => item.ItemId == entry.ItemId))
                 {
                     prize = m_employeeCosts.First(item => item.ItemId == entry.ItemId).Prize;
                 }
@@ -981,7 +980,7 @@ WHERE Publico = 0",
         {
             using (TELVORIA transaction = TELVORIAProvider.GetTELVORIA(m_dbId))
             {
-                string query = String.Format(@"SELECT Fecha, IdCosteConcepto, Tiempo, Semana, Mes, Anho FROM CIERRE_COSTES{0} 
+                string query = String.Format(@"SELECT Fecha, IdCosteConcepto, Tiempo, Precio, Semana, Mes, Anho FROM CIERRE_COSTES{0} 
 WHERE IdEmpleado = '{1}' AND Fecha >= '{2}' AND Fecha <= '{3}' 
 ORDER BY Fecha"
                      , transaction.CompanyId, EscapeSql(employeeId), Conversor.DateToString(startDate), Conversor.DateToString(endDate));
@@ -994,6 +993,7 @@ ORDER BY Fecha"
                         Date = Conversor.StringToDate(transaction.GetString("Fecha")),
                         ItemId = transaction.GetString("IdCosteConcepto"),
                         TotalTime = transaction.GetInt("Tiempo"),
+                        Prize = transaction.GetInt("Tiempo") == 0 ? 0 : Conversor.StringToDouble(transaction.GetString("Precio")) * 60 / transaction.GetInt("Tiempo"),
                         Week = transaction.GetInt("Semana"),
                         Month = transaction.GetInt("Mes"),
                         Year = transaction.GetInt("Anho")
@@ -1169,7 +1169,7 @@ ORDER BY Fecha"
                 // complete when their total is checked.
                 startDate = CalendarFunctions.GetWeekStart(startDate);
                 endDate = CalendarFunctions.GetWeekEnding(endDate);
-                string query = String.Format(@"SELECT Fecha, IdCosteConcepto, Tiempo, Semana, Mes, Anho FROM CIERRE_COSTES{0} 
+                string query = String.Format(@"SELECT Fecha, IdCosteConcepto, Tiempo, Precio, Semana, Mes, Anho FROM CIERRE_COSTES{0} 
 WHERE IdEmpleado = '{1}' AND Semana >= {2} AND Semana <= {3} 
 AND Fecha >= '{4}' AND Fecha <= '{5}' 
 ORDER BY Fecha"
@@ -1183,6 +1183,7 @@ ORDER BY Fecha"
                         Date = Conversor.StringToDate(transaction.GetString("Fecha")),
                         ItemId = transaction.GetString("IdCosteConcepto"),
                         TotalTime = transaction.GetInt("Tiempo"),
+                        Prize = transaction.GetInt("Tiempo") == 0 ? 0 : Conversor.StringToDouble(transaction.GetString("Precio")) * 60 / transaction.GetInt("Tiempo"),
                         Week = transaction.GetInt("Semana"),
                         Month = transaction.GetInt("Mes"),
                         Year = transaction.GetInt("Anho")
@@ -1343,7 +1344,7 @@ ORDER BY Fecha"
             manager.GetPeriodLimits(endDate, out startMonthDate2, out stopMonthDate2);
             using (TELVORIA transaction = TELVORIAProvider.GetTELVORIA(m_dbId))
             {
-                string query = String.Format(@"SELECT Fecha, IdCosteConcepto, Tiempo, Semana, Mes, Anho FROM CIERRE_COSTES{0} 
+                string query = String.Format(@"SELECT Fecha, IdCosteConcepto, Tiempo, Precio, Semana, Mes, Anho FROM CIERRE_COSTES{0} 
 WHERE IdEmpleado = '{1}' AND Fecha >= '{2}' AND Fecha <= '{3}'
 ORDER BY Fecha"
                     , transaction.CompanyId, EscapeSql(employeeId), startMonthDate.ToDatabaseString(), stopMonthDate2.ToDatabaseString());
@@ -1356,6 +1357,7 @@ ORDER BY Fecha"
                         Date = Conversor.StringToDate(transaction.GetString("Fecha")),
                         ItemId = transaction.GetString("IdCosteConcepto"),
                         TotalTime = transaction.GetInt("Tiempo"),
+                        Prize = transaction.GetInt("Tiempo") == 0 ? 0 : Conversor.StringToDouble(transaction.GetString("Precio")) * 60 / transaction.GetInt("Tiempo"),
                         Week = transaction.GetInt("Semana"),
                         Month = transaction.GetInt("Mes"),
                         Year = transaction.GetInt("Anho")

@@ -17,6 +17,7 @@ namespace TelneBex.Payroll
         private int m_week;
         private int m_month;
         private int m_year;
+        private double m_prize;
 
         public DateTime Date
         {
@@ -52,6 +53,16 @@ namespace TelneBex.Payroll
         {
             get { return m_year; }
             set { m_year = value; }
+        }
+
+        /// <summary>
+        /// The price per hour the row was stored with: its amount over its time in hours, 0 for a
+        /// row stored without time.
+        /// </summary>
+        public double Prize
+        {
+            get { return m_prize; }
+            set { m_prize = value; }
         }
     }
 }

@@ -718,8 +718,8 @@ namespace TelneBex.Payroll
                         item.Time = entry.TotalTime;
                     }
 
-                    double prizeValue = item.Prize;
-                    if (m_employeeCosts != null && m_employeeCosts.Any(x => x.ItemId == entry.ItemId))
+                    double prizeValue = entry.Prize;
+                    if (prizeValue == 0 && m_employeeCosts != null && m_employeeCosts.Any(x => x.ItemId == entry.ItemId))
                     {
                         prizeValue = m_employeeCosts.First(x => x.ItemId == entry.ItemId).Prize;
                     }
@@ -728,8 +728,8 @@ namespace TelneBex.Payroll
                     {
                         entry.TotalTime = (int)ApplyRoundings(item);
                     }
-                    // The price comes from the employee's cost line for the item when there is
-                    // one; otherwise it falls back to the loaded cost item, whose Prize can be zero.
+                    // The price per hour is the one the row was stored with; a row stored without
+                    // one takes the employee's cost line for the item when there is one.
                     double timecost = (((entry.TotalTime / 60) * prizeValue)
                         + (((entry.TotalTime % 60) / 60.0)) * prizeValue);
 
@@ -950,7 +950,7 @@ namespace TelneBex.Payroll
             string sentence;
             IDB db = IDB.Create();
 
-            sentence = string.Format("SELECT Fecha, IdCosteConcepto, Tiempo, Semana, Mes, Anho FROM " +
+            sentence = string.Format("SELECT Fecha, IdCosteConcepto, Tiempo, Precio, Semana, Mes, Anho FROM " +
                 "CIERRE_COSTES{0} WHERE IdEmpleado = '{1}' AND Fecha >= '{2}' AND Fecha <= '{3}' ORDER BY Fecha",
                 m_companyId, EscapeSql(employeeId), Conversor.DateToString(startDate), Conversor.DateToString(endDate));
 
@@ -965,6 +965,7 @@ namespace TelneBex.Payroll
                     Date = Conversor.StringToDate(db.GetString("Fecha")),
                     ItemId = db.GetString("IdCosteConcepto"),
                     TotalTime = db.GetInt("Tiempo"),
+                    Prize = db.GetInt("Tiempo") == 0 ? 0 : Conversor.StringToDouble(db.GetString("Precio")) * 60 / db.GetInt("Tiempo"),
                     Week = db.GetInt("Semana"),
                     Month = db.GetInt("Mes"),
                     Year = db.GetInt("Anho")
@@ -1167,7 +1168,7 @@ namespace TelneBex.Payroll
             startDate = CalendarFunctions.GetWeekStart(startDate);
             endDate = CalendarFunctions.GetWeekEnding(endDate);
 
-            sentence = string.Format("SELECT Fecha, IdCosteConcepto, Tiempo, Semana, Mes, Anho FROM " +
+            sentence = string.Format("SELECT Fecha, IdCosteConcepto, Tiempo, Precio, Semana, Mes, Anho FROM " +
                 "CIERRE_COSTES{0} WHERE IdEmpleado = '{1}' AND Semana >= {2} AND Semana <= {3} AND " +
                 "Fecha >= '{4}' AND Fecha <= '{5}' ORDER BY Fecha",
                 m_companyId, EscapeSql(employeeId), startWeek, endWeek,
@@ -1184,6 +1185,7 @@ namespace TelneBex.Payroll
                     Date = Conversor.StringToDate(db.GetString("Fecha")),
                     ItemId = db.GetString("IdCosteConcepto"),
                     TotalTime = db.GetInt("Tiempo"),
+                    Prize = db.GetInt("Tiempo") == 0 ? 0 : Conversor.StringToDouble(db.GetString("Precio")) * 60 / db.GetInt("Tiempo"),
                     Week = db.GetInt("Semana"),
                     Month = db.GetInt("Mes"),
                     Year = db.GetInt("Anho")
@@ -1382,7 +1384,7 @@ namespace TelneBex.Payroll
             DateTime monthStartDate, monthEndDate;
             cm.GetPeriodLimits(endDate, out monthStartDate, out monthEndDate);
 
-            sentence = string.Format("SELECT Fecha, IdCosteConcepto, Tiempo, Semana, Mes, Anho FROM " +
+            sentence = string.Format("SELECT Fecha, IdCosteConcepto, Tiempo, Precio, Semana, Mes, Anho FROM " +
                 "CIERRE_COSTES{0} WHERE IdEmpleado = '{1}' AND Fecha >= '{2}' AND Fecha <= '{3}' " +
                 "ORDER BY Fecha", m_companyId, EscapeSql(employeeId), startDateLimit.ToDatabaseString(),
                 monthEndDate.ToDatabaseString());
@@ -1398,6 +1400,7 @@ namespace TelneBex.Payroll
                     Date = Conversor.StringToDate(db.GetString("Fecha")),
                     ItemId = db.GetString("IdCosteConcepto"),
                     TotalTime = db.GetInt("Tiempo"),
+                    Prize = db.GetInt("Tiempo") == 0 ? 0 : Conversor.StringToDouble(db.GetString("Precio")) * 60 / db.GetInt("Tiempo"),
                     Week = db.GetInt("Semana"),
                     Month = db.GetInt("Mes"),
                     Year = db.GetInt("Anho")
