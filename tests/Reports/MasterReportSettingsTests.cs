@@ -217,6 +217,42 @@ namespace Tests.Reports
             }
         }
 
+        /// <summary>
+        /// The workday report screen: the session 2 early exit, picked from the workday columns the
+        /// column choice lists, shows the workday's second early exit, not its first.
+        /// </summary>
+        [Fact]
+        public void WorkdayScreenShowsTheSecondEarlyExitPickedForItsColumn()
+        {
+            Execute("INSERT INTO HORARIOS{0} (Codigo, Descripcion, Desde, Hasta, TipoHorario, InicioEntrada1, EntradaTeorica1, FinEntrada1, InicioSalida1, SalidaTeorica1, FinSalida1, " +
+                "InicioEntrada2, EntradaTeorica2, FinEntrada2, InicioSalida2, SalidaTeorica2, FinSalida2) " +
+                "VALUES ('0001', 'Split', '0000', '2359', 0, '0750', '0800', '0810', '1250', '1300', '1310', '1450', '1500', '1510', '1850', '1900', '1910')");
+            var form = global::ZallaTec.frmMasterReportSettings.GetInstance();
+            try
+            {
+                form.Show();
+                Func<object, string, object> field = (owner, name) => owner.GetType()
+                    .GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(owner);
+                var screen = (global::ZallaTec.WorkdayReport)field(form, "m_scheduleReport");
+                ((DrasaNix.LiteComboBox)field(form, "m_cmbType")).SelectItem(screen.ReportTypeId);
+                var columns = (GeneralColumnModel)((GeneralReport)field(screen, "m_currentReport")).GetColumnModel();
+                ReportColumn earlyExit2 = default(ReportColumn);
+                UpdateColumnListHandler listed = (s, e) => earlyExit2 = e.Columns.Single(c => c.Name == global::TelneBex.Idioma.Reporte.EarlyExit + " 2");
+                columns.onLoadColumnsFromType += listed;
+                columns.LoadColumnsFromType(ReportColumnType.Workday);
+                columns.onLoadColumnsFromType -= listed;
+                columns.AddColumn(earlyExit2);
+
+                Assert.True(screen.ShowReport(), IDB.Err.Description);
+                Assert.Equal("18:50", screen.DataSet.Tables[0].Rows.Cast<DataRow>().Single(row => row["Codigo"].ToString() == "0001")["3"].ToString());
+            }
+            finally
+            {
+                form.Close();
+                System.Windows.Forms.Application.DoEvents();
+            }
+        }
+
         private readonly System.Collections.Generic.List<Exception> m_threadExceptions = new System.Collections.Generic.List<Exception>();
 
         private void KeepThreadException(object sender, System.Threading.ThreadExceptionEventArgs e) => m_threadExceptions.Add(e.Exception);
