@@ -383,7 +383,7 @@ namespace ZallaTec
                                 _logCalendar.Value.NewValue.VariantId, ((int)_logCalendar.Value.NewValue.VariantType).ToString(),
                                 _logCalendar.Value.NewValue.EventId, _logCalendar.Value.NewValue.WorkdayId,_logCalendar.Value.NewValue.Comments
 				             };
-				success = (transaction.TransactionDelete("CALENDARIO" + Template.companyId, "IdCalendario = '" + EscapeSql(code) + "' AND Fecha = '" + EscapeSql(_logCalendar.Value.NewValue.Date) + "' AND Publico = 1"));
+				success = success && (transaction.TransactionDelete("CALENDARIO" + Template.companyId, "IdCalendario = '" + EscapeSql(code) + "' AND Fecha = '" + EscapeSql(_logCalendar.Value.NewValue.Date) + "' AND Publico = 1"));
 				if (success)
 				    success = (transaction.TransactionSave("CALENDARIO" + Template.companyId, columns, values, false));
 
