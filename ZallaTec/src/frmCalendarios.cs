@@ -1316,6 +1316,7 @@ namespace ZallaTec
 				key = Calendar.Year + Calendar.Month.ToString().PadLeft(2, '0') + Calendar.SelectedDays[i].Text.PadLeft(2, '0');
 				Calendar.AllDaysInfo.TryGetValue(key, out lc);
 
+				lc.NewValue.Date = key;
 				lc.NewValue.DayTypeId = string.IsNullOrEmpty(cmbDayType.SelectedKey) ? Calendar.SelectedDays[i].DayTypeId : cmbDayType.SelectedKey;
 				lc.NewValue.VariantId = (cmbVariant.SelectedKey == ZallaTec.Idioma.Miscelanea.NoneF ? string.Empty : cmbVariant.SelectedKey);
                 lc.NewValue.VariantType = chkVariantForcesWorkday.Checked ? VariantType.Variant : VariantType.Workday;

@@ -113,6 +113,7 @@ namespace ZallaTec
                 // Day keys are year, two-digit month and two-digit day, so month 3, day 7 gives a
                 // key ending in "0307". The same key is built again below to write the value back.
                 Calendar.AllDaysInfo.TryGetValue(Calendar.Year.ToString() + Calendar.Month.ToString().PadLeft(2, '0') + Calendar.SelectedDays[i].Text.PadLeft(2, '0'), out data);
+                data.NewValue.Date = Calendar.Year.ToString() + Calendar.Month.ToString().PadLeft(2, '0') + Calendar.SelectedDays[i].Text.PadLeft(2, '0');
                 // An empty day type selection keeps the type the day already has. This lets a
                 // multi-day edit change other fields without overwriting mixed types.
                 data.NewValue.DayTypeId = string.IsNullOrEmpty(cmbDayType.SelectedKey)
