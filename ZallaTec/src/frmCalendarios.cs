@@ -248,6 +248,9 @@ namespace ZallaTec
 					success = transaction.TransactionSave("CALENDARIO_PERFIL" + Template.companyId, columns, values, "Codigo = '" + EscapeSql(code) + "'", false);
 				}
 
+				// The modified days are read before SaveCalendarData clears Calendar's modification
+				// log, so the closures of the days being saved are recalculated after the commit.
+				List<DateTime> lModifiedDays = GetModifiedDays();
 				if (success) success = SaveCalendarData(Calendar.Year);
 				if (success) success = SaveGenerationSettings();
 				if (success) success = SaveIncidentSettings();
@@ -267,10 +270,6 @@ namespace ZallaTec
 					closeBw.DoWork += new DoWorkEventHandler(closeBw_DoWork);
 					closeBw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(closeBw_RunWorkerCompleted);
 					
-					// The modified days are read before the background worker starts.
-					// SaveCalendarData does not clear Calendar's modification log, so these are
-					// the same days that were just saved.
-					List<DateTime> lModifiedDays = GetModifiedDays();
 					CalendarModifications calModifications = new CalendarModifications() { CalendarId = code, ModifiedDays = lModifiedDays };
 					// The busy flag is set before the worker starts, so FormClosing refuses to
 					// close the form while closures are being recalculated.

@@ -118,6 +118,49 @@ namespace Tests.ZallaTec
             }
         }
 
+        /// <summary>
+        /// Staff > Calendars: the first of this month of a new calendar, made a working day by hand
+        /// with "Apply changes" and saved, is stored under its date, and that day's closure is
+        /// worked out again for the calendar's employee, who has two punches that day.
+        /// </summary>
+        [Fact]
+        public void ADaySetByHandIsStoredAndClosedForTheCalendarsEmployee()
+        {
+            string day = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).ToString("yyyyMMdd");
+            using (var host = new MenuHost())
+            {
+                var form = Open(host);
+                try
+                {
+                    Enter(form, "5");
+                    Field<LiteTextBox>(form, "txtDescription").Text = "Shop calendar";
+                    Save(form);
+                    Sql("INSERT INTO EMPLEADOS" + m_company + " (Codigo, Nombre, Apellidos, IdPerfil, IdCalendario, IdHorario, TurnoNoche) VALUES ('000000001', 'Ann', 'Smith', '000000000', '000000005', '0001', 0)");
+                    Sql("INSERT INTO EMPLEADOS_ALTABAJA" + m_company + " (IdEmpleado, Fecha) VALUES ('000000001', '" + DateTime.Today.Year + "0101')");
+                    Sql("INSERT INTO HORARIOS" + m_company + " (Codigo, Descripcion, Desde, Hasta, InicioEntrada1, EntradaTeorica1, FinEntrada1, InicioSalida1, SalidaTeorica1, FinSalida1, TotalPrimera, "
+                        + "InicioEntrada2, EntradaTeorica2, FinEntrada2, InicioSalida2, SalidaTeorica2, FinSalida2, TotalSegunda, TipoHorario) "
+                        + "VALUES ('0001', 'Day', '0000', '2359', '0600', '0800', '1000', '1500', '1700', '2000', 540, '', '', '', '', '', '', 0, 0)");
+                    foreach (var time in new[] { "080700", "170500" })
+                        Sql("INSERT INTO FICHAJES" + m_company + " (IdEmpleado, Fecha, Hora, FechaOriginal, HoraOriginal, FechaValor, IdTerminal, IdIncidencia, IdIncidenciaOriginal) VALUES ('000000001', '"
+                            + day + "', '" + time + "', '" + day + "', '" + time + "', '" + day + "', '001', '0000', '0000')");
+
+                    Enter(form, "5");
+                    var calendar = Field<Mes>(form, "Calendar");
+                    typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(calendar.MonthDays[0], new object[] { EventArgs.Empty });
+                    Field<LiteComboBox>(form, "cmbDayType").SelectItem("1");
+                    Field<LiteButton>(form, "cmdApplyChanges").PerformClick();
+                    Save(form);
+                }
+                finally
+                {
+                    form.Close();
+                }
+            }
+
+            Assert.Equal(1L, Count("SELECT COUNT(*) FROM CALENDARIO" + m_company + " WHERE IdCalendario = '000000005' AND Publico = 1 AND Fecha = '" + day + "' AND IdTipoDia = '1'"));
+            Assert.Equal(1L, Count("SELECT COUNT(*) FROM CIERRE" + m_company + " WHERE IdEmpleado = '000000001' AND Fecha = '" + day + "'"));
+        }
+
         /// <summary>The calendars window as the Staff > Calendars menu item opens it.</summary>
         private frmCalendarios Open(MenuHost host)
         {
