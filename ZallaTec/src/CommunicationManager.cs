@@ -309,11 +309,11 @@ namespace ZallaTec
                             item = device.ExecuteOrders(order);
                             if (item != null)
                             {
-                                // ok holds only the outcome of the last device with a result. An
-                                // earlier failure can be hidden by a later success.
-                                ok = item.Ok;
+                                // ok stays false once the punch manager or any device has failed,
+                                // so a later success does not hide the failure.
+                                ok = ok && item.Ok;
 
-                                if (ok)
+                                if (item.Ok)
                                 {
                                     popUpMessage.AppendLine(String.Format(
                                         formatoMensaje,
