@@ -596,7 +596,7 @@ namespace ZallaTec
 							{
 								if (UpdateEmployee(szCalendar))
 								{
-									calDeleted = IDB.Delete("CALENDARIO" + Template.companyId, "IdCalendario = '" + EscapeSql(code) + "' AND Publico = 0");
+									calDeleted = IDB.Delete("CALENDARIO" + Template.companyId, "IdCalendario = '" + EscapeSql(code) + "' AND Publico = 1");
 									if (calDeleted) 
 										calDeleted = IDB.Delete("CALENDARIO_PERFIL" + Template.companyId, "Codigo = '" + EscapeSql(code) + "'");
 								}

@@ -161,6 +161,39 @@ namespace Tests.ZallaTec
             Assert.Equal(1L, Count("SELECT COUNT(*) FROM CIERRE" + m_company + " WHERE IdEmpleado = '000000001' AND Fecha = '" + day + "'"));
         }
 
+        /// <summary>
+        /// Staff > Calendars: a calendar given to an employee is deleted (its employee moved to the
+        /// general calendar, as the question offers); its own days go with it, and the private days
+        /// of the employee whose code is the calendar's stay.
+        /// </summary>
+        [Fact]
+        public void ADeletedCalendarTakesItsDaysAndLeavesAnEmployeesPrivateDays()
+        {
+            using (var host = new MenuHost())
+            {
+                var form = Open(host);
+                try
+                {
+                    Enter(form, "5");
+                    Field<LiteTextBox>(form, "txtDescription").Text = "Shop calendar";
+                    Save(form);
+                    Sql("INSERT INTO EMPLEADOS" + m_company + " (Codigo, Nombre, Apellidos, IdPerfil, IdCalendario, IdHorario, TurnoNoche) VALUES ('000000005', 'Ann', 'Smith', '000000000', '000000005', '0001', 0)");
+                    Sql("INSERT INTO CALENDARIO" + m_company + " (IdCalendario, Fecha, Publico, IdTipoDia) VALUES ('000000005', '20250303', 1, '1'), ('000000005', '20250304', 0, '0')");
+
+                    Enter(form, "5");
+                    WithMessagesAnswered(() => Field<LiteButton>(form, "cmdDelete").PerformClick());
+                }
+                finally
+                {
+                    form.Close();
+                }
+            }
+
+            Assert.Equal(0L, Count("SELECT COUNT(*) FROM CALENDARIO_PERFIL" + m_company + " WHERE Codigo = '000000005'"));
+            Assert.Equal(0L, Count("SELECT COUNT(*) FROM CALENDARIO" + m_company + " WHERE IdCalendario = '000000005' AND Publico = 1"));
+            Assert.Equal(1L, Count("SELECT COUNT(*) FROM CALENDARIO" + m_company + " WHERE IdCalendario = '000000005' AND Publico = 0"));
+        }
+
         /// <summary>The calendars window as the Staff > Calendars menu item opens it.</summary>
         private frmCalendarios Open(MenuHost host)
         {
