@@ -35,7 +35,7 @@ namespace Tests.ZallaTec
             }
             finally
             {
-                form.Dispose();
+                form.Close();
             }
         }
 
