@@ -93,12 +93,7 @@ namespace Tests.ZallaTec
                     Assert.Equal((long)weekends, Count(days + " AND IdTipoDia = '3'"));
 
                     // The first of this month is clicked and made a holiday (day type 0).
-                    Enter(form, "5");
-                    var calendar = Field<Mes>(form, "Calendar");
-                    typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(calendar.MonthDays[0], new object[] { EventArgs.Empty });
-                    Field<LiteComboBox>(form, "cmbDayType").SelectItem("0");
-                    Field<LiteButton>(form, "cmdApplyChanges").PerformClick();
-                    Save(form);
+                    ApplyToFirstDay(form, "0");
                 }
                 finally
                 {
@@ -132,9 +127,7 @@ namespace Tests.ZallaTec
                 var form = Open(host);
                 try
                 {
-                    Enter(form, "5");
-                    Field<LiteTextBox>(form, "txtDescription").Text = "Shop calendar";
-                    Save(form);
+                    SaveCalendar5(form);
                     Sql("INSERT INTO EMPLEADOS" + m_company + " (Codigo, Nombre, Apellidos, IdPerfil, IdCalendario, IdHorario, TurnoNoche) VALUES ('000000001', 'Ann', 'Smith', '000000000', '000000005', '0001', 0)");
                     Sql("INSERT INTO EMPLEADOS_ALTABAJA" + m_company + " (IdEmpleado, Fecha) VALUES ('000000001', '" + DateTime.Today.Year + "0101')");
                     Sql("INSERT INTO HORARIOS" + m_company + " (Codigo, Descripcion, Desde, Hasta, InicioEntrada1, EntradaTeorica1, FinEntrada1, InicioSalida1, SalidaTeorica1, FinSalida1, TotalPrimera, "
@@ -144,12 +137,7 @@ namespace Tests.ZallaTec
                         Sql("INSERT INTO FICHAJES" + m_company + " (IdEmpleado, Fecha, Hora, FechaOriginal, HoraOriginal, FechaValor, IdTerminal, IdIncidencia, IdIncidenciaOriginal) VALUES ('000000001', '"
                             + day + "', '" + time + "', '" + day + "', '" + time + "', '" + day + "', '001', '0000', '0000')");
 
-                    Enter(form, "5");
-                    var calendar = Field<Mes>(form, "Calendar");
-                    typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(calendar.MonthDays[0], new object[] { EventArgs.Empty });
-                    Field<LiteComboBox>(form, "cmbDayType").SelectItem("1");
-                    Field<LiteButton>(form, "cmdApplyChanges").PerformClick();
-                    Save(form);
+                    ApplyToFirstDay(form, "1");
                 }
                 finally
                 {
@@ -174,9 +162,7 @@ namespace Tests.ZallaTec
                 var form = Open(host);
                 try
                 {
-                    Enter(form, "5");
-                    Field<LiteTextBox>(form, "txtDescription").Text = "Shop calendar";
-                    Save(form);
+                    SaveCalendar5(form);
                     Sql("INSERT INTO EMPLEADOS" + m_company + " (Codigo, Nombre, Apellidos, IdPerfil, IdCalendario, IdHorario, TurnoNoche) VALUES ('000000005', 'Ann', 'Smith', '000000000', '000000005', '0001', 0)");
                     Sql("INSERT INTO CALENDARIO" + m_company + " (IdCalendario, Fecha, Publico, IdTipoDia) VALUES ('000000005', '20250303', 1, '1'), ('000000005', '20250304', 0, '0')");
 
@@ -208,6 +194,27 @@ namespace Tests.ZallaTec
         {
             Field<LiteTextBox>(form, "txtCode").Text = code;
             WithMessagesAnswered(() => Raise(form, "txtCode_Leave"));
+        }
+
+        /// <summary>A new calendar 5 typed in and saved.</summary>
+        private void SaveCalendar5(frmCalendarios form)
+        {
+            Enter(form, "5");
+            Field<LiteTextBox>(form, "txtDescription").Text = "Shop calendar";
+            Save(form);
+        }
+
+        /// <summary>
+        /// Calendar 5 opened, the first of the shown month clicked, given the day type with "Apply
+        /// changes", and the calendar saved.
+        /// </summary>
+        private void ApplyToFirstDay(frmCalendarios form, string dayType)
+        {
+            Enter(form, "5");
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Field<Mes>(form, "Calendar").MonthDays[0], new object[] { EventArgs.Empty });
+            Field<LiteComboBox>(form, "cmbDayType").SelectItem(dayType);
+            Field<LiteButton>(form, "cmdApplyChanges").PerformClick();
+            Save(form);
         }
 
         private void Save(frmCalendarios form)
