@@ -150,6 +150,10 @@ namespace Shared.Tasks.Manager
         /// </summary>
         private void QueueWorker()
         {
+            // Clears any signals left over from before, so the first wait does not return at once.
+            m_shutdown.Reset();
+            m_queueWaiter.Reset();
+
             while (!m_cancellationTokenSource.IsCancellationRequested)
             {
                 ConsumeQueue();
