@@ -129,7 +129,7 @@ namespace PushSDK
 
         /// <summary>
         /// Throws DuplicatedValueException when two members produce the same qualified label.
-        /// OptionEnum only registers values above zero, while OptionType also includes Unknown (-1).
+        /// OptionEnum only registers values above zero, while OptionType also includes zero and Unknown (-1).
         /// </summary>
         private static void Initialize()
         {
