@@ -82,8 +82,8 @@ namespace ZallaTec
                 if (!dic.ContainsKey(db.GetString("IdTerminal")))
                 {
                     dic.Add(db.GetString("IdTerminal"), new Dictionary<int, StringCollection>());
-                    data = dic[db.GetString("IdTerminal")];
                 }
+                data = dic[db.GetString("IdTerminal")];
                 int iDay = db.GetInt("Dia");
                 if (!data.ContainsKey(iDay))
                     data.Add(iDay, new StringCollection());
