@@ -115,7 +115,7 @@ namespace ZallaTec
 			List<string> columns = new List<string>();
 			string[] blackList = new string[]{ "TurnoNoche" };
 
-			db.Query("SELECT * FROM EMPLEADOS{0}");
+			db.Query(string.Format("SELECT * FROM EMPLEADOS{0}", Template.companyId));
 
 			// Field names are read once, before any row, so every row is read by name in the same
 			// column order.
