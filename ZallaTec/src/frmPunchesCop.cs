@@ -408,7 +408,7 @@ namespace ZallaTec
                     if (!returnValue)
                     {
                         this.RaiseNewMessage(failureKey + " " + employee, Orders.PushData_BioTime9, true);
-                        MessageBox.Show(IDB.Err.Description, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        this.Invoke((Action)(() => MessageBox.Show(IDB.Err.Description, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error)));
                     }
 
 
@@ -417,10 +417,11 @@ namespace ZallaTec
             }
 
             // Clearing the rows on success makes the progress reset in the completion handler use
-            // a row count of zero.
+            // a row count of zero. The grid belongs to the UI thread, so the clearing is passed to
+            // it with Invoke, like the message box above.
             if (returnVal != CommonData.Enterprise.SavePunchResult.UnknownError)
             {
-                this.tmChecks.Rows.Clear();
+                this.Invoke((Action)(() => this.tmChecks.Rows.Clear()));
             }
             else
             {
