@@ -794,7 +794,7 @@ namespace ZallaTec
 			// deletion.
 			if ( this.m_tmFixChecks[ row, 4 ].Tag != null )
 			{
-				this.modifiedValueDates.Add((DateTime)this.m_tmFixChecks[ row, 4 ].Tag);
+				this.AddModifiedValueDate((DateTime)this.m_tmFixChecks[ row, 4 ].Tag);
 			}
 			
 			this.m_lvFixedChecks.TableModel.Rows.RemoveAt( row );
