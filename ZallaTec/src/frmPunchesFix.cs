@@ -1082,11 +1082,9 @@ namespace ZallaTec
 						}
 						else // Nuevo fichaje
 						{
-							// A new row is rebuilt from the Tag values of the date and hour cells.
-							// AddCheck sets these Tags to the values it added, and later edits
-							// change only Data. So a new punch is processed with the date and time
-							// it was first added with.
-							DateTime curDateAndTime = Conversor.MergeDateTime( (DateTime)this.m_tmFixChecks[ j, 1 ].Tag , (TimeSpan)this.m_tmFixChecks[ j, 2 ].Tag );
+							// A new row is rebuilt from the Data of the date and hour cells, which
+							// holds any edit made after AddCheck, as FixChecks stored it.
+							DateTime curDateAndTime = Conversor.MergeDateTime( (DateTime)this.m_tmFixChecks[ j, 1 ].Data , (TimeSpan)this.m_tmFixChecks[ j, 2 ].Data );
 							string curEventId = this.m_tmFixChecks[ j, 3 ].SelectedKey;
 
 							curCheck = PunchBuilderManager.CreateSimplePunch(code, CommonData.Constants.Constants.DefaultValues.ManualCheck, null, curDateAndTime, curDateAndTime, curDateAndTime, curEventId, false, false).Build();
