@@ -1198,6 +1198,13 @@ namespace ZallaTec
 					IDB.Err.Description = Idioma.MessageBoxText.EmptySelection;
 					correctSettings = false;
 				}
+				
+				// The last group must hold an even number of punches too
+				if ( correctSettings && checkIndex % 2 != 0 )
+				{
+					correctSettings = false;
+					IDB.Err.Description = Idioma.MessageBoxText.CannotLeaveOddChecks;
+				}
 			}
 			
 			return correctSettings;
