@@ -1059,6 +1059,7 @@ namespace ZallaTec
 			for ( int i = 0 ; correctSettings && i < this.modifiedValueDates.Count ; i++ )
 			{
 				currentChecks.Clear();
+				eventId = string.Empty;
 				// The walk over the fixed-punch rows relies on two orderings: the value dates are
 				// sorted ascending, and the rows are in value-date order. Because of this, j is
 				// never reset between dates. Each date picks up the rows after the ones used by
@@ -1071,9 +1072,9 @@ namespace ZallaTec
 					{
 						if (!string.IsNullOrEmpty(m_tmFixChecks[j, 5].SelectedKey))
 						{
-							// eventId keeps its value from the last row that had a non-empty
-							// workday key. It is not reset per date, so a date without such a row
-							// is processed with the workday of an earlier date.
+							// eventId keeps its value from the last row of this date that had a
+							// non-empty workday key; for a date without such a row it stays empty
+							// and the closure decides the workday.
 							eventId = m_tmFixChecks[j, 5].SelectedKey;
 						}
 						if ( this.m_tmFixChecks[ j, 0 ].Tag != null ) // Si ya existía el fichaje...
