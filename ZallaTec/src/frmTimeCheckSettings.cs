@@ -438,19 +438,25 @@ namespace ZallaTec
 
 		private void m_cmdNext_Click(object sender, EventArgs e)
 		{
-			// With no rows there is nothing to reload; otherwise the currently selected setup is
-			// reloaded.
+			// With no rows there is nothing to load; otherwise the setup after the selected one is
+			// loaded, wrapping to the first (the first too when none is selected).
 			if(m_reportList.RowCount > 0)
 			{
-				LoadReport(currentReport.SelectedReportId);
+				int[] selected = m_reportList.TableModel.Selections.SelectedIndicies;
+				int index = selected.Length == 0 ? 0 : (selected[0] + 1) % m_reportList.RowCount;
+				LoadReport(m_reportList.TableModel.Rows[index].Cells[1].Text);
 			}
 		}
 
 		private void m_cmdPrevious_Click(object sender, EventArgs e)
 		{
+			// The setup before the selected one, wrapping to the last (the last too when none is
+			// selected).
 			if (m_reportList.RowCount > 0)
 			{
-                LoadReport(currentReport.SelectedReportId);
+				int[] selected = m_reportList.TableModel.Selections.SelectedIndicies;
+				int index = (selected.Length == 0 ? 0 : selected[0]) + m_reportList.RowCount - 1;
+                LoadReport(m_reportList.TableModel.Rows[index % m_reportList.RowCount].Cells[1].Text);
             }
 		}
 

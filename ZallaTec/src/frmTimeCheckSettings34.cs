@@ -338,13 +338,25 @@ namespace ZallaTec
 		}
 		private void m_cmdNext_Click(object sender, EventArgs e)
 		{
+			// Loads the row after the selected one, wrapping to the first; with none selected it
+			// starts at the first. LoadReport then selects the loaded row.
 			if (this.m_reportList.RowCount > 0)
-				this.LoadReport(this.currentReport.SelectedReportId);
+			{
+				int[] selected = this.tmReportList.Selections.SelectedIndicies;
+				int pos = selected.Length == 0 ? 0 : (selected[0] + 1) % this.m_reportList.RowCount;
+				this.LoadReport(this.tmReportList.Rows[pos].Cells[1].Text);
+			}
 		}
 		private void m_cmdPrevious_Click(object sender, EventArgs e)
 		{
+			// Loads the row before the selected one, wrapping to the last; with none selected it
+			// starts at the last.
 			if (this.m_reportList.RowCount > 0)
-				this.LoadReport(this.currentReport.SelectedReportId);
+			{
+				int[] selected = this.tmReportList.Selections.SelectedIndicies;
+				int pos = (selected.Length == 0 ? 0 : selected[0]) + this.m_reportList.RowCount - 1;
+				this.LoadReport(this.tmReportList.Rows[pos % this.m_reportList.RowCount].Cells[1].Text);
+			}
 		}
 		private void m_cmdSave_Click(object sender, EventArgs e)
 		{
