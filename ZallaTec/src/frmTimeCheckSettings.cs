@@ -327,10 +327,15 @@ namespace ZallaTec
 		}
 
 		/// <summary>
-		/// Clears the form.
+		/// Clears the form. The cleared screen is a new setup of the current user, so the buttons
+		/// that LoadReport disables for another user's setup are enabled again.
 		/// </summary>
 		private void ClearScreen()
 		{
+			m_userOwnerId = UserInfo.Id;
+			m_cmdSave.Enabled = true;
+			m_cmdAccept.Enabled = true;
+			m_cmdDelete.Enabled = true;
 			currentReport.ClearScreen();
 			m_reportList.TableModel.Selections.Clear();
 		}

@@ -247,6 +247,12 @@ namespace ZallaTec
 		}
 		private void ClearScreen()
 		{
+			// The cleared screen is a new configuration of the current user, so the buttons that
+			// LoadReport disables for another user's configuration are enabled again.
+			this.m_userOwnerId = UserInfo.Id;
+			this.m_cmdSave.Enabled = true;
+			this.m_cmdAccept.Enabled = true;
+			this.m_cmdDelete.Enabled = true;
 			this.currentReport.ClearScreen();
 			this.m_reportList.TableModel.Selections.Clear();
 		}
