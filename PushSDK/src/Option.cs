@@ -161,14 +161,15 @@ namespace PushSDK
         }
 
         /// <summary>
-        /// Copy constructor used by Clone; m_hasChanged and m_validationResult are not copied, so a
-        /// clone starts unchanged with no stored validation error.
+        /// Copy constructor used by Clone; m_hasChanged is not copied, so a clone starts unchanged,
+        /// and m_validationResult goes with IsValid, so an invalid clone keeps its validation error.
         /// </summary>
         private Option(Option option)
         {
             m_option = option.m_option;
             m_value = option.m_value;
             IsValid = option.IsValid;
+            m_validationResult = option.m_validationResult;
             m_optionLabel = option.m_optionLabel;
         }
 
