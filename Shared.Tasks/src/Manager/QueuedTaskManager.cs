@@ -238,10 +238,10 @@ namespace Shared.Tasks.Manager
         }
 
         /// <summary>
-        /// Throws if called while no queue exists, that is before StartQueueWorker or after
-        /// teardown.
+        /// False while no queue exists, that is before StartQueueWorker or after teardown, as
+        /// then every task is added directly and nothing waits.
         /// </summary>
-        public bool HasItemsToConsume() => 0 < m_queue.Count;
+        public bool HasItemsToConsume() => 0 < (m_queue?.Count ?? 0);
 
 
         /// <summary>
