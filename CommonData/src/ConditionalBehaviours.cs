@@ -436,7 +436,7 @@ namespace CommonData
                     get
                     {
                         // Null means no phase is configured; a value is converted with ToInt.
-                        if (!string.IsNullOrEmpty(testingSection.Simulations?.CurrentDST))
+                        if (!string.IsNullOrEmpty(testingSection?.Simulations?.CurrentDST))
                         {
                             return testingSection.Simulations.CurrentDST.ToInt();
                         }
