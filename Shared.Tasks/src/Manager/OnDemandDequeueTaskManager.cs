@@ -110,6 +110,8 @@ namespace Shared.Tasks.Manager
 
         protected override int GetNumItemsToConsume()
         {
+            if (!HasItemsToConsume()) return 0;
+
             // Example: 10 queued items release 10 / 3 = 3; 2 queued items release both.
             if (m_queue.Count >= DefaultConsumeFactor)
             {
