@@ -739,9 +739,10 @@ namespace DrasaNix
                 // '7' (55) becomes 7.
                 int newDigit = (e.KeyChar - 48);
                 // Typing a digit appends it to the current number. For example, 12 followed by '3'
-                // gives 123. If the result falls outside MinValue..MaxValue, the Value setter
-                // drops it and the number stays unchanged.
-                Value = (Value * 10) + newDigit;
+                // gives 123. The sum is made in long so that it cannot wrap; if it falls outside
+                // MinValue..MaxValue it is dropped and the number stays unchanged.
+                long typed = ((long)Value * 10) + newDigit;
+                Value = ((typed <= MaxValue) && (typed >= MinValue)) ? (int)typed : Value;
                 base.OnKeyPress(e);
             }
             e.Handled = !valid;
