@@ -503,9 +503,7 @@ namespace DrasaNix
 		{
 			_mouseState = MouseState.Over;
 			Invalidate();
-			// Passes on to OnMouseHover rather than OnMouseEnter, so MouseHover handlers run when
-			// the pointer enters.
-			base.OnMouseHover(e);
+			base.OnMouseEnter(e);
 		}
 
 		/// ////////////////////////////////////////////////////////////////////////////
