@@ -190,7 +190,7 @@ namespace Utils
             String sql = "SELECT IdTipoDia, IdIncidencia, IdVariante, IdHorario FROM " +
                 "CALENDARIO" + this.companyId + " " +
                 string.Format("WHERE IdCalendario ='{0}' AND Fecha ='{1}' AND Publico = {2}",
-                          SqlText(employeeId), date, Private);
+                          SqlText(employeeId), Conversor.DateToString(date), Private);
 
             tx.Query(sql);
 
