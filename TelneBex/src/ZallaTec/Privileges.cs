@@ -74,6 +74,8 @@ namespace ZallaTec
 
     public static bool LoadEmployeesOf(string supervisor)
     {
+      // A supervisor cycle in the data (an employee in charge of himself, or of his own supervisor) loads each employee once
+      if (ActivePrivileges.Employees.Exists(e => e.Code == supervisor)) return true;
       ActivePrivileges.Employees.Add(GetEmployeeInfo(supervisor, ActivePrivileges.Code));
 
       IDB idb = IDB.Create("SELECT Codigo FROM EMPLEADOS" + ActivePrivileges.Code + " WHERE IdResponsable='" + EscapeSql(supervisor) + "'");
