@@ -396,8 +396,8 @@ namespace BD
                 try
                 {
                     this.m_cnn.Open();
-                    query = string.Format("INSERT INTO {0} ([{1}]) VALUES ('{2}',@image)", table, string.Join("],[", fields),
-                        string.Join("','", data));
+                    query = string.Format("INSERT INTO {0} ({1}) VALUES ('{2}',@image)", table, string.Join(",", fields),
+                        string.Join("','", data.Select(EscapeLiteral)));
                     using (NpgsqlCommand command = this.CreateAndGetCommand(query, (NpgsqlConnection)m_cnn))
                     {
                         command.Parameters.Add("@image", NpgsqlTypes.NpgsqlDbType.Bytea, photo.Length);
