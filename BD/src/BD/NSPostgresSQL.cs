@@ -428,7 +428,7 @@ namespace BD
                 try
                 {
                     this.m_cnn.Open();
-                    query = "UPDATE " + table + " SET [" + field + "]=@image " + condition;
+                    query = "UPDATE " + table + " SET " + field + "=@image " + condition;
                     using (NpgsqlCommand command = this.CreateAndGetCommand(query, (NpgsqlConnection)m_cnn))
                     {
                         command.Parameters.Add("@image", NpgsqlTypes.NpgsqlDbType.Bytea, image.Length);
