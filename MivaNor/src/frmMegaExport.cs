@@ -88,8 +88,9 @@ namespace MivaNor
         #region Export
 
         /// <summary>
-        /// Accrual lines come before cost-concept lines in the file. Each step runs only if the
-        /// previous one succeeded, and the error text shown is whatever was left in IDB.Err.
+        /// Accrual lines come before cost-concept lines in the file, then total-attendance and
+        /// standard-hours lines. Each step runs only if the previous one succeeded, and the error
+        /// text shown is whatever was left in IDB.Err.
         /// </summary>
         private void ExportData(string fileName)
         {
@@ -98,6 +99,16 @@ namespace MivaNor
             if (success)
             {
                 success = GetPayrolls(ref exportInfo);
+            }
+
+            if (success)
+            {
+                success = GetClosureTotals(ref exportInfo, TOTAL_ATTENDANCE, "Total");
+            }
+
+            if (success)
+            {
+                success = GetClosureTotals(ref exportInfo, STANDARD_HOURS, "HorasEstandar");
             }
 
             if (success)
@@ -289,6 +300,46 @@ namespace MivaNor
 
             return !db.HasErrors;
             
+        }
+
+        /// <summary>
+        /// The closed days' total of one column (Total for total attendance, HorasEstandar for
+        /// standard hours) for each employee, written when a row of that type is mapped. These
+        /// rows take no code, so the export code is that of the first row of the type.
+        /// </summary>
+        private bool GetClosureTotals(ref List<ExportInfo> exportInfo, string typeId, string column)
+        {
+            string exportId = null;
+            foreach (Row row in m_tmExportOptions.Rows)
+            {
+                if (row.Cells[TYPE_COLUMN].SelectedKey == typeId)
+                {
+                    exportId = row.Cells[EQUIVALENCE_COLUMN].Text;
+                    break;
+                }
+            }
+
+            if (exportId == null)
+            {
+                return true;
+            }
+
+            var db = IDB.Create();
+            String query = String.Format("SELECT IdEmpleado, SUM({2}) AS Tiempo FROM EMPLEADOS{0} e INNER JOIN CIERRE{0} c ON c.IdEmpleado = e.Codigo WHERE {1} GROUP BY IdEmpleado", DrasaNix.Template.companyId, GetEmployeeSelection(), column);
+
+            db.Query(query);
+            while (db.Read())
+            {
+                exportInfo.Add(new ExportInfo()
+                {
+                    EmployeeId = db.GetString("IdEmpleado"),
+                    ExportId = exportId,
+                    Time = db.GetLong("Tiempo").MinutesToTime().ToRoundedDecimalString()
+                });
+            }
+            db.CloseReader();
+
+            return !db.HasErrors;
         }
 
         /// <summary>
