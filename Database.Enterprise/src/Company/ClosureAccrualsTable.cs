@@ -225,12 +225,12 @@ namespace Database.Enterprise.Company
             public string EmployeeId, AccrualId, Date;
 
             /// <summary>
-            /// Concatenates the fields without a separator, so different splits of the same
-            /// characters produce the same hash, for example 12 plus 3 and 1 plus 23.
+            /// Joins the fields with a separator, so different splits of the same characters, for
+            /// example 12 plus 3 and 1 plus 23, produce different hashes.
             /// </summary>
             public string Hash()
             {
-                return Utils.Encryption.Hash(EmployeeId + AccrualId + Date);
+                return Utils.Encryption.Hash(EmployeeId + "|" + AccrualId + "|" + Date);
             }
         }
 

@@ -25,12 +25,12 @@ namespace TelneBex.Database.CompanyTables
             public string Date;
 
             /// <summary>
-            /// Hashes the plain concatenation with no separator, so the field order must stay
-            /// EmployeeId, AccrualId, Date to reproduce existing ids.
+            /// Hashes the fields joined with a separator, so different splits of the same
+            /// characters, for example 12 plus 3 and 1 plus 23, give different ids.
             /// </summary>
             public string Hash()
             {
-                return Encryption.Hash(this.EmployeeId + this.AccrualId + this.Date);
+                return Encryption.Hash(this.EmployeeId + "|" + this.AccrualId + "|" + this.Date);
             }
         }
 
