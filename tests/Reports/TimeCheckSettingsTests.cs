@@ -164,6 +164,70 @@ namespace Tests.Reports
         }
 
         /// <summary>
+        /// The "ERV ispis" window with two saved setups: Next and Previous step from the picked
+        /// setup to the other, wrapping at the ends.
+        /// </summary>
+        [Fact]
+        public void LawReportNextAndPreviousStepThroughTheSavedSetups()
+        {
+            var form = global::ZallaTec.frmTimeCheckSettings34.GetInstance();
+            try
+            {
+                form.Show();
+                var screen = Assert.IsType<CroatianTimeCheck.TimeCheckReport3>(form.CurrentReport);
+                Invoke(form, "m_cmdSave_Click");
+                Invoke(form, "m_cmdNew_Click");
+                Invoke(form, "m_cmdSave_Click");
+                var list = Field<DrasaNix.LiteTable>(form, "m_reportList").TableModel;
+                Assert.Equal(2, list.Rows.Count);
+
+                list.Selections.SelectCell(0, 0);
+                Invoke(form, "m_cmdNext_Click");
+                Assert.Equal(list.Rows[1].Cells[1].Text, screen.SelectedReportId);
+                Invoke(form, "m_cmdNext_Click");
+                Assert.Equal(list.Rows[0].Cells[1].Text, screen.SelectedReportId);
+                Invoke(form, "m_cmdPrevious_Click");
+                Assert.Equal(list.Rows[1].Cells[1].Text, screen.SelectedReportId);
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        /// <summary>
+        /// The "ERV ispis" window showing a setup that another user shares with this one, which it
+        /// may not save: New gives a setup of this user's own, which Save stores.
+        /// </summary>
+        [Fact]
+        public void LawReportNewAfterAnotherUsersSetupCanBeSaved()
+        {
+            var form = global::ZallaTec.frmTimeCheckSettings34.GetInstance();
+            form.Show();
+            Invoke(form, "m_cmdSave_Click");
+            string shared = Field<DrasaNix.LiteTable>(form, "m_reportList").TableModel.Rows[0].Cells[1].Text;
+            form.Close();
+            Execute("UPDATE LISTADOS{0} SET IdUsuario = 2 WHERE IdListado = " + shared);
+            Execute("INSERT INTO LISTADOS_VISIBILIDAD{0} (IdConfiguracion, IdUsuario) VALUES (" + shared + ", 1)");
+            form = global::ZallaTec.frmTimeCheckSettings34.GetInstance();
+            try
+            {
+                form.Show();
+                Field<DrasaNix.LiteTable>(form, "m_reportList").TableModel.Selections.SelectCell(0, 0);
+                Assert.False(Field<DrasaNix.LiteButton>(form, "m_cmdSave").Enabled);
+
+                Invoke(form, "m_cmdNew_Click");
+                Assert.True(Field<DrasaNix.LiteButton>(form, "m_cmdSave").Enabled);
+                Invoke(form, "m_cmdSave_Click");
+                Assert.Equal(1L, Convert.ToInt64(IDB.Scalar(string.Format("SELECT COUNT(*) FROM LISTADOS{0} WHERE IdUsuario = 1", m_company))));
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        /// <summary>
         /// The change log window: a setup saved on its screen is listed, and viewing it lists the
         /// logged change of the employee in the log report viewer.
         /// </summary>
