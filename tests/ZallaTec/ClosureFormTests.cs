@@ -458,9 +458,10 @@ namespace Tests.ZallaTec
 
         /// <summary>
         /// Punches > Correct punches from its menu item, the days of 2025-03-03 sought; with a time,
-        /// the listed day's Add given a punch at it and Accept; then the windows closed.
+        /// the listed day's Add given a punch at it; with edits, those made in the window; then
+        /// Accept and the windows closed.
         /// </summary>
-        private void CorrectPunches(frmMain main, MenuHost host, TimeSpan? time)
+        private void CorrectPunches(frmMain main, MenuHost host, TimeSpan? time, Action<frmPunchesFix> edit = null)
         {
             Field<ToolStripMenuItem>(main, "m_mnuCorrectPunches").PerformClick();
             var search = host.Take((global::ZallaTec.Formularios.frmBadPunches)typeof(global::ZallaTec.Formularios.frmBadPunches)
@@ -481,9 +482,81 @@ namespace Tests.ZallaTec
                     };
                     user.Start();
                     WithPunchEditor(null, () => Field<LiteButton>(fix, "m_cmdAdd").PerformClick());
-                    WithPunchEditor(null, () => Field<LiteButton>(fix, "m_cmdAccept").PerformClick());
                 }
+            edit?.Invoke(fix);
+            if (time != null || edit != null)
+                WithPunchEditor(null, () => Field<LiteButton>(fix, "m_cmdAccept").PerformClick());
             WithPunchEditor(null, () => { fix.Close(); search.Close(); });
+        }
+
+        /// <summary>
+        /// Punches > Correct punches after a closure of a day with three punches (08:07, 12:00,
+        /// 17:05): 12:00 deleted and 16:30 added leave the day odd, so Accept refuses it and
+        /// stores nothing.
+        /// </summary>
+        [Fact]
+        public void CorrectPunchesRefusesADayLeftWithAnOddNumberOfPunches()
+        {
+            CorrectPunchesOfADayWithThreePunches(fix => DeleteRow(fix, new TimeSpan(12, 0, 0)));
+
+            Assert.Equal(new[] { "080000", "120000", "170500" }, Punches());
+        }
+
+        /// <summary>
+        /// Punches > Correct punches after a closure of a day with three punches (08:07, 12:00,
+        /// 17:05): 12:00 and 17:05 deleted, and 16:30 added and its time changed to 17:00 in the
+        /// grid, the day is closed from 08:00 to 17:00.
+        /// </summary>
+        [Fact]
+        public void CorrectPunchesClosesTheDayFromThePunchesLeftAndAsEdited()
+        {
+            CorrectPunchesOfADayWithThreePunches(fix =>
+            {
+                DeleteRow(fix, new TimeSpan(12, 0, 0));
+                DeleteRow(fix, new TimeSpan(17, 5, 0));
+                var table = Field<XPTable.Models.Table>(fix, "m_lvFixedChecks");
+                int row = table.TableModel.Rows.Cast<XPTable.Models.Row>().Single(r => r.Cells[0].Tag == null).Index;
+                int x = table.HeaderRectangle.X + table.ColumnModel.Columns.Take(2).Where(c => c.Visible).Sum(c => c.Width) + 4;
+                int y = table.HeaderRectangle.Bottom + row * table.TableModel.RowHeight + 4;
+                typeof(Control).GetMethod("OnMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(table, new object[] { new MouseEventArgs(MouseButtons.Left, 2, x, y, 0) });
+                var box = table.Controls.OfType<TextBox>().First(c => c.Visible);
+                box.Text = "17:00:00";
+                var wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+                foreach (int message in new[] { 0x100, 0x101 })
+                {
+                    Message m = Message.Create(box.Handle, message, (IntPtr)Keys.Enter, IntPtr.Zero);
+                    if (!box.PreProcessMessage(ref m)) wndProc.Invoke(box, new object[] { m });
+                }
+            });
+
+            Assert.Equal(new[] { "080000", "170000" }, Punches());
+            Assert.Equal(540, Count("SELECT Total FROM CIERRE" + m_company + " WHERE IdEmpleado = '" + Employee + "' AND Fecha = '" + Day + "'"));
+        }
+
+        /// <summary>The day given a 12:00 punch and closed; then in Correct punches the edits made and a punch added at 16:30 before Accept.</summary>
+        private void CorrectPunchesOfADayWithThreePunches(Action<frmPunchesFix> edit)
+        {
+            Sql("INSERT INTO FICHAJES" + m_company + " (IdEmpleado, Fecha, Hora, FechaOriginal, HoraOriginal, FechaValor, IdTerminal, IdIncidencia, IdIncidenciaOriginal) VALUES ('"
+                + Employee + "', '" + Day + "', '120000', '" + Day + "', '120000', '" + Day + "', '001', '0000', '0000')");
+            RunClosure(true);
+            var main = global::Tests.ZallaTec.MainWindow.Open(new DbManagerSelector().GetDbManager(Shared.Common.SoftwareType.Enterprise, true, null));
+            try
+            {
+                using (var host = new MenuHost())
+                    CorrectPunches(main, host, new TimeSpan(16, 30, 0), edit);
+            }
+            finally
+            {
+                main.Dispose();
+            }
+        }
+
+        /// <summary>The row of the punch at the time deleted with its row's button.</summary>
+        private void DeleteRow(frmPunchesFix fix, TimeSpan time)
+        {
+            var cell = Field<XPTable.Models.TableModel>(fix, "m_tmFixChecks").Rows.Cast<XPTable.Models.Row>().Single(r => time.Equals(r.Cells[2].Data)).Cells[6];
+            WithPunchEditor(null, () => typeof(frmPunchesFix).GetMethod("m_lvFixedChecks_CellButtonClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(fix, new object[] { fix, new XPTable.Events.CellButtonEventArgs(cell, cell.Row.Index, 6) }));
         }
 
         /// <summary>
