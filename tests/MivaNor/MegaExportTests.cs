@@ -54,7 +54,8 @@ namespace Tests.MivaNor
         /// <summary>
         /// Two closed days of the employee's accrual 0001 (mapped to the export code H01) are
         /// summed into one row (employee as a number, code, hours); a day outside the dates and
-        /// an accrual not mapped are left out.
+        /// an accrual not mapped are left out. A total attendance row (P01) gives the closed days'
+        /// total of the dates.
         /// </summary>
         [Fact]
         public void TheMappedAccrualTotalsOfTheDatesAreWrittenToTheWorkbook()
@@ -63,6 +64,8 @@ namespace Tests.MivaNor
             Execute("INSERT INTO CIERRE_ACUMULADORES{0} (IdCierre, IdEmpleado, IdAcumulador, Fecha, TotalTiempo, Semana, Mes, Anho) VALUES "
                 + "('a', '000000007', '0001', '20250303', 60, 10, 3, '2025'), ('b', '000000007', '0001', '20250304', 30, 10, 3, '2025'), "
                 + "('c', '000000007', '0001', '20250401', 600, 14, 4, '2025'), ('d', '000000007', '0002', '20250303', 45, 10, 3, '2025')");
+            Execute("INSERT INTO CIERRE{0} (IdEmpleado, Fecha, Total, TipoDia, Semana, Mes, Anho, HorasEstandar) VALUES "
+                + "('000000007', '20250303', 480, 'L', 10, 3, '2025', 450), ('000000007', '20250401', 600, 'L', 14, 4, '2025', 450)");
 
             Tests.LiteControls.FormStyles.Ensure();
             using (var form = new global::MivaNor.frmMegaExport())
@@ -75,6 +78,11 @@ namespace Tests.MivaNor
                 row.Cells.Add(new Cell("Bolsa", "2"));
                 row.Cells.Add(new Cell("0001", "0001"));
                 Field<TableModel>(form, "m_tmExportOptions").Rows.Add(row);
+                row = new Row();
+                row.Cells.Add(new Cell("P01"));
+                row.Cells.Add(new Cell("Total de presencia", "0"));
+                row.Cells.Add(new Cell(string.Empty, string.Empty));
+                Field<TableModel>(form, "m_tmExportOptions").Rows.Add(row);
 
                 typeof(global::MivaNor.frmMegaExport).GetMethod("ExportData", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { m_file });
             }
@@ -84,6 +92,9 @@ namespace Tests.MivaNor
             {
                 Assert.True(reader.Read());
                 Assert.Equal(new object[] { 7.0, "H01", 90L.MinutesToTime().ToRoundedDecimalString() },
+                    new[] { reader.GetValue(0), reader.GetValue(1), reader.GetValue(2) });
+                Assert.True(reader.Read());
+                Assert.Equal(new object[] { 7.0, "P01", 480L.MinutesToTime().ToRoundedDecimalString() },
                     new[] { reader.GetValue(0), reader.GetValue(1), reader.GetValue(2) });
                 Assert.False(reader.Read());
             }
