@@ -533,15 +533,20 @@ namespace Tests.ZallaTec
             Assert.Equal(540, Count("SELECT Total FROM CIERRE" + m_company + " WHERE IdEmpleado = '" + Employee + "' AND Fecha = '" + Day + "'"));
         }
 
-        /// <summary>The day given a 12:00 punch and closed; then in Correct punches the edits made and a punch added at 16:30 before Accept.</summary>
+        /// <summary>The day given a 12:00 punch and closed; then the company chosen in the main window and, in Correct punches, the edits made and a punch added at 16:30 before Accept.</summary>
         private void CorrectPunchesOfADayWithThreePunches(Action<frmPunchesFix> edit)
         {
             Sql("INSERT INTO FICHAJES" + m_company + " (IdEmpleado, Fecha, Hora, FechaOriginal, HoraOriginal, FechaValor, IdTerminal, IdIncidencia, IdIncidenciaOriginal) VALUES ('"
                 + Employee + "', '" + Day + "', '120000', '" + Day + "', '120000', '" + Day + "', '001', '0000', '0000')");
             RunClosure(true);
+            // The connection settings file, as the connection dialog leaves it: choosing a company writes it there.
+            ConnectionSettings.DatabasePassword = global::Utils.Encryption.Encrypt("root");
+            global::Utils.IniFiles.WriteFile(ConnectionSettings.ConnectionSettingsFilePath);
             var main = global::Tests.ZallaTec.MainWindow.Open(new DbManagerSelector().GetDbManager(Shared.Common.SoftwareType.Enterprise, true, null));
             try
             {
+                WithPunchEditor(null, main.LoadCompanies);
+                WithPunchEditor(null, () => main.m_cmbCompanies.SelectedIndex = main.m_cmbCompanies.FindItem(m_company));
                 using (var host = new MenuHost())
                     CorrectPunches(main, host, new TimeSpan(16, 30, 0), edit);
             }
