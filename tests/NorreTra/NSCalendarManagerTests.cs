@@ -53,7 +53,8 @@ namespace Tests.NorreTra
 
         /// <summary>
         /// A date past the generated year is in neither the employee's private calendar nor the
-        /// public one: it is an undefined day, in the new system's calendar and in the old one's.
+        /// public one: it is an undefined day, in the new system's calendar and in the old one's,
+        /// and the old one finds no day for it however often it is asked.
         /// </summary>
         [Fact]
         public void ADateInNoCalendarRowIsAnUndefinedDay()
@@ -64,7 +65,10 @@ namespace Tests.NorreTra
             Assert.True(manager.GenerateCalendar(Calendar, 2026));
 
             Assert.Equal(DayType.Invalid, manager.IsWorkingDay("42", "20270104"));
-            Assert.Equal(DayType.Invalid, new CalendarManager(m_company).IsWorkingDay("42", "20270104"));
+            var classic = new CalendarManager(m_company);
+            Assert.Equal(DayType.Invalid, classic.IsWorkingDay("42", "20270104"));
+            // Asked again, for another employee of the calendar, the day is still not found.
+            Assert.False(classic.GetDayInfo("20270104", "43", Calendar, out _));
         }
 
         /// <summary>

@@ -237,7 +237,7 @@ namespace Utils
                 // If this cache hit is found, the call returns before the employee key is cached.
                 if (this.dayTypes.TryGetValue(String.Format("{0};{1};{2}", calendarId, date, ICalendarManager.Public), out result))
                 {
-                    return true;
+                    return result.IsValid;
 
                 }
                 success = GetPublicDayInfo(Conversor.StringToDate(date), calendarId, out result);
