@@ -653,9 +653,20 @@ namespace DrasaNix
 		/// </summary>
 		public DialogResult DialogResult
 		{
-			// Part of IButtonControl; this class only stores the value.
+			// Part of IButtonControl; OnClick passes the value to the form.
 			get { return m_dialogResult; }
 			set { m_dialogResult = value; }
+		}
+
+		/// <summary>
+		/// Gives the form the button's DialogResult before the Click handlers run, so a modal
+		/// dialog closes with it.
+		/// </summary>
+		protected override void OnClick(EventArgs e)
+		{
+			Form form = FindForm();
+			if (form != null && m_dialogResult != DialogResult.None) form.DialogResult = m_dialogResult;
+			base.OnClick(e);
 		}
 
 		/// <summary>
