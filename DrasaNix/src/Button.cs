@@ -685,8 +685,8 @@ namespace DrasaNix
 		/// </summary>
 		public void PerformClick()
 		{
-			// Runs the same Click path as the mouse and keyboard, but does not check Enabled.
-			OnClick(new EventArgs());
+			// Runs the same Click path as the mouse and keyboard, and like them only while Enabled.
+			if (Enabled) OnClick(new EventArgs());
 		}
 
 		#endregion
