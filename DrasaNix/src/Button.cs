@@ -38,7 +38,7 @@ namespace DrasaNix
 			// throws.
 			SetStyle(ControlStyles.SupportsTransparentBackColor, true);
 			// The field initializer has already run, so this reads the default of true; setting
-			// Selectable later does not call SetStyle again.
+			// Selectable later sets the style again.
 			SetStyle(ControlStyles.Selectable, _selectable);
 
 			// Gradients and rounded corners depend on Size, so every resize must repaint the whole
@@ -396,8 +396,9 @@ namespace DrasaNix
 			get { return _selectable; }
 			set
 			{
-				// Only stored; the Selectable control style is applied once in the constructor.
+				// The Selectable control style follows the flag, so a false value keeps focus away.
 				_selectable = value;
+				SetStyle(ControlStyles.Selectable, value);
 			}
 		}
 
@@ -528,8 +529,8 @@ namespace DrasaNix
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
 			// Focus is taken on press so that keyboard keys and the focus style apply right after
-			// a click.
-			if (CanFocus) Focus();
+			// a click, unless Selectable is false.
+			if (CanSelect) Focus();
 			_mouseState = MouseState.Click;
 			Invalidate();
 			base.OnMouseDown(e);
