@@ -362,16 +362,17 @@ namespace DrasaNix
 			else if (_headerPosition == Enums.HeaderPosition.Left)
 			{
 				// For Left and Right, the header is laid out in rotated coordinates, so its length
-				// is the control height. region is a top band here, and the transform applied
-				// before filling it turns that band into a side band. region2 is not reduced, so
-				// the body fills the whole control.
+				// is the control height. region is a top band of that length here, and the
+				// transform applied before filling it turns that band into a side band; the clip
+				// keeps it inside the rounded shape. region2 is not reduced, so the body fills the
+				// whole control.
 				header = new Rectangle(header.X, header.Y, size.Height, s);
-				region.Exclude(new Rectangle(0, s, size.Width, size.Height - s));
+				region = new Region(new Rectangle(0, 0, this.Height, s));
 			}
 			else if (_headerPosition == Enums.HeaderPosition.Right)
 			{
 				header = new Rectangle(header.X, header.Y, size.Height, s);
-				region.Exclude(new Rectangle(0, s, size.Width, size.Height - s));
+				region = new Region(new Rectangle(0, 0, this.Height, s));
 			}
 
             // fill the body of the group
