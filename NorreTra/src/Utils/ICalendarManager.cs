@@ -528,9 +528,8 @@ namespace Utils
                         incidentId, 
                         blank};
                 }
-                // Only the last row's result reaches the commit check, so an earlier failed save
-                // can still be committed.
-                success = tx.TransactionSave("CALENDARIO" + this.companyId, columns, values, false);
+                // Once a save fails, no further row is saved, and the year is rolled back below.
+                if (success) success = tx.TransactionSave("CALENDARIO" + this.companyId, columns, values, false);
                 if (period == this.days.Count - 1)
                     period = 0;
                 else
