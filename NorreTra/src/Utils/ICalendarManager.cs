@@ -473,13 +473,13 @@ namespace Utils
                 "IdIncidencia",
                 "IdHorario"};
 
-            // If settings fail to load, generation still runs with the days list as it stands,
-            // which may be null or left over from an earlier calendar.
+            // If settings fail to load, nothing is generated and the failure is returned.
             success = LoadGenerationSettings(calendarId);
             if (success)
             {
                 period = SetPeriod(year);
             }
+            if (!success) return false;
 
             var yearRange = DateTimeRange.Create(new DateTime(year, 1, 1), new DateTime(year, 12, 31));
             foreach (DateTime date in yearRange.DatesAsc)
