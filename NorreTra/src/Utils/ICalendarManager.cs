@@ -345,9 +345,8 @@ namespace Utils
                 //Check if next year needs generation
                 if (String.CompareOrdinal(lastDate, nextYearDate) < 0)
                 {
-                    // This overwrites the flag from the current-year step, so a failure there can
-                    // be masked by success here.
-                    allSuccessfull = IDB.Delete("CALENDARIO" + this.companyId,
+                    // Runs only when the current-year step succeeded, so its failure is kept.
+                    if (allSuccessfull) allSuccessfull = IDB.Delete("CALENDARIO" + this.companyId,
                         String.Format("Publico = {0} AND IdCalendario = '{1}' AND Fecha LIKE '{2}%'",
                                 ICalendarManager.Public, SqlText(calendarId), nextYear));
                     if (allSuccessfull) allSuccessfull = GenerateCalendar(calendarId, nextYear);
