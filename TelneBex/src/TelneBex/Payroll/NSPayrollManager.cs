@@ -1012,10 +1012,10 @@ ORDER BY Fecha"
             int endWeek = CalendarFunctions.GetYearWeek(endDate);
 
             res = GetWeeklyCompensationEntries(employeeId, startDate, endDate, out entries);
-            for (int week = startWeek; res && week <= endWeek; week++)
+            for (int week = startWeek, weeksLeft = (endWeek - startWeek + 53) % 53; res && weeksLeft >= 0; week = week % 53 + 1, weeksLeft--)
             {
-                // Week numbers alone select the rows, so a range crossing a year boundary (e.g.
-                // week 52 to week 1) makes startWeek > endWeek and processes no week.
+                // Week numbers alone select the rows; after week 53 the count goes on from week 1,
+                // so a range crossing a year boundary (e.g. week 52 to week 1) processes each week.
                 IEnumerable<PayrollEntry> weekEntries = entries.Where(entry => entry.Week == week);
                 int totalWeekTime = SumWeekTotal(week, compensation, weekEntries);
                 //If compensation type is according to working day then Get minimum time from the database (working day dependant)
@@ -1163,6 +1163,13 @@ ORDER BY Fecha"
         {
             int startWeek = CalendarFunctions.GetYearWeek(startDate);
             int endWeek = CalendarFunctions.GetYearWeek(endDate);
+            // A range crossing a year boundary (e.g. week 52 to week 1) takes every week number;
+            // the dates below keep the rows to the range.
+            if (startWeek > endWeek)
+            {
+                startWeek = 1;
+                endWeek = 53;
+            }
             using (TELVORIA transaction = TELVORIAProvider.GetTELVORIA(m_dbId))
             {
                 // Dates are widened to whole weeks, so weeks that are only partly in range are

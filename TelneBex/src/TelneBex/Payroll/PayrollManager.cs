@@ -978,8 +978,8 @@ namespace TelneBex.Payroll
         }
 
         /// <summary>
-        /// Works week by week using year week numbers. The range is assumed to fall within one
-        /// year, because the week counter does not wrap.
+        /// Works week by week using year week numbers. After week 53 the counter goes on from week
+        /// 1, so a range crossing a year boundary (e.g. week 52 to week 1) takes each of its weeks.
         /// </summary>
         private bool ApplyWeeklyCompensation(string employeeId, DateTime startDate, DateTime endDate,
             PayrollCompensation compensation)
@@ -993,7 +993,7 @@ namespace TelneBex.Payroll
             List<PayrollEntry> entries;
             res = GetWeeklyCompensationEntries(employeeId, startDate, endDate, out entries);
 
-            for (int week = startWeek; res && week <= endWeek; week++)
+            for (int week = startWeek, weeksLeft = (endWeek - startWeek + 53) % 53; res && weeksLeft >= 0; week = week % 53 + 1, weeksLeft--)
             {
                 IEnumerable<PayrollEntry> currentEntries = entries.Where(entry => entry.Week == week);
                 int total = SumWeekTotal(week, compensation, currentEntries);
@@ -1163,6 +1163,14 @@ namespace TelneBex.Payroll
             int startWeek = CalendarFunctions.GetYearWeek(startDate);
             int endWeek = CalendarFunctions.GetYearWeek(endDate);
             IDB db = IDB.Create();
+
+            // A range crossing a year boundary (e.g. week 52 to week 1) takes every week number;
+            // the dates below keep the rows to the range.
+            if (startWeek > endWeek)
+            {
+                startWeek = 1;
+                endWeek = 53;
+            }
 
             // The dates are widened to whole weeks so partial weeks are fully counted.
             startDate = CalendarFunctions.GetWeekStart(startDate);
