@@ -853,7 +853,6 @@ namespace BD
         {
             var result = true;
             this.CreateConnection();
-            using (m_cnn)
                 try
                 {
                     this.m_cnn.Open();
@@ -872,11 +871,12 @@ namespace BD
                         }
 
                         this.LogQuery(query);
-                        this.CreateReader(command);
+                        this.CreateReader(command, behavior: CommandBehavior.CloseConnection);
                     }
                 }
                 catch (System.Exception ex)
                 {
+                    this.m_cnn?.Dispose();
                     SetDatabaseException(ex, functionName);
                     result = false;
                 }
