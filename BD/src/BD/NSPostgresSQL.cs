@@ -1150,7 +1150,7 @@ namespace BD
 
         public override double SafeGetDouble(string Column)
         {
-            return this.HasField(Column) ? this.GetFloat(Column, 0) : 0;
+            return this.HasField(Column) ? this.GetDouble(Column, 0) : 0;
         }
 
         public override double GetDouble(string Column, double Default)
