@@ -946,6 +946,11 @@ namespace BD
                 }
             }
 
+            if (result && !ignoreDefaults && m_insertDefaultsNSMethod != null)
+            {
+                result = m_insertDefaultsNSMethod(companyId, transaction);
+            }
+
             return result;
         }
 
