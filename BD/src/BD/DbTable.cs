@@ -485,7 +485,7 @@ namespace BD
                     value = "NUMBER(2)";
                     break;
                 case DbType.Int:
-                    value = "NUMBER(5)";
+                    value = "NUMBER(10)";
                     break;
                 case DbType.BigInt:
                     value = "NUMBER(20)";

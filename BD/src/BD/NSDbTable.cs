@@ -233,7 +233,7 @@ namespace BD
                     result = "NUMBER(2)";
                     break;
                 case DbType.Int:
-                    result = "NUMBER(5)";
+                    result = "NUMBER(10)";
                     break;
                 case DbType.BigInt:
                     result = "NUMBER(20)";
