@@ -412,14 +412,14 @@ namespace ZallaTec
 			NorreTra.Workday.WorkdayData wkData = default(NorreTra.Workday.WorkdayData);
 			for ( int i = 0 ; correctWorkdays && i < this.m_lvFixedChecks.RowCount ; i++ )
 			{
-				// The question mark marks a row with no value date; the edited row is excluded.
-				if ( this.m_tmFixChecks[ i, 4 ].Data == null && i != e.Row )
+				// The question mark marks a row with no value date; the value date being edited is excluded.
+				if ( this.m_tmFixChecks[ i, 4 ].Data == null && this.m_tmFixChecks[ i, 4 ] != e.Cell )
 				{
 					m_tmFixChecks[ i, 0 ].Image = Properties.Resources.interrogacion;
 					curDate = new DateTime(1880 , 1 , 1);
 				}
 				else
-					if ( i == e.Row && e.Editor is DateTimeCellEditor )
+					if ( this.m_tmFixChecks[ i, 4 ] == e.Cell )
 					{
 						curDate = ((DateTimeCellEditor)e.Editor).calendar.Value;
 					}
