@@ -480,9 +480,11 @@ namespace ZallaTec
                     // gets the modulo syntax it accepts.
                     columnPart = "COUNT(ea.Fecha) % 2 Activo";
                     break;
-                case ServerType.Access:
                 case ServerType.FireBird:
                     columnPart = "MOD (COUNT(ea.Fecha), 2) Activo";
+                    break;
+                case ServerType.Access:
+                    columnPart = "COUNT(ea.Fecha) MOD 2 AS Activo";
                     break;
                 case ServerType.MySql:
                 default:
