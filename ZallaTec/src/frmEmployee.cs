@@ -475,11 +475,14 @@ namespace ZallaTec
             switch (IDB.CurrentServer)
             {
                 case ServerType.SqlServer:
+                case ServerType.PostgreSQL:
+                case ServerType.SQLite:
                     // Counts hiring/dismissal dates up to now. An odd count means the employee is
                     // active. For example, hire, dismissal and rehire give 3 % 2 = 1. Each server
                     // gets the modulo syntax it accepts.
                     columnPart = "COUNT(ea.Fecha) % 2 Activo";
                     break;
+                case ServerType.Oracle:
                 case ServerType.FireBird:
                     columnPart = "MOD (COUNT(ea.Fecha), 2) Activo";
                     break;
