@@ -588,12 +588,13 @@ namespace Shared.Tasks.Core
 
       }
 
-      // The trace here reads CompletionDateTime.Value, so it needs a completion time to be set.
+      // A task not completed yet (never started, or still running) is traced up to now.
       if (m_traceTasks)
       {
-        string total = (CompletionDateTime.Value - CreationDateTime).ToFriendlyDuration();
+        DateTimeOffset completion = CompletionDateTime ?? DateTimeOffset.UtcNow;
+        string total = (completion - CreationDateTime).ToFriendlyDuration();
         string endData =
-          $" Completion : {Common.TimeZoneCore.Convert(CompletionDateTime.Value).ToStringDefault()} Total : {total}";
+          $" Completion : {Common.TimeZoneCore.Convert(completion).ToStringDefault()} Total : {total}";
         string disposedLabel = WithStatus(TaskStatus.Completed) ? "DISPOSED" : TaskStatus.ToString().ToUpper();
         PrintTraceInfo(disposedLabel, ProcessId, CreationDateTime, endData, TaskStatus);
       }
