@@ -367,12 +367,13 @@ namespace PushSDK
         }
 
         /// <summary>
-        /// Writes the bare enum label without the type prefix, e.g. "X=5".
+        /// Writes the bare enum label without the type prefix, e.g. "X=5"; an unknown option
+        /// writes the label the device gave it.
         /// </summary>
         public static implicit operator String(Option option)
         {
             // Throws NullReferenceException for a null option.
-            return $"{GetEnumLabel(option.Type)}{Labels.LCommon.Equal}{option.Value}";
+            return $"{(option.Unknown ? option.OptionLabel : GetEnumLabel(option.Type))}{Labels.LCommon.Equal}{option.Value}";
         }
 
         public override String ToString()
