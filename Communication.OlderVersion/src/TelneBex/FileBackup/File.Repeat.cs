@@ -60,11 +60,11 @@ namespace TelneBex.FileBackup
 
                             backupData += "F" + fingerprint.FingerId.ToString().PadLeft(2, '0') + fingerprint.Template;
 
-                            // The face template is appended only to the line for finger 0. An
+                            // The face template gets a line of its own, written with finger 0. An
                             // employee with a face but no finger 0 loses the face in this format.
                             if (fingerprint.FingerId == 0 && d.FaceTemplate != null)
                             {
-                                backupData += "C" + d.FaceTemplate;
+                                sw.WriteLine(linha + "C" + d.FaceTemplate);
                             }
 
                             sw.WriteLine(backupData);
@@ -122,8 +122,8 @@ namespace TelneBex.FileBackup
                     // at 34-35 and the template from 36 on. A line shorter than 33 characters
                     // throws ArgumentOutOfRangeException.
                     d.Code = linha.Substring(0, 5);
-                    // The card number is read back from 6-15. A face template on a line with no
-                    // fingerprint is read back; on a finger 0 line that text stays inside Template.
+                    // The card number is read back from 6-15. A face template has a line with no
+                    // fingerprint.
                     d.Card = linha.Substring(6, 10);
                     d.Name = linha.Substring(17, 8).TrimStart();
 
@@ -140,8 +140,8 @@ namespace TelneBex.FileBackup
                         result.Add(d);
                     }
 
-                    // A line longer than 33 carries either a fingerprint ("F") or, for an
-                    // employee with no fingerprints, a face template ("C").
+                    // A line longer than 33 carries either a fingerprint ("F") or a face
+                    // template ("C").
                     if (linha.Length > 33)
                     {
                         if (linha[33] == 'C')

@@ -48,7 +48,7 @@ namespace TelneBex.FileBackup
                             // si el template es del dedo 0 y existe el template facial lo grabo también
                             if (huellaActual.FingerId == 0 && emp.FaceTemplate != null)
                             {
-                                fingerLine += "C" + emp.FaceTemplate.ToString();
+                                sw.WriteLine(line + "C" + emp.FaceTemplate.ToString());
                             }
 
                             sw.WriteLine(fingerLine);
@@ -98,9 +98,9 @@ namespace TelneBex.FileBackup
                         lista.Add(persona);
                         currentFingers = listaFingers;
                     }
-                    // A longer line carries a fingerprint ("F"), which is added to the employee of
-                    // the latest starting line, or the face template ("C") of an employee with no
-                    // fingerprints.
+                    // A longer line carries a fingerprint ("F") or the face template ("C"), which
+                    // goes to the employee of the latest starting line; the face has a line of its
+                    // own.
                     if (actualLine.Length > 33 && actualLine[33] == 'F') //Datos de huellas
                     {
                         FingerprintTemplate huella = new FingerprintTemplate();

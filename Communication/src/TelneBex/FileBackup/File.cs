@@ -46,10 +46,10 @@ namespace TelneBex.FileBackup
                         {
                             fingerprintLine = line;
                             fingerprintLine += ("F" + fp.FingerId.ToString().PadLeft(2, '0') + fp.Template);
-                            // The face template is appended only to the line for finger 0, so it
+                            // The face template gets a line of its own, written with finger 0, so it
                             // appears at most once per employee when there are fingerprints.
                             if (fp.FingerId == 0 && empDenvInfo.FaceTemplate != null)
-                                fingerprintLine += ("C" + empDenvInfo.FaceTemplate);
+                                sw.WriteLine(line + "C" + empDenvInfo.FaceTemplate);
                             sw.WriteLine(fingerprintLine);
                         }
                     }
