@@ -60,9 +60,9 @@ namespace TelneBex.FileBackup
 
                             backupData += "F" + fingerprint.FingerId.ToString().PadLeft(2, '0') + fingerprint.Template;
 
-                            // The face template gets a line of its own, written with finger 0. An
-                            // employee with a face but no finger 0 loses the face in this format.
-                            if (fingerprint.FingerId == 0 && d.FaceTemplate != null)
+                            // The face template gets a line of its own, written with the first
+                            // fingerprint, so it appears once per employee.
+                            if (fingerprint.FingerId == d.Fingerprints[0].FingerId && d.FaceTemplate != null)
                             {
                                 sw.WriteLine(linha + "C" + d.FaceTemplate);
                             }

@@ -45,8 +45,8 @@ namespace TelneBex.FileBackup
                             string fingerLine = line + "F" + huellaActual.FingerId.ToString().PadLeft(2, '0') +
                                    huellaActual.Template;
 
-                            // si el template es del dedo 0 y existe el template facial lo grabo también
-                            if (huellaActual.FingerId == 0 && emp.FaceTemplate != null)
+                            // si el template es del primer dedo y existe el template facial lo grabo también
+                            if (huellaActual.FingerId == emp.Fingerprints[0].FingerId && emp.FaceTemplate != null)
                             {
                                 sw.WriteLine(line + "C" + emp.FaceTemplate.ToString());
                             }

@@ -46,9 +46,9 @@ namespace TelneBex.FileBackup
                         {
                             fingerprintLine = line;
                             fingerprintLine += ("F" + fp.FingerId.ToString().PadLeft(2, '0') + fp.Template);
-                            // The face template gets a line of its own, written with finger 0, so it
-                            // appears at most once per employee when there are fingerprints.
-                            if (fp.FingerId == 0 && empDenvInfo.FaceTemplate != null)
+                            // The face template gets a line of its own, written with the first
+                            // fingerprint, so it appears once per employee when there are fingerprints.
+                            if (fp.FingerId == empDenvInfo.Fingerprints[0].FingerId && empDenvInfo.FaceTemplate != null)
                                 sw.WriteLine(line + "C" + empDenvInfo.FaceTemplate);
                             sw.WriteLine(fingerprintLine);
                         }
