@@ -533,6 +533,36 @@ namespace Tests.ZallaTec
             Assert.Equal(540, Count("SELECT Total FROM CIERRE" + m_company + " WHERE IdEmpleado = '" + Employee + "' AND Fecha = '" + Day + "'"));
         }
 
+        /// <summary>
+        /// Punches > Correct punches after a closure of a day with three punches (08:00, 12:00,
+        /// 17:05): the 08:00 punch's real date changed in the grid to the next day, every punch
+        /// keeps the colour of its value date, the one day they share.
+        /// </summary>
+        [Fact]
+        public void CorrectPunchesGroupsThePunchesByValueDateWhenARealDateIsEdited()
+        {
+            System.Drawing.Color[] colours = null;
+            CorrectPunchesOfADayWithThreePunches(fix =>
+            {
+                var table = Field<XPTable.Models.Table>(fix, "m_lvFixedChecks");
+                int row = table.TableModel.Rows.Cast<XPTable.Models.Row>().Single(r => new TimeSpan(8, 0, 0).Equals(r.Cells[2].Data)).Index;
+                int x = table.HeaderRectangle.X + table.ColumnModel.Columns.Take(1).Where(c => c.Visible).Sum(c => c.Width) + 4;
+                int y = table.HeaderRectangle.Bottom + row * table.TableModel.RowHeight + 4;
+                typeof(Control).GetMethod("OnMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(table, new object[] { new MouseEventArgs(MouseButtons.Left, 2, x, y, 0) });
+                var picker = table.Controls.OfType<DateTimePicker>().First(c => c.Visible);
+                picker.Value = new DateTime(2025, 3, 4);
+                var wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+                foreach (int message in new[] { 0x100, 0x101 })
+                {
+                    Message m = Message.Create(picker.Handle, message, (IntPtr)Keys.Enter, IntPtr.Zero);
+                    if (!picker.PreProcessMessage(ref m)) wndProc.Invoke(picker, new object[] { m });
+                }
+                colours = table.TableModel.Rows.Cast<XPTable.Models.Row>().Select(r => r.BackColor).Distinct().ToArray();
+            });
+
+            Assert.Single(colours);
+        }
+
         /// <summary>The day given a 12:00 punch and closed; then the company chosen in the main window and, in Correct punches, the edits made and a punch added at 16:30 before Accept.</summary>
         private void CorrectPunchesOfADayWithThreePunches(Action<frmPunchesFix> edit)
         {
