@@ -135,6 +135,35 @@ namespace Tests.TelneBex
             }
         }
 
+        /// <summary>
+        /// The weekly payroll compensation a closure runs over its range: over late December into
+        /// January (weeks 52 to 1), a week whose duty time item is under the profile's minimum is
+        /// topped up from the matched item.
+        /// </summary>
+        [Fact]
+        public void AWeeklyCompensationOverTheNewYearTopsUpTheWeekFromTheMatchedItem()
+        {
+            Sql("INSERT INTO PERFILES_COMPENSACION" + m_company + " (IdPerfil, Publico, Periodo, TipoCompensacion, MinimoHoras) VALUES ('42', 0, 0, 1, '0100')");
+            Sql("INSERT INTO PERFILES_COMP_H_NORM" + m_company + " (IdPerfil, Publico, IdCosteConcepto) VALUES ('42', 0, '01')");
+            Sql("INSERT INTO PERFILES_COMP_EQ" + m_company + " (IdPerfil, Publico, IdCosteConceptoOrigen, IdCosteConceptoDestino, TiempoMinimo) VALUES ('42', 0, '01', '02', 0)");
+            Sql("INSERT INTO CIERRE_COSTES" + m_company + " (IdEmpleado, Fecha, IdCosteConcepto, Tiempo, Precio, Semana, Mes, Anho) VALUES " +
+                "('42', '20251222', '01', 30, '0', 52, 12, 2025), ('42', '20251222', '02', 120, '0', 52, 12, 2025)");
+
+            var payroll = new global::TelneBex.Payroll.NSPayrollManager(DbId);
+            Assert.True(payroll.StartManager());
+            payroll.SetEmployee(new global::TelneBex.Employees.ExtendedEmployee { Code = "42" });
+            Assert.True(payroll.ApplyPayrollCompensation("42", new DateTime(2025, 12, 22), new DateTime(2026, 1, 2)));
+
+            using (var db = TELVORIAProvider.GetTELVORIA(DbId))
+            {
+                db.Query("SELECT IdCosteConcepto, Tiempo FROM CIERRE_COSTES" + m_company + " WHERE IdEmpleado = '42' ORDER BY IdCosteConcepto");
+                string times = "";
+                while (db.Read())
+                    times += db.GetString("IdCosteConcepto") + "=" + db.GetInt("Tiempo") + " ";
+                Assert.Equal("01=60 02=90 ", times);
+            }
+        }
+
         private string Closure(string date)
         {
             using (var db = TELVORIAProvider.GetTELVORIA(DbId))
