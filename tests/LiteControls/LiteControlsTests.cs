@@ -9,7 +9,7 @@ namespace Tests.LiteControls
 {
     /// <summary>
     /// The product's own controls that the screens are built from: a required text field, the
-    /// wait window of long jobs and the tables' export to Excel.
+    /// wait window of long jobs, the tables' export to Excel and a group's side header.
     /// </summary>
     [Collection("Windows Forms")]
     public class LiteControlsTests
@@ -38,6 +38,19 @@ namespace Tests.LiteControls
 
             var error = Assert.Throws<InvalidOperationException>(() => WaitWindow.Show((s, e) => { throw new InvalidOperationException("no connection"); }, "Working"));
             Assert.Equal("no connection", error.Message);
+        }
+
+        /// <summary>A group taller than wide with its header on the left has the whole side filled as header.</summary>
+        [Fact]
+        public void ALeftHeaderFillsTheWholeSideOfATallGroup()
+        {
+            using (var group = new LiteGroup { Size = new System.Drawing.Size(40, 200), HeaderPosition = global::DrasaNix.Enums.HeaderPosition.Left })
+            using (var picture = new System.Drawing.Bitmap(40, 200))
+            {
+                group.DrawToBitmap(picture, new System.Drawing.Rectangle(0, 0, 40, 200));
+                int x = group.HeaderSize / 2;
+                Assert.Equal(picture.GetPixel(x, 170), picture.GetPixel(x, 30));
+            }
         }
 
         [Fact]
