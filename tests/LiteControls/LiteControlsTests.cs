@@ -9,7 +9,8 @@ namespace Tests.LiteControls
 {
     /// <summary>
     /// The product's own controls that the screens are built from: a required text field, the
-    /// wait window of long jobs, the tables' export to Excel and a group's side header.
+    /// wait window of long jobs, the tables' export to Excel, a dialog's buttons and a group's
+    /// side header.
     /// </summary>
     [Collection("Windows Forms")]
     public class LiteControlsTests
@@ -38,6 +39,30 @@ namespace Tests.LiteControls
 
             var error = Assert.Throws<InvalidOperationException>(() => WaitWindow.Show((s, e) => { throw new InvalidOperationException("no connection"); }, "Working"));
             Assert.Equal("no connection", error.Message);
+        }
+
+        /// <summary>
+        /// A button pressed as a dialog's default button gives its form its dialog result, and a
+        /// disabled one is not clicked.
+        /// </summary>
+        [Fact]
+        public void APressedButtonGivesItsFormItsResultUnlessDisabled()
+        {
+            using (var form = new System.Windows.Forms.Form())
+            {
+                var button = new LiteButton { DialogResult = System.Windows.Forms.DialogResult.OK };
+                form.Controls.Add(button);
+                int clicks = 0;
+                button.Click += (sender, e) => clicks++;
+                button.Enabled = false;
+                button.PerformClick();
+                Assert.Equal(0, clicks);
+
+                button.Enabled = true;
+                button.PerformClick();
+                Assert.Equal(1, clicks);
+                Assert.Equal(System.Windows.Forms.DialogResult.OK, form.DialogResult);
+            }
         }
 
         /// <summary>A group taller than wide with its header on the left has the whole side filled as header.</summary>
